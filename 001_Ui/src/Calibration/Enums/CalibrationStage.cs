@@ -1,0 +1,9 @@
+namespace Ui.Calibration.Enums
+{
+	public enum CalibrationStage
+	{
+		None,
+		SetupParameters,
+		CalibrationMoving
+	}
+}

@@ -1,0 +1,387 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Timers;
+using System.Windows.Input;
+using Common;
+using Common.Collections;
+using Common.Exceptions.Exceptions;
+using Common.ExtensionMethods;
+using Common.Helpers.Methods;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Messaging;
+using Microsoft.Win32.SafeHandles;
+using Shared.Core.Logger;
+using Shared.Enumerations;
+using Shared.Helpers;
+using Shared.Messages;
+using Shared.Models;
+using Ui.Abstract;
+using Ui.Collections;
+using Ui.Constants;
+using Ui.Enumerations;
+using Ui.Extensions;
+using Ui.Helpers;
+using Ui.Managers;
+using Ui.Models;
+using Ui.ViewModels;
+using Control = System.Windows.Controls.Control;
+using CustomControls;
+using Application = System.Windows.Application;
+using CurrentLocale = Ui.Properties.Resources;
+using Constants = Common.Core.Constants;
+using Point = System.Windows.Point;
+
+// ReSharper disable ForCanBeConvertedToForeach
+// ReSharper disable LocalizableElement
+
+namespace Ui.Core
+{
+    public partial class KeyboardManager : IControlActionEventPublisher, IControlsUpdatedEventSubscriber
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static GestureInfo GetGestureInfo(CompositeID controlId, string parentId, ShortcutGroup group)
+        {
+            // A control with no default gets a Key.None gesture under the default module set.
+            // RegisterShortcut ignores Key.None, so such a control is listed but never bound.
+            if (Ui.Constants.PMConstants.DefaultKeyboardShortcuts.TryGetValue(controlId, out KeyboardShortcutInfo info) == false)
+                info = new KeyboardShortcutInfo(new AnyKeyGesture(Key.None, ModifierKeys.None, Common.Collections.ShortcutActionType.Press),ModuleType.ALL & ~(ModuleType.TOMO | ModuleType.ESF));
+
+            // Tooltip texts are looked up under the parent id and the control id, each with the
+            // suffix "_TT".
+            return new GestureInfo(controlId, info, I10n.Instance.AllControls[parentId + "_TT"], I10n.Instance.AllControls[controlId + "_TT"], group);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool IsModulePartOfSupportedModules(ModuleType supportedControlModules)
+        {
+            // NONE is excluded explicitly because HasFlag with a zero value always returns true.
+            // Without this check every shortcut would match while no module is loaded.
+            return KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.LoadedModule != ModuleType.NONE &&
+                   supportedControlModules.HasFlag(KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.LoadedModule);
+        }
+        
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SystemsModeManagerChanged(object sender, EventArgs systemsModeManagerChangedEventArgs)
+        {
+            lock (HCNCMCCPBEBIHHLBHOEBMMFCCPPBPOBFOFND)
+            {
+                // The shortcut map is rebuilt before the key collections are refilled, because
+                // filling reads from that map.
+                InitializeShortcutNameCollection();
+                InitializeKeysCollections();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void InitializeKeysCollections()
+        {
+            ClearKeyCollections();
+            FillKeyCollections();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void FillKeyCollections()
+        {
+            // Runs on a separate task, so the collections may still be empty when this returns.
+            HelperMethods.StartNewTask(new Action(GFBOEBNMEGJEOANDBBPGEELJEJKOCJAHLHMC), null);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ClearKeyCollections()
+        {
+            InitializeEmptyShortcutNameCollection();
+
+            // The mapping is cleared only after InitializeEmptyShortcutNameCollection. The release
+            // path indexes this dictionary by key, so clearing it first would make those lookups
+            // fail.
+            FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.Clear();
+            BJACEIEFANFBMMKBJBDJOIONMMJBPAKFLHEO.Clear();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void InitializeEmptyShortcutNameCollection()
+        {
+            lock (HCNCMCCPBEBIHHLBHOEBMMFCCPPBPOBFOFND)
+            {
+                // Every known modifier key and every mapped shortcut key is released, so no held
+                // state outlives the collections.
+                foreach (Key key in MHPGJGFCLPIAODFKNLIKMJEGDDKPBNNMEMGA.Keys)
+                    RemoveModifierKey(key);
+                foreach (Key key in FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.Keys)
+                    RemoveModifierKey(key);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RegisterShortcut(CompositeID compositeId, AnyKeyGesture gesture)
+        {
+            // Nothing is registered until some controls are in use.
+            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ControlsUsed.Count <= 0)
+                return;
+
+            // A missing gesture or Key.None means the control has no key bound.
+            if (gesture == null || gesture.Key == Key.None)
+                return;
+
+            // Only PressAndRelease shortcuts go into the mapping used for press and release
+            // tracking. Every other type goes through the press path.
+            switch (gesture.Type)
+            {
+                case Common.Collections.ShortcutActionType.PressAndRelease:
+                    ProcessPressAndReleaseShortcut(compositeId, gesture);
+                    break;
+                default:
+                    ProcessPressShortcut(compositeId, gesture);
+                    break;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ProcessPressAndReleaseShortcut(CompositeID compositeId, AnyKeyGesture gesture)
+        {
+            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(compositeId))
+            {
+                // When two controls share a key, the first one registered keeps it.
+                if (FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.ContainsKey(gesture.Key))
+                    return;
+
+                FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.Add(gesture.Key, compositeId);
+                return;
+            }
+
+            // A disabled control's key is released before it is unmapped, for the same reason: the
+            // release path looks up this mapping.
+            if (FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.Keys.Contains(gesture.Key) == false)
+                return;
+
+            if (AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Contains(gesture.Key))
+                RemoveModifierKey(gesture.Key);
+
+            FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.Remove(gesture.Key);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ProcessPressShortcut(CompositeID compositeId, AnyKeyGesture gesture)
+        {
+            if(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(compositeId) == false)
+                DINBJOGFDEJGAHKCHDLDMIDKABBGELGGEMGM(gesture);
+            else
+                BGMEJLPKIKHEHDPJOCFKGDFKDEBEKNCLCEIJ(gesture);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void MessageCenter_UpdateEnabledState(object sender, Common.EventArgs.EventArgs<HashSet<CompositeID>> closeMe)
+        {
+            // Update collections every time a control is enabled/disabled.
+            lock (HCNCMCCPBEBIHHLBHOEBMMFCCPPBPOBFOFND)
+            {
+                foreach (CompositeID controlId in closeMe.Data)
+                {
+                    // A change of the current module reloads the whole map instead of registering
+                    // a single control.
+                    if (controlId.Equals(PMID.CurrentModuleTypeId))
+                    {
+                        InitializeShortcutNameCollection();
+                        continue;
+                    }
+
+                    // Only toggle buttons that have a mapped shortcut are re-registered here.
+                    if (controlId.ControlType.Equals(PMControlType.ToggleButton) == false ||
+                        MJMBDLEHCLCDNANDHBPPFMEMPHEDFMHOIGBI.TryGetValue(controlId, out KeyboardShortcutInfo shortcutInfo) == false)
+                        continue;
+                    // ALL without TOMO and ESF is the default module set. It passes for any loaded
+                    // module; any other set must include the loaded module.
+                    if (shortcutInfo.ModuleRequired.Equals(ModuleType.ALL & ~(ModuleType.TOMO | ModuleType.ESF)) == false &&
+                        shortcutInfo.ModuleRequired.HasFlag(KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.LoadedModule) == false)
+                        continue;
+                    RegisterShortcut(controlId, shortcutInfo.Gesture);
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void InitializeShortcutNameCollection()
+        {
+            IDictionary<CompositeID, KeyboardShortcutInfo> shortcutCollection;
+
+            // When the user has no shortcuts configured, the built-in defaults are used unchanged.
+            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.Input.Shortcuts.IsEmpty())
+                shortcutCollection = Ui.Constants.PMConstants.DefaultKeyboardShortcuts;
+            else
+            {
+                shortcutCollection = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.Input.Shortcuts;
+
+                // Defaults are added only for ids the settings lack, so user bindings always take
+                // precedence. They are written into the collection returned by Shortcuts.
+                foreach (KeyValuePair<CompositeID, KeyboardShortcutInfo> keyValuePair in Ui.Constants.PMConstants.DefaultKeyboardShortcuts)
+                {
+                    if (shortcutCollection.ContainsKey(keyValuePair.Key))
+                        continue;
+
+                    // Add missing default shortcuts
+                    shortcutCollection[keyValuePair.Key] = keyValuePair.Value;
+                }
+            }
+
+            // The map is rebuilt from scratch so it holds only shortcuts for the loaded module.
+            MJMBDLEHCLCDNANDHBPPFMEMPHEDFMHOIGBI.Clear();
+
+            foreach (KeyValuePair<CompositeID, KeyboardShortcutInfo> keyValuePair in shortcutCollection)
+            {
+                if (IsModulePartOfSupportedModules(keyValuePair.Value.ModuleRequired) == false)
+                    continue;
+
+                MJMBDLEHCLCDNANDHBPPFMEMPHEDFMHOIGBI[keyValuePair.Key] = keyValuePair.Value;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ProcessModifierKey(Key key, bool isModifier, bool isDown)
+        {
+            
+            lock (HCNCMCCPBEBIHHLBHOEBMMFCCPPBPOBFOFND)
+            {
+                ControlAction cmd = new ControlAction();
+                bool commandAdded = false;
+
+                if (isDown)
+                {
+                    if (isModifier == false)
+                    {
+                        // Shortcut key pressed
+                        if (FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.Keys.Contains(key) && !AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Contains(key) )
+                        {
+                            AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Add(key);
+                            NBIMDHAKHOLOBFDGKAJBDICIGNFJCKAENEOO = true;
+                            commandAdded = true;
+                        }
+                    }
+                    else
+                    {
+                        // Modifier key pressed
+                        if (!NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC.Contains(key))
+                        {
+                            NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC.Add(key);
+                            commandAdded = true;
+                        }
+                    }
+
+                    // Nothing is published on auto-repeat key-down or on a key that was already
+                    // held. The earlier Contains checks leave commandAdded false in those cases.
+                    if (commandAdded == false)
+                        return;
+
+                    // A modifier pressed on its own publishes nothing. It only affects shortcuts
+                    // that are held now or pressed later.
+                    if (NBIMDHAKHOLOBFDGKAJBDICIGNFJCKAENEOO == false)
+                        return;
+                    
+                    // Process complete command
+                    foreach (Key shortcutKey in AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG)
+                    {
+                        // Add action
+                        cmd.SetControlId(FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO[shortcutKey]);
+                        cmd.SetData(1);
+
+                        foreach (Key modifierKey in NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC)
+                        {
+                            // Add modifier
+                            cmd.SetModifierActionOverMouse(cmd.GetModifierActionOverMouse() | MHPGJGFCLPIAODFKNLIKMJEGDDKPBNNMEMGA[modifierKey]);
+                        }
+
+                        // The trace line names the key that triggered this event, which can be a
+                        // modifier rather than the shortcut key itself.
+                        CCTrace.Instance.PmControls(
+                            (isModifier ? string.Concat(CurrentLocale.KeyPressed, " = '", key, "'") : string.Concat(CurrentLocale.KeyDown, " = '", key, "'")), Level.Info);
+                        OnControlActionDone(cmd);
+                    }
+                    return;
+                }
+
+                if (isModifier)
+                {
+                    // Modifier key released
+                    if (NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC.Contains(key))
+                    {
+                        NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC.Remove(key);
+                        commandAdded = true;
+                    }
+
+                    if (commandAdded == false)
+                        return;
+
+                    if (NBIMDHAKHOLOBFDGKAJBDICIGNFJCKAENEOO == false)
+                        return;
+
+                    // When a modifier is released while shortcuts are held, each held shortcut is
+                    // published again as pressed, with the remaining modifiers. Its control sees
+                    // the new modifier state without a new key press.
+                    foreach (Key shortcutKey in AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG)
+                    {
+                        cmd.SetControlId(FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO[shortcutKey]);
+                        cmd.SetData(1);
+
+                        foreach (Key modifierKey in NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC)
+                        {
+                            // Add modifier
+                            cmd.SetModifierActionOverMouse(cmd.GetModifierActionOverMouse() | MHPGJGFCLPIAODFKNLIKMJEGDDKPBNNMEMGA[modifierKey]);
+                        }
+
+                        CCTrace.Instance.PmControls(string.Concat(CurrentLocale.KeyPressed, " = '", key, "'"), Level.Info);
+                        OnControlActionDone(cmd);
+                    }
+                    return;
+                }
+
+                // Shortcut key released
+                if (AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Contains(key) == false)
+                    return;
+
+                // A shortcut release is published with data 0, while a press is published with
+                // data 1. It still carries any modifiers that are held at that moment.
+                cmd.SetControlId(FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO[key]);
+                cmd.SetData(0);
+
+                foreach (Key modifierKey in NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC)
+                {
+                    // Add modifier
+                    cmd.SetModifierActionOverMouse(cmd.GetModifierActionOverMouse() | MHPGJGFCLPIAODFKNLIKMJEGDDKPBNNMEMGA[modifierKey]);
+                }
+
+                CCTrace.Instance.PmControls(string.Concat(CurrentLocale.KeyUp, " = '", key, "'"), Level.Info);
+                OnControlActionDone(cmd);
+
+                // The key is removed only after the release is published. The flag is cleared only
+                // when no shortcut key is left held, so a second held shortcut keeps modifier
+                // changes reaching its control.
+                AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Remove(key);
+                if (AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Count == 0)
+                    NBIMDHAKHOLOBFDGKAJBDICIGNFJCKAENEOO = false;
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private bool RemoveModifierKey(Key key)
+        {
+            bool foundKey = false;
+
+            if(AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Contains(key))
+            {
+                // Releases a held key by running the normal release path, so subscribers get a
+                // release action before the key is forgotten. The lock in ProcessModifierKey is
+                // re-entrant, so calling this while already holding it does not deadlock.
+                ProcessModifierKey(key, false, false);
+                foundKey = true;
+            }
+            else if(NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC.Contains(key))
+            {
+                ProcessModifierKey(key, true, false);
+                foundKey = true;
+            }
+            return foundKey;
+        }
+    }
+}

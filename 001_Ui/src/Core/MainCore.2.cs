@@ -1,0 +1,309 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
+using System.Net;
+using System.Windows.Threading;
+using Common.EventArgs;
+using Shared.Models;
+using Ui.IO.Models;
+using Ui.Models;
+using Ui.Persistence;
+using Ui.XmlConfiguration;
+using VisualizationControl;
+using Microsoft.Practices.ServiceLocation;
+using Ui.Communication;
+using Shared.Enumerations;
+using Ui.ViewModels;
+using System.Windows.Media;
+using Common.Resources.Languages;
+using Common;
+using Ui.Constants;
+using GalaSoft.MvvmLight.Ioc;
+using Ui.Helpers;
+using DialogService;
+using OxyPlot;
+using OxyPlot.Series;
+using OxyPlot.Axes;
+using Ui.Command;
+using Ui.Enumerations;
+using System.Runtime.CompilerServices;
+using Ui.Helpers.ExceptionHandlerHelperNamespace;
+using Ui.Views;
+using MathParser.org.mXparser;
+using Shared;
+using Shared.ControlsInfoFormat;
+using Common.Configurations;
+using Ui.Files;
+using Shared.DataFormat;
+
+namespace Ui.Core
+{
+    public partial class MainCore
+    {
+        public bool ReadyClosed { get; set; }
+
+        public VisualizationUserControl VisualControl
+        {
+            get { return mVisualControl; }
+            // The handler is detached from the old control before replacing it, so a swapped-out
+            // control neither keeps raising into this core nor stays referenced by it. Assigning
+            // the same control again would otherwise attach the handler twice.
+            set
+            {
+                if (mVisualControl != null)
+                    mVisualControl.RenderingOutofMemoryRaised -= MVisualControlOnRenderingOutofMemoryRaised;
+                mVisualControl = value;
+                if (mVisualControl != null)
+                    mVisualControl.RenderingOutofMemoryRaised += MVisualControlOnRenderingOutofMemoryRaised;
+            }
+        }
+
+        private void RaisePinStateChanged(PinStateUpdated obj)
+        {
+            // Without subscribers the event field is null, so raising is skipped.
+            if (PinStateChanged != null)
+                PinStateChanged(this, new EventArgs<PinStateUpdated>(obj));
+        }
+
+        /// <summary>
+        /// Port number for G-Code from file
+        /// </summary>
+        public int FileGCodeOutPort
+        {
+            // These ports are always read live from the server controls, and the empty setter
+            // discards any assigned value.
+            get { return mServerControls.GetValue(PMID.Communication.ClientLoadFile.Port).IntVal; }
+            set { }
+        }
+
+        /// <summary>
+        /// Port number for G-Code as input
+        /// </summary>
+        public int FileGCodeInPort
+        {
+            get { return mServerControls.GetValue(PMID.Communication.ClientReceiveData.Port).IntVal; }
+            set { }
+        }
+
+        /// <summary>
+        /// Port number for 3D model file
+        /// </summary>
+        public int File3DPort
+        {
+            get { return mServerControls.GetValue(PMID.Communication.ClientLoad3DModel.Port).IntVal; }
+            set { }
+        }
+
+        /// <summary>
+        /// Server IP address
+        /// </summary>
+        public IPAddress SrvIP { get; set; }
+        /// <summary>
+        /// Server commands port
+        /// </summary>
+        public int CmdPort { get; set; }
+        /// <summary>
+        /// Server commands reconnection interval in seconds
+        /// </summary>
+        public int CmdReconnectInterval { get; set; }
+
+        // private members
+        MainCore()
+        {
+            InitializeDefaults();
+            mServerControls = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PmControls>();
+            mClientVisualState = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<ClientVisualState>();
+            mAccessControlViewModel = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<AccessControlViewModel>();
+            mLocalizationManager = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<LocalizationManager>();
+            mPluginManager = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PluginManager>();
+            mClientSettingsXmlReader = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<XmlConfig>();
+            mFileOperations = FileOperations.Instance;
+            SrvIP = PMConstants.DefaultServerIp;
+            CmdPort = PMConstants.DefaultCmdPort;
+            CmdReconnectInterval = PMConstants.DefaultCmdReconnectInterval;
+            // DateTime.MinValue marks that no alive message or control update has been received
+            // yet.
+            mLastAliveTimeUtc = DateTime.MinValue;
+            mLastControlUpdateTimeUtc = DateTime.MinValue;
+            mSyncRoot = new object();
+            // The core starts in the closed-ready state until a connection changes it.
+            ReadyClosed = true;
+            RegisterInstance(this);
+
+            mControlActionHandler = OnControlActionRequested;
+            mFileOperations.StateChanged += OnApplicationStateChanged;
+            mServerAddressHandler = OnServerAddressReceived;
+            mFileReloadHandler = OnFileReloadRequested;
+            mLoadFileHandler = OnLoadFileRequested;
+            mControlsChangedHandler = OnControlsChanged;
+            mDistanceUnitsHandler = OnDistanceUnitsChanged;
+            mRegistersChangedHandler = OnRegistersChanged;
+        }
+
+        public void Start()
+        {
+            // The visual-disable flag is applied before connecting, so the drawing area's state is
+            // settled before server messages arrive.
+            mClientVisualState.VisualDisabled = mServerControls.ClientSettings.Visual.DisableVisual;
+
+            IPAddress srvIp;
+            var isSrvAddressParsed = IPAddress.TryParse(mServerControls.ClientSettings.Network.SrvAddress, out srvIp);
+            // SrvIP takes the parse result even when parsing fails, in which case TryParse leaves
+            // it null.
+            SrvIP = srvIp;
+            // Port and reconnect interval are taken from the saved settings only when the address
+            // parses; otherwise they keep the defaults set in the constructor.
+            if (isSrvAddressParsed)
+            {
+                CmdPort = mServerControls.ClientSettings.Network.SrvPort;
+                CmdReconnectInterval = mServerControls.ClientSettings.Network.ReconnectInterval;
+            }
+
+            Connect(SrvIP, CmdPort, CmdReconnectInterval);
+
+            FileOperations.Instance.StateChanged += OnSettingsDirectoryChanged;
+            FileOperations.Instance.FileItemChanged += OnFileItemChanged;
+        }
+
+        void MVisualControlOnRenderingOutofMemoryRaised()
+        {
+            // The out-of-memory event is marshalled to the main panel's dispatcher, because the
+            // dialog and the shutdown must run on the UI thread. The message is shown before
+            // closing, and any exception while closing is written to the console instead of
+            // escaping the dispatcher.
+            WindowHelper.GetWindowHelper().MainPanel.Dispatcher.BeginInvoke(
+                DispatcherPriority.Normal, new Action(() =>
+                {
+                    try
+                    {
+                        var localization = SimpleIoc.Default.GetInstance<LocalizationManager>();
+                        SimpleIoc.Default.GetInstance<IDialogService>().ShowMessage(this,
+                            localization.GetText("Core/ClientMainCore/RenderingOutOfMemoryErrorMessage"), localization.GetText("Common/Dialog/Error"), null);
+                        ApplicationProcessor.CloseApplication();
+                        // Shutdown is queued after CloseApplication so the application's own
+                        // closing work runs first.
+                        Application.Current.Dispatcher.BeginInvokeShutdown(DispatcherPriority.Normal);
+                    }
+                    catch (Exception ex)
+                    {
+                        Console.WriteLine(ex.ToString());
+                    }
+                }));
+        }
+
+        // handler called by application processor as event
+        void OnServerCrossDataRequest(object sender, EventArgs<ClientActionData> e)
+        {
+            switch (e.Data.Command)
+            {
+                case PMCommand.CmControlsChanged:
+                    var controlsList = e.Data.Content as List<ControlChangeInfo>;
+                    HandleChangedControlsList(controlsList);
+                    break;
+                case PMCommand.CmPinState:
+                    var pinState = e.Data.Content as PinStates;
+                    Ui_OnPinStateChanged(pinState);
+                    break;
+                case PMCommand.CmCNCCoordinates:
+                    var cncData = e.Data.Content as byte[];
+                    Ui_OnCNCCoordinatesChanged(cncData);
+                    break;
+                case PMCommand.CmLaserCoordinates:
+                    var laserData = e.Data.Content as byte[];
+                    Ui_OnLaserCoordinatesChanged(laserData);
+                    break;
+                case PMCommand.CmUpdatedKeyVal:
+                    // This is a direct cast, unlike the "as" casts in the other cases, so content
+                    // of another type throws InvalidCastException here rather than passing null
+                    // on.
+                    var controlDataRaw = (StrValAction)e.Data.Content;
+
+                    Ui_OnAnyControlUpdated(controlDataRaw);
+
+                    // The peripheral control carries its value as PeriphConfig XML, which
+                    // overwrites the peripheral part of the server controls.
+                    if (controlDataRaw.ControlInfo.IndexNumber == PMID.Periphs.IndexNumber)
+                    {
+                        UpdateGlobalPeriphs(controlDataRaw.Value);
+                    }
+
+                    break;
+                case PMCommand.CmClientState:
+                    Ui_OnClientStateReceived(e.Data.Content as ClientState);
+                    break;
+                default:
+                    // nothing at this moment
+                    break;
+            }
+        }
+
+        private void UpdateGlobalPeriphs(string controlDataRaw)
+        {
+            var doc = SerializationOperations<PeriphConfig>.DeserializeFromXMLString(controlDataRaw);
+
+            mServerControls.OverwriteWithPeriph(doc);
+        }
+
+        /// <summary>
+        /// Device settings changed
+        /// </summary>
+        /// <param name="e"></param>
+        void Ui_OnClientStateReceived(ClientState e)
+        {
+            if (e != null)
+            {
+                mServerControls.ApplyClientState(e);
+                mAccessControlViewModel.UpdateAccessRights();
+
+                // While the device is in configuration mode the menu is disabled. The running
+                // module is reported back only outside that mode.
+                var isDeviceConfiguration = e.State.HasFlag(ClientState.StateFlags.DeviceConfiguration);
+                mClientVisualState.MenuItemEnabled = !isDeviceConfiguration;
+                if (!isDeviceConfiguration)
+                    AddSaveAction(new ControlAction(PMID.Communication.ClientRunningModule, (int)mClientVisualState.LoadedModuleGeneric));
+            }
+        }
+
+        void Ui_OnPinStateChanged(PinStates state)
+        {
+            // The first pin state received is stored as the baseline without raising any update.
+            // Only later states are compared, on the dispatcher thread.
+            if (mServerControls.PinState != null)
+            {
+                UtilityMethods.RunInDispatcherThread(() => UpdatePinStates(state));
+                return;
+            }
+
+            mServerControls.PinState = state;
+            mPinStateUpdate = PinStateUpdated.None;
+        }
+
+        void Ui_OnCNCCoordinatesChanged(byte[] cncData)
+        {
+            // A null or all-zero MD5 carries no file identity, so it is ignored. A reload happens
+            // only when the hash matches the currently loaded file.
+            if (cncData == null || UtilityMethods.IsZeroMD5Hash(cncData))
+                return;
+
+            if (mServerControls.CurrentFile.Hash.SequenceEqual(cncData))
+                ReloadFile(mServerControls.CurrentFile);
+        }
+
+        void Ui_OnLaserCoordinatesChanged(byte[] laserData)
+        {
+            // An all-zero hash always closes the current file. A non-zero hash closes it only when
+            // a file is loaded and its hash differs.
+            if (!UtilityMethods.IsZeroMD5Hash(laserData))
+            {
+                if (!mFileOperations.FileLoaded || mServerControls.CurrentFile.Hash.SequenceEqual(laserData))
+                    return;
+            }
+
+            CloseCurrentFile();
+        }
+
+        /// <summary>Main singleton static Instance </summary>
+        public static MainCore Instance => mInstance.Value;
+    }
+}

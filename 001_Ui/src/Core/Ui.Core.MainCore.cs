@@ -1,0 +1,330 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows;
+using Common.Core;
+using Common.EventArgs;
+using Common.Helpers.Methods;
+using GalaSoft.MvvmLight.Ioc;
+using Microsoft.Win32;
+using Ui.Core.Services;
+using Ui.Extensions;
+using Ui.Helpers;
+using Ui.Messaging;
+using Ui.Network;
+using Ui.ViewModels;
+using VisualizationControl;
+using HKEACKMIOKCJLHBMBGKFIMNMNIEKJCBDEJMK;
+
+namespace Ui.Core
+{
+    public partial class MainCore
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void StartReceiving3DFile()
+        {
+            Log("Preparing 3D model reception", Shared.Core.Logger.Level.DEBUG);
+            // Reception is skipped when visualization is disabled or the control is absent, and
+            // the receiving flag is then never set.
+            if (OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.VisualDisabled)
+            {
+                Log("Client is not visualized", Shared.Core.Logger.Level.DEBUG);
+                return;
+            }
+            if (MDPLEFIAOCJHJGEOGHOFBILIDBHDAELCLEHN == null)
+            {
+                Log("Visualization control is not available", Shared.Core.Logger.Level.DEBUG);
+                return;
+            }
+            // Blocks the calling thread, polling every 500 ms with no timeout, until both a
+            // positive 3D port is known and visualization is initialized. It is started on a
+            // separate task from line 143, so the UI thread is not held here.
+            while (File3DPort <= 0 || !ALAOJPCEKKPDFFCFMIJAADEBFCFIJBOFIBKA.IsVisualizationInitialized)
+            {
+                Thread.Sleep(500);
+            }
+            Log("Listening 3D receiving notifications", Shared.Core.Logger.Level.DEBUG);
+            if (IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE != null)
+            {
+                // The old client is unsubscribed before it is replaced, so its later notifications
+                // no longer reach this handler.
+                IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE.NotificationSent -= HandleNotifications;
+                IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE = null;
+            }
+            IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE = new TCPClient();
+            IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE.NotificationSent += HandleNotifications;
+            OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.Receiving3DModel = true;
+            Log("Starting 3D model reception...", Shared.Core.Logger.Level.DEBUG);
+            // This call returns only when reception ends, and the receiving flag is cleared only
+            // after it returns.
+            IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE.Receive3DFromServer(SrvIP, File3DPort, MDPLEFIAOCJHJGEOGHOFBILIDBHDAELCLEHN);
+            Log("3D model reception finished", Shared.Core.Logger.Level.DEBUG);
+            OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.Receiving3DModel = false;
+        }
+
+        #region Event Handlers
+
+        /// <summary>
+        /// Handles notifications thrown from other objects.
+        /// </summary>
+        /// <param name="sender">The object from which the notification has been sent.</param>
+        /// <param name="message">The notification message.</param>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void HandleNotifications(object sender, Common.EventArgs.EventArgs<string> message)
+        {
+            if (sender is GCodeControlViewModel)
+            {
+                switch (message.Data)
+                {
+                    case Notification.Minimize:
+                        // Runs on its own task because the method waits for the editor process to
+                        // exit.
+                        Common.Helpers.Methods.HelperMethods.StartNewTask(() => EditorOpenNormal(), null);
+                        break;
+                    case Notification.Maximize:
+                        // Runs on its own task because the method waits for the editor to exit
+                        // before it checks the file time.
+                        Common.Helpers.Methods.HelperMethods.StartNewTask(() => EditConfigFile(), null);
+                        break;
+                    case Notification.OpenEditor:
+                        // Runs on the calling thread because the file dialog is modal.
+                        HandleSelectGCodeFile();
+                        break;
+                    case Notification.RedrawPreview:
+                        HandlePreviewRedraw();
+                        break;
+                    case Notification.GCodeFileChanged:
+                        OnGCodeProgramChanged((GCodeControlViewModel)sender);
+                        break;
+                    case Notification.GCodeFileSaved:
+                        OnGCodeProgramSaved((GCodeControlViewModel)sender);
+                        break;
+                    case Notification.GCodeFileClosed:
+                        OnGCodeProgramClosed((GCodeControlViewModel)sender);
+                        break;
+                }
+            }
+
+            else if (sender is GOBEDGEJEFIEFENKCOOKLBCDJKEEOPOICJPO)
+            {
+                switch (message.Data)
+                {
+                    case Notification.HandleRenderingData:
+                        HandleRenderingData();
+                        break;
+                }
+            }
+            else if (sender is TCPClient)
+            {
+                switch (message.Data)
+                {
+                    case Notification.ConnectionFailed:
+                        // The sender is compared with the stored client so that a failure reported
+                        // by an older, already replaced client does not clear the current one.
+                        if (AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF != null && (TCPClient)sender == AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF)
+                        {
+                            AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF.NotificationSent -= HandleNotifications;
+                            AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF = null;
+                        }
+                        break;
+                    case Notification.StatusConnectionFailed:
+                        if (CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON != null && (TCPClient)sender == CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON)
+                        {
+                            CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON.NotificationSent -= HandleNotifications;
+                            CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON = null;
+                        }
+                        break;
+                    case Notification.ModelConnectionFailed:
+                        if (IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE != null && (TCPClient)sender == IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE)
+                        {
+                            IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE.NotificationSent -= HandleNotifications;
+                            IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE = null;
+                        }
+                        break;
+                }
+            }
+            else if (sender is PreviewControlViewModel)
+            {
+                switch (message.Data)
+                {
+                    case Notification.Receive3DModel:
+                        Common.Helpers.Methods.HelperMethods.StartNewTask(() => StartReceiving3DFile(), null);
+                        break;
+                }
+            }
+
+        }
+
+        #endregion Event Handlers
+
+        #region Private Methods
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void EditorOpenNormal()
+        {
+            if (DEFELIOOCGNPMJIPLCPHLPDBNBOKPOFIJDLM == null)
+            {
+                string editPath = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ClientSettings.File.EditorPath;
+
+                // Process.Start may return null. The field is cleared after exit in both cases, so
+                // the next call starts a new editor.
+                DEFELIOOCGNPMJIPLCPHLPDBNBOKPOFIJDLM = Process.Start(editPath);
+
+                Process editorProcess = DEFELIOOCGNPMJIPLCPHLPDBNBOKPOFIJDLM;
+                if (editorProcess != null)
+                {
+                    editorProcess.WaitForExit();
+                }
+                DEFELIOOCGNPMJIPLCPHLPDBNBOKPOFIJDLM = null;
+            }
+            else
+            {
+                // If an editor started here is still running, it is brought to the front instead
+                // of starting a second instance. The 100 ms pause comes before the foreground
+                // call.
+                IntPtr MainWindowHandle = DEFELIOOCGNPMJIPLCPHLPDBNBOKPOFIJDLM.MainWindowHandle;
+                System.Threading.Thread.Sleep(100);
+                UtilityMethods.SetForegroundWindow(MainWindowHandle);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void EditConfigFile()
+        {
+            if (NMGDMCGLHNPCBAAOHNBFFKCBOKAMBPPNGNFA != null)
+            {
+                IntPtr MainWindowHandle = NMGDMCGLHNPCBAAOHNBFFKCBOKAMBPPNGNFA.MainWindowHandle;
+                System.Threading.Thread.Sleep(100);
+                UtilityMethods.SetForegroundWindow(MainWindowHandle);
+                return;
+            }
+
+            ReadyClosed = false;
+            string configPath = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetStringValue(ClientSettings.File.ConfigPath);
+
+            // When the config file is missing, a warning is shown and no editor is started.
+            if (File.Exists(configPath) == false)
+            {
+                AOGCGJAPOMLHDPCJBKECFBPBEDOPMCLPHKCE.ShowServerWarning((string)Application.Current.FindResource("MessageEditorNotFound"));
+                return;
+            }
+
+            // The write time is taken before the editor opens, so the value after exit can be
+            // compared with it.
+            FFGMHCLBKIHMEFBOFGCGGCNIABLBICLJDHIO = new FileInfo(configPath).LastWriteTime;
+
+            string editPath = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ClientSettings.File.EditorPath;
+            if (!string.IsNullOrEmpty(editPath))
+            {
+                // The path is quoted so that a config path containing spaces reaches the editor as
+                // one argument.
+                NMGDMCGLHNPCBAAOHNBFFKCBOKAMBPPNGNFA = Process.Start(editPath, "\"" + configPath + "\"");
+                Process editorProcess = NMGDMCGLHNPCBAAOHNBFFKCBOKAMBPPNGNFA;
+                if (editorProcess != null)
+                {
+                    editorProcess.WaitForExit();
+                }
+            }
+
+            // The start timestamp is always set at line 198 before this point, so MinValue here
+            // only means that nothing was recorded.
+            if (FFGMHCLBKIHMEFBOFGCGGCNIABLBICLJDHIO != DateTime.MinValue)
+            {
+                ADKEHNLCAJPDOEKEPGGHEOHPENEHJDIAGBEH = new FileInfo(configPath).LastWriteTime;
+                // Any difference in the write time, earlier or later, counts as a change and
+                // redraws the G-code. An edit saved with identical content still changes the time
+                // and still triggers a redraw.
+                if (DateTime.Compare(FFGMHCLBKIHMEFBOFGCGGCNIABLBICLJDHIO, ADKEHNLCAJPDOEKEPGGHEOHPENEHJDIAGBEH) != 0)
+                {
+                    VisualizeGCodeFile();
+                }
+            }
+
+            // Resets the edit state so that the next call starts from the MinValue timestamps and
+            // no process.
+            FFGMHCLBKIHMEFBOFGCGGCNIABLBICLJDHIO = DateTime.MinValue;
+            ADKEHNLCAJPDOEKEPGGHEOHPENEHJDIAGBEH = DateTime.MinValue;
+            NMGDMCGLHNPCBAAOHNBFFKCBOKAMBPPNGNFA = null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void VisualizeGCodeFile()
+        {
+            if (JGFOBNDGIBJAIHDLCIKGCIGBNHEDPBDHAHMP != null)
+            {
+                // The file is shown again by the name held by the stored G-code view model.
+                // Nothing happens when that view model is null.
+                ShowGCodeFile(JGFOBNDGIBJAIHDLCIKGCIGBNHEDPBDHAHMP.GCodeFileName, false);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void HandleSelectGCodeFile()
+        {
+            BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.Reset();
+            ReadyClosed = false;
+
+            OpenFileDialog myFileDialog = new OpenFileDialog();
+
+            myFileDialog.DefaultExt = ".nc";
+            myFileDialog.Filter = GetOpenDialogFscription();
+
+            Nullable<bool> showDialog = myFileDialog.ShowDialog();
+
+            // The main window is activated again once the dialog closes.
+            var view = Application.Current.MainWindow;
+            if (view != null) 
+            {
+                view.Activate();
+            }
+            
+            // ShowDialog returns a nullable bool, and only an explicit true loads the chosen file.
+            if (showDialog.HasValue == true && showDialog == true)
+            {
+                ShowGCodeFile(myFileDialog.FileName, false);
+            }
+
+            // Clears the config-edit timestamps and the process field, the same as at the end of
+            // EditConfigFile.
+            FFGMHCLBKIHMEFBOFGCGGCNIABLBICLJDHIO = DateTime.MinValue;
+            ADKEHNLCAJPDOEKEPGGHEOHPENEHJDIAGBEH = DateTime.MinValue;
+            NMGDMCGLHNPCBAAOHNBFFKCBOKAMBPPNGNFA = null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void HandlePreviewRedraw()
+        {
+            ReadyClosed = false;
+            // Takes the file name from the view model registered in SimpleIoc, not from the
+            // sender.
+            string gCodeFileName = SimpleIoc.Default.GetInstance<GCodeControlViewModel>().GCodeFileName;
+            ShowGCodeFile(gCodeFileName, true);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private string GetOpenDialogFscription()
+        {
+            StringBuilder sb = new StringBuilder();
+
+            string fileTypes = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ClientSettings.File.GCodeExtensions;
+            // Strips one leading "*." from the configured extension. For example, "*.nc" becomes
+            // "nc".
+            fileTypes = Regex.Replace(fileTypes, @"^\*\.", "", RegexOptions.Compiled);
+            fileTypes = Regex.Replace(fileTypes, @"^\*\.", "", RegexOptions.Compiled);
+
+            sb.Append((string)Application.Current.FindResource("FilterDescriptionGCode"));
+            // With "nc", this appends " (*.nc)|*.nc|" after the G-code description.
+            sb.Append(" (*." + fileTypes + ")|*.");
+            sb.Append(fileTypes + "|");
+            sb.Append((string)Application.Current.FindResource("FilterDescriptionAllFiles"));
+
+            return sb.ToString();
+        }
+
+        #endregion
+    }
+}

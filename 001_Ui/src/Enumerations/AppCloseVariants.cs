@@ -1,0 +1,8 @@
+namespace Ui.Enumerations
+{
+	public enum AppCloseVariants
+	{
+		CloseClientOnly,
+		CloseClientAndServer
+	}
+}

@@ -1,0 +1,7 @@
+namespace Ui.Enumerations
+{
+	public enum ChildModuleWindow
+	{
+		AspirationConfig
+	}
+}

@@ -1,0 +1,9 @@
+namespace Ui.Enumerations
+{
+	public enum FileOpeningStage
+	{
+		Default,
+		Loading,
+		Processing
+	}
+}

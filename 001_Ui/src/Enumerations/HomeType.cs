@@ -1,0 +1,9 @@
+namespace Ui.Enumerations
+{
+	public enum HomeType
+	{
+		ZSimultaneous,
+		ZSequential,
+		AllSimultaneous
+	}
+}

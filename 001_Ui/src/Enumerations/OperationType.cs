@@ -1,0 +1,10 @@
+namespace Ui.Enumerations
+{
+	public enum OperationType
+	{
+		Unknown,
+		ConfigDumpForced,
+		GantryAlignmentMove,
+		GantryAlignmentCalc
+	}
+}

@@ -1,0 +1,10 @@
+namespace Ui.Enumerations
+{
+	public enum PluginManagerEventType : byte
+	{
+		Unknown,
+		PluginsAvailable,
+		PluginStateChanged,
+		PluginInstallationFailed
+	}
+}

@@ -1,0 +1,11 @@
+namespace Ui.Enumerations
+{
+	public enum PrepMoveStrategy
+	{
+		None,
+		Sequential,
+		StraightFeed,
+		TraverseZFeed,
+		Unknown
+	}
+}

@@ -1,0 +1,8 @@
+namespace Ui.Enumerations
+{
+	public enum ProbeSensorType
+	{
+		WithSingleOutput,
+		WithTwoOutputs
+	}
+}

@@ -1,0 +1,10 @@
+namespace Ui.Enumerations
+{
+	public enum SafeZType
+	{
+		Work,
+		Machine,
+		Incremental,
+		Unknown
+	}
+}

@@ -1,0 +1,7 @@
+namespace InternalEnums
+{
+	internal enum DialogCommand
+	{
+		Close = 2
+	}
+}

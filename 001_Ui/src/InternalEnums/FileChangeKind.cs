@@ -1,0 +1,7 @@
+namespace InternalEnums
+{
+	internal enum FileChangeKind
+	{
+		File = 1
+	}
+}

@@ -1,0 +1,202 @@
+using System;
+using System.Windows;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Command;
+using Ui.Abstract;
+using Ui.Resources.Strings;
+using Ui.Core;
+using Ui.Messages;
+using Common.Helpers.Dispatcher;
+using Common.EventArgs;
+using Shared.Models;
+using Ui.Helpers;
+using Common.Helpers.Methods;
+
+namespace Ui.ViewModels
+{
+    public partial class AxisControlViewModel : ViewModelBase, IControlActionEventPublisher, IControlsUpdatedEventSubscriber
+    {
+        #region Actions
+
+        #region SoftLimit
+
+        private void SetBtnSoftLimits(CompositeID id)
+        {
+            // Enabled controls are written locally, while disabled ones only raise the action
+            // event for other listeners, so the local value then stays unchanged.
+            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(id))
+                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(id, 1); //assumes id is >=1  This code depends on it staying that way.
+                                             //Raise event so that Data Access Layer picks it up
+            else
+                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(id, 1)));
+
+            // Only one axis matches any id, so each branch returns after notifying its checkbox;
+            // an id outside this list changes state but raises no property change, so its button
+            // stays stale.
+            if (id.Equals(new CompositeID(1006))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsXIsChecked"); return; }
+            if (id.Equals(new CompositeID(1007))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsYIsChecked"); return; }
+            if (id.Equals(new CompositeID(1008))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsZIsChecked"); return; }
+            if (id.Equals(new CompositeID(1001))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsAIsChecked"); return; }
+            if (id.Equals(new CompositeID(1002))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsBIsChecked"); return; }
+            if (id.Equals(new CompositeID(1003))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsCIsChecked"); return; }
+
+            // Ids 1009 and 1004 to 1005 are skipped here; U, V and W take 1010 to 1012.
+            if (id.Equals(new CompositeID(1010))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsUIsChecked"); return; }
+            if (id.Equals(new CompositeID(1011))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsVIsChecked"); return; }
+            if (id.Equals(new CompositeID(1012))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsWIsChecked"); return; }
+            
+        }
+
+        /// <summary>
+        /// Returns false as soon as any configured axis has soft limits checked but its homing LED
+        /// is not done. Unconfigured axes and axes with soft limits off never block, so with none
+        /// configured this returns true.
+        /// </summary>
+        private bool AreSoftLimitedAxesHomed()
+        {
+            if (IsAxisXConfigured && BtnSoftLimitsXIsChecked && !LedHomingXDone) return false;
+            if (IsAxisYConfigured && BtnSoftLimitsYIsChecked && !LedHomingYDone) return false;
+            if (IsAxisZConfigured && BtnSoftLimitsZIsChecked && !LedHomingZDone) return false;
+            if (IsAxisAConfigured && BtnSoftLimitsAIsChecked && !LedHomingADone) return false;
+            if (IsAxisBConfigured && BtnSoftLimitsBIsChecked && !LedHomingBDone) return false;
+            if (IsAxisCConfigured && BtnSoftLimitsCIsChecked && !LedHomingCDone) return false;
+            if (IsAxisUConfigured && BtnSoftLimitsUIsChecked && !LedHomingUDone) return false;
+            if (IsAxisVConfigured && BtnSoftLimitsVIsChecked && !LedHomingVDone) return false;
+            if (IsAxisWConfigured && BtnSoftLimitsWIsChecked && !LedHomingWDone) return false;
+
+            return true;
+        }
+        #endregion
+
+        #region SwLifetimeOneReset
+
+        /// <summary>
+        /// Resets the lifetime counter at id 1274 only when that control is enabled; otherwise
+        /// nothing is set or raised.
+        /// </summary>
+        private void FunctionSwLifetimeOneReset()
+        {
+            var id = new CompositeID(1274);
+            // Unlike the soft-limit toggle, a disabled control here sends no event at all.
+            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(id))
+            {
+                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(id, 1);
+                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(id, 1)));
+            }
+        }
+    #endregion
+
+        #region HomingSingleAxis
+
+        /// <summary>
+        /// Writes 1 to the axis's homing control and then raises the action event, in that order,
+        /// so listeners see the value already set. A disabled control is silently ignored.
+        /// </summary>
+        private void FunctionHomingSingleAxis(CompositeID id)
+        {
+            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(id))
+            {
+                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(id, 1);
+                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(id, 1)));
+            }
+        }
+
+        /// <summary>
+        /// Homing ids do not follow axis order: X, Y, Z use 1056 to 1058, A, B, C use 1052 to 1054,
+        /// and U, V, W use 1061 to 1063.
+        /// </summary>
+        private void FunctionHomingSingleXaxis()
+        {
+            FunctionHomingSingleAxis(new CompositeID(1056));
+        }
+
+        private void FunctionHomingSingleYaxis()
+        {
+            FunctionHomingSingleAxis(new CompositeID(1057));
+        }
+
+        private void FunctionHomingSingleZaxis()
+        {
+            FunctionHomingSingleAxis(new CompositeID(1058));
+        }
+
+        private void FunctionHomingSingleAaxis()
+        {
+            FunctionHomingSingleAxis(new CompositeID(1052));
+        }
+
+        private void FunctionHomingSingleBaxis()
+        {
+            FunctionHomingSingleAxis(new CompositeID(1053));
+        }
+
+        private void FunctionHomingSingleCaxis()
+        {
+            FunctionHomingSingleAxis(new CompositeID(1054));
+        }
+
+        private void FunctionHomingSingleUaxis()
+        {
+            FunctionHomingSingleAxis(new CompositeID(1061));
+        }
+
+        private void FunctionHomingSingleVaxis()
+        {
+            FunctionHomingSingleAxis(new CompositeID(1062));
+        }
+
+        private void FunctionHomingSingleWaxis()
+        {
+            FunctionHomingSingleAxis(new CompositeID(1063));
+        }
+        #endregion
+
+
+        #region ZeroOffset
+
+        /// <summary>
+        /// The guard is the view's enabled flag, not the enabled check on the id used elsewhere.
+        /// </summary>
+        private void FunctionZeroXOffset()
+        {
+            if (BtnZeroXIsEnabled)
+            {
+                // Setting the value can change the enabled state, so the flag is re-notified
+                // before the action event goes out.
+                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(new CompositeID(1065), 1);
+                ((ObservableObject)this).RaisePropertyChanged("BtnZeroXIsEnabled");
+                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(1065), 1)));
+            }
+        }
+
+        /// <summary>
+        /// Same order as the X offset, using id 1066.
+        /// </summary>
+        private void FunctionZeroYOffset()
+        {
+            if (BtnZeroYIsEnabled)
+            {
+                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(new CompositeID(1066), 1);
+                ((ObservableObject)this).RaisePropertyChanged("BtnZeroYIsEnabled");
+                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(1066), 1)));
+            }
+        }
+
+        /// <summary>
+        /// Same order as the X offset, using id 1067.
+        /// </summary>
+        private void FunctionZeroZOffset()
+        {
+            if (BtnZeroZIsEnabled)
+            {
+                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(new CompositeID(1067), 1);
+                ((ObservableObject)this).RaisePropertyChanged("BtnZeroZIsEnabled");
+                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(1067), 1)));
+            }
+        }
+
+        #endregion
+
+        #endregion
+    }
+}

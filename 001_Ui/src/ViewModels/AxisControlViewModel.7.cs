@@ -1,0 +1,213 @@
+using System;
+using GalaSoft.MvvmLight;
+using Ui.Abstract;
+using Ui.Core;
+using GalaSoft.MvvmLight.Command;
+using Ui.Settings;
+using Shared.Models;
+using Common.EventArgs;
+
+namespace Ui.ViewModels
+{
+    public partial class AxisControlViewModel : ViewModelBase, IControlActionEventPublisher, IControlsUpdatedEventSubscriber
+    {
+
+        #region ui properties
+
+        #region actions
+
+
+        /// <summary>
+        /// Every button handler follows the same order: write the value, raise the property change,
+        /// then notify listeners. The value is written first, so subscribers reacting to the event
+        /// already find it set.
+        /// </summary>
+        private void BtnHomeX()
+        {
+            // A disabled button does nothing at all. No value is written, no property change is
+            // raised and no event is published.
+            if (BtnHomeXIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/x/x_hco/null", 1);
+                RaisePropertyChanged("Initialized");
+                // The event repeats the exact control id and value that were just written. When
+                // adding an axis, keep the two strings identical, or listeners will report a
+                // control that was never set.
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/x/x_hco/null", 1)));
+            }
+        }
+
+        private void BtnHomeY()
+        {
+            if (BtnHomeYIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/y/y_hco/null", 1);
+                RaisePropertyChanged("Initialized");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/y/y_hco/null", 1)));
+            }
+        }
+
+        private void BtnHomeZ()
+        {
+            if (BtnHomeZIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/z/z_hco/null", 1);
+                RaisePropertyChanged("Initialized");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/z/z_hco/null", 1)));
+            }
+        }
+
+        private void BtnHomeA()
+        {
+            if (BtnHomeAIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/a/a_hco/null", 1);
+                RaisePropertyChanged("Initialized");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/a/a_hco/null", 1)));
+            }
+        }
+
+        private void BtnHomeB()
+        {
+            if (BtnHomeBIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/b/b_hco/null", 1);
+                RaisePropertyChanged("Initialized");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/b/b_hco/null", 1)));
+            }
+        }
+
+        private void BtnHomeC()
+        {
+            if (BtnHomeCIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/c/c_hco/null", 1);
+                RaisePropertyChanged("Initialized");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/c/c_hco/null", 1)));
+            }
+        }
+
+        private void BtnHomeU()
+        {
+            if (BtnHomeUIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/u/u_hco/null", 1);
+                RaisePropertyChanged("Initialized");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/u/u_hco/null", 1)));
+            }
+        }
+
+        private void BtnHomeV()
+        {
+            if (BtnHomeVIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/v/v_hco/null", 1);
+                RaisePropertyChanged("Initialized");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/v/v_hco/null", 1)));
+            }
+        }
+
+        /// <summary>
+        /// This writes a single combined control on the shared xyzuvw node instead of writing each
+        /// axis control in turn. It raises "Initialized" just like the single-axis homing buttons.
+        /// </summary>
+        private void btnHomingAndZero()
+        {
+            if (BtnHomingAndZeroIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/xyzuvw/hzo/null", 1);
+                // This refreshes the same "Initialized" property as single-axis homing, so the
+                // screen treats a combined run as a homing action.
+                RaisePropertyChanged("Initialized");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/xyzuvw/hzo/null", 1)));
+            }         
+        }
+
+        /// <summary>
+        /// Zero buttons write the per-axis cbo control and raise "Zero" instead of "Initialized".
+        /// There are handlers for A, B, C, U, V and W only, while homing covers X, Y, Z, A, B, C, U
+        /// and V.
+        /// </summary>
+        private void BtnZeroA()
+        {
+            if (BtnZeroAIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/a/a_cbo/null", 1);
+                // Bindings that depend on zero state rely on this name, so it must match the
+                // property the view binds to.
+                RaisePropertyChanged("Zero");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/a/a_cbo/null", 1)));
+            }     
+        }
+
+        private void BtnZeroB()
+        {
+            if (BtnZeroBIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/b/b_cbo/null", 1);
+                RaisePropertyChanged("Zero");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/b/b_cbo/null", 1)));
+            }    
+        }
+
+        private void BtnZeroC()
+        {
+            if (BtnZeroCIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/c/c_cbo/null", 1);
+                RaisePropertyChanged("Zero");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/c/c_cbo/null", 1)));
+            }    
+        }
+
+ 
+
+        private void BtnZeroU()
+        {
+            if (BtnZeroUIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/u/u_cbo/null", 1);
+                RaisePropertyChanged("Zero");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/u/u_cbo/null", 1)));
+            }  
+        }
+
+        private void BtnZeroV()
+        {
+            if (BtnZeroVIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/v/v_cbo/null", 1);
+                RaisePropertyChanged("Zero");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/v/v_cbo/null", 1)));
+            }  
+        }
+
+        private void BtnZeroW()
+        {
+            if (BtnZeroWIsEnabled)
+            {
+                m_Controls.SetValue("d0/xyzuvw/w/w_cbo/null", 1);
+                RaisePropertyChanged("Zero");
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/w/w_cbo/null", 1)));
+            }  
+        }
+
+        /// <summary>
+        /// Unlike the other buttons, this one checks enablement on the controls object itself
+        /// rather than a view-model IsEnabled property, and it raises no property change
+        /// afterwards, so bound screen state is refreshed only through whatever listeners do with
+        /// the event.
+        /// </summary>
+        private void BtnAxisAction()
+        {
+            if (m_Controls.IsEnabled(AxisActionId))
+            {
+                m_Controls.SetValue(AxisActionId, 1);
+                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction(AxisActionId, 1)));
+            }
+        }
+        #endregion
+
+        #endregion
+    }
+}

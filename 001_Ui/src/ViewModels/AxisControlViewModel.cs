@@ -1,0 +1,184 @@
+using System;
+using System.Collections.Generic;
+using GalaSoft.MvvmLight;
+using Ui.Abstract;
+using GalaSoft.MvvmLight.Threading;
+using System.Windows.Input;
+using GalaSoft.MvvmLight.Command;
+using Ui.Core;
+using Ui.Views;
+using Common.Abstract;
+using Common.TouchlessManager;
+using Shared.Models;
+using Shared.Tools;
+
+namespace Ui.ViewModels
+{
+	/// <summary>
+	/// View Model for the axis control tab.
+	/// </summary>
+	public partial class AxisControlViewModel : ViewModelBase, IControlActionEventPublisher, IControlsUpdatedEventSubscriber
+	{
+		/// <summary>
+		/// Raised after a control action runs, so subscribers see each action this view model
+		/// publishes.
+		/// </summary>
+		public event EventHandler<Common.EventArgs.EventArgs<ControlAction>> ControlActionDone;
+
+		private readonly EventHandler<Common.EventArgs.EventArgs<HashSet<CompositeID>>> controlsUpdatedEventHandler;
+		/// <summary>
+		/// Exposes the handler for control updates so it can be attached to a publisher; the set
+		/// holds the IDs of the changed controls, and a duplicate ID can appear only once.
+		/// </summary>
+		public EventHandler<Common.EventArgs.EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler => controlsUpdatedEventHandler;
+
+		private readonly PmControls controls;
+		private readonly ClientVisualState clientState;
+
+		/// <summary>
+		/// Keyed by axis ID; each axis maps to an array of key strings.
+		/// </summary>
+		private readonly Dictionary<CompositeID, string[]> axisKeys;
+		/// <summary>
+		/// Maps one axis ID to another; kept alongside axisKeys and axesCommands, which are keyed
+		/// the same way.
+		/// </summary>
+		private readonly Dictionary<CompositeID, CompositeID> axesMap;
+		/// <summary>
+		/// Per-axis command table keyed by axis ID, so code can look up a command by axis instead
+		/// of using the named properties.
+		/// </summary>
+		private readonly Dictionary<CompositeID, ICommand> axesCommands;
+
+		/// <summary>
+		/// Null until the sheet alignment window is first shown.
+		/// </summary>
+		private SheetAlignmentWindow sheetAlignmentWindow = null;
+		/// <summary>
+		/// Tracks whether the nudge window is open, so its open and close commands can act on the
+		/// same state.
+		/// </summary>
+		private bool isNudgeWindowActive;
+		private bool isSheetAlignmentWindowActive;
+
+		private ICommand zeroAxisXCommand;
+		private ICommand zeroAxisYCommand;
+		private ICommand zeroAxisZCommand;
+		private ICommand zeroAxisACommand;
+		private ICommand zeroAxisBCommand;
+		private ICommand zeroAxisCCommand;
+		private ICommand zeroAxisUCommand;
+		private ICommand zeroAxisVCommand;
+		private ICommand zeroAxisWCommand;
+		private ICommand zeroAllAxisCommand;
+		private ICommand homeAllCommand;
+		private ICommand homeXCommand;
+		private ICommand homeYCommand;
+		private ICommand homeZCommand;
+		private ICommand homeACommand;
+		private ICommand homeBCommand;
+		private ICommand homeCCommand;
+		private ICommand homeUCommand;
+		private ICommand homeVCommand;
+		private ICommand homeWCommand;
+		private ICommand nudgeWindowCommand;
+		private ICommand sheetAlignmentWindowCommand;
+		private ICommand closeNudgeWindowCommand;
+		private ICommand closeSheetAlignmentWindowCommand;
+		private ICommand goToSafeZCommand;
+		private ICommand halfXCommand;
+		private ICommand halfYCommand;
+		private ICommand halfZCommand;
+		private ICommand halfACommand;
+		private ICommand halfBCommand;
+		private ICommand halfCCommand;
+		private ICommand halfUCommand;
+		private ICommand halfVCommand;
+		private ICommand halfWCommand;
+		private ICommand softLimitsXCommand;
+		private ICommand softLimitsYCommand;
+		private ICommand softLimitsZCommand;
+		private ICommand softLimitsACommand;
+		private ICommand softLimitsBCommand;
+		private ICommand softLimitsCCommand;
+		private ICommand softLimitsUCommand;
+		private ICommand softLimitsVCommand;
+		private ICommand softLimitsWCommand;
+		private ICommand goToZeroXCommand;
+		private ICommand goToZeroYCommand;
+		private ICommand goToZeroZCommand;
+		private ICommand goToZeroACommand;
+		private ICommand goToZeroBCommand;
+		private ICommand goToZeroCCommand;
+		private ICommand goToZeroUCommand;
+		private ICommand goToZeroVCommand;
+		private ICommand goToZeroWCommand;
+
+		#region Commands
+
+		/// <summary>
+		/// Each command is created on first read and then cached in its field, so bindings always
+		/// get the same instance. A RelayCommand built without a canExecute delegate can always
+		/// execute, so the button never greys itself out. Any guard against running while the
+		/// machine is busy must sit inside the handler.
+		/// </summary>
+		public ICommand SoftLimitsXCommand => softLimitsXCommand ?? (softLimitsXCommand = new RelayCommand(StartRecordingSoftLimitsX));
+		public ICommand SoftLimitsYCommand => softLimitsYCommand ?? (softLimitsYCommand = new RelayCommand(StartRecordingSoftLimitsY));
+		public ICommand SoftLimitsZCommand => softLimitsZCommand ?? (softLimitsZCommand = new RelayCommand(StartRecordingSoftLimitsZ));
+		public ICommand SoftLimitsACommand => softLimitsACommand ?? (softLimitsACommand = new RelayCommand(StartRecordingSoftLimitsA));
+		public ICommand SoftLimitsBCommand => softLimitsBCommand ?? (softLimitsBCommand = new RelayCommand(StartRecordingSoftLimitsB));
+		public ICommand SoftLimitsCCommand => softLimitsCCommand ?? (softLimitsCCommand = new RelayCommand(StartRecordingSoftLimitsC));
+		public ICommand SoftLimitsUCommand => softLimitsUCommand ?? (softLimitsUCommand = new RelayCommand(StartRecordingSoftLimitsU));
+		public ICommand SoftLimitsVCommand => softLimitsVCommand ?? (softLimitsVCommand = new RelayCommand(StartRecordingSoftLimitsV));
+		public ICommand SoftLimitsWCommand => softLimitsWCommand ?? (softLimitsWCommand = new RelayCommand(StartRecordingSoftLimitsW));
+
+		/// <summary>
+		/// Half commands move an axis back to half its range, one command per axis, X through W.
+		/// </summary>
+		public ICommand HalfXCommand => halfXCommand ?? (halfXCommand = new RelayCommand(BackHalfX));
+		public ICommand HalfYCommand => halfYCommand ?? (halfYCommand = new RelayCommand(BackHalfY));
+		public ICommand HalfZCommand => halfZCommand ?? (halfZCommand = new RelayCommand(BackHalfZ));
+		public ICommand HalfACommand => halfACommand ?? (halfACommand = new RelayCommand(BackHalfA));
+		public ICommand HalfBCommand => halfBCommand ?? (halfBCommand = new RelayCommand(BackHalfB));
+		public ICommand HalfCCommand => halfCCommand ?? (halfCCommand = new RelayCommand(BackHalfC));
+		public ICommand HalfUCommand => halfUCommand ?? (halfUCommand = new RelayCommand(BackHalfU));
+		public ICommand HalfVCommand => halfVCommand ?? (halfVCommand = new RelayCommand(BackHalfV));
+		public ICommand HalfWCommand => halfWCommand ?? (halfWCommand = new RelayCommand(BackHalfW));
+
+		/// <summary>
+		/// One command for the whole machine, not per axis, since only the safe height on Z is
+		/// involved.
+		/// </summary>
+		public ICommand GoToSafeZCommand => goToSafeZCommand ?? (goToSafeZCommand = new RelayCommand(GoToSafeZ));
+
+		/// <summary>
+		/// Zeroes the position of a single axis; ZeroAllAxisCommand below covers every axis at
+		/// once.
+		/// </summary>
+		public ICommand ZeroAxisXCommand => zeroAxisXCommand ?? (zeroAxisXCommand = new RelayCommand(ZeroAxisX));
+		public ICommand ZeroAxisYCommand => zeroAxisYCommand ?? (zeroAxisYCommand = new RelayCommand(ZeroAxisY));
+		public ICommand ZeroAxisZCommand => zeroAxisZCommand ?? (zeroAxisZCommand = new RelayCommand(ZeroAxisZ));
+		public ICommand ZeroAxisACommand => zeroAxisACommand ?? (zeroAxisACommand = new RelayCommand(ZeroAxisA));
+		public ICommand ZeroAxisBCommand => zeroAxisBCommand ?? (zeroAxisBCommand = new RelayCommand(ZeroAxisB));
+		public ICommand ZeroAxisCCommand => zeroAxisCCommand ?? (zeroAxisCCommand = new RelayCommand(ZeroAxisC));
+		public ICommand ZeroAxisUCommand => zeroAxisUCommand ?? (zeroAxisUCommand = new RelayCommand(ZeroAxisU));
+		public ICommand ZeroAxisVCommand => zeroAxisVCommand ?? (zeroAxisVCommand = new RelayCommand(ZeroAxisV));
+		public ICommand ZeroAxisWCommand => zeroAxisWCommand ?? (zeroAxisWCommand = new RelayCommand(ZeroAxisW));
+
+		public ICommand ZeroAllAxisCommand => zeroAllAxisCommand ?? (zeroAllAxisCommand = new RelayCommand(ZeroAllAxis));
+
+		/// <summary>
+		/// Home commands are the only group here without a W entry, although a homeWCommand field
+		/// is declared.
+		/// </summary>
+		public ICommand HomeXCommand => homeXCommand ?? (homeXCommand = new RelayCommand(HomeX));
+		public ICommand HomeYCommand => homeYCommand ?? (homeYCommand = new RelayCommand(HomeY));
+		public ICommand HomeZCommand => homeZCommand ?? (homeZCommand = new RelayCommand(HomeZ));
+		public ICommand HomeACommand => homeACommand ?? (homeACommand = new RelayCommand(HomeA));
+		public ICommand HomeBCommand => homeBCommand ?? (homeBCommand = new RelayCommand(HomeB));
+		public ICommand HomeCCommand => homeCCommand ?? (homeCCommand = new RelayCommand(HomeC));
+		public ICommand HomeUCommand => homeUCommand ?? (homeUCommand = new RelayCommand(HomeU));
+		public ICommand HomeVCommand => homeVCommand ?? (homeVCommand = new RelayCommand(HomeV));
+		#endregion
+	}
+}

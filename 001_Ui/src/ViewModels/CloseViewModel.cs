@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.Linq;
+using GalaSoft.MvvmLight;
+using Ui.Enumerations;
+using Ui.Localization;
+using Ui.Models;
+
+namespace Ui.ViewModels
+{
+    public class CloseViewModel : ViewModelBase
+    {
+        public List<CloseVariant> CloseVariants { get; private set; }
+
+        public bool CloseAllAlways
+        {
+			get => CloseVariants.Count <= 1;
+		}
+
+        public AppCloseVariants SelectedVariant
+        {
+            get => selectedVariant;
+            set
+            {
+                selectedVariant = value;
+                // Only the description is announced, because the dialog displays it.
+                RaisePropertyChanged(nameof(CurrentDescription));
+            }
+        }
+
+        /// <summary>
+        /// Indexes the list by the enum's numeric value, so CloseVariants must be ordered to match
+        /// AppCloseVariants; an empty list or out-of-range value throws.
+        /// </summary>
+        public string CurrentDescription => CloseVariants[(int)SelectedVariant].Description;
+
+        AppCloseVariants selectedVariant;
+    }
+}

@@ -1,0 +1,238 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using System.Windows.Input;
+using Common;
+using Common.Collections;
+using Common.ViewModels;
+using GalaSoft.MvvmLight.Ioc;
+using Shared.Core.MvvmCommand;
+using Microsoft.Win32;
+using Shared.Models;
+using GalaSoft.MvvmLight.Messaging;
+using Shared.Enumerations;
+using Wpf.DialogService.Abstract;
+using Wpf.DialogService.EventArgs;
+using Shared.Core;
+using Common.Helpers.Methods;
+using Ui.Abstract;
+using Ui.Core;
+
+namespace Ui.ViewModels
+{
+    /// <summary>
+    /// Exposes machine statistics read from the controls for binding. Bound properties refresh when
+    /// a controls update names an id mapped to them.
+    /// </summary>
+    public class CncStatisticViewModel : GalaSoft.MvvmLight.ViewModelBase, IDialogRequestClose, IControlsUpdatedEventSubscriber
+    {
+        /// <summary>
+        /// Kept in a readonly field so the same delegate instance can later be detached.
+        /// </summary>
+        readonly EventHandler<Common.EventArgs.EventArgs<HashSet<CompositeID>>> _controlsUpdatedEventHandler;
+        readonly PmControls _pMControls;
+        readonly ClientVisualState _clientVisualState;
+        Dictionary<CompositeID, string[]> _parentMenuItemIdPropertyNameDict;
+        Dictionary<CompositeID, ModuleType> _modulePropertyNameDict;
+        readonly ICommand _closeCommand;
+        readonly ICommand _exportStatisticCommand;
+
+        public EventHandler<Common.EventArgs.EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler
+        {
+            get { return _controlsUpdatedEventHandler; }
+        }
+
+        private void ControlsUpdatedEvent(object sender, Common.EventArgs.EventArgs<HashSet<CompositeID>> e)
+        {
+            // An empty set raises nothing.
+            foreach (var item in e.Data)
+            {
+                OnParentMenuItemIdChanged(item);
+            }
+        }
+
+        /// <summary>
+        /// Ids with no mapping are ignored. One id can refresh several bound properties.
+        /// </summary>
+        private void OnParentMenuItemIdChanged(CompositeID id)
+        {
+            if (_parentMenuItemIdPropertyNameDict.ContainsKey(id))
+            {
+                foreach (var item in _parentMenuItemIdPropertyNameDict[id])
+                {
+                    RaisePropertyChanged(item);
+                }
+            }
+        }
+
+        #region DialogRequestClose
+        public event EventHandler<DialogCloseRequestedEventArgs> CloseRequested;
+
+        /// <summary>
+        /// With no subscriber, the null-conditional call does nothing.
+        /// </summary>
+        private void OnDialogRequestClose(bool? isdChoose)
+        {
+            CloseRequested?.Invoke(this, new DialogCloseRequestedEventArgs(isdChoose));
+        }
+        #endregion
+
+        public double DistMotor0
+        {
+            get { return _pMControls.GetValue(PMID.DistanceMotor0); }
+        }
+
+        public double DistMotor1
+        {
+            get { return _pMControls.GetValue(PMID.DistanceMotor1); }
+        }
+
+        public double DistMotor2
+        {
+            get { return _pMControls.GetValue(PMID.DistanceMotor2); }
+        }
+
+        public double DistMotor3
+        {
+            get { return _pMControls.GetValue(PMID.DistanceMotor3); }
+        }
+
+        public double DistMotor4
+        {
+            get { return _pMControls.GetValue(PMID.DistanceMotor4); }
+        }
+
+        public double DistMotor5
+        {
+            get { return _pMControls.GetValue(PMID.DistanceMotor5); }
+        }
+
+        public double DistXY
+        {
+            get { return _pMControls.GetValue(PMID.DistanceXY); }
+        }
+
+        public double DistPlasmaOnXY
+        {
+            get { return _pMControls.GetValue(PMID.DistancePlasmaOnXY); }
+        }
+
+        public double DistXYOxyCutting
+        {
+            get { return _pMControls.GetValue(PMID.DistanceXYOxyCutting); }
+        }
+
+        public double PlasmaPierceCount
+        {
+            get { return _pMControls.GetValue(PMID.CountPierce); }
+        }
+
+        public double OxyPierceCount
+        {
+            get { return _pMControls.GetValue(PMID.CountOxyPierce); }
+        }
+
+        /// <summary>
+        /// The stored value is in seconds; for example, 3725 becomes a TimeSpan of 1 h 2 min 5 s
+        /// before formatting.
+        /// </summary>
+        public string TimeOxyCutting
+        {
+            get { return Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(TimeSpan.FromSeconds(_pMControls.GetValue(PMID.TimeOxyCutting))); }
+        }
+
+        public string TimePlasmaCutting
+        {
+            get { return Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(TimeSpan.FromSeconds(_pMControls.GetValue(PMID.TimePlasmaOn))); }
+        }
+
+        public string TimeOfGCode
+        {
+            get { return Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(TimeSpan.FromSeconds(_pMControls.GetValue(PMID.TimeGCode))); }
+        }
+
+        public string TimeOfIdle
+        {
+            get { return Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(TimeSpan.FromSeconds(_pMControls.GetValue(PMID.TimeIdle))); }
+        }
+
+        public string TimePower
+        {
+            get { return Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(TimeSpan.FromSeconds(_pMControls.GetValue(PMID.TimePwr))); }
+        }
+
+        public bool IsPlasmaAndOxyfuelModuleOn
+        {
+            get
+            {
+                return ModuleType.OxyfuelOn.HasFlag(_clientVisualState.LoadedModule) ||
+                        ModuleType.PlasmaOn.HasFlag(_clientVisualState.LoadedModule);
+            }
+        }
+
+        public ICommand CloseCommand
+        {
+            get { return _closeCommand; }
+        }
+
+        private void OnClose()
+        {
+            // Closing reports true as the dialog result.
+            OnDialogRequestClose(true);
+        }
+
+        public ICommand ExportStatisticCommand
+        {
+            get { return _exportStatisticCommand; }
+        }
+
+        private void ExportStatistic()
+        {
+            // The suggested file name is the current device info of the main window view model.
+            string serialNum = SimpleIoc.Default.GetInstance<MainWindowViewModel>().CurDeviceInfo;
+
+            SaveFileDialog saveFileDialog = new SaveFileDialog()
+            {
+                FileName = serialNum,
+                DefaultExt = "Filter_Statistic",
+                RestoreDirectory = true,
+                Filter = "Statistic_Export_Filter_String"
+            };
+            // ShowDialog returns bool?, so both false and null count as cancel and nothing is
+            // written.
+            if (saveFileDialog.ShowDialog() != true)
+            {
+                return;
+            }
+
+            string fileName = saveFileDialog.FileName;
+
+            Common.Collections.DistanceUnits distanceUnits = SimpleIoc.Default.GetInstance<CommonVisualState>().CurrentUnits;
+
+            // StreamWriter replaces any existing file. The using block flushes and closes it even
+            // if a write throws partway, so a failed export can leave a partial file.
+            using (StreamWriter writer = new StreamWriter(fileName))
+            {
+                // Writes one row per entry, in the dictionary's enumeration order.
+                foreach (var item in _modulePropertyNameDict)
+                {
+                    string name;
+                    string unit;
+                    // The label's resource key is the first property name mapped to the same id,
+                    // so every key here must also be in the parent dictionary or the indexer
+                    // throws KeyNotFoundException. A missing resource gives a null label.
+                    name = (string)Application.Current.TryFindResource(string.Format("{0}", _parentMenuItemIdPropertyNameDict[item.Key].First()));
+                    // The unit resource key is the name of the current distance unit, so every row
+                    // gets the same unit regardless of its id.
+                    unit = Application.Current.TryFindResource(string.Format("{0}", distanceUnits)) as string;
+                    writer.Write(name, unit);
+                    double val = _pMControls.GetValue(item.Key);
+                    writer.Write(" ");
+                    writer.WriteLine(val);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,218 @@
+using GalaSoft.MvvmLight;
+using System.Windows;
+using System.Windows.Media;
+
+namespace Ui.ViewModels
+{
+    public partial class ColorSetupViewModel : ViewModelBase
+    {
+        /// <summary>
+        /// Text side of a colour pair. The text is stored even when it cannot be read as a colour.
+        /// In that case the colour keeps its previous value and no colour change is reported.
+        /// </summary>
+        public string BtnOnOffPressedDisabledBackgroundColorHex
+        {
+            get { return EHFKIGDPEEGMDPHGDENINOOFMEHNHFNJMOHN; }
+            set
+            {
+                // This equality guard ends the round trip between the text and colour setters. The
+                // colour setter writes the text back, and this check makes that write stop here.
+                if (EHFKIGDPEEGMDPHGDENINOOFMEHNHFNJMOHN == value)
+                    return;
+                // The field is assigned before the colour is set. When the colour setter writes
+                // its converted text back, that value is compared against this one. If both texts
+                // match, the guard returns at once.
+                EHFKIGDPEEGMDPHGDENINOOFMEHNHFNJMOHN = value;
+                Color color = new Color();
+                // The colour setter is called only when the text parses. If the converted text
+                // differs from what was typed, it replaces the typed text in the field.
+                if (DOColorConverter.TryFrom(value, out color))
+                    BtnOnOffPressedDisabledBackgroundColor = color;
+                // This notifies under the colour property's name.
+                RaisePropertyChanged(() => BtnOnOffPressedDisabledBackgroundColor);
+            }
+        }
+        /// <summary>
+        /// Colour side of a pair. Setting it updates the text and reports the change by name. A
+        /// repeated equal colour does nothing and reports nothing.
+        /// </summary>
+        public Color BtnOnOffPressedDisabledBackgroundColor
+        {
+            get { return EIFHACCKJIOAOLHDBCIDJJCOCCCMGPHDOMHC; }
+            set
+            {
+                // Colours compare by channel values, so setting an identical colour raises no
+                // events.
+                if (EIFHACCKJIOAOLHDBCIDJJCOCCCMGPHDOMHC == value)
+                    return;
+                // The field is assigned before the text is updated. The text setter then parses
+                // the text back into a colour that equals this field, so the guard above stops the
+                // cycle after one pass.
+                EIFHACCKJIOAOLHDBCIDJJCOCCCMGPHDOMHC = value;
+                // Passing through the text setter means a single assignment keeps both sides in
+                // step and raises both notifications.
+                BtnOnOffPressedDisabledBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                // The string must match this property's name, because listeners use it to tell
+                // which colour changed. Renaming the property needs this string updated too.
+                OnColorChanged("BtnOnOffPressedDisabledBackgroundColor");
+                // This runs after OnColorChanged, so listeners of that callback see the new colour
+                // before the screen is told.
+                RaisePropertyChanged(() => BtnOnOffPressedDisabledBackgroundColor);
+            }
+        }
+        public string BtnOnOffPressedDisabledBorderColorHex
+        {
+            get { return HEPEEOMPEEIOIDDOELDHMNJAFDIDMECHADPF; }
+            set
+            {
+                if (HEPEEOMPEEIOIDDOELDHMNJAFDIDMECHADPF == value)
+                    return;
+                HEPEEOMPEEIOIDDOELDHMNJAFDIDMECHADPF = value;
+                Color color = new Color();
+                if (DOColorConverter.TryFrom(value, out color))
+                    BtnOnOffPressedDisabledBorderColor = color;
+                RaisePropertyChanged(() => BtnOnOffPressedDisabledBorderColor);
+            }
+        }
+        public Color BtnOnOffPressedDisabledBorderColor
+        {
+            get { return GCNBFJDNJJBEALNLMDJMOBNHAIENEGLADOMC; }
+            set
+            {
+                if (GCNBFJDNJJBEALNLMDJMOBNHAIENEGLADOMC == value)
+                    return;
+                GCNBFJDNJJBEALNLMDJMOBNHAIENEGLADOMC = value;
+                BtnOnOffPressedDisabledBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                OnColorChanged("BtnOnOffPressedDisabledBorderColor");
+                RaisePropertyChanged(() => BtnOnOffPressedDisabledBorderColor);
+            }
+        }
+        public string BtnOnOffReleasedDisabledBackgroundColorHex
+        {
+            get { return CDDNLOHGOOCHFFICMBNKAMOMMGMEJLBJFFHE; }
+            set
+            {
+                if (CDDNLOHGOOCHFFICMBNKAMOMMGMEJLBJFFHE == value)
+                    return;
+                CDDNLOHGOOCHFFICMBNKAMOMMGMEJLBJFFHE = value;
+                Color color = new Color();
+                if (DOColorConverter.TryFrom(value, out color))
+                    BtnOnOffReleasedDisabledBackgroundColor = color;
+                RaisePropertyChanged(() => BtnOnOffReleasedDisabledBackgroundColor);
+            }
+        }
+        public Color BtnOnOffReleasedDisabledBackgroundColor
+        {
+            get { return AGGIIMHDEKFHECNCCCHMGMBMGBKBGAGOCEMJ; }
+            set
+            {
+                if (AGGIIMHDEKFHECNCCCHMGMBMGBKBGAGOCEMJ == value)
+                    return;
+                AGGIIMHDEKFHECNCCCHMGMBMGBKBGAGOCEMJ = value;
+                BtnOnOffReleasedDisabledBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                OnColorChanged("BtnOnOffReleasedDisabledBackgroundColor");
+                RaisePropertyChanged(() => BtnOnOffReleasedDisabledBackgroundColor);
+            }
+        }
+        public string BtnOnOffReleasedDisabledBorderColorHex
+        {
+            get { return EOOICLICNNLFHKJDGCLPKOGLILMNJEGMOLJB; }
+            set
+            {
+                if (EOOICLICNNLFHKJDGCLPKOGLILMNJEGMOLJB == value)
+                    return;
+                EOOICLICNNLFHKJDGCLPKOGLILMNJEGMOLJB = value;
+                Color color = new Color();
+                if (DOColorConverter.TryFrom(value, out color))
+                    BtnOnOffReleasedDisabledBorderColor = color;
+                RaisePropertyChanged(() => BtnOnOffReleasedDisabledBorderColor);
+            }
+        }
+        public Color BtnOnOffReleasedDisabledBorderColor
+        {
+            get { return AFPGMFIIKABNCAJNKCEFLBOCLKMPJJIABFMM; }
+            set
+            {
+                if (AFPGMFIIKABNCAJNKCEFLBOCLKMPJJIABFMM == value)
+                    return;
+                AFPGMFIIKABNCAJNKCEFLBOCLKMPJJIABFMM = value;
+                BtnOnOffReleasedDisabledBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                OnColorChanged("BtnOnOffReleasedDisabledBorderColor");
+                RaisePropertyChanged(() => BtnOnOffReleasedDisabledBorderColor);
+            }
+        }
+        public string BtnOnOffIconOffColorHex
+        {
+            get { return EIPPCFHCJHAKMEEGHFDPJPDPAHLDDOKBBJMP; }
+            set
+            {
+                if (EIPPCFHCJHAKMEEGHFDPJPDPAHLDDOKBBJMP == value)
+                    return;
+                EIPPCFHCJHAKMEEGHFDPJPDPAHLDDOKBBJMP = value;
+                Color color = new Color();
+                if (DOColorConverter.TryFrom(value, out color))
+                    BtnOnOffIconOffColor = color;
+                RaisePropertyChanged(() => BtnOnOffIconOffColor);
+            }
+        }
+        public Color BtnOnOffIconOffColor
+        {
+            get { return BKGBHGPLLNIOBBCNLAGEEOBBNHBBOGGHOJPD; }
+            set
+            {
+                if (BKGBHGPLLNIOBBCNLAGEEOBBNHBBOGGHOJPD == value)
+                    return;
+                BKGBHGPLLNIOBBCNLAGEEOBBNHBBOGGHOJPD = value;
+                BtnOnOffIconOffColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                OnColorChanged("BtnOnOffIconOffColor");
+                RaisePropertyChanged(() => BtnOnOffIconOffColor);
+            }
+        }
+        public string BtnOnOffIconOnColorHex
+        {
+            get { return BNJNAPHDPJKNBFBOKJCIEOIPKMFCJLHPNEDM; }
+            set
+            {
+                if (BNJNAPHDPJKNBFBOKJCIEOIPKMFCJLHPNEDM == value)
+                    return;
+                BNJNAPHDPJKNBFBOKJCIEOIPKMFCJLHPNEDM = value;
+                Color color = new Color();
+                if (DOColorConverter.TryFrom(value, out color))
+                    BtnOnOffIconOnColor = color;
+                RaisePropertyChanged(() => BtnOnOffIconOnColor);
+            }
+        }
+        public Color BtnOnOffIconOnColor
+        {
+            get { return CHIOAGDIMHKIKOIPNHMGIHHIEBHBMDLHHLOB; }
+            set
+            {
+                if (CHIOAGDIMHKIKOIPNHMGIHHIEBHBMDLHHLOB == value)
+                    return;
+                CHIOAGDIMHKIKOIPNHMGIHHIEBHBMDLHHLOB = value;
+                BtnOnOffIconOnColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                OnColorChanged("BtnOnOffIconOnColor");
+                RaisePropertyChanged(() => BtnOnOffIconOnColor);
+            }
+        }
+        /// <summary>
+        /// Text side of the stop-button pair. It parses into BtnStopPressedBackgroundColor the same
+        /// way as the pairs above.
+        /// </summary>
+        public string BtnStopPressedBackgroundColorHex
+        {
+            get { return KAPIFLIEODIDLCKANPGOPNCNCNGCKGBALOOM; }
+            set
+            {
+                if (KAPIFLIEODIDLCKANPGOPNCNCNGCKGBALOOM == value)
+                    return;
+                KAPIFLIEODIDLCKANPGOPNCNCNGCKGBALOOM = value;
+                Color color = new Color();
+                if (DOColorConverter.TryFrom(value, out color))
+                    BtnStopPressedBackgroundColor = color;
+                // This notifies under the text property's own name.
+                RaisePropertyChanged(() => BtnStopPressedBackgroundColorHex  );
+            }
+        }
+    }
+}

@@ -1,0 +1,219 @@
+using System;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using Common.Collections;
+using Common.EventArgs;
+using Common.Helpers.Methods;
+using Common.Localization;
+using GalaSoft.MvvmLight;
+using Ui.Abstract;
+using Ui.Models;
+using Ui.XmlConfiguration;
+using Ui.XmlConfiguration.Models;
+using MotorInfo = Ui.Models.MotorInfo;
+using Shared.Models;
+
+namespace Ui.ViewModels
+{
+    public partial class ConfigurationDataViewModel : ViewModelBase, IControlActionEventPublisher, IControlsUpdatedEventSubscriber
+    {
+        private void ApplyHandler()
+        {
+            if (ServerSettingsLocalCopy == null)
+                return;
+
+            // The language action is raised before any conversion, so it goes out even if a later
+            // step throws.
+            string twoLetterISOLanguageName = HelperMethods.CultureToTwoLetterString(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DefaultLanguage);
+            this.LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.SetLanguage, twoLetterISOLanguageName)));
+
+            foreach (AxisInfo axisInfo in this.AxesInfo)
+            {
+                foreach (ConfigMotor configMotor in ServerSettingsLocalCopy.Device.Motors)
+                {
+                    foreach (MotorInfo motorInfo in axisInfo.MotorsArray)
+                    {
+                        // Motors are matched only by ID. If several MotorInfo entries share one
+                        // ID, each is converted and written in turn, and the last one visited
+                        // decides what configMotor keeps.
+                        if (motorInfo.ID == configMotor.MotorId)
+                        {
+                            // Converts the motor's stored values into the target unit only when
+                            // this flag is set. It reads configMotor before lines 47-49 overwrite
+                            // it, so these conversions must stay ahead of those writes.
+                            if (HACHKGELMPJMCOHHDOKCACNNEMJNGLJGJBCD)
+                            {
+                                // The last argument is true for step-per-unit values and false for
+                                // the diameter, the same split as in the axis loop below.
+                                motorInfo.StepPerUnits = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configMotor.Spu, true);
+                                motorInfo.RollgangDiameter = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configMotor.RollgangDiamBase, false);
+                                motorInfo.BaseStepValue = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configMotor.RollgangSpuBase, true);
+                            }
+                            // A zero step value is written when the motor is not overridden.
+                            // Diameter and base step are zeroed when the motor is not a rollgang.
+                            configMotor.Spu = motorInfo.StepOverridden ? motorInfo.StepPerUnits : 0;
+                            configMotor.RollgangDiamBase = motorInfo.IsRollgang ? motorInfo.RollgangDiameter : 0;
+                            configMotor.RollgangSpuBase = motorInfo.IsRollgang ? motorInfo.BaseStepValue : 0;
+                        }
+                    }
+                }
+            }
+
+            // The same flag that gates motor conversion also gates axis and probing conversion, so
+            // all length values in the copy move to one unit together.
+            if (HACHKGELMPJMCOHHDOKCACNNEMJNGLJGJBCD)
+            {
+                foreach (ConfigAxis configAxis in ServerSettingsLocalCopy.Device.Axes)
+                {
+                    configAxis.SoftLimitLow = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.SoftLimitLow, configAxis.IsRotaryAxis, false);
+                    configAxis.HomeVelocityForward = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.HomeVelocityForward, configAxis.IsRotaryAxis, false);
+                    configAxis.SoftLimitHigh = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.SoftLimitHigh, configAxis.IsRotaryAxis, false);
+                    configAxis.HomePosition = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.HomePosition, configAxis.IsRotaryAxis, false);
+                    configAxis.Velocity = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.Velocity, configAxis.IsRotaryAxis, false);
+                    configAxis.Acceleration = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.Acceleration, configAxis.IsRotaryAxis, false);
+                    // StepsPerUnit is the only axis value converted with the last argument true.
+                    // Every other axis field passes false.
+                    configAxis.StepsPerUnit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.StepsPerUnit, configAxis.IsRotaryAxis, true);
+                    configAxis.HomingMoveAwayDist = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.HomingMoveAwayDist, configAxis.IsRotaryAxis, false);
+                    configAxis.HomeVelocityBackward = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.HomeVelocityBackward, configAxis.IsRotaryAxis, false);
+                }
+                ServerSettingsLocalCopy.Server.GeneralProbingHeight = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.GeneralProbingHeight, false);
+                ServerSettingsLocalCopy.Server.ProbingSpeed = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.ProbingSpeed, false);
+                ServerSettingsLocalCopy.Server.PrepMoveFeedrate = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.PrepMoveFeedrate, false);
+                ServerSettingsLocalCopy.Server.ProbingSearchingStep = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.ProbingSearchingStep, false);
+                ServerSettingsLocalCopy.Server.ProbingTipDiameter = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.ProbingTipDiameter, false);
+                ServerSettingsLocalCopy.Server.ProbingPlateHeight = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.ProbingPlateHeight, false);
+                ServerSettingsLocalCopy.Server.SafeZHeight = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.SafeZHeight, false);
+            }
+
+            // The local copy must be stored before the config string is built, because line 79
+            // reads from ServerSettings, not from the local copy.
+            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings = ServerSettingsLocalCopy;
+            string serverCommand = this.GEEEMPNNGICPAJHLGGKLIHLJCFHGCEAGNOIN.CreateServerConfigString(this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings);
+            // The config write is sent last, after every motor, axis and probing value has been
+            // rewritten.
+            this.LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.WriteConfig, serverCommand)));
+        }
+
+        internal void OnDeviceChanged(object sender, System.EventArgs e)
+        {
+            // Device changes are ignored unless the settings screen is open.
+            if (!this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen)
+                return;
+
+            SelectedDevice = ((ICollectionView)sender).CurrentItem as DeviceInfo;
+            if (SelectedDevice == null)
+                return;
+            string str = XmlConfigurationHandler.ConfigurationNameFor((DeviceInfo)((ICollectionView)sender).CurrentItem, this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.DockingConfig);
+            // When the device's short name equals the configuration name for the docking config,
+            // an empty Config action is sent.
+            if (SelectedDevice.DisplayNameShort == str)
+            {
+                this.LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Config, string.Empty)));
+                return;
+            }
+
+            // If the current Config string already contains this device's serial number
+            // (case-insensitive), nothing is sent, so the active device is not switched to again.
+            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetStringValue(CompositeID.Config).IndexOf(SelectedDevice.SerialNumber, StringComparison.OrdinalIgnoreCase) != -1)
+                return;
+            this.LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Config, SelectedDevice.OriginalDescriptor)));
+        }
+
+        /// <summary>
+        /// Returns true when either the address or the port differs from the stored values.
+        /// </summary>
+        private bool IpInputInvalid(ServerInfo selectedItem)
+        {
+            return selectedItem.IpAddress != ENJHGFCCDMECEACAAGHPIHOEIHMOBDLOIOOH || selectedItem.Port != this.DHCFHMDBJODNKOCHAEMAOHHAOOKFEDFECGCF;
+        }
+
+        internal void SelectionChangedHandler(SelectionChangedEventArgs e)
+        {
+            // The event is marked handled so it does not bubble further up the visual tree.
+            e.Handled = true;
+            if (e.AddedItems.Count == 0)
+                return;
+            // Only the first added item is used. If it is not a ServerInfo, null is passed on to
+            // HandleAddedServer.
+            ServerInfo addedServer = e.AddedItems[0] as ServerInfo;
+            // Server handling runs as a new task, off the calling thread.
+            HelperMethods.StartNewTask(() => HandleAddedServer(addedServer), null);
+        }
+
+        internal void UpdateControlsChangedHandler()
+        {
+            IsChanged = true;
+        }
+
+        private void HandleGCodeCheckboxes(Control ctrl)
+        {
+            if (ctrl != null)
+            {
+                CheckBox checkBox = ctrl as CheckBox;
+                if (checkBox != null)
+                {
+                    foreach (var button in GCodeInitStringParams)
+                    {
+                        // A checkbox is tied to a G-code option by its control Name equal to the
+                        // option's Code. Only the first match is updated.
+                        if (button.Code.Equals(checkBox.Name))
+                        {
+                            // An indeterminate (null) check state leaves IsDefined unchanged.
+                            if (checkBox.IsChecked.HasValue)
+                                button.IsDefined = checkBox.IsChecked.Value;
+                            break;
+                        }
+                    }
+                }
+                else
+                {
+                    RadioButton radioButton = ctrl as RadioButton;
+                    if (radioButton != null)
+                    {
+                        InitStringParam selectedParam = null;
+
+                        foreach (var button in GCodeInitStringParams)
+                        {
+                            if (button.Code.Equals(radioButton.Name))
+                            {
+                                if (radioButton.IsChecked.HasValue)
+                                    button.IsDefined = radioButton.IsChecked.Value;
+                                selectedParam = button;
+                                break;
+                            }
+                        }
+
+                        // If no option's Code matches the radio button's name, the rest of the
+                        // group is left untouched.
+                        if (selectedParam != null)
+                        {
+                            foreach (var button in GCodeInitStringParams)
+                            {
+                                // Radio options in the same Group are kept mutually exclusive.
+                                // Every other member gets the opposite of the selected one's
+                                // IsDefined value.
+                                if (button.Group == selectedParam.Group && !button.Equals(selectedParam))
+                                {
+                                    button.IsDefined = !selectedParam.IsDefined;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+
+            // These two steps run even when ctrl is null or is neither a checkbox nor a radio
+            // button. The list is re-announced only while settings are open.
+            if (this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen)
+                RaisePropertyChanged("GCodeInitStringParams");
+
+            // UpdateGCodeData runs only when the option list exists.
+            if (GCodeInitStringParams != null)
+            {
+                UpdateGCodeData();
+            }
+        }
+    }
+}

@@ -1,0 +1,269 @@
+#region
+
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Threading;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using Common.Collections;
+using Common.Constants;
+using Common.FileHandling;
+using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.Ioc;
+using Ionic.Zip;
+using Ionic.Zlib;
+using Ui.Abstract;
+using Ui.Constants;
+using Ui.Helpers;
+using Ui.Views.Controls.ControlsHelpers.Gesture;
+using Ui.XmlConfiguration;
+using Shared.Models;
+using EvlaRix.Model;
+using Common.Helpers.LicensingManager;
+using EvlaRix;
+using Common.Helpers.Methods;
+using Common.PhysicalConnections;
+using Ui.ViewModels.WellKnownPageStates;
+using Ui.Core;
+using Ui.Models;
+using Ui.XmlConfiguration.Models;
+using Common.Helpers.Conftigurator;
+using Ui.Resources.AllTextResources;
+using GalaSoft.MvvmLight;
+using Ui.Resources;
+
+#endregion
+
+namespace Ui.ViewModels
+{
+    public partial class ConfigurationDataViewModel : ViewModelBase, IControlActionEventPublisher, IControlsUpdatedEventSubscriber
+    {
+        #region Constructor
+
+        /// <summary>
+        /// Creates the three lock objects once per type, before any instance exists, so every view
+        /// model instance shares the same locks.
+        /// </summary>
+        static ConfigurationDataViewModel()
+        {
+            INKNKNDCBAMNGHMFDDBOGJHENOCKJAKHPDFO = new object();
+            FLIOJEBBICLPHHHHDNIINGOOLEFCOKAGEAJD = new object();
+            HOMJJIOGMHMGGDJPGCCCGIBNILINPBDJMBBM = new object();
+            // Property name passed to change notifications for the selected device; a typo here
+            // would silently stop bindings from updating.
+            SelectedDeviceProperty = "SelectedDevice";
+        }
+
+        #endregion
+
+        #region Private Methods
+
+        /// <summary>
+        /// Transport pages are only set up when at least one of the service or rollgang features is
+        /// licensed. Otherwise the user is warned and the motor's rollgang flag is cleared, so an
+        /// unlicensed transport setting is not kept.
+        /// </summary>
+        private void ConfigureLicenseEvaluation()
+        {
+            var hasServicelicense = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.FeatureIsActive(LicenseCode.LicFeatureService);
+            var hasRollgangLicense = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.FeatureIsActive(LicenseCode.LicFeatureRollgang);
+
+            if (hasServicelicense || hasRollgangLicense)
+            {
+                ConfigureServerTypePage();
+            }
+            else
+            {
+                var message = (string)Application.Current.FindResource(CnAllTextResources.CnMsgTransportNotUsable);
+                var title = (string)Application.Current.FindResource(CnAllTextResources.CnMsgUnauthorizedUsageTitle);
+
+                // Both cancellation tokens are default, so the warning dialog cannot be cancelled
+                // from code and waits for the user.
+                HelperMethods.ShowMessageDialog(message, title, MessageButtons.Ok, MessageBoxImage.Warning,
+                    default(CancellationToken), default(CancellationToken));
+
+                AxisSelectedMotor.IsRollgang = false;
+            }
+
+        }
+
+        #region ServerConfigurationTypePage Server FIND
+        /// <summary>
+        /// Takes the target address and port from the client network settings before resetting
+        /// state, so the reply handlers format their messages with the address actually searched.
+        /// </summary>
+        private void ExecuteClickCommand_FindServer()
+        {
+            SrvIpToFind = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.Network.SrvAddress;
+            SrvPortToFind = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.Network.SrvPort;
+
+            ResetServerSearchState();
+            UtilityMethods.RunInDispatcherThread(new Action(ShowServerSearchInProgress));
+            // Handlers are detached before being attached again, so repeated clicks do not
+            // subscribe the same handler twice and raise each reply more than once.
+            DetachServerFindHandlers();
+            AttachServerFindHandlers();
+            ClearDetectedServer();
+            UpdateServerFindCommands();
+            StopServerCheck();
+            ResetServerCheckResult();
+            PrepareServerDetection();
+            UpdateDetectionPageState();
+
+            // The flag is set before the search task starts, so it is already true when the first
+            // reply arrives.
+            MBNDLFMEPLIBJKMIDPDEODBPEEKHMIEGPKBN = true;
+            // The search runs on a background task so the wizard stays responsive while it waits
+            // for a reply or timeout.
+            HelperMethods.StartNewTask(new Action(SimpleIoc.Default.GetInstance<MainWindowViewModel>().Find), null);
+        }
+
+        #endregion
+
+        #region ConfigurationDataViewModel Load
+        /// <summary>
+        /// Filter, grouping by type and sorting are set before the final refresh, so the list is
+        /// built once with all three applied.
+        /// </summary>
+        private void LoadGestureList()
+        {
+            Gestures.AddRange(DFACKDLLHGHFHBONLOHILNMHPKCJFJGEPAGB.DefaultGestures.Values);
+            GesturesView.Filter = GestureFilter;
+            GesturesView.GroupDescriptions.Add(new PropertyGroupDescription("Type"));
+            GesturesView.SortDescriptions.Add(new SortDescription(CnPubValueKeys.Q_KeyPincode, ListSortDirection.Ascending));
+            GesturesView.Refresh();
+        }
+
+        private void SetModule()
+        {
+            var module = SimpleIoc.Default.GetInstance<ModuleManager>().GetModule();
+
+            PJALBLOBLFHGIEKDAFFPHBGNCJGGNDPNPMEJ = module.GetSupportedAxes();
+
+            // Server settings can be null when none are loaded yet; the supported axes are still
+            // taken from the module.
+            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings != null)
+            {
+                InitializeFromServerSettings();
+            }
+        }
+
+        private void SetupObjectDataContexts()
+        {
+            HABIGGEKHAPKLCDGKJEMCCGAOCADJKNFMNPP.LicenseState = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetStringValue(LicenseMessageIds.LicenseIntroMessage);
+        }
+
+        private void SetupCollectionsAndViews()
+        {
+            HBJPPKJGIJDEDAODGNIACPMIKKGALHJCPKFI.Refresh();
+            HBJPPKJGIJDEDAODGNIACPMIKKGALHJCPKFI.MoveCurrentTo(HABIGGEKHAPKLCDGKJEMCCGAOCADJKNFMNPP);
+        }
+
+        #endregion
+
+        #region HardwarePinConfigurationTypePage
+
+        /// <summary>
+        /// Spindle views are created only on the first call, ten of them, and refreshed on later
+        /// calls. A later call assumes the collection holds at least ten entries, otherwise
+        /// indexing fails.
+        /// </summary>
+        private void CreateHardwarePinViewsAndPinout()
+        {
+            if (SpindleInputsPinCollection != null)
+            {
+                foreach (var kvp in SpindleInputsPinCollection)
+                {
+                    kvp.Value.View.Refresh();
+                }
+            }
+
+            RaisePropertyChanged("SpindleInputsPinCollection");
+
+            if (HardwarePinsSpindleViews.Count != 0)
+            {
+                for (var i = 0; i < 10; i++)
+                {
+                    HardwarePinsSpindleViews[i].View.Refresh();
+                }
+            }
+            else
+            {
+                for (var i = 0; i < 10; i++)
+                {
+                    var inputHardwarePinsView = new CollectionViewSource();
+                    inputHardwarePinsView.Source = HardwarePins;
+                    // Spindle views use the output pin filter over the shared hardware pin list.
+                    var hardwarePinsSpindleView = new CollectionViewEntity(inputHardwarePinsView, OutputHardwarePinsFilter);
+                    hardwarePinsSpindleView.View.Refresh();
+
+                    HardwarePinsSpindleViews.Add(hardwarePinsSpindleView);
+                }
+            }
+
+            var inputPinCount = ServerSettingsLocalCopy.Device.InputPins.Count;
+            // Index 0 of the pinout views holds the input pins and index 1 the output pins; each
+            // gets as many views as the device has pins of that kind.
+            CreatePinoutViews(HardwarePinsPinoutViews[0], inputPinCount, InputHardwarePinsFilter);
+            var outputPinCount = ServerSettingsLocalCopy.Device.OutputPins.Count;
+            CreatePinoutViews(HardwarePinsPinoutViews[1], outputPinCount, OutputHardwarePinsFilter);
+        }
+
+        #endregion
+
+        #region DetecionServerPage Server Find
+
+        private void FindServerButtonClickHandler()
+        {
+            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsDetectingServer = true;
+        }
+        #endregion
+        #region DetecionServerPage Server Find
+
+        private void FindServerReplyCorrectArrivedHandler()
+        {
+            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsDetectingServer = false;
+        }
+        #endregion
+        #region DetecionServerPage Server Find
+        private void FindServerReplyTimeoutHandler()
+        {
+            // On timeout both result texts are cleared instead of showing an error message.
+            ServerCheckResult = string.Empty;
+            ServerDetectionResult = string.Empty;
+        }
+        #endregion
+        #region DetecionServerPage Server Find
+
+        private void FindServerReplyIncorrectHandler()
+        {
+            var pleaseCheckProblemOcurred = (string)Application.Current.Resources[CnMsgOcPleaseCheckProblemOcurred];
+            // The message resource is formatted with the address as {0} and the port as {1}.
+            ServerCheckResult = string.Format(pleaseCheckProblemOcurred, SrvIpToFind, SrvPortToFind);
+        }
+        #endregion
+
+        #region CheckServerPanel Server Check
+
+        private void OutcomeServerCheckButtonClickHandler()
+        {
+            var pleaseCheckProblemOcurred = (string)Application.Current.Resources[CnMsgOcPleaseCheckProblemOcurred];
+            ServerCheckResult = string.Format(pleaseCheckProblemOcurred, SrvIpToFind, SrvPortToFind);
+        }
+
+        #endregion
+
+        #region CheckServerPanel Server Check
+        private void CheckSuccessfullHandler()
+        {
+            var pleaseCheckProblemOcurred = (string)Application.Current.Resources[CnMsgOcPleaseCheckProblemOcurred];
+            ServerCheckResult = string.Format(pleaseCheckProblemOcurred, SrvIpToFind, SrvPortToFind);
+        }
+        #endregion
+
+        #endregion
+
+    }
+}

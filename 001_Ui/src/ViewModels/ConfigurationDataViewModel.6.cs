@@ -1,0 +1,376 @@
+namespace Ui.ViewModels
+{
+	using System;
+	using System.Collections.Generic;
+	using System.Globalization;
+	using System.Linq;
+	using System.Windows;
+	using System.Windows.Data;
+	using Common;
+	using Common.Collections;
+	using Common.Commands;
+	using Common.EventArgs;
+	using Common.ExtensionMethods;
+	using Common.Helpers.Methods;
+	using Common.Logging;
+	using Common.Resources.Languages;
+	using GalaSoft.MvvmLight;
+	using GalaSoft.MvvmLight.Ioc;
+	using GalaSoft.MvvmLight.Messaging;
+	using Shared.Helpers;
+	using Shared.Models;
+	using Ui.Abstract;
+	using Ui.Constants;
+	using Ui.Controls.Values;
+	using Ui.Core;
+	using Ui.Enumerations;
+	using Ui.Helpers;
+	using Ui.Models;
+	using Ui.Reports;
+	using Ui.XmlConfiguration;
+	using Ui.XmlConfiguration.Models;
+
+	public partial class ConfigurationDataViewModel : ViewModelBase, IControlActionEventPublisher, IControlsUpdatedEventSubscriber
+	{
+		#region Jogging Settings
+
+		/// <summary>
+		/// Moves the selected jog step one place down in the list.
+		/// </summary>
+		private void MoveJogIncrementStepDown()
+		{
+			if (this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC != null)
+			{
+				int index = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.IndexOf(this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC);
+				// On the last item the new index equals the old one, so the swap targets the same
+				// slot and the selection stays on the last step.
+				int newIndex = index < this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Count - 1 ? index + 1 : index;
+
+				if (HelperMethods.Swap<JogStep>(this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC, index, newIndex))
+				{
+					this.SelectedJogIncrementValue = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC[newIndex];
+
+					//Ensures the calculations are done again
+					this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.SetIsDirty(true);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Adds a jog step after the selected one, or at the end of the list.
+		/// </summary>
+		private void AddIncrementJogStep()
+		{
+			int index = -1;
+			int displayOrder = 0;
+
+			if (this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Count > 0)
+			{
+				// The new display order is one above the current maximum, so it stays unique even
+				// after steps have been reordered or deleted.
+				displayOrder = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Max(x => x.DisplayOrder) + 1;
+
+				if (this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC != null)
+				{
+					// Inserting right after the selection; when nothing is selected, index stays
+					// -1 and the step goes to the end of the list.
+					index = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.IndexOf(this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC) + 1;
+				}
+			}
+
+			if (index < 0)
+			{
+				index = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Count;
+			}
+
+			double tempValue;
+			if (index == 0 && this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.IsEmpty())
+			{
+				tempValue = PMConstants.DoubleDefaultValue;
+			}
+			else
+			{
+				// Each new step defaults to ten times the step before the insert point, e.g. after
+				// a 0.1 step the new one is 1. When the list is empty or the product is not
+				// positive, the first step picker value is used instead.
+				tempValue = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC[index - 1].Value * 10;
+			}
+
+			this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Insert(
+				index,
+				index > 0
+					? new JogStep(displayOrder, tempValue > 0 ? tempValue : PMConstants.GetStepPickerValues().First().Value)
+					: new JogStep(displayOrder, PMConstants.GetStepPickerValues().First().Value));
+
+			this.SelectedJogIncrementValue = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC[index];
+
+			//Ensures the calculations are done again
+			this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.SetIsDirty(true);
+		}
+
+		/// <summary>
+		/// Deletes the currently selected jog step from the list.
+		/// </summary>
+		private void DeleteJogIncrementStep()
+		{
+			if (this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC == null)
+			{
+				return;
+			}
+
+			int index = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.IndexOf(this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC);
+			// A selected step that is no longer in the list gives -1 here, and then nothing is
+			// removed or marked dirty.
+			if (index > -1)
+			{
+				this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Remove(this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC);
+
+				if (this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Count > 0)
+				{
+					// After a delete the selection moves to the step that was above the removed
+					// one, or to the new first step when the first was removed.
+					this.SelectedJogIncrementValue = index > 0 ?
+						this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC[index - 1] :
+						this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC[index];
+				}
+				else
+				{
+					//Clear the selected jogstep
+					this.SelectedJogIncrementValue = null;
+				}
+
+				this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.SetIsDirty(true);
+			}
+		}
+
+		#endregion;
+
+		#region Other Methods
+
+		/// <summary>
+		/// Sends the zero command, and refreshes the values.
+		/// </summary>
+		private void GoToZero()
+		{
+			if (Helpers.UtilityMethods.ShowConfirmationDialogOnWarning(Resources.AppResources.ToZeroMsg, Resources.AppResources.ToZeroConfirm))
+			{
+				//Send the command to go to the zero position.
+				this.LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(ControlActionType.GoTo), 1)));
+			}
+		}
+
+		/// <summary>
+		/// Sets the current spindle value as the auto tool origin value.
+		/// </summary>
+		private void SetCurrSpindleValueAsAutoToolOrigin()
+		{
+			this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(new CompositeID(ControlActionType.SetCurrSpindleValueAsAutoToolOrigin), 0);
+		}
+
+		/// <summary>
+		/// Sets the current spindle value as the server settings value.
+		/// </summary>
+		private void SetCurrSpindleValueAsServerSettingsValue()
+		{
+			this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(new CompositeID(ControlActionType.SetCurrSpindleValueAsServerSettingsValue), 1);
+		}
+
+		/// <summary>
+		/// Reads the axes supported by the current module.
+		/// </summary>
+		private void LoadSupportedAxes()
+		{
+			var module = SimpleIoc.Default.GetInstance<ModuleManager>().GetModule();
+			this.PJALBLOBLFHGIEKDAFFPHBGNCJGGNDPNPMEJ = module.GetSupportedAxes();
+		}
+
+		/// <summary>
+		/// Adds the filtered spindle inputs view of the hardware pins.
+		/// </summary>
+		private void PopulateHardwarePins()
+		{
+			this.SpindleInputsPinCollection.Add("SpindleInputsKey",
+				new CollectionViewEntity(new CollectionViewSource() { Source = this.HardwarePins }, this.InputHardwarePinsFilter));
+		}
+
+		#endregion;
+
+		#region Add Server Functionality
+
+		private void OnFindDevice(object sender, EventArgs<bool> errorArg)
+		{
+			// The searched address and port are stored first so that both outcomes below see the
+			// values that were looked up.
+			this.ENJHGFCCDMECEACAAGHPIHOEIHMOBDLOIOOH = this.SrvIpToFind;
+			this.DHCFHMDBJODNKOCHAEMAOHHAOOKFEDFECGCF = this.SrvPortToFind;
+
+			// A true flag makes the server as available and cancels the pending lookup; otherwise
+			// the server is marked unavailable, adding is cancelled, and the online check runs
+			// again.
+			if (errorArg.Data)
+			{
+				if (this.SelectedServer != null)
+				{
+					this.SelectedServer.IsAvailable = true;
+				}
+				this.ServerCheckResult = "";
+				this.LFLLHMKCIJHCPBINPMBLIBEGLAGDONFPFIAL.Canceled = true;
+				return;
+			}
+
+			if (this.SelectedServer != null)
+			{
+				this.SelectedServer.IsAvailable = false;
+				this.OnCancelAddServer(this, EventArgs.Empty);
+			}
+			this.ServerCheckOnline(DeviceConnectionState.Connected, true);
+		}
+
+		#endregion;
+
+		#region Reset Configuration
+
+		/// <summary>
+		/// Discards the pending changes and restores the client and server configuration.
+		/// </summary>
+		public void CancelSettings()
+		{
+			// The language is restored before the reset tasks run, and only when the edited copy
+			// differs from the active setting.
+			if (!object.Equals(this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DefaultLanguage, this.ClientSettingsLocalCopy.System.DefaultLanguage))
+			{
+				this.Language = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DefaultLanguage;
+			}
+
+			Action[] actionList = new Action[]
+			{
+				this.ResetClientConfiguration,
+				this.ResetServerConfiguration
+			};
+
+			// Client settings are reset first and server settings second, in the order of this
+			// array.
+			UtilityMethods.StartTasksInQueue(actionList, null);
+		}
+
+		/// <summary>
+		/// Applies the language reported by the server.
+		/// </summary>
+		private void LoadServerLanguage()
+		{
+			string languageName = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetStringValue(new CompositeID(ControlActionType.Language));
+			if (string.IsNullOrEmpty(languageName))
+			{
+				return;
+			}
+
+			CultureInfo culture = HelperMethods.GetGenericCulture(languageName);
+			// When the reported culture already matches the default language, nothing is changed
+			// and no language change is signalled.
+			if (culture.Equals(this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DefaultLanguage))
+			{
+				return;
+			}
+
+			this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DefaultLanguage = culture;
+			this.Language = culture;
+
+			// These texts are read again after the culture switch so they show in the new
+			// language.
+			this.KLMGEIHJOONFJCFCKPBHIOIEAMJJNHNNBJEJ = Resources.AppResources.SrvFileErrorMessage;
+			this.EAKIEIFDLDHGIFBABOPJKHCOLHDPFCFLHIML = Resources.AppResources.CustomReportTemplateFolder;
+
+			this.OJKLIGNADBACMDEAEDNOPBKGMMFHBJDGGLIP.SetApplicationCulture(this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DefaultLanguage);
+
+			this.OnLanguageChanged();
+		}
+
+		#region Client Configuration
+
+		private void ResetClientConfiguration()
+		{
+			this.ResetClientSetting();
+			this.ResetClientActions();
+			this.OnMacrosUpdated();
+		}
+
+		#endregion;
+
+		#region Server Configuration
+
+		private void ResetServerConfiguration()
+		{
+			// When the server is not available, the server side is left as it is and no settings
+			// updated event is raised.
+			if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Available)
+			{
+				return;
+			}
+
+			// The flag stays set while the reset runs and is cleared in the finally block even if
+			// a step throws. ResetServerSettings clears it on its own exit, so it is already false
+			// for the event raised afterwards.
+			this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = true;
+
+			try
+			{
+				// The server list is filled only when it exists and is empty, so entries already
+				// loaded are not added twice.
+				if (this.ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA != null && this.ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA.Count == 0)
+				{
+					this.PopulateServerList();
+				}
+
+				this.LoadServerLanguage();
+				this.ResetServerConnection();
+				this.ResetServerSettings();
+
+				this.CELIBPEAMPDIEGACBHDEBNIAFPDIAAEDIBBF.Raise(this, new SettingsUpdatedEventArgs(true, false, false));
+			}
+			finally
+			{
+				this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = false;
+			}
+		}
+
+		private void ResetServerSettings()
+		{
+			this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = true;
+
+			try
+			{
+				// The list entry is added on the dispatcher thread because this method can run
+				// from a queued task.
+				Helpers.UtilityMethods.RunInDispatcherThread(() => this.AddServerInfoItem(new ServerInfo("Add New Server", this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG), true));
+
+				this.ResetServerInfo();
+				this.ResetServerHardware();
+				this.ResetSpindleInputs(null);
+				this.ResetServerAxes();
+				this.ResetJogSettings();
+				this.ResetServerLimits();
+			}
+			finally
+			{
+				this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = false;
+			}
+		}
+
+		private void ResetServerHardware()
+		{
+			// Without a local copy of the server settings there is no G-code init string to parse,
+			// so nothing is applied.
+			if (this.ServerSettingsLocalCopy == null) return;
+
+			this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = true;
+			// The G-code init string is parsed and its values are applied while the updating flag
+			// is set.
+			this.ApplyGCodeInitSettings(this.GEEEMPNNGICPAJHLGGKLIHLJCFHGCEAGNOIN.ParseGCodeInitString(this.ServerSettingsLocalCopy.Server.GCodeInitString, this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN));
+			this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = false;
+		}
+
+		#endregion;
+
+		#endregion;
+	}
+}

@@ -1,0 +1,96 @@
+using System;
+using System.Diagnostics;
+using System.Windows;
+using System.Windows.Input;
+using GalaSoft.MvvmLight;
+using Ui.Core;
+using Ui.Views;
+
+namespace Ui.ViewModels
+{
+    public class UpdateAvailableViewModel : ViewModelBase
+    {
+        readonly PmControls _controls;
+        readonly string m_ReleaseNotes;
+
+        public string UpdateAvailableMessage
+        {
+            get
+            {
+                if (_controls.UpdateInfo != null)
+                {
+                    return string.Format((string) Application.Current.FindResource("UpdateAvailableMessage"),
+                                         _controls.UpdateInfo.Version);
+                }
+                // Empty until update info exists.
+                return string.Empty;
+            }
+        }
+
+        public string ReleaseNotes { get { return m_ReleaseNotes; } }
+
+        /// <summary>
+        /// False when there is no update info or no notes path.
+        /// </summary>
+        public bool FullNotesAvailable { get { return (!String.IsNullOrEmpty(_controls.UpdateInfo?.NotesPath)); } }
+
+        /// <summary>
+        /// Reads and writes AutoUpdateOff as it stands; change notification fires only when the
+        /// value actually changes.
+        /// </summary>
+        public bool UpdateAtStartup
+        {
+            get { return _controls.ClientSettings.System.AutoUpdateOff; }
+            set
+            {
+                if (_controls.ClientSettings.System.AutoUpdateOff == value)
+                    return;
+                _controls.ClientSettings.System.AutoUpdateOff = value;
+                RaisePropertyChanged("UpdateAtStartup");
+            }
+        }
+
+        readonly ICommand _BrowseReleaseNotesCommand;
+        public ICommand BrowseReleaseNotesCommand { get { return _BrowseReleaseNotesCommand; } }
+
+        void BrowseReleaseNotes()
+        {
+            if (String.IsNullOrEmpty(_controls.UpdateInfo.NotesPath)) return;
+
+            var process = new Process();
+            // Shell execute lets the system open the notes file with its default handler.
+            process.StartInfo.UseShellExecute = true;
+            // NotesPath is joined as a plain prefix, so it must already end with a separator, e.g.
+            // "C:\notes\" gives "C:\notes\ReleaseNotes" plus the extension.
+            process.StartInfo.FileName = _controls.UpdateInfo.NotesPath + @"ReleaseNotes" +
+                                         Constants.PMConstants.CurrentReleaseNotesExtension;
+            process.Start();
+        }
+
+        readonly ICommand m_CloseAndContinueCommand;
+        public ICommand CloseAndContinueCommand { get { return m_CloseAndContinueCommand; } }
+        /// <summary>
+        /// The command parameter must be the dialog Window; any other object throws on the cast.
+        /// </summary>
+        static void CloseAndContinue(object owner)
+        {
+            var window = (Window)owner;
+            window.DialogResult = true;
+            window.Close();
+        }
+
+        readonly ICommand m_StartUpdateCommand;
+        public ICommand StartUpdateCommand { get { return m_StartUpdateCommand; } }
+        /// <summary>
+        /// DialogResult false means the caller starts the update; true (CloseAndContinue) means it
+        /// keeps the current version.
+        /// </summary>
+        static void StartUpdate(object owner)
+        {
+            var window = (Window)owner;
+            window.DialogResult = false;
+            window.Close();
+        }
+
+    }
+}

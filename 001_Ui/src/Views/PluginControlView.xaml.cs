@@ -1,0 +1,26 @@
+using System.Windows;
+
+namespace Ui.Views
+{
+    #region PluginControlView
+
+    /// <summary>
+    /// View to edit plugin control host user controls configuration settings.
+    /// </summary>
+    public partial class PluginControlView
+    {
+        #region Constructor
+
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        public PluginControlView()
+        {
+            // Loads the XAML settings grid and the OK, Cancel and Apply buttons; Cancel closes
+            // through IsCancel.
+            InitializeComponent();
+        }
+        #endregion // Constructor
+    }
+    #endregion // PluginControlView
+}

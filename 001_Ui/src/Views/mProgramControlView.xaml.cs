@@ -1,0 +1,15 @@
+namespace Ui.Views {
+    using System.Windows.Controls;
+    
+
+    /// <summary>
+    ///     mProgramControlView.xaml 的互動邏輯
+    /// </summary>
+    public partial class mProgramControlView : UserControl {
+        public mProgramControlView() {
+            // InitializeComponent loads the markup, which holds no elements, so this view stays
+            // empty.
+            InitializeComponent();
+        }
+    }
+}

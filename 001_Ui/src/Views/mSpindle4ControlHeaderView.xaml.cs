@@ -1,0 +1,28 @@
+namespace Ui.Views {
+    using System.Runtime.CompilerServices;
+    using System.Windows.Controls;
+    
+    
+    /// <summary>
+    /// mSpindle4ControlHeaderView
+    /// </summary>
+    public partial class mSpindle4ControlHeaderView : UserControl {
+        /// <summary>
+        /// Kept out of line so the runtime setup stays a separate call made before the constructor
+        /// touches any control.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal static void InitializeRuntime() {
+            RuntimeGuard.Instance.Initialize();
+        }
+        
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public mSpindle4ControlHeaderView() {
+            // Runs before InitializeComponent, so the named controls are not yet created at this
+            // point.
+            InitializeRuntime();
+            RegisterComponent(this);
+            this.InitializeComponent();
+        }
+    }
+}

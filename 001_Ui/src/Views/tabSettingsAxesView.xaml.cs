@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+using GalaSoft.MvvmLight.Ioc;
+using GalaSoft.MvvmLight.Messaging;
+using Ui.Messages;
+
+namespace Ui.Views {
+  /// <summary>
+  /// Логика взаимодействия для tabSettingsAxesView.xaml
+  /// </summary>
+  public partial class tabSettingsAxesView {
+    public tabSettingsAxesView() {
+      InitializeComponent();
+      // Removes every mouse and keyboard binding from the chart, so it cannot be panned, zoomed or
+      // tracked.
+      PlotView.ActualController.UnbindAll();
+    }
+  }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace Ui.Views
+{
+    public partial class tabSettingsGCodeView : UserControl
+    {
+        public tabSettingsGCodeView()
+        {
+            // Runs before InitializeComponent, so the named controls from the XAML are still null
+            // here.
+            OnViewCreated(this);
+            InitializeComponent();
+        }
+    }
+}

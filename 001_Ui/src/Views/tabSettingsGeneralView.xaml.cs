@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+
+namespace Ui.Views
+{
+    public partial class tabSettingsGeneralView : UserControl
+    {
+        public tabSettingsGeneralView()
+        {
+            // Called before InitializeComponent, while the XAML content is not yet loaded.
+            OnViewCreated(this);
+            InitializeComponent();
+        }
+    }
+}

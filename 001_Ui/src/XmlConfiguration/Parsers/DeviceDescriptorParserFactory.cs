@@ -1,0 +1,66 @@
+using System;
+using System.Linq;
+using Common.Messages;
+using Common.Models;
+using Ui.Constants;
+using Ui.XmlConfiguration.Abstracts;
+using Ui.XmlConfiguration.Models;
+
+namespace Ui.XmlConfiguration.Parsers
+{
+    /// <summary>
+    /// Chooses a parser from a device descriptor string.
+    /// </summary>
+    public class DeviceDescriptorParserFactory
+    {
+        /// <summary>
+        /// Create a device descriptor parser
+        /// </summary>
+        /// <param name="descriptor">The device descriptor</param>
+        /// <returns>A device descriptor parser</returns>
+        public IDeviceDecscriptorParser CreateParser(string descriptor)
+        {
+            // A null or empty descriptor is treated as the simulator descriptor, so the checks
+            // below never see null.
+            if (string.IsNullOrEmpty(descriptor))
+            {
+                descriptor = PMConstants.SimulatorDescriptor;
+            }
+
+            // This is a substring match, so any descriptor containing the homing-controller ID
+            // gets that parser.
+            if (descriptor.Contains(PMConstants.CsUsbDeviceId.HomingControllerId))
+            { 
+                return new HomingControllerInterpreter();
+            }
+
+            // The simulator descriptor, including the null and empty case above, also gets the
+            // homing-controller parser; every other descriptor falls through to the simulator
+            // parser.
+            if (descriptor.Equals(PMConstants.SimulatorDescriptor))
+            {
+                return new HomingControllerInterpreter();
+            }
+
+            return new HomingControllerSimulatorInterpreter();
+        }
+
+        public IDeviceDecscriptorParser CreateParser(string[] descriptors)
+        {
+            if(descriptors == null)
+            {
+                throw new ArgumentNullException("descriptors");
+            }
+
+            // Only the first descriptor decides the parser; the rest are ignored. A null first
+            // entry is handled as the simulator descriptor.
+            if (descriptors.Any())
+            {
+                return CreateParser(descriptors.First());
+            }
+
+            // An empty array is rejected rather than defaulting to the simulator.
+            throw new ArgumentException("No object in ");
+        }
+    }
+}

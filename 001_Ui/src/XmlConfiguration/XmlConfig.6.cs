@@ -1,0 +1,172 @@
+using System;
+using System.Xml.Linq;
+using Common.ExtensionMethods;
+using Shared;
+using Shared.Core;
+using Ui.XmlConfiguration.Models;
+
+namespace Ui.XmlConfiguration
+{
+    using Ui.Core;
+
+    public partial class XmlConfig
+    {
+        /// <summary>
+        /// Merges the current device and server settings into the document loaded from filePath and
+        /// returns it as formatted XML. It returns an empty string when the file can't be loaded,
+        /// has a version other than Current, or throws during the merge. The file on disk is never
+        /// written here.
+        /// </summary>
+        public string ImportServerSettings(string filePath)
+        {
+            try
+            {
+                ServerSettingsVersion version;
+                XDocument doc = GetSettingsDocument(out version, filePath);
+
+                // Only the exact current version is merged. Older and newer versions are rejected
+                // the same way as an unreadable file, so callers get an empty string in both
+                // cases.
+                if (doc == null || version != ServerSettingsVersion.Current)
+                {
+                    Logger.Log(Resources.Strings.Log_ImportServerSettingsFailed, Shared.Core.Logger.Level.Warning);
+                    return string.Empty;
+                }
+
+                // ElementOrEmpty lets a missing Device node fall through as empty. The block is
+                // then skipped, and no Device node is created.
+                var deviceDoc = doc.Root.ElementOrEmpty(Resources.Strings.XmlNode_Device);
+
+                if (!deviceDoc.IsEmpty())
+                {
+                    // An attribute whose value is empty is handled the same as a missing one. Ip,
+                    // Mask and Gate always end up holding the current device values.
+                    if (deviceDoc.AttributeValueOrEmpty(Resources.Strings.XmlAttrkey_Ip) == string.Empty)
+                        deviceDoc.Add(new XAttribute(Resources.Strings.XmlAttrkey_Ip, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Device.CurDeviceIp));
+                    else
+                        deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Ip).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Device.CurDeviceIp);
+
+                    if (deviceDoc.AttributeValueOrEmpty(Resources.Strings.XmlAttrkey_Mask) == string.Empty)
+                        deviceDoc.Add(new XAttribute(Resources.Strings.XmlAttrkey_Mask, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Device.CurDeviceMask));
+                    else
+                        deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Mask).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Device.CurDeviceMask);
+
+                    if (deviceDoc.AttributeValueOrEmpty(Resources.Strings.XmlAttrkey_Gate) == string.Empty)
+                        deviceDoc.Add(new XAttribute(Resources.Strings.XmlAttrkey_Gate, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Device.CurDeviceGate));
+                    else
+                        deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Gate).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Device.CurDeviceGate);
+                }
+
+                // A missing Server node is skipped just like Device. The result then keeps the
+                // file's content for that section unchanged.
+                var serverDoc = doc.Root.ElementOrEmpty(Resources.Strings.XmlNode_Server);
+
+                if (!serverDoc.IsEmpty())
+                {
+                    // The entries from here through ThcLastUsed are always overwritten with the
+                    // current values, because they describe this machine and its connection.
+                    if (!serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_DeviceLastUsed).IsEmpty())
+                        serverDoc.Element(Resources.Strings.XmlNode_DeviceLastUsed).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.DeviceLastUsed);
+                    else
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_DeviceLastUsed, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.DeviceLastUsed));
+
+                    // The port is written with ToString() and no fixed culture.
+                    if (!serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_ClientPort).IsEmpty())
+                        serverDoc.Element(Resources.Strings.XmlNode_ClientPort).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ClientPort.ToString());
+                    else
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ClientPort, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ClientPort.ToString()));
+
+                    if (!serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_DevicePins).IsEmpty())
+                        serverDoc.Element(Resources.Strings.XmlNode_DevicePins).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.DevicePins);
+                    else
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_DevicePins, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.DevicePins));
+
+                    if (!serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_SrvName).IsEmpty())
+                        serverDoc.Element(Resources.Strings.XmlNode_SrvName).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.SrvName);
+                    else
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_SrvName, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.SrvName));
+
+                    if (!serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_CurDevLicenseRequestKey).IsEmpty())
+                        serverDoc.Element(Resources.Strings.XmlNode_CurDevLicenseRequestKey).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.CurDevLicenseRequestKey);
+                    else
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_CurDevLicenseRequestKey, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.CurDevLicenseRequestKey));
+
+                    if (!serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_ThcLastUsed).IsEmpty())
+                        serverDoc.Element(Resources.Strings.XmlNode_ThcLastUsed).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ThcLastUsed);
+                    else
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ThcLastUsed, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ThcLastUsed));
+
+                    // From here on, entries are only added when absent. Values already in the file
+                    // win over the current settings, so an imported file keeps its own tuning.
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_PrepMoveStrategy).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_PrepMoveStrategy, ((int)BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.PrepMoveStrategy).ToString()));
+
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_UseSafeZ).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_UseSafeZ, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.UseSafeZ.ToString()));
+
+                    // Decimal values use Constants.DefaultFormatCulture, so the separator written
+                    // does not depend on the locale of the machine doing the import.
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_SafeZHeight).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_SafeZHeight, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.SafeZHeight.ToString(Constants.DefaultFormatCulture)));
+
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_IgnoreToolchange).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_IgnoreToolchange, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.IgnoreToolchange.ToString()));
+
+                    // The node name and the property differ here. XmlNode_FiringSparkDelay takes
+                    // FiringSparkPrepDelay, and XmlNode_FiringDelay takes FiringSparkDelay.
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_FiringSparkDelay).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_FiringSparkDelay, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.FiringSparkPrepDelay.ToString(Constants.DefaultFormatCulture)));
+
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_FiringDelay).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_FiringDelay, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.FiringSparkDelay.ToString(Constants.DefaultFormatCulture)));
+
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_ProbingPlateHeight).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ProbingPlateHeight, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ProbingPlateHeight.ToString(Constants.DefaultFormatCulture)));
+
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_ProbingSpeed).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ProbingSpeed, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ProbingSpeed.ToString(Constants.DefaultFormatCulture)));
+
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_G92Persistence).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_G92Persistence, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.G92Persistence));
+
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_SafeZType).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_SafeZType, ((int)BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.SafeZType).ToString()));
+
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_MaxCacheSize).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_MaxCacheSize, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.MaxCacheSize.ToString()));
+
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_ProbingTipDiameter).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ProbingTipDiameter, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ProbingTipDiameter.ToString(Constants.DefaultFormatCulture)));
+
+                    // XmlNode_RateOfSearching is filled from ProbingSearchingStep.
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_RateOfSearching).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_RateOfSearching, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ProbingSearchingStep.ToString(Constants.DefaultFormatCulture)));
+
+                    if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_GeneralProbingHeight).IsEmpty())
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_GeneralProbingHeight, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.GeneralProbingHeight.ToString(Constants.DefaultFormatCulture)));
+                }
+            
+                // The merged document is returned as text only. Persisting it is left to the
+                // caller.
+                return FormatSettings(doc);
+            }
+            catch (Exception ex)
+            {
+                // Any exception, including a malformed file or a missing current setting, is
+                // logged as an error, and the method falls through to return an empty string.
+                Logger.Log(ex, Shared.Core.Logger.Level.Error);
+            }
+
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Writes the formatted config to fileName and returns whatever WriteSettings reports as
+        /// success.
+        /// </summary>
+        public bool ExportServerSettings(ServerConfig config, string fileName)
+        {
+            return WriteSettings(FormatSettings(config), fileName);
+        }
+    }
+}

@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Windows;
+
+using GalaSoft.MvvmLight.Ioc;
+
+using Ui.Abstract;
+using Ui.Core;
+using Ui.ViewModels;
+
+using Common.Collections;
+using Common.EventArgs;
+using static Common.Helpers.Methods.HelperMethods;
+using static Common.Helpers.Methods.ExtensionMethods;
+
+using Shared.Models;
+using PMID = Shared.Models.PMID;
+
+namespace Ui._Internal
+{
+    internal class Alert_on_enable_server_connection_after_disabling : IControlsUpdatedEventSubscriber
+    {
+        public EventHandler<EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler { get; }
+
+        private readonly object CancellationTokenSourceLocker;
+        private bool ShowingWarning;
+        private static readonly object Locker = new object();
+        private static CancellationTokenSource ShutdownHostCancellationTokenSource = null;
+        private readonly Dictionary<CompositeID, Action[]> PMIDsChangedEventActions;
+
+        public Alert_on_enable_server_connection_after_disabling()
+        {
+            PMIDsChangedEventActions = new Dictionary<CompositeID, Action[]>()
+            {
+                {PMID.ServerProtocolVersion, new Action[] { ShowMessageFunction } },
+            };
+            ControlsUpdatedEventHandler = EventHandledPmControlsOnUpdatedEvent;
+            CancellationTokenSourceLocker = SimpleIoc.Default.GetInstance<PmControls>();
+        }
+
+        private void EventHandledPmControlsOnUpdatedEvent(object sender, EventArgs<HashSet<CompositeID>> e)
+        {
+            foreach (var s in e.Data)
+            {
+                if (PMIDsChangedEventActions.ContainsKey(s))
+                {
+                    foreach (var a in PMIDsChangedEventActions[s])
+                    {
+                        StartNewTask(a);
+                    }
+                }
+            }
+        }
+
+        private void ShowMessageFunction()
+        {
+            // The field named as a locker holds the PmControls instance resolved in the
+            // constructor, so this cast recovers it.
+            var pmControls = (PmControls)CancellationTokenSourceLocker;
+            bool versionMatches = pmControls.GetValue(PMID.ServerProtocolVersion).IsApproximatelyEqual(2d);
+
+            // A second update while the dialog is open only closes it, by cancelling its token
+            // when the connection drops or the version becomes correct; it never opens another
+            // dialog.
+            if (ShowingWarning)
+            {
+                if (!pmControls.Available || versionMatches)
+                {
+                    var mBox = ShutdownHostCancellationTokenSource;
+                    mBox?.Cancel();
+                }
+                return;
+            }
+
+            // No warning when the version matches or the server is unavailable.
+            if (versionMatches || !pmControls.Available)
+            {
+                return;
+            }
+
+            // The lock is static, so concurrent tasks across instances wait here rather than show
+            // dialogs side by side.
+            lock (Locker)
+            {
+                ShowingWarning = true;
+                try
+                {
+                    // A fresh source per dialog, so a cancellation meant for an earlier dialog
+                    // does not reach this one.
+                    ShutdownHostCancellationTokenSource = new CancellationTokenSource();
+                    if (ShowMessageDialog(Application.Current.FindResource(1) as string,
+                        Application.Current.FindResource(2) as string,
+                        MessageButtons.YesNo,
+                        MessageBoxImage.Warning,
+                        ShutdownHostCancellationTokenSource.Token))
+                    {
+                        // Closing the main window must run on the UI thread, because this method
+                        // runs on a task started from the update handler.
+                        RunInDispatcherThread(() => SimpleIoc.Default.GetInstance<MainWindowViewModel>().CloseMainWindowCommand.Execute(null));
+                    }
+                }
+                finally
+                {
+                    // Cleared even if the dialog throws, so later updates can warn again.
+                    ShowingWarning = false;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,31 @@
+namespace Shared.Enumerations
+{
+    #region Using Directives
+
+    using System.Runtime.Serialization;
+
+    #endregion
+
+    /// <summary>
+    /// Values are implicit, 0 to 6 in declaration order. NotDefined is 0, the default of an unset
+    /// field.
+    /// </summary>
+    [DataContract]
+    public enum PMControlType : byte
+    {
+        [EnumMember]
+        NotDefined,
+        [EnumMember]
+        NumVal,
+        [EnumMember]
+        Button,
+        [EnumMember]
+        LED,
+        [EnumMember]
+        StrVal,
+        [EnumMember]
+        Token,
+        [EnumMember]
+        BinVal
+    }
+}

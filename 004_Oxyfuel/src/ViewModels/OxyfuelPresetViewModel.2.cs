@@ -1,0 +1,441 @@
+namespace Oxyfuel.ViewModels
+{
+    using System;
+    using System.Collections.ObjectModel;
+    using System.Windows.Threading;
+    using Common.Collections;
+    using Common.EventArgs;
+    using Common.Helpers.EventHandlers;
+    using Common.Helpers.Methods;
+    using Common.Models;
+    using Controls;
+    using GalaSoft.MvvmLight;
+    using GalaSoft.MvvmLight.Command;
+    using GalaSoft.MvvmLight.Threading;
+    using Models;
+    using NullGuard;
+    using Shared.Base;
+    using Ui.Core;
+    using Ui.Enums;
+    using Ui.Helpers;
+    using Ui.Modules.UserManagement.ViewModels;
+    using Ui.ViewModels;
+    using UpDownControl;
+
+    /// <summary>
+    /// This view is responsible for the preset cut logic.
+    /// </summary>
+    public partial class OxyfuelPresetViewModel : ViewModelBase
+    {
+        #region properties
+
+        /// <summary>
+        /// Gets or sets the currently selected preset name.
+        /// </summary>
+        [AllowNull]
+        public string SelectedPresetName
+        {
+            get
+            {
+                // Returns an empty string, never null, when no preset is selected, so bindings
+                // always get a string.
+                return this.SelectedPreset?.Metadata.Name ?? string.Empty;
+            }
+
+            set
+            {
+                // Renaming needs a selected preset; with none, the new name is dropped without any
+                // notification.
+                var neededPreset = this.SelectedPreset;
+                if (neededPreset == null)
+                {
+                    return;
+                }
+
+                neededPreset.Metadata.Name = value;
+                this.UpdatePresetNames();
+                // The renamed preset is added to the collection again after renaming; the same
+                // instance may then appear more than once, depending on what this collection does
+                // with duplicates.
+                this.AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(neededPreset);
+                // Reselects the renamed preset so the current item stays on it after the names
+                // list is refreshed.
+                this.SelectPreset(neededPreset);
+                // The first event carries no payload, and the second carries the renamed preset,
+                // in that order.
+                Common.Helpers.Methods.ExtensionMethods.Raise(this.ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI, this);
+                Common.Helpers.Methods.ExtensionMethods.Raise(this.LKAJMCMDMICPHJGLFMJFKBBFADEPBIJFOICI, this, new EventArgs<OxyPreset>(neededPreset));
+            }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether the new preset name entered by the user is valid.
+        /// </summary>
+        public bool NewNameIsValid
+        {
+            get
+            {
+                return this.OPJNOAMHJPPAJLPBCFKCENBIPIILLHOJPMOA;
+            }
+
+            private set
+            {
+                // Returns early on an unchanged value so PropertyChanged is raised only on a real
+                // change.
+                if (this.OPJNOAMHJPPAJLPBCFKCENBIPIILLHOJPMOA.Equals(value))
+                {
+                    return;
+                }
+
+                this.OPJNOAMHJPPAJLPBCFKCENBIPIILLHOJPMOA = value;
+                this.RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Gets a reference to the currently selected preset.
+        /// </summary>
+        public OxyPreset SelectedPreset
+        {
+            get
+            {
+                // The selection is whatever the collection view's current item is; an item that is
+                // not an OxyPreset yields null.
+                return this.AllPresetsView.CurrentItem as OxyPreset;
+            }
+        }
+
+        /// <summary>
+        /// Gets the presets names history for the reject dialog.
+        /// </summary>
+        public ObservableCollection<string> PresetsNamesHistory => this.OIBCLMIGOCAJFLGECPBHBBCKOBPMEIGMIPIE;
+
+        /// <summary>
+        /// Gets a value indicating whether a preset is selected.
+        /// </summary>
+        public bool PresetIsSelected
+        {
+            get
+            {
+                return this.POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC;
+            }
+
+            private set
+            {
+                // Returns early on an unchanged value so PropertyChanged is raised only on a real
+                // change.
+                if (this.POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC == value)
+                {
+                    return;
+                }
+
+                this.POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC = value;
+                this.RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the NewName editor field.
+        /// </summary>
+        public string PresetNewName
+        {
+            get => this.DPIHLDFAHJJHHCKLNJPAMKBHJDLHKGFKIKDO;
+            set
+            {
+                // Raises PropertyChanged on every assignment, even when the value is unchanged.
+                this.DPIHLDFAHJJHHCKLNJPAMKBHJDLHKGFKIKDO = value;
+                this.RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether it is allowed to select the preset.
+        /// </summary>
+        public bool BtnSelectEnabled => this.PresetIsSelected && !this.KHBDBMPECNFMELFBMPIAIHFGGKLBEMFGCMCH.IsAccessAllowed;
+
+        /// <summary>
+        /// Gets a value indicating whether it is allowed to delete the currently selected preset.
+        /// </summary>
+        public bool BtnDeletePresetEnabled => this.PresetIsSelected;
+
+        /// <summary>
+        /// Gets a value indicating whether it is allowed to save the currently selected preset.
+        /// </summary>
+        public bool BtnSavePresetEnabled => this.PresetIsSelected;
+
+        /// <summary>
+        /// Gets a value indicating whether it is allowed to create a copy of the currently selected preset.
+        /// </summary>
+        public bool BtnCreatePresetCopyEnabled => this.PresetIsSelected;
+
+        /// <summary>
+        /// Gets a value indicating whether it is allowed to apply the properties to each profile.
+        /// </summary>
+        public bool BtnApplyForEachEnabled => this.PresetIsSelected;
+
+        /// <summary>
+        /// Gets or sets a value indicating whether it is allowed to apply the properties to each profile globally( on each station).
+        /// </summary>
+        [AllowNull]
+        public bool BtnApplyForEachState
+        {
+            get
+            {
+                return this.JELGOKFONCENGGKOAJNHKEJAMKGBLANCBLAA;
+            }
+
+            set
+            {
+                // Raises PropertyChanged on every assignment, even when the value is unchanged.
+                this.JELGOKFONCENGGKOAJNHKEJAMKGBLANCBLAA = value;
+                this.RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Gets a value indicating whether the use of the Left/right buttons is allowed.
+        /// </summary>
+        public bool BtnLBnavigationEnabled => this.PresetIsSelected;
+
+        /// <summary>
+        /// Gets or sets the cutting feed.
+        /// </summary>
+        public double CuttingFeed
+        {
+            get
+            {
+                if (this.SelectedPreset == null)
+                {
+                    // With no selected preset the getter returns 0 and the setter ignores input,
+                    // so the editor shows 0 and cannot write.
+                    return 0;
+                }
+
+                DistanceUnits sourceUnit = this.SelectedPreset.Metadata.Units;
+
+                // When the screen is not in cm or inch mode, the stored value is shown as is, with
+                // no conversion from the preset's unit.
+                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                {
+                    return this.SelectedPreset.CuttingFeed;
+                }
+
+                DistanceUnits destinationUnit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+                // Converts from the preset's stored unit into the unit currently shown on screen.
+                return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: sourceUnit, destinationUnit: destinationUnit, this.SelectedPreset.CuttingFeed, false);
+            }
+
+            set
+            {
+                double newValue = default;
+                DistanceUnits currentMetadataUnits = default;
+                if (this.SelectedPreset == null)
+                {
+                    return;
+                }
+
+                currentMetadataUnits = this.SelectedPreset.Metadata.Units;
+                if (this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                {
+                    DistanceUnits currentUnits = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+
+                    // Converts from the screen's unit back into the preset's stored unit, which is
+                    // the reverse of the getter, so the preset always keeps its own unit.
+                    newValue = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: currentUnits, destinationUnit: currentMetadataUnits, value, false);
+                }
+
+                else
+                {
+                    newValue = value;
+                }
+
+                // A change smaller than 1e-8 is treated as no change, so a value that only drifts
+                // through unit round-trip conversion does not overwrite the stored feed or raise
+                // PropertyChanged.
+                if (Math.Abs(this.SelectedPreset.CuttingFeed - newValue) < 0.00000001)
+                {
+                    return;
+                }
+
+                this.SelectedPreset.CuttingFeed = newValue;
+                this.RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the probe start height.
+        /// </summary>
+        public double ProbeStartHeight
+        {
+            get
+            {
+                if (this.SelectedPreset == null)
+                {
+                    return 0;
+                }
+
+                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                {
+                    return this.SelectedPreset.ProbeHeight;
+                }
+
+                DistanceUnits sourceUnit = this.SelectedPreset.Metadata.Units;
+                DistanceUnits destinationUnit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+
+                // Same direction as the other getters: from the preset's unit to the screen's
+                // unit.
+                return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit, destinationUnit, this.SelectedPreset.ProbeHeight, false);
+            }
+
+            set
+            {
+                double newValue = default;
+
+                if (this.SelectedPreset == null)
+                {
+                    return;
+                }
+
+                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                {
+                    newValue = value;
+                }
+                else
+                {
+                    var unit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+                    var metadataUnits = this.SelectedPreset.Metadata.Units;
+
+                    // Converts from the screen's unit back into the preset's stored unit before
+                    // comparing and storing.
+                    newValue = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: unit, destinationUnit: metadataUnits, value, false);
+                }
+
+                // A 1e-8 tolerance keeps round-trip conversion noise from counting as an edit.
+                if (Math.Abs(this.SelectedPreset.ProbeHeight - newValue) < 0.00000001)
+                {
+                    return;
+                }
+
+                this.SelectedPreset.ProbeHeight = newValue;
+                this.RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the probe feed.
+        /// </summary>
+        public double ProbeFeed
+        {
+            get
+            {
+                if (this.SelectedPreset == null)
+                {
+                    return 0;
+                }
+
+                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                {
+                    return this.SelectedPreset.ProbeFeed;
+                }
+
+                DistanceUnits metadataUnits = this.SelectedPreset.Metadata.Units;
+
+                DistanceUnits toUnit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+
+                // Converts from the preset's stored unit into the unit currently shown on screen.
+                return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: metadataUnits, destinationUnit: toUnit, this.SelectedPreset.ProbeFeed, false);
+            }
+
+            set
+            {
+                if (this.SelectedPreset == null)
+                {
+                    return;
+                }
+
+                var metadataUnits = this.SelectedPreset.Metadata.Units;
+
+                double newValue;
+                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                {
+                    newValue = value;
+                }
+                else
+                {
+                    var unit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+
+                    // Converts from the screen's unit back into the preset's stored unit.
+                    newValue = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: unit, destinationUnit: metadataUnits, value, false);
+                }
+
+                // A 1e-8 tolerance keeps round-trip conversion noise from counting as an edit.
+                if (Math.Abs(this.SelectedPreset.ProbeFeed - newValue) < 0.00000001)
+                {
+                    return;
+                }
+
+                this.SelectedPreset.ProbeFeed = newValue;
+                this.RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the cutting height.
+        /// </summary>
+        public double CuttingHeight
+        {
+            get
+            {
+                if (this.SelectedPreset == null)
+                {
+                    return 0;
+                }
+
+                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                {
+                    return this.SelectedPreset.CuttingHeight;
+                }
+
+                DistanceUnits metadataUnits = this.SelectedPreset.Metadata.Units;
+                DistanceUnits fromUnit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+                // The variable called fromUnit is the destination here; the value goes from the
+                // preset's unit to the screen's unit.
+                return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: metadataUnits, destinationUnit: fromUnit, this.SelectedPreset.CuttingHeight, false);
+            }
+
+            set
+            {
+                if (this.SelectedPreset == null)
+                {
+                    return;
+                }
+
+                double newCuttingHeight;
+
+                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                {
+                    newCuttingHeight = value;
+                }
+                else
+                {
+                    DistanceUnits metadataUnits = this.SelectedPreset.Metadata.Units;
+                    DistanceUnits fromUnit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+
+                    // Here fromUnit is the source: the value goes from the screen's unit to the
+                    // preset's unit, the reverse of the getter.
+                    newCuttingHeight = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: fromUnit, destinationUnit: metadataUnits, value, false);
+                }
+
+                // A 1e-8 tolerance keeps round-trip conversion noise from counting as an edit.
+                if (Math.Abs(this.SelectedPreset.CuttingHeight - newCuttingHeight) < 0.00000001)
+                {
+                    return;
+                }
+
+                this.SelectedPreset.CuttingHeight = newCuttingHeight;
+                this.RaisePropertyChanged();
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,297 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Data;
+using Common.Collections;
+using Common.EventArgs;
+using Common.Helpers;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Ioc;
+using JIEDEMOIOJELDLPBOBDLGGNDFFINBKAEJLNM;
+using Oxyfuel.Models;
+using Shared.Core;
+using Ui.Core;
+using Ui.Managers;
+using Ui.Models;
+using Ui.ViewModels;
+
+namespace Oxyfuel.ViewModels
+{
+    public partial class OxyfuelPresetViewModel : ViewModelBase
+    {
+        /// <summary>
+        /// Slowdown shown in the operator's units and written back in the preset's units; the same
+        /// pattern is repeated for each delay below.
+        /// </summary>
+        public double ArcSlowdownPercent
+        {
+            get
+            {
+                // With no preset selected the field shows 0, and the setter ignores input, so the
+                // view can bind before any preset is chosen.
+                if (null == SelectedPreset)
+                    return 0;
+
+                if (!UsesDistanceUnits(PresetParameters.ArcSlowdownPercent))
+                    return SelectedPreset.ArcSlowdownPercent;
+
+                DistanceUnits displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
+                DistanceUnits preset_unit = SelectedPreset.Units.ToDistanceUnits();
+
+                // Only parameters that UsesDistanceUnits reports as unit-dependent are converted;
+                // others are shown exactly as stored. The stored value is converted from the
+                // preset's unit to the operator's display unit.
+                return AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, preset_unit, displayUnit, SelectedPreset.ArcSlowdownPercent, false);
+            }
+
+            set
+            {
+                if (null == SelectedPreset)
+                    return;
+
+                double finalArc_slowdownPercent = value;
+                if (UsesDistanceUnits(PresetParameters.ArcSlowdownPercent))
+                {
+                    DistanceUnits displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
+                    DistanceUnits preset_unit = SelectedPreset.Units.ToDistanceUnits();
+                    // The conversion runs in the opposite direction to the getter, display unit to
+                    // preset unit, so the preset always keeps values in its own units whatever the
+                    // operator has selected.
+                    finalArc_slowdownPercent = AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, displayUnit, preset_unit, value, false);
+                }
+
+                // Edits whose converted value differs from the stored one by less than
+                // _validationEpsilon are dropped, so the round trip from display units back to
+                // preset units does not mark the preset changed or raise a notification for a
+                // rounding difference.
+                if (Math.Abs(SelectedPreset.ArcSlowdownPercent - finalArc_slowdownPercent) < _validationEpsilon)
+                    return;
+
+                SelectedPreset.ArcSlowdownPercent = finalArc_slowdownPercent;
+                // RaisePropertyChanged with no argument takes the caller's property name, so only
+                // this field's binding is refreshed.
+                RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Same conversion and epsilon rule as ArcSlowdownPercent, applied to the preheat delay.
+        /// </summary>
+        public double PreheatDelay
+        {
+            get
+            {
+                if (null == SelectedPreset)
+                    return 0;
+
+                if (!UsesDistanceUnits(PresetParameters.PreheatDelay))
+                    return SelectedPreset.PreheatDelay;
+
+                var _displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
+                var _presetUnit = SelectedPreset.Units.ToDistanceUnits();
+
+                return AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, _presetUnit, _displayUnit, SelectedPreset.PreheatDelay, false);
+            }
+            set
+            {
+                if (null == SelectedPreset)
+                    return;
+
+                double final_delay = value;
+                if (UsesDistanceUnits(PresetParameters.PreheatDelay))
+                {
+                    var displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
+                    DistanceUnits preset_unit = SelectedPreset.Units.ToDistanceUnits();
+                    final_delay = AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, displayUnit, preset_unit, value, false);
+                }
+
+                if (Math.Abs(SelectedPreset.PreheatDelay - final_delay) < _validationEpsilon)
+                    return;
+
+                SelectedPreset.PreheatDelay = final_delay;
+                RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Same conversion and epsilon rule as ArcSlowdownPercent, applied to the preheat-off
+        /// delay.
+        /// </summary>
+        public double PreheatOffDelay
+        {
+            get
+            {
+                if (null == SelectedPreset)
+                    return 0;
+
+                if (!UsesDistanceUnits(PresetParameters.PreheatOffDelay))
+                    return SelectedPreset.PreheatOffDelay;
+
+                var _displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
+                var _presetUnit = SelectedPreset.Units.ToDistanceUnits();
+
+                return AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, _presetUnit, _displayUnit, SelectedPreset.PreheatOffDelay, false);
+            }
+            set
+            {
+                if (null == SelectedPreset)
+                    return;
+
+                double final_delay = value;
+                if (UsesDistanceUnits(PresetParameters.PreheatOffDelay))
+                {
+                    var displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
+                    DistanceUnits preset_unit = SelectedPreset.Units.ToDistanceUnits();
+                    final_delay = AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, displayUnit, preset_unit, value, false);
+                }
+
+                if (Math.Abs(SelectedPreset.PreheatOffDelay - final_delay) < _validationEpsilon)
+                    return;
+
+                SelectedPreset.PreheatOffDelay = final_delay;
+                RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Same conversion and epsilon rule as ArcSlowdownPercent, applied to the burning delay.
+        /// </summary>
+        public double BurningDelay
+        {
+            get
+            {
+                if (null == SelectedPreset)
+                    return 0;
+
+                if (!UsesDistanceUnits(PresetParameters.BurningDelay))
+                    return SelectedPreset.BurningDelay;
+
+                var _displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
+                var _presetUnit = SelectedPreset.Units.ToDistanceUnits();
+
+                return AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, _presetUnit, _displayUnit, SelectedPreset.BurningDelay, false);
+            }
+            set
+            {
+                if (null == SelectedPreset)
+                    return;
+
+                double final_delay = value;
+                if (UsesDistanceUnits(PresetParameters.BurningDelay))
+                {
+                    var displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
+                    DistanceUnits preset_unit = SelectedPreset.Units.ToDistanceUnits();
+                    final_delay = AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, displayUnit, preset_unit, value, false);
+                }
+
+                if (Math.Abs(SelectedPreset.BurningDelay - final_delay) < _validationEpsilon)
+                    return;
+
+                SelectedPreset.BurningDelay = final_delay;
+                RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Same conversion and epsilon rule as ArcSlowdownPercent, applied to the cut-off delay.
+        /// </summary>
+        public double CutOffDelay
+        {
+            get
+            {
+                if (null == SelectedPreset)
+                    return 0;
+
+                if (!UsesDistanceUnits(PresetParameters.CutOffDelay))
+                    return SelectedPreset.CutOffDelay;
+
+                var _displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
+                var _presetUnit = SelectedPreset.Units.ToDistanceUnits();
+
+                return AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, _presetUnit, _displayUnit, SelectedPreset.CutOffDelay, false);
+            }
+            set
+            {
+                if (null == SelectedPreset)
+                    return;
+
+                double final_delay = value;
+                if (UsesDistanceUnits(PresetParameters.CutOffDelay))
+                {
+                    var displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
+                    DistanceUnits preset_unit = SelectedPreset.Units.ToDistanceUnits();
+                    final_delay = AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, displayUnit, preset_unit, value, false);
+                }
+
+                if (Math.Abs(SelectedPreset.CutOffDelay - final_delay) < _validationEpsilon)
+                    return;
+
+                SelectedPreset.CutOffDelay = final_delay;
+                RaisePropertyChanged();
+            }
+        }
+
+        /// <summary>
+        /// Shared services and view models come from the SimpleIoc default container, so they must
+        /// be registered before this view model is created.
+        /// </summary>
+        public OxyfuelPresetViewModel()
+        {
+            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN = SimpleIoc.Default.GetInstance<PmControls>();
+            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG = SimpleIoc.Default.GetInstance<ClientVisualState>();
+            EDLHADMALKMOFPPGMIHPCIPGAMAHEAJKCEMP = SimpleIoc.Default.GetInstance<Ui.ViewModels.ConfigurationDataViewModel>();
+            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC = SimpleIoc.Default.GetInstance<ParametersViewModel>();
+            CMJBADDLOCKAGJPMFLBAJLAHJNJPOIENNPPH = SimpleIoc.Default.GetInstance<PreheatViewModel>();
+            FBLDMLBPMEOHLHKGMMFLFCMEHEOCFODGKPBL = SimpleIoc.Default.GetInstance<CuttingViewModel>();
+            FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD = new OIFGEACCONFNHNBAGBODBJJAMBJPGAMJMMEG();
+            KHBDBMPECNFMELFBMPIAIHFGGKLBEMFGCMCH = SimpleIoc.Default.GetInstance<AccessControlViewModel>();
+            AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP = new List<OxyPreset>();
+            OIBCLMIGOCAJFLGECPBHBBCKOBPMEIGMIPIE = new ObservableCollection<string>();
+            OEBDECJKLMPOFMLFFIFBLIINHMHKBJEPFHAC = OnSetControlsAccessHandler;
+            DPMJDDMFCONGJGBHNHHECNPJKAFKEDGIABGK = OnSettingsUpdateHandler;
+            // The view wraps the preset list itself, so presets added to that list appear in it;
+            // it is sorted by PresetName ascending.
+            CENBNGLFPJIEIHFLGHDPHINPABNHMHBFGDKG = new CollectionViewSource { Source = AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP }.View;
+            AllPresetsView.SortDescriptions.Add(new SortDescription("PresetName", ListSortDirection.Ascending));
+
+            // Moving the current item of the sorted view drives preset selection, so the handler
+            // is attached only after the view and its sort exist.
+            AllPresetsView.CurrentChanged += OnPresetsCollectionCurrentChanged;
+        }
+
+        /// <summary>
+        /// Focuses the element named by the window's DefaultFocusedElement attached property.
+        /// e.Source must be the Window, or the cast throws.
+        /// </summary>
+        private void OnWindowLoaded(RoutedEventArgs e)
+        {
+            PresetWindowOpened = true;
+            CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE = ((Window)e.Source).GetValue(AttachedProperties.DefaultFocusedElementProperty) as FrameworkElement;
+            if (CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE == null)
+            {
+                // A missing default focus target is logged rather than thrown, so the window still
+                // opens.
+                Logger.Log("Default focused element is not set", Logger.Level.Error, "");
+            }
+            else
+            {
+                CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE.Focus();
+            }
+            // Refreshes the selection flag from the current preset, since a preset may have been
+            // chosen before the window loaded.
+            PresetIsSelected = SelectedPreset != null;
+            FocusElement();
+        }
+
+        /// <summary>
+        /// Only clears the open flag; the selected preset and the list are kept for the next
+        /// opening.
+        /// </summary>
+        private void OnWindowClosed()
+        {
+            PresetWindowOpened = false;
+        }
+    }
+}

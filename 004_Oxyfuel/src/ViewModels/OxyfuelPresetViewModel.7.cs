@@ -1,0 +1,376 @@
+using System;
+using System.Linq;
+using Common.EventArgs;
+using Common.ExtensionMethods;
+using Common.Helpers.Methods;
+using GalaSoft.MvvmLight;
+using Oxyfuel.Enumerations;
+using Oxyfuel.Models;
+using Oxyfuel.Properties;
+using Shared.Core.Logger;
+using Ui.XmlConfiguration.Client;
+
+namespace Oxyfuel.ViewModels
+{
+    public partial class OxyfuelPresetViewModel : ViewModelBase
+    {
+        /// <summary>
+        /// Loads the stored presets, restores the last used one and notifies listeners. Any
+        /// exception is logged and swallowed, so callers never see a failure from here.
+        /// </summary>
+        internal void SetOxyfuelPreset()
+        {
+            try
+            {
+                // Initialisation runs only once, and it must happen before Refresh and
+                // GetAllPresets read from the same object.
+                if (!FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.IsInitialized)
+                {
+                    GetPresetData();
+                }
+
+                FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.Refresh();
+                var newPresetList = FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.GetAllPresets(out var isComplete);
+                // A partial read still goes on with whatever presets were returned. It is only
+                // logged as a warning.
+                if (!isComplete)
+                {
+                    Logger.Log("Not all oxyfuel presets could be read.", Level.Warning, "");
+                }
+
+                // The presets are appended to what the collection already holds, so the emptiness
+                // check below covers the combined contents.
+                AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.AddRange(newPresetList);
+
+                PresetNewName = string.Empty;
+
+                // With no presets, the method returns before either event is raised, so listeners
+                // are not told about this load.
+                if (AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.IsEmpty())
+                {
+                    return;
+                }
+
+                // Each preset in the collection is written back through UpdatePreset before a
+                // selection is made.
+                foreach (var preset in AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP)
+                {
+                    FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.UpdatePreset(preset);
+                }
+                // The last used preset name is stored per client id. If no entry exists for this
+                // client, nothing is selected here, and the events below fire with whatever
+                // SelectedPreset already holds, which may be null.
+                if (((ModuleSettings)BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.XmlConfiguration.ModuleSettings).Entities.TryGetValue(KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.ClientId, out var entity))
+                {
+                    var latestPreset = AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.FirstOrDefault(x => x.Name == entity.Value);
+                    // If the stored name no longer matches any preset, the first preset in the
+                    // collection is chosen instead.
+                    SelectPreset(latestPreset ?? AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.FirstOrDefault());
+                }
+                
+                // The plain event fires first and the preset event second, carrying the selection
+                // made above.
+                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI?.Invoke(this, System.EventArgs.Empty);
+                LKAJMCMDMICPHJGLFMJFKBBFADEPBIJFOICI.Raise(this, new EventArgs<OxyPreset>(SelectedPreset));
+            }
+            catch (Exception exception)
+            {
+                Logger.Log(exception, Level.Error, Resources.LogMessage_CannotChangeOxyPresets);
+            }
+        }
+
+        /// <summary>
+        /// Pushes a newly selected preset through UpdatePreset and logs the outcome at debug level.
+        /// Exceptions are logged and swallowed.
+        /// </summary>
+        private void PresetSelectionChanged(OxyPreset e)
+        {
+            try
+            {
+                // A null selection, for example while a list is being cleared, is ignored.
+                if (e == null)
+                {
+                    return;
+                }
+                //Attempt the update of the preset and keep track of the success
+                var result = FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.UpdatePreset(e);
+
+                //Log the result
+                Logger.Log($"The active preset was changed the value of the result: {result} and the preset that was selected is {e}", Level.Debug, Resources.LogMessage_CannotChangeOxyPresets);
+            }
+            catch (Exception exception)
+            {
+                Logger.Log(exception, Level.Error, Resources.LogMessage_CannotChangeOxyPresets);
+            }
+        }
+
+        /// <summary>
+        /// Copies the current values into the sub-screen objects, and the step methods then read
+        /// their step sizes back from those same objects.
+        /// </summary>
+        private void LoadPresetList()
+        {
+            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.CuttingFeed = CuttingFeed;
+            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ProbeStartHeight = ProbeStartHeight;
+            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ProbeFeed = ProbeFeed;
+            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.CuttingHeight = CuttingHeight;
+            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.RapidHeight = RapidHeight;
+
+            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ProbeRadius = ProbeRadius;
+            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.NozzleHeight = NozzleHeight;
+            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.RegDelay = RegDelay;
+
+            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ArcSlowdownRadius = ArcSlowdownRadius;
+            // This value is read from SelectedPreset directly rather than through a property, so
+            // SelectedPreset must not be null when this runs.
+            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ArcSlowdownPercent = SelectedPreset.ArcSlowdownPercent;
+            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.RegSpeed = RegSpeed;
+            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.PipeDiameter = PipeDiameter;
+
+            // The preheat delays go to one object and the burning and cut-off delays to another,
+            // matching where the delay steps read them from.
+            CMJBADDLOCKAGJPMFLBAJLAHJNJPOIENNPPH.PreheatDelay = PreheatDelay;
+            CMJBADDLOCKAGJPMFLBAJLAHJNJPOIENNPPH.PreheatOffDelay = PreheatOffDelay;
+            FBLDMLBPMEOHLHKGMMFLFCMEHEOCFODGKPBL.BurningDelay = BurningDelay;
+            FBLDMLBPMEOHLHKGMMFLFCMEHEOCFODGKPBL.CutOffDelay = CutOffDelay;
+        }
+
+        /// <summary>
+        /// Raises change notifications for the listed properties so that bindings re-read them,
+        /// then sets NewNameIsValid.
+        /// </summary>
+        private void ValidateNewPresetName()
+        {
+            RaisePropertyChanged("Property1");
+            RaisePropertyChanged("Property2");
+            RaisePropertyChanged("Property3");
+            RaisePropertyChanged("Property4");
+            RaisePropertyChanged("Property5");
+            RaisePropertyChanged("Property6");
+            NewNameIsValid = true;
+        }
+
+        /// <summary>
+        /// Steps one value up or down by the step size held in the matching field of the sub-screen
+        /// objects. m set means step down. Every result except NozzleHeight is clamped at zero, and
+        /// ArcSlowdownPercent is also capped at 100. For example, CuttingFeed 5 with a step of 2
+        /// becomes 3 when stepping down, while CuttingFeed 1 with the same step becomes 0, not -1.
+        /// </summary>
+        private void LoadStartupPresetList(Enum e, Boolean m)
+        {
+            // Case order matters. The constant OxyfuelParameterType cases must come before the
+            // type pattern "case OxyfuelParameterType parameterType", which catches every member
+            // not listed above. In there only Any is ignored and any other member throws. Enums of
+            // other types, and a null e, match no case and fall to default, which does nothing.
+            switch (e)
+            {
+                case OxyfuelParameterType.CuttingFeed:
+                    {
+                        var myCuttingFeedDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.CuttingFeed;
+                        if (m)
+                        {
+                            // Negating the step turns the same addition into a decrement, so each
+                            // case needs only one clamp expression.
+                            myCuttingFeedDouble = -myCuttingFeedDouble;
+                        }
+                        CuttingFeed = CuttingFeed + myCuttingFeedDouble < 0 ? 0 : CuttingFeed + myCuttingFeedDouble;
+                    }
+                    break;
+                case OxyfuelParameterType.ProbeStartHeight:
+                    {
+                        var myProbeStartHeightDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ProbeStartHeight;
+                        if (m)
+                        {
+                            myProbeStartHeightDouble = -myProbeStartHeightDouble;
+                        }
+                        ProbeStartHeight = ProbeStartHeight + myProbeStartHeightDouble < 0 ? 0 : ProbeStartHeight + myProbeStartHeightDouble;
+                    }
+                    break;
+                case OxyfuelParameterType.ProbeFeed:
+                    {
+                        var myProbeFeedDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ProbeFeed;
+                        if (m)
+                        {
+                            myProbeFeedDouble = -myProbeFeedDouble;
+                        }
+                        ProbeFeed = ProbeFeed + myProbeFeedDouble < 0 ? 0 : ProbeFeed + myProbeFeedDouble;
+                    }
+                    break;
+                case OxyfuelParameterType.CuttingHeight:
+                    {
+                        var myCuttingHeightDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.CuttingHeight;
+                        if (m)
+                        {
+                            myCuttingHeightDouble = -myCuttingHeightDouble;
+                        }
+                        CuttingHeight = CuttingHeight + myCuttingHeightDouble < 0 ? 0 : CuttingHeight + myCuttingHeightDouble;
+                        break;
+                    }
+                case OxyfuelParameterType.RapidHeight:
+                    {
+                        var myRapidHeightDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.RapidHeight;
+                        if (m)
+                        {
+                            myRapidHeightDouble = -myRapidHeightDouble;
+                        }
+                        RapidHeight = RapidHeight + myRapidHeightDouble < 0 ? 0 : RapidHeight + myRapidHeightDouble;
+                    }
+                    break;
+                case OxyfuelParameterType.ProbeRadius:
+                    {
+                        var myProbeRadiusDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ProbeRadius;
+                        if (m)
+                        {
+                            myProbeRadiusDouble = -myProbeRadiusDouble;
+                        }
+                        ProbeRadius = ProbeRadius + myProbeRadiusDouble < 0 ? 0 : ProbeRadius + myProbeRadiusDouble;
+                    }
+                    break;
+                case OxyfuelParameterType.NozzleHeight:
+                    {
+                        var myNozzleHeightDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.NozzleHeight;
+                        if (m)
+                        {
+                            myNozzleHeightDouble = -myNozzleHeightDouble;
+                        }
+                        // This value is added without a lower clamp, unlike the cases around it.
+                        NozzleHeight += myNozzleHeightDouble;
+                    }
+                    break;
+                case OxyfuelParameterType.RegDelay:
+                    {
+                        var myRegDelayDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.RegDelay;
+                        if (m)
+                        {
+                            myRegDelayDouble = -myRegDelayDouble;
+                        }
+                        RegDelay = RegDelay + myRegDelayDouble < 0 ? 0 : RegDelay + myRegDelayDouble;
+                    }
+                    break;
+                case OxyfuelParameterType.RegSpeed:
+                    {
+                        var myRegSpeedDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.RegSpeed;
+                        if (m)
+                        {
+                            myRegSpeedDouble = -myRegSpeedDouble;
+                        }
+                        RegSpeed = RegSpeed + myRegSpeedDouble < 0 ? 0 : RegSpeed + myRegSpeedDouble;
+                    }
+                    break;
+                case OxyfuelParameterType.PipeDiameter:
+                    {
+                        var myPipeDiameterDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.PipeDiameter;
+                        if (m)
+                        {
+                            myPipeDiameterDouble = -myPipeDiameterDouble;
+                        }
+                        PipeDiameter = PipeDiameter + myPipeDiameterDouble < 0 ? 0 : PipeDiameter + myPipeDiameterDouble;
+                    }
+                    break;
+                case OxyfuelParameterType.ArcSlowdownRadius:
+                    {
+                        var myArcSlowdownRadiusDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ArcSlowdownRadius;
+                        if (m)
+                        {
+                            myArcSlowdownRadiusDouble = -myArcSlowdownRadiusDouble;
+                        }
+                        ArcSlowdownRadius = ArcSlowdownRadius + myArcSlowdownRadiusDouble < 0 ? 0 : ArcSlowdownRadius + myArcSlowdownRadiusDouble;
+                    }
+                    break;
+                case OxyfuelParameterType.ArcSlowdownPercent:
+                    {
+                        var myArcSlowdownPercentDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ArcSlowdownPercent;
+                        if (m)
+                        {
+                            myArcSlowdownPercentDouble = -myArcSlowdownPercentDouble;
+                        }
+                        var newArcSlowdownPercent = ArcSlowdownPercent + myArcSlowdownPercentDouble;
+                        switch (newArcSlowdownPercent)
+                        {
+                            // Clamped into the range 0 to 100. For example, 95 plus a step of 10
+                            // gives 100, and 3 minus a step of 5 gives 0. Values already within
+                            // the range, including exactly 0 and 100, are kept as they are.
+                            case var value when value > 100:
+                                ArcSlowdownPercent = 100;
+                                break;
+                            case var value when value < 0:
+                                ArcSlowdownPercent = 0;
+                                break;
+                            default:
+                                ArcSlowdownPercent = newArcSlowdownPercent;
+                                break;
+                        }
+                    }
+                    break;
+                // The delay steps come from two other objects, not from the one used for the feed,
+                // height and probe steps.
+                case OxyfuelDelayType delayType:
+                    {
+                        switch (delayType)
+                        {
+                            case OxyfuelDelayType.Preheat:
+                                {
+                                    var myPreheatDelayDouble = CMJBADDLOCKAGJPMFLBAJLAHJNJPOIENNPPH.PreheatDelay;
+                                    if (m)
+                                    {
+                                        myPreheatDelayDouble = -myPreheatDelayDouble;
+                                    }
+                                    PreheatDelay = PreheatDelay + myPreheatDelayDouble < 0 ? 0 : PreheatDelay + myPreheatDelayDouble;
+                                }
+                                break;
+                            case OxyfuelDelayType.PreheatOff:
+                                {
+                                    var myPreheatOffDelayDouble = CMJBADDLOCKAGJPMFLBAJLAHJNJPOIENNPPH.PreheatOffDelay;
+                                    if (m)
+                                    {
+                                        myPreheatOffDelayDouble = -myPreheatOffDelayDouble;
+                                    }
+                                    PreheatOffDelay = PreheatOffDelay + myPreheatOffDelayDouble < 0 ? 0 : PreheatOffDelay + myPreheatOffDelayDouble;
+                                }
+                                break;
+                            case OxyfuelDelayType.Burning:
+                                {
+                                    var myBurningDelayDouble = FBLDMLBPMEOHLHKGMMFLFCMEHEOCFODGKPBL.BurningDelay;
+                                    if (m)
+                                    {
+                                        myBurningDelayDouble = -myBurningDelayDouble;
+                                    }
+                                    BurningDelay = BurningDelay + myBurningDelayDouble < 0 ? 0 : BurningDelay + myBurningDelayDouble;
+                                }
+                                break;
+                            case OxyfuelDelayType.CutOff:
+                                {
+                                    var myCutOffDelayDouble = FBLDMLBPMEOHLHKGMMFLFCMEHEOCFODGKPBL.CutOffDelay;
+                                    if (m)
+                                    {
+                                        myCutOffDelayDouble = -myCutOffDelayDouble;
+                                    }
+                                    CutOffDelay = CutOffDelay + myCutOffDelayDouble < 0 ? 0 : CutOffDelay + myCutOffDelayDouble;
+                                }
+                                break;
+                            // Unknown is a silent no-op. Any other delay member not handled above
+                            // throws, and the exception carries e, not delayType.
+                            case OxyfuelDelayType.Unknown:
+                                break;
+                            default:
+                                throw new ArgumentOutOfRangeException(nameof(e), e, null);
+                        }
+                    }
+                    break;
+                case OxyfuelParameterType parameterType:
+                    {
+                        switch (parameterType)
+                        {
+                            case OxyfuelParameterType.Any:
+                                break;
+                            default:
+                                throw new ArgumentOutOfRangeException(nameof(e), e, null);
+                        }
+                    }
+                    break;
+                default:
+                    break;
+            }
+        }
+    }
+}

@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using Common.Collections;
+using Common.Helpers.Methods;
+using Oxyfuel.Enumerations;
+using Oxyfuel.Models;
+using Shared.Core;
+using Shared.Models;
+
+namespace Oxyfuel.ViewModels
+{
+    public partial class OxyfuelPresetViewModel : GalaSoft.MvvmLight.ViewModelBase
+    {
+        /// <summary>
+        /// Stores the current parameter values either in <see cref="SelectedPreset"/> or in a newly created preset.
+        /// </summary>
+        /// <param name="saveAsNew">True to create a new preset from the current values.</param>
+        internal void ExecuteSavePreset(bool saveAsNew = false)
+        {
+            var parameters = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC;
+            var preheat = CMJBADDLOCKAGJPMFLBAJLAHJNJPOIENNPPH;
+            var cutting = FBLDMLBPMEOHLHKGMMFLFCMEHEOCFODGKPBL;
+
+            // Updating in place overwrites every saved feed, height and delay of SelectedPreset.
+            // Arc slowdown values are left as they were, since this list does not copy them.
+            if (false == saveAsNew)
+            {
+                SelectedPreset.CuttingFeed = parameters.CuttingFeed;
+                SelectedPreset.ProbeStartHeight = parameters.ProbeStartHeight;
+                SelectedPreset.ProbeFeed = parameters.ProbeFeed;
+                SelectedPreset.CuttingHeight = parameters.CuttingHeight;
+                SelectedPreset.RapidHeight = parameters.RapidHeight;
+                SelectedPreset.ProbeRadius = parameters.ProbeRadius;
+                SelectedPreset.NozzleHeight = parameters.NozzleHeight;
+                SelectedPreset.RegDelay = parameters.RegDelay;
+                SelectedPreset.RegSpeed = parameters.RegSpeed;
+                SelectedPreset.PipeDiameter = parameters.PipeDiameter;
+                SelectedPreset.PreheatDelay = preheat.PreheatDelay;
+                SelectedPreset.PreheatOffDelay = preheat.PreheatShutoffDelay;
+                SelectedPreset.BurningDelay = cutting.BurningDelay;
+                SelectedPreset.CutOffDelay = cutting.CutOffDelay;
+
+                // The preset is persisted right after its fields change, then the method returns,
+                // so no new preset is added and the selection stays as it is.
+                FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.BFONFPMLDLINMOHHEALNPDJKICPBKHEAEEOB(SelectedPreset, default(bool?), null, null);
+                return;
+            }
+
+            var namePrefix = Application.Current.TryFindResource("NewPresetName") as string;
+            // The name is the localized prefix plus the current local time, e.g. "<prefix>
+            // 07,03,2024 9:05". The hour has no leading zero. If the resource is missing, the cast
+            // gives null and the name starts with a space.
+            var presetName = namePrefix + " " + DateTime.Now.ToString("dd,MM,yyyy H:mm");
+
+            var panel = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN;
+            var clientUnits = panel.ClientSettings.System.DistanceUnits;
+
+            var metadata = new OxyPresetMetadata(Shared.Enumerations.PresetType.UserDefaults, presetName)
+            {
+                DistanceUnits = DistanceUnits.Metric
+            };
+
+            // Each value is converted from the client's distance units to metric only when its
+            // parameter is flagged for unit conversion, because the new preset's metadata is
+            // always metric. The update branch above copies the raw screen values with no
+            // conversion.
+            var presetQ = new OxyPreset(metadata)
+            {
+                CuttingFeed = PMID.OxyCuttingFeed.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.CuttingFeed, false) : parameters.CuttingFeed,
+                ProbeStartHeight = PMID.OxyProbeStartHeight.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.ProbeStartHeight, false) : parameters.ProbeStartHeight,
+                ProbeFeed = PMID.OxyProbeFeed.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.ProbeFeed, false) : parameters.ProbeFeed,
+                CuttingHeight = PMID.OxyCuttingHeight.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.CuttingHeight, false) : parameters.CuttingHeight,
+                RapidHeight = PMID.OxyRapidHeight.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.RapidHeight, false) : parameters.RapidHeight,
+                ProbeRadius = PMID.OxyProbeRadius.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.ProbeRadius, false) : parameters.ProbeRadius,
+                NozzleHeight = PMID.OxyNozzleHeight.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.NozzleHeight, false) : parameters.NozzleHeight,
+                RegDelay = PMID.OxyRegDelay.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.RegDelay, false) : parameters.RegDelay,
+                RegSpeed = PMID.OxyRegSpeed.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.RegSpeed, false) : parameters.RegSpeed,
+                PipeDiameter = PMID.OxyPipeDiameter.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.PipeDiameter, false) : parameters.PipeDiameter,
+                PreheatDelay = PMID.OxyPreheatDelay.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, preheat.PreheatDelay, false) : preheat.PreheatDelay,
+                PreheatOffDelay = PMID.OxyPreheatOffDelay.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, preheat.PreheatShutoffDelay, false) : preheat.PreheatShutoffDelay,
+                BurningDelay = PMID.OxyBurningDelay.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, cutting.BurningDelay, false) : cutting.BurningDelay,
+                CutOffDelay = PMID.OxyCutOffDelay.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, cutting.CutOffDelay, false) : cutting.CutOffDelay,
+            };
+
+            // The order is: add to the collection, run the handler for the new preset, raise the
+            // change event, then clear the selection.
+            AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(presetQ);
+            HFNPJOABPGDOAAFDJMPGPOBHNKLOKMCJMOHI(presetQ);
+            ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI.Raise(this);
+            Select(null);
+        }
+
+        #region Initialization and Parameters Update Channel 
+
+        /// <summary>
+        /// Updates all exisiting presets with the new values from <see cref="SelectedPreset"/> using the parameters in the given event args.
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="args"></param>
+        private void HandleCustomParametersChanged(object sender, Common.EventArgs.EventArgs<List<Enum>> args)
+        {
+            try
+            {
+                // A null or empty list ends the handler early, with nothing logged or saved.
+                if (args?.Data == null || args.Data.Count <= 0)
+                    return;
+                Logger.LogMessage($"Updating all presets using {args.Data.Count} custom parameters.");
+
+                // Values are taken from SelectedPreset, so the selected preset is also rewritten
+                // with its own values. Every stored preset ends up sharing the listed parameters.
+                foreach (var preset in AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP)
+                {
+                    // The flag is set for any non-empty parameter list, including enums that match
+                    // neither switch. So every preset is saved again whenever any parameter is
+                    // listed.
+                    var parameterWasProcessed = false;
+                    foreach (var parameter in args.Data)
+                    {
+                        // Only OxyfuelParameterType and OxyfuelDelayType values are copied. Values
+                        // of other enum types, or unlisted members, leave the preset unchanged.
+                        if (parameter is OxyfuelParameterType oxyfuelParameterType)
+                        {
+                            switch (oxyfuelParameterType)
+                            {
+                                case OxyfuelParameterType.CuttingFeed: preset.CuttingFeed = SelectedPreset.CuttingFeed; break;
+                                case OxyfuelParameterType.ProbeStartHeight: preset.ProbeStartHeight = SelectedPreset.ProbeStartHeight; break;
+                                case OxyfuelParameterType.ProbeFeed: preset.ProbeFeed = SelectedPreset.ProbeFeed; break;
+                                case OxyfuelParameterType.CuttingHeight: preset.CuttingHeight = SelectedPreset.CuttingHeight; break;
+                                case OxyfuelParameterType.RapidHeight: preset.RapidHeight = SelectedPreset.RapidHeight; break;
+                                case OxyfuelParameterType.ProbeRadius: preset.ProbeRadius = SelectedPreset.ProbeRadius; break;
+                                case OxyfuelParameterType.NozzleHeight: preset.NozzleHeight = SelectedPreset.NozzleHeight; break;
+                                case OxyfuelParameterType.RegDelay: preset.RegDelay = SelectedPreset.RegDelay; break;
+                                case OxyfuelParameterType.RegSpeed: preset.RegSpeed = SelectedPreset.RegSpeed; break;
+                                case OxyfuelParameterType.PipeDiameter: preset.PipeDiameter = SelectedPreset.PipeDiameter; break;
+                                case OxyfuelParameterType.ArcSlowdownRadius: preset.ArcSlowdownRadius = SelectedPreset.ArcSlowdownRadius; break;
+                                case OxyfuelParameterType.ArcSlowdownPercent: preset.ArcSlowdownPercent = SelectedPreset.ArcSlowdownPercent; break;
+                            }
+                        }
+                        else if (parameter is OxyfuelDelayType oxyfuelProcessDelayType)
+                        {
+                            switch (oxyfuelProcessDelayType)
+                            {
+                                case OxyfuelDelayType.Preheat: preset.PreheatDelay = SelectedPreset.PreheatDelay; break;
+                                case OxyfuelDelayType.PreheatOff: preset.PreheatOffDelay = SelectedPreset.PreheatOffDelay; break;
+                                case OxyfuelDelayType.Burning: preset.BurningDelay = SelectedPreset.BurningDelay; break;
+                                case OxyfuelDelayType.CutOff: preset.CutOffDelay = SelectedPreset.CutOffDelay; break;
+                            }
+                        }
+
+                        parameterWasProcessed = true;
+                    }
+
+                    if (parameterWasProcessed)
+                    {
+                        // Each changed preset is saved one by one. A failure partway through stops
+                        // the loop, so earlier presets stay saved and later ones are not updated.
+                        FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.BFONFPMLDLINMOHHEALNPDJKICPBKHEAEEOB(preset, default(bool?), null, null);
+                    }
+                }
+
+                // The first count is the number of changed parameters and the second is the number
+                // of stored presets.
+                Logger.LogMessage($"Updated {args.Data.Count} custom presets for {AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Count} presets.");
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(ex);
+            }
+        }
+
+        private void HandleParameterSettingsUpdated(object sender, Ui.Models.SettingsUpdatedEventArgs args)
+        {
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Refreshes <see cref="AllPresetsView"/> on the UI thread.
+        /// </summary>
+        private void RefreshAllPresetsView()
+        {
+            aih(AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP);
+            // The refresh is pushed to the UI thread because the collection view has to be
+            // refreshed there.
+            DispatcherMethodWrapper.Instance.PushToUiThread(AllPresetsView.Refresh);
+        }
+
+        #region Helper Methods
+
+        private void ApplySelectedPreset()
+        {
+            FCJGFDPBPCLFOPPFNPNHAPHBJMBPPKKGHABN(SelectedPreset);
+        }
+
+        /// <summary>
+        /// The answer depends only on POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC, never on which
+        /// parameter is passed.
+        /// </summary>
+        private bool CanApplyParameter(Enum parameter)
+        {
+            return POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC;
+        }
+
+        private bool CanRestoreParameter(Enum parameter)
+        {
+            return POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC;
+        }
+
+        #endregion
+    }
+}

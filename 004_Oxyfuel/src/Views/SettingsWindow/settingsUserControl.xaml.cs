@@ -1,0 +1,18 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Oxyfuel.Views.SettingsWindow
+{
+    /// <summary>
+    /// User Control for Settings
+    /// </summary>
+    public partial class settingsUserControl : UserControl
+    {
+        public settingsUserControl()
+        {
+            // Registered before InitializeComponent, so the settings tabs are not yet created.
+            RegisterControl(this);
+            this.InitializeComponent();
+        }
+    }
+}

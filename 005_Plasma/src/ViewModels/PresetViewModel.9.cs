@@ -1,0 +1,245 @@
+using System.Linq;
+using Plasma.Models;
+using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Threading;
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using EvlaRix.Model;
+using Shared.Core.Logger;
+using Ui.Core;
+
+namespace Plasma.ViewModels
+{
+    public partial class PresetViewModel : ViewModelBase
+    {
+        /// <summary>
+        /// Adds a preset named from the text box, copying the selected preset. If the text box
+        /// shows a validation error, nothing is added and the binding is pushed again so the error
+        /// stays visible.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void AddNewPreset(RoutedEventArgs d)
+        {
+            var f = d.Source as TextBox;
+            if (f == null)
+                return;
+
+            if (!Validation.GetHasError(f))
+            {
+                var p = new Preset(SelectedPreset, f.Text);
+                PrepareNewPreset();
+                // The preset is added to the main list before OnPresetAdded runs, so handlers
+                // already find it in the list.
+                AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(p);
+                OnPresetAdded(p);
+                LAMKKGGGHNHBJEOKFDCMIAFOHHDMHNIIGMMP.Add(p);
+                // The name is cleared only after the preset has been created from f.Text, so the
+                // new preset keeps the typed name.
+                PresetNewName = string.Empty;
+                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI?.Invoke(this, EventArgs.Empty);
+                CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE.Focus();
+            }
+            else
+            {
+                // A failed validation leaves the bound name out of date, so the source is updated
+                // again to show the current error.
+                var e = f.GetBindingExpression(TextBox.TextProperty);
+                if (e != null)
+                    e.UpdateSource();
+            }
+
+            RaisePropertyChanged(GetString(10732));
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void MoveFocusIfValid(TextBox d)
+        {
+            // A null argument or a missing binding is ignored, and focus stays where it is.
+            var n = d?.GetBindingExpression(TextBox.TextProperty);
+            if (n == null)
+                return;
+
+            if (!n.HasError)
+                CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE.Focus();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ValidateNewName(RoutedEventArgs d)
+        {
+            // A plain TextBox only has its binding pushed. The AutoCompleteBox path also records
+            // whether the name is valid in NewNameIsValid.
+            var e = d.Source as AutoCompleteBox;
+            if (e == null)
+            {
+                var f = d.Source as TextBox;
+                if (f == null) return;
+
+                var l = f.GetBindingExpression(TextBox.TextProperty);
+                if (l != null)
+                    l.UpdateSource();
+                return;
+            }
+
+            var n = e.GetBindingExpression(AutoCompleteBox.TextProperty);
+            if (n == null) return;
+
+            n.UpdateSource();
+            NewNameIsValid = !n.HasError;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void UpdatePresetNewName(RoutedEventArgs d)
+        {
+            var e = d.Source as AutoCompleteBox;
+
+            var n = e?.GetBindingExpression(AutoCompleteBox.TextProperty);
+            if (n == null) return;
+
+            // An invalid name is stored as empty rather than as the rejected text. NewNameIsValid
+            // is then reset to true, so the next check starts without an error.
+            PresetNewName = n.HasError ? string.Empty : e.Text;
+            RaisePropertyChanged(GetString(10732));
+            NewNameIsValid = true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnNewNameKeyDown(KeyEventArgs d)
+        {
+            if (d.Key != Key.Return)
+                return;
+
+            var e = d.Source as AutoCompleteBox;
+            if (e == null) return;
+
+            // Return with an open drop-down and a highlighted item is left to the AutoCompleteBox
+            // to pick the suggestion. Otherwise Return commits the typed name.
+            if (!e.IsDropDownOpen || e.SelectedItem == null)
+                CommitNewName(e);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnLicenseChanged(object d, EventArgs e)
+        {
+            // Either licence unlocks the library. The flag makes loading and removal run only on a
+            // change in state, so repeated licence events do nothing.
+            bool licensed = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.HasLicense(LicenseCode.Professional)
+                || BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.HasLicense(LicenseCode.PresetLibrary);
+
+            if (licensed)
+            {
+                if (!ABKIIJLBIBNAIGAKIAHDGGJFIHFEFHBBNALH)
+                    LoadLibraryPresets();
+            }
+            else if (ABKIIJLBIBNAIGAKIAHDGGJFIHFEFHBBNALH)
+            {
+                RemoveLibraryPresets();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void LoadLibraryPresets()
+        {
+            try
+            {
+                foreach (var p in PresetStore.Instance.GetPresets())
+                {
+                    // Entries already in the list are skipped, so loading twice adds no
+                    // duplicates.
+                    if (AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Contains(p)) continue;
+                    AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(p);
+                }
+
+                ABKIIJLBIBNAIGAKIAHDGGJFIHFEFHBBNALH = true;
+            }
+            catch (Exception xx)
+            {
+                // On failure the flag is set back to not loaded, so the next licensed event tries
+                // again. Listeners are told in every case, even after a partial load.
+                ABKIIJLBIBNAIGAKIAHDGGJFIHFEFHBBNALH = false;
+                Logger.Log(xx, Level.Error, "");
+            }
+            finally
+            {
+                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RemoveLibraryPresets()
+        {
+            try
+            {
+                // Matches are gathered first and removed after the loop, because removing while
+                // enumerating the list would break the enumeration. The store is queried again for
+                // each preset.
+                var o = new HashSet<Preset>();
+
+                foreach (var p in AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP)
+                {
+                    if (!PresetStore.Instance.GetPresets().Contains(p)) continue;
+                    o.Add(p);
+                }
+
+                AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.RemoveAll(n => o.Contains(n));
+                ABKIIJLBIBNAIGAKIAHDGGJFIHFEFHBBNALH = false;
+            }
+            catch (Exception xx)
+            {
+                // If removal fails, the flag stays loaded so that a later unlicensed event retries
+                // the removal.
+                ABKIIJLBIBNAIGAKIAHDGGJFIHFEFHBBNALH = true;
+                Logger.Log(xx, Level.Error, "");
+            }
+            finally
+            {
+                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void SortAndRefreshPresets()
+        {
+            AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Sort();
+            // The view refresh is marshalled to the UI thread because this can run from licence
+            // events on other threads.
+            DispatcherHelper.CheckBeginInvokeOnUI(AllPresetsView.Refresh);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void OnCurrentPresetChanged(object d, EventArgs e)
+        {
+            // Every dependent property is raised at once so that all bound fields show the new
+            // selection, then command states are updated.
+            this.PresetIsSelected = this.AllPresetsView.CurrentItem != null;
+
+            RaisePropertyChanged(GetString(10758));
+            RaisePropertyChanged(GetString(10790));
+            RaisePropertyChanged(GetString(5804));
+            RaisePropertyChanged(GetString(5830));
+            RaisePropertyChanged(GetString(5866));
+            RaisePropertyChanged(GetString(5888));
+            RaisePropertyChanged(GetString(5916));
+            RaisePropertyChanged(GetString(5942));
+            RaisePropertyChanged(GetString(5972));
+            RaisePropertyChanged(GetString(6014));
+            RaisePropertyChanged(GetString(6040));
+            RaisePropertyChanged(GetString(6066));
+            RaisePropertyChanged(GetString(6094));
+            RaisePropertyChanged(GetString(6126));
+            RaisePropertyChanged(GetString(6156));
+            RaisePropertyChanged(GetString(6188));
+            RaisePropertyChanged(GetString(6222));
+            RaisePropertyChanged(GetString(6256));
+            RaisePropertyChanged(GetString(6290));
+            RaisePropertyChanged(GetString(6330));
+            RaisePropertyChanged(GetString(6358));
+            RaisePropertyChanged(GetString(6396));
+
+            UpdateCommands();
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System.Windows;
+using System.Windows.Controls;
+using Plasma.ViewModels;
+using Ui.Wpf.ExtendedControls.Controls;
+using Plasma.ViewModels.Dialogs;
+using Misc;
+
+namespace Plasma.Views
+{
+  /// <summary>
+  /// Interaction logic for dTHCLockedLEDs.xaml
+  /// </summary>
+  public partial class dTHCLockedLEDs : UserControl
+  {
+    /// <summary>
+    /// Seven lock-reason lights, each paired with its text in the next column.
+    /// </summary>
+    public dTHCLockedLEDs()
+    {
+      InitializeComponent();
+    }
+  }
+}

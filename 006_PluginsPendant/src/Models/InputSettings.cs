@@ -1,0 +1,82 @@
+using System;
+using System.Collections.Generic;
+using Plugins.Pendant.Abstract;
+using Common.Cloneable;
+using Common.Helpers.Logging;
+using System.ComponentModel;
+using Shared.Enumerations;
+
+namespace Plugins.Pendant.Models
+{
+    /// <summary>
+    /// Holds the pendant profiles and a flag marking unsaved changes.
+    /// </summary>
+    public class InputSettings : IDeepCloneable<InputSettings>, INotifyPropertyChanged
+    {
+        #region Members
+
+        private bool _areChanged;
+
+        #endregion
+
+        #region Properties
+
+        public bool AreChanged 
+        {
+            get
+            {
+                return _areChanged;
+            }
+            set
+            {
+                if (_areChanged != value)
+                {
+                    _areChanged = value;
+                    RaisePropertyChanged("AreChanged");
+                }
+            }
+        }
+
+        public List<PendantProfile> Profiles { get; set; }
+
+        #endregion
+
+        #region IDeepCloneable
+
+        public InputSettings()
+        {
+            Profiles = new List<PendantProfile>();
+        }
+
+        private InputSettings(InputSettings obj)
+        {
+            // The list is new, so adding or removing profiles on the clone leaves the source list
+            // unchanged. The profile objects themselves are shared by both lists.
+            Profiles = new List<PendantProfile>(obj.Profiles);
+            
+            RaisePropertyChanged(String.Empty);
+        }
+
+        /// <summary>
+        /// AreChanged is not copied, so the clone always starts with it false.
+        /// </summary>
+        public InputSettings DeepClone()
+        {
+            return new InputSettings(this);
+        }
+
+        #endregion
+
+        #region INotifyPropertyChanged implementation
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        private void RaisePropertyChanged(string property)
+        {
+            if (PropertyChanged != null)
+                PropertyChanged(this, new PropertyChangedEventArgs(property));
+        }
+
+        #endregion
+    }
+}

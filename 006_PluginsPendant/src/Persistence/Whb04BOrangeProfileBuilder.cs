@@ -1,0 +1,189 @@
+using System.Collections.Generic;
+using Plugins.Pendant.Abstract;
+using Plugins.Pendant.Constants;
+using Plugins.Pendant.Helpers;
+using Plugins.Pendant.Models;
+using Plugins.Pendant.XHCModule;
+using Shared.Core;
+using Shared.Enumerations;
+using Shared.Models;
+using Logger = Shared.Core.Logger;
+
+namespace Plugins.Pendant.Persistence
+{
+  /// <summary>
+  /// Builds the default profile for the orange WHB04B pendant. Every module gets the same general
+  /// layout, and Milling, Plasma and Oxyfuel each add four modified shortcuts on top of it.
+  /// </summary>
+  internal class Whb04BOrangeProfileBuilder : IProfileBuilder
+  {
+    /// <summary>
+    /// This one list instance is assigned to every profile this builder returns, so altering it
+    /// through one profile alters it for all of them.
+    /// </summary>
+    private static readonly List<DeviceId> DevicesSupported;
+
+    static Whb04BOrangeProfileBuilder()
+    {
+      DevicesSupported = new List<DeviceId> {
+        new DeviceId(4302, 60307)
+      };
+    }
+
+    public PendantProfile Build(int id, ModuleType supportedModules)
+    {
+      var profile = new Whb04BPendantProfile(id, PendantHelpers.GetGeneralModuleType(supportedModules), PendantInputType.Whb04BOrange)
+      {
+        Name = ProfileNameBuilder.BuildName(PendantInputType.Whb04BOrange, supportedModules),
+        DevicesSupported = DevicesSupported,
+        EncoderFullSpeedValue = 20.0
+      };
+
+      // General shortcuts go in first. The module methods below only add Button11-modified entries
+      // on Button3, Button4, Button12 and Button13, which the general set leaves free under that
+      // modifier.
+      FillGeneralShortcuts(profile);
+      // Only these three exact values add module shortcuts. Any other value logs a warning and
+      // still returns a profile with just the general shortcuts, so the caller always gets a
+      // usable profile.
+      switch (supportedModules) {
+        case ModuleType.Milling:
+          FillMillingShortcuts(profile);
+          break;
+        case ModuleType.Plasma:
+          FillPlasmaShortcuts(profile);
+          break;
+        case ModuleType.Oxyfuel:
+          FillOxyShortcuts(profile);
+          break;
+        default:
+          Logger.LogMessage($"Unable to fill default WHB04B orange pendant profile shortcuts for module <{supportedModules.ToString()}>. There is no implementation of the method", Logger.Level.Warn, "PendantSupport");
+          break;
+      }
+
+      return profile;
+    }
+
+    private static void FillGeneralShortcuts(Whb04BPendantProfile profile)
+    {
+      // Button11 is registered as ModifierButtons.Button2. Every shortcut below that passes
+      // ModifierButtons.Button2 is the second function of its button while this modifier is in
+      // use.
+      profile.Modifiers.Add(new ModifierMapping(ModifierButtons.Button2, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button11]));
+
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnMachineEnableId, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button14]));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnMachineStopId, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button15]));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnMachineStartId, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button16]));
+      // Macro numbers do not follow button numbers. Button5 and Button10 are skipped, Button11 is
+      // the modifier, and Macro08 to Macro10 sit on Button12, Button13 and Button9.
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro01, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button1]));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro02, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button2]));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro03, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button3]));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro04, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button4]));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro05, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button6]));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro06, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button7]));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro07, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button8]));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro08, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button12]));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro09, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button13]));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro10, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button9]));
+
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnJogModeContId, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button17]));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnJogModeStepId, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button18]));
+
+      // These reuse the buttons of Macro01, Macro02 and Macro05 to Macro07. They are told apart
+      // from the macros only by the modifier argument.
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnFrPlusId, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button1], ModifierButtons.Button2));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnFrMinusId, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button2], ModifierButtons.Button2));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnHomingAndZeroId, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button6], ModifierButtons.Button2));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnSafeZId, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button7], ModifierButtons.Button2));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnJogZeroId, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button8], ModifierButtons.Button2));
+
+      // The axis switch keys come from the Whb04BRev2 mapping table. The top row gives X, Y, Z
+      // from left to right, and the bottom row gives A, B, C from right to left.
+      profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgXId, PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.TopLeft]));
+      profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgYId, PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.TopCenter]));
+      profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgZId, PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.TopRight]));
+      profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgAId, PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.BottomRight]));
+      profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgBId, PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.BottomCenter]));
+      profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgCId, PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.BottomLeft]));
+
+      // Step and continuous jog tables use the same axis controls as the MPG mappings above. In
+      // each pair the minus action comes before the plus action, so swapping them reverses the jog
+      // direction.
+      PendantControl control = PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.TopLeft];
+      profile.StepJogMappings.Add(control, new ActionMappingPair(control, PMID.BtnJogPendIncrXMinusId, PMID.BtnJogPendIncrXPlusId));
+      control = PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.TopCenter];
+      profile.StepJogMappings.Add(control, new ActionMappingPair(control, PMID.BtnJogPendIncrYMinusId, PMID.BtnJogPendIncrYPlusId));
+      control = PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.TopRight];
+      profile.StepJogMappings.Add(control, new ActionMappingPair(control, PMID.BtnJogPendIncrZMinusId, PMID.BtnJogPendIncrZPlusId));
+      control = PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.BottomRight];
+      profile.StepJogMappings.Add(control, new ActionMappingPair(control, PMID.BtnJogPendIncrAMinusId, PMID.BtnJogPendIncrAPlusId));
+      control = PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.BottomCenter];
+      profile.StepJogMappings.Add(control, new ActionMappingPair(control, PMID.BtnJogPendIncrBMinusId, PMID.BtnJogPendIncrBPlusId));
+      control = PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.BottomLeft];
+      profile.StepJogMappings.Add(control, new ActionMappingPair(control, PMID.BtnJogPendIncrCMinusId, PMID.BtnJogPendIncrCPlusId));
+
+      control = PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.TopLeft];
+      profile.ContJogMappings.Add(control, new ActionMappingPair(control, PMID.BtnJogPendContXMinusId, PMID.BtnJogPendContXPlusId));
+      control = PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.TopCenter];
+      profile.ContJogMappings.Add(control, new ActionMappingPair(control, PMID.BtnJogPendContYMinusId, PMID.BtnJogPendContYPlusId));
+      control = PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.TopRight];
+      profile.ContJogMappings.Add(control, new ActionMappingPair(control, PMID.BtnJogPendContZMinusId, PMID.BtnJogPendContZPlusId));
+      control = PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.BottomRight];
+      profile.ContJogMappings.Add(control, new ActionMappingPair(control, PMID.BtnJogPendContAMinusId, PMID.BtnJogPendContAPlusId));
+      control = PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.BottomCenter];
+      profile.ContJogMappings.Add(control, new ActionMappingPair(control, PMID.BtnJogPendContBMinusId, PMID.BtnJogPendContBPlusId));
+      control = PluginConstants.Whb04BRev2PendantAxisMappings[Whb04BOrangeAxisSwitch.BottomLeft];
+      profile.ContJogMappings.Add(control, new ActionMappingPair(control, PMID.BtnJogPendContCMinusId, PMID.BtnJogPendContCPlusId));
+
+      // Step positions 1 to 4 set both a jog rate (2, 5, 10, 30) and a step size (0.001, 0.01,
+      // 0.1, 1.0). Each step is ten times the one before.
+      control = PluginConstants.Whb04BRev2PendantJogModeMappings[Whb04BOrangeJogModeSwitch.JogStep1];
+      profile.JogModeMapping.Add(control, new JogModeSwitchFunction(control, PMID.JogRate, 2.0, PMID.JogStepId, 0.001));
+      control = PluginConstants.Whb04BRev2PendantJogModeMappings[Whb04BOrangeJogModeSwitch.JogStep2];
+      profile.JogModeMapping.Add(control, new JogModeSwitchFunction(control, PMID.JogRate, 5.0, PMID.JogStepId, 0.01));
+      control = PluginConstants.Whb04BRev2PendantJogModeMappings[Whb04BOrangeJogModeSwitch.JogStep3];
+      profile.JogModeMapping.Add(control, new JogModeSwitchFunction(control, PMID.JogRate, 10.0, PMID.JogStepId, 0.1));
+      control = PluginConstants.Whb04BRev2PendantJogModeMappings[Whb04BOrangeJogModeSwitch.JogStep4];
+      profile.JogModeMapping.Add(control, new JogModeSwitchFunction(control, PMID.JogRate, 30.0, PMID.JogStepId, 1.0));
+      control = PluginConstants.Whb04BRev2PendantJogModeMappings[Whb04BOrangeJogModeSwitch.JogContLow];
+      // The two lower continuous positions set only the jog rate (60, then 100) and leave the step
+      // size as it was.
+      profile.JogModeMapping.Add(control, new JogModeSwitchFunction(control, PMID.JogRate, 60.0));
+      control = PluginConstants.Whb04BRev2PendantJogModeMappings[Whb04BOrangeJogModeSwitch.JogContMedium];
+      profile.JogModeMapping.Add(control, new JogModeSwitchFunction(control, PMID.JogRate, 100.0));
+      control = PluginConstants.Whb04BRev2PendantJogModeMappings[Whb04BOrangeJogModeSwitch.JogContHigh];
+      // The highest position sets no rate. It switches the current jog mode to Mpg instead.
+      profile.JogModeMapping.Add(control, new JogModeSwitchFunction(control, PMID.CurrentJogModeId, PendantJogMode.Mpg));
+    }
+
+    /// <summary>
+    /// All three module methods use the same four modified buttons: Button13 for probing, Button12
+    /// for spindle toggle or torch setting, and Button3/Button4 for the plus/minus or up/down pair.
+    /// Keeping that layout means a profile changes meaning, not buttons, between modules.
+    /// </summary>
+    private static void FillMillingShortcuts(Whb04BPendantProfile profile)
+    {
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnProbeZ, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button13], ModifierButtons.Button2));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnSpToggleId, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button12], ModifierButtons.Button2));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnSpPlusId, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button3], ModifierButtons.Button2));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnSpMinusId, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button4], ModifierButtons.Button2));
+    }
+
+    private static void FillPlasmaShortcuts(Whb04BPendantProfile profile)
+    {
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.PlasmaBtnProbeStart, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button13], ModifierButtons.Button2));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.PlasmaBtnSetTorch, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button12], ModifierButtons.Button2));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.PlasmaBtnVoltageDesiredPlus, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button3], ModifierButtons.Button2));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.PlasmaBtnVoltageDesiredMinus, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button4], ModifierButtons.Button2));
+    }
+
+    private static void FillOxyShortcuts(Whb04BPendantProfile profile)
+    {
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.OxyBtnProbeStart, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button13], ModifierButtons.Button2));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.OxyBtnSetTorch, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button12], ModifierButtons.Button2));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.OxyBtnRegUpManual, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button3], ModifierButtons.Button2));
+      profile.ButtonShortcuts.Add(new ButtonFunction(PMID.OxyBtnRegDownManual, PluginConstants.Whb04BOrangePendantButtonMappings[Whb04BOrangePendantButton.Button4], ModifierButtons.Button2));
+    }
+  }
+}

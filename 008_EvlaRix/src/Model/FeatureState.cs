@@ -1,0 +1,18 @@
+namespace EvlaRix.Model
+{
+    /// <summary>
+    /// State of a feature's implementation or availability.
+    /// </summary>
+    public enum FeatureState
+    {
+        NotImplemented,
+
+        InDevelopment,
+
+        Available,
+
+        AvailableByDefault,
+
+        Special
+    }
+}
