@@ -1,6 +1,6 @@
 using Common.ViewModels;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 namespace Common.ViewModels
 {

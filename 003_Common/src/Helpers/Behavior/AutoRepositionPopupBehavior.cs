@@ -16,7 +16,7 @@ namespace Common.Helpers.Behavior {
             this.AssociatedObject.Opened+=this.AssociatedObject_Opened;
         }
 
-        void AssociatedObject_Opened(object sender,EventArgs e) {
+        void AssociatedObject_Opened(object sender,System.EventArgs e) {
             if(this.EventsAttached) {
                 return;
             }
@@ -31,7 +31,7 @@ namespace Common.Helpers.Behavior {
             }
         }
 
-        void WindowStateUpdated(object sender,EventArgs e) {
+        void WindowStateUpdated(object sender,System.EventArgs e) {
             this.ResetHorizontalOffset();
         }
 

@@ -120,7 +120,7 @@ namespace Common.Helpers.Behavior {
             this.AssociatedObject.Loaded-=this.AssociatedObjectLoadedHandler;
         }
 
-        void AssociatedObjectLoadedHandler(object sender,EventArgs e) {
+        void AssociatedObjectLoadedHandler(object sender,System.EventArgs e) {
             // Loaded can fire again when the window is shown again, and this flag stops the
             // handlers from being added twice.
             if(this._eventsAttached) {
@@ -162,7 +162,7 @@ namespace Common.Helpers.Behavior {
             }
         }
 
-        void WindowStateUpdated(object sender, EventArgs e) {
+        void WindowStateUpdated(object sender, System.EventArgs e) {
             // Hidden or collapsed windows are not moved.
             if(this.AssociatedObject.Visibility !=Visibility.Visible)
                 return;

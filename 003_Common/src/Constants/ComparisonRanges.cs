@@ -1,4 +1,4 @@
-namespace Ui.Validation
+namespace Common.Constants
 {
     /// <summary>
     /// Помощник для сравнения чисел
