@@ -179,7 +179,18 @@ namespace Shared.Core
             Info,
             Warn,
             Error,
-            Fatal
+            Fatal,
+
+            /// <summary>
+            /// Other spellings callers use for the same levels.
+            /// </summary>
+            TRACE = Trace,
+            DEBUG = Debug,
+            INFO = Info,
+            WARN = Warn,
+            Warning = Warn,
+            ERROR = Error,
+            Exception = Error
         }
 
         /// <summary>
@@ -306,7 +317,7 @@ namespace Shared.Core
         /// <param name="ex">Exception to log</param>
         /// <param name="label">Optional label for convinience</param>
         /// <param name="level">Level of log message to use</param>
-        public static void Log(Exception ex, Level level, string label = "")
+        public static void Log(Exception ex, Level level = Level.Error, string label = "")
         {
             LogLevel actual = GetActualLogLevel(level);
             string customInfo = string.Empty;
@@ -335,6 +346,14 @@ namespace Shared.Core
 
             LoggerInternal.Log(actual, toLog);
             #endregion
+        }
+
+        /// <summary>
+        /// Logging interface: log a message; the same as <see cref="LogMessage"/>
+        /// </summary>
+        public static void Log(string message, Level level, string label = "")
+        {
+            LogMessage(message, level, label);
         }
 
         /// <summary>

@@ -265,8 +265,8 @@ namespace Shared.Core
                     }
                     else
                     {
-                        // When the file is missing, a directory is created at that same path.
-                        Directory.CreateDirectory(context.Path);
+                        // A missing file is only logged; the context comes back without a list.
+                        Logger.LogWarn("Plugin file not found: " + context.Path);
                     }
 
                     AppDomain.CurrentDomain.SetData(SharedConstants.PluginContextKey, context);

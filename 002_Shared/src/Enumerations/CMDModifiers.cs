@@ -17,6 +17,13 @@ namespace Shared.Enumerations
         Fifth       = 1 << 4,
         Sixth       = 1 << 5,
         Seventh     = 1 << 6,
-        Eights      = 1 << 7
+        Eights      = 1 << 7,
+
+        /// <summary>
+        /// The names the header builders use: a plain command carries no modifier, a compressed
+        /// file transfer sets the first bit.
+        /// </summary>
+        Normal      = None,
+        Compressed  = First
     }
 }

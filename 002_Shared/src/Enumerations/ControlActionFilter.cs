@@ -16,6 +16,10 @@ namespace Shared.Enumerations
         [EnumMember]
         HasKeyboardShortcut = 1 << 0,
         [EnumMember]
-        AvailableToPlugins = 1 << 1
+        AvailableToPlugins = 1 << 1,
+        /// <summary>
+        /// Both flags: selects every control, whatever its filter.
+        /// </summary>
+        All = HasKeyboardShortcut | AvailableToPlugins
     }
 }

@@ -26,6 +26,14 @@ namespace Shared.Enumerations
         [EnumMember]
         Token,
         [EnumMember]
-        BinVal
+        BinVal,
+
+        /// <summary>
+        /// The names PMID uses for the same wire types.
+        /// </summary>
+        Numeric = NumVal,
+        String = StrVal,
+        PreparedMessage = Token,
+        LicenseInfo = BinVal
     }
 }

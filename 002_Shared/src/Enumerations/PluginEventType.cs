@@ -3,7 +3,7 @@ namespace Shared.Enumerations
     using System.Runtime.Serialization;
 
     /// <summary>
-    /// Lifecycle and subscription events are numbered 0 to 8. Polling sits apart at 0x80, the high
+    /// Lifecycle and subscription events are numbered 0 to 9. Polling sits apart at 0x80, the high
     /// bit of the byte.
     /// </summary>
     [DataContract]
@@ -27,6 +27,11 @@ namespace Shared.Enumerations
         SubscribeForUpdates,
         [EnumMember]
         UnsubscribeForUpdates,
+        /// <summary>
+        /// Sent by the plug-in host when it connects and then as its heartbeat.
+        /// </summary>
+        [EnumMember]
+        Initialized,
         [EnumMember] 
         Polling = 0x80
     }

@@ -7,6 +7,10 @@ namespace Shared.Enumerations
     {
         Plasma = 0x00,
         OxyFuel = 0x01,
-        All = 0xFF
+        NotSet = 0x02,
+        UserPreset = 0x03,
+        UserDefaults = 0x04,
+        All = 0xFF,
+        Oxyfuel = OxyFuel
     }
 }
