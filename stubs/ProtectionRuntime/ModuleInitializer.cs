@@ -1,0 +1,25 @@
+// Stand-in for the protection runtime's module initialiser that views in 004 call. It does nothing.
+namespace ProtectionRuntime
+{
+    /// <summary>
+    /// No-op module initialiser.
+    /// </summary>
+    public sealed class ModuleInitializer
+    {
+        private ModuleInitializer()
+        {
+        }
+
+        /// <summary>
+        /// Gets the initialiser.
+        /// </summary>
+        public static ModuleInitializer Current { get; } = new ModuleInitializer();
+
+        /// <summary>
+        /// Does nothing.
+        /// </summary>
+        public void Run()
+        {
+        }
+    }
+}

@@ -1,0 +1,40 @@
+// Stand-in for the protection runtime's initialisation calls that obfuscated code in 001, 004 and 005
+// makes by their obfuscated names. They do nothing; no feature or licence check depends on them.
+namespace GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO
+{
+    /// <summary>
+    /// No-op runtime initialisation.
+    /// </summary>
+    public static class DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA
+    {
+        /// <summary>
+        /// Does nothing (called by 001).
+        /// </summary>
+        public static void AGMEKOCNMAIFOKGEFIDDPJLEIDAMEPIBNCIC()
+        {
+        }
+
+        /// <summary>
+        /// Does nothing (called by 005).
+        /// </summary>
+        public static void APNHFGCNKACPCKFEFBLGJIAAEJGPCNOEIIFK()
+        {
+        }
+    }
+}
+
+namespace KFDGFBNMJJIMJDKOBMKFBHECJDGILGPIILFD
+{
+    /// <summary>
+    /// No-op runtime initialisation.
+    /// </summary>
+    public static class JNJLPMLFMCIKPPICECLDJIDJHDGFFCMHAHCG
+    {
+        /// <summary>
+        /// Does nothing (called by 004 and 005).
+        /// </summary>
+        public static void kLjw4iIsCLsZtxc4lksN0j()
+        {
+        }
+    }
+}

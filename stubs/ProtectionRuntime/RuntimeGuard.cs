@@ -1,0 +1,54 @@
+// Stand-in for the protection runtime's guard that views in 001 and 004 call. It checks nothing and
+// does nothing; no feature or licence check depends on it.
+namespace ProtectionRuntime
+{
+    /// <summary>
+    /// No-op runtime guard.
+    /// </summary>
+    public sealed class RuntimeGuard
+    {
+        private static readonly RuntimeGuard Guard = new RuntimeGuard();
+
+        private RuntimeGuard()
+        {
+        }
+
+        /// <summary>
+        /// Gets the guard (the name that 001 uses).
+        /// </summary>
+        public static RuntimeGuard Instance
+        {
+            get { return Guard; }
+        }
+
+        /// <summary>
+        /// Gets the guard (the name that 004 uses).
+        /// </summary>
+        public static RuntimeGuard Current
+        {
+            get { return Guard; }
+        }
+
+        /// <summary>
+        /// Registers a view with the guard. Does nothing.
+        /// </summary>
+        /// <param name="component">the view</param>
+        public static void RegisterComponent(object component)
+        {
+        }
+
+        /// <summary>
+        /// Does nothing.
+        /// </summary>
+        public void Initialize()
+        {
+        }
+
+        /// <summary>
+        /// Does nothing.
+        /// </summary>
+        public void Verify()
+        {
+        }
+    }
+}
