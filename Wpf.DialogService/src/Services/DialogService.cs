@@ -12,7 +12,7 @@ namespace Wpf.DialogService.Services
     /// </summary>
     public class DialogService : IDialogService, IModelessDialogService
     {
-        private readonly Dictionary<Type, Type> _mappings = new Dictionary<Type, Type>();
+        private readonly ViewRegistry _registry;
         private readonly Dictionary<object, IModelessDialog> _openViews = new Dictionary<object, IModelessDialog>();
 
         /// <summary>
@@ -20,6 +20,7 @@ namespace Wpf.DialogService.Services
         /// </summary>
         public DialogService()
         {
+            _registry = new ViewRegistry(null);
         }
 
         /// <summary>
@@ -30,6 +31,7 @@ namespace Wpf.DialogService.Services
         public DialogService(IDialogService parent)
         {
             ParentService = parent;
+            _registry = new ViewRegistry((parent as DialogService)?._registry);
         }
 
         /// <inheritdoc />
@@ -39,13 +41,13 @@ namespace Wpf.DialogService.Services
         /// <exception cref="ArgumentException">The view model type is already registered here.</exception>
         public void Register<TViewModel, TView>() where TViewModel : IDialogRequestClose
         {
-            _mappings.Add(typeof(TViewModel), typeof(TView));
+            _registry.Register(typeof(TViewModel), typeof(TView));
         }
 
         /// <inheritdoc />
         public void Unregister<TViewModel>() where TViewModel : IDialogRequestClose
         {
-            _mappings.Remove(typeof(TViewModel));
+            _registry.Unregister(typeof(TViewModel));
         }
 
         /// <inheritdoc />
@@ -84,33 +86,13 @@ namespace Wpf.DialogService.Services
         }
 
         /// <summary>
-        /// Gets the window type registered for <paramref name="viewModelType"/> here or, failing
-        /// that, in the parent service.
-        /// </summary>
-        /// <exception cref="InvalidOperationException">No service in the chain has a registration.</exception>
-        internal Type GetViewType(Type viewModelType)
-        {
-            if (_mappings.TryGetValue(viewModelType, out var viewType))
-            {
-                return viewType;
-            }
-
-            if (ParentService is DialogService parent)
-            {
-                return parent.GetViewType(viewModelType);
-            }
-
-            throw new InvalidOperationException($"No view is registered for {viewModelType.FullName}.");
-        }
-
-        /// <summary>
         /// Creates the window of <paramref name="viewModel"/> and hooks its CloseRequested to
         /// <paramref name="close"/> until the window has closed.
         /// </summary>
         private IModelessDialog CreateView<TViewModel>(TViewModel viewModel, Window owner,
             Action<IModelessDialog, bool?> close, Action onClosed) where TViewModel : IDialogRequestClose
         {
-            var view = (IModelessDialog)Activator.CreateInstance(GetViewType(typeof(TViewModel)));
+            var view = (IModelessDialog)Activator.CreateInstance(_registry.GetViewType(typeof(TViewModel)));
             view.Owner = owner;
             view.DataContext = viewModel;
 
