@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Media;
 using System.Windows.Media.Media3D;
-using SharpGL;
 using Visualization.Deserialization.Structures;
 
 namespace VisualizationControl

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Forms;
-using SharpGL;
 using NLog;
 using NLog.Filters;
 using NLog.Targets;

@@ -1,0 +1,19 @@
+namespace Visualization.Deserialization.Structures
+{
+    /// <summary>
+    /// A point or direction in model coordinates.
+    /// </summary>
+    public struct Vector3
+    {
+        public float x;
+        public float y;
+        public float z;
+
+        public Vector3(float x, float y, float z)
+        {
+            this.x = x;
+            this.y = y;
+            this.z = z;
+        }
+    }
+}
