@@ -103,17 +103,6 @@ namespace VisualizationControl
         }
 
         /// <summary>
-        /// True when a model is loaded and its bounds over every move, traverses included, leave the
-        /// limits box on any side; a point on the box is inside.
-        /// </summary>
-        public static bool AreSoftLimitsExceeded(SoftLimits limits, ModelInfo model)
-        {
-            return model.minX < limits.MinX || model.maxX > limits.MaxX
-                || model.minY < limits.MinY || model.maxY > limits.MaxY
-                || model.minZ < limits.MinZ || model.maxZ > limits.MaxZ;
-        }
-
-        /// <summary>
         /// Starts the rendering thread. With no GL context to probe, the renderer is in
         /// compatibility (retained) mode exactly when it is forced.
         /// </summary>
@@ -152,7 +141,7 @@ namespace VisualizationControl
                 SoftLimits limits;
                 lock (_lock_CurrentLimits)
                     limits = CurrentLimits;
-                softLimitsExceeded = currentLimitsExist && vd.itemsLoaded > 0 && AreSoftLimitsExceeded(limits, vd.data.modelInfoFromServer);
+                softLimitsExceeded = currentLimitsExist && vd.itemsLoaded > 0 && limits.AreExceededBy(vd.data.modelInfoFromServer);
 
                 // A GL renderer would set its viewport, rebuild the cone list and draw a frame here.
                 needResize = false;

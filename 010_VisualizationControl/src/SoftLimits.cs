@@ -1,4 +1,5 @@
 using System;
+using Visualization.Deserialization.Structures;
 
 namespace VisualizationControl
 {
@@ -36,5 +37,16 @@ namespace VisualizationControl
 		public float MaxY;
 		public float MinZ;
 		public float MaxZ;
+
+		/// <summary>
+		/// True when the model's bounds over every move, traverses included, leave the box on any
+		/// side; a point on the box is inside.
+		/// </summary>
+		public bool AreExceededBy(ModelInfo model)
+		{
+			return model.minX < MinX || model.maxX > MaxX
+				|| model.minY < MinY || model.maxY > MaxY
+				|| model.minZ < MinZ || model.maxZ > MaxZ;
+		}
 	}
 }
