@@ -1,0 +1,19 @@
+namespace Common.Resources.Languages
+{
+    /// <summary>
+    /// Texts that are not translated.
+    /// </summary>
+    public static class Localization
+    {
+        /// <summary>
+        /// Log messages.
+        /// </summary>
+        public static class LoggerConstants
+        {
+            /// <summary>
+            /// Logged when an XML file was written; {0} is the file name.
+            /// </summary>
+            public const string XmlStreamCreated = "XML file written: {0}";
+        }
+    }
+}
