@@ -44,7 +44,7 @@ namespace Common.Helpers.Methods
         /// <param name="value">The string to convert.</param>
         /// <param name="defaultValue">The value returned when the string is not a number.</param>
         /// <returns>The converted value, or <paramref name="defaultValue"/>.</returns>
-        public static double GetDouble(string value, double defaultValue)
+        public static double GetDouble(string value, double defaultValue = 0)
         {
             // The invariant culture comes first: configuration files are written in it. User
             // input in the current culture (e.g. "1,5") is tried next.
@@ -73,7 +73,7 @@ namespace Common.Helpers.Methods
         /// <param name="value">The string to convert.</param>
         /// <param name="defaultValue">The value returned when the string is not an integer.</param>
         /// <returns>The converted value, or <paramref name="defaultValue"/>.</returns>
-        public static int GetInt32(string value, int defaultValue)
+        public static int GetInt32(string value, int defaultValue = 0)
         {
             return int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var result) ? result : defaultValue;
         }
