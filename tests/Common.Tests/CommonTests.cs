@@ -110,6 +110,7 @@ namespace Common.Tests
             Assert.True(root.ElementOrEmpty("System").IsNotNull());
             Assert.Equal("ru", root.ElementOrEmpty("System").AttributeValueOrEmpty("Language"));
             Assert.False(root.ElementOrEmpty("Modules").IsNotNull());
+            Assert.True(root.ElementOrEmpty("Modules").IsEmpty());
             Assert.Equal(string.Empty, ((XElement)null).ElementOrEmpty("System").AttributeValueOrEmpty("Language"));
         }
 

@@ -58,6 +58,17 @@ namespace Common.ExtensionMethods
             return element != null && (element.Parent != null || element.Document != null);
         }
 
+        /// <summary>
+        /// Checks that an element is missing, i.e. is the empty element given by
+        /// <see cref="ElementOrEmpty"/> for a missing one.
+        /// </summary>
+        /// <param name="element">The element.</param>
+        /// <returns>True when the element is not part of a document or tree.</returns>
+        public static bool IsEmpty(this XElement element)
+        {
+            return !element.IsNotNull();
+        }
+
         #endregion XML
 
         #region Parsing
