@@ -40,6 +40,7 @@ namespace Plugins.PluginHost
             AppDomain.CurrentDomain.UnhandledException += UnhandledExceptionHandler;
             TaskScheduler.UnobservedTaskException += UnhandledUnobservedTaskExceptionHandler;
             DispatcherHelper.Initialize();
+            AddBindingErrorDebugListener();
         }
 
         private void ApplicationStartup(object sender, StartupEventArgs e)
@@ -125,6 +126,11 @@ namespace Plugins.PluginHost
                 MessageBox.Show($"{_pluginName} loading error!", "Plugin error", MessageBoxButton.OK);
                 HelperMethods.RunInDispatcherThread(AppShutdown.Start);
             }                       
+        }
+
+        private void ApplicationExit(object sender, ExitEventArgs e)
+        {
+            Dispose();
         }
 
         /// <summary>

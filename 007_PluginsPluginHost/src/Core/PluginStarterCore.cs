@@ -36,6 +36,12 @@ namespace Plugins.PluginHost.Core
 
         public IPluginContext Plugin { get; } = null;
         /// <summary>
+        /// Creates the channel to the host for the callback and endpoint: a duplex named-pipe
+        /// channel, which is also an IClientChannel.
+        /// </summary>
+        internal Func<PluginManagerCallback, string, IPluginService> CreateChannel { get; set; } = (callback, endpointString) =>
+            new DuplexChannelFactory<IPluginService>(callback, new NetNamedPipeBinding(), new EndpointAddress(endpointString)).CreateChannel();
+        /// <summary>
         /// The two locks are independent: _hostLock serializes timer polls, which
         /// System.Timers.Timer can raise on overlapping pool threads, and _pluginLock serializes
         /// state events. A poll and a state event can therefore use _pluginService at the same
@@ -254,10 +260,8 @@ namespace Plugins.PluginHost.Core
                 _callback = new PluginManagerCallback(pluginEntryPoint, this);
                 
                 Logger.LogMessage("Create new DuplexChannelFactory", Logger.Level.Debug, PluginStarterConstants.PluginStarterLabel);
-                var callbackFactory = new DuplexChannelFactory<IPluginService>(_callback, new NetNamedPipeBinding(), new EndpointAddress(endpointString));
-                
                 Logger.LogMessage("Create channel", Logger.Level.Debug, PluginStarterConstants.PluginStarterLabel);
-                _pluginService = callbackFactory.CreateChannel();
+                _pluginService = CreateChannel(_callback, endpointString);
 
                 Logger.LogMessage("Fire new PluginEventContext", Logger.Level.Debug, PluginStarterConstants.PluginStarterLabel);
                 var pluginEventContext = new PluginEventContext()
