@@ -81,6 +81,7 @@ namespace Plugins.PluginHost
                 catch (Exception)
                 {
                     MessageBox.Show($"Unable to create working directory at path: {workingDirectory}. The application will be closed");
+                    HelperMethods.RunInDispatcherThread(AppShutdown.Start);
                     return;
                 }
                 
