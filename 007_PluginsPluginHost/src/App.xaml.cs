@@ -40,6 +40,7 @@ namespace Plugins.PluginHost
             AppDomain.CurrentDomain.UnhandledException += UnhandledExceptionHandler;
             TaskScheduler.UnobservedTaskException += UnhandledUnobservedTaskExceptionHandler;
             DispatcherHelper.Initialize();
+            AddBindingErrorDebugListener();
         }
 
         private void ApplicationStartup(object sender, StartupEventArgs e)
@@ -80,6 +81,7 @@ namespace Plugins.PluginHost
                 catch (Exception)
                 {
                     MessageBox.Show($"Unable to create working directory at path: {workingDirectory}. The application will be closed");
+                    HelperMethods.RunInDispatcherThread(AppShutdown.Start);
                     return;
                 }
                 
@@ -125,6 +127,11 @@ namespace Plugins.PluginHost
                 MessageBox.Show($"{_pluginName} loading error!", "Plugin error", MessageBoxButton.OK);
                 HelperMethods.RunInDispatcherThread(AppShutdown.Start);
             }                       
+        }
+
+        private void ApplicationExit(object sender, ExitEventArgs e)
+        {
+            Dispose();
         }
 
         /// <summary>
