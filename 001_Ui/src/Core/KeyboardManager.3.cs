@@ -13,7 +13,7 @@ using Common.Helpers.Methods;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Win32.SafeHandles;
-using Shared.Core.Logger;
+using Shared.Core;
 using Shared.Enumerations;
 using Shared.Helpers;
 using Shared.Messages;

@@ -13,7 +13,7 @@ using Common.ViewModels;
 using Common.ViewModels.Components.VideoCamera;
 using GalaSoft.MvvmLight.Ioc;
 using Shared.Core.ClientConfiguration;
-using Shared.Core.Logger;
+using Shared.Core;
 using Shared.Core.Services.LicenseManagement;
 using Shared.Core.Services.LicenseManagement.Services;
 using Shared.Enumerations;

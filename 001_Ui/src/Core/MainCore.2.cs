@@ -11,7 +11,7 @@ using Ui.Models;
 using Ui.Persistence;
 using Ui.XmlConfiguration;
 using VisualizationControl;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Ui.Communication;
 using Shared.Enumerations;
 using Ui.ViewModels;

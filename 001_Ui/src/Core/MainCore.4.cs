@@ -2,7 +2,6 @@ using System;
 using System.Runtime.CompilerServices;
 using Common.EventArgs;
 using Shared.Core;
-using Shared.Core.Logger;
 using Shared.Core.MacroFunctions;
 using Shared.Modbus.TcpAdapter;
 using Ui.Abstract;

@@ -9,7 +9,6 @@ using Common.Helpers.Methods;
 using GalaSoft.MvvmLight.Ioc;
 using HpPrinterDriver;
 using Shared.Core;
-using Shared.Core.Logger;
 using Shared.Enumerations;
 using Shared.Models;
 using Ui.Constants;

@@ -4,15 +4,11 @@ namespace Ui.Models
 {
     #region Mach3 Profile
 
-    [Serializable()]
-    [System.Xml.Serialization.XmlRootAttribute(ElementName = "profile")]
     public partial class Mach3XMLConfiguration
     {
         #region Config Sub-Structures
 
         #region Preferences Stuff
-        [Serializable()]
-        [System.Xml.Serialization.XmlRootAttribute(ElementName = "Preferences")]
         public partial class PreferencesAttribute
         {
 

@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Common.Collections;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Shared.Enumerations;
 using Ui.ViewModels;
 using Ui.Constants;

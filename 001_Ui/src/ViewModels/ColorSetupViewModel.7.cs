@@ -12,7 +12,7 @@ using Common.SharedUserProfile;
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows.Media.Effects;
 using Common;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Common.LocalUserProfile;
 
 namespace Ui.ViewModels

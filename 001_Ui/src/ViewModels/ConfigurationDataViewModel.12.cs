@@ -24,7 +24,7 @@ using Ui.Documents.Actions;
 using Ui.Enumerations;
 using Ui.Views;
 using GalaSoft.MvvmLight.Messaging;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using System.Windows.Controls;
 using Ui.Documents.Arguments;
 using System.Windows.Resources;

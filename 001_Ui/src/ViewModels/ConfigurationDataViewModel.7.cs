@@ -15,7 +15,7 @@ using Ui.Core;
 using Ui.Enumerations;
 using Ui.Helpers;
 using Ui.Models;
-using VisualizationControl.VisualizationUserControl;
+using static VisualizationControl.VisualizationUserControl;
 
 namespace Ui.ViewModels
 {

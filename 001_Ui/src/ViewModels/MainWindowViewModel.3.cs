@@ -11,7 +11,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
 using EvlaRix.DataService;
 using EvlaRix.ViewModel;
-using Shared.Core.Logger;
+using Shared.Core;
 using Shared.Models;
 using Ui.Abstract;
 using Ui.Calibration.ViewModels;

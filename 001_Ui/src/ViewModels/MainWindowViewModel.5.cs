@@ -17,7 +17,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Command;
 using Shared.Core.Enumerations;
-using Shared.Core.Logger;
+using Shared.Core;
 using Shared.Core.Model;
 using Ui.Abstract;
 using Ui.Constants;

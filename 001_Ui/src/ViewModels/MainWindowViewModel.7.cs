@@ -18,7 +18,7 @@ namespace Ui.ViewModels
 
     using Modbus.ViewModels;
 
-    using Shared.Core.Logger;
+    using Shared.Core;
     using Shared.Core.Logger.Extensions;
     using Shared.Models;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Input;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Ui.Abstract;
 using Ui.Commands.CommandArgs;
 using Wpf.DialogService.Abstract;

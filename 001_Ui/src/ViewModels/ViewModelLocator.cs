@@ -6,7 +6,7 @@ using Common.Themes;
 
 using GalaSoft.MvvmLight.Ioc;
 
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 using Ui.Calibration.ViewModels;
 using Ui.Core;

@@ -68,7 +68,7 @@ namespace Ui.XmlConfiguration
 
       //Write motors configuration
       var motorConfigurationsElement = new XElement("MotorConfigurations",
-        new XAttribute("DistanceUnits", du == DistanceUnits.Millimeters ? "Millimeters" : "Inches"),
+        new XAttribute("DistanceUnits", du == DistanceUnits.Metric ? "Millimeters" : "Inches"),
         from config in motorConfigurations
         select new XElement("Motor",
           new XElement("AxisId", config.IdAxis),       
@@ -291,7 +291,7 @@ namespace Ui.XmlConfiguration
       var distanceUnitsAttribute = motorConfigurations.Attribute("DistanceUnits");
       if(distanceUnitsAttribute != null)
       {
-        du = (distanceUnitsAttribute as XAttribute).Value.Equals("Millimeters") ? DistanceUnits.Millimeters : DistanceUnits.Inches;
+        du = (distanceUnitsAttribute as XAttribute).Value.Equals("Millimeters") ? DistanceUnits.Metric : DistanceUnits.Inches;
       }
       if(motorConfigurations != null)
       {

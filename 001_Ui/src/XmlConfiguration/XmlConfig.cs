@@ -14,7 +14,7 @@ using Common.EventMessages;
 using Common.Helpers.Methods;
 using Common.Resources.Languages;
 using GalaSoft.MvvmLight.Ioc;
-using Shared.Core.Logger;
+using Shared.Core;
 using Ui.Constants;
 using Ui.Core;
 using Ui.Models;

@@ -1,7 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
+using ALRIDEX.WinTrust;
 
-namespace Ui.Common.Security
+namespace Ui.Security
 {
     /// <summary>
     /// Verifies the Authenticode trust of a local file.

@@ -5,7 +5,7 @@ namespace Ui.XmlConfiguration.Client
     using Common.Cloneable;
     using GalaSoft.MvvmLight;
     using Ui.Enumerations;
-    using VisualizationControl.VisualizationUserControl;
+    using static VisualizationControl.VisualizationUserControl;
 
     public partial class VisualSettings : ObservableObject, IDeepCloneable<VisualSettings>
     {

@@ -27,7 +27,7 @@ namespace Ui.XmlConfiguration.Models
                 {
                     case DistanceUnits.Inches:
                         return PMConstants.AxisParametersMinInc;
-                    case DistanceUnits.Millimeters:
+                    case DistanceUnits.Metric:
                         return PMConstants.AxisParametersMinMm;
                     default:
                         // Any unit other than inches or millimetres has no minimum defined here,
