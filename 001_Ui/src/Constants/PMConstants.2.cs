@@ -17,7 +17,7 @@ namespace Ui.Constants
         {
             get
             {
-                return GHLFAIAGCFIEJPMEFAFDFOJPNHKJMOIDKGOB;
+                return startupModuleArg;
             }
         }
 
@@ -29,7 +29,7 @@ namespace Ui.Constants
         {
             get
             {
-                return CMALLGOCBPBGINNMMAKLLLIIDPPGCCNMPNCF;
+                return asSpindleSpeedWarning;
             }
         }
 
@@ -225,44 +225,44 @@ namespace Ui.Constants
         /// </summary>
         public static double AxisParametersMinMm { get { return 10; } }
         public static double AxisParametersMinInc { get { return 0.393; } }
-        public static int MaxToolsCount { get { return DLEBGKFJBJFJAEGHCFMCMGBJDKAJIKFNCKDE; } }
-        public static int MaxPocketsCount { get { return IMCNOFBCBEDHKONMNNLGIAKFNOHMEBDAFNDO; } }
+        public static int MaxToolsCount { get { return maxToolsCount; } }
+        public static int MaxPocketsCount { get { return maxPocketsCount; } }
 
-        public static double ProportionsValueDifference { get { return POLACFLNPMKFPEIJDANKMHBECDCMCCCMPEFH; } }
-        public static double WideScreenBoundaryProportion { get { return KLCGJBJCFHLLJAGHFNNLJKDDOCNEDHBGJBOD; } }
+        public static double ProportionsValueDifference { get { return proportionsValueDifference; } }
+        public static double WideScreenBoundaryProportion { get { return wideScreenBoundaryProportion; } }
 
-        public static double MinWindowWidthGlyph { get { return FOMEPOPLKCNHIKLBOMGLDOMDKOKAIHDMNDHG; } }
+        public static double MinWindowWidthGlyph { get { return minWindowWidthGlyph; } }
 
-        public static double OfferedSettingsWindowHeight { get { return NNMHBABEKCICDIMALFJEFHKEPLKFHBKIGGOE; } }
-        public static double OfferedSettingsWindowWidth { get { return PLDPEBGOHDGKPAPHJAAFBBCAHGILFACHCDEE; } }
+        public static double OfferedSettingsWindowHeight { get { return offeredSettingsWindowHeight; } }
+        public static double OfferedSettingsWindowWidth { get { return offeredSettingsWindowWidth; } }
 
-        public static double MaxToolTableWindowHeight { get { return GNDIFLAIGEJPLFEMBAOILDDPNENOCGJONGID; } }
-        public static double MaxToolTableWindowWidth { get { return NCGNFKCOMPEENANAHHFAFKOLJDENHJBLICBA; } }
+        public static double MaxToolTableWindowHeight { get { return maxToolTableWindowHeight; } }
+        public static double MaxToolTableWindowWidth { get { return maxToolTableWindowWidth; } }
 
-        public static double MaxPresetApplyForEachWindowHeight { get { return CPPCFKMAFNIDLODHKDBNMHFHCHPPMGIDCLOE; } }
-        public static double MaxPresetApplyForEachWindowWidth { get { return KGIJFNOMDMMEKPFCEBIEGGNEKPAEJEFHBNCP; } }
+        public static double MaxPresetApplyForEachWindowHeight { get { return maxPresetApplyForEachWindowHeight; } }
+        public static double MaxPresetApplyForEachWindowWidth { get { return maxPresetApplyForEachWindowWidth; } }
 
-        public static double MaxAccessControlWindowHeight { get { return BPJKCDDCEHIGLLMIPNOLODFKPMLBCJBDFDBL; } }
-        public static double MaxAccessControlWindowWidth { get { return LDMHIOHKCJMLHHBCIJCOAGHHPANBANFPGMFI; } }
+        public static double MaxAccessControlWindowHeight { get { return maxAccessControlWindowHeight; } }
+        public static double MaxAccessControlWindowWidth { get { return maxAccessControlWindowWidth; } }
 
-        public static double MaxSheetAlignmentWindowHeight { get { return PNGGIJOKAMBPDKMAIKIODKBGNGEICOCOLPEE; } }
-        public static double MaxSheetAlignmentWindowWidth { get { return KCMKCLLEJFEMBIJMBJBKICKLONMNFEBBDMIH; } }
+        public static double MaxSheetAlignmentWindowHeight { get { return maxSheetAlignmentWindowHeight; } }
+        public static double MaxSheetAlignmentWindowWidth { get { return maxSheetAlignmentWindowWidth; } }
 
-        public static double FontSizeScale { get { return GAFFCPFOMANDNFADJLNIPNFEPCFKIGEJKBFB; } }
+        public static double FontSizeScale { get { return fontSizeScale; } }
 
-        public static double MinLandscapeWidthHeightRatio { get { return OJLHGLLKOMODIHCLOKIMEJMILLBJLKBMFOAA; } }
+        public static double MinLandscapeWidthHeightRatio { get { return minLandscapeWidthHeightRatio; } }
 
-        public static int MinDeviceParamsCount { get { return OPBOOPHAJNFLAIKODPFOJGCNNJACFPHPAKJI; } }
+        public static int MinDeviceParamsCount { get { return minDeviceParamsCount; } }
 
-        public static int MaxSuggestionsCount { get { return KCEKPPJPMEOKAJHPHDLDDFGGGONMCKBADILK; } }
-        public static int MaxLastCommandCount { get { return IHNGKMCHHHKMNKNAKECFJGNCLOGLDOODGIIE; } }
+        public static int MaxSuggestionsCount { get { return maxSuggestionsCount; } }
+        public static int MaxLastCommandCount { get { return maxLastCommandCount; } }
 
-        public static int NotificationsTopOffset { get { return OLOHODHABNGOFADPNAFEAOPIHOIIJHIOHBOF; } }
-        public static int NotificationsLeftOffset { get { return KIHOOAMDHOMDJHBGIKJEFBPOMCKKOBPIIPNP; } }
-        public static int NotificationsVisibleMaxCount { get { return HJAFHHGNKNIACGAPOCOHPJLFDCOOKPANIHEM; } }
-        public static int NotificationsBufferMaxCount { get { return MGAECCDOFPHICFBONAPADOGENGPCLJHNBOGF; } }
+        public static int NotificationsTopOffset { get { return notificationsTopOffset; } }
+        public static int NotificationsLeftOffset { get { return notificationsLeftOffset; } }
+        public static int NotificationsVisibleMaxCount { get { return notificationsVisibleMaxCount; } }
+        public static int NotificationsBufferMaxCount { get { return notificationsBufferMaxCount; } }
 
-        public static int ServerLogsMaxCount { get { return MBDOLCEPAICAADDOJMNJGLPGFBCPCPDAGHKO; } }
+        public static int ServerLogsMaxCount { get { return serverLogsMaxCount; } }
         #endregion
         #region Application updates
 
@@ -270,7 +270,7 @@ namespace Ui.Constants
         {
             get
             {
-                return MKMBJFKPNCHKLIHDGCOGCMKFDGCMCHLHFKON;
+                return updatesCheckInterval;
             }
         }
 
@@ -281,7 +281,7 @@ namespace Ui.Constants
         {
             get
             {
-                return KBLGMFMAAGHOIDNFKHHHPONMLCJJCLDOANDL;
+                return localhostIpAddress;
             }
         }
 

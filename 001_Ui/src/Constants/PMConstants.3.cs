@@ -14,32 +14,32 @@ namespace Ui.Constants {
 		/// <summary>
 		/// Default name of localhost
 		/// </summary>
-		public static string LocalhostName { get { return JDDCIMMPHMIILHOPGKEFJJJMCELNBBHGCMDL; } }
+		public static string LocalhostName { get { return localhostName; } }
 
 		/// <summary>
 		/// Default pumotix production server ip-addres
 		/// </summary>
-		public static string DefaultIpAddress { get { return JFDAMLBANIKAOOBCPHKIKAOCCIIHKABEMJHH; } }
+		public static string DefaultIpAddress { get { return defaultIpAddress; } }
 
 		/// <summary>
 		/// Default PLC-M production server ip-addres
 		/// </summary>
-		public static string DefaultIpAddressPlcm { get { return BBBIKNFPFGLFEMIKMPKLBDDCLOGFKLIAGCNE; } }
+		public static string DefaultIpAddressPlcm { get { return defaultIpAddressPlcm; } }
 
 		/// <summary>
 		/// Default ip mask for pumotix network station
 		/// </summary>
-		public static string DefaultIpMask { get { return EMGPIMKKKEDJAMBJOBKJBBONBHAPIFGKJAEG; } }
+		public static string DefaultIpMask { get { return defaultIpMask; } }
 
 		/// <summary>
 		/// Broadcast ip for pumotix network
 		/// </summary>
-		public static string BroadcastIpString { get { return FOHHJNJNGLDPPMDFPJKLEAPIMMHPEPDDCGAH; } }
+		public static string BroadcastIpString { get { return broadcastIpString; } }
 
 		/// <summary>
 		/// Default pumotix network gate
 		/// </summary>
-		public static string DefaultIpGate { get { return CLBANJGEBPDDLHBLFPCAIHOBKIBPAHANOIIJ; } }
+		public static string DefaultIpGate { get { return defaultIpGate; } }
 
 		/// <summary>
 		/// Default move order before preparation (middle of X axis & near of Y (forward))
@@ -49,215 +49,188 @@ namespace Ui.Constants {
 		/// <summary>
 		/// Default safe Z type for GCode generation
 		/// </summary>
-		public static SafeZType DefaultSafeZType { get { return LCIGKGOFEJLAIABKNIMLBMLMJFDBDLDAODHJ; } }
+		public static SafeZType DefaultSafeZType { get { return defaultSafeZType; } }
 
 		/// <summary>
 		/// Default gcode cache size
 		/// </summary>
-		public static long DefaultGcodeCacheSize { get { return ECACMFKPLPBPPOAAMNJGDBBJBNLNKMKKBOFI; } }
+		public static long DefaultGcodeCacheSize { get { return defaultGcodeCacheSize; } }
 
 		/// <summary>
 		/// Count of server descriptors that can be saved in preferences
 		/// </summary>
-		public static int ServerDescriptorsCount { get { return OKFPNKDDMJKGLBCDNILHBNLAJPHECAALKABM; } }
+		public static int ServerDescriptorsCount { get { return serverDescriptorsCount; } }
 
 		/// <summary>
 		/// Default "pumotix moved" server ip-addres
 		/// </summary>
-		public static IPAddress DefaultServerIp { get { return GGMKGOPHAPLHKAJMNEMIGAEDKOMPOCOFHPOE; } }
+		public static IPAddress DefaultServerIp { get { return defaultServerIp; } }
 
 		/// <summary>
 		/// Default port for connecting to command socket for "pumotix moved" LIBRARY
 		/// </summary>
-		public static int DefaultCmdPort { get { return CEDNKAECEDLIKGAMOEODNBNEKBBPHLDEFPPH; } }
+		public static int DefaultCmdPort { get { return defaultCmdPort; } }
 		
 		/// <summary>
 		/// Default reconnect interval (to "pumotix moved" LIBRARY) in ms
 		/// </summary>
-		public static int DefaultCmdReconnectInterval { get { return MAIPEHKDNCDHBFOAMGOIKDJGOPNIJFANPPHN; } }
+		public static int DefaultCmdReconnectInterval { get { return defaultCmdReconnectInterval; } }
 
 		/// <summary>
 		/// Default count of user Macros
 		/// </summary>
-		public static int DefaultUserMacroCount { get { return DDCFIHPHDNGHLGELJBPGBNDEOLFAEPNOHLAN; } }
+		public static int DefaultUserMacroCount { get { return defaultUserMacroCount; } }
 
 		/// <summary>
 		/// Max count of user Macros
 		/// </summary>
-		public static int MaxUserMacroCount { get { return EDDBNBCOOMHGDKMJMKJOHHIGOBFNIMNDNBDA; } }
+		public static int MaxUserMacroCount { get { return maxUserMacroCount; } }
 
 		/// <summary>
 		/// User macro postfix (allows to configure how to get macro name from configured function name)
 		/// </summary>
-		public static string UserMacroPostfix { get { return CJFINHFNLPDJHOKCDFEMFLADOEONIDACBNKH; } }
+		public static string UserMacroPostfix { get { return userMacroPostfix; } }
 
 		/// <summary>
 		/// Max count of recent files
 		/// </summary>
-		public static int MaxRecentFiles { get { return CGGNHCCAJBFKCKEAIIOIPICBFBDJIHMCABAK; } }
+		public static int MaxRecentFiles { get { return maxRecentFiles; } }
 
 		/// <summary>
 		/// round to (down) for counting jog rate multipier
 		/// <para>Must be > 0!</para>
 		/// </summary>
-		public static int JogRateRoundTo { get { return DDMHPAJLCMILBCFLKLBHDLKANNNDHEHLCGLL; } }
+		public static int JogRateRoundTo { get { return jogRateRoundTo; } }
 
 		/// <summary>
 		/// Round to zero for pumotix axes coords
 		/// </summary>
-		public static int RoundToZero { get { return FDFAKFHEODEKDDIBOHCJFEJKDDFOBFEDPFIG; } }
+		public static int RoundToZero { get { return roundToZero; } }
 
 		/// <summary>
 		/// Maximum plugin restart attempts, who crashed 
 		/// </summary>
-		public static byte MaxPluginRestartAttempts { get { return NCKOAJNGNADNIDBOFOBOFPMIDKCFNOBEGEGO; } }
+		public static byte MaxPluginRestartAttempts { get { return maxPluginRestartAttempts; } }
 
 		/// <summary>
 		/// Shift key pressed code
 		/// </summary>
-		public static CMDModifiers ShiftKeyPressed { get { return OGMAGJJPLIMPBKFKJEPLLKKCIPCGHBBILPPD; } }
+		public static CMDModifiers ShiftKeyPressed { get { return shiftKeyPressed; } }
 
 		/// <summary>
 		/// Ctrl key pressed code
 		/// </summary>
-		public static CMDModifiers CtrlKeyPressed { get { return PBODBPAIDKODHBMDPNLANHGOCOEFEHIPHEGO; } }
+		public static CMDModifiers CtrlKeyPressed { get { return ctrlKeyPressed; } }
 
 		/// <summary>
 		/// Alt key pressed code
 		/// </summary>
-		public static CMDModifiers AltKeyPressed { get { return BHFAKBMLHDMJKGNGDJAIAPINLICMJLPEIMBD; } }
+		public static CMDModifiers AltKeyPressed { get { return altKeyPressed; } }
 
 		/// <summary>
 		/// If loaded Gcode lines count more then that constant, we automaticaly set visualization quality to Fast
 		/// </summary>
-		public static int MaxGcodeLinesCountForReduceVisQuality { get { return CPBOLLLMLBILFGFAKJKNIDDGCFHPDGGCKNCH; } }
+		public static int MaxGcodeLinesCountForReduceVisQuality { get { return maxGcodeLinesCountForReduceVisQuality; } }
 
 		/// <summary>
 		/// If loaded Gcode file size more then that constant, we automaticaly skip heuristic for encoding detection
 		/// </summary>
-		public static int MaxGcodeFileSizeForHeuristicEncodingDetection { get { return GDJLOEBGJOIGMILBGNMJALFKNNAHEDLAILIK; } }
-
+		public static int MaxGcodeFileSizeForHeuristicEncodingDetection { get { return maxGcodeFileSizeForHeuristicEncodingDetection; } }
 
 		/// <summary>
 		/// Min tag bytes count
 		/// </summary>
-		public static int MinDeviceTagBytesCount { get { return NIAFNMCPIEILFLDLEFKCDCLMCGHPJCKFLCMM; } }
+		public static int MinDeviceTagBytesCount { get { return minDeviceTagBytesCount; } }
 
 		/// <summary>
 		/// Max tag bytes count to show
 		/// </summary>
-		public static int MaxDeviceTagBytesCount { get { return NJCNAIIILJINAGHCFBMCBBCMFPFIHPGCHHPD; } }
-
+		public static int MaxDeviceTagBytesCount { get { return maxDeviceTagBytesCount; } }
 
 		/// <summary>
 		/// Default keyboard key combinations
 		/// </summary>
-		public static Dictionary<CompositeID, KeyboardShortcutInfo> DefaultKeyboardShortcuts { get { return LIFCENBJMFBFNOJGMJKBDLBGGAHNFFGBIBBF; } }
+		public static Dictionary<CompositeID, KeyboardShortcutInfo> DefaultKeyboardShortcuts { get { return defaultKeyboardShortcuts; } }
 
 		/// <summary>
 		/// Keys that used as modifiers
 		/// </summary>
-		public static Dictionary<Key, string> SupportedShortcutModifiers { get { return MILLDAKBMAJLCPGMJCBHKBKCODOFHMEIJHBG; } }
+		public static Dictionary<Key, string> SupportedShortcutModifiers { get { return supportedShortcutModifiers; } }
 
 		/// <summary>
 		/// Keys that we 100% can use with Alt
 		/// </summary>
-		public static Dictionary<Key, string> AltShortcutKeysAvailable { get { return CGOPIICHCJMDFLJJBEKLKOFFCNOJMEDFHCPA; } }
+		public static Dictionary<Key, string> AltShortcutKeysAvailable { get { return altShortcutKeysAvailable; } }
 
 		/// <summary>
 		/// Keys that we 100% can use as Shortcut
 		/// </summary>
-		public static Dictionary<Key, string> ShortcutKeysAvailable { get { return LGHKILDCBJCCOIBJIEDOJILIEDHJNPAMCNFM; } }
+		public static Dictionary<Key, string> ShortcutKeysAvailable { get { return shortcutKeysAvailable; } }
 
 		/// <summary>
 		/// Default UN-packed folder for plugin server
 		/// </summary>
-		public static string PluginServerAddressTemplate { get { return OPHJJDKLEAMGHAEEPCFCFHIIIFGOOELOPFAA; } }
+		public static string PluginServerAddressTemplate { get { return pluginServerAddressTemplate; } }
 
 		/// <summary>
 		/// Default UN-packed plugin server name
 		/// </summary>
-		public static string PluginServerName { get { return DHHFKHLNEKLHNLHHEKNEHABJDNDABIFKBNJG; } }
+		public static string PluginServerName { get { return pluginServerName; } }
 
 		/// <summary>
 		/// Default plugin manager label
 		/// </summary>
-		public static string PluginManagerLabel { get { return JCCCNPIAFJEKBJJBAKMFKNIGEJAGDKOEAKLH; } }
+		public static string PluginManagerLabel { get { return pluginManagerLabel; } }
 
 		/// <summary>
 		/// Default properties for pumotix TOOL TABLE CONFIG (TOOL_NUMBER different from slot)
 		/// </summary>
-		public static Dictionary<ToolNumbers, ToolInfo> ToolTableConfigToolNumbersInfo { get { return EIBPOAGJPKLGCPIDIECBLDKGJLOHNDLLJCGC; } }
+		public static Dictionary<ToolNumbers, ToolInfo> ToolTableConfigToolNumbersInfo { get { return ToolNames; } }
 
 		/// <summary>
 		/// Default properties for pumotix TOOL TABLE CONFIG (POCKET_NUMBER list)
 		/// </summary>
-		public static Dictionary<PocketNumbers, PocketInfo> ToolTableConfigPocketNumbersInfo { get { return ECONMCMLGDNLPECPFHPCLDLAMEAHPPLGEOIN; } }
+		public static Dictionary<PocketNumbers, PocketInfo> ToolTableConfigPocketNumbersInfo { get { return PocketNames; } }
 
 		/// <summary>
 		/// Count pds of pumotix TOOL CONFIG ("Diameter", "Type", "SlotId" && "PocketId" props for each tool)
 		/// </summary>
-		internal static int PTTCVarsCount { get { return PJJGHNIEFINJOMJODPHGJCPGGNGHOILPHLMH; } }
+		internal static int PTTCVarsCount { get { return pTTCVarsCount; } }
 
 		/// <summary>
 		/// Predefined jog rates
 		/// </summary>
-		internal static List<JogStep> PredefinedJogRates { get { return IKDBBPHEIOGBLBOGCFLGDACPOJMGNPKPECIM; } }
+		internal static List<JogStep> PredefinedJogRates { get { return predefinedJogRates; } }
 
 		/// <summary>
 		/// Inch to millimeter multiplier
 		/// </summary>
-		public static double InchToMmMultiplier { get { return PAAEFHPFGLNCLKHFKBHLLPFHBICECJLEFMIA; } }
+		public static double InchToMmMultiplier { get { return inchToMmMultiplier; } }
 
 		/// <summary>
 		/// Vendor web link
 		/// </summary>
-		internal static Uri VendorWebSiteUri { get { return GHFIFAPMMBCBJNBBBJNFLMFEONCFHMEOFGIN; } }
+		internal static Uri VendorWebSiteUri { get { return vendorWebSiteUri; } }
 
 		/// <summary>
 		/// Vendor web link
 		/// </summary>
-		internal static Uri VendorWebSiteRuUri { get { return KLFCMAONBLMMEKBCFGNECABPMADDECIFMDBC; } }
+		internal static Uri VendorWebSiteRuUri { get { return vendorWebSiteRuUri; } }
 
 		/// <summary>
 		/// Vendor web link
 		/// </summary>
-		internal static string VendorWebSite { get { return JCICIMEIMFGKKIKMFMPDPDEFCIEJEOAMONGB; } }
+		internal static string VendorWebSite { get { return vendorWebSite; } }
 
 		/// <summary>
 		/// Vendor web link
 		/// </summary>
-		internal static string VendorWebSiteRu { get { return LKIFKLHMMGELCJDGPNFMDLOANMNBBKFPADLF; } }
+		internal static string VendorWebSiteRu { get { return vendorWebSiteRu; } }
 
 		/// <summary>
 		/// Official product web link
 		/// </summary>
-		public static Uri OfficialProductWebSiteUri { get { return CEGNNJMNJLPCEMJNIMEEHJAOOMLDJMPFOIJM; } }
-
-		/// <summary>
-		/// Official product web link
-		/// </summary>
-		public static Uri OfficialProductWebSiteRuUri => FECOHFIOOHLDNMOANMNNNAJENENDGNBBHAKL;
-
-		/// <summary>
-		/// Official product web link
-		/// </summary>
-		public static string OfficialProductWebSite { get { return EHEGKLHNHAEEPHIDGFBMHLGNOCJBLGOFHDDI; } }
-
-		/// <summary>
-		/// Official product web link
-		/// </summary>
-		public static string OfficialProductWebSiteRu => NBHPCEAOEIPJPLDHNHCGHDIFHKAPAEIJGPBO;
-
-		/// <summary>
-		/// Developer web link
-		/// </summary>
-		public static Uri DeveloperWebSiteUri { get { return JHHIAGMPBHDJCCMHBOHOOJFAHDLDDFOHEDJB; } }
-
-		/// <summary>
-		/// Developer web link
-		/// </summary>
-		public static string DeveloperWebSite { get { return HLMGMBEICNJNGAPBDIALDHMKGNENNFPOMBOD; } }
+		public static string OfficialProductWebSiteRu => officialProductWebSiteRu;
 
 		/// <summary>
 		/// Next 'Update plm' timestamp
@@ -269,12 +242,12 @@ namespace Ui.Constants {
 		/// <summary>
 		/// Timeout for countinous press button "Modify loaded toolpath"
 		/// </summary>
-		internal static TimeSpan TimeoutModifyToolPath { get { return HPKDPPKLIEHBADILDOOMFJAKBCFNGFAPJDEI; } }
+		internal static TimeSpan TimeoutModifyToolPath { get { return timeoutModifyToolPath; } }
 
 		/// <summary>
 		/// Tab index for 'Motor' tab item
 		/// <para>Count tab items from 'right' to 'left'</para>
 		/// </summary>
-		public static int MotorTabIndex { get { return GFAOJDGEDAFMJNEJJKIBGBKBDPGMGBPNGIJN; } }
+		public static int MotorTabIndex { get { return motorTabIndex; } }
 	}
 }

@@ -7,8 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Shared.Enumerations;
 using Shared.Models;
-using Util.Constants;
-using Util.Collections;
+using Shared.Constants;
 using Ui.Enumerations;
 using Ui.Models;
 
@@ -52,7 +51,9 @@ namespace Ui.Constants
             TimeoutToDisableAlerts = new TimeSpan(30, 0, 0, 0);
 
             /* interface */
+#if FOREIGN_CONSTANTS
             From0AtTopLeftCorner = AppSettingsUtils.UseGlass;
+#endif
             CanvasBackColor = Colors.LightGreen;
             // Reads From0AtTopLeftCorner, so it must stay after that assignment. Before it, the
             // field still holds its default false and the colour would always be Red.
@@ -70,7 +71,9 @@ namespace Ui.Constants
             InchInMillimeters = 1 / MillimeterInInches;
 
             // Set once here; any code comparing exception kinds reads this shared value.
+#if FOREIGN_CONSTANTS
             UnhandledExceptionType = ExceptionType.Unhandled;
+#endif
 
             /* Speed ranges */
             SpeedXyzMinimum = 0;
@@ -103,7 +106,9 @@ namespace Ui.Constants
             PixelInDip = 1;
             // Depends on PixelInDip being assigned first; with PixelInDip = 1 this equals
             // FromDipUnitToInchRate unchanged.
+#if FOREIGN_CONSTANTS
             PixelInInch = PMConstants.PixelInDip * FromDipUnitToInchRate;
+#endif
             MilliInCenti = 100;
             MicroInCenti = 10000;
 
@@ -191,9 +196,13 @@ namespace Ui.Constants
             ApplicationNameLicense = "License";
 
             // Logging 
+#if FOREIGN_CONSTANTS
             ClientLogFolder = AppSettingsUtils.LogPath + Path.DirectorySeparatorChar + AppSettingsUtils.LogFolderClient + Path.DirectorySeparatorChar;
             MachineLogFolder = AppSettingsUtils.LogPath + Path.DirectorySeparatorChar + AppSettingsUtils.LogFolderMachine + Path.DirectorySeparatorChar;
             ProcessLogFolder = AppSettingsUtils.LogPath + Path.DirectorySeparatorChar + AppSettingsUtils.LogFolderProcess + Path.DirectorySeparatorChar;
+#else
+            ClientLogFolder = Path.Combine(SharedConstants.RootProfileDirectory, "Client", "Logs") + Path.DirectorySeparatorChar;
+#endif
             // 1024 * 25 * 25 * 160 = 102,400,000 bytes, about 97.7 MiB. The product fits in uint
             // with room to spare.
             ControlLogFileLimit = 1024 * 25 * 25 * 160; // equals roughly 100 megabytes
@@ -210,10 +219,12 @@ namespace Ui.Constants
 
             // Update service address
             UpdateServiceUri = new Uri("http://update.example/InstallUpdateService.asmx?wsdl");
+#if FOREIGN_CONSTANTS
             NextValidLotUpdateServiceObject = "SDKService";
             NextValidLotUpdateServiceD2Host = "203.0.113.2";
             NextValidLotUpdateServiceExec = "duration_2";
             NextValidLotUpdateServiceExec2 = "3";
+#endif
 
             // Update app
             UpdateAppFileName = "update.example/update.zip";
@@ -222,6 +233,7 @@ namespace Ui.Constants
             SdkAppFileName = "sdk.example/FTSBSource.dll";
             SdkAppFileName2 = "storage.example/FTSBSource.dll";
 
+#if FOREIGN_CONSTANTS
             // sdk paths
             if (AppSettingsUtils.IsNextValidLotActivated())
             {
@@ -235,9 +247,12 @@ namespace Ui.Constants
                 SdkAppResultFilePath = AppSettingsUtils.TempPath + Path.DirectorySeparatorChar + "FTSBOIFiles" + Path.DirectorySeparatorChar;
                 SdkAppOtherFilePath = AppSettingsUtils.TempPath + Path.DirectorySeparatorChar + "FTSBOIFiles2" + Path.DirectorySeparatorChar;
             }
+#endif
 
             // Machine messages
+#if FOREIGN_CONSTANTS
             MessageInfoNextValidLotTryingApply = AppLocalizationUtils.Instance.GetLocalization(LocalizedStrings.StatusPenConfigurationTryingApply);
+#endif
 
             // Heads
             GoalMargin = 0.0027;
@@ -270,7 +285,9 @@ namespace Ui.Constants
 
             /* logging */
             ClientControlLogLimit = 200L * ControlLogFileLimit;
+#if FOREIGN_CONSTANTS
             ClientNativeLogLimit = 75L * NativeLogFileLimit;
+#endif
             // 100 * 26,214,400 = 2,621,440,000 bytes. That already exceeds int.MaxValue, so the
             // long multiplication is required here too.
             MachineLogLimit = 100L * MachineLogFileLimit;
@@ -359,6 +376,7 @@ namespace Ui.Constants
                 {PocketNumbers.Pocket_31, new PocketInfo(){}},
             };
 
+#if FOREIGN_CONSTANTS
             /* shuttle */
             Baudrate = 9600;
 
@@ -594,6 +612,7 @@ namespace Ui.Constants
             // Relative path. It resolves against the process working directory, not the executable
             // location.
             ApplicationProductsPath = @"Producer" + Path.DirectorySeparatorChar + "temp";
+#endif
         }
 
         #region build parameters
@@ -659,7 +678,9 @@ namespace Ui.Constants
         public static double InchInMillimeters;
 
         /* DialodResult */
+#if FOREIGN_CONSTANTS
         public static ExceptionType UnhandledExceptionType;
+#endif
 
         /* Speed ranges */
         public static int SpeedXyzMinimum;
@@ -801,7 +822,9 @@ namespace Ui.Constants
 
         public static List<string> PageOrientationSliceFileNames;
 
+#if FOREIGN_CONSTANTS
         public static List<ActionType> ActionsUsingClipboardFilter;
+#endif
         public static List<OperationType> RWLimitedPmOperations; 
 
         public static int SingleTabloidDiagramChordSize;

@@ -44,8 +44,6 @@ namespace Ui.Constants {
 
         public static string ClientConfigFolder => PMConstants.ClientConfigRootFolder + "\\Northwind Automation";
 
-        public static string ClientLogFolder => "C:\\Northwind Automation Logs";
-
         /// <summary>
         /// This resolves to the same folder as ClientConfigFolder. Changing one without the other
         /// splits client and server settings into separate places.
@@ -117,7 +115,7 @@ namespace Ui.Constants {
         /// Slots {0} and {1} take the mode and server address. Slot {2} is where optional fragments
         /// such as CultureArg or FeedArg are appended before the closing brace.
         /// </summary>
-        public static string ArgTemplate => "{\"Mode\":\"{0}\",\"Server-Address\":\"{1}\"" + "{2}" + "}";
+        public static string ArgTemplate => "{{\"Mode\":\"{0}\",\"Server-Address\":\"{1}\"" + "{2}" + "}}";
 
         public static string CultureArg => "\"Language\":\"{0}\"";
 
