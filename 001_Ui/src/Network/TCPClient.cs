@@ -104,7 +104,7 @@ namespace Ui.Network
                     {
                         throw;
                     }
-                    Logger.Log(ex);
+                    Logger.Log(ex, Logger.Level.Error);
                     OnNotificationSent("PMServer ready!");
                 }
             }
@@ -194,7 +194,7 @@ namespace Ui.Network
                 {
                     throw;
                 }
-                Logger.Log(ex);
+                Logger.Log(ex, Logger.Level.Error);
                 OnNotificationSent("PMServer ready!");
             }
             finally
@@ -227,7 +227,7 @@ namespace Ui.Network
                 {
                     throw;
                 }
-                Logger.Log(ex);
+                Logger.Log(ex, Logger.Level.Error);
                 OnNotificationSent("PMServer ready!");
             }
         }

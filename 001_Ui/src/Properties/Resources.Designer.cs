@@ -16,7 +16,7 @@ namespace Ui.Properties {
         internal static global::System.Resources.ResourceManager ResourceManager {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
-                    resourceMan = new global::System.Resources.ResourceManager("Ui.Properties.Resources", TypeFromHandle(GetTypeHandle(33554891)).Assembly);
+                    resourceMan = new global::System.Resources.ResourceManager("Ui.Properties.Resources", typeof(Resources).Assembly);
                 }
                 return (global::System.Resources.ResourceManager)resourceMan;
             }
@@ -162,6 +162,30 @@ namespace Ui.Properties {
             }
         }
         
+        internal static string Modulemanager_Find_MessageBoxText_Searching_for_modules_in__0_ {
+            get {
+                return ResourceManager.GetString("Modulemanager_Find_MessageBoxText_Searching_for_modules_in__0_", Culture);
+            }
+        }
+
+        internal static string Modulemanager_Find_MessageBoxText_Searching_in__0__directory_found__1__files {
+            get {
+                return ResourceManager.GetString("Modulemanager_Find_MessageBoxText_Searching_in__0__directory_found__1__files", Culture);
+            }
+        }
+
+        internal static string Modulemanager_Find_MessageBoxText_module___ {
+            get {
+                return ResourceManager.GetString("Modulemanager_Find_MessageBoxText_module___", Culture);
+            }
+        }
+
+        internal static string Modulemanager_Find_MessageBoxText_added__0_____1___from__2_____ID______3___of__found_modules_ {
+            get {
+                return ResourceManager.GetString("Modulemanager_Find_MessageBoxText_added__0_____1___from__2_____ID______3___of__found_modules_", Culture);
+            }
+        }
+        
         internal static bool AlwaysTrue() {
             return true;
         }
@@ -177,7 +201,7 @@ namespace Ui.Properties {
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static RuntimeTypeHandle GetTypeHandle(int token) {
-            return CFJHKEAEFBAMNECACBCDONAKCBAEICAFJPEJ.BCHCEJPMLONOGNCJOEEGHKPABFGJEHLOOBAD.LLDKPLGEKFJBPFNEHCKPFHMLKINDHHODCGGF(token);
+            return global::RuntimeMetadata.MetadataTokenResolver.ResolveTypeHandle(token);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]

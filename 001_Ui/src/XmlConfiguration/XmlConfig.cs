@@ -270,7 +270,7 @@ namespace Ui.XmlConfiguration
 			Initialized = false;
 
 			// Get client config file path
-			clientConfigDirectory = workingDirectory + PMConstants.ClientConfigFolder;
+			clientConfigDirectory = Path.Combine(workingDirectory, PMConstants.ClientConfigFolder);
 			// The folder is created before loading so that a later default save has a directory to
 			// write into.
 			if (!Directory.Exists(clientConfigDirectory))
@@ -279,7 +279,7 @@ namespace Ui.XmlConfiguration
 				Directory.CreateDirectory(clientConfigDirectory);
 			}
 
-			ConfigFileName = clientConfigDirectory + PMConstants.ClientConfigFileName;
+			ConfigFileName = Path.Combine(clientConfigDirectory, PMConstants.ClientConfigFileName);
 
 			XDocument doc = LoadClientConfiguration(out status);
 			if (doc != null)
