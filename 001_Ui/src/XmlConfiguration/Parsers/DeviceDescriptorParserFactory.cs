@@ -27,22 +27,9 @@ namespace Ui.XmlConfiguration.Parsers
                 descriptor = PMConstants.SimulatorDescriptor;
             }
 
-            // This is a substring match, so any descriptor containing the homing-controller ID
-            // gets that parser.
-            if (descriptor.Contains(PMConstants.CsUsbDeviceId.HomingControllerId))
-            { 
-                return new HomingControllerInterpreter();
-            }
-
-            // The simulator descriptor, including the null and empty case above, also gets the
-            // homing-controller parser; every other descriptor falls through to the simulator
-            // parser.
-            if (descriptor.Equals(PMConstants.SimulatorDescriptor))
-            {
-                return new HomingControllerInterpreter();
-            }
-
-            return new HomingControllerSimulatorInterpreter();
+            // Every descriptor the controller reports, the simulator's included, is in the
+            // comma-separated format that DeviceDescriptorParser reads.
+            return DeviceDescriptorParser.Instance;
         }
 
         public IDeviceDecscriptorParser CreateParser(string[] descriptors)
