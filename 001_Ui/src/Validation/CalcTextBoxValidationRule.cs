@@ -1,3 +1,4 @@
+using Common.Constants;
 using Common.Helpers.Methods;
 using System;
 using System.Globalization;
