@@ -1,8 +1,6 @@
 using System.ComponentModel;
 using System.IO;
 using Common.Cloneable;
-using Ui.DataModel.Devices;
-using Ui.DataModel.Modules;
 using Ui.XmlConfiguration.Client;
 
 namespace Ui.Models

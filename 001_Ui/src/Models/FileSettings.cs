@@ -1,9 +1,7 @@
-using Common.Log;
 using GalaSoft.MvvmLight.Ioc;
 using System.ComponentModel;
 using Common.Cloneable;
 using Common.Helpers.Methods;
-using Common.Settings;
 using Ui.Constants;
 
 namespace Ui.Models

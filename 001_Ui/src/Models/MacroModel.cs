@@ -22,7 +22,6 @@ using Shared.Core;
 using Shared.Models;
 using Ui.Core;
 using Ui.Helpers;
-using Ui.Messages;
 using Ui.ViewModels;
 
 namespace Ui.Models

@@ -12,7 +12,6 @@ using Shared.Models;
 using Ui.Constants;
 using Ui.Core;
 using Ui.Models;
-using ServerDiscovery;
 
 // ReSharper disable All
 

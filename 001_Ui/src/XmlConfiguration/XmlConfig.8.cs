@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using Common.Abstract;
 using Common.Collections;
 using Common.ExtensionMethods;
 using Ui.Core;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Xml.Linq;
 using Common.Collections;
 using Common.Constants;
-using Common.Signals;
 using Shared.Constants;
 using Shared.Device;
 using Shared.Device.Interfaces;

@@ -8,7 +8,6 @@ using Common.Helpers.Methods;
 using Ui.Constants;
 using Ui.Core;
 using Ui.IO.Models;
-using Ui.Logging;
 using Ui.XmlConfiguration.Models;
 
 namespace Ui.XmlConfiguration

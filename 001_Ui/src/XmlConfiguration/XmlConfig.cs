@@ -10,7 +10,6 @@ using System.Xml.Linq;
 using System.Xml.Schema;
 using Common.Collections;
 using Common.Constants;
-using Common.EventMessages;
 using Common.Helpers.Methods;
 using Common.Resources.Languages;
 using GalaSoft.MvvmLight.Ioc;

@@ -6,7 +6,6 @@ using Common.Constants;
 using Common.ExtensionMethods;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight;
-using MicroMvvm;
 using Shared.Enumerations;
 using Ui.Models;
 

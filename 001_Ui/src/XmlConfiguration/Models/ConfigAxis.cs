@@ -1,9 +1,7 @@
 using System;
-using Common.Enums;
 using GalaSoft.MvvmLight;
 using Common.Cloneable;
 using Common.Collections;
-using Common.Enums.MachineConfig;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight.Ioc;
 using Ui.Constants;

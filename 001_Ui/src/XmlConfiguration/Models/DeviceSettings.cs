@@ -10,7 +10,6 @@ using System.Collections.Specialized;
 
 using Shared;
 
-using Common.Logging;
 using Common.Cloneable;
 
 namespace Ui.XmlConfiguration.Models

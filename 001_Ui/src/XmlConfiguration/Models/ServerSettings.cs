@@ -5,8 +5,6 @@ using Common.Helpers.Methods;
 using Common.Models;
 using Ui.Enumerations;
 using Ui.ViewModels;
-using Ui.Xml.Helpers.Methods;
-using Common.Helpers.Properties;
 
 namespace Ui.XmlConfiguration.Models
 {

@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using Common.Cloneable;
 using Common.ExtensionMethods;
 using GalaSoft.MvvmLight;
-using MicroMvvm;
 using Common.Helpers.Methods;
 
 namespace Ui.XmlConfiguration.Models

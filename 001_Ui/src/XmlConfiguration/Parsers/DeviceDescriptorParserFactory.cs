@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Common.Messages;
 using Common.Models;
 using Ui.Constants;
 using Ui.XmlConfiguration.Abstracts;
