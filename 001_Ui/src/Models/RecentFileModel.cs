@@ -8,7 +8,6 @@ namespace Ui.Models
 
     using GalaSoft.MvvmLight;
 
-    using Ui.ViewModels;
 
     public class RecentFileModel : ObservableObject
     {

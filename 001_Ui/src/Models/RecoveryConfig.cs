@@ -6,7 +6,6 @@ namespace Ui.Models
     using Common.EventArgs;
 
     using GalaSoft.MvvmLight;
-    using Ui.ViewModels;
 
     public class RecoveryConfig : ObservableObject
     {

@@ -4,7 +4,6 @@ using Common.Cloneable;
 using Common.Helpers.Methods;
 using Common.Models;
 using Ui.Enumerations;
-using Ui.ViewModels;
 
 namespace Ui.XmlConfiguration.Models
 {
