@@ -10,5 +10,10 @@ namespace NetworkModels
 		public string Name;
 
 		public string Description;
+
+		/// <summary>
+		/// Name the server announces for itself.
+		/// </summary>
+		public string ServerName;
 	}
 }

@@ -42,15 +42,15 @@ namespace Ui.XmlConfiguration
             // When the document cannot be loaded, an unchanged default ClientConfig is returned
             // and the failure is only logged at Info level; callers never receive null from this
             // path.
-            XDocument doc = GetXmlDocument(out LoadStatus l);
-            if (doc == null || l != LoadStatus.Success) {
+            XDocument doc = LoadClientConfiguration(out LoadConfigStatus l);
+            if (doc == null || l != LoadConfigStatus.Ok) {
                 LoggerManager.Log(LocalizationHelper.GetString("XmlConfigInfoReadingError"), Level.Info, LocalizationHelper.GetString("ErrorReadingXmlConfigFile"));
                 return cc;
             }
 
             // Everything below reads the shared document under XmlLock, so no other holder of the
             // lock can change it while the sections are being read.
-            lock(XmlLock) 
+            lock(m_objLock) 
             {
                 XElement baseElement = (doc?.Element(PMConstants.XmlBaseElementTag)).ElementOrEmpty(PMConstants.XmlSystemTag);
                   
@@ -274,13 +274,13 @@ namespace Ui.XmlConfiguration
                             // Empty or missing key or modifier attributes leave Key.None or
                             // ModifierKeys.None, which stores an unbound shortcut rather than
                             // dropping the action.
-                            var keyValue = _keyConverter.ConvertFromString(keyLink);
+                            var keyValue = m_keyConverter.ConvertFromString(keyLink);
                             if (keyValue != null) key = (Key)keyValue;
                         }
 
                         var modLink = item.AttributeValueOrEmpty(PMConstants.XmlModifiersTag);
                         if (!modLink.IsEmpty()) {
-                            var modValue = _modifierKeysConverter.ConvertFromString(modLink);
+                            var modValue = m_keyModifierConverter.ConvertFromString(modLink);
                             if (modValue != null) modifiers = (ModifierKeys)modValue;
                         }
 
@@ -314,7 +314,7 @@ namespace Ui.XmlConfiguration
 
                 // As with shortcuts, the shared default macro list is assigned itself when the
                 // file holds no macros.
-                if (cc.Macros.UserMacros.Count == 0) cc.Macros.UserMacros = PMConstants.DefaultUserMacros;
+                if (cc.Macros.UserMacros.Count == 0) cc.Macros.UserMacros = GetDefaultUserMacros();
 
                 var pluginsElement = (doc?.Element(PMConstants.XmlBaseElementTag)).ElementOrEmpty(PMConstants.XmlPluginsTag);
 
@@ -325,11 +325,11 @@ namespace Ui.XmlConfiguration
                     foreach (var plugEl in plugins) {   
                         IPluginContext plug = new PluginContext();
                         var plugName = plugEl.AttributeValueOrEmpty(PMConstants.XmlNameTag);
-                        plug.PluginName = plugName;
+                        plug.Name = plugName;
                         // The Guid attribute holds a version string. The deduplication step below
                         // parses it with System.Version, for example "1.2.10" > "1.2.9".
                         plugName = plugEl.AttributeValueOrEmpty(PMConstants.XmlGuidTag);
-                        plug.PluginGuid = plugName;
+                        plug.Version = plugName;
                         var plugAct = HelperMethods.StringToBoolean(plugEl.AttributeValueOrEmpty(PMConstants.XmlIsActiveTag));
                         // Duplicates are found by the PluginContext keys; the first entry in the
                         // file keeps its activity flag.
@@ -340,21 +340,21 @@ namespace Ui.XmlConfiguration
                     var mostRecentPlugins = new Dictionary<string, string>();
 
                     foreach (var plugin in cc.Plugins.PluginsActivity) {
-                        if (mostRecentPlugins.ContainsKey(plugin.Key.PluginName)) {
+                        if (mostRecentPlugins.ContainsKey(plugin.Key.Name)) {
                             // This compares versions numerically, not as text. A Guid that is not
                             // a valid version string makes the Version constructor throw, and this
                             // method does not catch that exception.
-                            if (new Version(plugin.Key.PluginGuid).CompareTo(new Version(mostRecentPlugins[plugin.Key.PluginName])) > 0) mostRecentPlugins[plugin.Key.PluginName] = plugin.Key.PluginGuid; 
+                            if (new Version(plugin.Key.Version).CompareTo(new Version(mostRecentPlugins[plugin.Key.Name])) > 0) mostRecentPlugins[plugin.Key.Name] = plugin.Key.Version; 
                         }
                         else {
-                            mostRecentPlugins.Add(plugin.Key.PluginName, plugin.Key.PluginGuid);
+                            mostRecentPlugins.Add(plugin.Key.Name, plugin.Key.Version);
                         }
                     }
 
                     // Keeps only the entry with the highest version for each plugin name. For
                     // example, with A 1.0 and A 2.0 present, only A 2.0 remains, together with its
                     // active flag.
-                    cc.Plugins.PluginsActivity = cc.Plugins.PluginsActivity.Where(pa => mostRecentPlugins.Keys.Contains(pa.Key.PluginName) && pa.Key.PluginGuid == mostRecentPlugins[pa.Key.PluginName]).ToDictionary(pa=>pa.Key, pa=> pa.Value);
+                    cc.Plugins.PluginsActivity = cc.Plugins.PluginsActivity.Where(pa => mostRecentPlugins.Keys.Contains(pa.Key.Name) && pa.Key.Version == mostRecentPlugins[pa.Key.Name]).ToDictionary(pa=>pa.Key, pa=> pa.Value);
                 }
 
                 //Load loaded modules configuration

@@ -24,7 +24,7 @@ namespace Ui.XmlConfiguration
         {
             // The document is built and written inside one lock, so two threads saving at once
             // cannot interleave their writes to the settings file.
-            lock (KNKFEKAMCPGCAJPIFMGPKBAJPICBODBLNGHP)
+            lock (m_objLock)
             {
                 var xmlDeclaration = new XDeclaration("1.0", "UTF-8", null);
 
@@ -126,42 +126,39 @@ namespace Ui.XmlConfiguration
                             config.Input.Shortcuts.Select(
                                 s => new XElement(
                                     "Shortcut",
-                                    new XAttribute("ClientId", s.Value.ClientId),
-                                    new XAttribute("ModuleType", s.Key.ModuleType),
-                                    new XAttribute("Key", s.Value.Key),
-                                    new XAttribute("Modifier", s.Value.ModifierKeys)))),
+                                    new XAttribute("Id", s.Key.ID),
+                                    new XAttribute("ModuleType", s.Value.ModuleRequired),
+                                    new XAttribute("Key", s.Value.Gesture.Key),
+                                    new XAttribute("Modifier", s.Value.Gesture.Modifiers)))),
                         new XElement(
                             "Macros",
                             new XAttribute("ShowUserMacros", config.Macros.ShowUserMacros),
                             config.Macros.UserMacros.Select(
                                 um => new XElement(
                                     "UserMacros",
-                                    new XElement("Id", um.Id),
-                                    new XElement("Name", um.Name),
-                                    new XElement("MacroHexCode", um.MacroHexCode)))),
+                                    new XAttribute("Id", um.Id),
+                                    new XAttribute("Name", um.Caption),
+                                    new XAttribute("MacroHexCode", um.Action)))),
                         new XElement(
                             "Plugins",
                             config.Plugins.PluginsActivity.Select(
                                 p => new XElement(
-                                    p.Key.PluginName.ToString(),
-                                    new XAttribute("PluginId", p.Key.PluginId),
-                                    new XElement("IsEnabled", p.Value)))),
+                                    "Plugin",
+                                    new XAttribute("Name", p.Key.Name),
+                                    new XAttribute("Version", p.Key.Version),
+                                    new XAttribute("IsEnabled", p.Value)))),
                         new XElement(
                             "KnownModules",
                             config.Modules.Entities.Select(
                                 md => new XElement(
                                     "KnownModule",
-                                    new XAttribute("ModuleType", md.Value.ModuleType),
-                                    new XElement("LastPort", md.Value.LastSelectedPort),
-                                    new XElement("ConnectionType", md.Value.ConnectionType),
-                                    new XElement("SerialPortSettings", md.Value.SerialPortSettings),
-                                    new XElement("EthernetAddress", md.Value.EthernetAddress),
-                                    new XElement("UsbIndex", md.Value.UsbIndex),
-                                    new XElement("FirmwareVersion", md.Value.FirmwareVersion))))));
+                                    new XAttribute("Name", md.Key),
+                                    new XElement("ProcessName", md.Value.LastUsedProcess),
+                                    new XElement("Index", (long)md.Value.ExpandedParts))))));
 
                 // The result of SaveToFile is passed straight back to the caller, so whether the
                 // file was written is reported only through this boolean.
-                return SaveToFile(xml, null);
+                return SaveClientSettings(xml, null);
             }
         }
 

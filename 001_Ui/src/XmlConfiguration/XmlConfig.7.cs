@@ -23,6 +23,14 @@ namespace Ui.XmlConfiguration
     public partial class XmlConfig
     {
         /// <summary>
+        /// One command of the G-code initialization string: the code (group 1), then its
+        /// parameters as letter (group 2) and number (group 3) pairs, e.g. "G92 X0 Y10.5".
+        /// </summary>
+        private static readonly Regex GCodeInitStringRegex = new Regex(
+            @"\b(G\d+(?:\.\d+)?|M\d+|IDX|F|K|R)(?![\d.])(?:\s*([A-FH-LN-Z])\s*(-?\d+(?:\.\d+)?))*",
+            RegexOptions.IgnoreCase | RegexOptions.Compiled);
+
+        /// <summary>
         /// Parse's Initial GCode Commands given to the controller during connect
         /// The Init string may contain operations like adding,setting and removing commands
         /// This function returns the effective set of initial commands taking care of those operations
@@ -69,7 +77,7 @@ namespace Ui.XmlConfiguration
                 return initParams;
             }
             //Find the first match
-            Match match = GMKDDEHHLGFGEAFKJLMBKHNDCFOHLMCPACLL.Match(initString);
+            Match match = GCodeInitStringRegex.Match(initString);
             //if none found just return the default set
             if (!match.Success)
             {

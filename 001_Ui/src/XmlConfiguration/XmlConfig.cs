@@ -318,7 +318,7 @@ namespace Ui.XmlConfiguration
 				},
 				Macros =
 				{
-					UserMacros = LoadDefaultMacros()
+					UserMacros = GetDefaultUserMacros()
 				},
 				Plugins =
 				{

@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 
+using NetworkModels;
 using Shared.Core;
 
 using Ui.Constants;
@@ -28,7 +29,7 @@ namespace Ui.Model.Services
         /// Locate and return all Renbetec license servers on LAN using UDP broadcast
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static List<LicenseServerInfo> Search()
+        public static List<ConnectionInfo> Search()
         {
             byte[] key = new byte[] { 198, 083, 250, 71 };
             List<IPAddress> ipList = new List<IPAddress>();
@@ -149,7 +150,7 @@ namespace Ui.Model.Services
             // because each socket is only drained once, without waiting.
             Thread.Sleep(500);
 
-            List<LicenseServerInfo> ipEndPointList = new List<LicenseServerInfo>();
+            List<ConnectionInfo> ipEndPointList = new List<ConnectionInfo>();
             byte[] buffer = new byte[3000];
             foreach (Socket socket in sockets)
             {
@@ -197,7 +198,7 @@ namespace Ui.Model.Services
                                     {
                                         Logger.LogTrace(string.Format(StringProtection.Strings.Get(173304), name), StringProtection.Strings.Get(172778));
 
-                                        LicenseServerInfo item = new LicenseServerInfo();
+                                        ConnectionInfo item = new ConnectionInfo();
                                         IPAddress ipAddress = ((IPEndPoint)remoteEP).Address;
 
                                         // A reply from one of this machine's own addresses is
@@ -216,7 +217,7 @@ namespace Ui.Model.Services
                                         item.IpAddress = ipAddress.ToString();
                                         item.ServerName = name;
                                         // Duplicates from several sockets or repeated replies are
-                                        // dropped by LicenseServerInfo equality.
+                                        // dropped by ConnectionInfo equality.
                                         if (!ipEndPointList.Contains(item))
                                         {
                                             Logger.LogDebug(string.Format(StringProtection.Strings.Get(173434), item.ServerName), StringProtection.Strings.Get(172778));
