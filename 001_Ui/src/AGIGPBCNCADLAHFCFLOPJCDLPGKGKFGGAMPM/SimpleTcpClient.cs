@@ -8,6 +8,7 @@ using System.IO;
 using System.Threading;
 using Shared.Core;
 using Ui;
+using Ui.Buffers;
 
 namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
 {
@@ -230,12 +231,12 @@ namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
             try
             {
                 Logger.LogMessage(GetText(442), Logger.Level.Trace, "");
-                DGAENBGGBOFIFONJLBLJGKMEFIAODMLIMFGN state = new DGAENBGGBOFIFONJLBLJGKMEFIAODMLIMFGN();
+                ReadState state = new ReadState();
                 if (this.socket != null)
                 {
-                    state.IGLIHBOIDILEGKMBMBIBOFAKHKLILCCGBBNC = this.socket;
+                    state.State = this.socket;
                     AsyncCallback callback = new AsyncCallback(this.ReceiveCallback);
-                    this.socket.BeginReceive(state.AEMKMGLLNNMIHKMEBGKIIKMMNHBKOBJECEHI, 0, state.AEMKMGLLNNMIHKMEBGKIIKMMNHBKOBJECEHI.Length, SocketFlags.None, callback, state);
+                    this.socket.BeginReceive(state.Buffer, 0, state.Buffer.Length, SocketFlags.None, callback, state);
                 }
             }
             catch (SocketException ex)
@@ -272,8 +273,8 @@ namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
             }
             try
             {
-                DGAENBGGBOFIFONJLBLJGKMEFIAODMLIMFGN state = (DGAENBGGBOFIFONJLBLJGKMEFIAODMLIMFGN)asyncResult.AsyncState;
-                Socket socket = (Socket)state.IGLIHBOIDILEGKMBMBIBOFAKHKLILCCGBBNC;
+                ReadState state = (ReadState)asyncResult.AsyncState;
+                Socket socket = (Socket)state.State;
                 SocketError socketError;
                 int received = socket.EndReceive(asyncResult, out socketError);
                 int offset = 0;
@@ -295,30 +296,30 @@ namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
                     // Header bytes collected so far; the 4-byte prefix can be split across reads,
                     // so a partial prefix is kept in the stream until it reaches 4 bytes.
                     int count;
-                    if (!state.BPIDFPMGIODBOGLKGMDKJFMFKAOFNJFMGCJD)
+                    if (!state.Completed)
                     {
-                        if (state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.Length > 0L)
+                        if (state.Stream.Length > 0L)
                         {
-                            count = Math.Min(4 - (int)state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.Length, received);
-                            state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.Write(state.AEMKMGLLNNMIHKMEBGKIIKMMNHBKOBJECEHI, offset, count);
+                            count = Math.Min(4 - (int)state.Stream.Length, received);
+                            state.Stream.Write(state.Buffer, offset, count);
                             received -= count;
                             offset += count;
                         }
                         else if (received >= 4)
                         {
-                            state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.Write(state.AEMKMGLLNNMIHKMEBGKIIKMMNHBKOBJECEHI, offset, 4);
+                            state.Stream.Write(state.Buffer, offset, 4);
                             received -= 4;
                             offset += 4;
                         }
                         else
                         {
-                            state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.Write(state.AEMKMGLLNNMIHKMEBGKIIKMMNHBKOBJECEHI, offset, received);
+                            state.Stream.Write(state.Buffer, offset, received);
                             offset += received;
                             received = 0;
                         }
-                        if (state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.Length == 4L)
+                        if (state.Stream.Length == 4L)
                         {
-                            byte[] header = state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.GetBuffer();
+                            byte[] header = state.Stream.GetBuffer();
                             byte highByte = header[3];
                             // Length is 24-bit little-endian: bytes 0-1 as a UInt16 plus byte 3
                             // times 65536; byte 2 is not used. Example: header 0A 00 xx 01 gives
@@ -335,9 +336,9 @@ namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
                             }
                             // Payload length excludes those 2 counted bytes; a length of 12 means
                             // 10 payload bytes follow the header.
-                            state.KHONCDIDIKHCIOHDGMAPJFDJIPCPCCPKCJIK = length - 2u;
-                            Logger.LogTrace(string.Format(GetText(552), state.KHONCDIDIKHCIOHDGMAPJFDJIPCPCCPKCJIK));
-                            state.BPIDFPMGIODBOGLKGMDKJFMFKAOFNJFMGCJD = true;
+                            state.Length = length - 2u;
+                            Logger.LogTrace(string.Format(GetText(552), state.Length));
+                            state.Completed = true;
                         }
                         else
                         {
@@ -345,7 +346,7 @@ namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
                             // leaving; without it the receive chain would stop.
                             if (this.Connected)
                             {
-                                socket.BeginReceive(state.AEMKMGLLNNMIHKMEBGKIIKMMNHBKOBJECEHI, 0, state.AEMKMGLLNNMIHKMEBGKIIKMMNHBKOBJECEHI.Length, SocketFlags.None, new AsyncCallback(this.ReceiveCallback), state);
+                                socket.BeginReceive(state.Buffer, 0, state.Buffer.Length, SocketFlags.None, new AsyncCallback(this.ReceiveCallback), state);
                             }
                             return;
                         }
@@ -353,15 +354,15 @@ namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
                     // The stream holds the 4 header bytes plus payload so far, so Length - 2 is
                     // compared with expected + 2 in effect; this is true once the buffered and
                     // newly received bytes cover the whole payload.
-                    if (state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.Length - 2L + received >= (long)state.KHONCDIDIKHCIOHDGMAPJFDJIPCPCCPKCJIK)
+                    if (state.Stream.Length - 2L + received >= (long)state.Length)
                     {
                         // Bytes still missing to complete the message: expected + 2 minus what the
                         // stream already holds. Example: expected 10, stream length 4, gives count
                         // 8.
-                        count = (int)state.KHONCDIDIKHCIOHDGMAPJFDJIPCPCCPKCJIK + 2 - (int)state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.Length;
+                        count = (int)state.Length + 2 - (int)state.Stream.Length;
                         if (count > 0)
                         {
-                            state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.Write(state.AEMKMGLLNNMIHKMEBGKIIKMMNHBKOBJECEHI, offset, count);
+                            state.Stream.Write(state.Buffer, offset, count);
                         }
                         else
                         {
@@ -369,24 +370,24 @@ namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
                         }
                         // Skips only the first 2 bytes of the stream, so the delivered data starts
                         // with the last 2 header bytes followed by the payload.
-                        byte[] data = Enumerable.ToArray<byte>(Enumerable.Skip<byte>(state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.ToArray(), 2));
+                        byte[] data = Enumerable.ToArray<byte>(Enumerable.Skip<byte>(state.Stream.ToArray(), 2));
                         this.OnMessageBase(data);
                         offset += count;
                         received -= count;
                         // Resetting length, position, the header flag and the expected length
                         // together puts the state back to reading a fresh prefix for the next
                         // message in the same buffer.
-                        state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.SetLength(0L);
-                        state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.Position = 0L;
-                        state.BPIDFPMGIODBOGLKGMDKJFMFKAOFNJFMGCJD = false;
-                        state.KHONCDIDIKHCIOHDGMAPJFDJIPCPCCPKCJIK = 0u;
+                        state.Stream.SetLength(0L);
+                        state.Stream.Position = 0L;
+                        state.Completed = false;
+                        state.Length = 0u;
                         // The next read is posted only when the buffer is used up; otherwise the
                         // loop continues with the remaining bytes as the start of another message.
                         if (received == 0)
                         {
                             if (this.Connected)
                             {
-                                socket.BeginReceive(state.AEMKMGLLNNMIHKMEBGKIIKMMNHBKOBJECEHI, 0, state.AEMKMGLLNNMIHKMEBGKIIKMMNHBKOBJECEHI.Length, SocketFlags.None, new AsyncCallback(this.ReceiveCallback), state);
+                                socket.BeginReceive(state.Buffer, 0, state.Buffer.Length, SocketFlags.None, new AsyncCallback(this.ReceiveCallback), state);
                             }
                             return;
                         }
@@ -395,10 +396,10 @@ namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
                     {
                         // The whole remainder belongs to the current payload; it is buffered and a
                         // new read waits for the rest.
-                        state.BCFKGEGKIDEAEHDKJMMGHAILDJPBJFMHMMBJ.Write(state.AEMKMGLLNNMIHKMEBGKIIKMMNHBKOBJECEHI, offset, received);
+                        state.Stream.Write(state.Buffer, offset, received);
                         if (this.Connected)
                         {
-                            socket.BeginReceive(state.AEMKMGLLNNMIHKMEBGKIIKMMNHBKOBJECEHI, 0, state.AEMKMGLLNNMIHKMEBGKIIKMMNHBKOBJECEHI.Length, SocketFlags.None, new AsyncCallback(this.ReceiveCallback), state);
+                            socket.BeginReceive(state.Buffer, 0, state.Buffer.Length, SocketFlags.None, new AsyncCallback(this.ReceiveCallback), state);
                         }
                         received = 0;
                     }

@@ -4,10 +4,10 @@ namespace Ui.Buffers
 {
     internal class ReadState
     {
-        public Object Buffer;
+        public Byte[] Buffer;
         public uint Length;
         public Boolean Completed;
-        public Object Stream;
+        public System.IO.MemoryStream Stream;
         public Object State;
 
         public ReadState()

@@ -44,7 +44,11 @@ namespace Ui.Constants {
 		/// <summary>
 		/// Default move order before preparation (middle of X axis & near of Y (forward))
 		/// </summary>
+#if FOREIGN_CONSTANTS
 		public static string DefaultPrepMoveOrder { get { return $"X({Utility.GetWorkingArea(S2Geometry.Flags.L).X2/2}) Y({Utility.GetWorkingArea(S2Geometry.Flags.L).Y2 * 0.8})"; } }
+#else
+		public static string DefaultPrepMoveOrder { get { return "X(0) Y(0)"; } }
+#endif
 
 		/// <summary>
 		/// Default safe Z type for GCode generation

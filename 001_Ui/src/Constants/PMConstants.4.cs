@@ -109,8 +109,12 @@ namespace Ui.Constants
 #if FOREIGN_CONSTANTS
             PixelInInch = PMConstants.PixelInDip * FromDipUnitToInchRate;
 #endif
+#if FOREIGN_CONSTANTS
             MilliInCenti = 100;
+#endif
+#if FOREIGN_CONSTANTS
             MicroInCenti = 10000;
+#endif
 
             /* sound */
             DefaultBeepFrequency = 1000;
@@ -262,7 +266,9 @@ namespace Ui.Constants
             // Allowed range covers ±720 degrees, so stored angles may exceed one full turn.
             MaximumPenDollRotationAngle = 720d; /* two full circle turns */
             ExecutePenHeadRotationsChangeCommands = true;
+#if FOREIGN_CONSTANTS
             CheckLimitsBeforeMakeHeadCommands = false;
+#endif
 
             // The first-doll offsets are used together with LastRDollOffset. First and last R
             // differ by 6.0, from 204.24 to 210.24.

@@ -18,6 +18,7 @@ namespace Ui.Constants
             }
         }
 
+#if FOREIGN_CONSTANTS
         /// <summary>
         /// The product name comes from the licensing library, not from SoftwareName, so the two can
         /// differ. Use this one for text shown in messages to the operator.
@@ -32,6 +33,7 @@ namespace Ui.Constants
                 return string.Format("{0} 2021", PumotixLib.License.ProductName);
             }
         }
+#endif
 
         /// <summary>
         /// This forwards to SharedConstants on each read, so the UI and shared code always resolve
