@@ -310,6 +310,15 @@ namespace Ui.Constants
         public static TimeSpan UpdatePromtInterval => TimeSpan.FromDays(7);
 
         /// <summary>
+        /// Address of the version list of the update service (appSettings "VersionUrl" in
+        /// Ui.exe.config); empty when no update service is configured.
+        /// </summary>
+        public static string GetVersionUrl()
+        {
+            return System.Configuration.ConfigurationManager.AppSettings["VersionUrl"] ?? string.Empty;
+        }
+
+        /// <summary>
         /// Seconds a plugin host may stay silent before it counts as dead.
         /// </summary>
         public static int PluginCySecondsCheckForAlive()

@@ -43,6 +43,10 @@ namespace Ui.Models {
 			licenseState = String.Empty;
 		}
 
+		public DeviceInfo(string originalDescriptor) : this() {
+			this.originalDescriptor = originalDescriptor ?? String.Empty;
+		}
+
 		public override int GetHashCode() {
 			return OriginalDescriptor.GetHashCode();
 		}

@@ -71,7 +71,7 @@ namespace Ui.Models
             { 
                 // Clearing continuous mode falls back to the first jog table entry, so a step
                 // never stays at zero after being set non-continuous.
-                Value = value ? 0.0 : Constants.PMConstants.GetJogTable().First().Value; 
+                Value = value ? 0.0 : Constants.PMConstants.PredefinedJogRates.First().Value; 
             }
         }
 

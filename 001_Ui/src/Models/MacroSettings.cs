@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Common.Cloneable;
-using Common.ExtensionMethods;
+using Common.Helpers.Methods;
 
 namespace Ui.Models
 {

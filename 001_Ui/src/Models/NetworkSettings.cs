@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using Common.Cloneable;
-using Common.ExtensionMethods;
+using Common.Helpers.Methods;
 using Ui.Constants;
 
 namespace Ui.Models

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using Common.Cloneable;
-using Common.ExtensionMethods;
+using Common.Helpers.Methods;
 using Shared.Abstract;
 
 namespace Ui.Models

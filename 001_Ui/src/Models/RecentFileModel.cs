@@ -6,7 +6,10 @@ namespace Ui.Models
 
     using Common.EventArgs;
 
+    using Common.Resources.Languages;
+
     using GalaSoft.MvvmLight;
+    using GalaSoft.MvvmLight.Ioc;
 
 
     public class RecentFileModel : ObservableObject
@@ -79,6 +82,17 @@ namespace Ui.Models
             {
                 this.RaisePropertyChanged(@"RecentDateTime");
             }
+        }
+
+        public RecentFileModel(string fileName)
+        {
+            this.language = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+            if (SimpleIoc.Default.IsRegistered<LocalizationManager>())
+            {
+                SimpleIoc.Default.GetInstance<LocalizationManager>().LanguageChanged += this.CultureChanged;
+            }
+
+            this.AnalizerOfGCode(fileName);
         }
 
         private void CultureChanged(object sender, EventArgs<CultureInfo> e)

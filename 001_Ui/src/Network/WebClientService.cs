@@ -75,6 +75,12 @@ namespace Ui.Network
 			webClient.DownloadStringCompleted -= OnDownloadStringCompleted;
 			webClient.DownloadStringCompleted += OnDownloadStringCompleted;
 
+			// No version address configured: there is nothing to ask.
+			if (string.IsNullOrEmpty(PMConstants.GetVersionUrl()))
+			{
+				return;
+			}
+
 			string url = PMConstants.GetVersionUrl() + GetCacheBuster();
 			Logger.LogInfo(string.Format("{0}", url));
 

@@ -99,7 +99,7 @@ namespace Ui.XmlConfiguration
                         // Runs after the list is rebuilt so the selection points at an object in
                         // the final list. If no step matches the stored id, LastSelectedJogStep
                         // becomes null.
-                        cc.System.LastSelectedJogStep = cc.System.JogSteps.FirstOrDefault(p => p.Idx == lastselId);
+                        cc.System.LastSelectedJogStep = cc.System.JogSteps.FirstOrDefault(p => p.Id == lastselId);
                     }
 
                     // Any unknown or missing unit name falls back to Metric.

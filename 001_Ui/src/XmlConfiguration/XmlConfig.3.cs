@@ -63,8 +63,7 @@ namespace Ui.XmlConfiguration
                                 config.File.RecentFilesManager.RecentFileModelList.Select(
                                     rf => new XElement(
                                         "Recentfile",
-                                        new XAttribute("Path", rf.RecentFilePath),
-                                        new XAttribute("SelectedItemIndex", rf.SelectedItemIndex)))),
+                                        new XAttribute("Path", rf.CutName)))),
                             new XElement("EditorPath", new XAttribute("Path", config.File.EditorPath)),
                             new XElement(
                                 "BugReportPath",
