@@ -5,7 +5,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using Common.Abstract;
 using Common.Collections;
 using Common.ExtensionMethods;
 using Ui.Core;
@@ -68,7 +67,7 @@ namespace Ui.XmlConfiguration
 
       //Write motors configuration
       var motorConfigurationsElement = new XElement("MotorConfigurations",
-        new XAttribute("DistanceUnits", du == DistanceUnits.Millimeters ? "Millimeters" : "Inches"),
+        new XAttribute("DistanceUnits", du == DistanceUnits.Metric ? "Millimeters" : "Inches"),
         from config in motorConfigurations
         select new XElement("Motor",
           new XElement("AxisId", config.IdAxis),       
@@ -291,7 +290,7 @@ namespace Ui.XmlConfiguration
       var distanceUnitsAttribute = motorConfigurations.Attribute("DistanceUnits");
       if(distanceUnitsAttribute != null)
       {
-        du = (distanceUnitsAttribute as XAttribute).Value.Equals("Millimeters") ? DistanceUnits.Millimeters : DistanceUnits.Inches;
+        du = (distanceUnitsAttribute as XAttribute).Value.Equals("Millimeters") ? DistanceUnits.Metric : DistanceUnits.Inches;
       }
       if(motorConfigurations != null)
       {

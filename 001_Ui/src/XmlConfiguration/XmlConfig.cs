@@ -10,11 +10,10 @@ using System.Xml.Linq;
 using System.Xml.Schema;
 using Common.Collections;
 using Common.Constants;
-using Common.EventMessages;
 using Common.Helpers.Methods;
 using Common.Resources.Languages;
 using GalaSoft.MvvmLight.Ioc;
-using Shared.Core.Logger;
+using Shared.Core;
 using Ui.Constants;
 using Ui.Core;
 using Ui.Models;
@@ -270,7 +269,7 @@ namespace Ui.XmlConfiguration
 			Initialized = false;
 
 			// Get client config file path
-			clientConfigDirectory = workingDirectory + PMConstants.ClientConfigFolder;
+			clientConfigDirectory = Path.Combine(workingDirectory, PMConstants.ClientConfigFolder);
 			// The folder is created before loading so that a later default save has a directory to
 			// write into.
 			if (!Directory.Exists(clientConfigDirectory))
@@ -279,7 +278,7 @@ namespace Ui.XmlConfiguration
 				Directory.CreateDirectory(clientConfigDirectory);
 			}
 
-			ConfigFileName = clientConfigDirectory + PMConstants.ClientConfigFileName;
+			ConfigFileName = Path.Combine(clientConfigDirectory, PMConstants.ClientConfigFileName);
 
 			XDocument doc = LoadClientConfiguration(out status);
 			if (doc != null)
@@ -319,7 +318,7 @@ namespace Ui.XmlConfiguration
 				},
 				Macros =
 				{
-					UserMacros = LoadDefaultMacros()
+					UserMacros = GetDefaultUserMacros()
 				},
 				Plugins =
 				{

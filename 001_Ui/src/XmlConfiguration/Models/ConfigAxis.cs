@@ -1,9 +1,7 @@
 using System;
-using Common.Enums;
 using GalaSoft.MvvmLight;
 using Common.Cloneable;
 using Common.Collections;
-using Common.Enums.MachineConfig;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight.Ioc;
 using Ui.Constants;
@@ -27,7 +25,7 @@ namespace Ui.XmlConfiguration.Models
                 {
                     case DistanceUnits.Inches:
                         return PMConstants.AxisParametersMinInc;
-                    case DistanceUnits.Millimeters:
+                    case DistanceUnits.Metric:
                         return PMConstants.AxisParametersMinMm;
                     default:
                         // Any unit other than inches or millimetres has no minimum defined here,
