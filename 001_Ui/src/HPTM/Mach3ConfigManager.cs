@@ -112,6 +112,15 @@ namespace Ui.HPTM
         }
 
         /// <summary>
+        /// This manager only reads the other program's profile; it writes none, so an export through
+        /// it reports failure.
+        /// </summary>
+        public bool Export(ServerConfig exportedConfiguration, string path)
+        {
+            return false;
+        }
+
+        /// <summary>
         /// Works on a deep clone of the local server settings, or on a new config if there are
         /// none, so the live settings are not changed. A missing or unreadable Preferences section
         /// returns false before any axis, pin or spindle data is written. The helper methods below

@@ -63,7 +63,7 @@ namespace Ui.Network
                     while ((i = ReadStream(stream, bytes, 0, bytes.Length)) != 0)
                         tempList.AddRange(HelperMethods.SubArray(bytes, 0, i));
 
-                    FileOperations.Instance.OKODKEKKDNBMJMNDHHPHMALCLNMBKNAKOOKI(new MemoryStream((byte[])ToByteArray(tempList)));
+                    FileOperations.Instance.LoadFileFromStream(new MemoryStream((byte[])ToByteArray(tempList)));
                     WriteLine(GetString(172246));
                     CloseClient(client);
                 }

@@ -57,7 +57,7 @@ namespace Ui.Persistence
 
         private bool fileBoundsChecked;
 
-        internal event EventHandler<FileEvents.FileLoadedEventEventArgs> FileLoadedEvent;
+        internal event EventHandler<FileEvents.FileLoadedEventArgs> FileLoadedEvent;
 
         internal event EventHandler<FileEvents.FileLoadingEventArgs> FileLoading;
 
@@ -82,7 +82,7 @@ namespace Ui.Persistence
 
         private void OnFileLoaded(bool loaded, bool boundsChecked)
         {
-            FileLoadedEvent?.Invoke(this, new FileEvents.FileLoadedEventEventArgs(loaded, boundsChecked));
+            FileLoadedEvent?.Invoke(this, new FileEvents.FileLoadedEventArgs(loaded, boundsChecked));
         }
 
         private void OnFileLoading(FileEvents.FileLoadingEventArgs args)

@@ -1,0 +1,23 @@
+namespace Ui.Models
+{
+    using System;
+
+    /// <summary>
+    /// State of this client as the controller reports it.
+    /// </summary>
+    public class ClientState
+    {
+        [Flags]
+        public enum StateFlags
+        {
+            None = 0,
+
+            /// <summary>
+            /// The device is being configured: the menu stays disabled.
+            /// </summary>
+            DeviceConfiguration = 1
+        }
+
+        public StateFlags State { get; set; }
+    }
+}
