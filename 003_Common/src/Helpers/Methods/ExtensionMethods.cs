@@ -69,6 +69,17 @@ namespace Common.Helpers.Methods
         }
 
         /// <summary>
+        /// Checks whether two nullable doubles are both null or approximately equal.
+        /// </summary>
+        /// <param name="value">The first value.</param>
+        /// <param name="other">The second value.</param>
+        /// <returns>True when both are null or both are approximately equal.</returns>
+        public static bool IsApproximatelyEqual(this double? value, double? other)
+        {
+            return other.HasValue ? value.IsApproximatelyEqual(other.Value) : !value.HasValue;
+        }
+
+        /// <summary>
         /// Checks whether two doubles differ by at least <see cref="CommonSharedConstants.DoubleValueDifference"/>.
         /// </summary>
         /// <param name="value">The first value.</param>
