@@ -70,6 +70,22 @@ namespace Common.Configurations
         }
 
         /// <summary>
+        /// Serializes a value into an XML element.
+        /// </summary>
+        /// <param name="value">The value.</param>
+        /// <returns>The element.</returns>
+        public static XElement SerializeToXElement(T value)
+        {
+            var document = new XDocument();
+            using (var writer = document.CreateWriter())
+            {
+                Serializer.Serialize(writer, value, EmptyNamespaces());
+            }
+
+            return document.Root;
+        }
+
+        /// <summary>
         /// Writes an object to an XML file.
         /// </summary>
         /// <param name="value">The object.</param>

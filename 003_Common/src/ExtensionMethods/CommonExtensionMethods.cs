@@ -98,6 +98,32 @@ namespace Common.ExtensionMethods
         }
 
         /// <summary>
+        /// Parses a double written in the invariant culture or in the current one.
+        /// </summary>
+        /// <param name="value">The text.</param>
+        /// <param name="result">The number, or null.</param>
+        /// <returns>True when the text is a number.</returns>
+        public static bool TryParseAnyCulture(this string value, out double? result)
+        {
+            var parsed = value.TryParseAnyCulture(out double number);
+            result = parsed ? number : (double?)null;
+            return parsed;
+        }
+
+        /// <summary>
+        /// Parses an integer written in the invariant culture or in the current one.
+        /// </summary>
+        /// <param name="value">The text.</param>
+        /// <param name="result">The number, or null.</param>
+        /// <returns>True when the text is an integer.</returns>
+        public static bool TryParseAnyCulture(this string value, out int? result)
+        {
+            var parsed = value.TryParseAnyCulture(out int number);
+            result = parsed ? number : (int?)null;
+            return parsed;
+        }
+
+        /// <summary>
         /// Parses a double, or gives 0 when the text is not a number.
         /// </summary>
         /// <param name="value">The text.</param>
