@@ -74,6 +74,16 @@ namespace Common.ExtensionMethods
         #region Parsing
 
         /// <summary>
+        /// Gives an empty string in place of null.
+        /// </summary>
+        /// <param name="value">The text.</param>
+        /// <returns>The text, or an empty string.</returns>
+        public static string ToEmptyIfNull(this string value)
+        {
+            return value ?? string.Empty;
+        }
+
+        /// <summary>
         /// Parses a double written in the invariant culture or in the current one.
         /// </summary>
         /// <param name="value">The text.</param>
