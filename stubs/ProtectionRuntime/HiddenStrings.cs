@@ -39,6 +39,34 @@ namespace ProtectionRuntime
         }
 
         /// <summary>
+        /// Returns the placeholder for a hidden string (XmlConfig).
+        /// </summary>
+        /// <param name="id">the key of the hidden string</param>
+        /// <returns>"str#" followed by the key</returns>
+        public static object AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(int id)
+        {
+            return "str#" + id;
+        }
+
+        /// <summary>
+        /// Would register an instance with the runtime (resources designer class); does nothing.
+        /// </summary>
+        /// <param name="instance">the instance</param>
+        public static void AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(object instance)
+        {
+        }
+
+        /// <summary>
+        /// Turns a hidden XML name into a name XML accepts (XmlConfig); placeholders hold '#'.
+        /// </summary>
+        /// <param name="hidden">the hidden name</param>
+        /// <returns>the name, with characters XML names can't hold escaped</returns>
+        public static string cum(object hidden)
+        {
+            return System.Xml.XmlConvert.EncodeLocalName((string)hidden);
+        }
+
+        /// <summary>
         /// Returns the cache of hidden strings (PmControls).
         /// </summary>
         /// <returns>a cache that answers every key with a placeholder</returns>

@@ -5,6 +5,7 @@ namespace Ui.Enumerations
 		Work,
 		Machine,
 		Incremental,
-		Unknown
+		Unknown,
+		ProbingRoutine
 	}
 }

@@ -10,6 +10,7 @@ using GalaSoft.MvvmLight.Ioc;
 using Shared.Core;
 using Ui.Core;
 using Ui.Helpers;
+using Ui.IO;
 using Ui.IO.Models;
 using Ui.Models;
 using Ui.ViewModels;
@@ -720,23 +721,22 @@ namespace Ui.HPTM
             {
                 if (Convert.ToBoolean(machInformation.Preferences.SpindleMotorActive))
                 {
-                    result.ControlType = Convert.ToBoolean(machInformation.Preferences.IsPWMControl) ? SpindleMode.PWM : SpindleMode.StepDir;
+                    result.ControlType = Convert.ToBoolean(machInformation.Preferences.IsPWMControl) ? SpindleMode.Analog : SpindleMode.StepDir;
                 }
                 else
                 {
                     result.ControlType = SpindleMode.Discrete;
                 }
 
-                // The discrete and PWM settings both take the same CW and CCW pins. They are keyed
-                // by the enum value as text, so both readers must use that same key.
-                result.DiscreteSettings.AddOutputPin(((int)MachSpindleCCWPlace.SpindleCCW).ToString(), GetPinNumber(machInformation.Preferences.SpindleCCWPort, machInformation.Preferences.SpindleCCWPin), Convert.ToBoolean(machInformation.Preferences.SpindleCCWInverted));
-                result.DiscreteSettings.AddOutputPin(((int)MachSpindleCWPlace.SpindleCW).ToString(), GetPinNumber(machInformation.Preferences.SpindleCWPort, machInformation.Preferences.SpindleCWPin), Convert.ToBoolean(machInformation.Preferences.SpindleCWInverted));
+                // The discrete and PWM settings both take the same CW and CCW pins.
+                result.DiscreteSettings.SetDiscreteModel(SignalConstants.SpindleOperateCcwSignalKey, GetPinNumber(machInformation.Preferences.SpindleCCWPort, machInformation.Preferences.SpindleCCWPin), Convert.ToBoolean(machInformation.Preferences.SpindleCCWInverted));
+                result.DiscreteSettings.SetDiscreteModel(SignalConstants.SpindleOperateCwSignalKey, GetPinNumber(machInformation.Preferences.SpindleCWPort, machInformation.Preferences.SpindleCWPin), Convert.ToBoolean(machInformation.Preferences.SpindleCWInverted));
                 result.PwmSettings.RpmMax = machInformation.Preferences.SpindleRPMMax;
                 result.PwmSettings.RpmMin = machInformation.Preferences.SpindleRPMMin;
-                result.PwmSettings.AddOutputPin(((int)MachSpindleCWPlace.SpindleCW).ToString(), GetPinNumber(machInformation.Preferences.SpindleCWPort, machInformation.Preferences.SpindleCWPin), Convert.ToBoolean(machInformation.Preferences.SpindleCWInverted));
-                result.PwmSettings.AddOutputPin(((int)MachSpindleCCWPlace.SpindleCCW).ToString(), GetPinNumber(machInformation.Preferences.SpindleCCWPort, machInformation.Preferences.SpindleCCWPin), Convert.ToBoolean(machInformation.Preferences.SpindleCCWInverted));
-                result.PwmSettings.AddOutputPin("Mach_Axis_Dir", GetPinNumber(machInformation.Preferences.SpindleDirPort, machInformation.Preferences.SpindleDirPin), Convert.ToBoolean(machInformation.Preferences.SpindleDirNeg));
-                result.PwmSettings.AddOutputPin("Mach_Axis_Step", GetPinNumber(machInformation.Preferences.SpindleStepPort, machInformation.Preferences.SpindleStepPin), Convert.ToBoolean(machInformation.Preferences.SpindleStepNeg));
+                result.PwmSettings.DefineSpindleSignal("pwm_cw", GetPinNumber(machInformation.Preferences.SpindleCWPort, machInformation.Preferences.SpindleCWPin), Convert.ToBoolean(machInformation.Preferences.SpindleCWInverted));
+                result.PwmSettings.DefineSpindleSignal("pwm_ccw", GetPinNumber(machInformation.Preferences.SpindleCCWPort, machInformation.Preferences.SpindleCCWPin), Convert.ToBoolean(machInformation.Preferences.SpindleCCWInverted));
+                result.PwmSettings.DefineSpindleSignal("pwm_dir", GetPinNumber(machInformation.Preferences.SpindleDirPort, machInformation.Preferences.SpindleDirPin), Convert.ToBoolean(machInformation.Preferences.SpindleDirNeg));
+                result.PwmSettings.DefineSpindleSignal(Periph.DefaultSpindleSignalName, GetPinNumber(machInformation.Preferences.SpindleStepPort, machInformation.Preferences.SpindleStepPin), Convert.ToBoolean(machInformation.Preferences.SpindleStepNeg));
                 result.StepDirSettings.AutoCalcDelay = true;
                 // The step/dir values are converted from per-revolution to per-degree units.
                 // Acceleration is multiplied by 360 and steps are divided by 360. Example: 3600

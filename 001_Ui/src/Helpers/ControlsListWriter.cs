@@ -24,15 +24,15 @@ namespace Ui.Helpers
       lines.Add((string) ControlsListWriter.GetString(109556));
       // The file has three sections, one for each control type, in this fixed order. Each section
       // is a title line set between two matching separator lines.
-      this.AddControlLines(lines, this._controls.GetControlsListByType(PMControlType.CheckboxList));
+      this.AddControlLines(lines, this._controls.GetControlsListByType(PMControlType.Button));
       lines.Add((string) ControlsListWriter.GetString(109556));
       lines.Add((string) ControlsListWriter.GetString(185498));
       lines.Add((string) ControlsListWriter.GetString(109556));
-      this.AddControlLines(lines, this._controls.GetControlsListByType(PMControlType.MeterSetting));
+      this.AddControlLines(lines, this._controls.GetControlsListByType(PMControlType.NumVal));
       lines.Add((string) ControlsListWriter.GetString(109556));
       lines.Add((string) ControlsListWriter.GetString(185518));
       lines.Add((string) ControlsListWriter.GetString(109556));
-      this.AddControlLines(lines, this._controls.GetControlsListByType(PMControlType.Image));
+      this.AddControlLines(lines, this._controls.GetControlsListByType(PMControlType.BinVal));
       // The file is written to the user's desktop, and WriteAllLines replaces any file already
       // there. Calling this again overwrites the earlier export.
       File.WriteAllLines((string) ControlsListWriter.Concat(ControlsListWriter.GetFolderPath(Environment.SpecialFolder.Desktop), ControlsListWriter.GetString(185532)), (IEnumerable<string>) lines);

@@ -20,6 +20,10 @@ namespace Ui.IO
 		public const string MotorLimMidSignalKey = "mid";
 		public const string MotorLimHighSignalKey = "high";
 
+		// Spindle direction outputs of the discrete spindle mode
+		public const string SpindleOperateCwSignalKey = "spindle_operate_cw";
+		public const string SpindleOperateCcwSignalKey = "spindle_operate_ccw";
+
 		// I/O demultiplexer internal signals
 		public const string MuxAddr0SignalKey = "output_multiplexor_addr_0";
 		/// <summary>

@@ -34,6 +34,16 @@ namespace Ui.Models
 
         public string FriendlyName { get; }
 
+        /// <summary>
+        /// Name of the hardware the entry stands for, as shown in the pin lists.
+        /// </summary>
+        public string ModelName { get; set; }
+
+        /// <summary>
+        /// Tool tip of the entry.
+        /// </summary>
+        public string Description { get; set; }
+
         public override string ToString()
         {
             return this.FriendlyName;

@@ -50,7 +50,7 @@ namespace Ui.Models
             set
             {
                 this._group = value;
-                ExtensionMethods.Raise(this.PropertyChanged, this, "Group");
+                global::Common.Helpers.Methods.ExtensionMethods.Raise(this.PropertyChanged, this, "Group");
             }
         }
 
@@ -71,7 +71,7 @@ namespace Ui.Models
                     return;
                 }
                 this._isDefined = value;
-                ExtensionMethods.Raise(this.PropertyChanged, this, "IsDefined");
+                global::Common.Helpers.Methods.ExtensionMethods.Raise(this.PropertyChanged, this, "IsDefined");
             }
         }
 

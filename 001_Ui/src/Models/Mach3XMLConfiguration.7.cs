@@ -209,7 +209,7 @@ namespace Ui.Models
                     // The stored SpinCW value is lowered by 6 before it reaches the helper, so 8
                     // is passed as 2. SpindleCWPin and SpindleCWInverted apply the same offset, so
                     // all three must change together or they will describe different outputs.
-                    return ProfileConfigurationHelper.CalculatePortFromMach3OpPort(SpindleCWOutput - 6);
+                    return GetPort(SpindleCWOutput - 6);
                 }
             }
 
@@ -218,7 +218,7 @@ namespace Ui.Models
             {
                 get
                 {
-                    return ProfileConfigurationHelper.CalculatePinFromMach3OpPort(SpindleCWOutput - 6);
+                    return GetOutputPin(SpindleCWOutput - 6);
                 }
             }
 
@@ -227,7 +227,7 @@ namespace Ui.Models
             {
                 get
                 {
-                    return ProfileConfigurationHelper.CalculateInvertedFromMach3OpPort(SpindleCWOutput - 6);
+                    return GetInverted(SpindleCWOutput - 6);
                 }
             }
 

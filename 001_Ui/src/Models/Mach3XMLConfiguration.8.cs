@@ -14,18 +14,18 @@ namespace Ui.Models
                 // The stored output number is shifted down by 6 before it reaches the helper, so a
                 // stored 7 is passed as 1. Keep this offset the same for port, pin, enable and
                 // inversion so that all four refer to the same output.
-                get { return OutputPortNumber (this.SpindleCCWOutput - 6); }
+                get { return GetPort(this.SpindleCCWOutput - 6); }
             }
 
             [XmlIgnore]
             public int SpindleCCWPin {
-                get { return OutputPin (this.SpindleCCWOutput - 6); }
+                get { return GetOutputPin(this.SpindleCCWOutput - 6); }
             }
 
             [XmlIgnore]
             public int SpindleCCWInverted {
                 get {
-                    return OutputInverted (this.SpindleCCWOutput - 6);
+                    return GetInverted(this.SpindleCCWOutput - 6);
                 }
             }
 
@@ -52,28 +52,28 @@ namespace Ui.Models
             [XmlIgnore]
             public int SpindleMistOutputEnabled {
                 get {
-                    return OutputEnabled (this.SpindleMistOutput - 6);
+                    return GetOutputEnabled(this.SpindleMistOutput - 6);
                 }
             }
 
             [XmlIgnore]
             public int SpindleMistPin {
                 get {
-                    return OutputPin (this.SpindleMistOutput - 6);
+                    return GetOutputPin(this.SpindleMistOutput - 6);
                 }
             }
 
             [XmlIgnore]
             public int SpindleMistPort {
                 get {
-                    return OutputPortNumber (this.SpindleMistOutput - 6);
+                    return GetPort(this.SpindleMistOutput - 6);
                 }
             }
 
             [XmlIgnore]
             public int SpindleMistInverted {
                 get {
-                    return OutputInverted (this.SpindleMistOutput - 6);
+                    return GetInverted(this.SpindleMistOutput - 6);
                 }
             }
 
@@ -83,28 +83,28 @@ namespace Ui.Models
             [XmlIgnore]
             public int SpindleFloodOutputEnabled {
                 get {
-                    return OutputEnabled (this.SpindleFloodOutput - 6);
+                    return GetOutputEnabled(this.SpindleFloodOutput - 6);
                 }
             }
 
             [XmlIgnore]
             public int SpindleFloodPin {
                 get {
-                    return OutputPin (this.SpindleFloodOutput - 6);
+                    return GetOutputPin(this.SpindleFloodOutput - 6);
                 }
             }
 
             [XmlIgnore]
             public int SpindleFloodPort {
                 get {
-                    return OutputPortNumber (this.SpindleFloodOutput - 6);
+                    return GetPort(this.SpindleFloodOutput - 6);
                 }
             }
 
             [XmlIgnore]
             public int SpindleFloodInverted {
                 get {
-                    return OutputInverted (this.SpindleFloodOutput - 6);
+                    return GetInverted(this.SpindleFloodOutput - 6);
                 }
             }
 

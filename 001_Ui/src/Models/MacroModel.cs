@@ -42,6 +42,16 @@ namespace Ui.Models
         private readonly ICommand _deleteCommand;
         private readonly ICommand _selectMacroCommand;
 
+        public MacroModel(string name)
+        {
+            _name = name;
+            _macroTemlates = new List<MacroTemplateModel>();
+            _editCommand = new RelayCommand(Edit);
+            _resetToDefaultCommand = new RelayCommand(ResetToDefault);
+            _deleteCommand = new RelayCommand(Delete);
+            _selectMacroCommand = new RelayCommand(SelectMacro);
+        }
+
         public string Name
         {
             get { return _name; }

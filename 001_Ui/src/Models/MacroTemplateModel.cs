@@ -23,6 +23,16 @@ namespace Ui.Models
         private string _parentName = default!;
         private readonly ICommand _macroChangeModelCommand = default!;
 
+        /// <summary>
+        /// Resource key of a template's description; {0} is the template name.
+        /// </summary>
+        private const string _k = "MacroTemplate_{0}_Description";
+
+        /// <summary>
+        /// Element of a template that holds its hash.
+        /// </summary>
+        private const string _g = "Hash";
+
         public string Name => _name;
         public string Descripion
         {

@@ -20,6 +20,14 @@ namespace Ui.Models
         private MacroModel _modifiedMacro = default!;
 
         private List<BgndOperationModel> _brainsList = default!;
+
+        /// <summary>
+        /// Element of one macro or background operation definition, attribute of its class type
+        /// and attribute of its name.
+        /// </summary>
+        private const string _section = "Section";
+        private const string _classType = "Type";
+        private const string _nameAttribute = "Name";
         private BgndOperationModel _modifiedBrain = default!;
 
         public List<MacroModel> MacrosList

@@ -18,6 +18,11 @@ namespace Ui.Models
 
         public int ClientsConnected { get; set; }
 
+        /// <summary>
+        /// Whether the server answered the last connection check.
+        /// </summary>
+        public bool IsAvailable { get; set; }
+
         public override bool Equals(object obj)
         {
             return obj is ServerInfo other && this.IpAddress == other.IpAddress && this.Port == other.Port;

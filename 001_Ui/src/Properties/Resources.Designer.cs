@@ -2,6 +2,7 @@ namespace Ui.Properties {
 
     using System;
     using System.Runtime.CompilerServices;
+    using static ProtectionRuntime.HiddenStrings;
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]

@@ -25,7 +25,7 @@ namespace Ui.Utils
 
         public NamedControl(string controlName)
         {
-            this.controlType = PMControlType.Label;
+            this.controlType = PMControlType.StrVal;
             this.controlName = controlName;
             // -1.0 serves as both the initial and the default numeric value, so a fresh control
             // reports its value as equal to its default.

@@ -165,12 +165,12 @@ namespace Ui.Validation
             string moduleName;
             switch (type)
             {
-                case ModuleType.ScribeFusion:
-                    moduleName = Application.Current.TryFindResource("UI_Module_Scribe") as string;
+                case ModuleType.Oxyfuel:
+                    moduleName = Application.Current.TryFindResource("UI_Module_Oxyfuel") as string;
                     break;
 
-                case ModuleType.ScribeFusionLite:
-                    moduleName = Application.Current.TryFindResource("UI_Module_ScribeLite") as string;
+                case ModuleType.Plasma:
+                    moduleName = Application.Current.TryFindResource("UI_Module_Plasma") as string;
                     break;
 
                 default:

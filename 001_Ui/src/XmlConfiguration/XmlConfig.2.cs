@@ -44,7 +44,7 @@ namespace Ui.XmlConfiguration
             // path.
             XDocument doc = LoadClientConfiguration(out LoadConfigStatus l);
             if (doc == null || l != LoadConfigStatus.Ok) {
-                LoggerManager.Log(LocalizationHelper.GetString("XmlConfigInfoReadingError"), Level.Info, LocalizationHelper.GetString("ErrorReadingXmlConfigFile"));
+                Logger.Log(m_localizationManager.GetString("XmlConfigInfoReadingError"), Logger.Level.Info, m_localizationManager.GetString("ErrorReadingXmlConfigFile"));
                 return cc;
             }
 
@@ -257,9 +257,9 @@ namespace Ui.XmlConfiguration
 
                     foreach (var item in keyactions.Descendants(PMConstants.XmlActionTag).ToList())
                     {
-                        CompositeID moduleActionID = item.AttributeValueOrEmpty(PMConstants.XmlIdTag).GetCompositeID();
+                        CompositeID moduleActionID = new CompositeID(HelperMethods.GetInt32(item.AttributeValueOrEmpty(PMConstants.XmlIdTag)));
                         // A composite id of 0 is treated as unreadable, and the action is skipped.
-                        if (moduleActionID.Value == 0) continue;
+                        if (moduleActionID.ID == 0) continue;
                         // On duplicate ids the first entry in the file wins.
                         if (cc.Input.Shortcuts.ContainsKey(moduleActionID)) continue;
                         // Only actions that exist in the default table are loaded. The gesture
@@ -369,7 +369,7 @@ namespace Ui.XmlConfiguration
                 foreach (var modElement in _modules) {
                     // Module names that do not map to a known process type are ignored, as are
                     // types with no entity in the configuration.
-                    if (!ModuleManager.TryGetProcessType(modElement.AttributeValueOrEmpty(PMConstants.XmlNameTag), out Shared.Enumerations.ModuleType modProcessType)) continue;
+                    if (!Enum.TryParse(modElement.AttributeValueOrEmpty(PMConstants.XmlNameTag), out Shared.Enumerations.ModuleType modProcessType)) continue;
 
                         if (!cc.Modules.Entities.TryGetValue(modProcessType, out ModuleEntity mod)) continue;
 

@@ -176,7 +176,7 @@ namespace Ui.XmlConfiguration
                 // so this method needs Application.Current and a merged resource holding that key.
                 // With a resource value of "Macro", the first entries are named "Macro1", "Macro2"
                 // and so on, since the number shown is i + 1.
-                string name = (string)System.Windows.Application.Current.FindResource(LocalizationStrings.Macro) + (i + 1).ToString();
+                string name = (string)System.Windows.Application.Current.FindResource(PMStrings.Macro) + (i + 1).ToString();
                 // The Id is the zero-based index while the displayed number is one-based, so a
                 // macro with Id 0 is shown as number 1. Each default macro starts with an empty
                 // hex code.

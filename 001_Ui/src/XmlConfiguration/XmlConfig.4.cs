@@ -11,6 +11,8 @@ using Ui.Enumerations;
 using Ui.Helpers;
 using Ui.IO;
 using Ui.XmlConfiguration.Models;
+using Motor = Ui.XmlConfiguration.Models.ConfigMotor;
+using Axis = Ui.XmlConfiguration.Models.ConfigAxis;
 using Common.Configurations;
 
 
@@ -183,7 +185,7 @@ namespace Ui.XmlConfiguration {
 				#region Distance Units
 				// The current client distance unit is read once and used for every length and feed
 				// conversion below.
-				var unit = ClientSettings.System.DistanceUnits;
+				var unit = m_pmControls.ClientSettings.System.DistanceUnits;
 				#endregion Distance Units
 
 				#region Lookahead
@@ -248,7 +250,7 @@ namespace Ui.XmlConfiguration {
 				if (DiffersFromDefault(value)) {
 					// Stored feeds and lengths are converted from the file's control units into
 					// the client's current unit before they are kept.
-					result.Server.PrepMoveFeedrate = Converters.ConvertControlValue(ClientSettings.System.MeasurementSettings, unit, value, false);
+					result.Server.PrepMoveFeedrate = m_pmControls.ConvertControlValue(StoredDistanceUnits, unit, value, false);
 					value = PMConstants.DoubleDefaultValue;
 				}
 				#endregion Prep Move Feedrate
@@ -258,7 +260,7 @@ namespace Ui.XmlConfiguration {
 					value = HelperMethods.GetDouble(serverNode.Element(Xml.ProbingSpeed).Value, PMConstants.DoubleDefaultValue);
 				}
 				if (DiffersFromDefault(value)) {
-					result.Server.ProbingSpeed = Converters.ConvertControlValue(ClientSettings.System.MeasurementSettings, unit, value, false);
+					result.Server.ProbingSpeed = m_pmControls.ConvertControlValue(StoredDistanceUnits, unit, value, false);
 					value = PMConstants.DoubleDefaultValue;
 				}
 				#endregion
@@ -310,7 +312,7 @@ namespace Ui.XmlConfiguration {
 					// Safe height is converted only when a real number was read. The sentinel
 					// leaves the previous height in place.
 					if (DiffersFromDefault(value)) {
-						result.Server.SafeZHeight = Converters.ConvertControlValue(ClientSettings.System.MeasurementSettings, unit, value, false);
+						result.Server.SafeZHeight = m_pmControls.ConvertControlValue(StoredDistanceUnits, unit, value, false);
 						value = PMConstants.DoubleDefaultValue;
 					}
 				}
@@ -348,7 +350,7 @@ namespace Ui.XmlConfiguration {
 				if (serverNode.Elements(Xml.PlateHeight).Any()) {
 					value = HelperMethods.GetDouble(serverNode.Element(Xml.PlateHeight).Value, PMConstants.DoubleDefaultValue);
 					if (DiffersFromDefault(value)) {
-						result.Server.ProbingPlateHeight = Converters.ConvertControlValue(ClientSettings.System.MeasurementSettings, unit, value, false);
+						result.Server.ProbingPlateHeight = m_pmControls.ConvertControlValue(StoredDistanceUnits, unit, value, false);
 					}
 				}
 				#endregion
@@ -391,8 +393,8 @@ namespace Ui.XmlConfiguration {
 					value = HelperMethods.GetDouble(serverNode.Element(Xml.TipDiameter).Value, PMConstants.DoubleDefaultValue);
 					// This comparison goes through DifferentFrom rather than the local tolerance
 					// helper. The effect is the same: the sentinel means "not set".
-					if (ExtensionMethods.DifferentFrom(value, PMConstants.DoubleDefaultValue)) {
-						result.Server.ProbingTipDiameter = Converters.ConvertControlValue(ClientSettings.System.MeasurementSettings, unit, value, false);
+					if (value.DifferentFrom(PMConstants.DoubleDefaultValue)) {
+						result.Server.ProbingTipDiameter = m_pmControls.ConvertControlValue(StoredDistanceUnits, unit, value, false);
 					}
 				}
 				#endregion
@@ -405,7 +407,7 @@ namespace Ui.XmlConfiguration {
 				#region Delay inputs
 				if (serverNode.Elements(Xml.DelayInputs).Any()) {
 					value = HelperMethods.GetDouble(serverNode.Element(Xml.DelayInputs).Value, PMConstants.DoubleDefaultValue);
-					if (ExtensionMethods.DifferentFrom(value, PMConstants.DoubleDefaultValue)) {
+					if (value.DifferentFrom(PMConstants.DoubleDefaultValue)) {
 						result.Server.InputStartDelay = value;
 					}
 				}
@@ -462,14 +464,14 @@ namespace Ui.XmlConfiguration {
 					value = HelperMethods.GetDouble(serverNode.Element(Xml.ProbingHeight).Value, PMConstants.DoubleDefaultValue);
 					// Unlike the other settings, an unparsable height does not keep the previous
 					// value. It becomes 10, in the file's units with no conversion.
-					result.Server.GeneralProbingHeight = ExtensionMethods.DifferentFrom(value, PMConstants.DoubleDefaultValue) ? value : 10d;
+					result.Server.GeneralProbingHeight = value.DifferentFrom(PMConstants.DoubleDefaultValue) ? value : 10d;
 				}
 				#endregion
 
 				#region Search distance
 				if (serverNode.Elements(Xml.SearchingStep).Any()) {
 					value = HelperMethods.GetDouble(serverNode.Element(Xml.SearchingStep).Value, PMConstants.DoubleDefaultValue);
-					if (ExtensionMethods.DifferentFrom(value, PMConstants.DoubleDefaultValue)) {
+					if (value.DifferentFrom(PMConstants.DoubleDefaultValue)) {
 						result.Server.ProbingSearchingStep = value;
 					}
 				}

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Xml.Linq;
+using static ProtectionRuntime.HiddenStrings;
 
 namespace Ui.XmlConfiguration
 {
@@ -17,7 +18,7 @@ namespace Ui.XmlConfiguration
         {
             // The XML tree is built first and only then turned into text, so building and
             // formatting stay apart and the same document could be written by other means.
-            return JJDJAIFCIIDOPGPHDFAJEAKBBGFEDBCMHBHP(CreateServerConfigDocument(config));
+            return SerializeToXML(CreateServerConfigDocument(config));
         }
 
 
@@ -36,7 +37,7 @@ namespace Ui.XmlConfiguration
             // The motor and axis selectors are instance callbacks on the holder, so they need the
             // owning XmlConfig to reach its helpers.
             d.hv = this;
-            d.cdu = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DistanceUnits;
+            d.cdu = m_pmControls.ClientSettings.System.DistanceUnits;
             return new XDocument(new XDeclaration((string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(72696), (string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(72706), null), new object[]
                         {
                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(7524)), new object[]
@@ -64,8 +65,8 @@ namespace Ui.XmlConfiguration
                                                             a.Device.OutputPins.Select(
                                                             XmlConfig.aj.hd ?? (XmlConfig.aj.hd = 
                                                             new Func<KeyValuePair<string, Ui.XmlConfiguration.Models.SignalDescriptor>, XElement>(XmlConfig.aj.gn.hu))), 
-                                                            a.Device.Motors.Select(new Func<Ui.XmlConfiguration.Models.ConfigMotor, XElement>(d.hw)), 
-                                                            a.Device.Axes.Select(new Func<Ui.XmlConfiguration.Models.ConfigAxis, XElement>(d.hx))
+                                                            a.Device.Motors.Select(new Func<Ui.XmlConfiguration.Models.ConfigMotor, XElement>(d.CreateMotorElement)), 
+                                                            a.Device.Axes.Select(new Func<Ui.XmlConfiguration.Models.ConfigAxis, XElement>(d.CreateAxisElement))
                                                         }), 
                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(7552)), new object[]
                                                         {
@@ -77,7 +78,7 @@ namespace Ui.XmlConfiguration
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73416)), a.Server.SrvName), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73478)), a.Server.PrepMoveOrder), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73512)), 
-                                                            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(d.cdu, PIGGMLPGAIIAIMGHFMALACFFOFOKGNJDGLMM, a.Server.PrepMoveFeedrate, false)), 
+                                                            m_pmControls.ConvertControlValue(d.cdu, StoredDistanceUnits, a.Server.PrepMoveFeedrate, false)), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73436)), a.Server.CurDevLicenseRequestKey), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73592)), a.Server.IgnoreUnknownCodes), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73638)), a.Server.StopOnToolChange), 
@@ -87,23 +88,23 @@ namespace Ui.XmlConfiguration
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73796)), (int)a.Server.PrepMoveStrategy), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73836)), a.Server.UseSafeZ), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73860)), 
-                                                            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(d.cdu, PIGGMLPGAIIAIMGHFMALACFFOFOKGNJDGLMM, a.Server.SafeZHeight, false)), 
+                                                            m_pmControls.ConvertControlValue(d.cdu, StoredDistanceUnits, a.Server.SafeZHeight, false)), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73890)), a.Server.IgnoreToolchange), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73928)), a.Server.FiringSparkPrepDelay), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73978)), a.Server.FiringSparkDelay), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73710)), a.Server.UseGCodeCaching), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(73552)), 
-                                                            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(d.cdu, PIGGMLPGAIIAIMGHFMALACFFOFOKGNJDGLMM, a.Server.ProbingSpeed, false)), 
+                                                            m_pmControls.ConvertControlValue(d.cdu, StoredDistanceUnits, a.Server.ProbingSpeed, false)), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74018)), a.Server.SendStat), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74040)), 
-                                                            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(d.cdu, PIGGMLPGAIIAIMGHFMALACFFOFOKGNJDGLMM, a.Server.ProbingPlateHeight, false)), 
+                                                            m_pmControls.ConvertControlValue(d.cdu, StoredDistanceUnits, a.Server.ProbingPlateHeight, false)), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74080)), a.Server.G92Persistence), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74114)), (int)a.Server.SafeZType), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74140)), a.Server.MaxCacheSize), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74172)), a.Server.AutoSpindleStop), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74210)), a.Server.AutoRefForced), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74244)), 
-                                                            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(d.cdu, PIGGMLPGAIIAIMGHFMALACFFOFOKGNJDGLMM, a.Server.ProbingTipDiameter, false)), 
+                                                            m_pmControls.ConvertControlValue(d.cdu, StoredDistanceUnits, a.Server.ProbingTipDiameter, false)), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74280)), a.Server.InitOnM30), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74306)), a.Server.InputStartDelay), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74344)), a.Server.IsFixedMotors), 

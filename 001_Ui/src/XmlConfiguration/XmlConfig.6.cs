@@ -42,19 +42,19 @@ namespace Ui.XmlConfiguration
                     // An attribute whose value is empty is handled the same as a missing one. Ip,
                     // Mask and Gate always end up holding the current device values.
                     if (deviceDoc.AttributeValueOrEmpty(Resources.Strings.XmlAttrkey_Ip) == string.Empty)
-                        deviceDoc.Add(new XAttribute(Resources.Strings.XmlAttrkey_Ip, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Device.CurDeviceIp));
+                        deviceDoc.Add(new XAttribute(Resources.Strings.XmlAttrkey_Ip, m_pmControls.ServerSettings.Device.CurDeviceIp));
                     else
-                        deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Ip).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Device.CurDeviceIp);
+                        deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Ip).SetValue(m_pmControls.ServerSettings.Device.CurDeviceIp);
 
                     if (deviceDoc.AttributeValueOrEmpty(Resources.Strings.XmlAttrkey_Mask) == string.Empty)
-                        deviceDoc.Add(new XAttribute(Resources.Strings.XmlAttrkey_Mask, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Device.CurDeviceMask));
+                        deviceDoc.Add(new XAttribute(Resources.Strings.XmlAttrkey_Mask, m_pmControls.ServerSettings.Device.CurDeviceMask));
                     else
-                        deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Mask).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Device.CurDeviceMask);
+                        deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Mask).SetValue(m_pmControls.ServerSettings.Device.CurDeviceMask);
 
                     if (deviceDoc.AttributeValueOrEmpty(Resources.Strings.XmlAttrkey_Gate) == string.Empty)
-                        deviceDoc.Add(new XAttribute(Resources.Strings.XmlAttrkey_Gate, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Device.CurDeviceGate));
+                        deviceDoc.Add(new XAttribute(Resources.Strings.XmlAttrkey_Gate, m_pmControls.ServerSettings.Device.CurDeviceGate));
                     else
-                        deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Gate).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Device.CurDeviceGate);
+                        deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Gate).SetValue(m_pmControls.ServerSettings.Device.CurDeviceGate);
                 }
 
                 // A missing Server node is skipped just like Device. The result then keeps the
@@ -66,84 +66,84 @@ namespace Ui.XmlConfiguration
                     // The entries from here through ThcLastUsed are always overwritten with the
                     // current values, because they describe this machine and its connection.
                     if (!serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_DeviceLastUsed).IsEmpty())
-                        serverDoc.Element(Resources.Strings.XmlNode_DeviceLastUsed).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.DeviceLastUsed);
+                        serverDoc.Element(Resources.Strings.XmlNode_DeviceLastUsed).SetValue(m_pmControls.ServerSettings.Server.DeviceLastUsed);
                     else
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_DeviceLastUsed, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.DeviceLastUsed));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_DeviceLastUsed, m_pmControls.ServerSettings.Server.DeviceLastUsed));
 
                     // The port is written with ToString() and no fixed culture.
                     if (!serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_ClientPort).IsEmpty())
-                        serverDoc.Element(Resources.Strings.XmlNode_ClientPort).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ClientPort.ToString());
+                        serverDoc.Element(Resources.Strings.XmlNode_ClientPort).SetValue(m_pmControls.ServerSettings.Server.ClientPort.ToString());
                     else
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ClientPort, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ClientPort.ToString()));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ClientPort, m_pmControls.ServerSettings.Server.ClientPort.ToString()));
 
                     if (!serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_DevicePins).IsEmpty())
-                        serverDoc.Element(Resources.Strings.XmlNode_DevicePins).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.DevicePins);
+                        serverDoc.Element(Resources.Strings.XmlNode_DevicePins).SetValue(m_pmControls.ServerSettings.Server.DevicePins);
                     else
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_DevicePins, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.DevicePins));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_DevicePins, m_pmControls.ServerSettings.Server.DevicePins));
 
                     if (!serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_SrvName).IsEmpty())
-                        serverDoc.Element(Resources.Strings.XmlNode_SrvName).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.SrvName);
+                        serverDoc.Element(Resources.Strings.XmlNode_SrvName).SetValue(m_pmControls.ServerSettings.Server.SrvName);
                     else
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_SrvName, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.SrvName));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_SrvName, m_pmControls.ServerSettings.Server.SrvName));
 
                     if (!serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_CurDevLicenseRequestKey).IsEmpty())
-                        serverDoc.Element(Resources.Strings.XmlNode_CurDevLicenseRequestKey).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.CurDevLicenseRequestKey);
+                        serverDoc.Element(Resources.Strings.XmlNode_CurDevLicenseRequestKey).SetValue(m_pmControls.ServerSettings.Server.CurDevLicenseRequestKey);
                     else
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_CurDevLicenseRequestKey, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.CurDevLicenseRequestKey));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_CurDevLicenseRequestKey, m_pmControls.ServerSettings.Server.CurDevLicenseRequestKey));
 
                     if (!serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_ThcLastUsed).IsEmpty())
-                        serverDoc.Element(Resources.Strings.XmlNode_ThcLastUsed).SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ThcLastUsed);
+                        serverDoc.Element(Resources.Strings.XmlNode_ThcLastUsed).SetValue(m_pmControls.ServerSettings.Server.ThcLastUsed);
                     else
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ThcLastUsed, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ThcLastUsed));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ThcLastUsed, m_pmControls.ServerSettings.Server.ThcLastUsed));
 
                     // From here on, entries are only added when absent. Values already in the file
                     // win over the current settings, so an imported file keeps its own tuning.
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_PrepMoveStrategy).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_PrepMoveStrategy, ((int)BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.PrepMoveStrategy).ToString()));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_PrepMoveStrategy, ((int)m_pmControls.ServerSettings.Server.PrepMoveStrategy).ToString()));
 
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_UseSafeZ).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_UseSafeZ, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.UseSafeZ.ToString()));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_UseSafeZ, m_pmControls.ServerSettings.Server.UseSafeZ.ToString()));
 
-                    // Decimal values use Constants.DefaultFormatCulture, so the separator written
+                    // Decimal values use System.Globalization.CultureInfo.InvariantCulture, so the separator written
                     // does not depend on the locale of the machine doing the import.
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_SafeZHeight).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_SafeZHeight, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.SafeZHeight.ToString(Constants.DefaultFormatCulture)));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_SafeZHeight, m_pmControls.ServerSettings.Server.SafeZHeight.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_IgnoreToolchange).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_IgnoreToolchange, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.IgnoreToolchange.ToString()));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_IgnoreToolchange, m_pmControls.ServerSettings.Server.IgnoreToolchange.ToString()));
 
                     // The node name and the property differ here. XmlNode_FiringSparkDelay takes
                     // FiringSparkPrepDelay, and XmlNode_FiringDelay takes FiringSparkDelay.
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_FiringSparkDelay).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_FiringSparkDelay, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.FiringSparkPrepDelay.ToString(Constants.DefaultFormatCulture)));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_FiringSparkDelay, m_pmControls.ServerSettings.Server.FiringSparkPrepDelay.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_FiringDelay).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_FiringDelay, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.FiringSparkDelay.ToString(Constants.DefaultFormatCulture)));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_FiringDelay, m_pmControls.ServerSettings.Server.FiringSparkDelay.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_ProbingPlateHeight).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ProbingPlateHeight, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ProbingPlateHeight.ToString(Constants.DefaultFormatCulture)));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ProbingPlateHeight, m_pmControls.ServerSettings.Server.ProbingPlateHeight.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_ProbingSpeed).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ProbingSpeed, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ProbingSpeed.ToString(Constants.DefaultFormatCulture)));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ProbingSpeed, m_pmControls.ServerSettings.Server.ProbingSpeed.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_G92Persistence).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_G92Persistence, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.G92Persistence));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_G92Persistence, m_pmControls.ServerSettings.Server.G92Persistence));
 
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_SafeZType).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_SafeZType, ((int)BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.SafeZType).ToString()));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_SafeZType, ((int)m_pmControls.ServerSettings.Server.SafeZType).ToString()));
 
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_MaxCacheSize).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_MaxCacheSize, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.MaxCacheSize.ToString()));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_MaxCacheSize, m_pmControls.ServerSettings.Server.MaxCacheSize.ToString()));
 
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_ProbingTipDiameter).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ProbingTipDiameter, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ProbingTipDiameter.ToString(Constants.DefaultFormatCulture)));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_ProbingTipDiameter, m_pmControls.ServerSettings.Server.ProbingTipDiameter.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 
                     // XmlNode_RateOfSearching is filled from ProbingSearchingStep.
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_RateOfSearching).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_RateOfSearching, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.ProbingSearchingStep.ToString(Constants.DefaultFormatCulture)));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_RateOfSearching, m_pmControls.ServerSettings.Server.ProbingSearchingStep.ToString(System.Globalization.CultureInfo.InvariantCulture)));
 
                     if (serverDoc.ElementOrEmpty(Resources.Strings.XmlNode_GeneralProbingHeight).IsEmpty())
-                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_GeneralProbingHeight, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.Server.GeneralProbingHeight.ToString(Constants.DefaultFormatCulture)));
+                        serverDoc.Add(new XElement(Resources.Strings.XmlNode_GeneralProbingHeight, m_pmControls.ServerSettings.Server.GeneralProbingHeight.ToString(System.Globalization.CultureInfo.InvariantCulture)));
                 }
             
                 // The merged document is returned as text only. Persisting it is left to the
@@ -167,6 +167,74 @@ namespace Ui.XmlConfiguration
         public bool ExportServerSettings(ServerConfig config, string fileName)
         {
             return WriteSettings(FormatSettings(config), fileName);
+        }
+
+        /// <summary>
+        /// Name of the root attribute that holds the format version of a server settings file.
+        /// </summary>
+        private const string SettingsVersionAttribute = "version";
+
+        /// <summary>
+        /// Loads a server settings file and reads its format version. Returns null when the file
+        /// can't be read or isn't XML.
+        /// </summary>
+        private XDocument GetSettingsDocument(out ServerSettingsVersion version, string filePath)
+        {
+            version = ServerSettingsVersion.Unknown;
+            try
+            {
+                var doc = XDocument.Load(filePath);
+                if (Enum.TryParse(doc.Root?.AttributeValueOrEmpty(SettingsVersionAttribute), out ServerSettingsVersion fileVersion)
+                    && Enum.IsDefined(typeof(ServerSettingsVersion), fileVersion))
+                {
+                    version = fileVersion;
+                }
+
+                return doc;
+            }
+            catch (Exception ex) when (ex is System.IO.IOException || ex is UnauthorizedAccessException || ex is System.Xml.XmlException || ex is ArgumentException || ex is NotSupportedException)
+            {
+                Logger.Log(ex, Shared.Core.Logger.Level.Warning);
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Stamps the document with the current format version and returns it as indented text.
+        /// </summary>
+        private static string FormatSettings(XDocument doc)
+        {
+            doc.Root?.SetAttributeValue(SettingsVersionAttribute, (int)ServerSettingsVersion.Current);
+            return doc.ToString();
+        }
+
+        /// <summary>
+        /// The server configuration as the text of a settings file.
+        /// </summary>
+        private string FormatSettings(ServerConfig config)
+        {
+            return FormatSettings(CreateServerConfigDocument(config));
+        }
+
+        /// <summary>
+        /// Writes settings text to a file. Returns false when there is nothing to write or the file
+        /// can't be written.
+        /// </summary>
+        private static bool WriteSettings(string settings, string fileName)
+        {
+            if (string.IsNullOrEmpty(settings))
+                return false;
+
+            try
+            {
+                System.IO.File.WriteAllText(fileName, settings, System.Text.Encoding.UTF8);
+                return true;
+            }
+            catch (Exception ex) when (ex is System.IO.IOException || ex is UnauthorizedAccessException || ex is ArgumentException || ex is NotSupportedException)
+            {
+                Logger.Log(ex, Shared.Core.Logger.Level.Error);
+                return false;
+            }
         }
     }
 }

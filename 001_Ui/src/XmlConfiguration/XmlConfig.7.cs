@@ -183,14 +183,14 @@ namespace Ui.XmlConfiguration
             return new XElement("Shortcut",
                                 new XAttribute("CommandID", shortcutDesc.Key.ToString()),
                                 new XAttribute("HotKey",shortcutDesc.Value.Gesture.Key.ToString()),
-                                new XAttribute("HotKeyModifer", IEJMEPMIOPLDBIKGCHJJPJFOLFENAMCIFGOM.ConvertToString(shortcutDesc.Value.Gesture.Modifiers)));
+                                new XAttribute("HotKeyModifer", m_keyModifierConverter.ConvertToString(shortcutDesc.Value.Gesture.Modifiers)));
         }
 
         static XmlConfig()
         {
             // Created once in the static constructor, so every instance shares the same object
             // before any instance member can use it.
-            KNKFEKAMCPGCAJPIFMGPKBAJPICBODBLNGHP = new object();
+            m_objLock = new object();
         }
     }
 }

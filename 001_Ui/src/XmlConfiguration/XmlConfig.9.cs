@@ -1,13 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
+using System.Xml.Serialization;
 using Common.Collections;
 using Common.Constants;
 using Shared.Constants;
-using Shared.Device;
-using Shared.Device.Interfaces;
-using Shared.InputMapping;
-using Shared.Physical;
 using Ui.Constants;
 using Ui.XmlConfiguration.Models;
 
@@ -17,6 +15,16 @@ namespace Ui.XmlConfiguration
     {
         private sealed partial class ak
         {
+            /// <summary>
+            /// The configuration that builds the document.
+            /// </summary>
+            internal XmlConfig hv;
+
+            /// <summary>
+            /// The distance units the user edits in.
+            /// </summary>
+            internal DistanceUnits cdu;
+
             /// <summary>
             /// Builds one motor's XML element. Steps-per-unit and the roller base values go through
             /// the same converter from the display units to the machine units; the flag differs per
@@ -35,9 +43,9 @@ namespace Ui.XmlConfiguration
                     new XAttribute("", motor.MappedToAxis),
                     new XAttribute("", motor.HomingCorrection),
                     new XAttribute("", motor.DirSwitchDelayUs),
-                    new XAttribute("", hv._unitConverter.ConvertControlValue(cdu, hv._machineUnits, motor.Spu, true)),
-                    new XAttribute("", hv._unitConverter.ConvertControlValue(cdu, hv._machineUnits, motor.RollgangDiamBase, false)),
-                    new XAttribute("", hv._unitConverter.ConvertControlValue(cdu, hv._machineUnits, motor.RollgangSpuBase, true)),
+                    new XAttribute("", hv.m_pmControls.ConvertControlValue(cdu, StoredDistanceUnits, motor.Spu, true)),
+                    new XAttribute("", hv.m_pmControls.ConvertControlValue(cdu, StoredDistanceUnits, motor.RollgangDiamBase, false)),
+                    new XAttribute("", hv.m_pmControls.ConvertControlValue(cdu, StoredDistanceUnits, motor.RollgangSpuBase, true)),
                     new XAttribute("", motor.LimitLowGraceful),
                     new XAttribute("", motor.LimitHighGraceful),
                     new XAttribute("", motor.LimitMidGraceful),
@@ -79,7 +87,7 @@ namespace Ui.XmlConfiguration
             {
                 // The forward homing velocity is converted first so its sign can still be adjusted
                 // before it is written.
-                double homeVelocityForward = hv._unitConverter.ConvertAxisValue(cdu, hv._machineUnits, axis.HomeVelocityForward / 60d, axis.IsRotaryAxis, false);
+                double homeVelocityForward = hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomeVelocityForward / 60d, axis.IsRotaryAxis, false);
 
                 // The sign is flipped only for negative axes and only when the stored value
                 // differs from zero by more than the tolerance, so a zero or near-zero speed is
@@ -93,18 +101,61 @@ namespace Ui.XmlConfiguration
                     new XAttribute("", axis.Id),
                     new XAttribute("", axis.IsEnabled),
                     new XAttribute("", axis.AxisName),
-                    new XAttribute("", hv._unitConverter.ConvertAxisValue(cdu, hv._machineUnits, axis.Acceleration, axis.IsRotaryAxis, false)),
-                    new XAttribute("", hv._unitConverter.ConvertAxisValue(cdu, hv._machineUnits, axis.Velocity / 60d, axis.IsRotaryAxis, false)),
-                    new XAttribute("", hv._unitConverter.ConvertAxisValue(cdu, hv._machineUnits, axis.StepsPerUnit, axis.IsRotaryAxis, true)),
-                    new XAttribute("", hv._unitConverter.ConvertAxisValue(cdu, hv._machineUnits, axis.SoftLimitLow, axis.IsRotaryAxis, false)),
-                    new XAttribute("", hv._unitConverter.ConvertAxisValue(cdu, hv._machineUnits, axis.SoftLimitHigh, axis.IsRotaryAxis, false)),
+                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.Acceleration, axis.IsRotaryAxis, false)),
+                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.Velocity / 60d, axis.IsRotaryAxis, false)),
+                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.StepsPerUnit, axis.IsRotaryAxis, true)),
+                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.SoftLimitLow, axis.IsRotaryAxis, false)),
+                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.SoftLimitHigh, axis.IsRotaryAxis, false)),
                     new XAttribute("", axis.SoftLimitsEnabled),
-                    new XAttribute("", hv._unitConverter.ConvertAxisValue(cdu, hv._machineUnits, axis.HomePosition, axis.IsRotaryAxis, false)),
+                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomePosition, axis.IsRotaryAxis, false)),
                     new XAttribute("", homeVelocityForward),
-                    new XAttribute("", hv._unitConverter.ConvertAxisValue(cdu, hv._machineUnits, axis.HomeVelocityBackward / 60d, axis.IsRotaryAxis, false)),
-                    new XAttribute("", hv._unitConverter.ConvertAxisValue(cdu, hv._machineUnits, axis.HomingMoveAwayDist, axis.IsRotaryAxis, false)),
+                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomeVelocityBackward / 60d, axis.IsRotaryAxis, false)),
+                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomingMoveAwayDist, axis.IsRotaryAxis, false)),
                     new XAttribute("", axis.HomingRequiredForJogs),
                     new XAttribute("", axis.InverseJogs));
+            }
+        }
+
+        /// <summary>
+        /// Builds the pin elements of the server configuration document, with its delegates
+        /// cached once.
+        /// </summary>
+        private sealed class aj
+        {
+            internal static readonly aj gn = new aj();
+
+            internal static Func<KeyValuePair<string, SignalDescriptor>, XElement> hc;
+
+            internal static Func<KeyValuePair<string, SignalDescriptor>, XElement> hd;
+
+            /// <summary>
+            /// The element of an input pin.
+            /// </summary>
+            internal XElement ht(KeyValuePair<string, SignalDescriptor> pin)
+            {
+                return CreatePinElement(pin.Value);
+            }
+
+            /// <summary>
+            /// The element of an output pin.
+            /// </summary>
+            internal XElement hu(KeyValuePair<string, SignalDescriptor> pin)
+            {
+                return CreatePinElement(pin.Value);
+            }
+
+            /// <summary>
+            /// The pin element the signal writes itself, as its reader reads it back.
+            /// </summary>
+            private static XElement CreatePinElement(SignalDescriptor signal)
+            {
+                var document = new XDocument();
+                using (var writer = document.CreateWriter())
+                {
+                    ((IXmlSerializable)signal).WriteXml(writer);
+                }
+
+                return document.Root;
             }
         }
 

@@ -28,7 +28,7 @@ namespace Ui.XmlConfiguration
             if (string.IsNullOrEmpty(periphName))
                 return null;
 
-            if (!PmCncControl.PeriphConfig.Periphs.PeriphDictionary.ContainsKey(periphName))
+            if (!m_pmControls.PeriphConfig.Periphs.PeriphDictionary.ContainsKey(periphName))
                 return null;
 
             int line;
@@ -41,7 +41,7 @@ namespace Ui.XmlConfiguration
 
             var narrowDiag = HelperMethods.StringToBoolean(setting.AttributeValueOrEmpty(FileStringConstants.SignalNarrowDiag));
 
-            return new SignalDescriptor(line, inverted, PmCncControl.PeriphConfig.Periphs[periphName])
+            return new SignalDescriptor(line, inverted, m_pmControls.PeriphConfig.Periphs[periphName])
             {
                 Description = setting.AttributeValueOrEmpty(FileStringConstants.SignalDescriptionAttribute),
                 HideInDiagnosticsTab = narrowDiag
@@ -57,7 +57,7 @@ namespace Ui.XmlConfiguration
         private SignalDescriptor GetMotorSignal(XElement setting, string defaultPeriphName)
         {
             if (setting == null)
-                return new SignalDescriptor(PmCncControl.PeriphConfig.MotorPeriphs.GetValueOrDefault(defaultPeriphName));
+                return new SignalDescriptor(m_pmControls.PeriphConfig.MotorPeriphs.FindPeriph(defaultPeriphName));
 
             var periphName = setting.AttributeValueOrEmpty(FileStringConstants.SignalPeriphAttribute);
 
@@ -74,7 +74,7 @@ namespace Ui.XmlConfiguration
 
             var narrowDiagnosticDisplay = HelperMethods.StringToBoolean(setting.AttributeValueOrEmpty(FileStringConstants.SignalNarrowDiag));
 
-            return new SignalDescriptor(motorLine, inverted, PmCncControl.PeriphConfig.MotorPeriphs.GetValueOrDefault(periphName))
+            return new SignalDescriptor(motorLine, inverted, m_pmControls.PeriphConfig.MotorPeriphs.FindPeriph(periphName))
             {
                 Description = setting.AttributeValueOrEmpty(FileStringConstants.SignalDescriptionAttribute),
                 HideInDiagnosticsTab = narrowDiagnosticDisplay
@@ -131,22 +131,22 @@ namespace Ui.XmlConfiguration
 
             // Every distance value of this motor is converted from StoredDistanceUnits into the
             // units currently chosen by the user.
-            var units = PmCncControl.ClientSettings.System.DistanceUnits;
+            var units = m_pmControls.ClientSettings.System.DistanceUnits;
 
             var value = HelperMethods.GetDouble(setting.AttributeValueOrEmpty(FileStringConstants.SettingMotorSpuAttribute));
-            var convertedValue = PmCncControl.ConvertControlValue(StoredDistanceUnits, units, value);
+            var convertedValue = m_pmControls.ConvertControlValue(StoredDistanceUnits, units, value);
 
             motor.Spu = convertedValue;
 
             value = HelperMethods.GetDouble(setting.AttributeValueOrEmpty(FileStringConstants.SettingMotorRollgangBaseObjAttribute));
             // The diameter base is converted with the extra false argument, unlike Spu and
             // RollgangSpuBase, so it is not handled like a steps-per-unit value.
-            convertedValue = PmCncControl.ConvertControlValue(StoredDistanceUnits, units, value, false);
+            convertedValue = m_pmControls.ConvertControlValue(StoredDistanceUnits, units, value, false);
 
             motor.RollgangDiamBase = convertedValue;
 
             value = HelperMethods.GetDouble(setting.AttributeValueOrEmpty(FileStringConstants.SettingMotorRollgangBaseSpuAttribute));
-            convertedValue = PmCncControl.ConvertControlValue(StoredDistanceUnits, units, value);
+            convertedValue = m_pmControls.ConvertControlValue(StoredDistanceUnits, units, value);
 
             motor.RollgangSpuBase = convertedValue;
 
@@ -184,7 +184,7 @@ namespace Ui.XmlConfiguration
                 IsEnabled = isEnabled
             };
 
-            DistanceUnits units = PmCncControl.ClientSettings.System.DistanceUnits;
+            DistanceUnits units = m_pmControls.ClientSettings.System.DistanceUnits;
             double value;
             double convertedValue;
 
@@ -196,14 +196,14 @@ namespace Ui.XmlConfiguration
             {
                 // axis.IsRotaryAxis is read before this method assigns anything that could change
                 // it, so it reflects only what the ConfigAxis constructor set.
-                convertedValue = PmCncControl.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
+                convertedValue = m_pmControls.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
                 axis.Acceleration = convertedValue;
             }
 
             value = HelperMethods.GetDouble(setting.AttributeValueOrEmpty(FileStringConstants.SettingMotorVelocityAttribute), PMConstants.DoubleDefaultValue);
             if (Math.Abs(value - PMConstants.DoubleDefaultValue) > CommonSharedConstants.DoubleValueDifference)
             {
-                convertedValue = PmCncControl.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
+                convertedValue = m_pmControls.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
                 // The converted velocity is multiplied by 60. For example, a converted 2.5 is
                 // stored as 150. The same factor applies to both homing speeds below.
                 axis.Velocity = convertedValue * 60;
@@ -214,18 +214,18 @@ namespace Ui.XmlConfiguration
             {
                 // Steps per unit passes true as the last argument, converting in the opposite
                 // direction from the distance values.
-                double convertedValueBackward = PmCncControl.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis, true);
+                double convertedValueBackward = m_pmControls.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis, true);
                 axis.StepsPerUnit = convertedValueBackward;
             }
 
             // The soft limits and home position use 0 as their default. Unlike the guarded values,
             // they are always converted and assigned.
             value = HelperMethods.GetDouble(setting.AttributeValueOrEmpty(FileStringConstants.SettingMotorSoftLimitLowAttribute), 0);
-            convertedValue = PmCncControl.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
+            convertedValue = m_pmControls.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
             axis.SoftLimitLow = convertedValue;
 
             value = HelperMethods.GetDouble(setting.AttributeValueOrEmpty(FileStringConstants.SettingMotorSoftLimitHighAttribute), 0);
-            convertedValue = PmCncControl.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
+            convertedValue = m_pmControls.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
             axis.SoftLimitHigh = convertedValue;
 
             bool softLimitsEnabled;
@@ -240,13 +240,13 @@ namespace Ui.XmlConfiguration
             axis.SoftLimitsEnabled = softLimitsEnabled;
 
             value = HelperMethods.GetDouble(setting.AttributeValueOrEmpty(FileStringConstants.SettingMotorHomePositionAttribute), 0);
-            convertedValue = PmCncControl.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
+            convertedValue = m_pmControls.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
             axis.HomePosition = convertedValue;
 
             value = HelperMethods.GetDouble(setting.AttributeValueOrEmpty(FileStringConstants.SettingMotorHomeSpeedAttribute), PMConstants.DoubleDefaultValue);
             if (Math.Abs(value - PMConstants.DoubleDefaultValue) > CommonSharedConstants.DoubleValueDifference)
             {
-                convertedValue = PmCncControl.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
+                convertedValue = m_pmControls.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
 
                 var convertedValueForHome = convertedValue * 60;
                 axis.HomeVelocityForward = convertedValueForHome;
@@ -264,7 +264,7 @@ namespace Ui.XmlConfiguration
             value = HelperMethods.GetDouble(setting.AttributeValueOrEmpty(FileStringConstants.SettingMotorHomeSpeedBackwardAttribute), PMConstants.DoubleDefaultValue);
             if (Math.Abs(value - PMConstants.DoubleDefaultValue) > CommonSharedConstants.DoubleValueDifference)
             {
-                convertedValue = PmCncControl.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
+                convertedValue = m_pmControls.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
                 // The backward homing speed keeps its sign, and it is not used to set IsNegative.
                 axis.HomeVelocityBackward = convertedValue * 60;
             }
@@ -272,7 +272,7 @@ namespace Ui.XmlConfiguration
             value = HelperMethods.GetDouble(setting.AttributeValueOrEmpty(FileStringConstants.SettingMotorHomeMoveAwayAttribute), PMConstants.DoubleDefaultValue);
             if (Math.Abs(value - PMConstants.DoubleDefaultValue) > CommonSharedConstants.DoubleValueDifference)
             {
-                convertedValue = PmCncControl.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
+                convertedValue = m_pmControls.ConvertAxisValue(StoredDistanceUnits, units, value, axis.IsRotaryAxis);
                 axis.HomingMoveAwayDist = convertedValue;
             }
 

@@ -46,6 +46,11 @@ namespace Ui.XmlConfiguration
 		private readonly KeyConverter m_keyConverter = new KeyConverter();
 		private readonly DistanceUnits m_valueModifiers;
 
+		/// <summary>
+		/// Units of the lengths and feeds stored in the server configuration.
+		/// </summary>
+		private static readonly DistanceUnits StoredDistanceUnits = DistanceUnits.Metric;
+
 		public bool Initialized { get; private set; }
 
 		public DeviceDescriptorParserFactory DeviceFactory { get; }
@@ -101,12 +106,12 @@ namespace Ui.XmlConfiguration
 				status = LoadConfigStatus.ClientFileDoesntExist;
 				// A missing file is an expected first-run case, so it is logged as Info with no
 				// dialog; Init then creates the defaults.
-				LogMachine.Instance.Log(string.Format(Shared.Core.Constants.LoggerConstants.ClientFileMissing, e.Message), Level.Info);
+				Logger.Log(string.Format(Common.Resources.Languages.Localization.LoggerConstants.ClientFileMissing, e.Message), Logger.Level.Info);
 			}
 			catch (IOException e)
 			{
 				status = LoadConfigStatus.IoError;
-				LogMachine.Instance.Log(e.Message, Level.Error);
+				Logger.Log(e.Message, Logger.Level.Error);
 				HelperMethods.ShowMessageDialog(
 					m_localizationManager.GetString(PMStrings.CFG_ErrorLoadingAnyOtherWays),
 					m_localizationManager.GetString(MessageBoxStrings.MessageBoxErrorCaption),
@@ -120,7 +125,7 @@ namespace Ui.XmlConfiguration
 			catch (UnauthorizedAccessException e)
 			{
 				status = LoadConfigStatus.InsufficientPrivilegies;
-				LogMachine.Instance.Log(e.Message, Level.Error);
+				Logger.Log(e.Message, Logger.Level.Error);
 				HelperMethods.ShowMessageDialog(
 					m_localizationManager.GetString(PMStrings.CFG_ReadAccessRequired),
 					m_localizationManager.GetString(MessageBoxStrings.MessageBoxErrorCaption),
@@ -131,7 +136,7 @@ namespace Ui.XmlConfiguration
 			catch (XmlException e)
 			{
 				status = LoadConfigStatus.ParsingError;
-				LogMachine.Instance.Log(e.Message, Level.Error);
+				Logger.Log(e.Message, Logger.Level.Error);
 				// Only a "Yes" answer relabels the broken file as missing, which lets Init
 				// overwrite it with defaults; "No" keeps ParsingError and leaves the file
 				// untouched.
@@ -148,7 +153,7 @@ namespace Ui.XmlConfiguration
 			catch (Exception e)
 			{
 				status = LoadConfigStatus.UnknownError;
-				LogMachine.Instance.Log(e.Message, Level.Error);
+				Logger.Log(e.Message, Logger.Level.Error);
 				// Non-critical unknown errors are swallowed and give a null document; critical
 				// ones are rethrown with their original stack.
 				if (HelperMethods.IsExceptionMessageCritical(e))
@@ -184,7 +189,7 @@ namespace Ui.XmlConfiguration
 						// stream below opens relative to the current directory.
 						if (string.IsNullOrEmpty(dirName))
 						{
-							LogMachine.Instance.Log("Path to client config file is not retrievable. Do nothing.", Level.Error);
+							Logger.Log("Path to client config file is not retrievable. Do nothing.", Logger.Level.Error);
 						}
 						else
 						{
@@ -212,21 +217,21 @@ namespace Ui.XmlConfiguration
 							// the schema namespace.
 							DocumentNamespaceCheckerNamespaceManager(xmlDoc, PMConstants.SchemaNameSpace);
 							xmlDoc.Save(writer);
-							LogMachine.Instance.Log(string.Format(
+							Logger.Log(string.Format(
 								Common.Resources.Languages.Localization.LoggerConstants.XmlStreamCreated,
-								clientFileName));
+								clientFileName), Logger.Level.Info);
 						}
 					}
 					return true;
 				}
 				catch (IOException e)
 				{
-					LogMachine.Instance.Log(e.Message, Level.Error);
+					Logger.Log(e.Message, Logger.Level.Error);
 					// A dialog result of false triggers the fallback save with the flag; true
 					// skips it, and either way the method returns false.
 					if (!HelperMethods.ShowMessageDialog(
 						m_localizationManager.GetString(PMStrings.CFG_CantAccessFile),
-						m_localizationManager.GetString(LocalizableEnum.Xam_SaveDialog_Title),
+						m_localizationManager.GetString(PMStrings.Xam_SaveDialog_Title),
 						MessageButtons.YesNo,
 						MessageBoxImage.Warning))
 					{
@@ -235,10 +240,10 @@ namespace Ui.XmlConfiguration
 				}
 				catch (UnauthorizedAccessException e)
 				{
-					LogMachine.Instance.Log(e.Message, Level.Error);
+					Logger.Log(e.Message, Logger.Level.Error);
 					if (!HelperMethods.ShowMessageDialog(
 						m_localizationManager.GetString(PMStrings.CFG_NoWriteAccess),
-						m_localizationManager.GetString(LocalizableEnum.Xam_SaveDialog_Title),
+						m_localizationManager.GetString(PMStrings.Xam_SaveDialog_Title),
 						MessageButtons.YesNo,
 						MessageBoxImage.Warning))
 					{
@@ -247,13 +252,45 @@ namespace Ui.XmlConfiguration
 				}
 				catch (Exception e)
 				{
-					LogMachine.Instance.Log(e.Message, Level.Error);
+					Logger.Log(e.Message, Logger.Level.Error);
 					if (HelperMethods.IsExceptionMessageCritical(e))
 					{
 						throw;
 					}
 				}
 				return false;
+			}
+		}
+
+		/// <summary>
+		/// Writes the settings in use (new defaults when there are none yet) to the settings file
+		/// again, after a read or a write of that file failed.
+		/// </summary>
+		/// <param name="retry">True when an earlier access to the file failed.</param>
+		/// <returns>True when the file was written.</returns>
+		public bool SaveClientSettings(bool retry)
+		{
+			return SaveClientSettings(m_pmControls.ClientSettings ?? new ClientConfig());
+		}
+
+		/// <summary>
+		/// Puts the elements that carry no namespace into the schema namespace; an empty schema
+		/// namespace leaves the document as it is.
+		/// </summary>
+		private static void DocumentNamespaceCheckerNamespaceManager(XDocument xmlDoc, string schemaNamespace)
+		{
+			if (string.IsNullOrEmpty(schemaNamespace))
+			{
+				return;
+			}
+
+			XNamespace ns = schemaNamespace;
+			foreach (var element in xmlDoc.Descendants())
+			{
+				if (element.Name.Namespace == XNamespace.None)
+				{
+					element.Name = ns + element.Name.LocalName;
+				}
 			}
 		}
 

@@ -22,7 +22,7 @@ namespace Ui.Foundation.Application
             {
                 // Raises the notice on every assignment, even when the value is unchanged.
                 _status = value;
-                ExtensionMethods.Raise(PropertyChanged, this, "UNREADABLE_PROPERTY_NAME");
+                global::Common.Helpers.Methods.ExtensionMethods.Raise(PropertyChanged, this, "UNREADABLE_PROPERTY_NAME");
             }
         }
         private object _firstData, _secondData;

@@ -207,7 +207,7 @@ namespace Ui.IO.Batching
         private List<MotorState> GetMotorStates(IEnumerable<MotorMappingData> instanceMotorMappings)
         {
             List<MotorState> motorStates = new List<MotorState>();
-            var motorFunctions = ((MotorPeriphs)motorPeriphs).AvailableFunctions;
+            var motorFunctions = ((MotorPeriphs)motorPeriphs).Motors;
 
             foreach (MotorMappingData instanceHomeMotorMappingData in instanceMotorMappings)
             {

@@ -41,6 +41,15 @@ namespace Ui.IO.Models
             get { return Motors[index]; }
         }
 
+        /// <summary>
+        /// The drive read under that id, or null when there is none.
+        /// </summary>
+        internal MotorPeriph FindPeriph(string index)
+        {
+            MotorPeriph periph;
+            return Motors.TryGetValue(index, out periph) ? periph : null;
+        }
+
         #endregion
 
         #region IXmlSerializable implementation

@@ -17,8 +17,18 @@ namespace Ui.IO.Models
         /// </summary>
         public ModuleType ModuleUsedMask { get; private set; }
 
+        /// <summary>
+        /// Name of the spindle speed (PWM) signal.
+        /// </summary>
+        public const string DefaultSpindleSignalName = "pwm";
+
         public Periph(string configName) : base(configName)
         {
+        }
+
+        public Periph(Periph other) : base(other)
+        {
+            ModuleUsedMask = other.ModuleUsedMask;
         }
 
         /// <summary>

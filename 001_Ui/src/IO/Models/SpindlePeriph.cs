@@ -15,6 +15,14 @@ namespace Ui.IO.Models
 		public SpindlePeriph(PeriphBase other) : base(other)
 		{ }
 
+		public SpindlePeriph(int id, string configName, string displayName, SignalDirection direction, bool isVirtual) : base(configName)
+		{
+			Id = id;
+			DisplayName = displayName;
+			Direction = direction;
+			Virtual = isVirtual;
+		}
+
 		/// <summary>
 		/// Copies through the PeriphBase copy constructor, so the clone holds whatever base state
 		/// that constructor carries.

@@ -5,6 +5,7 @@ using Common.Collections;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight.Ioc;
 using Ui.Constants;
+using Ui.XmlConfiguration.Enums;
 using System.Windows;
 using Common.ViewModels;
 
@@ -389,6 +390,41 @@ namespace Ui.XmlConfiguration.Models
             AxisName = GetUnitName(id);
         }
        
+        /// <summary>
+        /// Axis X, as the XML serializer creates it before reading.
+        /// </summary>
+        public ConfigAxis()
+            : this(0)
+        {
+        }
+
+        public ConfigAxis(int id)
+        {
+            Id = id;
+        }
+
+        /// <summary>
+        /// A copy of another axis.
+        /// </summary>
+        public ConfigAxis(ConfigAxis other)
+            : this(other.Id)
+        {
+            _homingRequiredForJogs = other._homingRequiredForJogs;
+            _softLimitsEnabled = other._softLimitsEnabled;
+            _isNegative = other._isNegative;
+            _homingMoveAwayDist = other._homingMoveAwayDist;
+            _homeVelocityBackward = other._homeVelocityBackward;
+            _homeVelocityForward = other._homeVelocityForward;
+            _homePosition = other._homePosition;
+            _isEnabled = other._isEnabled;
+            _axisName = other._axisName;
+            _softLimitHigh = other._softLimitHigh;
+            _softLimitLow = other._softLimitLow;
+            _velocity = other._velocity;
+            _acceleration = other._acceleration;
+            _inverseJogs = other._inverseJogs;
+        }
+
         public ConfigAxis DeepClone()
         {
             // The copy is made by the copy constructor, so any new field has to be copied there as

@@ -266,6 +266,44 @@ namespace Ui.XmlConfiguration.Models
 				return _rollgangDiamBase > 0 && _rollgangSpuBase > 0;
 			}
 		}
+		/// <summary>
+		/// A motor with id 0, as the XML serializer creates it before reading.
+		/// </summary>
+		public ConfigMotor()
+			: this(0)
+		{
+		}
+
+		public ConfigMotor(int motorId)
+		{
+			_motorId = motorId;
+		}
+
+		/// <summary>
+		/// A deep copy of another motor.
+		/// </summary>
+		public ConfigMotor(ConfigMotor other)
+			: this(other._motorId)
+		{
+			_stepSignal = other._stepSignal?.DeepClone();
+			_dirSignal = other._dirSignal?.DeepClone();
+			_enableSignal = other._enableSignal?.DeepClone();
+			_limitLowSignal = other._limitLowSignal?.DeepClone();
+			_limitMiddleSignal = other._limitMiddleSignal?.DeepClone();
+			_limitHighSignal = other._limitHighSignal?.DeepClone();
+			_homeSignal = other._homeSignal?.DeepClone();
+			_mappedToAxis = other._mappedToAxis;
+			_motorName = other._motorName;
+			_homingCorrection = other._homingCorrection;
+			_dirSwitchDelayUs = other._dirSwitchDelayUs;
+			_spu = other._spu;
+			_rollgangDiamBase = other._rollgangDiamBase;
+			_rollgangSpuBase = other._rollgangSpuBase;
+			_limitLowGraceful = other._limitLowGraceful;
+			_limitMidGraceful = other._limitMidGraceful;
+			_limitHighGraceful = other._limitHighGraceful;
+		}
+
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ConfigMotor DeepClone()
 		{

@@ -130,8 +130,7 @@ namespace Ui.XmlConfiguration.Models
         double chargePumpFreqHz = 0.0;
 
         /// <summary>
-        /// Both pin maps start null and stay null until assigned, so readers must handle a missing
-        /// map.
+        /// Both pin maps are created empty by the constructors.
         /// </summary>
         Dictionary<string, SignalDescriptor> inputPins = null;
         Dictionary<string, SignalDescriptor> outputPins = null;
@@ -200,6 +199,42 @@ namespace Ui.XmlConfiguration.Models
         {
             get { return wireDrawingModeOn; }
             set { Set(() => WireDrawingModeOn, ref wireDrawingModeOn, value); }
+        }
+
+        public DeviceSettings()
+        {
+            inputPins = new Dictionary<string, SignalDescriptor>();
+            outputPins = new Dictionary<string, SignalDescriptor>();
+            axes = new List<ConfigAxis>();
+            motors = new ObservableCollection<ConfigMotor>();
+            motors.CollectionChanged += OnMotorsCollectionChanged;
+        }
+
+        /// <summary>
+        /// A deep copy of other device settings.
+        /// </summary>
+        public DeviceSettings(DeviceSettings other)
+        {
+            motorsMax = other.motorsMax;
+            timeSlice = other.timeSlice;
+            curDeviceIp = other.curDeviceIp;
+            curDeviceMask = other.curDeviceMask;
+            curDeviceGate = other.curDeviceGate;
+            stepsMaxFrequency = other.stepsMaxFrequency;
+            chargePumpFreqHz = other.chargePumpFreqHz;
+            inputPins = other.inputPins?.ToDictionary(pin => pin.Key, pin => pin.Value?.DeepClone());
+            outputPins = other.outputPins?.ToDictionary(pin => pin.Key, pin => pin.Value?.DeepClone());
+            axes = other.axes.Select(axis => axis.DeepClone()).ToList();
+            motors = new ObservableCollection<ConfigMotor>(other.motors.Select(motor => motor.DeepClone()));
+            motors.CollectionChanged += OnMotorsCollectionChanged;
+            useMpg = other.useMpg;
+            mpgEncoderPpr = other.mpgEncoderPpr;
+            mpgSupported = other.mpgSupported;
+            spindleEncoderPpr = other.spindleEncoderPpr;
+            spindleEncoderSupported = other.spindleEncoderSupported;
+            useThcAcc = other.useThcAcc;
+            thcRegAcc = other.thcRegAcc;
+            wireDrawingModeOn = other.wireDrawingModeOn;
         }
 
         /// <summary>

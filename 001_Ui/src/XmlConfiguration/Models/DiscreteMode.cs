@@ -1,3 +1,4 @@
+using Ui.IO;
 using Ui.IO.Models;
 using GalaSoft.MvvmLight;
 using System;
@@ -38,6 +39,10 @@ namespace Ui.XmlConfiguration.Models
 
         #region Constructors
 
+        public DiscreteMode()
+        {
+        }
+
         private DiscreteMode(DiscreteMode obj)
         {
             // Null descriptors stay null, so a clone keeps the same set of configured directions.
@@ -74,12 +79,12 @@ namespace Ui.XmlConfiguration.Models
 
             switch (model)
             {
-                case RenbetecPeriphAddressDefs.SPINDLE_OPERATE_CW:
+                case SignalConstants.SpindleOperateCwSignalKey:
                     {
                         CwSignal = new SignalDescriptor(outputNumber, isNegativeLogic, new SpindlePeriph(model));
                         break;
                     }
-                case RenbetecPeriphAddressDefs.SPINDLE_OPERATE_CCW:
+                case SignalConstants.SpindleOperateCcwSignalKey:
                     {
                         CcwSignal = new SignalDescriptor(outputNumber, isNegativeLogic, new SpindlePeriph(model));
                         break;
@@ -130,7 +135,7 @@ namespace Ui.XmlConfiguration.Models
                 // earlier descriptor, so the last one wins.
                 switch (model)
                 {
-                    case RenbetecPeriphAddressDefs.SPINDLE_OPERATE_CW:
+                    case SignalConstants.SpindleOperateCwSignalKey:
                         {
                             // A fresh descriptor is created first so ReadXml always has a non-null
                             // target; the placeholder output -1 and positive logic are then
@@ -139,7 +144,7 @@ namespace Ui.XmlConfiguration.Models
                             ((IXmlSerializable)this.CwSignal).ReadXml(childElement.CreateReader());
                             break;
                         }
-                    case RenbetecPeriphAddressDefs.SPINDLE_OPERATE_CCW:
+                    case SignalConstants.SpindleOperateCcwSignalKey:
                         {
                             SetDiscreteModel(model);
                             ((IXmlSerializable)this.CcwSignal).ReadXml(childElement.CreateReader());

@@ -79,6 +79,23 @@ namespace Ui.XmlConfiguration.Models {
             }
         }
 
+        public PwmMode() {
+        }
+
+        /// <summary>
+        /// A deep copy of other PWM settings.
+        /// </summary>
+        public PwmMode(PwmMode other) {
+            rpmMin = other.rpmMin;
+            rpmMax = other.rpmMax;
+            pwmSignal = other.pwmSignal?.DeepClone();
+            dirSignal = other.dirSignal?.DeepClone();
+            cwSignal = other.cwSignal?.DeepClone();
+            ccwSignal = other.ccwSignal?.DeepClone();
+            pwmMin = other.pwmMin;
+            pwmMax = other.pwmMax;
+        }
+
         public PwmMode DeepClone() {
             return new PwmMode(this);
         }
@@ -163,7 +180,7 @@ namespace Ui.XmlConfiguration.Models {
         /// </summary>
         internal void DefineSpindleSignal(string name, int descriptor = -1, bool enabled = false) {
             if(string.IsNullOrEmpty(name)) {
-                throw new ArgumentException(ApplicationResources.SpindleSignalNameCannotBeBlank, "name");
+                throw new ArgumentException("Spindle signal name must not be null or empty.", "name");
             }
 
             if(name == Periph.DefaultSpindleSignalName) {

@@ -10,6 +10,23 @@ namespace Ui.XmlConfiguration.Models
         private DeviceSettings _device;
         private SpindleSettings _spindle;
 
+        public ServerConfig()
+        {
+            _server = new ServerSettings();
+            _device = new DeviceSettings();
+            _spindle = new SpindleSettings();
+        }
+
+        /// <summary>
+        /// A deep copy of another configuration.
+        /// </summary>
+        public ServerConfig(ServerConfig other)
+        {
+            _server = other._server?.DeepClone();
+            _device = other._device?.DeepClone();
+            _spindle = other._spindle?.DeepClone();
+        }
+
         /// <summary>
         /// Set raises a change notification only when the new value differs from the old one, so
         /// assigning the same value again leaves bindings untouched.

@@ -426,6 +426,59 @@ namespace Ui.XmlConfiguration.Models
 
         #endregion Settings
 
+        public ServerSettings()
+        {
+            _generalProbePos = new BindablePoint2D();
+        }
+
+        /// <summary>
+        /// A copy of other server settings.
+        /// </summary>
+        public ServerSettings(ServerSettings other)
+        {
+            _lookAhead = other._lookAhead;
+            _deviceLastUsed = other._deviceLastUsed;
+            _thcLastUsed = other._thcLastUsed;
+            _clientPort = other._clientPort;
+            _devicePins = other._devicePins;
+            _gCodeInitString = other._gCodeInitString;
+            _srvName = other._srvName;
+            _curDevLicenseRequestKey = other._curDevLicenseRequestKey;
+            _prepMoveOrder = other._prepMoveOrder;
+            _prepMoveFeedrate = other._prepMoveFeedrate;
+            _ignoreToolchange = other._ignoreToolchange;
+            _ignoreUnknownCodes = other._ignoreUnknownCodes;
+            _ignoreZMoves = other._ignoreZMoves;
+            _stopOnToolChange = other._stopOnToolChange;
+            _sendStat = other._sendStat;
+            _prepMoveStrategy = other._prepMoveStrategy;
+            _firingSparkPrepDelay = other._firingSparkPrepDelay;
+            _firingSparkDelay = other._firingSparkDelay;
+            _oxyAutoprobing = other._oxyAutoprobing;
+            _multiplexerEnable = other._multiplexerEnable;
+            _probingSearchingStep = other._probingSearchingStep;
+            _maxCacheSize = other._maxCacheSize;
+            _useGCodeCaching = other._useGCodeCaching;
+            _probingSpeed = other._probingSpeed;
+            _autoCalcTime = other._autoCalcTime;
+            _autoRefForced = other._autoRefForced;
+            _probingPlateHeight = other._probingPlateHeight;
+            _generalProbingHeight = other._generalProbingHeight;
+            _useGeneralProbePos = other._useGeneralProbePos;
+            _generalProbePos = new BindablePoint2D { X = other._generalProbePos.X, Y = other._generalProbePos.Y };
+            _homingType = other._homingType;
+            _probeSensorType = other._probeSensorType;
+            _inputStartDelay = other._inputStartDelay;
+            _initOnM30 = other._initOnM30;
+            _isFixedMotors = other._isFixedMotors;
+            _probingTipDiameter = other._probingTipDiameter;
+            _autoSpindleStop = other._autoSpindleStop;
+            _safeZType = other._safeZType;
+            _g92Persistence = other._g92Persistence;
+            _useSafeZ = other._useSafeZ;
+            _safeZHeight = other._safeZHeight;
+        }
+
         /// <summary>
         /// Copying is done by this class's copy constructor. Any field added to this class must
         /// also be copied there, or clones will silently keep its default value.

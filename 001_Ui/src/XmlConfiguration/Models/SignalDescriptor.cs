@@ -144,6 +144,47 @@ namespace Ui.XmlConfiguration.Models
 
         #endregion
 
+        #region Constructors
+
+        /// <summary>
+        /// An unassigned signal with no periph, as the XML serializer creates it before reading.
+        /// </summary>
+        public SignalDescriptor()
+            : this( -1, false, null )
+        {
+        }
+
+        /// <summary>
+        /// An unassigned signal of the given periph.
+        /// </summary>
+        public SignalDescriptor( PeriphBase periphInfo )
+            : this( -1, false, periphInfo )
+        {
+        }
+
+        /// <summary>
+        /// A signal of the given periph on the given pin.
+        /// </summary>
+        public SignalDescriptor( int index, bool inverted, PeriphBase periphInfo )
+        {
+            _index = index;
+            _inverted = inverted;
+            _periphInfo = periphInfo;
+        }
+
+        /// <summary>
+        /// A copy of another signal; the periph itself is shared.
+        /// </summary>
+        public SignalDescriptor( SignalDescriptor other )
+            : this( other._index, other._inverted, other._periphInfo )
+        {
+            _description = other._description;
+            _mappedPin = other._mappedPin;
+            _hideInDiagnosticsTab = other._hideInDiagnosticsTab;
+        }
+
+        #endregion
+
         #region Methods
 
         /// <summary>

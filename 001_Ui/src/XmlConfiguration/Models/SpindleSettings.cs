@@ -84,6 +84,26 @@ namespace Ui.XmlConfiguration.Models
             set { Set("ControlType", ref _controlType, value); }
         }
 
+        public SpindleSettings()
+        {
+            _pwmMode = new PwmMode();
+            _stepDirMode = new StepDirMode();
+            _discreteMode = new DiscreteMode();
+        }
+
+        /// <summary>
+        ///     A deep copy of other spindle settings.
+        /// </summary>
+        public SpindleSettings(SpindleSettings other)
+        {
+            _controlType = other._controlType;
+            _spinUpDelay = other._spinUpDelay;
+            _spinDownDelay = other._spinDownDelay;
+            _pwmMode = other._pwmMode?.DeepClone();
+            _stepDirMode = other._stepDirMode?.DeepClone();
+            _discreteMode = other._discreteMode?.DeepClone();
+        }
+
         /// <summary>
         ///     Create a deep copy of SpindleSettings.
         /// </summary>

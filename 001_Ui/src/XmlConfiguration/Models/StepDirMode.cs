@@ -8,6 +8,7 @@ using System.Xml.Serialization;
 using Common.Cloneable;
 using Common.ExtensionMethods;
 using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Command;
 using Common.Helpers.Methods;
 
 namespace Ui.XmlConfiguration.Models
@@ -76,6 +77,24 @@ namespace Ui.XmlConfiguration.Models
         {
             var filter = (FilterEventArgs)o;
             filter.Accepted = ((ConfigMotor)filter.Item).IsSpindleMotor;
+        }
+
+        public StepDirMode()
+        {
+            FilterCommand = new RelayCommand<object>(FilterCommandExecute);
+        }
+
+        /// <summary>
+        /// A copy of other step/dir settings.
+        /// </summary>
+        public StepDirMode(StepDirMode other)
+            : this()
+        {
+            acceleration = other.acceleration;
+            stepsPerUnit = other.stepsPerUnit;
+            rpmMin = other.rpmMin;
+            rpmMax = other.rpmMax;
+            autoCalcDelay = other.autoCalcDelay;
         }
 
         #region DeepClone
