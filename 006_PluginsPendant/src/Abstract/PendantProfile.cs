@@ -9,6 +9,7 @@ namespace Plugins.Pendant.Abstract
     /// <summary>
     /// Abstract base class for device-specific profiles
     /// </summary>
+    [Serializable]
     public abstract class PendantProfile : IEquatable<PendantProfile>, IDeepCloneable<PendantProfile>, INotifyPropertyChanged
     {
         public abstract PendantProfile DeepClone();
@@ -74,6 +75,7 @@ namespace Plugins.Pendant.Abstract
         /// <summary>
         /// Event raised when a property is changed on a component.
         /// </summary>
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         protected virtual void RaisePropertyChanged(string propertyName)

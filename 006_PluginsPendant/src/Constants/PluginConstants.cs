@@ -228,10 +228,10 @@ namespace Plugins.Pendant.Constants
             {
                 return new List<ModifierMapping>
                 {
-                    new ModifierMapping(ModifierButtons.mod1, PendantControl.None),
-                    new ModifierMapping(ModifierButtons.mod2, PendantControl.None),
-                    new ModifierMapping(ModifierButtons.mod3, PendantControl.None),
-                    new ModifierMapping(ModifierButtons.mod4, PendantControl.None)
+                    new ModifierMapping(ModifierButtons.M1, PendantControl.None),
+                    new ModifierMapping(ModifierButtons.M2, PendantControl.None),
+                    new ModifierMapping(ModifierButtons.M3, PendantControl.None),
+                    new ModifierMapping(ModifierButtons.M4, PendantControl.None)
                 };
             }
         }
@@ -298,11 +298,11 @@ namespace Plugins.Pendant.Constants
             {
                 return new List<AxisValueChangeRate>()
                 {
-                    new AxisValueChangeRate(ModifierButtons.none, 1.0),
-                    new AxisValueChangeRate(ModifierButtons.mod1, 2.0),
-                    new AxisValueChangeRate(ModifierButtons.mod2, 3.0),
-                    new AxisValueChangeRate(ModifierButtons.mod3, 4.0),
-                    new AxisValueChangeRate(ModifierButtons.mod4, 5.0)
+                    new AxisValueChangeRate(ModifierButtons.None, 1.0),
+                    new AxisValueChangeRate(ModifierButtons.M1, 2.0),
+                    new AxisValueChangeRate(ModifierButtons.M2, 3.0),
+                    new AxisValueChangeRate(ModifierButtons.M3, 4.0),
+                    new AxisValueChangeRate(ModifierButtons.M4, 5.0)
                 };
             }
         }
@@ -346,108 +346,106 @@ namespace Plugins.Pendant.Constants
         /// <remarks>Mapping of WHB Pendant buttons (XHC model) to general pendant control.</remarks>
         public static Dictionary<WHBPendantControl, PendantControl> WhbPendantButtonMappings = new Dictionary<WHBPendantControl, PendantControl>
         {
-            { WHBPendantControl.START_STOP, PendantControl.Button0 },
-            { WHBPendantControl.RESET, PendantControl.Button1 },
-            { WHBPendantControl.FN1, PendantControl.Button2 },
-            { WHBPendantControl.FN2, PendantControl.Button3 },
-            { WHBPendantControl.PROBE_Z, PendantControl.Button4 },
-            { WHBPendantControl.STEP_PLUS, PendantControl.Button5 },
-            { WHBPendantControl.SPINDLE_PLUS, PendantControl.Button6 },
-            { WHBPendantControl.FEED_PLUS, PendantControl.Button7 },
-            { WHBPendantControl.FEED_MINUS, PendantControl.Button8 },
-            { WHBPendantControl.SPINDLE_MINUS, PendantControl.Button9 },
-            { WHBPendantControl.MACRO_10, PendantControl.Button10 },
-            { WHBPendantControl.SKIP_REMAIN, PendantControl.Button11 },
-            { WHBPendantControl.MACRO_11, PendantControl.Button12 },
-            { WHBPendantControl.MACRO_12, PendantControl.Button13 },
-            { WHBPendantControl.SAFEZ, PendantControl.Button14 },
-            { WHBPendantControl.SPDL_ONOFF, PendantControl.Button15 },
-            { WHBPendantControl.COOLANT, PendantControl.Button16 },
-            { WHBPendantControl.AXIS_PLUS, PendantControl.Button17 },
-            { WHBPendantControl.AXIS_MINUS, PendantControl.Button18 }
+            { WHBPendantControl.Reset, PendantControl.Button0 },
+            { WHBPendantControl.Stop, PendantControl.Button1 },
+            { WHBPendantControl.GoToZero, PendantControl.Button2 },
+            { WHBPendantControl.GoToZeroSecondState, PendantControl.Button3 },
+            { WHBPendantControl.Start, PendantControl.Button4 },
+            { WHBPendantControl.Rewind, PendantControl.Button5 },
+            { WHBPendantControl.ProbeZ, PendantControl.Button6 },
+            { WHBPendantControl.Spindle, PendantControl.Button7 },
+            { WHBPendantControl.SafeZ, PendantControl.Button8 },
+            { WHBPendantControl.GoHome, PendantControl.Button9 },
+            { WHBPendantControl.Macro1, PendantControl.Button10 },
+            { WHBPendantControl.Macro2, PendantControl.Button11 },
+            { WHBPendantControl.Macro3, PendantControl.Button12 },
+            { WHBPendantControl.Macro6, PendantControl.Button13 },
+            { WHBPendantControl.Macro7, PendantControl.Button14 },
+            { WHBPendantControl.DivideByTwo, PendantControl.Button15 },
+            { WHBPendantControl.ZeroAxis, PendantControl.Button16 },
+            { WHBPendantControl.Step, PendantControl.Button17 },
+            { WHBPendantControl.MPG, PendantControl.Button18 }
         };
         /// <summary>
-        /// A selector position of None maps to no control, and SPINDLE and FEED sit on Axis4 and
-        /// Axis5 after the four motion axes.
+        /// A selector position of None maps to no control, and the spindle and feed positions sit
+        /// on Axis4 and Axis5 after the four motion axes.
         /// </summary>
         public static Dictionary<WHBPendantControl, PendantControl> WhbPendantAxisMappings = new Dictionary<WHBPendantControl, PendantControl>
         {
             { WHBPendantControl.None, PendantControl.None },
-            { WHBPendantControl.X, PendantControl.Axis0 },
-            { WHBPendantControl.Y, PendantControl.Axis1 },
-            { WHBPendantControl.Z, PendantControl.Axis2 },
-            { WHBPendantControl.W, PendantControl.Axis3 },
-            { WHBPendantControl.SPINDLE, PendantControl.Axis4 },
-            { WHBPendantControl.FEED, PendantControl.Axis5 },
+            { WHBPendantControl.SwitchX, PendantControl.Axis0 },
+            { WHBPendantControl.SwitchY, PendantControl.Axis1 },
+            { WHBPendantControl.SwitchZ, PendantControl.Axis2 },
+            { WHBPendantControl.SwitchA, PendantControl.Axis3 },
+            { WHBPendantControl.SwitchSpindle, PendantControl.Axis4 },
+            { WHBPendantControl.SwitchFeed, PendantControl.Axis5 },
         };
 
         /// <summary>
-        /// Generic slots are numbered without gaps even where device buttons are skipped, so
-        /// Button12 follows Button10 and lands on Button10. This field is readonly, unlike the
-        /// older tables, but the dictionary itself can still be changed.
+        /// Generic slots are numbered without gaps in the order of the device codes. This field is
+        /// readonly, unlike the older tables, but the dictionary itself can still be changed.
         /// </summary>
         public static readonly Dictionary<WHB04BPendantControl, PendantControl> Whb04BPendantButtonMappings = new Dictionary<WHB04BPendantControl, PendantControl>
         {
             { WHB04BPendantControl.None, PendantControl.None },
-            { WHB04BPendantControl.Button1, PendantControl.Button0 },
-            { WHB04BPendantControl.Button2, PendantControl.Button1 },
-            { WHB04BPendantControl.Button3, PendantControl.Button2 },
-            { WHB04BPendantControl.Button4, PendantControl.Button3 },
-            { WHB04BPendantControl.Button5, PendantControl.Button4 },
-            { WHB04BPendantControl.Button6, PendantControl.Button5 },
-            { WHB04BPendantControl.Button7, PendantControl.Button6 },
-            { WHB04BPendantControl.Button8, PendantControl.Button7 },
-            { WHB04BPendantControl.Button9, PendantControl.Button8 },
-            { WHB04BPendantControl.Button10, PendantControl.Button9 },
-            { WHB04BPendantControl.Button12, PendantControl.Button10 },
-            { WHB04BPendantControl.Button13, PendantControl.Button11 },
-            { WHB04BPendantControl.Button15, PendantControl.Button12},
+            { WHB04BPendantControl.Reset, PendantControl.Button0 },
+            { WHB04BPendantControl.Stop, PendantControl.Button1 },
+            { WHB04BPendantControl.Start, PendantControl.Button2 },
+            { WHB04BPendantControl.FeedPlus, PendantControl.Button3 },
+            { WHB04BPendantControl.FeedMinus, PendantControl.Button4 },
+            { WHB04BPendantControl.SpindlePlus, PendantControl.Button5 },
+            { WHB04BPendantControl.SpindleMinus, PendantControl.Button6 },
+            { WHB04BPendantControl.MOrigin, PendantControl.Button7 },
+            { WHB04BPendantControl.SafeZ, PendantControl.Button8 },
+            { WHB04BPendantControl.WOrigin, PendantControl.Button9 },
+            { WHB04BPendantControl.SpindleToggle, PendantControl.Button10 },
+            { WHB04BPendantControl.Function, PendantControl.Button11 },
+            { WHB04BPendantControl.SwitchCoord, PendantControl.Button12},
         };
 
         /// <summary>
-        /// Step maps to no control, just like None, so that selector position never counts as an
+        /// Off maps to no control, just like Unknown, so that selector position never counts as an
         /// axis. Jog mode positions take Axis6 to Axis10.
         /// </summary>
         public static readonly Dictionary<WHB04BSwitchControl, PendantControl> Whb04BPendantAxisMappings = new Dictionary<WHB04BSwitchControl, PendantControl>
         {
-            { WHB04BSwitchControl.None, PendantControl.None },
-            { WHB04BSwitchControl.Step, PendantControl.None },
+            { WHB04BSwitchControl.Unknown, PendantControl.None },
+            { WHB04BSwitchControl.Off, PendantControl.None },
             { WHB04BSwitchControl.X, PendantControl.Axis0 },
             { WHB04BSwitchControl.Y, PendantControl.Axis1 },
             { WHB04BSwitchControl.Z, PendantControl.Axis2 },
             { WHB04BSwitchControl.A, PendantControl.Axis3 },
             { WHB04BSwitchControl.B, PendantControl.Axis4 },
             { WHB04BSwitchControl.C, PendantControl.Axis5 },
-            { WHB04BSwitchControl.Percent, PendantControl.Axis6 },
-            { WHB04BSwitchControl.Speedup, PendantControl.Axis7 },
-            { WHB04BSwitchControl.Speed, PendantControl.Axis8 },
-            { WHB04BSwitchControl.Continuous, PendantControl.Axis9 },
-            { WHB04BSwitchControl.Mpg, PendantControl.Axis10 },
+            { WHB04BSwitchControl.JogOne, PendantControl.Axis6 },
+            { WHB04BSwitchControl.JogTen, PendantControl.Axis7 },
+            { WHB04BSwitchControl.JogHundred, PendantControl.Axis8 },
+            { WHB04BSwitchControl.JogLead, PendantControl.Axis9 },
+            { WHB04BSwitchControl.JogMPG, PendantControl.Axis10 },
         };
 
         /// <summary>
-        /// The orange variant skips device buttons 14 and 15, and slots continue without gaps, so
-        /// Button16 maps to Button13.
+        /// Slots continue without gaps in the order of the device codes, so Step maps to Button15.
         /// </summary>
         public static readonly Dictionary<Whb04BOrangePendantButton, PendantControl> Whb04BOrangePendantButtonMappings = new Dictionary<Whb04BOrangePendantButton, PendantControl>
         {
             { Whb04BOrangePendantButton.None, PendantControl.None },
-            { Whb04BOrangePendantButton.Button1, PendantControl.Button0 },
-            { Whb04BOrangePendantButton.Button2, PendantControl.Button1 },
-            { Whb04BOrangePendantButton.Button3, PendantControl.Button2 },
-            { Whb04BOrangePendantButton.Button4, PendantControl.Button3 },
-            { Whb04BOrangePendantButton.Button5, PendantControl.Button4 },
-            { Whb04BOrangePendantButton.Button6, PendantControl.Button5 },
-            { Whb04BOrangePendantButton.Button7, PendantControl.Button6 },
-            { Whb04BOrangePendantButton.Button8, PendantControl.Button7 },
-            { Whb04BOrangePendantButton.Button9, PendantControl.Button8 },
-            { Whb04BOrangePendantButton.Button10, PendantControl.Button9 },
-            { Whb04BOrangePendantButton.Button11, PendantControl.Button10 },
-            { Whb04BOrangePendantButton.Button12, PendantControl.Button11 },
-            { Whb04BOrangePendantButton.Button13, PendantControl.Button12 },
-            { Whb04BOrangePendantButton.Button16, PendantControl.Button13},
-            { Whb04BOrangePendantButton.Button17, PendantControl.Button14},
-            { Whb04BOrangePendantButton.Button18, PendantControl.Button15},
+            { Whb04BOrangePendantButton.MacroOne, PendantControl.Button0 },
+            { Whb04BOrangePendantButton.MacroTwo, PendantControl.Button1 },
+            { Whb04BOrangePendantButton.MacroThree, PendantControl.Button2 },
+            { Whb04BOrangePendantButton.MacroFour, PendantControl.Button3 },
+            { Whb04BOrangePendantButton.Reset, PendantControl.Button4 },
+            { Whb04BOrangePendantButton.MacroFive, PendantControl.Button5 },
+            { Whb04BOrangePendantButton.MacroSix, PendantControl.Button6 },
+            { Whb04BOrangePendantButton.MacroSeven, PendantControl.Button7 },
+            { Whb04BOrangePendantButton.MacroTen, PendantControl.Button8 },
+            { Whb04BOrangePendantButton.Stop, PendantControl.Button9 },
+            { Whb04BOrangePendantButton.Function, PendantControl.Button10 },
+            { Whb04BOrangePendantButton.MacroEight, PendantControl.Button11 },
+            { Whb04BOrangePendantButton.MacroNine, PendantControl.Button12 },
+            { Whb04BOrangePendantButton.Start, PendantControl.Button13},
+            { Whb04BOrangePendantButton.Continuous, PendantControl.Button14},
+            { Whb04BOrangePendantButton.Step, PendantControl.Button15},
         };
 
         /// <summary>
@@ -456,8 +454,8 @@ namespace Plugins.Pendant.Constants
         /// </summary>
         public static readonly Dictionary<Whb04BOrangeAxisSwitch, PendantControl> Whb04BRev2PendantAxisMappings = new Dictionary<Whb04BOrangeAxisSwitch, PendantControl>
         {
-            { Whb04BOrangeAxisSwitch.None, PendantControl.None },
-            { Whb04BOrangeAxisSwitch.Step, PendantControl.None },
+            { Whb04BOrangeAxisSwitch.Unknown, PendantControl.None },
+            { Whb04BOrangeAxisSwitch.Off, PendantControl.None },
             { Whb04BOrangeAxisSwitch.X, PendantControl.Axis0 },
             { Whb04BOrangeAxisSwitch.Y, PendantControl.Axis1 },
             { Whb04BOrangeAxisSwitch.Z, PendantControl.Axis2 },
@@ -468,18 +466,18 @@ namespace Plugins.Pendant.Constants
 
         /// <summary>
         /// Jog mode positions start at Axis6 so they never clash with the axis switch slots.
-        /// Percent maps to no control, like None.
+        /// TwoPercent maps to no control, like Unknown.
         /// </summary>
         public static readonly Dictionary<Whb04BOrangeJogModeSwitch, PendantControl> Whb04BRev2PendantJogModeMappings = new Dictionary<Whb04BOrangeJogModeSwitch, PendantControl>
         {
-            { Whb04BOrangeJogModeSwitch.None, PendantControl.None },
-            { Whb04BOrangeJogModeSwitch.Percent, PendantControl.None },
-            { Whb04BOrangeJogModeSwitch.Speedup, PendantControl.Axis6 },
-            { Whb04BOrangeJogModeSwitch.Speed, PendantControl.Axis7 },
-            { Whb04BOrangeJogModeSwitch.Continuous, PendantControl.Axis8 },
-            { Whb04BOrangeJogModeSwitch.Mpg, PendantControl.Axis9 },
-            { Whb04BOrangeJogModeSwitch.Rapid, PendantControl.Axis10 },
-            { Whb04BOrangeJogModeSwitch.Slow, PendantControl.Axis11 },
+            { Whb04BOrangeJogModeSwitch.Unknown, PendantControl.None },
+            { Whb04BOrangeJogModeSwitch.TwoPercent, PendantControl.None },
+            { Whb04BOrangeJogModeSwitch.FivePercent, PendantControl.Axis6 },
+            { Whb04BOrangeJogModeSwitch.TenPercent, PendantControl.Axis7 },
+            { Whb04BOrangeJogModeSwitch.ThirtyPercent, PendantControl.Axis8 },
+            { Whb04BOrangeJogModeSwitch.Lead, PendantControl.Axis9 },
+            { Whb04BOrangeJogModeSwitch.SixtyPercent, PendantControl.Axis10 },
+            { Whb04BOrangeJogModeSwitch.HundredPercent, PendantControl.Axis11 },
         };
 
         /// <remarks>Mapping of XInput buttons (Win32 constant) to general pendant control.</remarks>

@@ -272,8 +272,8 @@ namespace Plugins.Pendant.Controllers
         {
             if (address.Equals(IPAddress.Broadcast)) return false;
             if (address.Equals(IPAddress.Loopback)) return false;
-            // The cast requires an IPDevDescr. The device's current address counts as available.
-            if (((IPDevDescr)registeredDevice).Address.Equals(address)) return true;
+            // The device's current address counts as available; a USB pendant has none.
+            if (registeredDevice is IPDevDescr ipDevice && ipDevice.Address.Equals(address)) return true;
 
             var ping = new Ping();
             var reply = ping.Send(address);
@@ -292,8 +292,8 @@ namespace Plugins.Pendant.Controllers
                     searchTimer = null;
                 }
 
-                // First try after 1 s, then every 2 s.
-                searchTimer = new Timer(SearchForDevice, new GeneralTimerState(), 1000, 2000);
+                // First try after 1 s, then every second.
+                searchTimer = new Timer(SearchForDevice, new GeneralTimerState(), PluginConstants.PlPendantSearchInterval, PluginConstants.PlPendantSearchInterval);
             }
         }
 
@@ -307,8 +307,7 @@ namespace Plugins.Pendant.Controllers
 
                 if (state.Canceled) searchInterrupted = true;
 
-                const int msTotal = 30000;
-                if (!searchInterrupted && state.Ticks > msTotal) searchInterrupted = true;
+                if (!searchInterrupted && state.Ticks * PluginConstants.PlPendantSearchInterval > PluginConstants.PlPendantSearchTimeOut) searchInterrupted = true;
 
                 if (!searchInterrupted)
                 {

@@ -37,12 +37,12 @@ namespace Plugins.Pendant.Controllers {
 
         private readonly Dictionary<WHB04BSwitchControl, AxisCoordPair> _coordMapping = new Dictionary<WHB04BSwitchControl, AxisCoordPair>
         {
-            {WHB04BSwitchControl.OFF_X_POSITION, new AxisCoordPair(PMID.AxisXCoordId, PMID.AxisMCoordXId)},
-            {WHB04BSwitchControl.OFF_Y_POSITION, new AxisCoordPair(PMID.AxisYCoordId, PMID.AxisMCoordYId)},
-            {WHB04BSwitchControl.OFF_Z_POSITION, new AxisCoordPair(PMID.AxisZCoordId, PMID.AxisMCoordZId)},
-            {WHB04BSwitchControl.OFF_4TH_POSITION, new AxisCoordPair(PMID.AxisACoordId, PMID.AxisMCoordAId)},
-            {WHB04BSwitchControl.OFF_5TH_POSITION, new AxisCoordPair(PMID.AxisBCoordId, PMID.AxisMCoordBId)},
-            {WHB04BSwitchControl.OFF_6TH_POSITION, new AxisCoordPair(PMID.AxisCCoordId, PMID.AxisMCoordCId)}
+            {WHB04BSwitchControl.X, new AxisCoordPair(PMID.AxisXCoordId, PMID.AxisMCoordXId)},
+            {WHB04BSwitchControl.Y, new AxisCoordPair(PMID.AxisYCoordId, PMID.AxisMCoordYId)},
+            {WHB04BSwitchControl.Z, new AxisCoordPair(PMID.AxisZCoordId, PMID.AxisMCoordZId)},
+            {WHB04BSwitchControl.A, new AxisCoordPair(PMID.AxisACoordId, PMID.AxisMCoordAId)},
+            {WHB04BSwitchControl.B, new AxisCoordPair(PMID.AxisBCoordId, PMID.AxisMCoordBId)},
+            {WHB04BSwitchControl.C, new AxisCoordPair(PMID.AxisCCoordId, PMID.AxisMCoordCId)}
         };
 
         #endregion
@@ -115,8 +115,8 @@ namespace Plugins.Pendant.Controllers {
         private string CreateSecondLine(bool isMCoord, WHB04BSwitchControl axisSwitch, AxisCoordPair coordPair) {
             string workLine;
             if (isMCoord) {
-                // The axis label is the enum name, so a long name such as OFF_X_POSITION makes the
-                // text exceed 16 characters and the value gets cut by the substring below.
+                // The axis label is the enum name (X to C); a long value makes the text exceed 16
+                // characters and gets cut by the substring below.
                 workLine = string.Format(MachineCoordTemplate, axisSwitch, _controls.GetHostControlValue(coordPair.MachineCoordID));
                 // Pads or cuts to exactly 16 characters so the third line lines up.
                 return LineLength > workLine.Length ? workLine + new string(' ', LineLength - workLine.Length) : workLine.Substring(0, LineLength);

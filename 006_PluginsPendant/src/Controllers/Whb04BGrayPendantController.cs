@@ -19,7 +19,7 @@ namespace Plugins.Pendant.Controllers
 {
     public class Whb04BGrayPendantController : IPendantController, IControllerEventsPublisher, IDisposable
     {
-        private XHCController xhcController;
+        private IShuttleInterface xhcController;
         private IEnumerable<ShuttleInfo> availableWHBs;
         private ShuttleInfo registeredDevice;
         private Timer deviceUpdateTimer;
@@ -63,9 +63,9 @@ namespace Plugins.Pendant.Controllers
         private void Initialize()
         {
             // Registers on first use, so every controller instance gets the same XHCController.
-            if (!SimpleIoc.Default.IsRegistered<XHCController>())
-                SimpleIoc.Default.Register<XHCController>();
-            xhcController = SimpleIoc.Default.GetInstance<XHCController>();
+            if (!SimpleIoc.Default.IsRegistered<IShuttleInterface>())
+                SimpleIoc.Default.Register<IShuttleInterface, XHCController>();
+            xhcController = SimpleIoc.Default.GetInstance<IShuttleInterface>();
         }
         
         public IEnumerable<PendantControl> GetMappedButtons()

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Threading;
 using Common;
-using Common.Core.Attributes;
 using Common.Constants;
 using Common.EventArgs;
 using GalaSoft.MvvmLight.Ioc;
@@ -25,7 +24,7 @@ namespace Plugins.Pendant.Controllers
     /// </summary>
     public class Whb04LPendantController : IPendantController
     {
-        private XHCController xhcController;
+        private IShuttleInterface xhcController;
         private IEnumerable<ShuttleInfo> availableWHBs;
         private ShuttleInfo registeredDevice;
         private readonly object deviceUpdateLock = new object();
@@ -91,11 +90,11 @@ namespace Plugins.Pendant.Controllers
         {
             // Registered only if absent, so all instances share the container's single
             // XHCController.
-            if (!SimpleIoc.Default.IsRegistered<XHCController>())
+            if (!SimpleIoc.Default.IsRegistered<IShuttleInterface>())
             {
-                SimpleIoc.Default.Register<XHCController>();
+                SimpleIoc.Default.Register<IShuttleInterface, XHCController>();
             }
-            xhcController = SimpleIoc.Default.GetInstance<XHCController>();
+            xhcController = SimpleIoc.Default.GetInstance<IShuttleInterface>();
         }
 
         #region Implementation of IPendantController

@@ -182,7 +182,7 @@ namespace Plugins.Pendant.Core
             }
 
             // No device selected in Machine Setup
-            if(info.DeviceType == PendantInputType.None)
+            if(info.DeviceType == PendantInputType.Unknown)
                 return;
 
             // Check whether the controller supports requested mappings
@@ -312,7 +312,7 @@ namespace Plugins.Pendant.Core
             if(!_devicesDetectedForTheFirstTime)
             {
                 _devicesDetectedForTheFirstTime = true;
-                Logger.LogMessage("Call UpdateControlsData from HandlePendantDeviceManagerEvents(...)");
+                Logger.LogMessage("Call UpdateControlsData from HandlePendantDeviceManagerEvents(...)", Logger.Level.Debug);
                 UpdateControlsData();
             }
 
@@ -995,23 +995,7 @@ namespace Plugins.Pendant.Core
                         : "Last selected profile not retrived from config", Logger.Level.Debug);
             }
 
-            // Falls back to the profile selected in the settings view model, but only once that
-            // view model has been created; a generic profile is accepted regardless of device
-            // type.
-            if(profile == null && GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.ContainsCreated<PendantMainViewModel>())
-            {
-                var vm = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PendantMainViewModel>();
-                if(vm.SelectedProfile is GenericProfile)
-                {
-                    profile = vm.SelectedProfile;
-                    Logger.LogMessage("No profile selected", Logger.Level.Debug);
-                }
-                else if(vm.SelectedProfile.DeviceType.Equals(lastDevType))
-                {
-                    profile = vm.SelectedProfile;
-                    Logger.LogMessage("Profile automatically selected", Logger.Level.Debug);
-                }
-            }
+            if(profile == null) profile = GetProfileSelectedInSettings(lastDevType);
 
             // Verify whether the Core has any mappings defined
             if(profile == null) return;
@@ -1030,6 +1014,32 @@ namespace Plugins.Pendant.Core
                     Logger.Level.Warn);
             }
             UpdateCurrentProfileData(profile);
+        }
+
+        /// <summary>
+        /// Falls back to the profile selected in the settings view model, but only once that
+        /// view model has been created; a generic profile is accepted regardless of device
+        /// type. Kept apart from UpdateControlsData, which so runs without the view model's WPF
+        /// types.
+        /// </summary>
+        private static PendantProfile GetProfileSelectedInSettings(PendantInputType lastDevType)
+        {
+            PendantProfile profile = null;
+            if(GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.ContainsCreated<PendantMainViewModel>())
+            {
+                var vm = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PendantMainViewModel>();
+                if(vm.SelectedProfile is GenericProfile)
+                {
+                    profile = vm.SelectedProfile;
+                    Logger.LogMessage("No profile selected", Logger.Level.Debug);
+                }
+                else if(vm.SelectedProfile.DeviceType.Equals(lastDevType))
+                {
+                    profile = vm.SelectedProfile;
+                    Logger.LogMessage("Profile automatically selected", Logger.Level.Debug);
+                }
+            }
+            return profile;
         }
 
         private void MainWindowClosing(object sender, CancelEventArgs e)

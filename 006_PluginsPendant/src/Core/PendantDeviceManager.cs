@@ -261,21 +261,14 @@ namespace Plugins.Pendant.Core
                 //we need to make sure, that device' names are uniq
                 if (xBoxFound)
                 {
-                    var xBoxDevices = xInputController.GetAvailableDevices();
-                    // The counter starts at 1 and goes up for each renamed XInput entry, giving
-                    // names such as "Name, #1" and "Name, #2".
+                    var xBoxDevices = xInputController.GetAvailableDevices().ToList();
+                    // Each XInput entry takes the next gamepad, and the counter starting at 1
+                    // gives names such as "Name, #1" and "Name, #2".
                     int counter = 1;
-                    foreach (var x in xBoxDevices)
+                    foreach (var device in hidDevices.Where(d => d.Type == PendantInputType.XInput).Take(xBoxDevices.Count))
                     {
-                        foreach (var device in hidDevices)
-                        {
-                            if (device.Type != PendantInputType.XInput)
-                            {
-                                continue;
-                            }
-                            device.Device = x.Device;
-                            device.Name = $"{device.Name}, #{counter++}";
-                        }
+                        device.Device = xBoxDevices[counter - 1].Device;
+                        device.Name = $"{device.Name}, #{counter++}";
                     }
                 }
                 hidDevices.RemoveAll(x => x.Type.Equals(PendantInputType.Whb04LPendant) || x.Type.Equals(PendantInputType.Whb04BPendant));
@@ -514,6 +507,8 @@ namespace Plugins.Pendant.Core
         
         private void DeactivateAllDevices()
         {
+            DeactivateCurrentController();
+            UnregisterAllControllers();
         }
 
         private void UpdateCurrentControllerWithNewProfileData(PendantProfile profile)

@@ -11,7 +11,6 @@ using Common.Resources.Languages;
 using Common.Themes;
 using Common.ViewModels;
 using GalaSoft.MvvmLight.Ioc;
-using Plugins.Pendant.Interfaces;
 using Plugins.Pendant.Models;
 using Shared.Constants;
 using Shared.Enumerations;

@@ -144,13 +144,4 @@ namespace Plugins.Pendant.Drawing
 
         #endregion
     }
-
-    public enum AnchorPointOrientation
-    {
-        Left,
-        Right,
-        Top,
-        Bottom,
-        Center
-    }
 }

@@ -9,6 +9,7 @@ namespace Plugins.Pendant.Models
     /// Maps one two-way control to two functions. Deflecting past Threshold fires the positive or
     /// negative function once, and returning near centre releases it.
     /// </summary>
+    [Serializable]
     public sealed class ActionMappingPair : PendantFunction, IEquatable<ActionMappingPair>
     {
         private bool _actionIsActive;

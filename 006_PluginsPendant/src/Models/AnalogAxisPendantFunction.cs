@@ -7,6 +7,7 @@ using Shared.Models;
 
 namespace Plugins.Pendant.Models
 {
+    [Serializable]
     public class AnalogAxisPendantFunction : PendantFunction, IDeepCloneable<AnalogAxisPendantFunction>, IEquatable<AnalogAxisPendantFunction>
     {
         public sealed override PendantControl Control { get; set; }
@@ -39,7 +40,7 @@ namespace Plugins.Pendant.Models
             Inverse = inverse;
         }
 
-        public AnalogAxisPendantFunction DeepClone()
+        public virtual AnalogAxisPendantFunction DeepClone()
         {
             return new AnalogAxisPendantFunction(this);
         }

@@ -9,6 +9,7 @@ namespace Plugins.Pendant.Models {
     /// Clamps an incoming velocity into the range MinValue to MaxValue and rounds it to two
     /// decimals before it becomes a ControlAction.
     /// </summary>
+    [Serializable]
     public sealed class AxisMinMaxFunction : PendantFunction, IDeepCloneable<AxisMinMaxFunction> {
         /// <summary>
         /// Controls Minumum/Maximum Velocity Clamped, -1.0 or 0,0 to 1,0

@@ -10,6 +10,7 @@ namespace Plugins.Pendant.Models {
     /// Holds the change rates for an axis shortcut. It is a data holder only and cannot produce an
     /// action itself.
     /// </summary>
+    [Serializable]
     public sealed class AxisShortcutRates : PendantFunction, IDeepCloneable<AxisShortcutRates> {
         public override PendantControl Control { get; set; }
 

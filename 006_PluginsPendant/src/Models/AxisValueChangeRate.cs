@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using Common.Cloneable;
 
@@ -6,6 +7,7 @@ namespace Plugins.Pendant.Models
 	/// <summary>
 	/// Axis speed rate used while the given set of modifiers is held.
 	/// </summary>
+	[Serializable]
 	public class AxisValueChangeRate : INotifyPropertyChanged, IDeepCloneable<AxisValueChangeRate>
 	{
 		private ModifierButtons _modifier;
@@ -61,6 +63,7 @@ namespace Plugins.Pendant.Models
 			return new AxisValueChangeRate(this);
 		}
 
+		[field: NonSerialized]
 		public event PropertyChangedEventHandler PropertyChanged;
 
 		private void RaisePropertyChanged(string property)

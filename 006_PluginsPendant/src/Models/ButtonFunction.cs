@@ -11,6 +11,7 @@ namespace Plugins.Pendant.Models
 	/// Binds a pendant control and the modifiers applied with it to the application function
 	/// identified by Func.
 	/// </summary>
+	[Serializable]
 	public sealed class ButtonFunction : PendantFunction, IEquatable<ButtonFunction>, IDeepCloneable<ButtonFunction>, INotifyPropertyChanged
 	{
 		public override PendantControl Control { get; set; }
@@ -123,6 +124,7 @@ namespace Plugins.Pendant.Models
 			return !Equals(left, right);
 		}
 
+		[field: NonSerialized]
 		public event PropertyChangedEventHandler PropertyChanged;
 
 		private void RaisePropertyChanged(string property)

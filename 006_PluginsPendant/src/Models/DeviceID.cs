@@ -7,6 +7,7 @@ namespace Plugins.Pendant.Models
     /// <summary>
     /// VID and PID of USB device. Vendor and Product IDs
     /// </summary>
+    [Serializable]
     public struct DeviceId : IEquatable<DeviceId>, IDeepCloneable<DeviceId>
     {
         #region Constructor

@@ -1,3 +1,4 @@
+using System;
 using Plugins.Pendant.Abstract;
 using Shared.Enumerations;
 
@@ -6,6 +7,7 @@ namespace Plugins.Pendant.Models
     /// <summary>
     /// Blank Profile.
     /// </summary>
+    [Serializable]
     public class GenericProfile : PendantProfile {
         /// <summary>
         /// The name of this profile.

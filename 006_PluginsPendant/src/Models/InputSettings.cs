@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Plugins.Pendant.Abstract;
 using Common.Cloneable;
-using Common.Helpers.Logging;
 using System.ComponentModel;
 using Shared.Enumerations;
 

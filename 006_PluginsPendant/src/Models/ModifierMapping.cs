@@ -8,6 +8,7 @@ namespace Plugins.Pendant.Models
     /// <summary>
     /// One modifier key and the pendant control it is mapped to.
     /// </summary>
+    [Serializable]
     public class ModifierMapping : INotifyPropertyChanged, IDeepCloneable<ModifierMapping>
     {
         #region Members
@@ -81,6 +82,7 @@ namespace Plugins.Pendant.Models
 
         #region INotifyPropertyChanged implementation
 
+        [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
         private void RaisePropertyChanged(String property)

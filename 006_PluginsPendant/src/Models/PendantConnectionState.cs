@@ -11,6 +11,8 @@ namespace Plugins.Pendant.Models {
         ReprogramFailed,
         SettingsFailed,
 
-        AddressIsInUse
+        AddressIsInUse,
+
+        Disconnected,
     }
 }

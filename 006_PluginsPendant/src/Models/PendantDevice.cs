@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.Serialization;
 using HidSharp;
 using Common.Cloneable;
 using Shared.Enumerations;
@@ -49,6 +50,7 @@ namespace Plugins.Pendant.Models
             }
         }
 
+        [IgnoreDataMember]
         public Object Device
         {
             get

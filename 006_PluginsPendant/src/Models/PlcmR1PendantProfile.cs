@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Plugins.Pendant.Abstract;
@@ -7,6 +8,7 @@ namespace Plugins.Pendant.Models {
     /// <summary>
     /// Profile that holds all of the mappings that are specific to an PLCM R1 pendant.
     /// </summary>
+    [Serializable]
     public class PlcmR1PendantProfile : PendantProfile, IShuttleJogger, IButtonHolder, IAnalogAxisHolder {
         /// <summary>
         /// The name of this profile.

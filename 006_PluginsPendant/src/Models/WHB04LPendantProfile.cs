@@ -9,6 +9,7 @@ namespace Plugins.Pendant.Models {
     /// <summary>
     /// Profile that holds all of the mappings that are specific to an WHB04L Pendant device.
     /// </summary>
+    [Serializable]
     public class Whb04LPendantProfile : PendantProfile, IShuttleJogger, IAnalogAxisHolder, IButtonHolder {
         /// <summary>
         /// The name of this profile.

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Plugins.Pendant.Abstract;
@@ -7,6 +8,7 @@ namespace Plugins.Pendant.Models {
     /// <summary>
     /// Holds the profile for the XInput pendants.
     /// </summary>
+    [Serializable]
     public class XInputProfile : PendantProfile, IButtonHolder, IGamepadJogger, IAnalogAxisHolder {
         /// <summary>
         /// The name of this profile.

@@ -73,11 +73,11 @@ namespace Plugins.Pendant.Persistence
 
         private static void FillGeneralShortcuts(Whb04BPendantProfile profile)
         {
-            // This must be registered before any shortcut that names ModifierButtons.NoneAxisSw,
+            // This must be registered before any shortcut that names ModifierButtons.M1,
             // because that modifier only means something once it is tied to the physical axis
             // control.
-            profile.Modifiers.Add(new ModifierMapping(ModifierButtons.NoneAxisSw,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Axis]));
+            profile.Modifiers.Add(new ModifierMapping(ModifierButtons.M1,
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Function]));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnMachineEnableId,
                 PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Start]));
@@ -86,147 +86,147 @@ namespace Plugins.Pendant.Persistence
                 PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Stop]));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnMachineStartId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Continue]));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindleToggle]));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnFrPlusId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedRatePlus]));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedPlus]));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnFrMinusId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedRateMinus]));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedMinus]));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnHomingAndZeroId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SetZeroAndHome]));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.MOrigin]));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnSafeZId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.JogContXZero]));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SafeZ]));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnJogZeroId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Probe]));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.WOrigin]));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnMCoordId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.MachineCoordinates]));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SwitchCoord]));
 
 
             // Holding the axis switch at its none position turns this button into a second layer:
             // Stop alone stops the machine, while Stop with the modifier runs the G-code rewind
             // action.
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnGcodeRewindId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Stop], ModifierButtons.NoneAxisSw));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Stop], ModifierButtons.M1));
 
             // DefaultCompositeId gives a button and modifier pair a slot in the profile without an
             // action, so the combination appears in the layout and can be assigned later.
             profile.ButtonShortcuts.Add(new ButtonFunction(PluginConstants.DefaultCompositeId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Continue],
-                ModifierButtons.NoneAxisSw));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindleToggle],
+                ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnJrPlusId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedRatePlus],
-                ModifierButtons.NoneAxisSw));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedPlus],
+                ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnJrMinusId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedRateMinus],
-                ModifierButtons.NoneAxisSw));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedMinus],
+                ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PluginConstants.DefaultCompositeId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.JogRateX1],
-                ModifierButtons.NoneAxisSw));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindleMinus],
+                ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PluginConstants.DefaultCompositeId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.JogRateX10],
-                ModifierButtons.NoneAxisSw));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindlePlus],
+                ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnHomingId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SetZeroAndHome],
-                ModifierButtons.NoneAxisSw));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.MOrigin],
+                ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnHalfCurrentAxis,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.JogContXZero],
-                ModifierButtons.NoneAxisSw));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SafeZ],
+                ModifierButtons.M1));
 
 
             // Each MPG wheel mapping ties one axis position on the selector switch to that axis's
             // MPG jog action, covering the six axes X through C.
             profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgXId,
-                PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisX]));
+                PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.X]));
             profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgYId,
-                PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisY]));
+                PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.Y]));
             profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgZId,
-                PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisZ]));
+                PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.Z]));
             profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgAId,
-                PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisA]));
+                PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.A]));
             profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgBId,
-                PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisB]));
+                PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.B]));
             profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgCId,
-                PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisC]));
+                PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.C]));
 
 
-            PendantControl control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisX];
+            PendantControl control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.X];
             // StepJogMappings and ContJogMappings are keyed by the axis control, so Add throws if
             // the same control is mapped twice. Each axis appears exactly once in each table.
             profile.StepJogMappings.Add(control,
                 new ActionMappingPair(control, PMID.BtnJogPendIncrXMinusId, PMID.BtnJogPendIncrXPlusId));
 
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisY];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.Y];
             profile.StepJogMappings.Add(control,
                 new ActionMappingPair(control, PMID.BtnJogPendIncrYMinusId, PMID.BtnJogPendIncrYPlusId));
 
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisZ];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.Z];
             profile.StepJogMappings.Add(control,
                 new ActionMappingPair(control, PMID.BtnJogPendIncrZMinusId, PMID.BtnJogPendIncrZPlusId));
 
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisA];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.A];
             profile.StepJogMappings.Add(control,
                 new ActionMappingPair(control, PMID.BtnJogPendIncrAMinusId, PMID.BtnJogPendIncrAPlusId));
 
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisB];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.B];
             profile.StepJogMappings.Add(control,
                 new ActionMappingPair(control, PMID.BtnJogPendIncrBMinusId, PMID.BtnJogPendIncrBPlusId));
 
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisC];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.C];
             profile.StepJogMappings.Add(control,
                 new ActionMappingPair(control, PMID.BtnJogPendIncrCMinusId, PMID.BtnJogPendIncrCPlusId));
 
 
             // The continuous jog table uses the same axis keys as the step table. Which table
             // applies is decided by the active jog mode, not by the control that was turned.
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisX];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.X];
             profile.ContJogMappings.Add(control,
                 new ActionMappingPair(control, PMID.BtnJogPendContXMinusId, PMID.BtnJogPendContXPlusId));
 
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisY];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.Y];
             profile.ContJogMappings.Add(control,
                 new ActionMappingPair(control, PMID.BtnJogPendContYMinusId, PMID.BtnJogPendContYPlusId));
 
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisZ];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.Z];
             profile.ContJogMappings.Add(control,
                 new ActionMappingPair(control, PMID.BtnJogPendContZMinusId, PMID.BtnJogPendContZPlusId));
 
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisA];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.A];
             profile.ContJogMappings.Add(control,
                 new ActionMappingPair(control, PMID.BtnJogPendContAMinusId, PMID.BtnJogPendContAPlusId));
 
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisB];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.B];
             profile.ContJogMappings.Add(control,
                 new ActionMappingPair(control, PMID.BtnJogPendContBMinusId, PMID.BtnJogPendContBPlusId));
 
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.PendantAxisC];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.C];
             profile.ContJogMappings.Add(control,
                 new ActionMappingPair(control, PMID.BtnJogPendContCMinusId, PMID.BtnJogPendContCPlusId));
 
-            // Each rate switch writes a fixed multiplier into PMID.JogRate. For example, the Jog10
-            // position sets the rate to 10.0, which is ten times the Jog1 setting.
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.Jog1];
+            // Each rate switch writes a fixed multiplier into PMID.JogRate. For example, the JogTen
+            // position sets the rate to 10.0, which is ten times the JogOne setting.
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.JogOne];
             profile.JogModeMapping.Add(control, new JogModeSwitchFunction(control, PMID.JogRate, 1.0));
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.Jog10];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.JogTen];
             profile.JogModeMapping.Add(control, new JogModeSwitchFunction(control, PMID.JogRate, 10.0));
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.Jog100];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.JogHundred];
             profile.JogModeMapping.Add(control, new JogModeSwitchFunction(control, PMID.JogRate, 100.0));
             // These entries write a jog mode value into PMID.CurrentJogModeId instead of a rate.
             // JogModeMapping is keyed by control, so each switch position may occur only once.
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.MpgEnableOn];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.JogMPG];
             profile.JogModeMapping.Add(control, new JogModeSwitchFunction(control, PMID.CurrentJogModeId,
                 PendantJogMode.Mpg));
-            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.MpgEnableOff];
+            control = PluginConstants.Whb04BPendantAxisMappings[WHB04BSwitchControl.JogLead];
             profile.JogModeMapping.Add(control, new JogModeSwitchFunction(control, PMID.CurrentJogModeId,
                 PendantJogMode.Mpg));
         }
@@ -236,7 +236,7 @@ namespace Plugins.Pendant.Persistence
             // For milling, Probe together with the modifier starts Z probing, while Probe on its
             // own keeps its general mapping.
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnProbeZ,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Probe], ModifierButtons.NoneAxisSw));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.WOrigin], ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnSpToggleId,
                 PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Reset]));
@@ -244,24 +244,24 @@ namespace Plugins.Pendant.Persistence
             // Without the modifier, the jog-rate buttons change spindle speed here. With the
             // modifier they keep the composite slots from the general mappings.
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnSpPlusId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.JogRateX10]));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindlePlus]));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnSpMinusId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.JogRateX1]));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindleMinus]));
         }
 
         private static void FillPlasmaShortcuts(Whb04BPendantProfile profile)
         {
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.PlasmaBtnProbeStart,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Probe], ModifierButtons.NoneAxisSw));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.WOrigin], ModifierButtons.M1));
 
             // Plasma leaves the plain jog-rate buttons as empty composite slots, so pressing them
             // without the modifier does nothing by default.
             profile.ButtonShortcuts.Add(new ButtonFunction(PluginConstants.DefaultCompositeId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.JogRateX10]));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindlePlus]));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PluginConstants.DefaultCompositeId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.JogRateX1]));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindleMinus]));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.PlasmaBtnSetTorch,
                 PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Reset]));
@@ -270,7 +270,7 @@ namespace Plugins.Pendant.Persistence
         private static void FillOxyShortcuts(Whb04BPendantProfile profile)
         {
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.OxyBtnProbeStart,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Probe], ModifierButtons.NoneAxisSw));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.WOrigin], ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.OxyBtnSetTorch,
                 PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Reset]));
@@ -278,10 +278,10 @@ namespace Plugins.Pendant.Persistence
             // Oxyfuel cutting also leaves the plain jog-rate buttons as unassigned composite
             // slots.
             profile.ButtonShortcuts.Add(new ButtonFunction(PluginConstants.DefaultCompositeId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.JogRateX10]));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindlePlus]));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PluginConstants.DefaultCompositeId,
-                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.JogRateX1]));
+                PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindleMinus]));
         }
     }
 }

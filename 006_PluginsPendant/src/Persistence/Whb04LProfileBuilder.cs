@@ -70,91 +70,91 @@ namespace Plugins.Pendant.Persistence
             // MPG jog adds one mapping per axis, X, Y, Z and A. This list is not keyed, so it does
             // not check for duplicates.
             profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgXId,
-                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBX]));
+                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchX]));
             profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgYId,
-                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBY]));
+                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchY]));
             profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgZId,
-                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBZ]));
+                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchZ]));
             profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgAId,
-                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBA]));
+                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchA]));
 
             // The same axis mapping object is both the dictionary key and the first argument of
             // the pair, so a lookup by axis returns a pair that names that axis.
-            var mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBX];
+            var mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchX];
             // StepJogMappings and ContJogMappings are keyed by the axis mapping, so each axis may
             // be added only once; adding the same axis again makes Dictionary.Add throw.
             profile.StepJogMappings.Add(mappingPair, new ActionMappingPair(mappingPair,
                 PMID.BtnJogPendIncrXMinusId, PMID.BtnJogPendIncrXPlusId));
 
-            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBY];
+            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchY];
             profile.StepJogMappings.Add(mappingPair, new ActionMappingPair(mappingPair,
                 PMID.BtnJogPendIncrYMinusId, PMID.BtnJogPendIncrYPlusId));
 
-            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBZ];
+            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchZ];
             profile.StepJogMappings.Add(mappingPair,
                 new ActionMappingPair(mappingPair, PMID.BtnJogPendIncrZMinusId, PMID.BtnJogPendIncrZPlusId));
 
-            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBA];
+            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchA];
             profile.StepJogMappings.Add(mappingPair, new ActionMappingPair(mappingPair,
                 PMID.BtnJogPendIncrAMinusId, PMID.BtnJogPendIncrAPlusId));
 
-            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBX];
+            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchX];
             profile.ContJogMappings.Add(mappingPair, new ActionMappingPair(mappingPair,
                 PMID.BtnJogPendContXMinusId, PMID.BtnJogPendContXPlusId));
 
-            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBY];
+            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchY];
             profile.ContJogMappings.Add(mappingPair, new ActionMappingPair(mappingPair,
                 PMID.BtnJogPendContYMinusId, PMID.BtnJogPendContYPlusId));
 
-            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBZ];
+            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchZ];
             profile.ContJogMappings.Add(mappingPair, new ActionMappingPair(mappingPair,
                 PMID.BtnJogPendContZMinusId, PMID.BtnJogPendContZPlusId));
 
-            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBA];
+            mappingPair = PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchA];
             profile.ContJogMappings.Add(mappingPair, new ActionMappingPair(mappingPair,
                 PMID.BtnJogPendContAMinusId, PMID.BtnJogPendContAPlusId));
 
             // The S knob is shared by every machine type and drives the feed rate override in
             // steps of 1.
             profile.AnalogAxisMappings.Add(new AnalogAxisPendantFunction(PMID.FrOverrideIncrementalId,
-                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBS], 1));
+                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchSpindle], 1));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnMachineEnableId,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBRESET]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Reset]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnMachineStopId,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBPAUSE]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Stop]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnMachineStartId,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBSTART]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Start]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnJogZeroId,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBWHBZ]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.GoToZero]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnHalfCurrentAxis,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBXHALF]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.DivideByTwo]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnHomingAndZeroId,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBMH]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.GoHome]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnZeroCurrentAxisId,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBXZERO]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.ZeroAxis]));
             // Every button mapping is looked up by its pendant control key. A control missing from
             // WhbPendantButtonMappings throws KeyNotFoundException while the profile is being
             // built.
-            profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnSafeZId, PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBPZ]));
+            profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnSafeZId, PluginConstants.WhbPendantButtonMappings[WHBPendantControl.SafeZ]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnJogModeMpgId,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBLEFTMPG]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.MPG]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnJogModeStepId,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBLEFTSTEP]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Step]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnGcodeRewindId,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBGOTOZERO]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Rewind]));
             // The auxiliary buttons are bound to numbered macros. Macros 04 and 05 are not
             // assigned here.
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro01,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHB04INHIBIT]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Macro1]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro02,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBWHBENABLE]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Macro2]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro03,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBLIMITOVERRIDE]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Macro3]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro06,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBREWIND]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Macro6]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnExecuteMacro07,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBADD1]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Macro7]));
         }
 
         private static void FillMillingShortcuts(Whb04LPendantProfile profile)
@@ -163,33 +163,33 @@ namespace Plugins.Pendant.Persistence
             // meaning: spindle override for milling, torch voltage for plasma. Oxyfuel leaves it
             // unmapped.
             profile.AnalogAxisMappings.Add(new AnalogAxisPendantFunction(PMID.SpOverrideIncrementalId,
-                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBF], 1));
+                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchFeed], 1));
 
             // The SPINDLE and PROBE buttons are mapped only per machine type, so each module fill
             // must assign them. A module added without them leaves both buttons inactive.
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnSpToggleId,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBSPINDLE]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Spindle]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.BtnProbeZ,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBPROBE]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.ProbeZ]));
         }
 
         private static void FillPlasmaShortcuts(Whb04LPendantProfile profile)
         {
             profile.AnalogAxisMappings.Add(new AnalogAxisPendantFunction(PMID.PlasmaVoltageIncremental,
-                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.WHBF], 1));
+                PluginConstants.WhbPendantAxisMappings[WHBPendantControl.SwitchFeed], 1));
 
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.PlasmaBtnSetTorch,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBSPINDLE]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Spindle]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.PlasmaBtnProbeStart,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBPROBE]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.ProbeZ]));
         }
 
         private static void FillOxyShortcuts(Whb04LPendantProfile profile)
         {
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.OxyBtnSetTorch,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBSPINDLE]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Spindle]));
             profile.ButtonShortcuts.Add(new ButtonFunction(PMID.OxyBtnProbeStart,
-                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.WHBPROBE]));
+                PluginConstants.WhbPendantButtonMappings[WHBPendantControl.ProbeZ]));
         }
     }
 }

@@ -92,17 +92,17 @@ namespace Plugins.Pendant.Persistence
         /// </summary>
         private static void FillGeneralShortcuts(XInputProfile profile)
         {
-           // Buttons 14, 15, 12 and 13 become the Normal, Fast, Shift and XButtonIsModifier
-           // modifiers. The ModifierButtons values used by the shortcuts below are resolved
+           // Buttons 14, 15, 12 and 13 become the M1 (normal), M2 (fast), M3 (shift) and M4
+           // (X button) modifiers. The ModifierButtons values used by the shortcuts below are resolved
            // against these buttons.
            profile.Modifiers.Add(
-               new ModifierMapping(ModifierButtons.Normal, PendantControl.Button14));
+               new ModifierMapping(ModifierButtons.M1, PendantControl.Button14));
            profile.Modifiers.Add(
-               new ModifierMapping(ModifierButtons.Fast, PendantControl.Button15));
+               new ModifierMapping(ModifierButtons.M2, PendantControl.Button15));
            profile.Modifiers.Add(
-               new ModifierMapping(ModifierButtons.Shift, PendantControl.Button12));
+               new ModifierMapping(ModifierButtons.M3, PendantControl.Button12));
            profile.Modifiers.Add(
-               new ModifierMapping(ModifierButtons.XButtonIsModifier, PendantControl.Button13));
+               new ModifierMapping(ModifierButtons.M4, PendantControl.Button13));
 
            // Each stick axis is mapped over the full range -1 to 1. Axis0, Axis1, Axis3 and Axis2
            // drive X, Y, Z and A in that order, so Z uses Axis3 rather than Axis2.
@@ -133,7 +133,7 @@ namespace Plugins.Pendant.Persistence
 
             // Each stick entry is keyed by an axis together with a modifier. This lets the same
             // stick drive continuous jog with Normal held and incremental jog with Fast held.
-            var xCombinationNormal = new ControlCombination(PendantControl.Axis0, ModifierButtons.Normal);
+            var xCombinationNormal = new ControlCombination(PendantControl.Axis0, ModifierButtons.M1);
 
             // The value 0.5 is given for every continuous-jog pair, and 0.9 for every
             // incremental-jog pair below.
@@ -146,7 +146,7 @@ namespace Plugins.Pendant.Persistence
                     (float)0.5
                 ));
 
-            var yCombinationNormal = new ControlCombination(PendantControl.Axis1, ModifierButtons.Normal);
+            var yCombinationNormal = new ControlCombination(PendantControl.Axis1, ModifierButtons.M1);
             profile.StickMapping.Add(
                 yCombinationNormal,
                 new ActionMappingPair(
@@ -156,7 +156,7 @@ namespace Plugins.Pendant.Persistence
                     (float)0.5
                 ));
 
-            var zCombinationNormal = new ControlCombination(PendantControl.Axis3, ModifierButtons.Normal);
+            var zCombinationNormal = new ControlCombination(PendantControl.Axis3, ModifierButtons.M1);
             profile.StickMapping.Add(
                 zCombinationNormal,
                 new ActionMappingPair(
@@ -166,7 +166,7 @@ namespace Plugins.Pendant.Persistence
                     (float)0.5
                 ));
 
-            var aCombinationNormal = new ControlCombination(PendantControl.Axis2, ModifierButtons.Normal);
+            var aCombinationNormal = new ControlCombination(PendantControl.Axis2, ModifierButtons.M1);
             profile.StickMapping.Add(
                 aCombinationNormal,
                 new ActionMappingPair(
@@ -178,7 +178,7 @@ namespace Plugins.Pendant.Persistence
 
             // Fast mode maps the same four sticks to the incremental jog IDs, with the higher
             // value 0.9.
-            var xCombinationFast = new ControlCombination(PendantControl.Axis0, ModifierButtons.Fast);
+            var xCombinationFast = new ControlCombination(PendantControl.Axis0, ModifierButtons.M2);
             profile.StickMapping.Add(
                 xCombinationFast,
                 new ActionMappingPair(
@@ -188,7 +188,7 @@ namespace Plugins.Pendant.Persistence
                     (float)0.9
                 ));
 
-            var yCombinationFast = new ControlCombination(PendantControl.Axis1, ModifierButtons.Fast);
+            var yCombinationFast = new ControlCombination(PendantControl.Axis1, ModifierButtons.M2);
             profile.StickMapping.Add(
                 yCombinationFast,
                 new ActionMappingPair(
@@ -198,7 +198,7 @@ namespace Plugins.Pendant.Persistence
                     (float)0.9
                 ));
 
-            var zCombinationFast = new ControlCombination(PendantControl.Axis3, ModifierButtons.Fast);
+            var zCombinationFast = new ControlCombination(PendantControl.Axis3, ModifierButtons.M2);
             profile.StickMapping.Add(
                 zCombinationFast,
                 new ActionMappingPair(
@@ -208,7 +208,7 @@ namespace Plugins.Pendant.Persistence
                     (float)0.9
                 ));
 
-            var aCombinationFast = new ControlCombination(PendantControl.Axis2, ModifierButtons.Fast);
+            var aCombinationFast = new ControlCombination(PendantControl.Axis2, ModifierButtons.M2);
             profile.StickMapping.Add(
                 aCombinationFast,
                 new ActionMappingPair(
@@ -242,37 +242,37 @@ namespace Plugins.Pendant.Persistence
                 new ButtonFunction(
                     PMID.BtnZeroXId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.X],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnZeroXId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.X],
-                    ModifierButtons.Fast));
+                    ModifierButtons.M2));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnZeroYId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.Y],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnZeroYId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.Y],
-                    ModifierButtons.Fast));
+                    ModifierButtons.M2));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnZeroAllAxes,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.A],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnZeroAllAxes,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.A],
-                    ModifierButtons.Fast));
+                    ModifierButtons.M2));
 
             // Homing and zero needs two modifiers together, so this entry is separate from the
             // Normal-only zero-all entry on A.
@@ -280,7 +280,7 @@ namespace Plugins.Pendant.Persistence
                 new ButtonFunction(
                     PMID.BtnHomingAndZeroId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.A],
-                    ModifierButtons.Normal | ModifierButtons.Shift));
+                    ModifierButtons.M1 | ModifierButtons.M3));
 
             // The second homing combination pairs Fast with XButtonIsModifier, where the first
             // pairs Normal with Shift.
@@ -288,7 +288,7 @@ namespace Plugins.Pendant.Persistence
                 new ButtonFunction(
                     PMID.BtnHomingAndZeroId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.A],
-                    ModifierButtons.Fast | ModifierButtons.XButtonIsModifier));
+                    ModifierButtons.M2 | ModifierButtons.M4));
 
 
         }
@@ -301,13 +301,13 @@ namespace Plugins.Pendant.Persistence
         private static void FillSktbShortcuts(XInputProfile profile)
         {
             profile.Modifiers.Add(
-                new ModifierMapping(ModifierButtons.Normal, PendantControl.Button14));
+                new ModifierMapping(ModifierButtons.M1, PendantControl.Button14));
             profile.Modifiers.Add(
-                new ModifierMapping(ModifierButtons.Fast, PendantControl.Button15));
+                new ModifierMapping(ModifierButtons.M2, PendantControl.Button15));
             profile.Modifiers.Add(
-                new ModifierMapping(ModifierButtons.Shift, PendantControl.Button12));
+                new ModifierMapping(ModifierButtons.M3, PendantControl.Button12));
             profile.Modifiers.Add(
-                new ModifierMapping(ModifierButtons.XButtonIsModifier, PendantControl.Button13));
+                new ModifierMapping(ModifierButtons.M4, PendantControl.Button13));
 
             profile.AnalogAxisMappings.Add(
                 new AnalogMinMaxPendantFunction(
@@ -335,7 +335,7 @@ namespace Plugins.Pendant.Persistence
                     -1d,
                     1d));
 
-            var xCombinationNormal = new ControlCombination(PendantControl.Axis0, ModifierButtons.Normal);
+            var xCombinationNormal = new ControlCombination(PendantControl.Axis0, ModifierButtons.M1);
 
             profile.StickMapping.Add(
                 xCombinationNormal,
@@ -346,7 +346,7 @@ namespace Plugins.Pendant.Persistence
                     (float)0.5
                 ));
 
-            var yCombinationNormal = new ControlCombination(PendantControl.Axis1, ModifierButtons.Normal);
+            var yCombinationNormal = new ControlCombination(PendantControl.Axis1, ModifierButtons.M1);
             profile.StickMapping.Add(
                 yCombinationNormal,
                 new ActionMappingPair(
@@ -356,7 +356,7 @@ namespace Plugins.Pendant.Persistence
                     (float)0.5
                 ));
 
-            var zCombinationNormal = new ControlCombination(PendantControl.Axis3, ModifierButtons.Normal);
+            var zCombinationNormal = new ControlCombination(PendantControl.Axis3, ModifierButtons.M1);
             profile.StickMapping.Add(
                 zCombinationNormal,
                 new ActionMappingPair(
@@ -368,7 +368,7 @@ namespace Plugins.Pendant.Persistence
 
             // The continuous and incremental jog pairs for Axis2 use the C IDs. The 0.5 and 0.9
             // values are the same as in the general profile.
-            var cCombinationNormal = new ControlCombination(PendantControl.Axis2, ModifierButtons.Normal);
+            var cCombinationNormal = new ControlCombination(PendantControl.Axis2, ModifierButtons.M1);
             profile.StickMapping.Add(
                 cCombinationNormal,
                 new ActionMappingPair(
@@ -378,7 +378,7 @@ namespace Plugins.Pendant.Persistence
                     (float)0.5
                 ));
 
-            var xCombinationFast = new ControlCombination(PendantControl.Axis0, ModifierButtons.Fast);
+            var xCombinationFast = new ControlCombination(PendantControl.Axis0, ModifierButtons.M2);
             profile.StickMapping.Add(
                 xCombinationFast,
                 new ActionMappingPair(
@@ -388,7 +388,7 @@ namespace Plugins.Pendant.Persistence
                     (float)0.9
                 ));
 
-            var yCombinationFast = new ControlCombination(PendantControl.Axis1, ModifierButtons.Fast);
+            var yCombinationFast = new ControlCombination(PendantControl.Axis1, ModifierButtons.M2);
             profile.StickMapping.Add(
                 yCombinationFast,
                 new ActionMappingPair(
@@ -398,7 +398,7 @@ namespace Plugins.Pendant.Persistence
                     (float)0.9
                 ));
 
-            var zCombinationFast = new ControlCombination(PendantControl.Axis3, ModifierButtons.Fast);
+            var zCombinationFast = new ControlCombination(PendantControl.Axis3, ModifierButtons.M2);
             profile.StickMapping.Add(
                 zCombinationFast,
                 new ActionMappingPair(
@@ -408,7 +408,7 @@ namespace Plugins.Pendant.Persistence
                     (float)0.9
                 ));
 
-            var cCombinationFast = new ControlCombination(PendantControl.Axis2, ModifierButtons.Fast);
+            var cCombinationFast = new ControlCombination(PendantControl.Axis2, ModifierButtons.M2);
             profile.StickMapping.Add(
                 cCombinationFast,
                 new ActionMappingPair(
@@ -437,49 +437,49 @@ namespace Plugins.Pendant.Persistence
                 new ButtonFunction(
                     PMID.BtnZeroXId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.X],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnZeroXId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.X],
-                    ModifierButtons.Fast));
+                    ModifierButtons.M2));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnZeroYId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.Y],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnZeroYId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.Y],
-                    ModifierButtons.Fast));
+                    ModifierButtons.M2));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnZeroAllAxes,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.A],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnZeroAllAxes,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.A],
-                    ModifierButtons.Fast));
+                    ModifierButtons.M2));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnHomingAndZeroId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.A],
-                    ModifierButtons.Normal | ModifierButtons.Shift));
+                    ModifierButtons.M1 | ModifierButtons.M3));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnHomingAndZeroId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.A],
-                    ModifierButtons.Fast | ModifierButtons.XButtonIsModifier));
+                    ModifierButtons.M2 | ModifierButtons.M4));
 
             // B toggles the spindle with no modifier. The same B with Normal or Fast held zeroes
             // Z, as added at the end of this method.
@@ -510,25 +510,25 @@ namespace Plugins.Pendant.Persistence
                 new ButtonFunction(
                     PMID.BtnFrMinusId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.DPadLeft],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnFrPlusId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.DPadRight],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnZeroZId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.B],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnZeroZId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.B],
-                    ModifierButtons.Fast));
+                    ModifierButtons.M2));
         }
 
         /// <summary>
@@ -561,13 +561,13 @@ namespace Plugins.Pendant.Persistence
                 new ButtonFunction(
                     PMID.BtnFrMinusId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.DPadLeft],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnFrPlusId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.DPadRight],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             // B is bound three ways in total: spindle toggle alone, and zero Z with Normal or with
             // Fast.
@@ -575,13 +575,13 @@ namespace Plugins.Pendant.Persistence
                 new ButtonFunction(
                     PMID.BtnZeroZId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.B],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnZeroZId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.B],
-                    ModifierButtons.Fast));
+                    ModifierButtons.M2));
         }
 
         /// <summary>
@@ -626,13 +626,13 @@ namespace Plugins.Pendant.Persistence
                 new ButtonFunction(
                     PMID.BtnFrMinusId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.DPadLeft],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnFrPlusId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.DPadRight],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             // D-pad up and down with Normal held change cutting feed. Without a modifier they
             // change regulation speed, as added above.
@@ -640,13 +640,13 @@ namespace Plugins.Pendant.Persistence
                 new ButtonFunction(
                     PMID.PlasmaBtnCuttingFeedPlus,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.DPadUp],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.PlasmaBtnCuttingFeedMinus,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.DPadDown],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
         }
 
         /// <summary>
@@ -689,25 +689,25 @@ namespace Plugins.Pendant.Persistence
                 new ButtonFunction(
                     PMID.BtnFrMinusId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.DPadLeft],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.BtnFrPlusId,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.DPadRight],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.OxyBtnCuttingFeedPlus,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.DPadUp],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.OxyBtnCuttingFeedMinus,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.DPadDown],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             // B has three oxyfuel bindings: set preheat alone, abort preheat with Normal held, and
             // set regulation with Fast held.
@@ -715,13 +715,13 @@ namespace Plugins.Pendant.Persistence
                 new ButtonFunction(
                     PMID.OxyBtnAbortPreheatWithTraining,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.B],
-                    ModifierButtons.Normal));
+                    ModifierButtons.M1));
 
             profile.ButtonShortcuts.Add(
                 new ButtonFunction(
                     PMID.OxyBtnSetRegUsed,
                     PluginConstants.XInputButtonMappings[GamepadButtonFlags.B],
-                    ModifierButtons.Fast));
+                    ModifierButtons.M2));
         }
     }
 }

@@ -315,7 +315,7 @@ namespace Plugins.Pendant.ViewModels
             {
                 var notSelected = Application.Current.TryFindResource("StrNotSelected") as string;
                 var notSelectedTt = Application.Current.TryFindResource("StrNotSelectedTt") as string;
-                _controls.ActionsAvailable.Add(new ControlActionData(notSelected, notSelectedTt, ControlActionFilter.SingleState,
+                _controls.ActionsAvailable.Add(new ControlActionData(notSelected, notSelectedTt, ControlActionFilter.NotDefined,
                     ModuleType.All, ShortcutActionType.Status));
             }
            
@@ -622,7 +622,7 @@ namespace Plugins.Pendant.ViewModels
         {
             var bindingExpression = BindingOperations.GetBindingExpression(source, ItemsControl.ItemsSourceProperty);
             // A layout pass is forced only after the grid's items binding has settled.
-            _visualState.DataGridIsUpdating = PendantHelpers.IsBindingUpdating(bindingExpression);
+            _visualState.DataGridIsUpdating = bindingExpression.IsBindingUpdating();
             if (!_visualState.DataGridIsUpdating) source.UpdateLayout();
         }
 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using Common.Controls.Custom;
 using Common.Resources.Languages;
 using GalaSoft.MvvmLight.Ioc;
 using Microsoft.Win32;
@@ -11,10 +10,7 @@ using Plugins.Pendant.Persistence;
 using Plugins.Pendant.Resources.Languages;
 using Plugins.Pendant.Resources.Themes;
 using Plugins.Pendant.UsbNotificationModule;
-using Shared.Controls.UserPrompts;
 using Shared.Core;
-using Shared.Setup;
-using Shared.Setup.HostServices;
 using Common.Themes;
 
 
@@ -43,14 +39,14 @@ namespace Plugins.Pendant.ViewModels
             // resolved; true creates it right away.
             SimpleIoc.Default.Register(() => new LocalizationManager(() =>
             {
-                return LangTemplatesListBuilder.GetLanguageTemplates();
+                return LangTemplatesListBuilder.GetLanguageTemplates;
             }), true);
 
             // Unlike the other managers this one is registered without true, so it is built lazily
             // on first request.
             SimpleIoc.Default.Register(() => new ThemeManager(() =>
             {
-                return ThemesListBuilder.GetThemes();
+                return ThemesListBuilder.GetThemes;
             }));
 
             // Created eagerly so the configuration is available as soon as the locator type is
@@ -65,6 +61,7 @@ namespace Plugins.Pendant.ViewModels
            // only reached by direct GetInstance calls.
            SimpleIoc.Default.Register<UsbNotification>();
             SimpleIoc.Default.Register<Whb04BNewDeviceSelectionViewModel>();
+            SimpleIoc.Default.Register<IPendantSettingsViewModel>(() => new PlcmR1SettingsViewModel(), PendantInputType.PlPendant.ToString());
         }
 
         #endregion

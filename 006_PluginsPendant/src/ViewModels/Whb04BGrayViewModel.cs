@@ -93,7 +93,7 @@ namespace Plugins.Pendant.ViewModels
         {
             // Unlike the other accessors, this one does not filter on modifiers. If Reset has
             // several entries, the first one in list order is returned.
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.ResetButton])); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Reset])); }
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity StopButtonEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.StopButton]) && x.Function.ModifiersApplied == ModifierButtons.None); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Stop]) && x.Function.ModifiersApplied == ModifierButtons.None); }
         }
 
         /// <summary>
@@ -111,7 +111,7 @@ namespace Plugins.Pendant.ViewModels
         {
             // "Second" means any non-zero modifier set, not a specific modifier. With several
             // modified entries for one button, only the first is returned.
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.StopButton]) && ((byte)x.Function.ModifiersApplied != 0)); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Stop]) && ((byte)x.Function.ModifiersApplied != 0)); }
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity StartButtonEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.StartButton]) && x.Function.ModifiersApplied == ModifierButtons.None); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Start]) && x.Function.ModifiersApplied == ModifierButtons.None); }
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity StartButtonSecondEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.StartButton]) && ((byte)x.Function.ModifiersApplied != 0)); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.Start]) && ((byte)x.Function.ModifiersApplied != 0)); }
         }
 
         /// <summary>
@@ -135,7 +135,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity FeedPlusButtonEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedRatePlusButton]) && x.Function.ModifiersApplied == ModifierButtons.None); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedPlus]) && x.Function.ModifiersApplied == ModifierButtons.None); }
         }
 
         /// <summary>
@@ -143,7 +143,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity FeedPlusButtonSecondEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedRatePlusButton]) && ((byte)x.Function.ModifiersApplied != 0)); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedPlus]) && ((byte)x.Function.ModifiersApplied != 0)); }
         }
 
         /// <summary>
@@ -151,7 +151,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity FeedMinusButtonEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedRateMinusButton]) && x.Function.ModifiersApplied == ModifierButtons.None); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedMinus]) && x.Function.ModifiersApplied == ModifierButtons.None); }
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity FeedMinusButtonSecondEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedRateMinusButton]) && ((byte)x.Function.ModifiersApplied != 0)); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.FeedMinus]) && ((byte)x.Function.ModifiersApplied != 0)); }
         }
 
         /// <summary>
@@ -167,7 +167,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity SpindlePlusButtonEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpdRatePlusButton]) && x.Function.ModifiersApplied == ModifierButtons.None); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindlePlus]) && x.Function.ModifiersApplied == ModifierButtons.None); }
         }
 
         /// <summary>
@@ -175,7 +175,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity SpindlePlusButtonSecondEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpdRatePlusButton]) && ((byte)x.Function.ModifiersApplied != 0)); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindlePlus]) && ((byte)x.Function.ModifiersApplied != 0)); }
         }
 
         /// <summary>
@@ -183,7 +183,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity SpindleMinusButtonEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpdRateMinusButton]) && x.Function.ModifiersApplied == ModifierButtons.None); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindleMinus]) && x.Function.ModifiersApplied == ModifierButtons.None); }
         }
 
         /// <summary>
@@ -191,7 +191,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity SpindleMinusButtonSecondEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpdRateMinusButton]) && ((byte)x.Function.ModifiersApplied != 0)); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SpindleMinus]) && ((byte)x.Function.ModifiersApplied != 0)); }
         }
 
         /// <summary>
@@ -199,7 +199,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity MachineOriginButtonEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.MachineZeroButton]) && x.Function.ModifiersApplied == ModifierButtons.None); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.MOrigin]) && x.Function.ModifiersApplied == ModifierButtons.None); }
         }
 
         /// <summary>
@@ -207,7 +207,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity MachineOriginButtonSecondEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.MachineZeroButton]) && ((byte)x.Function.ModifiersApplied != 0)); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.MOrigin]) && ((byte)x.Function.ModifiersApplied != 0)); }
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity DivideByTwoButtonEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.DivideByTwoButton]) && x.Function.ModifiersApplied == ModifierButtons.None); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SafeZ]) && x.Function.ModifiersApplied == ModifierButtons.None); }
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity DivideByTwoButtonSecondEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.DivideByTwoButton]) && ((byte)x.Function.ModifiersApplied != 0)); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.SafeZ]) && ((byte)x.Function.ModifiersApplied != 0)); }
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity WorkOriginButtonEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.WorkZeroOffsetButton]) && x.Function.ModifiersApplied == ModifierButtons.None); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.WOrigin]) && x.Function.ModifiersApplied == ModifierButtons.None); }
         }
 
         /// <summary>
@@ -239,7 +239,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         public PendantButtonShortcutEntity WorkOriginButtonSecondEntity
         {
-            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.WorkZeroOffsetButton]) && ((byte)x.Function.ModifiersApplied != 0)); }
+            get { return _pendantButtonShortcutEntities.FirstOrDefault(x => x.Function.Control.Equals(PluginConstants.Whb04BPendantButtonMappings[WHB04BPendantControl.WOrigin]) && ((byte)x.Function.ModifiersApplied != 0)); }
         }
 
         /// <summary>

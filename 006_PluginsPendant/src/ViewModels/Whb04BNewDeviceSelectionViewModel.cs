@@ -2,7 +2,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Ioc;
 using Plugins.Pendant.Models;
-using Common.Controls.Custom;
 using System.Windows;
 using System.Windows.Input;
 using System;

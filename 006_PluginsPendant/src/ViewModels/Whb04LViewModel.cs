@@ -220,7 +220,7 @@ namespace Plugins.Pendant.ViewModels
         {
             get
             {
-                return _pendantButtonShortcutEntities.First(x => x.Function.Control.Equals(PluginConstants.WhbPendantButtonMappings[WHBPendantControl.SpindlePlus]));
+                return _pendantButtonShortcutEntities.First(x => x.Function.Control.Equals(PluginConstants.WhbPendantButtonMappings[WHBPendantControl.Spindle]));
             }
         }
 
@@ -297,7 +297,7 @@ namespace Plugins.Pendant.ViewModels
         {
             get
             {
-                return _pendantButtonShortcutEntities.First(x => x.Function.Control.Equals(PluginConstants.WhbPendantButtonMappings[WHBPendantControl.ZeroAxisPlus]));
+                return _pendantButtonShortcutEntities.First(x => x.Function.Control.Equals(PluginConstants.WhbPendantButtonMappings[WHBPendantControl.ZeroAxis]));
             }
         }
 
@@ -363,8 +363,7 @@ namespace Plugins.Pendant.ViewModels
         {
             get
             {
-                // The MPG entity is looked up under the M_Slow control mapping.
-                return _pendantButtonShortcutEntities.First(x => x.Function.Control.Equals(PluginConstants.WhbPendantButtonMappings[WHBPendantControl.M_Slow]));
+                return _pendantButtonShortcutEntities.First(x => x.Function.Control.Equals(PluginConstants.WhbPendantButtonMappings[WHBPendantControl.MPG]));
             }
         }
 

@@ -195,10 +195,10 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         private void FillModifiers()
         {
-            _modifierEntities.Add(new ModifierEntity(ModifierButtons.One, new CollectionViewSource { Source = ButtonItems }, ModifierOneFilter));
-            _modifierEntities.Add(new ModifierEntity(ModifierButtons.Two, new CollectionViewSource { Source = ButtonItems }, ModifierTwoFilter));
-            _modifierEntities.Add(new ModifierEntity(ModifierButtons.Three, new CollectionViewSource { Source = ButtonItems }, ModifierThreeFilter));
-            _modifierEntities.Add(new ModifierEntity(ModifierButtons.Four, new CollectionViewSource { Source = ButtonItems }, ModifierFourFilter));
+            _modifierEntities.Add(new ModifierEntity(ModifierButtons.M1, new CollectionViewSource { Source = ButtonItems }, ModifierOneFilter));
+            _modifierEntities.Add(new ModifierEntity(ModifierButtons.M2, new CollectionViewSource { Source = ButtonItems }, ModifierTwoFilter));
+            _modifierEntities.Add(new ModifierEntity(ModifierButtons.M3, new CollectionViewSource { Source = ButtonItems }, ModifierThreeFilter));
+            _modifierEntities.Add(new ModifierEntity(ModifierButtons.M4, new CollectionViewSource { Source = ButtonItems }, ModifierFourFilter));
             InitializeCurrentModifiers();
             UpdateCurrentModifiers();
         }

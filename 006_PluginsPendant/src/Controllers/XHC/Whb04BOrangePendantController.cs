@@ -52,7 +52,7 @@ namespace Plugins.Pendant.Controllers.XHC
         /// </summary>
         private readonly PendantControls _controls;
 
-        private readonly XHCController _xhcController;
+        private readonly IShuttleInterface _xhcController;
         /// <summary>
         ///     Object with device settings.
         /// </summary>
@@ -570,11 +570,11 @@ namespace Plugins.Pendant.Controllers.XHC
 
             // The first controller registers the shared XHCController. Later instances resolve the
             // same container entry.
-            if (!SimpleIoc.Default.IsRegistered<XHCController>())
-                SimpleIoc.Default.Register<XHCController>();
+            if (!SimpleIoc.Default.IsRegistered<IShuttleInterface>())
+                SimpleIoc.Default.Register<IShuttleInterface, XHCController>();
 
             _controls = SimpleIoc.Default.GetInstance<PendantControls>();
-            _xhcController = SimpleIoc.Default.GetInstance<XHCController>();
+            _xhcController = SimpleIoc.Default.GetInstance<IShuttleInterface>();
         }
         
 
