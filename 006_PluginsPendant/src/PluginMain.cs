@@ -4,10 +4,9 @@ using Common.Resources;
 using Common.Resources.Languages;
 using Common.Themes;
 using GalaSoft.MvvmLight.Ioc;
+using Plugins.Pendant.Constants;
 using Plugins.Pendant.Core;
 using Plugins.Pendant.Resources;
-using Plugins.Pendant.Resources.Languages;
-using Plugins.Pendant.Resources.Themes;
 using Plugins.Pendant.ViewModels;
 using Shared.Abstract;
 using Shared.Enumerations;
@@ -121,8 +120,11 @@ namespace Plugins.Pendant
         private static void LoadUserInterface()
         {
             var locator = new ViewModelLocatorContext();
-            SimpleIoc.Default.GetInstance<LocalizationManager>().MergeResources(LangTemplatesListBuilder.GetLanguageTemplates);
-            SimpleIoc.Default.GetInstance<ThemeManager>().MergeResources(ThemesListBuilder.GetThemes);
+            // The managers registered by the locator already hold the plug-in's languages and
+            // themes; the host's culture and theme replace these once it sends its visual state.
+            var localizationManager = SimpleIoc.Default.GetInstance<LocalizationManager>();
+            localizationManager.SetApplicationCulture(localizationManager.CurrentCulture);
+            SimpleIoc.Default.GetInstance<ThemeManager>().ApplyTheme(PluginConstants.FallbackThemeId);
             ResourceManager.Instance.MergeToApplicationResources(ResourceListBuilder.GetResources);
 
             var viewModel = locator.PendantMainViewModel;

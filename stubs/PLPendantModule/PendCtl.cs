@@ -21,7 +21,7 @@ namespace Plugins.Pendant.PLPendantModule {
         }
 
         /// <summary>
-        /// Only a listed pendant can be connected, so this fails for any other descriptor.
+        /// No pendant is ever listed, so none connects.
         /// </summary>
         public bool Connect(DevDescr device) {
             _connected = null;

@@ -1019,8 +1019,8 @@ namespace Plugins.Pendant.Core
         /// <summary>
         /// Falls back to the profile selected in the settings view model, but only once that
         /// view model has been created; a generic profile is accepted regardless of device
-        /// type. Kept apart from UpdateControlsData, which so runs without the view model's WPF
-        /// types.
+        /// type. A method of its own, so that UpdateControlsData runs without loading the view
+        /// model's WPF types.
         /// </summary>
         private static PendantProfile GetProfileSelectedInSettings(PendantInputType lastDevType)
         {

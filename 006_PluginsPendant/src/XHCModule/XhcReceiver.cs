@@ -3,6 +3,8 @@ using System.IO;
 using System.Threading;
 using Common.EventArgs;
 using HidSharp;
+using Plugins.Pendant.Constants;
+using Shared.Core;
 
 namespace Plugins.Pendant.XHCModule
 {
@@ -75,9 +77,16 @@ namespace Plugins.Pendant.XHCModule
                 }
 
                 var packet = Decode(report, length, (XhcDevice)_device.ProductId, _device.Modification);
-                if (packet != null)
+                if (packet == null) continue;
+
+                // A failing handler must not end the reading thread, and with it the host.
+                try
                 {
                     DeviceStateChanged?.Invoke(this, new EventArgs<ShuttleState>(new ShuttleState(_device, packet)));
+                }
+                catch (Exception ex)
+                {
+                    Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
                 }
             }
         }
