@@ -31,8 +31,9 @@ namespace Plugins.Pendant
         public bool Activate(object[] args)
         {
             var workingDirectory = args != null && args.Length > 0 ? args[0] as string : null;
-            LoadUserInterface();
+            LoadResources();
             Start(workingDirectory);
+            ConnectMainViewModel();
             return true;
         }
 
@@ -114,19 +115,29 @@ namespace Plugins.Pendant
         }
 
         /// <summary>
-        /// Registers the services and view models, merges the plug-in's dictionaries into the
-        /// host application and connects the main view model with the core.
+        /// Registers the services and view models and merges the plug-in's dictionaries into the
+        /// host application; the default profiles need its strings.
         /// </summary>
-        private static void LoadUserInterface()
+        private static void LoadResources()
         {
-            var locator = new ViewModelLocatorContext();
+            // The locator's static constructor does the registrations.
+            new ViewModelLocatorContext();
+
             // The managers registered by the locator already hold the plug-in's languages and
             // themes; the host's culture and theme replace these once it sends its visual state.
             var localizationManager = SimpleIoc.Default.GetInstance<LocalizationManager>();
             localizationManager.SetApplicationCulture(localizationManager.CurrentCulture);
             SimpleIoc.Default.GetInstance<ThemeManager>().ApplyTheme(PluginConstants.FallbackThemeId);
             ResourceManager.Instance.MergeToApplicationResources(ResourceListBuilder.GetResources);
+        }
 
+        /// <summary>
+        /// Creates the main view model, which copies the settings the core has loaded, and
+        /// connects it with the core.
+        /// </summary>
+        private static void ConnectMainViewModel()
+        {
+            var locator = new ViewModelLocatorContext();
             var viewModel = locator.PendantMainViewModel;
             var core = locator.PendantCore;
             viewModel.UserEventFired += core.UserEventsHandler;

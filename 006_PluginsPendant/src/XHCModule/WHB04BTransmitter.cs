@@ -22,7 +22,7 @@ namespace Plugins.Pendant.XHCModule
                 throw new ArgumentNullException("Provided HidDevice can not be null");
             }
 
-            if (outputDevice.MaxFeatureReportLength != 8)
+            if (outputDevice.GetMaxFeatureReportLength() != 8)
             {
                 throw new ArgumentException("Provided HidDevice can not be used as output channel");
             }
