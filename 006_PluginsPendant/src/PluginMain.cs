@@ -3,6 +3,7 @@ using Common.EventArgs;
 using Common.Resources;
 using Common.Resources.Languages;
 using Common.Themes;
+using Common.ViewModels;
 using GalaSoft.MvvmLight.Ioc;
 using Plugins.Pendant.Constants;
 using Plugins.Pendant.Core;
@@ -120,7 +121,9 @@ namespace Plugins.Pendant
         /// </summary>
         private static void LoadResources()
         {
-            // The locator's static constructor does the registrations.
+            // The locators' static constructors do the registrations; the plug-in's visual state
+            // reads Common's.
+            new CommonViewModelLocator();
             new ViewModelLocatorContext();
 
             // The managers registered by the locator already hold the plug-in's languages and
