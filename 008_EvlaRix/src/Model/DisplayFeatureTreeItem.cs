@@ -1,6 +1,3 @@
-using Renbetec.Common.Environment;
-using EvlaRix.Util;
-using Renbetec.Common.Services.ApplicationLicense; 
 using System;
 using System.ComponentModel;
 using System.Windows;

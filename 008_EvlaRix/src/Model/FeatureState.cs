@@ -13,6 +13,11 @@ namespace EvlaRix.Model
 
         AvailableByDefault,
 
-        Special
+        Special,
+
+        /// <summary>
+        /// No longer offered; the licence tree hides it whatever the filter.
+        /// </summary>
+        Deprecated
     }
 }

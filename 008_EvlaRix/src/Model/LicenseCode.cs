@@ -90,6 +90,19 @@ namespace EvlaRix.Model
         LicFeatureProbing = 76,
         LicFeatureCustomMiriTia = 77,
 
+        // Module features checked by the oxyfuel and plasma modules; 78-87 are the bit positions
+        // the controller reports them under.
+        ExternalZPilot = 78,
+        ExternalZPro = 79,
+        AspirationControlCC1 = 80,
+        AspirationControlCC3 = 81,
+        AnalogDataAcquisition = 82,
+        AmbientTemperatureMonitoring = 83,
+        Plasma = 84,
+        PlasmaPro = 85,
+        Professional = 86,
+        PresetLibrary = 87,
+
         // packages, which include some basic codes
         LicFeaturePackageOneRotAxis = 1001,
         LicFeaturePackage5AxisIndex = 1002,

@@ -263,6 +263,17 @@ namespace EvlaRix.ViewModel
 
         public LicManagerViewModel(ILicenceInfoService licenceInfoService, IModelessDialogService dialogService, ILicenseManager licenseManager)
         {
+            #region Initialing local license data copy
+
+            _trialsUnavail = new HashSet<LicenseCode>();
+            _limitedFeatures = new Dictionary<LicenseCode, LimitedFeature>();
+            _trials = new Dictionary<LicenseCode, Trial>();
+            _treeFilter = LicenseTreeFilter.All;
+
+            _activeFeatures = new HashSet<LicenseCode>();
+
+            #endregion
+
             #region Register callbacks
 
             _licenseManager = licenseManager;
@@ -287,7 +298,6 @@ namespace EvlaRix.ViewModel
 
             _dialogService = dialogService;
             _dialogService.Register<RequestLicenceViewModel, RequestLicenseWnd>();
-            _activeFeatures = new HashSet<LicenseCode>();
 
             #endregion
 
@@ -301,15 +311,6 @@ namespace EvlaRix.ViewModel
             WindowUnloadedCmd = new RelayCommand(WindowUnloaded);
             RequestLicenseCmd = new RelayCommand(RequestLicense);
             ApplyLicenseCmd = new RelayCommand(ApplyLicense);
-
-            #region Initialing local license data copy
-
-            _trialsUnavail = new HashSet<LicenseCode>();
-            _limitedFeatures = new Dictionary<LicenseCode, LimitedFeature>();
-            _trials = new Dictionary<LicenseCode, Trial>();
-            _treeFilter = LicenseTreeFilter.All;
-
-            #endregion
         }
 
         #region UI commands

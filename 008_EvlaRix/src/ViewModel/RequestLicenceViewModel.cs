@@ -1,11 +1,9 @@
 using Common;
-using Common.ComponentModel;
 using Common.ExtensionMethods;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Ioc;
-using EvlaRix.Helpers.Localization;
 using EvlaRix.Model;
 using EvlaRix.Resources;
 using EvlaRix.ViewModel;

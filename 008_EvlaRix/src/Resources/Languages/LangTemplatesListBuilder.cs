@@ -1,4 +1,3 @@
-using Common.Langs;
 using System.Collections.Generic;
 
 namespace EvlaRix.Resources.Languages
