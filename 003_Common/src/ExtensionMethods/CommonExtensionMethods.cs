@@ -207,6 +207,21 @@ namespace Common.ExtensionMethods
             return value == null;
         }
 
+        /// <summary>
+        /// Adds every entry of another dictionary; a key already present is an error, as with Add.
+        /// </summary>
+        /// <typeparam name="TKey">The key type.</typeparam>
+        /// <typeparam name="TValue">The value type.</typeparam>
+        /// <param name="target">The dictionary added to.</param>
+        /// <param name="source">The entries added.</param>
+        public static void AddRange<TKey, TValue>(this IDictionary<TKey, TValue> target, IDictionary<TKey, TValue> source)
+        {
+            foreach (KeyValuePair<TKey, TValue> entry in source)
+            {
+                target.Add(entry.Key, entry.Value);
+            }
+        }
+
         #endregion Objects
     }
 }

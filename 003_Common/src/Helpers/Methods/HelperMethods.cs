@@ -472,7 +472,7 @@ namespace Common.Helpers.Methods
         /// <param name="data">The array.</param>
         /// <param name="index">The first index copied.</param>
         /// <returns>The items from <paramref name="index"/> to the end.</returns>
-        public static T[] SubArray<T>(T[] data, int index)
+        public static T[] SubArray<T>(this T[] data, int index)
         {
             return SubArray(data, index, data.Length - index);
         }
@@ -485,7 +485,7 @@ namespace Common.Helpers.Methods
         /// <param name="index">The first index copied.</param>
         /// <param name="length">The number of items copied.</param>
         /// <returns>The copied items.</returns>
-        public static T[] SubArray<T>(T[] data, int index, int length)
+        public static T[] SubArray<T>(this T[] data, int index, int length)
         {
             var result = new T[length];
             Array.Copy(data, index, result, 0, length);
@@ -517,6 +517,17 @@ namespace Common.Helpers.Methods
         public static bool IsBitSet(long value, int bit)
         {
             return (value & (1L << bit)) != 0;
+        }
+
+        /// <summary>
+        /// Tells whether a bit of a byte is set.
+        /// </summary>
+        /// <param name="value">The byte.</param>
+        /// <param name="bit">The bit number, 0 for the least significant bit.</param>
+        /// <returns>True when the bit is set.</returns>
+        public static bool IsBitSet(this byte value, int bit)
+        {
+            return (value & (1 << bit)) != 0;
         }
 
         #endregion Enums And Collections
@@ -750,6 +761,16 @@ namespace Common.Helpers.Methods
         public static DateTime UnixTimestampToDateTime(uint timestamp)
         {
             return UnixEpoch.AddSeconds(timestamp);
+        }
+
+        /// <summary>
+        /// Converts a number of seconds to a time span.
+        /// </summary>
+        /// <param name="seconds">The seconds.</param>
+        /// <returns>The time span.</returns>
+        public static TimeSpan UnixTimeToTimeSpan(this uint seconds)
+        {
+            return TimeSpan.FromSeconds(seconds);
         }
 
         /// <summary>
