@@ -8,7 +8,6 @@ using Common.Helpers.Methods;
 using GalaSoft.MvvmLight.Ioc;
 using Shared.Enumerations;
 using Shared.Models;
-using Shared.Models.Events.ItemStructures;
 using Ui.Abstract;
 using Ui.Constants;
 using Ui.Enumerations;

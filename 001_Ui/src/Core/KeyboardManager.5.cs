@@ -2,8 +2,6 @@ using System.Timers;
 using System.Windows;
 using Ui.Abstract;
 using Ui.Utils;
-using Ui.View;
-using Ui.ViewModel.Settings;
 using Shared.Models;
 
 namespace Ui.Core

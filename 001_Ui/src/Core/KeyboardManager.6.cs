@@ -1,5 +1,4 @@
 using Ui.Abstract;
-using Ui.Controls;
 using Ui.Models;
 using System;
 using System.Collections.Generic;
@@ -519,7 +518,7 @@ namespace Ui.Core
 		/// Subscribe to the Controls Updated event
 		/// </summary>
 		/// <param name="eventArgs">The event arguments</param>
-        public void SubscribeControlsUpdated(ControlsUpdatedEventArgs eventArgs)
+        public void SubscribeControlsUpdated(Common.EventArgs.EventArgs<HashSet<CompositeID>> eventArgs)
         {
             // Clearing under the lock means a key handler sees either the full old mappings or
             // empty dictionaries, never a half-cleared pair. After this, no shortcut fires until

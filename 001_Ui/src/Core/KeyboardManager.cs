@@ -4,17 +4,10 @@ using System;
 using System.Windows;
 using System.Windows.Input;
 using System.Collections.Generic;
-using Shared.Data;
-using Common.Logging;
 using Shared.Models;
 using Ui.Models;
-using Ui.Config;
-using Ui.Config.Abstract;
 using System.Security.Cryptography;
-using Shared.Processors;
 using Shared.Enumerations;
-using Ui.ViewModels.Common;
-using Shared.Processors.VisualSequenceProcessors;
 
 #endregion
 

@@ -12,7 +12,6 @@ using Ui.Persistence;
 using Ui.XmlConfiguration;
 using VisualizationControl;
 using CommonServiceLocator;
-using Ui.Communication;
 using Shared.Enumerations;
 using Ui.ViewModels;
 using System.Windows.Media;
@@ -21,21 +20,15 @@ using Common;
 using Ui.Constants;
 using GalaSoft.MvvmLight.Ioc;
 using Ui.Helpers;
-using DialogService;
+using Wpf.DialogService.Abstract;
 using OxyPlot;
 using OxyPlot.Series;
 using OxyPlot.Axes;
-using Ui.Command;
 using Ui.Enumerations;
 using System.Runtime.CompilerServices;
-using Ui.Helpers.ExceptionHandlerHelperNamespace;
 using Ui.Views;
-using MathParser.org.mXparser;
 using Shared;
-using Shared.ControlsInfoFormat;
 using Common.Configurations;
-using Ui.Files;
-using Shared.DataFormat;
 
 namespace Ui.Core
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using Ui.ViewModels;
 using GalaSoft.MvvmLight.Ioc;
 using Shared.Core;
-using Shared.Core.Data;
 using Common.EventArgs;
 using Ui.Models;
 using Ui.Modbus.ViewModels;

@@ -2,24 +2,17 @@ using System;
 using System.Runtime.CompilerServices;
 using Common.EventArgs;
 using Shared.Core;
-using Shared.Core.MacroFunctions;
-using Shared.Modbus.TcpAdapter;
 using Ui.Abstract;
 using Ui.ViewModels;
-using Ui.Connection;
 using GalaSoft.MvvmLight.Ioc;
 using System.Net;
-using Shared.Modbus.Utils;
 using System.Threading.Tasks;
 using System.Windows.Controls;
 using Shared.Models;
 using System.Windows;
 using EvlaRix;
-using Ui.Extensions;
 using Ui.Modbus.ViewModels;
-using Ui.ViewModels.Notification;
 using Ui.Views;
-using Ui.Views.Dialogs;
 using Ui.Persistence;
 
 namespace Ui.Core

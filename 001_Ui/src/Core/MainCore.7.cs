@@ -14,29 +14,18 @@ using Common.Collections;
 using Common.Constants;
 using Common.EventArgs;
 using Common.Helpers.Methods;
-using Common.IO;
-using Common.Overrides.Collections;
-using Common.Petalinux;
 using GalaSoft.MvvmLight.Ioc;
-using Shared.Communication;
 using Shared.Constants;
 using Shared.Core;
 using Shared.Enumerations;
 using Shared.Models;
 using Ui.Annotations;
-using Ui.Communication.PQL;
 using Ui.Constants;
-using Ui.Controls;
-using Ui.Core.Enumerations;
-using Ui.Core.OperationalStates;
 using Ui.Enumerations;
 using Ui.Models;
-using Ui.Models.PulseSetting;
 using Ui.Modbus.Models;
 using Ui.Network;
 using Ui.Persistence;
-using Ui.Special;
-using Ui.Utilities;
 using Ui.ViewModels;
 
 namespace Ui.Core
@@ -70,18 +59,9 @@ namespace Ui.Core
 
         private void CheckForUpdate()
         {
-            UpdateChecker updateChecker = new UpdateChecker();
-            updateChecker.UpdateFinished += UpdateFinishedHandler;
-            updateChecker.CheckForUpdates();
-        }
-
-        internal static void FetchUpdateData(WebGet webGet)
-        {
-            using (UpdateChecker updateChecker = new UpdateChecker())
-            {
-                updateChecker.Initialize(webGet);
-                webGet.FetchDataFromServerAsync();
-            }
+            WebClientService updateChecker = new WebClientService();
+            updateChecker.ResultReceived += UpdateFinishedHandler;
+            updateChecker.RequestVersionInfo();
         }
 
         private void UpdateFinishedHandler(object sender,
@@ -89,9 +69,9 @@ namespace Ui.Core
         {
             // The checker is created per check, so the handler detaches itself to avoid leaving
             // one subscription behind per check.
-            if (sender is UpdateChecker updateChecker)
+            if (sender is WebClientService updateChecker)
             {
-                updateChecker.UpdateFinished -= UpdateFinishedHandler;
+                updateChecker.ResultReceived -= UpdateFinishedHandler;
             }
 
             // Content holds either an exception or the raw response text; any other content type

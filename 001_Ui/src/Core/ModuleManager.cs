@@ -10,7 +10,6 @@ using Common.Helpers;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
-using Core;
 using Shared.Core;
 using Shared.Enumerations;
 using Ui.Abstract;

@@ -1,7 +1,6 @@
 using Common.EventArgs;
 using GalaSoft.MvvmLight.Ioc;
 using Shared.Abstract;
-using Shared.Base;
 using Shared.Enumerations;
 using Shared.Helpers;
 using Shared.Models;
@@ -21,7 +20,6 @@ using Ui.Constants;
 using Ui.Enumerations;
 using Ui.Helpers;
 using Ui.Models;
-using Ui.Service;
 using Ui.ViewModels;
 using Shared.Core;
 using Common.Constants;

@@ -5,7 +5,6 @@ namespace Ui.Core
     using System.Windows;
 
     using Shared.Models;
-    using Shared.Utils;
 
     #endregion
 

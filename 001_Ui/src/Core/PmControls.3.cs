@@ -31,7 +31,7 @@ namespace Ui.Core
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IEnumerable<ControlActionData> GetControlsAvailableData(
-            ControlActionFilter filter = ControlActionFilter.All, PMControlType controlType = PMControlType.Undefined
+            ControlActionFilter filter = ControlActionFilter.All, PMControlType controlType = PMControlType.NotDefined
             , ModuleType moduleRequired = ModuleType.All)
         {
             KJIBHPHJNLHENKIFBPDFMIDJKGMLFEIJODEB.EnterReadLock();

@@ -9,7 +9,6 @@ using Common.EventArgs;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight.Ioc;
 using Shared.Abstract;
-using Shared.Extensions;
 using Shared.Models;
 using Shared.Enumerations;
 using Ui.Models;

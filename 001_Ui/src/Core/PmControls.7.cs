@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Windows;
 using Shared.Models;
-using Ui.Core.Controls;
 
 namespace Ui.Core
 {

@@ -13,7 +13,6 @@ using Shared.Abstract;
 using Shared.Models;
 using Ui.IO.Models;
 using Ui.Models;
-using Ui.Models.FileLogs;
 using Ui.ViewModels;
 using Ui.XmlConfiguration.Models;
 

@@ -6,19 +6,14 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows;
-using Common.Core;
 using Common.EventArgs;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight.Ioc;
 using Microsoft.Win32;
-using Ui.Core.Services;
-using Ui.Extensions;
 using Ui.Helpers;
-using Ui.Messaging;
 using Ui.Network;
 using Ui.ViewModels;
 using VisualizationControl;
-using HKEACKMIOKCJLHBMBGKFIMNMNIEKJCBDEJMK;
 
 namespace Ui.Core
 {

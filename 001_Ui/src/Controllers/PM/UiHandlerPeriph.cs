@@ -7,32 +7,30 @@
  using GalaSoft.MvvmLight.Ioc;
  using Shared.Core;
  using Shared.Enumerations;
- using Ui.Actions;
  using Ui.Constants;
  using Ui.Core;
  using Ui.Models;
- using Ui.Services;
 
  namespace Ui.Controllers.PM
  {
      /// <summary>
-     /// Turns raw serial packets into PmAction events for the UI. Handlers run on the caller's
+     /// Turns raw serial packets into ClientActionData events for the UI. Handlers run on the caller's
      /// thread, so the UART's receive thread when wired to its event.
      /// </summary>
      internal class UiHandlerPeriph : Ui.Controllers.PM.IUiHandler
      {
          private readonly object _uart;
-         private readonly ControlsValues _controlsValues;
+         private readonly StateDataParser _controlsValues;
          private readonly PmControls _pmControls;
-         public event EventHandler<Common.EventArgs.EventArgs<PmAction>> StrValActionReceived;
+         public event EventHandler<Common.EventArgs.EventArgs<ClientActionData>> StrValActionReceived;
          public event EventHandler<Common.EventArgs.EventArgs<string>> NotificationSent;
 
-         protected void OnStrValActionReceived(PmAction strValAction)
+         protected void OnStrValActionReceived(ClientActionData strValAction)
          {
-             EventHandler<Common.EventArgs.EventArgs<PmAction>> handler = StrValActionReceived;
+             EventHandler<Common.EventArgs.EventArgs<ClientActionData>> handler = StrValActionReceived;
              if (handler != null)
              {
-                 handler(this, new Common.EventArgs.EventArgs<PmAction>(strValAction));
+                 handler(this, new Common.EventArgs.EventArgs<ClientActionData>(strValAction));
              }
          }
  
@@ -45,7 +43,7 @@
          public UiHandlerPeriph(Ui.Controllers.PM.IUart uart)
          {
              _uart = uart;
-             _controlsValues = new ControlsValues();
+             _controlsValues = new StateDataParser();
              _pmControls = SimpleIoc.Default.GetInstance<PmControls>();
          }
 
@@ -94,7 +92,7 @@
                              // Null means parsing threw and was already logged; an empty list,
                              // from a payload shorter than one record, is still raised.
                              if (controlChangeInfos == null) return;
-                             OnStrValActionReceived(new PmAction(PMCommand.RECEIVE_CTRL_VALUE, controlChangeInfos));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.RECEIVE_CTRL_VALUE, controlChangeInfos));
                              break;
  
                          case PMCommand.RECEIVE_PIN_VALUE:
@@ -106,9 +104,9 @@
                                  return;
                              }
  
-                             var pinStates = _controlsValues.ReceivePinValue(buffer, _pmControls.GetMotorsMappingData(),
+                             var pinStates = _controlsValues.Parse(buffer, _pmControls.GetMotorsMappingData(),
                                  _pmControls.ServerSettings.Device.InputPins, _pmControls.ServerSettings.Device.OutputPins, _pmControls.PeriphConfig.MotorPeriphs);
-                             OnStrValActionReceived(new PmAction(PMCommand.RECEIVE_PIN_VALUE, pinStates));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.RECEIVE_PIN_VALUE, pinStates));
                              break;
  
                          case PMCommand.RECEIVE_HASH:
@@ -116,26 +114,26 @@
                              // Hash and reset-hash results are raised even when null, so
                              // subscribers must accept a null payload for a wrong-length reply.
                              var hash = ParseHashResponse(buffer);
-                             OnStrValActionReceived(new PmAction(PMCommand.RECEIVE_HASH, hash));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.RECEIVE_HASH, hash));
                              break;
  
                          case PMCommand.RECEIVE_RESET_HASH:
  
                              var hashReset = ParseResetHashResponse(buffer);
-                             OnStrValActionReceived(new PmAction(PMCommand.RECEIVE_RESET_HASH, hashReset));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.RECEIVE_RESET_HASH, hashReset));
                              break;
  
                          case PMCommand.RECEIVE_CONTROL:
                              var strValAction = ParsePeriphControl(buffer);
                              if (strValAction == null) return;
-                             OnStrValActionReceived(new PmAction(PMCommand.RECEIVE_CONTROL, strValAction));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.RECEIVE_CONTROL, strValAction));
                              break;
  
                          case PMCommand.RECEIVE_ACC_CONTROL:
                              // Null on short or bad data is still forwarded, unlike
                              // RECEIVE_CONTROL.
                              var eventArgs = ReceiveAccControlData(buffer);
-                             OnStrValActionReceived(new PmAction(PMCommand.RECEIVE_ACC_CONTROL, eventArgs));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.RECEIVE_ACC_CONTROL, eventArgs));
                              break;
 
                          case PMCommand.RECEIVE_DEVICE_LOG:
@@ -160,7 +158,7 @@
                  Logger.Log(ex, Logger.Level.ERROR, "");
              }
          }
-         private static ReceiveControlRes ReceiveAccControlData(object data)
+         private static ClientState ReceiveAccControlData(object data)
          {
  
              try
@@ -174,7 +172,7 @@
                      return null;
                  }
                  var status = BitConverter.ToInt32((byte[]) data, PMConstants.AccControlStatusOffset);
-                 return new ReceiveControlRes(status);
+                 return new ClientState { State = (ClientState.StateFlags)status };
              }
              catch (Exception ex)
              {
