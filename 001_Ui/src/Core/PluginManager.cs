@@ -145,7 +145,7 @@ namespace Ui.Core
             foreach (var id in currentControlID)
             {
                 var type = id.ControlType;
-                if (type == PMControlType.DynamicText)
+                if (type == PMControlType.StrVal)
                 {
                     stringControls.Add(new StringControlState(id, this.pmControls.GetStringValue(id)));
                 }
@@ -157,7 +157,7 @@ namespace Ui.Core
 
             try
             {
-                pluginState.ServiceCallback.UpdateHostInfo(new HostInfoContext(HostInfoType.UIUpdate, new ControlStatePackage(simpleControls.ToArray(), stringControls.ToArray())));
+                pluginState.ServiceCallback.UpdateHostInfo(new HostInfoContext(HostInfoType.ControlsState, new ControlStatePackage(simpleControls.ToArray(), stringControls.ToArray())));
             }
             catch (CommunicationException)
             {
@@ -181,7 +181,7 @@ namespace Ui.Core
         public void LookForPlugins()
         {
             var applicationDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            var sharedModulePath = Path.Combine(applicationDirectory, Constants.PMConstants.SharedModuleName + Constants.PMConstants.DefaultLibraryExtension);
+            var sharedModulePath = Path.Combine(applicationDirectory, Constants.PMConstants.SharedModuleName + "." + Constants.PMConstants.DefaultLibraryExtension);
 
             if (!File.Exists(sharedModulePath))
             {
@@ -211,6 +211,38 @@ namespace Ui.Core
         }
 
         /// <summary>
+        /// Adds the plugins found in the folder, starts those the settings mark active and
+        /// publishes the list
+        /// </summary>
+        private void LoadPluginsFromFolder(string pluginsFolder)
+        {
+            var proxyContext = new PluginProxy().SearchForPossiblePlugins(pluginsFolder);
+
+            if (proxyContext?.PluginsFound != null)
+            {
+                lock (this.myLockObject)
+                {
+                    foreach (var plugin in proxyContext.PluginsFound)
+                    {
+                        if (this.PluginsAvailable.ContainsKey(plugin))
+                        {
+                            continue;
+                        }
+
+                        this.PluginsAvailable.Add(plugin, new PluginStateData());
+
+                        if (this.IsCheckBoxSelected(plugin))
+                        {
+                            this.PluginsAvailable[plugin].StarterProcess = this.InitiatePluginProcess(plugin);
+                        }
+                    }
+                }
+            }
+
+            this.UpdatePluginsActivityState();
+        }
+
+        /// <summary>
         /// Dispatches an event sent by a registered plugin to its handler
         /// </summary>
         internal bool HandlePluginEvent(PluginEventContext pluginEvent)
@@ -228,31 +260,29 @@ namespace Ui.Core
 
             switch (pluginEvent.PluginState.PluginEvent)
             {
-                case PluginEventType.Activity:
+                case PluginEventType.Activated:
                     // OperationContext.Current exists only while a WCF call is in progress, so
                     // this must be read here inside the service call, not later.
                     var callback = OperationContext.Current.GetCallbackChannel<IPluginManagerCallback>();
                     isHandled = this.PluginActivityStsEventHander(pluginContext, callback);
                     break;
-                case PluginEventType.ExecutionEx:
+                case PluginEventType.Executed:
                     isHandled = this.PluginExecutionExStsEventHander(pluginContext);
                     break;
-                case PluginEventType.OfflineEx:
+                case PluginEventType.Deactivated:
                     isHandled = this.PluginOfflineExStsEventHander(pluginContext);
                     break;
-                case PluginEventType.Offline:
-                    isHandled = this.PluginOfflineStsEventHander(pluginContext);
-                    break;
-                case PluginEventType.ControlAction:
+                case PluginEventType.ControlActionDone:
                     isHandled = this.ControlActionEventHandler(pluginContext, pluginEvent.PluginState.Payload as ControlAction);
                     break;
-                case PluginEventType.AvailableControlsRequest:
+                case PluginEventType.RequestAvailableControls:
                     isHandled = this.AvailableControlsRequestEventHandler(pluginContext, pluginEvent.PluginState.Payload as PluginAvailableControlsRequest);
                     break;
-                case PluginEventType.ControlsSubscription:
+                case PluginEventType.SubscribeForUpdates:
                     isHandled = this.ControlSubscriptionEventHandler(pluginContext, pluginEvent.PluginState.Payload as ControlsSubscriptionPackage);
                     break;
-                case PluginEventType.Alive:
+                case PluginEventType.Polling:
+                case PluginEventType.Initialized:
                     isHandled = this.PluginAliveStsEventHander(pluginContext);
                     break;
                 default:
@@ -290,10 +320,10 @@ namespace Ui.Core
 
             if (availableControlsRequest == null)
             {
-                // A request without payload falls back to two-state switches of the SensorLens
-                // module. This is the same default UpdateControlSubscription uses when nothing was
+                // A request without payload falls back to the button controls of all modules.
+                // This is the same default UpdateControlSubscription uses when nothing was
                 // requested.
-                availableControlsRequest = new PluginAvailableControlsRequest(PMControlType.Switch_2State, ModuleType.SensorLens);
+                availableControlsRequest = new PluginAvailableControlsRequest(PMControlType.Button, ModuleType.All);
             }
 
             this.SendAvailableControls(pluginContext, availableControlsRequest);
@@ -380,7 +410,7 @@ namespace Ui.Core
 
             try
             {
-                pluginState.ServiceCallback.UpdateHostInfo(new HostInfoContext(HostInfoType.VisualState, visualStatePackage));
+                pluginState.ServiceCallback.UpdateHostInfo(new HostInfoContext(HostInfoType.HostVisualState, visualStatePackage));
             }
             catch (CommunicationException)
             {
@@ -421,15 +451,15 @@ namespace Ui.Core
                         pluginStateData.SubscribedStringControls.Clear();
                     }
 
-                    PMControlType controlType = PMControlType.Switch_2State;
-                    ModuleType module = ModuleType.SensorLens;
+                    PMControlType controlType = PMControlType.Button;
+                    ModuleType module = ModuleType.All;
                     if (pluginStateData.ControlsAvailableRequested != null)
                     {
                         controlType = pluginStateData.ControlsAvailableRequested.ControlTypeNeeded;
                         module = pluginStateData.ControlsAvailableRequested.ModuleNeeded;
                     }
 
-                    var availableControls = this.pmControls.GetControlsAvailableData(ControlActionFilter.OnlyActive, controlType, module);
+                    var availableControls = this.pmControls.GetControlsAvailableData(ControlActionFilter.AvailableToPlugins, controlType, module);
 
                     // An empty subscription means subscribing to every active control of the
                     // requested type and module. DynamicText controls go to the string set.
@@ -437,7 +467,7 @@ namespace Ui.Core
                     {
                         foreach (var control in availableControls)
                         {
-                            if (control.ID.ControlType == PMControlType.DynamicText)
+                            if (control.ID.ControlType == PMControlType.StrVal)
                             {
                                 //Send data for the controls that needs urgent updates
                                 pluginStateData.SubscribedStringControls.Add(control.ID);
@@ -459,7 +489,7 @@ namespace Ui.Core
                     {
                         foreach (var control in controlsToSubscribe.Data)
                         {
-                            if (control.ControlType == PMControlType.DynamicText)
+                            if (control.ControlType == PMControlType.StrVal)
                             {
                                 //Send data for the controls that needs urgent updates
                                 pluginStateData.SubscribedStringControls.Add(control);
@@ -488,7 +518,7 @@ namespace Ui.Core
                 {
                     if (pluginStateData.ServiceCallback != null)
                     {
-                        ControlActionsPackage controlActions = new ControlActionsPackage(this.pmControls.GetControlsAvailableData(ControlActionFilter.OnlyActive, availableControlsRequest.ControlTypeNeeded, availableControlsRequest.ModuleNeeded).ToArray());
+                        ControlActionsPackage controlActions = new ControlActionsPackage(this.pmControls.GetControlsAvailableData(ControlActionFilter.AvailableToPlugins, availableControlsRequest.ControlTypeNeeded, availableControlsRequest.ModuleNeeded).ToArray());
 
                         //Save control type or module requested
                         pluginStateData.ControlsAvailableRequested = availableControlsRequest;
@@ -496,7 +526,7 @@ namespace Ui.Core
                         //Send all the available controls
                         try
                         {
-                            pluginStateData.ServiceCallback.UpdateHostInfo(new HostInfoContext(HostInfoType.EnumSensorlensControls, controlActions));
+                            pluginStateData.ServiceCallback.UpdateHostInfo(new HostInfoContext(HostInfoType.ControlActionsAvailable, controlActions));
                         }
                         catch (CommunicationException)
                         {
@@ -1054,7 +1084,7 @@ namespace Ui.Core
 
                 this.PluginsUpdated = true;
                 this.visualState.PluginsAvailable = true;
-                this.OnPluginManagerStateChanged(new PluginManagerEventContext(PluginManagerEventType.PluginStateChanged, null, newCollection));
+                this.OnPluginManagerStateChanged(new PluginManagerEventContext(PluginManagerEventType.PluginsAvailable, null, newCollection));
             }
             catch (Exception ex)
             {
@@ -1123,7 +1153,7 @@ namespace Ui.Core
         private void TerminateHostingProcesses()
         {
             // Process names are matched without the file extension.
-            var existingProcesses = Process.GetProcessesByName(Shared.Constants.SharedConstants.PluginStarterName);
+            var existingProcesses = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(Shared.Constants.SharedConstants.PluginStarterName));
 
             for (int i = 0; i < existingProcesses.Length; i++)
             {

@@ -86,7 +86,7 @@ namespace Ui.Core
 
         public void PluginEventReady(PluginEventContext context)
         {
-            _manager.PluginEventCompleted(context);
+            _manager.HandlePluginEvent(context);
         }
     }
 }
