@@ -27,11 +27,15 @@ using Ui.XmlConfiguration;
 using CommonSharedConstants = Common.Constants.CommonSharedConstants;
 using ResourceManager = Common.Resources.ResourceManager;
 using Timer = System.Threading.Timer;
+using Wpf.DialogService.Abstract;
 using Wpf.DialogService.Services;
 using Common.Resources.Languages;
 using Common.Themes;
 using Common.Helpers.Methods;
 using Ui.ViewModels;
+using Ui.Helpers;
+using Ui.Helpers.Methods;
+using Common.ViewModels;
 using System.Reflection;
 
 namespace Ui
@@ -108,7 +112,7 @@ namespace Ui
             if (!app.Initialize())
             {
                 _splashScreenWindow.Close();
-                ShutdownHelper.Start(true);
+                ApplicationShutdown.Start(true);
                 return;
             }
 
@@ -118,7 +122,7 @@ namespace Ui
             bool moduleSelected = app.SelectModule(out waitForSplash);
 
             // Busy-waits in 100 ms steps; if the splash never reports ready this loop never ends.
-            while (waitForSplash && !_splashScreenWindow.IsReady())
+            while (waitForSplash && !_splashScreenWindow.CanClose)
             {
                 Console.WriteLine("Waiting");
                 Thread.Sleep(100);
@@ -135,7 +139,7 @@ namespace Ui
             // started.
             if (!moduleSelected)
             {
-                ShutdownHelper.Start(false);
+                ApplicationShutdown.Start(false);
                 return;
             }
 
@@ -143,7 +147,7 @@ namespace Ui
             // the dispatcher loop begins.
             app.StartMainWindow();
             Current.MainWindow.Show();
-            ApplicationWatchdog.GetInstance().Start(100);
+            OwnerWindowActivator.Instance.Start(100);
             app.Run();
         }
 
@@ -205,6 +209,11 @@ namespace Ui
             // Must run on the UI thread before any view model or DispatcherHelper call from
             // background threads.
             DispatcherHelper.Initialize();
+            // The locators register every service and view model; the common one also points the
+            // service locator at SimpleIoc. Views bind to the locator as the Locator resource.
+            Resources["Locator"] = new ViewModelLocator();
+            new CommonViewModelLocator();
+            SimpleIoc.Default.Register<IDialogService>(() => new DialogService());
             _localizationManager = SimpleIoc.Default.GetInstance<LocalizationManager>();
 
             // [Language]DefaultLanguage loading.
@@ -227,7 +236,7 @@ namespace Ui
             if (!_xmlConfig.Init(rootPath))
             {
                 Logger.LogWarn("Settings file is missing, configuration is not initialized!");
-                HelperMethods.ShowMessageDialog((string)FindResource(CommonStringKeys.AppStartupCaption), (string)FindResource(CommonStringKeys.AppStartupXmlMissing));
+                HelperMethods.ShowMessageDialog((string)FindResource(CommonStringKeys.AppStartupXmlMissing), (string)FindResource(CommonStringKeys.AppStartupCaption));
                 return false;
             }
 
@@ -280,7 +289,7 @@ namespace Ui
             if (_pmControls.ClientSettings.System.IsSingleInstance && !mutexResult)
             {
                 Logger.LogInfo("Application instance is already opened, closing.");
-                HelperMethods.ShowMessageDialog((string)FindResource(CommonStringKeys.AppAlreadyRunningCaption), (string)FindResource(CommonStringKeys.AppAlreadyRunning));
+                HelperMethods.ShowMessageDialog((string)FindResource(CommonStringKeys.AppAlreadyRunning), (string)FindResource(CommonStringKeys.AppAlreadyRunningCaption));
                 return false;
             }
 
@@ -349,7 +358,7 @@ namespace Ui
             // application shuts down.
             if (modules == null || modules.IsEmpty())
             {
-                string message = string.Format((string)FindResource(CommonStringKeys.ModulesNotFound), _moduleManager.GetModulesDirectory());
+                string message = string.Format((string)FindResource(CommonStringKeys.ModulesNotFound), _moduleManager.GetModulesDir());
                 string caption = (string)FindResource(CommonStringKeys.ModulesNotFoundCaption);
                 HelperMethods.ShowMessageDialog(message, caption);
                 modulePath = string.Empty;
@@ -386,7 +395,7 @@ namespace Ui
                         message = string.Format("Startup module {0} is not available.", startupModule);
                     }
 
-                    Logger.LogMessage(message, Logger.Level.Warning);
+                    Logger.LogMessage(message, Logger.Level.Warn);
                 }
             }
 
@@ -404,7 +413,7 @@ namespace Ui
                 {
                     // The splash must be ready and dismissed before the modal chooser opens, so
                     // the two windows do not overlap.
-                    while (!_splashScreenWindow.IsReady())
+                    while (!_splashScreenWindow.CanClose)
                     {
                         Console.WriteLine("Waiting for splash screen");
                         Thread.Sleep(100);
@@ -461,7 +470,7 @@ namespace Ui
             mainWindow.WindowStyle = _pmControls.ClientSettings.Visual.MainWindowStyle;
             // Assigned before the core starts so code run during startup can find
             // Application.MainWindow.
-            MainWindow = mainWindow;
+            base.MainWindow = mainWindow;
 
             // Registered here rather than at container setup because the view model needs a new
             // DialogService.
@@ -540,7 +549,9 @@ namespace Ui
         private void AppExit(object sender, ExitEventArgs e)
         {
             // Stops the watchdog started in Main once the application exits.
-            ApplicationWatchdog.GetInstance().Stop();
+            OwnerWindowActivator.Instance.Stop();
+            // Plug-in hosts would outlive the application.
+            _pluginManager?.EndDetectedPluginHandles();
         }
 
         private static void CurrentDomainUnhandledException(object sender, UnhandledExceptionEventArgs e)
@@ -553,7 +564,7 @@ namespace Ui
             if (Logger.IsCritical(exception) || e.IsTerminating)
             {
                 HelperMethods.ShowCriticalMessage(exception);
-                ShutdownHelper.Start(true);
+                ApplicationShutdown.Start(true);
             }
         }
 
@@ -568,7 +579,7 @@ namespace Ui
             if (Logger.IsCritical(exception))
             {
                 HelperMethods.ShowCriticalMessage(exception);
-                ShutdownHelper.Start(true);
+                ApplicationShutdown.Start(true);
             }
         }
 
@@ -586,7 +597,7 @@ namespace Ui
             }
 
             HelperMethods.ShowCriticalMessage(exception);
-            ShutdownHelper.Start(true);
+            ApplicationShutdown.Start(true);
         }
     }
 }

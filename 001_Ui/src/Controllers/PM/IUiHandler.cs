@@ -1,17 +1,18 @@
 using System;
 using Common.EventArgs;
+using Ui.Models;
 
 namespace Ui.Controllers.PM
 {
     /// <summary>
-    /// Turns the packets received from the controller into <see cref="PmAction"/> events.
+    /// Turns the packets received from the controller into <see cref="ClientActionData"/> events.
     /// </summary>
     internal interface IUiHandler
     {
         /// <summary>
         /// Raised with each parsed packet.
         /// </summary>
-        event EventHandler<EventArgs<PmAction>> StrValActionReceived;
+        event EventHandler<EventArgs<ClientActionData>> StrValActionReceived;
 
         /// <summary>
         /// Raised with a message for the user.

@@ -9,6 +9,7 @@
  using Shared.Enumerations;
  using Ui.Constants;
  using Ui.Core;
+ using Ui.IO.Batching;
  using Ui.Models;
 
  namespace Ui.Controllers.PM
