@@ -33,6 +33,34 @@ namespace Ui.Core
         private static readonly ModuleType SelectedModuleType;
         private static readonly IEnumerable<ModuleType> ModuleTypesForViewModelRegistration;
 
+        /// <summary>
+        /// AppDomain data key under which a module's context travels to the probing domain and back.
+        /// </summary>
+        private const string ModuleContextKey = "ModuleContext";
+
+        /// <summary>
+        /// Resource key of a module's name or description: {0} is the module type, {1} the part.
+        /// </summary>
+        private const string ModuleResourceKey = "Module{0}{1}";
+        private const string ModuleNameKey = "Name";
+        private const string ModuleDescriptionKey = "Description";
+
+        private const string DefaultModuleId = PlasmaModuleId;
+
+        #endregion
+
+        #region Module ids
+
+        /// <summary>
+        /// Id that the oxy-fuel module's IModule.GetId returns.
+        /// </summary>
+        public const string OxyfuelModuleId = "3f7c2a9e-1b4d-4c8e-9a61-5d2e8f0b7c14";
+
+        /// <summary>
+        /// Id that the plasma module's IModule.GetId returns.
+        /// </summary>
+        public const string PlasmaModuleId = "b2e8d4f1-6a3c-4f97-8e15-0c9a7d3b5e62";
+
         #endregion
 
         #region Constructor
@@ -55,16 +83,13 @@ namespace Ui.Core
             // same entry.
             ModuleTypeDictionary = new Dictionary<string, ModuleType>(StringComparer.InvariantCultureIgnoreCase)
             {
-                {ApplicationManager.GetTXTModuleID(),  ModuleType.TXT},
-                {ApplicationManager.GetHTMLModuleID(), ModuleType.HTML},
-                {ApplicationManager.GetPDFModuleID(),  ModuleType.PDF},
-                {ApplicationManager.GetWORDModuleID(), ModuleType.WORD},
-				{ApplicationManager.GetXPSModuleID(),  ModuleType.XPS},
+                {OxyfuelModuleId, ModuleType.Oxyfuel},
+                {PlasmaModuleId,  ModuleType.Plasma},
             };
 
-            // Throws during type initialization if DEF_MODULE_ID is not one of the keys above,
+            // Throws during type initialization if DefaultModuleId is not one of the keys above,
             // making every use of ModuleManager fail.
-            SelectedModuleType = ModuleTypeDictionary[ApplicationManager.DEF_MODULE_ID];
+            SelectedModuleType = ModuleTypeDictionary[DefaultModuleId];
             ModuleTypesForViewModelRegistration = ModuleTypeDictionary.Values;
         }
 
@@ -115,7 +140,7 @@ namespace Ui.Core
         public List<ModuleContext> FindModules()
         {
             var moduleContexts = new List<ModuleContext>();
-            Logger.LogMessage(string.Format(Resources.Modulemanager_Find_MessageBoxText_Searching_for_modules_in__0_,
+            Logger.LogMessage(string.Format(Properties.Resources.Modulemanager_Find_MessageBoxText_Searching_for_modules_in__0_,
                 GetModulesDir()), Logger.Level.Debug);
 
             try
@@ -123,13 +148,13 @@ namespace Ui.Core
                 if (Directory.Exists(GetModulesDir()))
                 {
                     string[] files = Directory.GetFiles(GetModulesDir(), "*.dll");
-                    Logger.LogMessage(string.Format(Resources.Modulemanager_Find_MessageBoxText_Searching_in__0__directory_found__1__files,
+                    Logger.LogMessage(string.Format(Properties.Resources.Modulemanager_Find_MessageBoxText_Searching_in__0__directory_found__1__files,
                     GetModulesDir(), files.Length), Logger.Level.Debug);
                     foreach (string file in files)
                     {
                         // Only file names matching the pattern held in the resources are
                         // inspected; other libraries in the folder are ignored.
-                        if (Regex.IsMatch(Path.GetFileName(file), Resources.Modulemanager_Find_MessageBoxText_module___, RegexOptions.Compiled))
+                        if (Regex.IsMatch(Path.GetFileName(file), Properties.Resources.Modulemanager_Find_MessageBoxText_module___, RegexOptions.Compiled))
                         {
                             ModuleContext module = null;
                             if (CreateModuleContext(file, out module))
@@ -141,7 +166,7 @@ namespace Ui.Core
                                 if (!moduleContexts.Contains(module))
                                 {
                                     moduleContexts.Add(module);
-                                    Logger.LogMessage(string.Format(Resources.Modulemanager_Find_MessageBoxText_added__0_____1___from__2_____ID______3___of__found_modules_,
+                                    Logger.LogMessage(string.Format(Properties.Resources.Modulemanager_Find_MessageBoxText_added__0_____1___from__2_____ID______3___of__found_modules_,
                                         module.Name, module.Version, module.UniqueID), Logger.Level.Debug);
                                 }
                             }
@@ -201,10 +226,10 @@ namespace Ui.Core
             // the child domain and get no description.
             if (!ModuleTypeDictionary.TryGetValue(((ModuleContext)moduleContext).UniqueID, out moduleType))
                 return;
-            if (moduleType != ModuleType.Null)
+            if (moduleType != ModuleType.Unknown)
             {
-                var nameKey = Application.Current.TryFindResource(String.Format(ApplicationManager.MODULE_KEY, moduleType, ApplicationManager.NAME_KEY)) as string;
-                var descriptionKey = Application.Current.TryFindResource(String.Format(ApplicationManager.MODULE_KEY, moduleType, ApplicationManager.DESC_KEY)) as string;
+                var nameKey = Application.Current.TryFindResource(String.Format(ModuleResourceKey, moduleType, ModuleNameKey)) as string;
+                var descriptionKey = Application.Current.TryFindResource(String.Format(ModuleResourceKey, moduleType, ModuleDescriptionKey)) as string;
                 ((ModuleContext)moduleContext).Name = nameKey ?? Path.GetFileNameWithoutExtension(((ModuleContext)moduleContext).FilePath);
                 ((ModuleContext)moduleContext).Description = descriptionKey;
             }
@@ -289,7 +314,7 @@ namespace Ui.Core
             var newDomain = AppDomain.CreateDomain(filePath, null, setup);
             Logger.LogMessage("Trying to set data field with path to assembly: " + filePath, Logger.Level.Debug);
             // Pass domain-specific info as serialized strings to the child AppDomain 
-            newDomain.SetData(ApplicationManager.PATHKEY, new ModuleContext
+            newDomain.SetData(ModuleContextKey, new ModuleContext
             {
                 Version = string.Empty,
                 DisplayVersion = string.Empty,
@@ -302,7 +327,7 @@ namespace Ui.Core
             Logger.LogMessage("Trying to extract data from separate AppDomain: " + filePath, Logger.Level.Debug);
             // The child domain writes back its own copy of the context; the instance passed to
             // SetData is not updated, so the result must be read back with GetData.
-            var newContext = newDomain.GetData(ApplicationManager.PATHKEY) as ModuleContext;
+            var newContext = newDomain.GetData(ModuleContextKey) as ModuleContext;
 
             Logger.LogMessage("Trying to unload separate AppDomain for path: " + newContext.FilePath, Logger.Level.Debug);
             // Unloading the domain drops every assembly it loaded, so inspecting a library leaves
@@ -332,7 +357,7 @@ namespace Ui.Core
             try
             {
                 //Note: "AppDomain.CurrentDomain" is the "domain" this code is executing in.
-                var context = AppDomain.CurrentDomain.GetData(ApplicationManager.PATHKEY) as ModuleContext;
+                var context = AppDomain.CurrentDomain.GetData(ModuleContextKey) as ModuleContext;
                 if (context == null) return;
 
                 // Loaded from bytes, not from the path, so the file on disk stays unlocked while
@@ -362,7 +387,7 @@ namespace Ui.Core
                     break;
                 }
                 context.IsValid = validAssembly;
-                AppDomain.CurrentDomain.SetData(ApplicationManager.PATHKEY, context);
+                AppDomain.CurrentDomain.SetData(ModuleContextKey, context);
             }
             catch (Exception ex)
             {
