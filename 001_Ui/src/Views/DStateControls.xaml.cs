@@ -5,7 +5,6 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows.Controls.Primitives;
 
-using Ui.ViewModel;
 using Common;
 
 namespace Ui.Views

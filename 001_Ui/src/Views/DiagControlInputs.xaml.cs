@@ -6,7 +6,6 @@ using System.Windows.Controls.Primitives;
 using GalaSoft.MvvmLight.Command;
 using EvlaRix;
 
-using Ui.ViewModel;
 using Ui.Views;
 
 namespace Ui.Views

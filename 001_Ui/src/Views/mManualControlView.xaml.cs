@@ -1,9 +1,6 @@
 using Common;
-using Common.MachineConfiguration;
 using GalaSoft.MvvmLight.Messaging;
-using Shared.Common;
 using Shared.Core;
-using Shared.Util;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Interop;

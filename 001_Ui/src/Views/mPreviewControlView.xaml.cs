@@ -3,13 +3,7 @@ using System.Windows.Controls;
 using GalaSoft.MvvmLight.Messaging;
 using VisualizationControl;
 using Common;
-using Ui.ViewModel;
 using Shared.Core;
-using Shared.Common;
-using Common.MachineConfiguration;
-using Renbetec.Licensing;
-using Shared.Util;
-using Shared.ExceptionHandler;
 
 namespace Ui.Views
 {

@@ -1,12 +1,9 @@
 namespace Ui.Views {
     using System.Windows;
     using System.Windows.Controls;
-    using Renbetec;
-    using StateMachine;
     using Ui.ViewModels;
     using Common;
     using Common.Helpers;
-    using Renbetec.Frames;
 
 
     /// <summary>

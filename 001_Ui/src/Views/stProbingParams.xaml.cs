@@ -1,8 +1,6 @@
 namespace Ui.Views {
     using System.Windows;
     using System.Windows.Controls;
-    using Renbetec;
-    using StateMachine;
     using Ui.ViewModels;
     using Common;
     using Common.Helpers;

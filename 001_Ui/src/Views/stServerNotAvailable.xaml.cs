@@ -3,7 +3,6 @@ namespace Ui.Views
 	using System.Windows;
 	using System.Windows.Controls;
 	using GalaSoft.MvvmLight.Messaging;
-	using Common.Ui;
 
 	/// <summary>
 	/// Interaction logic for stServerNotAvailable.xaml

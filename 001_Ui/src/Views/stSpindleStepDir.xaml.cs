@@ -4,7 +4,6 @@ using System.Windows.Data;
 using Common;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
-using Ui.Messages;
 using Ui.XmlConfiguration.Models;
 
 namespace Ui.Views {

@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
-using Ui.Messages;
 
 namespace Ui.Views {
   /// <summary>

@@ -2,23 +2,13 @@ namespace Ui.Calibration.ViewModels
 {
     using System;
     using System.Windows.Input;
-    using Common.Config;
-    using Common.Hardware.Devices.MotionHandlingUnit;
-    using Common.Hardware.Devices.Scanner;
-    using Common.Hardware.Devices.Spiration;
-    using Common.Hardware.Devices.Stage;
-    using Common.Hardware.Devices.Timing;
-    using Executor;
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Command;
     using GalaSoft.MvvmLight.Ioc;
     using GalaSoft.MvvmLight.Messaging;
-    using Renbetec.Framework.Logs;
     using Shared;
-    using VideoOptimization.Services;
     using Wpf.DialogService.Abstract;
     using Wpf.DialogService.EventArgs;
-    using XmlSerializer = Common.Config.XmlSerializer;
 
     public class CalibrationWizardViewModel : ViewModelBase, IDialogRequestClose
     {

@@ -84,5 +84,42 @@ namespace Ui.Modbus.Constants
 
         internal static readonly Dictionary<Direction, string> DirectionToStringMapping =
             StringToDirectionMapping.ToDictionary(kvp => kvp.Value, kvp => kvp.Key);
+
+        /// <summary>
+        /// Element names of the register XML; ModbusSettings reads registers as "r".
+        /// </summary>
+        internal static class Elements
+        {
+            public const string Register = "r";
+        }
+
+        /// <summary>
+        /// Attribute names of the register XML; ModbusSettings reads the owning master as "master".
+        /// </summary>
+        internal static class Attributes
+        {
+            public const string Name = "name";
+            public const string Master = "master";
+            public const string SlaveAddress = "slave";
+            public const string RegisterNumber = "number";
+            public const string Direction = "direction";
+            public const string ReadWrite = "readonly";
+            public const string AutoPoll = "autopoll";
+            public const string ReadFunctionCode = "function";
+        }
+    }
+
+    /// <summary>
+    /// Element and attribute names of the master XML; ModbusSettings reads masters as "m" elements
+    /// named by "name".
+    /// </summary>
+    internal static class ModbusXmlTags
+    {
+        public const string Port = "m";
+        public const string Name = "name";
+        public const string Baudrate = "baudrate";
+        public const string DataBits = "databits";
+        public const string Parity = "parity";
+        public const string StopBits = "stopbits";
     }
 }

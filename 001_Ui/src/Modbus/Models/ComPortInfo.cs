@@ -32,6 +32,20 @@ namespace Ui.Modbus.Models
             get => _isDetected;
             set => Set(nameof(IsDetected), ref _isDetected, value);
         }
+
+        public ComPortInfo(string name)
+        {
+            ValidateNotNullOrWhiteSpace(name);
+            Name = name;
+        }
+
+        public ComPortInfo(ComPortInfo other)
+        {
+            Name = other.Name;
+            Descr = other.Descr;
+            _isMappedToMaster = other.IsMappedToMaster;
+            _isDetected = other.IsDetected;
+        }
         
         /// <summary>
         /// Takes object and casts to string, so passing a non-string throws InvalidCastException

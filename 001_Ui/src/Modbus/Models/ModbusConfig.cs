@@ -50,9 +50,9 @@ namespace Ui.Modbus.Models
 
 		public void ReadXml(XmlReader reader)
 		{
-			// Reads a nested "modbus_config" child inside the loaded element; if it is absent,
-			// settings read from an empty element.
-			XElement elem = XElement.Load(reader).ElementOrEmpty("modbus_config");
+			// Reads the "modbus" child that WriteXml writes; if it is absent, settings read from an
+			// empty element.
+			XElement elem = XElement.Load(reader).ElementOrEmpty("modbus");
 			_settings.ReadXml(elem.CreateReader());
 		}
 

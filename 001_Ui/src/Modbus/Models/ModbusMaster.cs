@@ -32,6 +32,23 @@ namespace Ui.Modbus.Models
         private ModbusMasterStatus status;
         private readonly ComPortInfo port;
 
+        /// <summary>
+        /// A master on the named port, with all serial settings still unset.
+        /// </summary>
+        public ModbusMaster( string portName )
+        {
+            port = new ComPortInfo( portName );
+        }
+
+        /// <summary>
+        /// A copy with its own port object and the same settings.
+        /// </summary>
+        public ModbusMaster( ModbusMaster other )
+        {
+            port = other.Port.DeepClone();
+            CopyFrom( other );
+        }
+
         [NotNull]
         public ComPortInfo Port
         {
@@ -176,8 +193,8 @@ namespace Ui.Modbus.Models
             int dataBits = HelperMethods.GetInt32( element.AttributeValueOrEmpty( ModbusXmlTags.DataBits ), 0 );
             // When the text has no mapping, TryGetValue leaves the default enum value, so unknown
             // parity and stop-bit strings load as that default instead of failing.
-            ModbusConstants.XmlParityToParityMapping.TryGetValue( element.AttributeValueOrEmpty( ModbusXmlTags.Parity ), out Parity parity );
-            ModbusConstants.XmlStopBitsToStopBitsMapping.TryGetValue( element.AttributeValueOrEmpty( ModbusXmlTags.StopBits ), out StopBits stopBits );
+            ModbusConstants.StringToParityMapping.TryGetValue( element.AttributeValueOrEmpty( ModbusXmlTags.Parity ), out Parity parity );
+            ModbusConstants.StringToStopBitsMapping.TryGetValue( element.AttributeValueOrEmpty( ModbusXmlTags.StopBits ), out StopBits stopBits );
             // The port is never read back here; it comes from the constructor, so the name written
             // by WriteXml only identifies the element.
             Parity = parity;
@@ -195,8 +212,8 @@ namespace Ui.Modbus.Models
             writer.WriteAttributeString( ModbusXmlTags.DataBits, dataBits.ToString() );
             // The indexer throws KeyNotFoundException for a value missing from the map, so writing
             // fails where reading would fall back to a default.
-            writer.WriteAttributeString( ModbusXmlTags.Parity, ModbusConstants.ParityToXmlParityMapping[ parity ] );
-            writer.WriteAttributeString( ModbusXmlTags.StopBits, ModbusConstants.StopBitsToXmlStopBitsMapping[ stopBits ] );
+            writer.WriteAttributeString( ModbusXmlTags.Parity, ModbusConstants.ParityToStringMapping[ parity ] );
+            writer.WriteAttributeString( ModbusXmlTags.StopBits, ModbusConstants.StopBitsToStringMapping[ stopBits ] );
             writer.WriteEndElement(); //port
         }
 

@@ -29,6 +29,18 @@ namespace Ui.Modbus.Models
 
 		public ModbusMaster Master => _master;
 
+		public ModbusMasterStatus(ModbusMaster master)
+		{
+			_master = master;
+		}
+
+		public ModbusMasterStatus(ModbusMasterStatus other)
+		{
+			_master = other.Master;
+			_isActive = other.IsActive;
+			_errorMessage = other.ErrorMessage;
+		}
+
 		[XmlAttribute("active")]
 		public bool IsActive
 		{

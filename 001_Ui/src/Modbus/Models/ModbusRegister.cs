@@ -6,11 +6,10 @@ using System.Xml.Linq;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 using Common.Cloneable;
-using Common.Extensions;
-using Common.Serialization;
 using GalaSoft.MvvmLight;
 using Ui.Modbus.Constants;
 using Ui.Annotations;
+using JetBrains.Annotations;
 using Common.ExtensionMethods;
 using Common.Helpers.Methods;
 
@@ -29,6 +28,30 @@ namespace Ui.Modbus.Models
         private bool _autoPoll;
         private ReadFunctionCode _readFunctionCode;
         private readonly string _name;
+
+        public ModbusRegister(string name)
+        {
+            CheckIsValidName(name);
+            _name = name;
+            _readFunctionCode = ReadFunctionCode.ReadHoldingRegister;
+        }
+
+        /// <summary>
+        /// A copy of <paramref name="other"/> under <paramref name="name"/>, or under its own name
+        /// when that is null. The master object is shared.
+        /// </summary>
+        public ModbusRegister(ModbusRegister other, string name)
+        {
+            _name = name ?? other.Name;
+            _master = other.Master;
+            _slaveAddr = other.SlaveAddr;
+            _number = other.Number;
+            _direction = other.Direction;
+            _status = other.Status;
+            _readOnly = other.ReadOnly;
+            _autoPoll = other.AutoPoll;
+            _readFunctionCode = other.ReadFunctionCode;
+        }
 
         public string Name
         {
@@ -84,7 +107,7 @@ namespace Ui.Modbus.Models
 
         private static void CheckIsValidName(string name)
         {
-            if (name.IsNullOrWhiteSpace())
+            if (string.IsNullOrWhiteSpace(name))
                 throw new ArgumentException(@"Name must not be null or whitespace.", nameof(name));
         }
 
@@ -101,7 +124,7 @@ namespace Ui.Modbus.Models
             builder.Append("\t");
             builder.Append(Number);
             builder.Append("\t");
-            builder.Append(ModbusConstants.DirectionMap[Direction]);
+            builder.Append(ModbusConstants.DirectionToStringMapping[Direction]);
             return builder.ToString();
         }
 
@@ -139,7 +162,7 @@ namespace Ui.Modbus.Models
                 Direction tmp;
                 // When the text is missing or not in the inverse map, tmp stays default(Direction)
                 // and that value is assigned.
-                ModbusConstants.DirectionInvMap.TryGetValue(s, out tmp);
+                ModbusConstants.StringToDirectionMapping.TryGetValue(s, out tmp);
                 Direction = tmp;
             }
             {
@@ -169,7 +192,7 @@ namespace Ui.Modbus.Models
             writer.WriteAttributeString(ModbusConstants.Attributes.Master, Master?.Port.Name ?? string.Empty);
             writer.WriteAttributeString(ModbusConstants.Attributes.SlaveAddress, SlaveAddr.ToString());
             writer.WriteAttributeString(ModbusConstants.Attributes.RegisterNumber, Number.ToString());
-            writer.WriteAttributeString(ModbusConstants.Attributes.Direction, ModbusConstants.DirectionMap[Direction]);
+            writer.WriteAttributeString(ModbusConstants.Attributes.Direction, ModbusConstants.DirectionToStringMapping[Direction]);
             writer.WriteAttributeString(ModbusConstants.Attributes.ReadWrite, ReadOnly.ToString());
             writer.WriteAttributeString(ModbusConstants.Attributes.AutoPoll, AutoPoll.ToString());
             // "D" writes the numeric value. Enum.TryParse in ReadXml accepts numeric text, so the

@@ -19,6 +19,26 @@ namespace Ui.Modbus.Models
         private List<ModbusMaster> masters;
         private List<ModbusRegister> registers;
 
+        public ModbusSettings()
+        {
+            masters = new List<ModbusMaster>();
+            registers = new List<ModbusRegister>();
+        }
+
+        /// <summary>
+        /// Copies the masters and registers; each copied register points at the copied master.
+        /// </summary>
+        private ModbusSettings(ModbusSettings other)
+        {
+            isEnabled = other.IsEnabled;
+            masters = other.Masters.Select(m => m.DeepClone()).ToList();
+            registers = other.Registers.Select(r => r.DeepClone()).ToList();
+            foreach (ModbusRegister register in registers)
+            {
+                register.Master = masters.FirstOrDefault(m => m.Equals(register.Master));
+            }
+        }
+
         public bool IsEnabled
         {
             get { return isEnabled; }
@@ -49,7 +69,7 @@ namespace Ui.Modbus.Models
             // ReadSubtree limits the load to the current element, leaving the outer reader
             // positioned after it.
             XElement xElement = XElement.Load(reader.ReadSubtree());
-            IsEnabled = xElement.AttributeValueOrEmpty("isenabled").StringToBoolean();
+            IsEnabled = HelperMethods.StringToBoolean(xElement.AttributeValueOrEmpty("isenabled"));
             // Masters must be loaded before registers, because each register looks up its master
             // in the masters list.
             ReadXmlMasters(xElement.Elements("m"));
@@ -102,7 +122,7 @@ namespace Ui.Modbus.Models
             {
                 try
                 {
-                    string text = registerElement.AttributeValueOrEmpty("master");
+                    string text = registerElement.AttributeValueOrEmpty("name");
                     ModbusRegister register = new ModbusRegister(text);
                     register.ReadXml(registerElement.CreateReader());
                     // Swaps the register's own master object for the matching instance in the

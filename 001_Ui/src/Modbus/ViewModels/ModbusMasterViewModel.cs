@@ -11,6 +11,7 @@ using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using Ui.Core;
 using Ui.Modbus.Constants;
+using Ui.Modbus.Messages;
 using Ui.Modbus.Models;
 using Wpf.DialogService.Abstract;
 using Wpf.DialogService.EventArgs;
@@ -132,7 +133,7 @@ namespace Ui.Modbus.ViewModels
 
             // Sends the original master (null when adding) together with the new one, so the
             // receiver can tell an edit from an add.
-            MessengerInstance.Send(new MasterUpdatedMessage(OriginalMaster, addedMaster), 
+            MessengerInstance.Send(new ModbusMasterChangedMessage { OldMaster = OriginalMaster, NewMaster = addedMaster },
                 RefreshComboboxMessage);
             // Closes with a true result only after the update has been sent.
             OnRequestClose(true);

@@ -9,6 +9,7 @@ using GalaSoft.MvvmLight.Messaging;
 using Shared.Models;
 using Ui.Abstract;
 using Ui.Core;
+using Ui.Modbus.Messages;
 using Ui.Modbus.Models;
 using Ui.Modbus.Views;
 using Wpf.DialogService.Abstract;
@@ -18,6 +19,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
+using System.Windows.Data;
 using System.Windows.Input;
 using Ui.Helpers;
 using static Shared.Core.Logger;
@@ -32,6 +34,19 @@ namespace Ui.Modbus.ViewModels
     /// </summary>
     public class ModbusViewModel : ViewModelBase, IDialogRequestClose, IControlActionEventPublisher, IControlsUpdatedEventSubscriber
     {
+        public ModbusViewModel(IDialogService dialogService)
+        {
+            _dialogService = dialogService;
+            _readFunctionCodes = HelperMethods.GetAllValuesOfEnum<ReadFunctionCode>();
+            _mastersView = CollectionViewSource.GetDefaultView(_modbuses);
+            _registersView = CollectionViewSource.GetDefaultView(_modbusRegisters);
+            MessengerInstance.Register<ModbusMasterChangedMessage>(this, ModbusMasterViewModel.RefreshComboboxMessage, OnMasterChanged);
+            LoadComPorts();
+            LoadModbusConfig();
+            LoadMastersStatus();
+            LoadRegistersStatus();
+        }
+
         public event EventHandler<DialogCloseRequestedEventArgs> CloseRequested;
 
         protected void OnCloseRequested(bool? dialogResult) => CloseRequested?.Invoke(this, new DialogCloseRequestedEventArgs(dialogResult));
@@ -267,7 +282,7 @@ namespace Ui.Modbus.ViewModels
         private readonly List<ModbusMasterStatus> _masterStatuses = new List<ModbusMasterStatus>();
         private readonly List<ModbusRegisterStatus> _registerStatuses = new List<ModbusRegisterStatus>();
 
-        private readonly PmControls _pmControls = new PmControls();
+        private readonly PmControls _pmControls = SimpleIoc.Default.GetInstance<PmControls>();
         private bool _childModbusWindowOpened;
         private ModbusConfig _modbusConfig;
 
@@ -276,7 +291,7 @@ namespace Ui.Modbus.ViewModels
         private readonly ICollectionView _mastersView;
         private readonly ICollectionView _registersView;
 
-        private void OnMasterChanged(ModbusMessages.MasterChangedMessage msg)
+        private void OnMasterChanged(ModbusMasterChangedMessage msg)
         {
             if (msg.OldMaster == null)
             {
@@ -336,7 +351,7 @@ namespace Ui.Modbus.ViewModels
                         modbus.Port.IsDetected = _availablePorts.Contains(modbus.Port);
                     }
                     UpdateMastersView();
-                    MessengerInstance.Send(new GenericMessage<List<ComPortInfo>>(_availablePorts), ModbusMasterViewModel.PortsMessageToken);
+                    MessengerInstance.Send(new GenericMessage<List<ComPortInfo>>(_availablePorts), ModbusMasterViewModel.RefreshComboboxMessage);
                 }
             }
         }

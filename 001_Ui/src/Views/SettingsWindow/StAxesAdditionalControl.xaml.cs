@@ -1,4 +1,3 @@
-using Ui.ViewModels.SettingsViewModels;
 
 namespace Ui.Views.SettingsWindow
 {

@@ -1,4 +1,3 @@
-using Shared.Core.Domain.Model.ImplicitlyRelated;
 using System.Windows.Controls;
 
 namespace Ui.Views.VerticalDesign.VerticalSettingsControls
