@@ -1,6 +1,7 @@
 namespace Ui.Views
 {
     using System.Windows.Controls;
+    using static Ui.Views.ViewLocalization;
 
     /// <summary>
     /// Interaction logic for stSpindleAnalog.xaml

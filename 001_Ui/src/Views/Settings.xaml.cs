@@ -21,6 +21,11 @@ namespace Ui.Views
         private const int GWL_STYLE = -16;
         private const int WS_MINIMIZEBOX = 0x20000;
 
+        /// <summary>
+        /// Whether the "more" link of the settings is unfolded; a new window starts folded.
+        /// </summary>
+        public bool IsMoreLinkOpen { get; set; }
+
         public SettingsView()
         {
             // The native handle exists only after SourceInitialized, so the style change cannot

@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using static Ui.Views.ViewLocalization;
 
 namespace Ui.Views
 {

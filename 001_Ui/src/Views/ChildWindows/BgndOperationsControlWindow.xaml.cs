@@ -44,6 +44,14 @@ namespace Ui.Views.ChildWindows
             Logger.LogWindowConstructed(this);
         }
 
+        /// <summary>
+        /// Gives the window the UI culture before its markup loads.
+        /// </summary>
+        private void InitLocalization()
+        {
+            ViewLocalization.PrepareView(this);
+        }
+
         #region IDialog Members
 
         /// <summary>
