@@ -7,7 +7,6 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Ioc;
 using Ui.Core;
-using Renbetec.License;
 using Ui.Views.ChildWindows.AccessControl;
 using Wpf.DialogService.Abstract;
 using Wpf.DialogService.EventArgs;

@@ -11,12 +11,9 @@ namespace Ui.ViewModels
     using GalaSoft.MvvmLight.Command;
     using GalaSoft.MvvmLight.Messaging;
     using Shared.Models;
-    using IDS;
     using Ui.Abstract;
     using Ui.Constants;
     using Ui.Helpers.Methods;
-    using Ui.ViewModels.Windows;
-    using Ui.Views.Windows;
 
     public partial class AxisControlViewModel: ViewModelBase, IControlActionEventPublisher, IControlsUpdatedEventSubscriber
     {

@@ -9,7 +9,6 @@ using System.Windows.Input;
 using Ui.Abstract;
 using Ui.Constants;
 using Ui.Core;
-using Ui.Messages;
 
 namespace Ui.ViewModels
 {

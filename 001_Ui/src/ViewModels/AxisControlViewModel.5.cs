@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using GalaSoft.MvvmLight;
 using Ui.Abstract;
-using Ui.Messages;
-using Shared.ExtensionMethods;
 using Ui.Models;
-using Ui.Resources;
 using Shared.Models;
 
 namespace Ui.ViewModels

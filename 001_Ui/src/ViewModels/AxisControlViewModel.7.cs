@@ -3,7 +3,6 @@ using GalaSoft.MvvmLight;
 using Ui.Abstract;
 using Ui.Core;
 using GalaSoft.MvvmLight.Command;
-using Ui.Settings;
 using Shared.Models;
 using Common.EventArgs;
 

@@ -14,7 +14,6 @@ using Ui.Core;
 using Ui.Helpers;
 using Ui.Views;
 using System.Windows.Interactivity;
-using Shared.Interfaces;
 
 namespace Ui.ViewModels
 {

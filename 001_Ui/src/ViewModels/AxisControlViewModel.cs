@@ -7,10 +7,7 @@ using System.Windows.Input;
 using GalaSoft.MvvmLight.Command;
 using Ui.Core;
 using Ui.Views;
-using Common.Abstract;
-using Common.TouchlessManager;
 using Shared.Models;
-using Shared.Tools;
 
 namespace Ui.ViewModels
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using GalaSoft.MvvmLight;
 using Ui.Enumerations;
-using Ui.Localization;
 using Ui.Models;
 
 namespace Ui.ViewModels

@@ -8,7 +8,6 @@ using Common;
 using Common.Collections;
 using Common.ViewModels;
 using GalaSoft.MvvmLight.Ioc;
-using Shared.Core.MvvmCommand;
 using Microsoft.Win32;
 using Shared.Models;
 using GalaSoft.MvvmLight.Messaging;

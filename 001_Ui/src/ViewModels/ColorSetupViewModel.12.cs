@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using AC.ResourceProvider.Colors;
 using GalaSoft.MvvmLight;
 
 namespace Ui.ViewModels

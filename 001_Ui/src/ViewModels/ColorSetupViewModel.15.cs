@@ -5,10 +5,7 @@ namespace Ui.ViewModels
     using System;
     using Ui.Constants;
     using System.IO;
-    using Shared.Globals;
-    using Shared.Libraries;
     using Shared.Core;
-    using Core.Services;
     using Microsoft.Win32;
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Messaging;

@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Media;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Ui.Common;
-using Ui.Common.DataManager;
 using AllColorSchemesDic = System.Collections.Generic.Dictionary<string, string[]>;
 
 namespace Ui.ViewModels

@@ -6,7 +6,6 @@ using System.Security.Cryptography;
 using GalaSoft.MvvmLight;
 using Shared.Core;
 using Ui.Constants;
-using Ui.Controls;
 
 namespace Ui.ViewModels
 {

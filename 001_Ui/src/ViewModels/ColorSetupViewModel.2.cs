@@ -4,7 +4,6 @@ namespace Ui.ViewModels
     using System.Diagnostics.CodeAnalysis;
     using System.Runtime.CompilerServices;
     using GalaSoft.MvvmLight;
-    using global::Common.Utilities;
     using Ui.ViewModels;
     using swab = global::System.Windows.Media;
     

@@ -1,7 +1,6 @@
 using System.Windows.Media;
 using GalaSoft.MvvmLight;
 using System.Runtime.CompilerServices;
-using Shared.Utils;
 
 namespace Ui.ViewModels
 {

@@ -4,16 +4,12 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows;
 using Ui.Views;
-using Common.Enums;
-using Common.DebugDiagnostics;
 using System.Windows.Interop;
 using System.Windows.Threading;
-using Common.SharedUserProfile;
 using GalaSoft.MvvmLight.Messaging;
 using System.Windows.Media.Effects;
 using Common;
 using CommonServiceLocator;
-using Common.LocalUserProfile;
 
 namespace Ui.ViewModels
 {

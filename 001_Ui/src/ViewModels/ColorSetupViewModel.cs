@@ -5,12 +5,10 @@ namespace Ui.ViewModels
     using System.Windows.Input;
     using System.Windows.Media;
 
-    using Common.Enums;
     using Common.Themes;
 
     using GalaSoft.MvvmLight;
 
-    using Pumotix.InformationView;
 
     using Ui.Core;
 

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using Common.Collections;
 using Common.EventArgs;
 using Common.Helpers.Methods;
-using Common.Localization;
 using GalaSoft.MvvmLight;
 using Ui.Abstract;
 using Ui.Models;

@@ -1,44 +1,33 @@
 using System;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Ioc;
-using Pumotix.Services.Configuration.Primitives.Abstract;
 using Ui.Abstract;
 using Shared.Abstract;
 using Shared.Models;
 using System.Linq;
-using Shared.Managers;
-using Ui.Documents;
 using Ui.Models;
 using System.Text;
 using System.Windows;
 using System.Windows.Input;
 using System.Xml.Serialization;
 using Common;
-using Common.Controls.Localize;
-using Common.Helpers.Extensions;
 using Common.Helpers.Methods;
 using Common.ViewModels;
 using Shared.Helpers;
 using Ui.Constants;
-using Ui.Documents.Actions;
 using Ui.Enumerations;
 using Ui.Views;
 using GalaSoft.MvvmLight.Messaging;
 using CommonServiceLocator;
 using System.Windows.Controls;
-using Ui.Documents.Arguments;
 using System.Windows.Resources;
 using System.Windows.Media;
 using System.Drawing;
 using Ui.XmlConfiguration.Models;
-using Ui.Helpers.Extensions;
 using SystemColor = System.Windows.Media.Color;
 using SystemBrush = System.Windows.Media.Brush;
 using SystemBrushes = System.Windows.Media.Brushes;
-using Ui.Helpers.Converters;
-using Ui.Services.CADs;
 using System.Text.RegularExpressions;
-using Pumotix.Services.Configuration;
 
 namespace Ui.ViewModels
 {

@@ -9,7 +9,6 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using Common.Collections;
 using Common.Constants;
-using Common.FileHandling;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Ioc;
 using Ionic.Zip;
@@ -17,22 +16,15 @@ using Ionic.Zlib;
 using Ui.Abstract;
 using Ui.Constants;
 using Ui.Helpers;
-using Ui.Views.Controls.ControlsHelpers.Gesture;
 using Ui.XmlConfiguration;
 using Shared.Models;
 using EvlaRix.Model;
-using Common.Helpers.LicensingManager;
 using EvlaRix;
 using Common.Helpers.Methods;
-using Common.PhysicalConnections;
-using Ui.ViewModels.WellKnownPageStates;
 using Ui.Core;
 using Ui.Models;
 using Ui.XmlConfiguration.Models;
-using Common.Helpers.Conftigurator;
-using Ui.Resources.AllTextResources;
 using GalaSoft.MvvmLight;
-using Ui.Resources;
 
 #endregion
 

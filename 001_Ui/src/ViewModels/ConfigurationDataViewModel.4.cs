@@ -9,11 +9,9 @@ using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Command;
 
-using Support;
 
 using Ui.Models;
 using Ui.Abstract;
-using Ui.Classes;
 using Ui.XmlConfiguration.Models;
 
 namespace Ui.ViewModels

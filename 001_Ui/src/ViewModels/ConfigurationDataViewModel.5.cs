@@ -12,8 +12,6 @@ using Ui;
 using Ui.Models;
 using Ui.Properties;
 using Ui.XmlConfiguration.Models;
-using Ui.XmlConfiguration.Serialization;
-using Ui.Domain.Commands;
 using Shared.Core;
 using Ui.Enumerations;
 using Common.EventArgs;
@@ -26,9 +24,6 @@ using Common.Helpers.Methods;
 using Common;
 using Ui.Constants;
 using TextBox = System.Windows.Controls.TextBox;
-using Ui.XmlConfiguration.Enumerations;
-using Ui.Define;
-using Ui.DialogService;
 using System.Globalization;
 
 using EvlaRix.Model;

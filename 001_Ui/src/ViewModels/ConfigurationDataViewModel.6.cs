@@ -8,11 +8,9 @@ namespace Ui.ViewModels
 	using System.Windows.Data;
 	using Common;
 	using Common.Collections;
-	using Common.Commands;
 	using Common.EventArgs;
 	using Common.ExtensionMethods;
 	using Common.Helpers.Methods;
-	using Common.Logging;
 	using Common.Resources.Languages;
 	using GalaSoft.MvvmLight;
 	using GalaSoft.MvvmLight.Ioc;
@@ -21,12 +19,10 @@ namespace Ui.ViewModels
 	using Shared.Models;
 	using Ui.Abstract;
 	using Ui.Constants;
-	using Ui.Controls.Values;
 	using Ui.Core;
 	using Ui.Enumerations;
 	using Ui.Helpers;
 	using Ui.Models;
-	using Ui.Reports;
 	using Ui.XmlConfiguration;
 	using Ui.XmlConfiguration.Models;
 

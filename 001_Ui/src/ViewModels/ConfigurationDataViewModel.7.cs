@@ -7,7 +7,6 @@ using Common;
 using Common.Collections;
 using Common.EventArgs;
 using Common.Helpers.Methods;
-using Common.Helpers.MVVM;
 using GalaSoft.MvvmLight;
 using Shared.Models;
 using Ui.Abstract;

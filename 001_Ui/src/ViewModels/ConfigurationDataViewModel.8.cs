@@ -9,7 +9,6 @@ using Ui.Constants;
 using Ui.Core;
 using Ui.Models;
 using Ui.Abstract;
-using com.renbetec.app.shared.StateModels;
 using System.Windows;
 using Ui.XmlConfiguration.Models;
 

@@ -204,5 +204,14 @@ namespace Ui.ViewModels
         public event EventHandler ServerSettingsLocalCopyUpdated;
 
         #endregion
+
+        /// <summary>
+        /// State of the server dialog.
+        /// </summary>
+        private enum ServerDialogState
+        {
+            Closed,
+            Open
+        }
     }
 }

@@ -7,19 +7,14 @@ using System.Windows.Data;
 using Common.Collections;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight;
-using Shared.Exceptions;
 using Shared.Models;
 using Ui.Abstract;
-using Ui.Commands;
 using Ui.Core;
 using Ui.Enumerations;
 using Ui.Helpers;
 using Ui.Models;
-using Ui.Models.Devices;
-using Ui.Models.Shapes;
 using Ui.XmlConfiguration;
 using Ui.XmlConfiguration.Models;
-using Ui.XmlConfiguration.Models.Shapes;
 
 namespace Ui.ViewModels
 {

@@ -17,7 +17,6 @@ using Shared.Models;
 using Ui.Abstract;
 using Ui.Core;
 using Ui.Models;
-using Ui.Models.Specialized;
 using Ui.Views.ChildWindows.Macros;
 using Wpf.DialogService.Abstract;
 using Wpf.DialogService.EventArgs;

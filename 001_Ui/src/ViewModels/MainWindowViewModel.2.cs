@@ -22,9 +22,7 @@ using Ui.Abstract;
 using Ui.Core;
 using Ui.Enumerations;
 using Ui.Models;
-using Ui.ViewModels.Plugins;
 using Ui.Views;
-using Ui.Views.Plugins;
 using VisualizationControl;
 using Wpf.DialogService.Abstract;
 

@@ -9,24 +9,20 @@ namespace Ui.ViewModels
 
     using Common.Collections;
     using Common.Helpers.Methods;
-    using Common.Log.Extensions;
 
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Ioc;
 
-    using IO.MachineComponent;
 
     using Modbus.ViewModels;
 
     using Shared.Core;
-    using Shared.Core.Logger.Extensions;
     using Shared.Models;
 
     using Ui.Abstract;
     using Ui.Core;
     using Ui.Enumerations;
     using Ui.IO.Models;
-    using Ui.Localization;
     using Ui.Models;
     using Ui.Views;
 

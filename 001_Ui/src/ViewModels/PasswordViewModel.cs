@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Input;
 using CommonServiceLocator;
 using Ui.Abstract;
-using Ui.Commands.CommandArgs;
 using Wpf.DialogService.Abstract;
 using Wpf.DialogService.EventArgs;
 using Common.EventArgs;

@@ -13,14 +13,14 @@ using Ui.Constants;
 using VisualizationControl;
 using System.Windows.Threading;
 using Ui.Core;
-using Ui.Core.ClientFolder;
 using Common.Helpers.Methods;
 using Shared.Core;
 using static Shared.Core.Logger;
 using Ui.XmlConfiguration.Client;
-using VisualizationControl.ThemesManager;
+using static VisualizationControl.ThemesManager;
 using Common.EventArgs;
 using static Shared.Models.PMID;
+using ViewModelContracts;
 
 namespace Ui.ViewModels
 {
@@ -29,7 +29,7 @@ namespace Ui.ViewModels
 	/// stores display settings in the client settings and pushes them to the control, and reacts to
 	/// server value updates through the CompositeID maps built below.
 	/// </summary>
-	public class PreviewControlViewModel : ViewModelBase, IControlsUpdatedEventSubscriber, INotificationSender
+	public class PreviewControlViewModel : ViewModelBase, IControlsUpdatedEventSubscriber, INotificationSource
 	{
 		// Создаем событие
 		public EventHandler<EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler { get; }
@@ -1034,8 +1034,8 @@ namespace Ui.ViewModels
         private void SetSurfaceMode(bool surfaceModeSet)
         {
             Logger.LogMessage($"Set surface mode {surfaceModeSet}", Level.Info, "");
-            // true selects the net (wireframe) surface; false selects solid.
-            _previewControl?.SetSurfaceMode(surfaceModeSet ? SurfaceMode.Net : SurfaceMode.Solid);
+            // true lets the net surface show (Auto); false forces it off.
+            _previewControl?.SetSurfaceMode(surfaceModeSet ? SurfaceMode.Auto : SurfaceMode.ForceDisabled);
         }
 
         /// <summary>

@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Windows.Input;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight;
-using Shared.Models.DataStructures;
 using Ui.Core;
 using Ui.Enumerations;
 using Common.EventArgs;
 using Shared.Core;
-using Shared.Core.AbstractDevice;
-using Shared.Core.AbstractDevice.ServiceHandler;
 using Shared.Models;
 using Ui;
 using Ui.Abstract;
-using Ui.Core.CommandManager;
 
 namespace Ui.ViewModels
 {

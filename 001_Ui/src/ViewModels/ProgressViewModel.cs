@@ -3,10 +3,7 @@ using System.Windows;
 using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
-using Common.Entities;
 using Common.Helpers.Methods;
-using Ui.Interfaces;
-using Ui.Entities;
 using Ui.Constants;
 namespace Ui.ViewModels
 {

@@ -14,7 +14,6 @@ using System.Diagnostics.CodeAnalysis;
 using Ui.Abstract;
 using Ui.Core;
 using Ui.Views.ChildWindows;
-using Ui.MVVM;
 using Ui.Helpers;
 using System.Windows.Interactivity;
 using Ui.Properties;

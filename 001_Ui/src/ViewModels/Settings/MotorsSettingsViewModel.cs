@@ -1,9 +1,7 @@
 using EvlaRix.Model;
-using Ui.Resources;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using Ui.Core;
-using Ui.Extensions;
 using Ui.Helpers;
 using Ui.Models;
 using Ui.XmlConfiguration.Models;
@@ -17,7 +15,6 @@ using Common.Collections;
 using System.Collections.ObjectModel;
 using Common.Helpers.Methods;
 using System.Linq;
-using Common.Interfaces.Threading;
 using System;
 using System.Windows;
 
