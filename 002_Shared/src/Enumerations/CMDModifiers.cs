@@ -24,6 +24,10 @@ namespace Shared.Enumerations
         /// file transfer sets the first bit.
         /// </summary>
         Normal      = None,
-        Compressed  = First
+        Compressed  = First,
+        Shift       = Second,
+        Control     = Third,
+        Alt         = Fourth,
+        Windows     = Fifth
     }
 }
