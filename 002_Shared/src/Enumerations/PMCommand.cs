@@ -1,7 +1,7 @@
 namespace Shared.Enumerations
 {
     /// <summary>
-    /// Values are explicit, so reordering keeps them stable. Codes 15 to 22 are not assigned here.
+    /// Values are explicit, so reordering keeps them stable. Codes 17 to 22 are not assigned here.
     /// </summary>
     public enum PMCommand : byte
     {
@@ -20,6 +20,8 @@ namespace Shared.Enumerations
         AccessControlChangePwd = 12,
         AccessControlStatus = 13,
         LicenseData = 14,
+        RequestHash = 15,
+        DeviceLog = 16,
 
         FileReadyToOpen = 23,
         FileReadyToClose = 24 
