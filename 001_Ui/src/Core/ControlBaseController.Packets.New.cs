@@ -46,7 +46,7 @@ namespace Ui.Core
                 // A value within DoubleValueDifference of 1 counts as pressed and sends Button.
                 // Any other value, 0 included, sends ButtonReleased.
                 action.Header.Command = Math.Abs(controlAction.ControlValue - 1) < Common.Constants.CommonSharedConstants.DoubleValueDifference
-                    ? Shared.Enumerations.PMCommand.Button
+                    ? Shared.Enumerations.PMCommand.ButtonPressed
                     : Shared.Enumerations.PMCommand.ButtonReleased;
 
                 action.Header.Modifiers = controlAction.Modifiers;
@@ -91,8 +91,8 @@ namespace Ui.Core
                 data = BuildPacket(new Models.NumValAction
                 {
                     Header = new Models.CMDHeader(
-                        Constants.PMConstants.CMDHeaderSize + Constants.PMConstants.ControlIDSize + Constants.PMConstants.ControlValueSize,
-                        Shared.Enumerations.PMCommand.Numeric,
+                        (UInt32)(Constants.PMConstants.CMDHeaderSize + Constants.PMConstants.ControlIDSize + Constants.PMConstants.ControlValueSize),
+                        Shared.Enumerations.PMCommand.ChangeNumVal,
                         Shared.Enumerations.CMDModifiers.None),
                     ControlInfo = new Models.ControlId(
                         controlAction.ControlID.IndexNumber,
@@ -126,12 +126,12 @@ namespace Ui.Core
 
             try
             {
-                size = Constants.PMConstants.CMDHeaderSize + Constants.PMConstants.ControlIDSize;
+                size = (UInt32)(Constants.PMConstants.CMDHeaderSize + Constants.PMConstants.ControlIDSize);
                 data = BuildPacket(new Models.StrValAction
                 {
                     Header = new Models.CMDHeader(
                         size + (UInt32)Encoding.UTF8.GetByteCount(controlAction.ControlStrValue),
-                        Shared.Enumerations.PMCommand.Textual,
+                        Shared.Enumerations.PMCommand.ChangeStrVal,
                         Shared.Enumerations.CMDModifiers.None),
                     ControlInfo = new Models.ControlId(
                         controlAction.ControlID.IndexNumber,
@@ -186,7 +186,7 @@ namespace Ui.Core
             {
                 var data = BuildPacket(new Models.FileReadyToOpen(
                     new Models.CMDHeader(
-                        Constants.PMConstants.CMDHeaderSize + Constants.PMConstants.FileOpenedSize,
+                        (UInt32)(Constants.PMConstants.CMDHeaderSize + Constants.PMConstants.FileOpenedSize),
                         Shared.Enumerations.PMCommand.FileReadyToOpen,
                         Shared.Enumerations.CMDModifiers.None)));
 
@@ -276,7 +276,7 @@ namespace Ui.Core
             {
                 var data = BuildPacket(new Models.FileReadyToClose(
                 new Models.CMDHeader(
-                    Constants.PMConstants.CMDHeaderSize + Constants.PMConstants.FileOpenedSize,
+                    (UInt32)(Constants.PMConstants.CMDHeaderSize + Constants.PMConstants.FileOpenedSize),
                     Shared.Enumerations.PMCommand.FileReadyToClose,
                     Shared.Enumerations.CMDModifiers.None)));
                 this.RaiseOutputDataReady(data);
@@ -311,8 +311,8 @@ namespace Ui.Core
             // The extra 4 bytes are the Int32 read-only flag written after the hash in the
             // matching BuildPacket.
             action.Header = new Models.CMDHeader(
-            Constants.PMConstants.CMDHeaderSize + Constants.PMConstants.HashSize + 4,
-            Shared.Enumerations.PMCommand.ReadOnly,
+            (UInt32)(Constants.PMConstants.CMDHeaderSize + Constants.PMConstants.HashSize + 4),
+            Shared.Enumerations.PMCommand.AccessControlSetReadOnly,
             Shared.Enumerations.CMDModifiers.None);
 
             data = BuildPacket(action);
@@ -335,8 +335,8 @@ namespace Ui.Core
             }
 
             action.Header = new Models.CMDHeader(
-                Constants.PMConstants.CMDHeaderSize + Constants.PMConstants.HashSize + Constants.PMConstants.HashSize,
-                Shared.Enumerations.PMCommand.ChangePwd,
+                (UInt32)(Constants.PMConstants.CMDHeaderSize + Constants.PMConstants.HashSize + Constants.PMConstants.HashSize),
+                Shared.Enumerations.PMCommand.AccessControlChangePwd,
                 Shared.Enumerations.CMDModifiers.None);
 
             data = BuildPacket(action);

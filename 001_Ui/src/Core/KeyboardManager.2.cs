@@ -32,13 +32,14 @@ namespace Ui.Core
         /// <summary>
         ///     Initializes a new instance of the <see cref="KeyboardManager"/> class.
         /// </summary>
+        [PreferredConstructor]
         public KeyboardManager()
         {
             // Shared services are resolved from the MVVM Light container, so ClientVisualState and
             // PmControls must be registered before this constructor runs. If either is missing,
             // GetInstance throws and no shortcuts are set up.
-            _clientVisualState = SimpleIoc.Default.GetInstance<ClientVisualState>();
-            _pmControls = SimpleIoc.Default.GetInstance<PmControls>();
+            visualState = SimpleIoc.Default.GetInstance<ClientVisualState>();
+            pmControls = SimpleIoc.Default.GetInstance<PmControls>();
 
             // Default shortcut table keyed by command id; each entry repeats its id inside
             // GestureInfo, so the key and the inner id must match when entries are added or
@@ -47,7 +48,7 @@ namespace Ui.Core
             // both ToggleRapids2 and ToggleSplit, Control+D to both Disable and JogDown, and
             // Shift+G to both ProbingSlowDown3 and DefaultSlowDown2. Any change to one of these
             // keys should check which command actually wins when the gesture is pressed.
-            DefaultGestures = new Dictionary<CompositeID, GestureInfo>
+            defaultGestures = new Dictionary<CompositeID, GestureInfo>
             {
                 { PMConstants.ToggleRapids1, new GestureInfo(PMConstants.ToggleRapids1, new Gesture(Key.D1, ModifierKeys.Alt), ShortcutGroup.RapidRate) },
                 { PMConstants.ToggleRapids2, new GestureInfo(PMConstants.ToggleRapids2, new Gesture(Key.D2, ModifierKeys.Alt), ShortcutGroup.RapidRate) },
@@ -180,19 +181,19 @@ namespace Ui.Core
 
             // These collections are all created before the key handlers are registered further
             // down, so a key event can never reach a null collection.
-            _commandBindings = new Dictionary<CompositeID, ICommand>();
-            _anyKeyGestures = new List<AnyKeyGesture>();
-            _keyCommandMapping = new Dictionary<Key, CompositeID>();
+            registeredCommands = new Dictionary<CompositeID, ICommand>();
+            anyKeyGestures = new List<AnyKeyGesture>();
+            keyCommandIds = new Dictionary<Key, CompositeID>();
             // The keys currently held down and any extra keys pressed alongside them are tracked
             // in two separate lists. The key-down and key-up handlers fill and clear these lists
             // to recognise combinations and releases.
-            _additionalKeysPressed = new List<Key>();
-            _currentKeysPressed = new List<Key>();
+            pressedSpecialKeys = new List<Key>();
+            pressedKeys = new List<Key>();
 
             // Both the left and right variants of Shift and Ctrl map to the same modifier flag, so
             // either physical key counts as the same modifier. Alt has no entry, so Alt is not
             // tracked through this table even though many default gestures use it.
-            KeyModifierBitMapping = new Dictionary<Key, CMDModifiers>
+            keyModifiers = new Dictionary<Key, CMDModifiers>
             {
                 {Key.LeftShift, PMConstants.ShiftKeyPressed},
                 {Key.RightShift, PMConstants.ShiftKeyPressed},
@@ -202,15 +203,15 @@ namespace Ui.Core
 
             // The command table starts empty and is filled later, separately from DefaultGestures,
             // which keeps only the built-in key combinations.
-            _commands = new Dictionary<CompositeID, KeyboardShortcutInfo>();
+            keyboardShortcuts = new Dictionary<CompositeID, KeyboardShortcutInfo>();
 
             // The handlers are stored in fields before registration so the same delegate instances
             // stay referenced for the lifetime of this object. EventManager class handlers cannot
             // be unregistered, so these instances stay bound to every window from this point on.
-            ControlsUpdatedEventHandler = OnControlsUpdatedEventHandler;
-            ClientSettingsUpdatedEventHandler = OnClientSettingsUpdatedEventHandler;
-            PreviewKeyDownHandler = OnPreviewKeyDown;
-            PreviewKeyUpHandler = OnPreviewKeyUp;
+            ControlsUpdatedEventHandler = MessageCenter_UpdateEnabledState;
+            ClientSettingsUpdatedEventHandler = SystemsModeManagerChanged;
+            PreviewKeyDownHandler = OnButtonPressed;
+            PreviewKeyUpHandler = OnButtonReleased;
 
             // The class handler is registered on Window with handledEventsToo set to true, so
             // every window in the process reports key presses here, even when a control inside it

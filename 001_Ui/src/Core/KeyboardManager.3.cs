@@ -10,6 +10,8 @@ using Common.Collections;
 using Common.ExtensionMethods;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight;
+using GalaSoft.MvvmLight.Ioc;
+using Common.Resources.Languages;
 using GalaSoft.MvvmLight.Messaging;
 using Microsoft.Win32.SafeHandles;
 using Shared.Core;
@@ -40,11 +42,11 @@ namespace Ui.Core
             // A control with no default gets a Key.None gesture under the default module set.
             // RegisterShortcut ignores Key.None, so such a control is listed but never bound.
             if (Ui.Constants.PMConstants.DefaultKeyboardShortcuts.TryGetValue(controlId, out KeyboardShortcutInfo info) == false)
-                info = new KeyboardShortcutInfo(new AnyKeyGesture(Key.None, ModifierKeys.None, Common.Collections.ShortcutActionType.Press),ModuleType.ALL & ~(ModuleType.TOMO | ModuleType.ESF));
+                info = new KeyboardShortcutInfo(new AnyKeyGesture(Key.None, ModifierKeys.None, Common.Collections.ShortcutActionType.Press),ModuleType.All);
 
             // Tooltip texts are looked up under the parent id and the control id, each with the
             // suffix "_TT".
-            return new GestureInfo(controlId, info, I10n.Instance.AllControls[parentId + "_TT"], I10n.Instance.AllControls[controlId + "_TT"], group);
+            return new GestureInfo(controlId, info, SimpleIoc.Default.GetInstance<LocalizationManager>().GetString(parentId + "_TT"), SimpleIoc.Default.GetInstance<LocalizationManager>().GetString(controlId + "_TT"), group);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -52,14 +54,14 @@ namespace Ui.Core
         {
             // NONE is excluded explicitly because HasFlag with a zero value always returns true.
             // Without this check every shortcut would match while no module is loaded.
-            return KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.LoadedModule != ModuleType.NONE &&
-                   supportedControlModules.HasFlag(KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.LoadedModule);
+            return visualState.LoadedModule != ModuleType.Unknown &&
+                   supportedControlModules.HasFlag(visualState.LoadedModule);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SystemsModeManagerChanged(object sender, EventArgs systemsModeManagerChangedEventArgs)
         {
-            lock (HCNCMCCPBEBIHHLBHOEBMMFCCPPBPOBFOFND)
+            lock (syncRoot)
             {
                 // The shortcut map is rebuilt before the key collections are refilled, because
                 // filling reads from that map.
@@ -79,7 +81,30 @@ namespace Ui.Core
         public void FillKeyCollections()
         {
             // Runs on a separate task, so the collections may still be empty when this returns.
-            HelperMethods.StartNewTask(new Action(GFBOEBNMEGJEOANDBBPGEELJEJKOCJAHLHMC), null);
+            HelperMethods.StartNewTask(new Action(RegisterShortcuts), null);
+        }
+
+        /// <summary>
+        /// Binds the key of every shortcut of the loaded module.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void RegisterShortcuts()
+        {
+            lock (syncRoot)
+            {
+                foreach (KeyValuePair<CompositeID, KeyboardShortcutInfo> keyValuePair in keyboardShortcuts)
+                    RegisterShortcut(keyValuePair.Key, keyValuePair.Value.Gesture);
+            }
+        }
+
+        /// <summary>
+        /// Follows the user input state, then builds the shortcut map and binds its keys.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void ApplyKeyBindings()
+        {
+            WaitForPmControls();
+            SystemsModeManagerChanged(this, EventArgs.Empty);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -90,20 +115,20 @@ namespace Ui.Core
             // The mapping is cleared only after InitializeEmptyShortcutNameCollection. The release
             // path indexes this dictionary by key, so clearing it first would make those lookups
             // fail.
-            FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.Clear();
-            BJACEIEFANFBMMKBJBDJOIONMMJBPAKFLHEO.Clear();
+            keyCommandIds.Clear();
+            anyKeyGestures.Clear();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeEmptyShortcutNameCollection()
         {
-            lock (HCNCMCCPBEBIHHLBHOEBMMFCCPPBPOBFOFND)
+            lock (syncRoot)
             {
                 // Every known modifier key and every mapped shortcut key is released, so no held
                 // state outlives the collections.
-                foreach (Key key in MHPGJGFCLPIAODFKNLIKMJEGDDKPBNNMEMGA.Keys)
+                foreach (Key key in keyModifiers.Keys)
                     RemoveModifierKey(key);
-                foreach (Key key in FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.Keys)
+                foreach (Key key in keyCommandIds.Keys)
                     RemoveModifierKey(key);
             }
         }
@@ -112,7 +137,7 @@ namespace Ui.Core
         private void RegisterShortcut(CompositeID compositeId, AnyKeyGesture gesture)
         {
             // Nothing is registered until some controls are in use.
-            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ControlsUsed.Count <= 0)
+            if (pmControls.ControlsUsed.Count <= 0)
                 return;
 
             // A missing gesture or Key.None means the control has no key bound.
@@ -135,41 +160,41 @@ namespace Ui.Core
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessPressAndReleaseShortcut(CompositeID compositeId, AnyKeyGesture gesture)
         {
-            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(compositeId))
+            if (pmControls.IsEnabled(compositeId))
             {
                 // When two controls share a key, the first one registered keeps it.
-                if (FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.ContainsKey(gesture.Key))
+                if (keyCommandIds.ContainsKey(gesture.Key))
                     return;
 
-                FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.Add(gesture.Key, compositeId);
+                keyCommandIds.Add(gesture.Key, compositeId);
                 return;
             }
 
             // A disabled control's key is released before it is unmapped, for the same reason: the
             // release path looks up this mapping.
-            if (FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.Keys.Contains(gesture.Key) == false)
+            if (keyCommandIds.Keys.Contains(gesture.Key) == false)
                 return;
 
-            if (AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Contains(gesture.Key))
+            if (pressedKeys.Contains(gesture.Key))
                 RemoveModifierKey(gesture.Key);
 
-            FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.Remove(gesture.Key);
+            keyCommandIds.Remove(gesture.Key);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessPressShortcut(CompositeID compositeId, AnyKeyGesture gesture)
         {
-            if(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(compositeId) == false)
-                DINBJOGFDEJGAHKCHDLDMIDKABBGELGGEMGM(gesture);
+            if(pmControls.IsEnabled(compositeId) == false)
+                DetectKeyGesture(gesture);
             else
-                BGMEJLPKIKHEHDPJOCFKGDFKDEBEKNCLCEIJ(gesture);
+                DetectNewKeyGesture(gesture);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void MessageCenter_UpdateEnabledState(object sender, Common.EventArgs.EventArgs<HashSet<CompositeID>> closeMe)
         {
             // Update collections every time a control is enabled/disabled.
-            lock (HCNCMCCPBEBIHHLBHOEBMMFCCPPBPOBFOFND)
+            lock (syncRoot)
             {
                 foreach (CompositeID controlId in closeMe.Data)
                 {
@@ -182,13 +207,13 @@ namespace Ui.Core
                     }
 
                     // Only toggle buttons that have a mapped shortcut are re-registered here.
-                    if (controlId.ControlType.Equals(PMControlType.ToggleButton) == false ||
-                        MJMBDLEHCLCDNANDHBPPFMEMPHEDFMHOIGBI.TryGetValue(controlId, out KeyboardShortcutInfo shortcutInfo) == false)
+                    if (controlId.ControlType.Equals(PMControlType.Button) == false ||
+                        keyboardShortcuts.TryGetValue(controlId, out KeyboardShortcutInfo shortcutInfo) == false)
                         continue;
                     // ALL without TOMO and ESF is the default module set. It passes for any loaded
                     // module; any other set must include the loaded module.
-                    if (shortcutInfo.ModuleRequired.Equals(ModuleType.ALL & ~(ModuleType.TOMO | ModuleType.ESF)) == false &&
-                        shortcutInfo.ModuleRequired.HasFlag(KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.LoadedModule) == false)
+                    if (shortcutInfo.ModuleRequired.Equals(ModuleType.All) == false &&
+                        shortcutInfo.ModuleRequired.HasFlag(visualState.LoadedModule) == false)
                         continue;
                     RegisterShortcut(controlId, shortcutInfo.Gesture);
                 }
@@ -201,11 +226,11 @@ namespace Ui.Core
             IDictionary<CompositeID, KeyboardShortcutInfo> shortcutCollection;
 
             // When the user has no shortcuts configured, the built-in defaults are used unchanged.
-            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.Input.Shortcuts.IsEmpty())
+            if (pmControls.ClientSettings.Input.Shortcuts.IsEmpty())
                 shortcutCollection = Ui.Constants.PMConstants.DefaultKeyboardShortcuts;
             else
             {
-                shortcutCollection = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.Input.Shortcuts;
+                shortcutCollection = pmControls.ClientSettings.Input.Shortcuts;
 
                 // Defaults are added only for ids the settings lack, so user bindings always take
                 // precedence. They are written into the collection returned by Shortcuts.
@@ -220,14 +245,14 @@ namespace Ui.Core
             }
 
             // The map is rebuilt from scratch so it holds only shortcuts for the loaded module.
-            MJMBDLEHCLCDNANDHBPPFMEMPHEDFMHOIGBI.Clear();
+            keyboardShortcuts.Clear();
 
             foreach (KeyValuePair<CompositeID, KeyboardShortcutInfo> keyValuePair in shortcutCollection)
             {
                 if (IsModulePartOfSupportedModules(keyValuePair.Value.ModuleRequired) == false)
                     continue;
 
-                MJMBDLEHCLCDNANDHBPPFMEMPHEDFMHOIGBI[keyValuePair.Key] = keyValuePair.Value;
+                keyboardShortcuts[keyValuePair.Key] = keyValuePair.Value;
             }
         }
 
@@ -235,7 +260,7 @@ namespace Ui.Core
         private void ProcessModifierKey(Key key, bool isModifier, bool isDown)
         {
             
-            lock (HCNCMCCPBEBIHHLBHOEBMMFCCPPBPOBFOFND)
+            lock (syncRoot)
             {
                 ControlAction cmd = new ControlAction();
                 bool commandAdded = false;
@@ -245,19 +270,19 @@ namespace Ui.Core
                     if (isModifier == false)
                     {
                         // Shortcut key pressed
-                        if (FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO.Keys.Contains(key) && !AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Contains(key) )
+                        if (keyCommandIds.Keys.Contains(key) && !pressedKeys.Contains(key) )
                         {
-                            AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Add(key);
-                            NBIMDHAKHOLOBFDGKAJBDICIGNFJCKAENEOO = true;
+                            pressedKeys.Add(key);
+                            isGesturePending = true;
                             commandAdded = true;
                         }
                     }
                     else
                     {
                         // Modifier key pressed
-                        if (!NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC.Contains(key))
+                        if (!pressedSpecialKeys.Contains(key))
                         {
-                            NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC.Add(key);
+                            pressedSpecialKeys.Add(key);
                             commandAdded = true;
                         }
                     }
@@ -269,26 +294,26 @@ namespace Ui.Core
 
                     // A modifier pressed on its own publishes nothing. It only affects shortcuts
                     // that are held now or pressed later.
-                    if (NBIMDHAKHOLOBFDGKAJBDICIGNFJCKAENEOO == false)
+                    if (isGesturePending == false)
                         return;
                     
                     // Process complete command
-                    foreach (Key shortcutKey in AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG)
+                    foreach (Key shortcutKey in pressedKeys)
                     {
                         // Add action
-                        cmd.SetControlId(FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO[shortcutKey]);
+                        cmd.SetControlId(keyCommandIds[shortcutKey]);
                         cmd.SetData(1);
 
-                        foreach (Key modifierKey in NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC)
+                        foreach (Key modifierKey in pressedSpecialKeys)
                         {
                             // Add modifier
-                            cmd.SetModifierActionOverMouse(cmd.GetModifierActionOverMouse() | MHPGJGFCLPIAODFKNLIKMJEGDDKPBNNMEMGA[modifierKey]);
+                            cmd.SetModifierActionOverMouse(cmd.GetModifierActionOverMouse() | keyModifiers[modifierKey]);
                         }
 
                         // The trace line names the key that triggered this event, which can be a
                         // modifier rather than the shortcut key itself.
-                        CCTrace.Instance.PmControls(
-                            (isModifier ? string.Concat(CurrentLocale.KeyPressed, " = '", key, "'") : string.Concat(CurrentLocale.KeyDown, " = '", key, "'")), Level.Info);
+                        Logger.LogMessage(
+                            (isModifier ? string.Concat(CurrentLocale.KeyPressed, " = '", key, "'") : string.Concat(CurrentLocale.KeyDown, " = '", key, "'")), Logger.Level.Info);
                         OnControlActionDone(cmd);
                     }
                     return;
@@ -297,62 +322,62 @@ namespace Ui.Core
                 if (isModifier)
                 {
                     // Modifier key released
-                    if (NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC.Contains(key))
+                    if (pressedSpecialKeys.Contains(key))
                     {
-                        NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC.Remove(key);
+                        pressedSpecialKeys.Remove(key);
                         commandAdded = true;
                     }
 
                     if (commandAdded == false)
                         return;
 
-                    if (NBIMDHAKHOLOBFDGKAJBDICIGNFJCKAENEOO == false)
+                    if (isGesturePending == false)
                         return;
 
                     // When a modifier is released while shortcuts are held, each held shortcut is
                     // published again as pressed, with the remaining modifiers. Its control sees
                     // the new modifier state without a new key press.
-                    foreach (Key shortcutKey in AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG)
+                    foreach (Key shortcutKey in pressedKeys)
                     {
-                        cmd.SetControlId(FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO[shortcutKey]);
+                        cmd.SetControlId(keyCommandIds[shortcutKey]);
                         cmd.SetData(1);
 
-                        foreach (Key modifierKey in NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC)
+                        foreach (Key modifierKey in pressedSpecialKeys)
                         {
                             // Add modifier
-                            cmd.SetModifierActionOverMouse(cmd.GetModifierActionOverMouse() | MHPGJGFCLPIAODFKNLIKMJEGDDKPBNNMEMGA[modifierKey]);
+                            cmd.SetModifierActionOverMouse(cmd.GetModifierActionOverMouse() | keyModifiers[modifierKey]);
                         }
 
-                        CCTrace.Instance.PmControls(string.Concat(CurrentLocale.KeyPressed, " = '", key, "'"), Level.Info);
+                        Logger.LogMessage(string.Concat(CurrentLocale.KeyPressed, " = '", key, "'"), Logger.Level.Info);
                         OnControlActionDone(cmd);
                     }
                     return;
                 }
 
                 // Shortcut key released
-                if (AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Contains(key) == false)
+                if (pressedKeys.Contains(key) == false)
                     return;
 
                 // A shortcut release is published with data 0, while a press is published with
                 // data 1. It still carries any modifiers that are held at that moment.
-                cmd.SetControlId(FGHMBHDFAMPJCNKOMACKGAABFDHIBOIKBAPO[key]);
+                cmd.SetControlId(keyCommandIds[key]);
                 cmd.SetData(0);
 
-                foreach (Key modifierKey in NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC)
+                foreach (Key modifierKey in pressedSpecialKeys)
                 {
                     // Add modifier
-                    cmd.SetModifierActionOverMouse(cmd.GetModifierActionOverMouse() | MHPGJGFCLPIAODFKNLIKMJEGDDKPBNNMEMGA[modifierKey]);
+                    cmd.SetModifierActionOverMouse(cmd.GetModifierActionOverMouse() | keyModifiers[modifierKey]);
                 }
 
-                CCTrace.Instance.PmControls(string.Concat(CurrentLocale.KeyUp, " = '", key, "'"), Level.Info);
+                Logger.LogMessage(string.Concat(CurrentLocale.KeyUp, " = '", key, "'"), Logger.Level.Info);
                 OnControlActionDone(cmd);
 
                 // The key is removed only after the release is published. The flag is cleared only
                 // when no shortcut key is left held, so a second held shortcut keeps modifier
                 // changes reaching its control.
-                AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Remove(key);
-                if (AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Count == 0)
-                    NBIMDHAKHOLOBFDGKAJBDICIGNFJCKAENEOO = false;
+                pressedKeys.Remove(key);
+                if (pressedKeys.Count == 0)
+                    isGesturePending = false;
             }
         }
 
@@ -361,7 +386,7 @@ namespace Ui.Core
         {
             bool foundKey = false;
 
-            if(AOMFBIOHKLGECAAGBFPEIKFMEIAIGEKGICHG.Contains(key))
+            if(pressedKeys.Contains(key))
             {
                 // Releases a held key by running the normal release path, so subscribers get a
                 // release action before the key is forgotten. The lock in ProcessModifierKey is
@@ -369,7 +394,7 @@ namespace Ui.Core
                 ProcessModifierKey(key, false, false);
                 foundKey = true;
             }
-            else if(NIGHEAGPKFFLDLPHMCHANFANLKODBHHCMDAC.Contains(key))
+            else if(pressedSpecialKeys.Contains(key))
             {
                 ProcessModifierKey(key, true, false);
                 foundKey = true;

@@ -25,7 +25,7 @@ namespace Ui.Core {
 		#region === Constructors ===
 
 		static KeyboardManager() {
-			sharedLockObject = new object();
+			syncRoot = new object();
 		}
 
 		/// <summary>
@@ -43,7 +43,7 @@ namespace Ui.Core {
         #endregion
 
 		public void RegisterAllCommands(Dictionary<CompositeID, ICommand> commands) {
-			lock (sharedLockObject) {
+			lock (syncRoot) {
 				foreach (var command in commands) {
 					if (!DefaultGestures.ContainsKey(command.Key)) {
                         string.Format(Ui.Properties.Texts.Texts_KeyboardShortcutUnknownControlId_Text, pmControls.GetControlName(command.Key));
@@ -69,11 +69,11 @@ namespace Ui.Core {
 		/// are skipped, not cleared.
 		/// </summary>
 		private void UpdateKeyMap() {
-			foreach (var shortcutInfo in controlToGestureMap) {
+			foreach (var shortcutInfo in keyboardShortcuts) {
 				if (!LicenseManager.CheckStateWithResult(shortcutInfo.Value.ModuleRequired)) {
 					continue;
 				}
-				SetKeyboardShortcut(shortcutInfo.Key, shortcutInfo.Value.Gesture);
+				RegisterShortcut(shortcutInfo.Key, shortcutInfo.Value.Gesture);
 			}
 		}
 
@@ -143,29 +143,29 @@ namespace Ui.Core {
 				return;
 			}
 
-			// A key from controls or modifierKeys moves focus to the main window's background
+			// A key from keyCommandIds or keyModifiers moves focus to the main window's background
 			// grid. It is then recorded as pressed and marked handled.
-			if (controls.Keys.Contains(key)) {
+			if (keyCommandIds.Keys.Contains(key)) {
 				MainWindow mainWindow = sender as MainWindow;
 				if (mainWindow != null) {
 					mainWindow.GridMainWindowBackground.Focus();
 				}
-				DetectKeyGesture(key, false, true);
+				ProcessModifierKey(key, false, true);
 				args.Handled = true;
 				return;
 			}
 
-			if (modifierKeys.Keys.Contains(key)) {
+			if (keyModifiers.Keys.Contains(key)) {
 				MainWindow window2 = sender as MainWindow;
 				if (window2 != null) {
 					window2.GridMainWindowBackground.Focus();
 				}
-				DetectKeyGesture(key, true, true);
+				ProcessModifierKey(key, true, true);
 				args.Handled = true;
 				return;
 			}
 
-			foreach (AnyKeyGesture pressedGesture in pressedGestures) {
+			foreach (AnyKeyGesture pressedGesture in anyKeyGestures) {
 				if (!pressedGesture.Key.Equals(key)) {
 					continue;
 				}
@@ -178,7 +178,7 @@ namespace Ui.Core {
 				// Normal gestures fire once per physical press because auto-repeat events are
 				// ignored. HoldToRepeat gestures also run on every repeat.
 				if (pressedGesture.Type == ShortcutActionType.Normal && !args.IsRepeat) {
-					foreach (KeyValuePair<CompositeID, KeyboardShortcutInfo> shortcut in controlToGestureMap) {
+					foreach (KeyValuePair<CompositeID, KeyboardShortcutInfo> shortcut in keyboardShortcuts) {
 						if (!shortcut.Value.Gesture.Equals(pressedGesture)) {
 							continue;
 						}
@@ -190,10 +190,10 @@ namespace Ui.Core {
 
 						ICommand command;
 						if (RegisteredCommands.TryGetValue(shortcut.Key, out command) && command != null) {
-							Logger.Log($"Gesture {pressedGesture} identified as {shortcut.Key}", Level.Debug, "");
+							Logger.Log($"Gesture {pressedGesture} identified as {shortcut.Key}", Logger.Level.Debug, "");
 							command.Execute(null);
 						} else {
-							Logger.Log($"No command registered for gesture {pressedGesture} ({shortcut.Key})", Level.Warning, "");
+							Logger.Log($"No command registered for gesture {pressedGesture} ({shortcut.Key})", Logger.Level.Warn, "");
 						}
 						break;
 					}
@@ -202,11 +202,11 @@ namespace Ui.Core {
 				}
 
 				if (pressedGesture.Type == ShortcutActionType.HoldToRepeat) {
-					foreach (KeyValuePair<CompositeID, KeyboardShortcutInfo> shortcut in controlToGestureMap) {
+					foreach (KeyValuePair<CompositeID, KeyboardShortcutInfo> shortcut in keyboardShortcuts) {
 						if (!shortcut.Value.Gesture.Equals(pressedGesture)) {
 							continue;
 						}
-						Logger.Log($"Gesture {pressedGesture} identified as {shortcut.Key}", Level.Debug, "");
+						Logger.Log($"Gesture {pressedGesture} identified as {shortcut.Key}", Logger.Level.Debug, "");
 						RegisteredCommands[shortcut.Key].Execute(null);
 						break;
 					}
@@ -231,23 +231,23 @@ namespace Ui.Core {
 			}
 
 			// A release is marked handled only when it ended a tracked gesture.
-			if (ReleaseKeyGesture(key)) {
+			if (RemoveModifierKey(key)) {
 				args.Handled = true;
 			}
 		}
 
 		private void DetectKeyGesture(AnyKeyGesture gesture) {
-			lock (sharedLockObject) {
-				if (pressedGestures.Contains(gesture)) {
-					pressedGestures.Remove(gesture);
+			lock (syncRoot) {
+				if (anyKeyGestures.Contains(gesture)) {
+					anyKeyGestures.Remove(gesture);
 				}
 			}
 		}
 
 		private void DetectNewKeyGesture(AnyKeyGesture gesture) {
-			lock (sharedLockObject) {
-				if (!pressedGestures.Contains(gesture)) {
-					pressedGestures.Add(gesture);
+			lock (syncRoot) {
+				if (!anyKeyGestures.Contains(gesture)) {
+					anyKeyGestures.Add(gesture);
 				}
 			}
 		}

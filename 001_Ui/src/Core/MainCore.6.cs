@@ -12,6 +12,7 @@ using Shared.Enumerations;
 using Shared.Models;
 using Ui.Constants;
 using Ui.Enumerations;
+using Ui.Persistence.FileEvents;
 using Ui.ViewModels;
 using Ui.Views;
 using VisualizationControl;

@@ -22,6 +22,7 @@ using Ui.Helpers;
 using Ui.Models;
 using Ui.ViewModels;
 using Shared.Core;
+using Shared.Constants;
 using Common.Constants;
 using static Shared.Core.Logger;
 
@@ -728,7 +729,7 @@ namespace Ui.Core
                     // The counter is raised before the launch because InitiatePluginProcess
                     // restarts the timer with a due time based on RestartAttempts. For example,
                     // the second restart waits 60000 ms before its first check.
-                    this.PluginsAvailable[elem.Key].RestartAttempts = this.PluginsAvailable[elem.Key].RestartAttempts + 1;
+                    this.PluginsAvailable[elem.Key].RestartAttempts = (byte)(this.PluginsAvailable[elem.Key].RestartAttempts + 1);
                     // If the launch fails this stores null, and later alive checks skip the plugin
                     // until it is activated again.
                     this.PluginsAvailable[elem.Key].StarterProcess = this.InitiatePluginProcess(elem.Key);

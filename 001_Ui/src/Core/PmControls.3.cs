@@ -10,6 +10,7 @@ using System.Runtime.CompilerServices;
 using Ui.Helpers;
 using Ui.Models;
 using Ui.XmlConfiguration.Models;
+using static ProtectionRuntime.HiddenStrings;
 
 namespace Ui.Core
 {
@@ -34,12 +35,12 @@ namespace Ui.Core
             ControlActionFilter filter = ControlActionFilter.All, PMControlType controlType = PMControlType.NotDefined
             , ModuleType moduleRequired = ModuleType.All)
         {
-            KJIBHPHJNLHENKIFBPDFMIDJKGMLFEIJODEB.EnterReadLock();
+            ControlActionDataLock.EnterReadLock();
             var controls = new List<ControlActionData>();
 
-            foreach (var controlMetadata in DEOGMFMEENFGKNCKEDBDIFHIAJPMPKFOKMKK)
+            foreach (var controlMetadata in ControlActionData)
             {
-                var isMatch = controlType == PMControlType.Undefined || controlType == controlMetadata.Key.ControlType;
+                var isMatch = controlType == PMControlType.NotDefined || controlType == controlMetadata.Key.ControlType;
 
                 // Matching uses HasFlag on the caller's module set. A control whose ModuleRequired
                 // is a subset of moduleRequired matches, and ModuleType.All bypasses the check
@@ -70,10 +71,13 @@ namespace Ui.Core
             // before the read lock is released.
             controls = controls.OrderBy(d => d.Name).ToList();
 
-            KJIBHPHJNLHENKIFBPDFMIDJKGMLFEIJODEB.ExitReadLock();
+            ControlActionDataLock.ExitReadLock();
             return controls;
         }
 
+#if FOREIGN_DEMO_CONTROLS
+        // Another program's demo set-up (objective, illumination and mode controls that this
+        // program does not have); out of the build with the homing-dependent demo controls.
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool DemoModeControlEnabled()
         {
@@ -83,6 +87,7 @@ namespace Ui.Core
                    && IsActive(OnIlluminationSetup.CompositeId)
                    && IsActive(OnModeSetup.CompositeId);
         }
+#endif
 
         /// <summary>
         /// Checks if a control is enabled.
@@ -94,12 +99,13 @@ namespace Ui.Core
         {
             // Outside demo mode a control counts as enabled exactly when bit 1 (value 2) of its
             // value is clear, e.g. a value of 3 is disabled and 1 is enabled.
-            if (!KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsDemoMode)
+            if (!_visualState.IsDemoMode)
                 return ((uint)GetValue(control) & 2u) == 0u;
 
             // In demo mode a control must have bit 1 clear and also be listed in
             // ControlsEnabledInDemoMode. Homing-dependent controls additionally require objective,
             // illumination and mode setup all to be active.
+#if FOREIGN_DEMO_CONTROLS
             if (HomingDependentControls.Contains(control))
             {
                 if (((uint)GetValue(control) & 2u) != 0u)
@@ -108,6 +114,7 @@ namespace Ui.Core
                     return false;
                 return DemoModeControlEnabled();
             }
+#endif
 
             if (((uint)GetValue(control) & 2u) != 0u)
                 return false;
@@ -124,7 +131,7 @@ namespace Ui.Core
         {
             var type = GetType(control);
 
-            if (type == PMControlType.PmToggle)
+            if (type == PMControlType.Button)
                 return ((uint)GetValue(control) & 1u) != 0u;
 
             // Non-toggle controls are active only for a strictly positive value. Zero and negative
@@ -189,7 +196,7 @@ namespace Ui.Core
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ResetControls(bool usedControlsOnly)
         {
-            GNBKMNAHBNAIKODICDALKGFHDFNCBMEACING.EnterWriteLock();
+            ControlsLock.EnterWriteLock();
             try
             {
                 if (usedControlsOnly)
@@ -197,18 +204,18 @@ namespace Ui.Core
                     // Ids in ControlsUsed that are absent from the control map are skipped, not
                     // reset.
                     foreach (var used in ControlsUsed)
-                        if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ContainsKey(used))
+                        if (IControls.ContainsKey(used))
                             ResetSingleControl(used);
                 }
                 else
                 {
-                    foreach (var idx in BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN)
+                    foreach (var idx in IControls)
                         ResetSingleControl(idx.Key);
                 }
             }
             finally
             {
-                GNBKMNAHBNAIKODICDALKGFHDFNCBMEACING.ExitWriteLock();
+                ControlsLock.ExitWriteLock();
             }
 
             // The device info and licences are cleared after the control write lock is released.
@@ -221,25 +228,25 @@ namespace Ui.Core
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void SetLicenses(HashSet<EvlaRix.Model.LicenseCode> licenses)
         {
-            GKMFPLIJOBFFNHHKNOPHBHLFDPFNANEHDMJA.EnterWriteLock();
+            ActiveFeaturesLock.EnterWriteLock();
             try
             {
-                GAALIPHIAPDNLFCOJNLICKBOGPCIFMEPFNEM.Clear();
+                _activeFeatures.Clear();
                 // A null set clears all licences. The early return still releases the lock through
                 // finally, but it skips both the log line and UpdateBindings.
                 if (licenses == null)
                     return;
                 foreach (var license in licenses)
-                    GAALIPHIAPDNLFCOJNLICKBOGPCIFMEPFNEM.Add(license);
-                Logger.LogMessage("[PmConrols] Licenses are enabled: " + string.Join(", ", GAALIPHIAPDNLFCOJNLICKBOGPCIFMEPFNEM.Select(l => l.ToString())));
+                    _activeFeatures.Add(license);
+                Logger.LogMessage("[PmConrols] Licenses are enabled: " + string.Join(", ", _activeFeatures.Select(l => l.ToString())));
             }
             finally
             {
-                GKMFPLIJOBFFNHHKNOPHBHLFDPFNANEHDMJA.ExitWriteLock();
+                ActiveFeaturesLock.ExitWriteLock();
             }
             // Bindings are refreshed only after the licence lock is released, and only when a
             // non-null set was given.
-            UiInitCore.UpdateBindings();
+            OnActiveFeaturesChanged();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -258,14 +265,14 @@ namespace Ui.Core
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ResetSingleControl(CompositeID idx)
         {
-            var type = GetType(idx);
+            var type = idx.ControlType;
 
             // String controls are reset from DefaultStringValue and all other types from
             // DefaultValue. The id must exist in the map, or the indexer throws.
-            if (type == PMControlType.PmString)
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN[idx].SetStringValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN[idx].DefaultStringValue);
+            if (type == PMControlType.StrVal)
+                IControls[idx].ControlStrValue = IControls[idx].DefaultStringValue;
             else
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN[idx].SetValue(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN[idx].DefaultValue);
+                IControls[idx].ControlValue = IControls[idx].DefaultControlValue;
         }
 
         /// <summary>
@@ -277,7 +284,7 @@ namespace Ui.Core
         public List<IControl> GetControlsListByType(PMControlType controlType)
         {
             var controls = new List<IControl>();
-            foreach (var item in BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN)
+            foreach (var item in IControls)
                 if (item.Value.ControlType == controlType)
                     controls.Add(item.Value);
             return controls;
@@ -290,11 +297,11 @@ namespace Ui.Core
         [MethodImpl(MethodImplOptions.NoInlining)]
         public PMControlType GetType(string controlName)
         {
-            var controlType = PMControlType.Undefined;
+            var controlType = PMControlType.NotDefined;
             // The first control with an equal name decides the type. An unknown name gives
-            // PMControlType.Undefined.
-            foreach (var pmControl in BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN)
-                if (pmControl.Value.Name == controlName)
+            // PMControlType.NotDefined.
+            foreach (var pmControl in IControls)
+                if (pmControl.Value.ControlName == controlName)
                 {
                     controlType = pmControl.Value.ControlType;
                     break;
@@ -313,8 +320,8 @@ namespace Ui.Core
             var compositeId = new CompositeID();
             // There is no break here, so with duplicate names the last match wins. An unknown name
             // yields a default-constructed CompositeID.
-            foreach (var pmControl in BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN)
-                if (pmControl.Value.Name == controlName)
+            foreach (var pmControl in IControls)
+                if (pmControl.Value.ControlName == controlName)
                 {
                     compositeId = pmControl.Key;
                 }
@@ -333,11 +340,11 @@ namespace Ui.Core
 
             // An unknown name returns 0, which cannot be told apart from a control whose index
             // really is 0. With duplicate names the last match wins.
-            foreach (var pmControl in BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN)
+            foreach (var pmControl in IControls)
             {
-                if (pmControl.Value.Name == controlName)
+                if (pmControl.Value.ControlName == controlName)
                 {
-                    index = pmControl.Key.Index;
+                    index = pmControl.Key.IndexNumber;
                 }
             }
 
@@ -354,8 +361,8 @@ namespace Ui.Core
         {
             string controlName = null;
             // An unknown id returns null.
-            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.TryGetValue(id, out var found))
-                controlName = (string)found.Name;
+            if (IControls.TryGetValue(id, out var found))
+                controlName = (string)found.ControlName;
             return controlName;
         }
 
@@ -368,7 +375,7 @@ namespace Ui.Core
         public IControl GetControlObject(CompositeID id)
         {
             // An unknown id returns null, because TryGetValue leaves found at its default value.
-            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.TryGetValue(id, out var found);
+            IControls.TryGetValue(id, out var found);
             return found;
         }
 
@@ -381,19 +388,19 @@ namespace Ui.Core
         public string GetStringValue(CompositeID id)
         {
             IControl control;
-            GNBKMNAHBNAIKODICDALKGFHDFNCBMEACING.EnterReadLock();
-            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.TryGetValue(id, out control);
+            ControlsLock.EnterReadLock();
+            IControls.TryGetValue(id, out control);
 
             if (control == null)
             {
-                GNBKMNAHBNAIKODICDALKGFHDFNCBMEACING.ExitReadLock();
+                ControlsLock.ExitReadLock();
                 return null;
             }
 
             // The lock is released before GetStringValue is called, so the read itself happens
             // outside the lock.
-            GNBKMNAHBNAIKODICDALKGFHDFNCBMEACING.ExitReadLock();
-            return (string)control.GetStringValue();
+            ControlsLock.ExitReadLock();
+            return (string)control.ControlStrValue;
         }
 
         /// <summary>
@@ -407,15 +414,15 @@ namespace Ui.Core
         public bool SetStringValue(CompositeID id, string controlStrValue)
         {
             bool status = false;
-            GNBKMNAHBNAIKODICDALKGFHDFNCBMEACING.EnterWriteLock();
+            ControlsLock.EnterWriteLock();
             // An unknown id changes nothing and returns false. The value is passed to the control
             // as given.
-            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ContainsKey(id))
+            if (IControls.ContainsKey(id))
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN[id].SetStringValue(controlStrValue);
+                IControls[id].ControlStrValue = controlStrValue;
                 status = true;
             }
-            GNBKMNAHBNAIKODICDALKGFHDFNCBMEACING.ExitWriteLock();
+            ControlsLock.ExitWriteLock();
             return status;
         }
 

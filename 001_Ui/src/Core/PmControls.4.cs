@@ -39,11 +39,11 @@ namespace Ui.Core
             // The sets are filled before ResetControls, so the reset can take demo mode and homing
             // into account.
             this.PopulateDemoIndependentControlLists();
-            this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<ClientVisualState>();
+            this._visualState = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<ClientVisualState>();
             // The reset runs only after ControlsUsed and the control sets are updated. The event
             // is raised last, so handlers see the reconfigured state.
             this.ResetControls(true);
-            this.PBNNMMELMINPLCCFBHONLJDGPAHEIBLBLKIN.Raise(this);
+            this.ClientSettingsChanged.Raise(this);
         }
 
         /// <summary>
@@ -55,6 +55,9 @@ namespace Ui.Core
             // Add in demo mode accessible controls
             #region Add controls to be accessible in the demo mode
 
+            // The controls added through getters are another program's (its getters exist
+            // nowhere here); they stay out of the build.
+#if FOREIGN_DEMO_CONTROLS
             this.ControlsEnabledInDemoMode.Add((CompositeID)bal());
             // A control can appear in both sets. Being usable in demo mode does not lift the need
             // for homing.
@@ -67,6 +70,7 @@ namespace Ui.Core
             this.ControlsEnabledInDemoMode.Add((CompositeID)bbb());
             this.ControlsEnabledInDemoMode.Add((CompositeID)bba());
             this.ControlsEnabledInDemoMode.Add((CompositeID)ats());
+#endif
             // This control is the only one added by its constant rather than by a cast.
             this.ControlsEnabledInDemoMode.Add(PMID.BtnMCoordId);
 
@@ -76,6 +80,7 @@ namespace Ui.Core
             // Add homing dependent controls
             #region Add homing dependent controls that have to be only accessible if the machine is homed
 
+#if FOREIGN_DEMO_CONTROLS
             this.HomingDependentControls.Add((CompositeID)bal());
             // Controls added here but absent from the demo set are the ones that need homing
             // outside demo mode only.
@@ -87,6 +92,7 @@ namespace Ui.Core
             this.HomingDependentControls.Add((CompositeID)bba());
             // This control is added only to the homing set and not to the demo set.
             this.HomingDependentControls.Add((CompositeID)bav());
+#endif
 
             #endregion
         }
@@ -101,9 +107,9 @@ namespace Ui.Core
         static PmControls()
         {
             // The locks are static, so all instances share them.
-            GNBKMNAHBNAIKODICDALKGFHDFNCBMEACING = new ReaderWriterLockSlim();
-            KJIBHPHJNLHENKIFBPDFMIDJKGMLFEIJODEB = new ReaderWriterLockSlim();
-            GKMFPLIJOBFFNHHKNOPHBHLFDPFNANEHDMJA = new ReaderWriterLockSlim();
+            ControlsLock = new ReaderWriterLockSlim();
+            ControlActionDataLock = new ReaderWriterLockSlim();
+            ActiveFeaturesLock = new ReaderWriterLockSlim();
         }
 
         #endregion
@@ -120,8 +126,8 @@ namespace Ui.Core
         {
             // The theme is set on the instance visual when there is one, and always on the shared
             // ClientVisualState.
-            if (this.FKKFMHHAJEKBLGADCIBMICBLNFDEOIDODOIP?.Visual != null)
-                this.FKKFMHHAJEKBLGADCIBMICBLNFDEOIDODOIP.Visual.CurrentTheme = e.Data;
+            if (this._settings?.Visual != null)
+                this._settings.Visual.CurrentTheme = e.Data;
             SimpleIoc.Default.GetInstance<ClientVisualState>().CurrentTheme = e.Data;
         }
 
@@ -136,25 +142,25 @@ namespace Ui.Core
             double retVal = -1.0; //Since -1 is an invalid value for all vaild controls, this value is only returned if the control doesn't exist or holds no numeric value.
             // String controls hold no numeric value, so they are rejected before the lock is
             // taken.
-            if (id.Id1 == PMControlType.String)
+            if (id.ControlType == PMControlType.String)
                 return retVal;
 
             // The read lock lets many readers look up values at once, while SetValue takes the
             // write lock.
-            GNBKMNAHBNAIKODICDALKGFHDFNCBMEACING.EnterReadLock();
+            ControlsLock.EnterReadLock();
             try
             {
                 IControl control;
-                if (this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.TryGetValue(id, out control))
+                if (this.IControls.TryGetValue(id, out control))
                 {
-                    retVal = control.DoubleValue;
+                    retVal = control.ControlValue;
                 }
             }
             finally
             {
                 // The lock is released in finally, so an exception thrown by DoubleValue cannot
                 // leave it held.
-                GNBKMNAHBNAIKODICDALKGFHDFNCBMEACING.ExitReadLock();
+                ControlsLock.ExitReadLock();
             }
 
             return retVal;
@@ -172,18 +178,18 @@ namespace Ui.Core
             bool retVal = false;
             // A string control cannot take a double, so false is returned without touching the
             // lock.
-            if (id.Id1 == PMControlType.String)
+            if (id.ControlType == PMControlType.String)
                 return false;
 
             IControl control;
             // The write lock is held while the value is assigned, so no reader sees the control
             // mid-update.
-            GNBKMNAHBNAIKODICDALKGFHDFNCBMEACING.EnterWriteLock();
+            ControlsLock.EnterWriteLock();
             try
             {
-                if (this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.TryGetValue(id, out control))
+                if (this.IControls.TryGetValue(id, out control))
                 {
-                    control.DoubleValue = controlValue;
+                    control.ControlValue = controlValue;
                     // The result is true only when the id exists. Unknown ids leave every control
                     // unchanged.
                     retVal = true;
@@ -191,7 +197,7 @@ namespace Ui.Core
             }
             finally
             {
-                GNBKMNAHBNAIKODICDALKGFHDFNCBMEACING.ExitWriteLock();
+                ControlsLock.ExitWriteLock();
             }
             return retVal;
         }

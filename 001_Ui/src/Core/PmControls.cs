@@ -13,6 +13,7 @@ using Shared.Abstract;
 using Shared.Models;
 using Ui.IO.Models;
 using Ui.Models;
+using Ui.Models.FileLogs;
 using Ui.ViewModels;
 using Ui.XmlConfiguration.Models;
 
@@ -29,7 +30,7 @@ namespace Ui.Core
         private readonly Dictionary<CompositeID, IControl> IControls;
 
         /// <summary>
-        /// Fixed at construction to PmControlsReadyHandler and exposed read-only through
+        /// Fixed at construction to ControlIdAvailable and exposed read-only through
         /// PmControlsReadyEventHandler.
         /// </summary>
         private readonly EventHandler<EventArgs<HashSet<CompositeID>>> PmControlsReady;
@@ -165,10 +166,10 @@ namespace Ui.Core
                     // are until new states arrive.
                     if (!value)
                     {
-                        // The reset must come before UpdateControlStates so that the refreshed
-                        // states reflect the cleared controls.
+                        // The reset must come before the pin lists are cleared, so that the
+                        // refreshed states reflect the cleared controls.
                         this.ResetControls(false);
-                        this.UpdateControlStates();
+                        this.ClearPinStateList();
                     }
                 }
             }
@@ -197,7 +198,7 @@ namespace Ui.Core
         /// <summary>
         /// Placeholder for all the startup arguments that were passed to the client when it was launched (through executable arguments)
         /// </summary>
-        public Dictionary<string, string> StartupArgs { get; set; }
+        public IDictionary<string, string> StartupArgs { get; set; }
 
         public DeviceInfo CurrentDevice { get; set; }
 
@@ -211,7 +212,7 @@ namespace Ui.Core
         {
             // The handler delegates are created once and kept, so subscribers can detach with the
             // same instance they attached.
-            this.TabTextChangedEventHandler = new EventHandler<EventArgs<string>>(this.OnTabTextChanged);
+            this.TabTextChangedEventHandler = new EventHandler<EventArgs<string>>(this.ColorSettingChanged);
             this.IControls = new Dictionary<CompositeID, IControl>();
             this.ControlActionData = new Dictionary<CompositeID, ControlActionData>();
             this._activeFeatures = new HashSet<LicenseCode>();
@@ -222,7 +223,7 @@ namespace Ui.Core
             this._controlsInMillimeters = new HashSet<CompositeID>();
             this.PinState = new PinStates();
             this.CurrentFile = new GCodeFile();
-            this.PmControlsReady = new EventHandler<EventArgs<HashSet<CompositeID>>>(this.PmControlsReadyHandler);
+            this.PmControlsReady = new EventHandler<EventArgs<HashSet<CompositeID>>>(this.ControlIdAvailable);
             // Subscriptions are made before AllControls is captured, so any control registered by
             // a subscription while it is being set up is still included.
             this.StartMessengerSubscriptions();

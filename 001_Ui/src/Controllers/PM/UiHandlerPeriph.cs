@@ -11,6 +11,7 @@
  using Ui.Core;
  using Ui.IO.Batching;
  using Ui.Models;
+ using Ui.Models.Licensing;
 
  namespace Ui.Controllers.PM
  {
@@ -70,7 +71,7 @@
 
                  // A REQUEST_HASH command coming back from the device is treated as an invalid
                  // reply. The UI gets a warning and nothing is parsed, whatever the payload size.
-                 if (command == PMCommand.REQUEST_HASH)
+                 if (command == PMCommand.RequestHash)
                  {
                      OnNotificationSent(Core.Resources.Strings.UiHandlerPeriph_UartOnSerialActionReceived_ERROR__Device_response_to_REQUEST_HASH_command_is_invalid_);
                  }
@@ -86,17 +87,17 @@
                      Array.Copy(serialActionReceivedEventArgs.Data, PMConstants.DataToParseOffset, buffer, 0, payloadSize);
                      switch (command)
                      {
-                         case PMCommand.RECEIVE_CTRL_VALUE:
+                         case PMCommand.NotifyControlChanged:
  
                              var controlChangeInfos = GetControlChangeInfos(buffer);
  
                              // Null means parsing threw and was already logged; an empty list,
                              // from a payload shorter than one record, is still raised.
                              if (controlChangeInfos == null) return;
-                             OnStrValActionReceived(new ClientActionData(PMCommand.RECEIVE_CTRL_VALUE, controlChangeInfos));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.NotifyControlChanged, controlChangeInfos));
                              break;
  
-                         case PMCommand.RECEIVE_PIN_VALUE:
+                         case PMCommand.PinStateChanged:
  
                              // Pin mapping needs the device's pin lists, so pin packets arriving
                              // before settings are loaded are discarded.
@@ -107,38 +108,42 @@
  
                              var pinStates = _controlsValues.Parse(buffer, _pmControls.GetMotorsMappingData(),
                                  _pmControls.ServerSettings.Device.InputPins, _pmControls.ServerSettings.Device.OutputPins, _pmControls.PeriphConfig.MotorPeriphs);
-                             OnStrValActionReceived(new ClientActionData(PMCommand.RECEIVE_PIN_VALUE, pinStates));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.PinStateChanged, pinStates));
                              break;
  
-                         case PMCommand.RECEIVE_HASH:
+                         case PMCommand.FileNeeded:
  
                              // Hash and reset-hash results are raised even when null, so
                              // subscribers must accept a null payload for a wrong-length reply.
                              var hash = ParseHashResponse(buffer);
-                             OnStrValActionReceived(new ClientActionData(PMCommand.RECEIVE_HASH, hash));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.FileNeeded, hash));
                              break;
  
-                         case PMCommand.RECEIVE_RESET_HASH:
+                         case PMCommand.CloseFile:
  
                              var hashReset = ParseResetHashResponse(buffer);
-                             OnStrValActionReceived(new ClientActionData(PMCommand.RECEIVE_RESET_HASH, hashReset));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.CloseFile, hashReset));
                              break;
  
-                         case PMCommand.RECEIVE_CONTROL:
+                         case PMCommand.ChangeStrVal:
                              var strValAction = ParsePeriphControl(buffer);
                              if (strValAction == null) return;
-                             OnStrValActionReceived(new ClientActionData(PMCommand.RECEIVE_CONTROL, strValAction));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.ChangeStrVal, strValAction));
                              break;
  
-                         case PMCommand.RECEIVE_ACC_CONTROL:
+                         case PMCommand.AccessControlStatus:
                              // Null on short or bad data is still forwarded, unlike
                              // RECEIVE_CONTROL.
                              var eventArgs = ReceiveAccControlData(buffer);
-                             OnStrValActionReceived(new ClientActionData(PMCommand.RECEIVE_ACC_CONTROL, eventArgs));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.AccessControlStatus, eventArgs));
                              break;
 
-                         case PMCommand.RECEIVE_DEVICE_LOG:
+                         case PMCommand.DeviceLog:
                              DeviceLogHandler.GetInstance().HandleData(buffer);
+                             break;
+
+                         case PMCommand.LicenseData:
+                             LicenceManager.Current.ProcessLicenseInfo(buffer);
                              break;
                          // Unknown commands are logged with the payload bytes joined by spaces,
                          // then dropped.
@@ -156,7 +161,7 @@
                  // Critical exceptions propagate to the UART caller; everything else is logged and
                  // the packet is lost.
                  if (Logger.IsCritical(ex)) throw;
-                 Logger.Log(ex, Logger.Level.ERROR, "");
+                 Logger.Log(ex, Logger.Level.Error, "");
              }
          }
          private static ClientState ReceiveAccControlData(object data)
@@ -168,7 +173,7 @@
                  // AccControlStatusDataSize.
                  if (((Array) data).Length < PMConstants.AccControlStatusDataSize)
                  {
-                     Logger.LogMessage(Core.Resources.Strings.Common_Error_, Logger.Level.WARN,
+                     Logger.LogMessage(Core.Resources.Strings.Common_Error_, Logger.Level.Warn,
                          Core.Resources.Strings.Common_InvalidControlData);
                      return null;
                  }
@@ -178,7 +183,7 @@
              catch (Exception ex)
              {
                  // Unlike the other parsers, this catch never rethrows critical exceptions.
-                 Logger.Log(ex, Logger.Level.ERROR, Core.Resources.Strings.Common_InvalidControlData);
+                 Logger.Log(ex, Logger.Level.Error, Core.Resources.Strings.Common_InvalidControlData);
              }
              return null;
          }
@@ -216,7 +221,7 @@
                      throw;
                  }
 
-                 Logger.Log(ex, Logger.Level.ERROR, "");
+                 Logger.Log(ex, Logger.Level.Error, "");
                  return null;
 
              }
@@ -250,7 +255,7 @@
              catch (Exception ex)
              {
                  if (Logger.IsCritical(ex)) throw;
-                 Logger.Log(ex, Logger.Level.ERROR, "");
+                 Logger.Log(ex, Logger.Level.Error, "");
                  return null;
              }
          }
@@ -271,7 +276,7 @@
              catch (Exception ex)
              {
                  if (Logger.IsCritical(ex)) throw;
-                 Logger.Log(ex, Logger.Level.ERROR, "");
+                 Logger.Log(ex, Logger.Level.Error, "");
                  return null;
              }
          }
@@ -289,7 +294,7 @@
              catch (Exception ex)
              {
                  if (Logger.IsCritical(ex)) throw;
-                 Logger.Log(ex, Logger.Level.ERROR, "");
+                 Logger.Log(ex, Logger.Level.Error, "");
                  return null;
              }
          }

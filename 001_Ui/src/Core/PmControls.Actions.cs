@@ -1,0 +1,140 @@
+namespace Ui.Core
+{
+    #region Using
+
+    using System;
+    using System.Collections.Generic;
+    using System.Reflection;
+
+    using Common.Collections;
+    using Common.EventArgs;
+
+    using EvlaRix.Model;
+
+    using Shared.Enumerations;
+    using Shared.Models;
+
+    using Ui.Models;
+
+    #endregion
+
+    /// <summary>
+    /// The control catalogue of this program (the controls of <see cref="PMID"/>), the actions it
+    /// offers to shortcuts and plug-ins, and the state the controller reports for the client.
+    /// </summary>
+    public sealed partial class PmControls
+    {
+        /// <summary>
+        /// Access flags of this client as the controller last reported them.
+        /// </summary>
+        private ClientState.StateFlags _machineFlags;
+
+        /// <summary>
+        /// Fills the available actions: every button control of this program, for keyboard
+        /// shortcuts and plug-ins alike, pressed and released like the Ui's own buttons. The
+        /// oxy-fuel and plasma buttons belong to their module, the others to all modules.
+        /// </summary>
+        public void FillControlsAvailable()
+        {
+            ControlActionDataLock.EnterWriteLock();
+            try
+            {
+                this.ControlActionData.Clear();
+                foreach (var control in GetCatalogue())
+                {
+                    if (control.Value.ControlType != PMControlType.Button || this.ControlActionData.ContainsKey(control.Value))
+                    {
+                        continue;
+                    }
+
+                    this.ControlActionData.Add(control.Value, this.GetControlActionMetadata(control.Key, ControlActionFilter.All, GetModuleOf(control.Key), ShortcutActionType.PressAndRelease));
+                }
+            }
+            finally
+            {
+                ControlActionDataLock.ExitWriteLock();
+            }
+        }
+
+        /// <summary>
+        /// Takes the features the controller reports as the active ones, then raises
+        /// <see cref="ActiveFeaturesChanged"/>.
+        /// </summary>
+        /// <param name="activeFeatures">The features of the controller's licence data.</param>
+        public void ResolveMenuButtons(HashSet<LicenseCode> activeFeatures)
+        {
+            this.SetLicenses(activeFeatures);
+        }
+
+        /// <summary>
+        /// Gets the handler that takes a theme the theme manager applied into the settings.
+        /// </summary>
+        public EventHandler<EventArgs<string>> GetThemeChangedHandler()
+        {
+            return this.TabTextChangedHandler;
+        }
+
+        /// <summary>
+        /// Stores the client state the controller reported.
+        /// </summary>
+        /// <param name="state">The reported state.</param>
+        public void ApplyClientState(ClientState state)
+        {
+            this._machineFlags = state.State;
+        }
+
+        /// <summary>
+        /// Gets the access flags the controller last reported.
+        /// </summary>
+        public ClientState.StateFlags GetMachineFlags()
+        {
+            return this._machineFlags;
+        }
+
+        /// <summary>
+        /// Registers every control of this program, under its <see cref="PMID"/> name.
+        /// </summary>
+        private void StartMessengerSubscriptions()
+        {
+            foreach (var control in GetCatalogue())
+            {
+                if (!this.IControls.ContainsKey(control.Value))
+                {
+                    this.IControls.Add(control.Value, new PmControl { ControlType = control.Value.ControlType, ControlName = control.Key });
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets the controls of <see cref="PMID"/> by name.
+        /// </summary>
+        private static IEnumerable<KeyValuePair<string, CompositeID>> GetCatalogue()
+        {
+            foreach (var property in typeof(PMID).GetProperties(BindingFlags.Public | BindingFlags.Static))
+            {
+                if (property.GetValue(null) is CompositeID id)
+                {
+                    yield return new KeyValuePair<string, CompositeID>(property.Name, id);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Gets the module a control belongs to, by the prefix of its name.
+        /// </summary>
+        private static ModuleType GetModuleOf(string controlName)
+        {
+            if (controlName.StartsWith("Oxy", StringComparison.Ordinal))
+            {
+                return ModuleType.Oxyfuel;
+            }
+
+            if (controlName.StartsWith("Plasma", StringComparison.Ordinal) || controlName.StartsWith("Thc", StringComparison.Ordinal))
+            {
+                return ModuleType.Plasma;
+            }
+
+            return ModuleType.All;
+        }
+    }
+}
