@@ -38,25 +38,25 @@ namespace Ui.Core
 
         public VisualizationUserControl VisualControl
         {
-            get { return mVisualControl; }
+            get { return _VisualizationControl; }
             // The handler is detached from the old control before replacing it, so a swapped-out
             // control neither keeps raising into this core nor stays referenced by it. Assigning
             // the same control again would otherwise attach the handler twice.
             set
             {
-                if (mVisualControl != null)
-                    mVisualControl.RenderingOutofMemoryRaised -= MVisualControlOnRenderingOutofMemoryRaised;
-                mVisualControl = value;
-                if (mVisualControl != null)
-                    mVisualControl.RenderingOutofMemoryRaised += MVisualControlOnRenderingOutofMemoryRaised;
+                if (_VisualizationControl != null)
+                    _VisualizationControl.RenderingOutofMemoryRaised -= MVisualControlOnRenderingOutofMemoryRaised;
+                _VisualizationControl = value;
+                if (_VisualizationControl != null)
+                    _VisualizationControl.RenderingOutofMemoryRaised += MVisualControlOnRenderingOutofMemoryRaised;
             }
         }
 
         private void RaisePinStateChanged(PinStateUpdated obj)
         {
             // Without subscribers the event field is null, so raising is skipped.
-            if (PinStateChanged != null)
-                PinStateChanged(this, new EventArgs<PinStateUpdated>(obj));
+            if (PinStateInfoUpdated != null)
+                PinStateInfoUpdated(this, new EventArgs<PinStateUpdated>(obj));
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Ui.Core
         {
             // These ports are always read live from the server controls, and the empty setter
             // discards any assigned value.
-            get { return mServerControls.GetValue(PMID.Communication.ClientLoadFile.Port).IntVal; }
+            get { return (int)_Controls.GetValue(PMID.FileGCodeOutPortId); }
             set { }
         }
 
@@ -75,7 +75,7 @@ namespace Ui.Core
         /// </summary>
         public int FileGCodeInPort
         {
-            get { return mServerControls.GetValue(PMID.Communication.ClientReceiveData.Port).IntVal; }
+            get { return (int)_Controls.GetValue(PMID.FileGCodeInPortId); }
             set { }
         }
 
@@ -84,7 +84,7 @@ namespace Ui.Core
         /// </summary>
         public int File3DPort
         {
-            get { return mServerControls.GetValue(PMID.Communication.ClientLoad3DModel.Port).IntVal; }
+            get { return (int)_Controls.GetValue(PMID.File3DPortId); }
             set { }
         }
 
@@ -105,43 +105,42 @@ namespace Ui.Core
         MainCore()
         {
             InitializeDefaults();
-            mServerControls = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PmControls>();
-            mClientVisualState = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<ClientVisualState>();
-            mAccessControlViewModel = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<AccessControlViewModel>();
-            mLocalizationManager = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<LocalizationManager>();
-            mPluginManager = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PluginManager>();
-            mClientSettingsXmlReader = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<XmlConfig>();
-            mFileOperations = FileOperations.Instance;
+            _Controls = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PmControls>();
+            _ClientVisualState = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<ClientVisualState>();
+            _AccessControlViewModel = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<AccessControlViewModel>();
+            _LocalizationManager = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<LocalizationManager>();
+            _PluginManager = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PluginManager>();
+            _XmlConfig = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<XmlConfig>();
+            _FileOperations = FileOperations.Instance;
             SrvIP = PMConstants.DefaultServerIp;
             CmdPort = PMConstants.DefaultCmdPort;
             CmdReconnectInterval = PMConstants.DefaultCmdReconnectInterval;
             // DateTime.MinValue marks that no alive message or control update has been received
             // yet.
-            mLastAliveTimeUtc = DateTime.MinValue;
-            mLastControlUpdateTimeUtc = DateTime.MinValue;
-            mSyncRoot = new object();
+            _LastServerResponse = DateTime.MinValue;
+            _LastUpdateCheck = DateTime.MinValue;
+            _SyncRoot = new object();
             // The core starts in the closed-ready state until a connection changes it.
             ReadyClosed = true;
-            RegisterInstance(this);
+            SimpleIoc.Default.Register(() => this);
 
-            mControlActionHandler = OnControlActionRequested;
-            mFileOperations.StateChanged += OnApplicationStateChanged;
-            mServerAddressHandler = OnServerAddressReceived;
-            mFileReloadHandler = OnFileReloadRequested;
-            mLoadFileHandler = OnLoadFileRequested;
-            mControlsChangedHandler = OnControlsChanged;
-            mDistanceUnitsHandler = OnDistanceUnitsChanged;
-            mRegistersChangedHandler = OnRegistersChanged;
+            _ControlActionEventHandler = CmdCommunicator_ControlActionAckReceived;
+            _ServerAddressEnteredEventHandler = HandleSettingsUpdated;
+            _UpdateRequestedEventHandler = CheckForUpdateHandler;
+            _UpdateConfirmedEventHandler = UpdaterHandler;
+            _UpdateControlInsideClientEventHandler = ControlsUpdatedHandler;
+            _UpdateDistanceUnitsDependantControlEventHandler = DistanceUnitsUpdatedHandler;
+            _ModbusRegistersUpdatedEventHandler = ModbusRegistersReceivedHandler;
         }
 
         public void Start()
         {
             // The visual-disable flag is applied before connecting, so the drawing area's state is
             // settled before server messages arrive.
-            mClientVisualState.VisualDisabled = mServerControls.ClientSettings.Visual.DisableVisual;
+            _ClientVisualState.VisualDisabled = _Controls.ClientSettings.Visual.DisableVisual;
 
             IPAddress srvIp;
-            var isSrvAddressParsed = IPAddress.TryParse(mServerControls.ClientSettings.Network.SrvAddress, out srvIp);
+            var isSrvAddressParsed = IPAddress.TryParse(_Controls.ClientSettings.Network.SrvAddress, out srvIp);
             // SrvIP takes the parse result even when parsing fails, in which case TryParse leaves
             // it null.
             SrvIP = srvIp;
@@ -149,14 +148,16 @@ namespace Ui.Core
             // parses; otherwise they keep the defaults set in the constructor.
             if (isSrvAddressParsed)
             {
-                CmdPort = mServerControls.ClientSettings.Network.SrvPort;
-                CmdReconnectInterval = mServerControls.ClientSettings.Network.ReconnectInterval;
+                CmdPort = _Controls.ClientSettings.Network.SrvPort;
+                CmdReconnectInterval = _Controls.ClientSettings.Network.ReconnectInterval;
             }
 
-            Connect(SrvIP, CmdPort, CmdReconnectInterval);
+            StartConnecting(SrvIP, CmdPort, CmdReconnectInterval);
 
-            FileOperations.Instance.StateChanged += OnSettingsDirectoryChanged;
-            FileOperations.Instance.FileItemChanged += OnFileItemChanged;
+            FileOperations.Instance.FileLoading += OnFileLoadingStarted;
+            FileOperations.Instance.FileLoadedEvent += OnFileLoaded;
+
+            OpenFileAtStartup();
         }
 
         void MVisualControlOnRenderingOutofMemoryRaised()
@@ -165,7 +166,7 @@ namespace Ui.Core
             // dialog and the shutdown must run on the UI thread. The message is shown before
             // closing, and any exception while closing is written to the console instead of
             // escaping the dispatcher.
-            WindowHelper.GetWindowHelper().MainPanel.Dispatcher.BeginInvoke(
+            Application.Current.Dispatcher.BeginInvoke(
                 DispatcherPriority.Normal, new Action(() =>
                 {
                     try
@@ -173,7 +174,7 @@ namespace Ui.Core
                         var localization = SimpleIoc.Default.GetInstance<LocalizationManager>();
                         SimpleIoc.Default.GetInstance<IDialogService>().ShowMessage(this,
                             localization.GetText("Core/ClientMainCore/RenderingOutOfMemoryErrorMessage"), localization.GetText("Common/Dialog/Error"), null);
-                        ApplicationProcessor.CloseApplication();
+                        Application.Current.MainWindow?.Close();
                         // Shutdown is queued after CloseApplication so the application's own
                         // closing work runs first.
                         Application.Current.Dispatcher.BeginInvokeShutdown(DispatcherPriority.Normal);
@@ -190,29 +191,29 @@ namespace Ui.Core
         {
             switch (e.Data.Command)
             {
-                case PMCommand.CmControlsChanged:
+                case PMCommand.NotifyControlChanged:
                     var controlsList = e.Data.Content as List<ControlChangeInfo>;
                     HandleChangedControlsList(controlsList);
                     break;
-                case PMCommand.CmPinState:
+                case PMCommand.PinStateChanged:
                     var pinState = e.Data.Content as PinStates;
                     Ui_OnPinStateChanged(pinState);
                     break;
-                case PMCommand.CmCNCCoordinates:
+                case PMCommand.FileNeeded:
                     var cncData = e.Data.Content as byte[];
                     Ui_OnCNCCoordinatesChanged(cncData);
                     break;
-                case PMCommand.CmLaserCoordinates:
+                case PMCommand.CloseFile:
                     var laserData = e.Data.Content as byte[];
                     Ui_OnLaserCoordinatesChanged(laserData);
                     break;
-                case PMCommand.CmUpdatedKeyVal:
+                case PMCommand.ChangeStrVal:
                     // This is a direct cast, unlike the "as" casts in the other cases, so content
                     // of another type throws InvalidCastException here rather than passing null
                     // on.
                     var controlDataRaw = (StrValAction)e.Data.Content;
 
-                    Ui_OnAnyControlUpdated(controlDataRaw);
+                    UpdateCurrentPmState(controlDataRaw);
 
                     // The peripheral control carries its value as PeriphConfig XML, which
                     // overwrites the peripheral part of the server controls.
@@ -222,7 +223,7 @@ namespace Ui.Core
                     }
 
                     break;
-                case PMCommand.CmClientState:
+                case PMCommand.AccessControlStatus:
                     Ui_OnClientStateReceived(e.Data.Content as ClientState);
                     break;
                 default:
@@ -235,7 +236,7 @@ namespace Ui.Core
         {
             var doc = SerializationOperations<PeriphConfig>.DeserializeFromXMLString(controlDataRaw);
 
-            mServerControls.OverwriteWithPeriph(doc);
+            _Controls.SetPeriphConfig(doc);
         }
 
         /// <summary>
@@ -246,15 +247,15 @@ namespace Ui.Core
         {
             if (e != null)
             {
-                mServerControls.ApplyClientState(e);
-                mAccessControlViewModel.UpdateAccessRights();
+                _Controls.ApplyClientState(e);
+                _AccessControlViewModel.UpdateAccessRights();
 
                 // While the device is in configuration mode the menu is disabled. The running
                 // module is reported back only outside that mode.
                 var isDeviceConfiguration = e.State.HasFlag(ClientState.StateFlags.DeviceConfiguration);
-                mClientVisualState.MenuItemEnabled = !isDeviceConfiguration;
+                _ClientVisualState.MenuItemEnabled = !isDeviceConfiguration;
                 if (!isDeviceConfiguration)
-                    AddSaveAction(new ControlAction(PMID.Communication.ClientRunningModule, (int)mClientVisualState.LoadedModuleGeneric));
+                    NotifyServer(new ControlAction(PMID.CurrentModuleTypeId, (int)_ClientVisualState.LoadedModuleGeneric));
             }
         }
 
@@ -262,14 +263,14 @@ namespace Ui.Core
         {
             // The first pin state received is stored as the baseline without raising any update.
             // Only later states are compared, on the dispatcher thread.
-            if (mServerControls.PinState != null)
+            if (_Controls.PinState != null)
             {
                 UtilityMethods.RunInDispatcherThread(() => UpdatePinStates(state));
                 return;
             }
 
-            mServerControls.PinState = state;
-            mPinStateUpdate = PinStateUpdated.None;
+            _Controls.PinState = state;
+            _PinState = PinStateUpdated.None;
         }
 
         void Ui_OnCNCCoordinatesChanged(byte[] cncData)
@@ -279,8 +280,8 @@ namespace Ui.Core
             if (cncData == null || UtilityMethods.IsZeroMD5Hash(cncData))
                 return;
 
-            if (mServerControls.CurrentFile.Hash.SequenceEqual(cncData))
-                ReloadFile(mServerControls.CurrentFile);
+            if (_Controls.CurrentFile.Hash.SequenceEqual(cncData))
+                SendGCodeToServer();
         }
 
         void Ui_OnLaserCoordinatesChanged(byte[] laserData)
@@ -289,7 +290,7 @@ namespace Ui.Core
             // a file is loaded and its hash differs.
             if (!UtilityMethods.IsZeroMD5Hash(laserData))
             {
-                if (!mFileOperations.FileLoaded || mServerControls.CurrentFile.Hash.SequenceEqual(laserData))
+                if (!_FileOperations.FileLoaded || _Controls.CurrentFile.Hash.SequenceEqual(laserData))
                     return;
             }
 
@@ -297,6 +298,6 @@ namespace Ui.Core
         }
 
         /// <summary>Main singleton static Instance </summary>
-        public static MainCore Instance => mInstance.Value;
+        public static MainCore Instance => _Instance.Value;
     }
 }

@@ -21,7 +21,7 @@ namespace Ui.Core
             if (Equals(args.ServerIp, SrvIP) && args.ServerPort == CmdPort)
                 return;
 
-            Shared.Core.Logger.Instance.Log("Nothing to reconfigure.", Shared.Core.Logger.Level.Info, "");
+            Shared.Core.Logger.Log("Nothing to reconfigure.", Shared.Core.Logger.Level.Info, "");
             // Handlers must come off the old objects before the connection is replaced; otherwise
             // old instances keep delivering into this class and every panel gets duplicate
             // subscriptions.
@@ -33,100 +33,100 @@ namespace Ui.Core
             // Connects with the new address and port, then re-registers events against the freshly
             // created objects. Swapping these two calls would attach handlers to instances that
             // are about to be replaced.
-            ConnectToCore(SrvIP, CmdPort, CmdReconnectInterval);
+            StartConnecting(SrvIP, CmdPort, CmdReconnectInterval);
             RegisterCoreEvents();
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void DisconnectFromCore()
         {
-            Shared.Core.Logger.Instance.Log("", Shared.Core.Logger.Level.Info, "");
+            Shared.Core.Logger.Log("", Shared.Core.Logger.Level.Info, "");
             // Update control state
-            LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.Available = false;
-            OnServerConnected(LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.Available);
+            _Controls.Available = false;
+            OnServerConnected(_Controls.Available);
 
-            if (BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC != null)
+            if (_controller != null)
             {
                 // The data handler belongs to the object released further down, so it is removed
                 // here while that reference is still set.
-                BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.RemoveDataHandler(PGNJLBAAHLFHNJPHNAFDMMMJLMDFFOBMJCIN.HandleData);
-                BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC = null;
+                _controller.OutputDataReady -= _tcpClient.HandleSendRequest;
+                _controller = null;
             }
 
             // End main process
-            if (OEIMGFDJOICOHIEGMAOAFPFPFPNDGMCFGBBL != null)
+            if (_uiHandler != null)
             {
                 // Each member is unsubscribed before being nulled, so it can no longer raise
                 // notifications into this class once detached.
-                OEIMGFDJOICOHIEGMAOAFPFPFPNDGMCFGBBL.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-                OEIMGFDJOICOHIEGMAOAFPFPFPNDGMCFGBBL.RemoveStateHandler(HandleCoreStateChanged);
-                OEIMGFDJOICOHIEGMAOAFPFPFPNDGMCFGBBL = null;
+                _uiHandler.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
+                _uiHandler.StrValActionReceived -= OnServerCrossDataRequest;
+                _uiHandler = null;
             }
 
-            if (PGNJLBAAHLFHNJPHNAFDMMMJLMDFFOBMJCIN != null)
+            if (_tcpClient != null)
             {
-                PGNJLBAAHLFHNJPHNAFDMMMJLMDFFOBMJCIN.RemoveConnectionStatusHandler(HandleConnectionStatusChanged);
+                _tcpClient.OnConnectionStatusChanged -= ConnectionStatus_Changed;
                 // Status handler is removed before the instance is released so no status change
                 // arrives during teardown.
-                ReleaseInstance(PGNJLBAAHLFHNJPHNAFDMMMJLMDFFOBMJCIN);
-                PGNJLBAAHLFHNJPHNAFDMMMJLMDFFOBMJCIN = null;
+                _tcpClient.Close();
+                _tcpClient = null;
             }
 
             // Close all observers
-            if (CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON != null)
+            if (_MainClient != null)
             {
-                CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
+                _MainClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
                 // Sets the close flag on each observer before dropping the reference; the third
                 // observer is only unsubscribed and gets no such flag.
-                CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON.CanBeClosed = true;
-                CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON = null;
+                _MainClient.CanBeClosed = true;
+                _MainClient = null;
             }
-            if (AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF != null)
+            if (_SecondaryClient != null)
             {
-                AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-                AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF.CanBeClosed = true;
-                AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF = null;
+                _SecondaryClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
+                _SecondaryClient.CanBeClosed = true;
+                _SecondaryClient = null;
             }
-            if (IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE != null)
+            if (_TertiaryClient != null)
             {
-                IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-                IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE = null;
+                _TertiaryClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
+                _TertiaryClient = null;
             }
 
             // Set only after every reference is detached, so anything checking this flag sees a
             // fully released state.
             ReadyClosed = true;
             // Forces a collection across all generations to reclaim the objects just released.
-            CollectGarbage(GetMaxGeneration());
+            GC.Collect(GC.MaxGeneration);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void RegisterNotificationHandlers()
         {
-            AOGCGJAPOMLHDPCJBKECFBPBEDOPMCLPHKCE = SimpleIoc.Default.GetInstance<MainWindowViewModel>();
-            JGFOBNDGIBJAIHDLCIKGCIGBNHEDPBDHAHMP = SimpleIoc.Default.GetInstance<GCodeControlViewModel>();
+            _MainWindowViewModel = SimpleIoc.Default.GetInstance<MainWindowViewModel>();
+            _GCodeControlViewModel = SimpleIoc.Default.GetInstance<GCodeControlViewModel>();
 
             // Keeps a single stored delegate so that repeated registration after reconnects
             // removes the earlier subscription instead of stacking another one.
             if (GCodeControlNotificationsEventHandler != null)
             {
-                JGFOBNDGIBJAIHDLCIKGCIGBNHEDPBDHAHMP.NotificationSent -= GCodeControlNotificationsEventHandler;
+                _GCodeControlViewModel.NotificationSent -= GCodeControlNotificationsEventHandler;
                 GCodeControlNotificationsEventHandler = null;
             }
             GCodeControlNotificationsEventHandler = new EventHandler<EventArgs<string>>(HandleNotifications);
-            JGFOBNDGIBJAIHDLCIKGCIGBNHEDPBDHAHMP.NotificationSent += GCodeControlNotificationsEventHandler;
+            _GCodeControlViewModel.NotificationSent += GCodeControlNotificationsEventHandler;
 
-            ALAOJPCEKKPDFFCFMIJAADEBFCFIJBOFIBKA = SimpleIoc.Default.GetInstance<PreviewControlViewModel>();
+            _PreviewControlViewModel = SimpleIoc.Default.GetInstance<PreviewControlViewModel>();
             // Removing and then adding the same handler leaves exactly one subscription even when
             // this runs more than once; removing a handler that was never added has no effect.
-            ALAOJPCEKKPDFFCFMIJAADEBFCFIJBOFIBKA.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-            ALAOJPCEKKPDFFCFMIJAADEBFCFIJBOFIBKA.NotificationSent += new EventHandler<EventArgs<string>>(HandleNotifications);
+            _PreviewControlViewModel.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
+            _PreviewControlViewModel.NotificationSent += new EventHandler<EventArgs<string>>(HandleNotifications);
 
             // Refreshes controls immediately only when already connected; otherwise the connection
             // callback is left to do it.
-            if (LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.Available)
+            if (_Controls.Available)
             {
-                UpdateAvailableControls();
+                OnControlsUpdated(_Controls.ControlsUsed);
             }
         }
 
@@ -139,8 +139,8 @@ namespace Ui.Core
         {
             // Does nothing if the target does not exist yet, so external callers may invoke this
             // before setup finishes.
-            if (MDPLEFIAOCJHJGEOGHOFBILIDBHDAELCLEHN != null)
-                MDPLEFIAOCJHJGEOGHOFBILIDBHDAELCLEHN.SetGCodeExecuting(isExecutingNow);
+            if (_VisualizationControl != null)
+                _VisualizationControl.SetGCodeExecuting(isExecutingNow);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -148,18 +148,18 @@ namespace Ui.Core
         {
             // Set first so that code running during shutdown can tell the window is closing.
             this.Closing = true;
-            if (DDFJEALNKOPCFGGPGHJFFFCDFHBLGLIHGLBJ != null)
+            if (_ProgressView != null)
             {
-                CloseProgressView();
+                EndProcessView();
             }
-            if (HJCCMAJFBEBMLGEEMFHJCAHMNPJOLHLMAJJM != null)
+            if (_transferListener != null)
             {
-                HJCCMAJFBEBMLGEEMFHJCAHMNPJOLHLMAJJM.Terminate();
+                _transferListener.Stop();
             }
             // Progress view and the terminated component are handled before the core disconnect,
             // then everything else is cleared last.
             DisconnectFromCore();
-            ClearAll(false);
+            _Controls.ResetControls(false);
         }
 
         #endregion FormEventHandlers
@@ -197,7 +197,7 @@ namespace Ui.Core
             RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<PreviewControlViewModel>());
             RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<MacrosSettingsViewModel>());
             RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<ModbusViewModel>());
-            RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<HPFFIMHJPODOOOBPBKAPOBPMJDNCGNJDOJLE.OIEDGEHLLPBIPGNIOGAEJNBOEKPBNGAFFPKG>());
+            RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<VisualizationViewModel>());
             RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<MacroDialogViewModel>());
             RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<ProbingViewModel>());
         }
@@ -214,7 +214,7 @@ namespace Ui.Core
         {
             // Runs before view-model registration and notification wiring, which depend on the
             // modules it loads; the existing comment requires this order to stay.
-            LoadCurrentModules();//DO NOT MOVE IT, IT IS NEEDED TO PUT IT EARLIER!!!
+            RegisterControlActionEventPublishers();//DO NOT MOVE IT, IT IS NEEDED TO PUT IT EARLIER!!!
             RegisterViewModels();
             RegisterNotificationHandlers();
         }

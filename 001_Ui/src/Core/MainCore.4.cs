@@ -11,6 +11,9 @@ using System.Windows.Controls;
 using Shared.Models;
 using System.Windows;
 using EvlaRix;
+using AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM;
+using Ui.Controllers.PM;
+using static ProtectionRuntime.HiddenStrings;
 using Ui.Modbus.ViewModels;
 using Ui.Views;
 using Ui.Persistence;
@@ -209,13 +212,13 @@ namespace Ui.Core
         }
 
         /// <summary>
-        /// Tears down any existing link and builds a fresh Modbus TCP adapter chain for the given
-        /// address, port and socket identifier, then connects in the background.
+        /// Tears down any existing link and builds a fresh controller link for the given address,
+        /// port and reconnect interval, then connects in the background.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void StartConnecting(IPAddress address, int port, int socketIdentifier)
         {
-            Log(GetText(17394), Level.Info, "StartConnecting");
+            Logger.Log(GetText(17394), Logger.Level.Info, "StartConnecting");
             // Once closing has begun no new connection is created, so shutdown is not undone by a
             // late reconnect.
             if (Closing)
@@ -224,7 +227,7 @@ namespace Ui.Core
             }
 
             // A loaded file is closed before the link is replaced.
-            if (HJPGCHEEACPDJECPOMOGIBCGKDNBLPNFJPGH.FileLoaded)
+            if (_FileOperations.FileLoaded)
             {
                 CloseCurrentFile();
             }
@@ -232,36 +235,36 @@ namespace Ui.Core
             // The previous connection is released before the new adapters are assigned, so
             // handlers attached to the old adapters do not keep firing alongside the new ones.
             ReleaseConnection();
-            PGNJLBAAHLFHNJPHNAFDMMMJLMDFFOBMJCIN = new ModbusTcpAdapter(address, port, socketIdentifier);
-            OEIMGFDJOICOHIEGMAOAFPFPFPNDGMCFGBBL = new ModbusDataAdapter(PGNJLBAAHLFHNJPHNAFDMMMJLMDFFOBMJCIN);
-            BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC = new ModbusRegisterStructuresProvider();
+            _tcpClient = new SimpleTcpClient(address, port, socketIdentifier);
+            _uiHandler = new UiHandlerPeriph(_tcpClient);
+            _controller = new ControlBaseController();
             // All handlers are wired before the connect task starts, so status changes and data
             // that arrive during connecting are not missed.
-            OEIMGFDJOICOHIEGMAOAFPFPFPNDGMCFGBBL.NotificationSent += HandleNotifications;
-            OEIMGFDJOICOHIEGMAOAFPFPFPNDGMCFGBBL.SubscribeRegistersUpdated(HandleRegistersUpdated);
-            PGNJLBAAHLFHNJPHNAFDMMMJLMDFFOBMJCIN.SubscribeConnectionStatusChanged(new EventHandler<ConnectionStatusEventArgs>(HandleConnectionStatusChanged));
-            // Received bytes go from the TCP adapter to the data adapter, which parses them and
-            // raises the registers-updated and notification events wired above.
-            PGNJLBAAHLFHNJPHNAFDMMMJLMDFFOBMJCIN.SubscribeDataReceived(new EventHandler<Common.EventArgs.EventArgs<byte[]>>(OEIMGFDJOICOHIEGMAOAFPFPFPNDGMCFGBBL.HandleDataReceived));
-            // Send requests flow the other way, from the register structures provider to the TCP
-            // adapter, which writes them to the socket.
-            BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.SubscribeSendRequested(new EventHandler<Common.EventArgs.EventArgs<byte[]>>(PGNJLBAAHLFHNJPHNAFDMMMJLMDFFOBMJCIN.HandleSendRequest));
+            _uiHandler.NotificationSent += HandleNotifications;
+            _uiHandler.StrValActionReceived += OnServerCrossDataRequest;
+            _tcpClient.OnConnectionStatusChanged += new EventHandler<ConnectionStatusEventArgs>(ConnectionStatus_Changed);
+            // Received bytes go from the TCP client to the packet handler, which parses them and
+            // raises the packet and notification events wired above.
+            _tcpClient.OnMessage += new EventHandler<Common.EventArgs.EventArgs<byte[]>>(_uiHandler.UartOnSerialActionReceived);
+            // Send requests flow the other way, from the packet builder to the TCP client, which
+            // writes them to the socket.
+            _controller.OutputDataReady += new EventHandler<Common.EventArgs.EventArgs<byte[]>>(_tcpClient.HandleSendRequest);
 
-            if (BJKCBNMABNNHFIANMMGNKBAPCGKCDHDKBNKJ != null)
+            if (_BackgroundTask != null)
             {
-                BJKCBNMABNNHFIANMMGNKBAPCGKCDHDKBNKJ = null;
+                _BackgroundTask = null;
             }
 
             // The connect runs on a thread-pool task so the UI thread is not blocked while the
             // socket connects; any earlier task reference is simply dropped, not awaited or
             // cancelled.
-            BJKCBNMABNNHFIANMMGNKBAPCGKCDHDKBNKJ = new Task(PGNJLBAAHLFHNJPHNAFDMMMJLMDFFOBMJCIN.Connect);
+            _BackgroundTask = new Task(_tcpClient.Connect);
             // The continuation is attached before Start so a fault in Connect is always observed
             // and shown; it runs only when the task faults, so a normal connect produces no call.
-            BJKCBNMABNNHFIANMMGNKBAPCGKCDHDKBNKJ.ContinueWith(t => OoiVisualizationHelper.ShowException(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
+            _BackgroundTask.ContinueWith(t => Logger.Log(t.Exception, Logger.Level.Error), TaskContinuationOptions.OnlyOnFaulted);
             // Start is called once on a freshly created task; calling it again on the same
             // instance would throw.
-            BJKCBNMABNNHFIANMMGNKBAPCGKCDHDKBNKJ.Start();
+            _BackgroundTask.Start();
         }
     }
 }

@@ -34,39 +34,39 @@ namespace Ui.Core
         {
             if (e.Status == ConnectionStatus.Connected)
             {
-                LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.Available = true;
+                _Controls.Available = true;
 
                 // Re-subscribing happens only when some controls were used, so a first connection
                 // sends nothing.
-                if (LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ControlsUsed != null && LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ControlsUsed.Count > 0) // controls were used so far
+                if (_Controls.ControlsUsed != null && _Controls.ControlsUsed.Count > 0) // controls were used so far
                 {
                     // subscribe once
-                    NotifyServer(new ControlAction(PMID.BtnStrartBox, (int)OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.LoadedModuleGeneric));
+                    NotifyServer(new ControlAction(PMID.CurrentModuleTypeId, (int)_ClientVisualState.LoadedModuleGeneric));
                     // The subscribe action is built from ControlsUsed, which is non-empty at this
                     // point.
                     ExecuteSubscribeAction();
                 }
 
                 // OnServerConnected always receives true here, since Available was just set.
-                OnServerConnected(LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.Available);
+                OnServerConnected(_Controls.Available);
                 WindowManager.Instance.HideConnectionError();
             }
             else
             {
-                LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.Available = false;
+                _Controls.Available = false;
 
                 // On disconnect, the used controls are pushed as updated so the UI reflects the
                 // unavailable state.
-                if (LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ControlsUsed != null && LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ControlsUsed.Count > 0)
-                    OnControlsUpdated(LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ControlsUsed);
+                if (_Controls.ControlsUsed != null && _Controls.ControlsUsed.Count > 0)
+                    OnControlsUpdated(_Controls.ControlsUsed);
 
                 // set up the communicator again
-                CreateCmdCommunicator(SrvIP, CmdPort, CmdReconnectInterval);
+                StartConnecting(SrvIP, CmdPort, CmdReconnectInterval);
             }
 
             // we need to start reading status while no file is loaded
-            if (LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.Available && !HJPGCHEEACPDJECPOMOGIBCGKDNBLPNFJPGH.FileLoaded)
-                StartStatusReading();
+            if (_Controls.Available && !_FileOperations.FileLoaded)
+                HandleRenderingData();
         }
 
         /// <summary>
@@ -94,28 +94,28 @@ namespace Ui.Core
             // Control types other than Led, Status, Text and Button are ignored with no log entry.
             switch (action.ControlID.ControlType)
             {
-                case PMControlType.Led:
-                case PMControlType.Status:
+                case PMControlType.LED:
+                case PMControlType.NumVal:
                     {
-                        LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.SetValue(action.ControlID, action.NewValue);
-                        Logger.Log(string.Format("Sent ( {0} {1} {2})", action.ControlID.ControlType, action.ControlID.IndexNumber, action.NewValue), Level.Info, "");
-                        BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.ExecuteSetBlinkAction(action);
+                        _Controls.SetValue(action.ControlID, action.NewValue);
+                        Logger.Log(string.Format("Sent ( {0} {1} {2})", action.ControlID.ControlType, action.ControlID.IndexNumber, action.NewValue), Logger.Level.Info, "");
+                        _controller.PrepareNumValSendDouble(action);
                         break;
                     }
-                case PMControlType.Text:
+                case PMControlType.StrVal:
                     {
-                        LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.SetStringValue(action.ControlID, action.NewStrValue);
-                        Logger.Log(string.Format("Sent ( {0} {1} {2})", action.ControlID.ControlType, action.ControlID.IndexNumber, action.NewStrValue), Level.Info, "");
-                        BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.ExecuteSetTextAction(action);
+                        _Controls.SetStringValue(action.ControlID, action.NewStrValue);
+                        Logger.Log(string.Format("Sent ( {0} {1} {2})", action.ControlID.ControlType, action.ControlID.IndexNumber, action.NewStrValue), Logger.Level.Info, "");
+                        _controller.PrepareStrValSend(action);
                         break;
 
                     }
 
                 // Buttons log the old value as well as the new one.
                 case PMControlType.Button:
-                        LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.SetValue(action.ControlID, action.NewValue);
-                        Logger.Log(string.Format("Sent ( {0} {1} {2} {3})", action.ControlID.ControlType, action.ControlID.IndexNumber, action.NewValue, action.OldValue), Level.Info, "");
-                        BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.ExecuteSetValueAction(action);
+                        _Controls.SetValue(action.ControlID, action.NewValue);
+                        Logger.Log(string.Format("Sent ( {0} {1} {2} {3})", action.ControlID.ControlType, action.ControlID.IndexNumber, action.NewValue, action.OldValue), Logger.Level.Info, "");
+                        _controller.PrepareNumValChange(action);
                         break;
             }
         }
@@ -125,8 +125,8 @@ namespace Ui.Core
         /// </summary>
         public void ExecuteSubscribeAction()
         {
-            var action = GetSubscribeAction(LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ControlsUsed);
-            BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.ExecuteSubscribeAction(action);
+            var action = GetSubscribeAction(_Controls.ControlsUsed);
+            _controller.PrepareSubscribeAction(action);
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace Ui.Core
         {
             // When access is true, the hash is not computed from the password, so pass may be
             // anything.
-            BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.ExecuteSetReadOnlyAction(GetAccessAction(access, pass));
+            _controller.PrepareAcControlRoAction(GetAccessAction(access, pass));
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace Ui.Core
         /// <param name="newPasswordNew">New password.</param>
         internal void SetPassword(string newPasswordOld, string newPasswordNew)
         {
-            BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.ExecuteSetPwdAction(GetNewPasswordAction(newPasswordOld, newPasswordNew));
+            _controller.PrepareAcControlChangePwdAction(GetNewPasswordAction(newPasswordOld, newPasswordNew));
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace Ui.Core
         private AccessControlChangePwdAction GetNewPasswordAction(string newPasswordOld, string newPasswordNew)
         {
             // First computes the hash for old password or provides empty.
-            var oldHash = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetMachineFlags().HasFlag(MachineFlags.PassRequired) ? UtilityMethods.GetHash(System.Text.Encoding.GetEncoding(1252).GetBytes(newPasswordOld)) : new byte[PMConstants.HashSize];
+            var oldHash = _Controls.GetMachineFlags().HasFlag(ClientState.StateFlags.PassRequired) ? UtilityMethods.GetHash(System.Text.Encoding.GetEncoding(1252).GetBytes(newPasswordOld)) : new byte[PMConstants.HashSize];
             // An empty or null new password is sent as a blank buffer of HashSize bytes instead of
             // a hash.
             var newHash = string.IsNullOrEmpty(newPasswordNew) ? new byte[PMConstants.HashSize] : UtilityMethods.GetHash(System.Text.Encoding.GetEncoding(1252).GetBytes(newPasswordNew));
@@ -222,13 +222,13 @@ namespace Ui.Core
 
             // Name, bytes and current string number are read at send time, so the block matches
             // the current file and position.
-            var fileName = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetStringValue(PMID.FileNameId);
-            var fileBytes = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.CurrentFile.FileBytes;
-            var curStringNumber = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetValue(PMID.CurStringNumberId);
+            var fileName = _Controls.GetStringValue(PMID.FilePathId);
+            var fileBytes = _Controls.CurrentFile.FileBytes;
+            var curStringNumber = _Controls.GetValue(PMID.CurStringNumberId);
 
-            BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.ExecuteFileBlockTransferAction(
+            _controller.PrepareFileReadyAction(
                 fileName, fileBytes, (int)curStringNumber,
-                LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.CurrentFile.Hash, param.Modifiers);
+                _Controls.CurrentFile.Hash, param.Modifiers.HasFlag(CMDModifiers.Compressed));
         }
 
         #endregion
@@ -250,51 +250,55 @@ namespace Ui.Core
                         break;
                 }
 
-                OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.ReceivingGCode = true;
-                CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON = new TCPClient();
-                CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON.NotificationSent += HandleNotifications;
+                _ClientVisualState.ReceivingGCode = true;
+                _MainClient = new TCPClient();
+                _MainClient.NotificationSent += HandleNotifications;
                 // The block handler is attached before receiving starts, so block requests raised
                 // during the transfer reach FileOperations_GCodeSentBlock.
-                HJPGCHEEACPDJECPOMOGIBCGKDNBLPNFJPGH.AddGCodeBlockHandler(FileOperations_GCodeSentBlock);
+                _FileOperations.AddGCodeBlockHandler(FileOperations_GCodeSentBlock);
 
                 // The receive is skipped unless ReadyClosed is set, but the handler removal and
                 // flag resets below still run.
                 if (ReadyClosed)
                 {
                     Logger.LogInfo("Receiving G-code from server");
-                    CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON.ReceiveCodeFromServer(SrvIP, FileGCodeInPort);
+                    _MainClient.ReceiveCodeFromServer(SrvIP, FileGCodeInPort);
                 }
 
                 // The handler is detached once receiving ends, so no further blocks are sent after
                 // the transfer.
-                HJPGCHEEACPDJECPOMOGIBCGKDNBLPNFJPGH.RemoveGCodeBlockHandler(FileOperations_GCodeSentBlock);
+                _FileOperations.RemoveGCodeBlockHandler(FileOperations_GCodeSentBlock);
 
                 // The view model is only touched if it is registered, because the G-code view may
                 // not exist yet.
                 if (SimpleIoc.Default.IsRegistered<GCodeControlViewModel>())
                     SimpleIoc.Default.GetInstance<GCodeControlViewModel>().UpdateReceivedCode();
 
-                OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.ReceivingGCode = false;
+                _ClientVisualState.ReceivingGCode = false;
                 // ReadyClosed is set again after every pass, whether or not code was received.
                 ReadyClosed = true;
             }, null);
-            HelperMethods.StartNewTask(ConnectRenderDataClient, null);
+            HelperMethods.StartNewTask(StartReceiving3DFile, null);
         }
 
 
+#if RENDER_2D_STREAM
+        // The 2-D render stream has no port control and no reader in this program, and nothing
+        // calls this: out of the build.
         /// <summary>
         /// Creates a TCP client for listening to the rendering data.
         /// </summary>
         private void Get2DRenderDataCommunicator(GCodeFile file)
         {
-            AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF = new TCPClient();
-            AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF.NotificationSent += HandleNotifications;
+            _SecondaryClient = new TCPClient();
+            _SecondaryClient.NotificationSent += HandleNotifications;
             // The task is created unstarted so the fault continuation is attached before it can
             // run. Exceptions then go to the handler instead of being lost.
-            Task receiveRenderTcpClientThread = new Task(delegate { AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF.ReadFilesRender2D(SrvIP, Render2DDataPort, file); });
+            Task receiveRenderTcpClientThread = new Task(delegate { _SecondaryClient.ReadFilesRender2D(SrvIP, Render2DDataPort, file); });
             receiveRenderTcpClientThread.ContinueWith(task => ExceptionHandler.HandleAggregateException(task.Exception), TaskContinuationOptions.OnlyOnFaulted);
             receiveRenderTcpClientThread.Start();
         }
+#endif
 
         #region Other handlers and managers
 
@@ -305,32 +309,32 @@ namespace Ui.Core
         {
             // Only one progress window exists at a time. A second call while one is open does
             // nothing.
-            if (BDEDCOINIJAPFCOHEJNNENLECKHLGLFHIGFO != null)
+            if (_ProgressViewModel != null)
                 return;
 
             // No progress window is shown while the settings are open.
-            if (OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.SettingsAreOpen)
+            if (_ClientVisualState.SettingsAreOpen)
                 return;
 
             Window main = Application.Current.MainWindow;
             string title = (string)Application.Current.FindResource("ProgressViewTitle");
 
-            BDEDCOINIJAPFCOHEJNNENLECKHLGLFHIGFO = new ProgressViewModel(title, true, main);
-            DDFJEALNKOPCFGGPGHJFFFCDFHBLGLIHGLBJ = new ProgressView
+            _ProgressViewModel = new ProgressViewModel(title, true, main);
+            _ProgressView = new ProgressView
             {
                 Owner = main,
                 ShowInTaskbar = false,
-                DataContext = BDEDCOINIJAPFCOHEJNNENLECKHLGLFHIGFO
+                DataContext = _ProgressViewModel
             };
 
-            main.LocationChanged += BDEDCOINIJAPFCOHEJNNENLECKHLGLFHIGFO.mainWindow_LocationChanged;
-            BDEDCOINIJAPFCOHEJNNENLECKHLGLFHIGFO.ProcessCancelled += ProgressViewModel_ProcessCancelled;
+            main.LocationChanged += _ProgressViewModel.mainWindow_LocationChanged;
+            _ProgressViewModel.ProcessCancelled += ProgressViewModel_ProcessCancelled;
 
             // This subscription is removed in EndProcessView, so progress updates stop once the
             // view is closed.
             ControlsUpdated += PmProgressViewUpdate;
 
-            DDFJEALNKOPCFGGPGHJFFFCDFHBLGLIHGLBJ.Show();
+            _ProgressView.Show();
             // The main window is activated again because showing the progress window takes focus
             // from it.
             main.Activate();
@@ -344,33 +348,33 @@ namespace Ui.Core
             EndProcessView();
 
             // The current file is closed only while a transfer is still active.
-            if (LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.IsActive(PMID.FileTransferId))
+            if (_Controls.IsActive(PMID.LedFileLoadingId))
                 CloseCurrentFile();
 
-            BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.ExecuteCancelAction();
+            _controller.PrepareFileReadyToClose();
             ReadyClosed = true;
         }
 
         // closes the opened progress window
         private void EndProcessView()
         {
-            if (BDEDCOINIJAPFCOHEJNNENLECKHLGLFHIGFO != null)
-                BDEDCOINIJAPFCOHEJNNENLECKHLGLFHIGFO.ProcessCancelled -= ProgressViewModel_ProcessCancelled;
+            if (_ProgressViewModel != null)
+                _ProgressViewModel.ProcessCancelled -= ProgressViewModel_ProcessCancelled;
 
             ControlsUpdated -= PmProgressViewUpdate;
 
-            if (DDFJEALNKOPCFGGPGHJFFFCDFHBLGLIHGLBJ != null)
+            if (_ProgressView != null)
             {
                 // The loading stage is reset only when a window actually existed.
-                OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.FileLoadingStage = FileOpeningStage.Default;
+                _ClientVisualState.FileLoadingStage = FileOpeningStage.Default;
                 // Closing is marshalled to the dispatcher, because this can be reached from
                 // ControlsUpdated on a background thread.
-                Common.Helpers.Methods.HelperMethods.RunInDispatcherThread(DDFJEALNKOPCFGGPGHJFFFCDFHBLGLIHGLBJ.Close, null);
+                Common.Helpers.Methods.HelperMethods.RunInDispatcherThread(_ProgressView.Close, null);
             }
 
             // Then nullify
-            DDFJEALNKOPCFGGPGHJFFFCDFHBLGLIHGLBJ = null;
-            BDEDCOINIJAPFCOHEJNNENLECKHLGLFHIGFO = null;
+            _ProgressView = null;
+            _ProgressViewModel = null;
         }
 
         /// <summary>
@@ -380,19 +384,19 @@ namespace Ui.Core
         {
             // The view stays open while either LED is positive. Once both are zero or less, the
             // view is closed.
-            if (LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetValue(PMID.LedFileLoadingId) > 0 || LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetValue(PMID.LedFileProcessingId) > 0)
+            if (_Controls.GetValue(PMID.LedFileLoadingId) > 0 || _Controls.GetValue(PMID.LedFileProcessingId) > 0)
             {
-                if (BDEDCOINIJAPFCOHEJNNENLECKHLGLFHIGFO != null)
+                if (_ProgressViewModel != null)
                 {
-                    var curStr = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetValue(PMID.CurStringNumberId);
-                    var totalStrs = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetValue(PMID.TotalStringsCountId);
+                    var curStr = _Controls.GetValue(PMID.CurStringNumberId);
+                    var totalStrs = _Controls.GetValue(PMID.TotalStringsCountId);
 
                     // A total of zero skips the update, which avoids a division by zero.
                     if (totalStrs > 0)
                     {
-                        OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.FileLoadingStage = FileOpeningStage.Processing;
+                        _ClientVisualState.FileLoadingStage = FileOpeningStage.Processing;
                         var progress = Convert.ToInt32(curStr / totalStrs * 100);
-                        BDEDCOINIJAPFCOHEJNNENLECKHLGLFHIGFO.CurrentProgress = progress;
+                        _ProgressViewModel.CurrentProgress = progress;
                     }
                 }
             }

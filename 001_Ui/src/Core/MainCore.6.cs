@@ -27,13 +27,13 @@ namespace Ui.Core
         {
             // The window is closed only when it exists. ReadyClosed is reset so later code knows
             // it is no longer open.
-            if (BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC != null)
+            if (_controller != null)
             {
-                BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.Close();
+                _controller.PrepareFileReadyToClose();
                 ReadyClosed = false;
             }
             var recentFilesViewModel = new RecentFilesViewModel();
-            if (OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.IsVerticalWindow)
+            if (_ClientVisualState.IsVerticalWindow)
             {
                 var recentFilesView = new VerticalRecentFilesView
                 {
@@ -78,7 +78,7 @@ namespace Ui.Core
 
         private void OpenFromDisk(GCodeControlViewModel gCodeControlViewModel)
         {
-            BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.Close();
+            _controller.PrepareFileReadyToClose();
             ReadyClosed = false;
             OpenNewFileNowOrScheduled(gCodeControlViewModel.DroppedGCodeFilename, false);
         }
@@ -87,17 +87,17 @@ namespace Ui.Core
         {
             try
             {
-                BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.Close();
+                _controller.PrepareFileReadyToClose();
                 ReadyClosed = false;
 
                 // Empty dropped text is logged and nothing is opened, but the window above has
                 // already been closed.
                 if (string.IsNullOrEmpty(gCodeControlViewModel.DroppedGCodeText))
                 {
-                    Logger.LogMessage(Common.Resources.Language.clientSomeProblems, Shared.Core.Logger.Level.Warning);
+                    Logger.LogMessage(Common.Resources.Language.clientSomeProblems, Shared.Core.Logger.Level.Warn);
                     return;
                 }
-                string tempDirectoryPath = Path.Combine(LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.WorkingDirectory, PMConstants.ClientTempDirectoryPath);
+                string tempDirectoryPath = Path.Combine(_Controls.WorkingDirectory, PMConstants.ClientTempDirectoryPath);
                 string tempFilePath = Path.Combine(tempDirectoryPath, PMConstants.ClientTempGcodeFileName);
                 // A fixed temp file name is reused for dropped text, so any earlier copy is
                 // deleted first. FileMode.CreateNew would throw if the file still existed.
@@ -117,19 +117,19 @@ namespace Ui.Core
             }
             catch (Exception ex)
             {
-                Logger.LogException(ex, Shared.Core.Logger.Level.Error);
+                Logger.Log(ex, Shared.Core.Logger.Level.Error);
             }
         }
 
         private void OpenFileAtStartup()
         {
-            if (LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.StartupArgs == null)
+            if (_Controls.StartupArgs == null)
                 return;
-            if (!LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.StartupArgs.ContainsKey(PMConstants.LoadFileArg))
+            if (!_Controls.StartupArgs.ContainsKey(PMConstants.LoadFileArg))
                 return;
             // The startup file is opened on a separate task, and only when the load-file argument
             // is present.
-            Common.Helpers.Methods.HelperMethods.StartNewTask(OpenStartupFile, null);
+            Common.Helpers.Methods.HelperMethods.StartNewTask(LoadStartupFile, null);
         }
 
         private void OpenNewFileOneTime(string path, bool secondAttempt = false)
@@ -155,8 +155,8 @@ namespace Ui.Core
         {
             if (string.IsNullOrEmpty(newFilename))
             {
-                Logger.LogWarning(Common.Resources.Language.clientSomeProblems);
-                AOGCGJAPOMLHDPCJBKECFBPBEDOPMCLPHKCE.ShowClientWarning(string.Format(Common.Resources.Language.someProblems,
+                Logger.LogWarn(Common.Resources.Language.clientSomeProblems);
+                _MainWindowViewModel.ShowClientWarning(string.Format(Common.Resources.Language.someProblems,
                     Common.Resources.Language.clientWarning));
                 return;
             }
@@ -164,14 +164,14 @@ namespace Ui.Core
             // the UI thread is not blocked.
             if (!File.Exists(newFilename))
             {
-                Logger.LogWarning(Common.Resources.Language.fileNotFound + ": " + newFilename);
-                AOGCGJAPOMLHDPCJBKECFBPBEDOPMCLPHKCE.ShowClientWarning(string.Format(Common.Resources.Language.someProblems,
+                Logger.LogWarn(Common.Resources.Language.fileNotFound + ": " + newFilename);
+                _MainWindowViewModel.ShowClientWarning(string.Format(Common.Resources.Language.someProblems,
                     Common.Resources.Language.clientWarning));
             }
             else
             {
                 Common.Helpers.Methods.HelperMethods.StartNewTask(
-                    () => LoadFileNow(newFilename, ignoreCache), null);
+                    () => LoadFileAndDrawVisual(newFilename, ignoreCache), null);
             }
         }
 
@@ -181,15 +181,15 @@ namespace Ui.Core
 
         private void OnFileLoadingStarted(object sender, FileLoadingEventArgs e)
         {
-            OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.ReceivingGCode = true;
-            OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.FileLoadingStage = FileOpeningStage.Loading;
+            _ClientVisualState.ReceivingGCode = true;
+            _ClientVisualState.FileLoadingStage = FileOpeningStage.Loading;
             // A file that is still loaded is closed before the new one's controls are reset, so
             // the old file's state does not mix with the new one.
-            if (HJPGCHEEACPDJECPOMOGIBCGKDNBLPNFJPGH.FileLoaded)
+            if (_FileOperations.FileLoaded)
                 CloseCurrentFile();
             // The file name is stored here so OnFileLoaded can read it back and add it to the
             // recent list.
-            LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.SetStringValue(PMID.OutStatusLastFile, e.FileName);
+            _Controls.SetStringValue(PMID.FilePathId, e.FileName);
             Ui.Helpers.UtilityMethods.RunInDispatcherThread(ResetFileControls);
         }
 
@@ -199,20 +199,20 @@ namespace Ui.Core
             {
                 // Only a successful load goes into the recent list and resets the line cursor. The
                 // visualization is refreshed either way.
-                AddFileToRecentFiles(LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetStringValue(PMID.OutStatusLastFile));
-                JGFOBNDGIBJAIHDLCIKGCIGBNHEDPBDHAHMP.CurStringNumber = 0;
-                JGFOBNDGIBJAIHDLCIKGCIGBNHEDPBDHAHMP.GCodeArray = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.CurrentFile.Lines;
+                AddFileToRecentFiles(_Controls.GetStringValue(PMID.FilePathId));
+                _GCodeControlViewModel.CurStringNumber = 0;
+                _GCodeControlViewModel.GCodeArray = _Controls.CurrentFile.Lines;
                 // For files with at least MaxGcodeLinesCountForReduceVisQuality lines, quality is
                 // forced to Low and the user is warned. When quality is already Low, no warning is
                 // shown.
-                if (LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.CurrentFile.LinesCount >=
+                if (_Controls.CurrentFile.LinesCount >=
                     PMConstants.MaxGcodeLinesCountForReduceVisQuality &&
-                    !ALAOJPCEKKPDFFCFMIJAADEBFCFIJBOFIBKA.VisualizationQuality.Equals(
+                    !_PreviewControlViewModel.VisualizationQuality.Equals(
                         VisualizationUserControl.VisualizationQuality.Low))
                 {
-                    AOGCGJAPOMLHDPCJBKECFBPBEDOPMCLPHKCE.ShowClientWarning(string.Format(Common.Resources.Language.someProblems,
+                    _MainWindowViewModel.ShowClientWarning(string.Format(Common.Resources.Language.someProblems,
                         Common.Resources.Language.clientWarningControlsFilePath));
-                    ALAOJPCEKKPDFFCFMIJAADEBFCFIJBOFIBKA.VisualizationQuality =
+                    _PreviewControlViewModel.VisualizationQuality =
                         VisualizationUserControl.VisualizationQuality.Low;
                 }
             }
@@ -223,13 +223,16 @@ namespace Ui.Core
         {
             if (string.IsNullOrEmpty(recentFile))
                 return;
-            LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ClientSettings.File.RecentFilesManager.AddRecentFile(recentFile);
+            _Controls.ClientSettings.File.RecentFilesManager.AddRecentFile(recentFile);
         }
 
+#if FOREIGN_ICONS_OVERLAY
+        // Another program's icon overlay; nothing calls this: out of the build.
         private void AddIconsOverlay(TextBox textBox)
         {
             IconsOverlay.SetThumb(textBox, true);
         }
+#endif
 
         /// <summary>
         /// The value is stored before the change event is raised, so handlers that read it back see
@@ -237,14 +240,14 @@ namespace Ui.Core
         /// </summary>
         private void SetControlState(CompositeID id, double value)
         {
-            LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.SetValue(id, value);
-            OnClientControlChanged(new ControlAction(id, value));
+            _Controls.SetValue(id, value);
+            NotifyServer(new ControlAction(id, value));
         }
 
         private void SetControlState(CompositeID id, string value)
         {
-            LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.SetStringValue(id, value);
-            OnClientControlChanged(new ControlAction(id, value));
+            _Controls.SetStringValue(id, value);
+            NotifyServer(new ControlAction(id, value));
         }
 
         #endregion
@@ -253,8 +256,8 @@ namespace Ui.Core
         {
             // With no ControlsUsed list every update is dropped, and OnControlsUpdated is not
             // raised.
-            if (LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ControlsUsed == null) return;
-            DistanceUnits clientUnits = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ClientSettings.System.DistanceUnits;
+            if (_Controls.ControlsUsed == null) return;
+            DistanceUnits clientUnits = _Controls.ClientSettings.System.DistanceUnits;
             // A HashSet keeps each id only once, even if the batch holds the same control twice.
             var changedControls = new HashSet<CompositeID>();
             foreach (Models.ControlChangeInfo changeInfo in controlsList)
@@ -268,7 +271,7 @@ namespace Ui.Core
                     changeInfo.ControlValue));
                 // Updates for controls this client does not use are logged and skipped, so they
                 // never reach SetValue or the changed set.
-                if (!LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ControlsUsed.Contains(compId))
+                if (!_Controls.ControlsUsed.Contains(compId))
                 {
                     Shared.Core.Logger.LogMessage(
                         string.Format(Common.Resources.Language.notFoundControl,
@@ -279,7 +282,7 @@ namespace Ui.Core
                     continue;
                 }
                 double value = changeInfo.controlInfo.UnitConversionNecessary
-                    ? LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ConvertControlValue(DistanceUnits.Metric,
+                    ? _Controls.ConvertControlValue(DistanceUnits.Metric,
                         clientUnits, changeInfo.ControlValue, false)
                     : changeInfo.ControlValue;
                 // The first time a converting control is seen, it is recorded in
@@ -287,17 +290,17 @@ namespace Ui.Core
                 // know the value needs converting. The set check keeps repeated updates from
                 // adding duplicates.
                 if (compId.UnitConversionNecessary &&
-                    !LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ControlsInMillimeters.Contains(compId))
+                    !_Controls.ControlsInMillimeters.Contains(compId))
                 {
-                    LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ControlsInMillimeters.Add(compId);
+                    _Controls.ControlsInMillimeters.Add(compId);
                     // First cannot throw here, because the Contains check above has already shown
                     // that ControlsUsed holds an equal id.
-                    LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ControlsUsed.First(info => info.Equals(compId))
+                    _Controls.ControlsUsed.First(info => info.Equals(compId))
                         .UnitConversionNecessary = true;
                 }
-                LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.SetValue(compId, value);
+                _Controls.SetValue(compId, value);
                 changedControls.Add(compId);
-                if (compId.ControlType.Equals(PMControlType.FTP))
+                if (compId.ControlType.Equals(PMControlType.BinVal))
                 {
                     //RELEASE : trace FTP ID
                     Shared.Core.Logger.LogMessage(
@@ -307,8 +310,8 @@ namespace Ui.Core
                         Shared.Core.Logger.Level.Debug);
                 }
                 if (compId.Equals(PMID.BtnMachineEnableId))
-                    OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.DeviceIsActive =
-                        LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.IsActive(PMID.BtnMachineEnableId);
+                    _ClientVisualState.DeviceIsActive =
+                        _Controls.IsActive(PMID.BtnMachineEnableId);
                 // The platform update runs on a separate task so the loop that applies server
                 // values is not blocked.
                 if (compId.Equals(PMID.ServerProtocolVersion))
@@ -317,11 +320,11 @@ namespace Ui.Core
                         UpdatePlatformTemporary, null);
                 }
             }
-            // This runs once after the whole batch, so ChangeMainWindowAction is queued at most
+            // This runs once after the whole batch, so StartNewProcessView is queued at most
             // once per call, even when several LED values changed.
-            if (LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetValue(PMID.LedFileLoadingId) > 0d ||
-                LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetValue(PMID.LedFileProcessingId) > 0d)
-                Ui.Helpers.UtilityMethods.RunInDispatcherThread(ChangeMainWindowAction);
+            if (_Controls.GetValue(PMID.LedFileLoadingId) > 0d ||
+                _Controls.GetValue(PMID.LedFileProcessingId) > 0d)
+                Ui.Helpers.UtilityMethods.RunInDispatcherThread(StartNewProcessView);
             OnControlsUpdated(changedControls);
         }
 
@@ -342,28 +345,28 @@ namespace Ui.Core
                 new HashSet<CompositeID>(changedControls);
             // The id is reported as changed even when it is not in ControlsUsed, but its value is
             // stored only when it is.
-            if (LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ControlsUsed != null &&
-                LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ControlsUsed.Contains(compId))
+            if (_Controls.ControlsUsed != null &&
+                _Controls.ControlsUsed.Contains(compId))
             {
-                LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.SetStringValue(compId, strValAction.Value);
+                _Controls.SetStringValue(compId, strValAction.Value);
                 // Device and server info are matched by IndexNumber alone, regardless of control
                 // type.
-                if (compId.IndexNumber == PMID.DeviceInfoString.IndexNumber)
-                    LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.CurrentDevice =
-                        MAKFLOJPFHJHNLIHNLGHLMHKDCANDJBGGING.DeviceFactory.CreateParser(strValAction.Value)
+                if (compId.IndexNumber == PMID.CurDeviceId.IndexNumber)
+                    _Controls.CurrentDevice =
+                        _XmlConfig.DeviceFactory.CreateParser(strValAction.Value)
                             .ParseDeviceInfo(strValAction.Value);
                 // New server settings are parsed from the stored string, then the pin update state
                 // is reset to None.
-                if (compId.IndexNumber == PMID.ServerDeviceInfoString.IndexNumber)
+                if (compId.IndexNumber == PMID.SrvConfigId.IndexNumber)
                 {
-                    LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ServerSettings =
-                        MAKFLOJPFHJHNLIHNLGHLMHKDCANDJBGGING.GetServerConfig(
-                            LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetStringValue(PMID.ServerDeviceInfoString));
-                    PBBJJHNBCNOMPMPJMLONKCFBDKENOAAMPGAN = PinStateUpdated.None;
+                    _Controls.ServerSettings =
+                        _XmlConfig.GetServerConfig(
+                            _Controls.GetStringValue(PMID.SrvConfigId));
+                    _PinState = PinStateUpdated.None;
                 }
                 ushort indexNumber = compId.IndexNumber;
-                if (indexNumber.Equals(PMID.ServerMessageString.IndexNumber) ||
-                    indexNumber.Equals(PMID.ServerErrorString.IndexNumber))
+                if (indexNumber.Equals(PMID.SrvWarningId.IndexNumber) ||
+                    indexNumber.Equals(PMID.SrvErrorId.IndexNumber))
                     OnServerMessageReceived(strValAction);
             }
             OnControlsUpdated(copyChangedControls);

@@ -40,12 +40,12 @@ namespace Ui.Core
         /// </summary>
         public void CloseCurrentFile()
         {
-            HJPGCHEEACPDJECPOMOGIBCGKDNBLPNFJPGH.ClearCurrentFileInfo();
+            _FileOperations.ClearCurrentFileInfo();
 
-            if (MDPLEFIAOCJHJGEOGHOFBILIDBHDAELCLEHN != null)
+            if (_VisualizationControl != null)
             {
                 //also cancel loading submodel file in case it is opened
-                MDPLEFIAOCJHJGEOGHOFBILIDBHDAELCLEHN.CancelLoadModel();
+                _VisualizationControl.CancelLoadModel();
             }
 
             //removing gcode from Gcode Window
@@ -165,7 +165,7 @@ namespace Ui.Core
 
                             // The info is stored before listeners are notified, so handlers of the
                             // event can read it back.
-                            LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.UpdateInfo = softwareInfo;
+                            _Controls.UpdateInfo = softwareInfo;
 
                             //inform UpdateLabel and FlyoutDialog
                             OnUpdateAvailable(softwareInfo);
@@ -221,7 +221,7 @@ namespace Ui.Core
                 // The shutdown starts only after the updater process was actually launched; a null
                 // process leaves the app running.
                 if (process != null)
-                    PetalinuxShutdown.Start(false);
+                    ApplicationShutdown.Start(false);
             }
             catch (System.ComponentModel.Win32Exception ex) when (ex.NativeErrorCode == 1223) // The operation was canceled by the user.
             {
@@ -274,8 +274,8 @@ namespace Ui.Core
             // listeners are told, so they read converted values.
             foreach (CompositeID controlId in args.Controls)
             {
-                LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.SetValue(controlId,
-                    LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetConvertedValue(args.DistanceUnitsPrev,
+                _Controls.SetValue(controlId,
+                    _Controls.GetConvertedValue(args.DistanceUnitsPrev,
                         args.DistanceUnitsNext, controlId));
             }
 
@@ -284,7 +284,7 @@ namespace Ui.Core
 
         private void ModbusRegistersReceivedHandler(object sender, EventArgs<HashSet<ModbusRegister>> args)
         {
-            ProcessModbusRegisters(args.Data);
+            OnModbusRegisterUpdated(args.Data);
         }
 
         static MainCore()
@@ -293,12 +293,12 @@ namespace Ui.Core
             MainCoreToken = Guid.NewGuid();
             MainWindowToken = Guid.NewGuid();
             // The instance is created lazily on first access through the Lazy wrapper.
-            IHEEMPMNDBGBCGEICBKDAIFLJEEOBODCJGCP = new Lazy<MainCore>(() => new MainCore());
+            _Instance = new Lazy<MainCore>(() => new MainCore());
         }
 
         private void LoadStartupFile()
         {
-            OpenFile(LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.StartupArgs[PMConstants.LoadFileArg],
+            OpenNewFileOneTime(_Controls.StartupArgs[PMConstants.LoadFileArg],
                 false);
         }
 
@@ -307,15 +307,18 @@ namespace Ui.Core
         /// </summary>
         private void StopReceivingGCode()
         {
-            OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.ReceivingGCode = false;
+            _ClientVisualState.ReceivingGCode = false;
         }
 
+#if FOREIGN_FILE_STATE
+        // Another design's end-of-file and file-state controls (ControlIDs.CMD, UpdateFileState)
+        // that this program does not have; nothing calls these: out of the build.
         /// <summary>
         /// sends native end of file
         /// </summary>
         private void SendNativeEndOfFile()
         {
-            double value = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetValue(ControlIDs.CMD);
+            double value = _Controls.GetValue(ControlIDs.CMD);
             Logger.LogDebug(string.Format(":CMD-IS2-IV({0}) - native end of file", value));
             // Value 2 is written to the CMD control to signal the native end of file; the log
             // shows the old value and then the new one.
@@ -328,9 +331,10 @@ namespace Ui.Core
         /// </summary>
         private void StartFileProcessing()
         {
-            OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.FileLoadingStage = FileOpeningStage.Processing;
+            _ClientVisualState.FileLoadingStage = FileOpeningStage.Processing;
             // The stage is set first so that UpdateFileState reflects the processing stage.
             UpdateFileState();
         }
+#endif
     }
 }

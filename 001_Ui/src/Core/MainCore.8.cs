@@ -2,6 +2,7 @@ using System.Threading;
 using Ui.Models;
 using Ui.Persistence;
 using Ui.Enumerations;
+using Ui.Network;
 
 namespace Ui.Core
 {
@@ -13,41 +14,41 @@ namespace Ui.Core
             {
                 // A count mismatch means the layout changed, so the list is rebuilt below instead
                 // of updated in place.
-                if (states.InputPins.Count != MachineState.PinState.InputPins.Count)
+                if (states.InputPins.Count != _Controls.PinState.InputPins.Count)
                 {
-                    CurrentPinStatesUpdated |= PinStateUpdated.InputPins;
+                    _PinState |= PinStateUpdated.InputPins;
                 }
                 else
                 {
                     // Same count means same layout, so values are copied into the existing objects
                     // to keep bound widgets attached; PassValues returning true ends the search
                     // for that pin.
-                    foreach (var inputSignal in MachineState.PinState.InputPins)
+                    foreach (var inputSignal in _Controls.PinState.InputPins)
                     foreach (var signal in states.InputPins)
                         if (inputSignal.PassValues(signal))
                             break;
                 }
-                if (states.OutputPins.Count != MachineState.PinState.OutputPins.Count)
+                if (states.OutputPins.Count != _Controls.PinState.OutputPins.Count)
                 {
-                    CurrentPinStatesUpdated |= PinStateUpdated.OutputPins;
+                    _PinState |= PinStateUpdated.OutputPins;
                 }
                 else
                 {
-                    foreach (var outputSignal in MachineState.PinState.OutputPins)
+                    foreach (var outputSignal in _Controls.PinState.OutputPins)
                     foreach (var signal in states.OutputPins)
                         if (outputSignal.PassValues(signal))
                             break;
                 }
-                if (states.MotorPins.Count != MachineState.PinState.MotorPins.Count)
+                if (states.MotorPins.Count != _Controls.PinState.MotorPins.Count)
                 {
-                    CurrentPinStatesUpdated |= PinStateUpdated.MotorPins;
+                    _PinState |= PinStateUpdated.MotorPins;
                 }
                 else
                 {
                     // Motor pins are matched by MotorId rather than by position, so a reordered
                     // list still lines up; a motor with no matching id is left unchanged.
                     foreach (var motorSignal in states.MotorPins)
-                    foreach (var signal in MachineState.PinState.MotorPins)
+                    foreach (var signal in _Controls.PinState.MotorPins)
                     {
                         if (!signal.MotorId.Equals(motorSignal.MotorId))
                             continue;
@@ -62,7 +63,7 @@ namespace Ui.Core
                         // below.
                         if (signal.MappedAxisID != motorSignal.MappedAxisID)
                         {
-                            CurrentPinStatesUpdated |= PinStateUpdated.MotorPins;
+                            _PinState |= PinStateUpdated.MotorPins;
                             break;
                         }
 
@@ -73,33 +74,33 @@ namespace Ui.Core
                         break;
                     }
                 }
-                if (CurrentPinStatesUpdated != PinStateUpdated.None)
+                if (_PinState != PinStateUpdated.None)
                 {
-                    if (CurrentPinStatesUpdated.HasFlag(PinStateUpdated.InputPins))
+                    if (_PinState.HasFlag(PinStateUpdated.InputPins))
                     {
                         // Rebuilding adopts the received pin objects themselves, so later in-place
                         // updates write into them.
-                        MachineState.PinState.InputPins.Clear();
-                        foreach (var inputSignal in states.InputPins) MachineState.PinState.InputPins.Add(inputSignal);
+                        _Controls.PinState.InputPins.Clear();
+                        foreach (var inputSignal in states.InputPins) _Controls.PinState.InputPins.Add(inputSignal);
                     }
 
-                    if (CurrentPinStatesUpdated.HasFlag(PinStateUpdated.OutputPins))
+                    if (_PinState.HasFlag(PinStateUpdated.OutputPins))
                     {
-                        MachineState.PinState.OutputPins.Clear();
-                        foreach (var outputSignal in states.OutputPins) MachineState.PinState.OutputPins.Add(outputSignal);
+                        _Controls.PinState.OutputPins.Clear();
+                        foreach (var outputSignal in states.OutputPins) _Controls.PinState.OutputPins.Add(outputSignal);
                     }
 
-                    if (CurrentPinStatesUpdated.HasFlag(PinStateUpdated.MotorPins))
+                    if (_PinState.HasFlag(PinStateUpdated.MotorPins))
                     {
-                        MachineState.PinState.MotorPins.Clear();
-                        foreach (var motorSignal in states.MotorPins) MachineState.PinState.MotorPins.Add(motorSignal);
+                        _Controls.PinState.MotorPins.Clear();
+                        foreach (var motorSignal in states.MotorPins) _Controls.PinState.MotorPins.Add(motorSignal);
                     }
 
                     // tell Xamls (widgets)
-                    SignalXamlInit(CurrentPinStatesUpdated);
+                    RaisePinStateChanged(_PinState);
                     // The flags are cleared only after the widgets are told, so the next update
                     // starts from None.
-                    CurrentPinStatesUpdated = PinStateUpdated.None;
+                    _PinState = PinStateUpdated.None;
                 }
             }
         }
@@ -109,7 +110,7 @@ namespace Ui.Core
         {
             // The file is captured into a local first so the worker thread sends the value seen at
             // call time.
-            var file = GCodeFile;
+            var file = _Controls.CurrentFile;
             if (file != null)
             {
                 // Sending runs on its own thread so a large program does not block the UI; nothing
@@ -117,7 +118,7 @@ namespace Ui.Core
                 new Thread(() =>
                 {
                     // send the file here
-                    GCodeConnectionHandler.SendBigGCodeToServer(SrvIP, FileGCodeOutPort, file);
+                    new TCPClient().SendBigGCodeToServer(SrvIP, FileGCodeOutPort, file);
                 }).Start();
             }
         }
@@ -128,7 +129,7 @@ namespace Ui.Core
             if (fileName != null)
             {
                 // A null name is ignored; loading runs in the background and returns at once.
-                new Thread(() => { FileOperations.Instance.ExecuteFileOperation(fileName, ignoreCache); })
+                new Thread(() => { FileOperations.Instance.ReadFile(fileName, false); })
                     .Start();
             }
         }

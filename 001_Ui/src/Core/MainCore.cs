@@ -25,6 +25,8 @@ using Ui.ViewModels;
 using Ui.Views;
 using Ui.XmlConfiguration;
 using VisualizationControl;
+using AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM;
+using Ui.Controllers.PM;
 using ViewModelLocator = Ui.ViewModels.ViewModelLocator;
 
 #endregion
@@ -137,6 +139,18 @@ namespace Ui.Core
         private object _SyncRoot;
         private bool Closing;
         private bool _Initialized;
+
+        /// <summary>
+        /// The controller link: the framed TCP transport, the parser of what it receives and the
+        /// builder of what it sends.
+        /// </summary>
+        private SimpleTcpClient _tcpClient;
+        private UiHandlerPeriph _uiHandler;
+        private ControlBaseController _controller;
+        private TransferListener _transferListener;
+        private Process _configEditorProcess;
+        private DateTime _configWriteTime;
+        private DateTime _configWriteTimeAfterEdit;
        
         #endregion
 

@@ -14,6 +14,9 @@ using Ui.Helpers;
 using Ui.Network;
 using Ui.ViewModels;
 using VisualizationControl;
+using Shared.Models;
+using Ui.Controllers.PM;
+using static Shared.Core.Logger;
 
 namespace Ui.Core
 {
@@ -22,43 +25,43 @@ namespace Ui.Core
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void StartReceiving3DFile()
         {
-            Log("Preparing 3D model reception", Shared.Core.Logger.Level.DEBUG);
+            Log("Preparing 3D model reception", Shared.Core.Logger.Level.Debug);
             // Reception is skipped when visualization is disabled or the control is absent, and
             // the receiving flag is then never set.
-            if (OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.VisualDisabled)
+            if (_ClientVisualState.VisualDisabled)
             {
-                Log("Client is not visualized", Shared.Core.Logger.Level.DEBUG);
+                Log("Client is not visualized", Shared.Core.Logger.Level.Debug);
                 return;
             }
-            if (MDPLEFIAOCJHJGEOGHOFBILIDBHDAELCLEHN == null)
+            if (_VisualizationControl == null)
             {
-                Log("Visualization control is not available", Shared.Core.Logger.Level.DEBUG);
+                Log("Visualization control is not available", Shared.Core.Logger.Level.Debug);
                 return;
             }
             // Blocks the calling thread, polling every 500 ms with no timeout, until both a
             // positive 3D port is known and visualization is initialized. It is started on a
             // separate task from line 143, so the UI thread is not held here.
-            while (File3DPort <= 0 || !ALAOJPCEKKPDFFCFMIJAADEBFCFIJBOFIBKA.IsVisualizationInitialized)
+            while (File3DPort <= 0 || !_PreviewControlViewModel.IsVisualizationInitialized)
             {
                 Thread.Sleep(500);
             }
-            Log("Listening 3D receiving notifications", Shared.Core.Logger.Level.DEBUG);
-            if (IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE != null)
+            Log("Listening 3D receiving notifications", Shared.Core.Logger.Level.Debug);
+            if (_TertiaryClient != null)
             {
                 // The old client is unsubscribed before it is replaced, so its later notifications
                 // no longer reach this handler.
-                IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE.NotificationSent -= HandleNotifications;
-                IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE = null;
+                _TertiaryClient.NotificationSent -= HandleNotifications;
+                _TertiaryClient = null;
             }
-            IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE = new TCPClient();
-            IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE.NotificationSent += HandleNotifications;
-            OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.Receiving3DModel = true;
-            Log("Starting 3D model reception...", Shared.Core.Logger.Level.DEBUG);
+            _TertiaryClient = new TCPClient();
+            _TertiaryClient.NotificationSent += HandleNotifications;
+            _ClientVisualState.Receiving3DModel = true;
+            Log("Starting 3D model reception...", Shared.Core.Logger.Level.Debug);
             // This call returns only when reception ends, and the receiving flag is cleared only
             // after it returns.
-            IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE.Receive3DFromServer(SrvIP, File3DPort, MDPLEFIAOCJHJGEOGHOFBILIDBHDAELCLEHN);
-            Log("3D model reception finished", Shared.Core.Logger.Level.DEBUG);
-            OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.Receiving3DModel = false;
+            _TertiaryClient.Receive3DFromServer(SrvIP, File3DPort, _VisualizationControl);
+            Log("3D model reception finished", Shared.Core.Logger.Level.Debug);
+            _ClientVisualState.Receiving3DModel = false;
         }
 
         #region Event Handlers
@@ -93,18 +96,18 @@ namespace Ui.Core
                         HandlePreviewRedraw();
                         break;
                     case Notification.GCodeFileChanged:
-                        OnGCodeProgramChanged((GCodeControlViewModel)sender);
+                        OpenFromDisk((GCodeControlViewModel)sender);
                         break;
                     case Notification.GCodeFileSaved:
-                        OnGCodeProgramSaved((GCodeControlViewModel)sender);
+                        OpenDroppedText((GCodeControlViewModel)sender);
                         break;
                     case Notification.GCodeFileClosed:
-                        OnGCodeProgramClosed((GCodeControlViewModel)sender);
+                        OpenRecentFile((GCodeControlViewModel)sender);
                         break;
                 }
             }
 
-            else if (sender is GOBEDGEJEFIEFENKCOOKLBCDJKEEOPOICJPO)
+            else if (sender is UiHandlerPeriph)
             {
                 switch (message.Data)
                 {
@@ -120,24 +123,24 @@ namespace Ui.Core
                     case Notification.ConnectionFailed:
                         // The sender is compared with the stored client so that a failure reported
                         // by an older, already replaced client does not clear the current one.
-                        if (AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF != null && (TCPClient)sender == AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF)
+                        if (_SecondaryClient != null && (TCPClient)sender == _SecondaryClient)
                         {
-                            AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF.NotificationSent -= HandleNotifications;
-                            AFGNPLGIFMGIJKPHHGNDEEBNBKAOMOEMKAEF = null;
+                            _SecondaryClient.NotificationSent -= HandleNotifications;
+                            _SecondaryClient = null;
                         }
                         break;
                     case Notification.StatusConnectionFailed:
-                        if (CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON != null && (TCPClient)sender == CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON)
+                        if (_MainClient != null && (TCPClient)sender == _MainClient)
                         {
-                            CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON.NotificationSent -= HandleNotifications;
-                            CEPHGPHPKGCGHMPPNHPKLOLOPEKEICGLMNON = null;
+                            _MainClient.NotificationSent -= HandleNotifications;
+                            _MainClient = null;
                         }
                         break;
                     case Notification.ModelConnectionFailed:
-                        if (IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE != null && (TCPClient)sender == IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE)
+                        if (_TertiaryClient != null && (TCPClient)sender == _TertiaryClient)
                         {
-                            IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE.NotificationSent -= HandleNotifications;
-                            IMDBBOEOAMCDBOGPFLOLNOMLJAPDFHDBKLHE = null;
+                            _TertiaryClient.NotificationSent -= HandleNotifications;
+                            _TertiaryClient = null;
                         }
                         break;
                 }
@@ -161,27 +164,27 @@ namespace Ui.Core
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void EditorOpenNormal()
         {
-            if (DEFELIOOCGNPMJIPLCPHLPDBNBOKPOFIJDLM == null)
+            if (_HelperProcess == null)
             {
-                string editPath = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ClientSettings.File.EditorPath;
+                string editPath = _Controls.ClientSettings.File.EditorPath;
 
                 // Process.Start may return null. The field is cleared after exit in both cases, so
                 // the next call starts a new editor.
-                DEFELIOOCGNPMJIPLCPHLPDBNBOKPOFIJDLM = Process.Start(editPath);
+                _HelperProcess = Process.Start(editPath);
 
-                Process editorProcess = DEFELIOOCGNPMJIPLCPHLPDBNBOKPOFIJDLM;
+                Process editorProcess = _HelperProcess;
                 if (editorProcess != null)
                 {
                     editorProcess.WaitForExit();
                 }
-                DEFELIOOCGNPMJIPLCPHLPDBNBOKPOFIJDLM = null;
+                _HelperProcess = null;
             }
             else
             {
                 // If an editor started here is still running, it is brought to the front instead
                 // of starting a second instance. The 100 ms pause comes before the foreground
                 // call.
-                IntPtr MainWindowHandle = DEFELIOOCGNPMJIPLCPHLPDBNBOKPOFIJDLM.MainWindowHandle;
+                IntPtr MainWindowHandle = _HelperProcess.MainWindowHandle;
                 System.Threading.Thread.Sleep(100);
                 UtilityMethods.SetForegroundWindow(MainWindowHandle);
             }
@@ -190,35 +193,35 @@ namespace Ui.Core
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void EditConfigFile()
         {
-            if (NMGDMCGLHNPCBAAOHNBFFKCBOKAMBPPNGNFA != null)
+            if (_configEditorProcess != null)
             {
-                IntPtr MainWindowHandle = NMGDMCGLHNPCBAAOHNBFFKCBOKAMBPPNGNFA.MainWindowHandle;
+                IntPtr MainWindowHandle = _configEditorProcess.MainWindowHandle;
                 System.Threading.Thread.Sleep(100);
                 UtilityMethods.SetForegroundWindow(MainWindowHandle);
                 return;
             }
 
             ReadyClosed = false;
-            string configPath = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetStringValue(ClientSettings.File.ConfigPath);
+            string configPath = _Controls.GetStringValue(PMID.FilePathId);
 
             // When the config file is missing, a warning is shown and no editor is started.
             if (File.Exists(configPath) == false)
             {
-                AOGCGJAPOMLHDPCJBKECFBPBEDOPMCLPHKCE.ShowServerWarning((string)Application.Current.FindResource("MessageEditorNotFound"));
+                _MainWindowViewModel.ShowServerWarning((string)Application.Current.FindResource("MessageEditorNotFound"));
                 return;
             }
 
             // The write time is taken before the editor opens, so the value after exit can be
             // compared with it.
-            FFGMHCLBKIHMEFBOFGCGGCNIABLBICLJDHIO = new FileInfo(configPath).LastWriteTime;
+            _configWriteTime = new FileInfo(configPath).LastWriteTime;
 
-            string editPath = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ClientSettings.File.EditorPath;
+            string editPath = _Controls.ClientSettings.File.EditorPath;
             if (!string.IsNullOrEmpty(editPath))
             {
                 // The path is quoted so that a config path containing spaces reaches the editor as
                 // one argument.
-                NMGDMCGLHNPCBAAOHNBFFKCBOKAMBPPNGNFA = Process.Start(editPath, "\"" + configPath + "\"");
-                Process editorProcess = NMGDMCGLHNPCBAAOHNBFFKCBOKAMBPPNGNFA;
+                _configEditorProcess = Process.Start(editPath, "\"" + configPath + "\"");
+                Process editorProcess = _configEditorProcess;
                 if (editorProcess != null)
                 {
                     editorProcess.WaitForExit();
@@ -227,13 +230,13 @@ namespace Ui.Core
 
             // The start timestamp is always set at line 198 before this point, so MinValue here
             // only means that nothing was recorded.
-            if (FFGMHCLBKIHMEFBOFGCGGCNIABLBICLJDHIO != DateTime.MinValue)
+            if (_configWriteTime != DateTime.MinValue)
             {
-                ADKEHNLCAJPDOEKEPGGHEOHPENEHJDIAGBEH = new FileInfo(configPath).LastWriteTime;
+                _configWriteTimeAfterEdit = new FileInfo(configPath).LastWriteTime;
                 // Any difference in the write time, earlier or later, counts as a change and
                 // redraws the G-code. An edit saved with identical content still changes the time
                 // and still triggers a redraw.
-                if (DateTime.Compare(FFGMHCLBKIHMEFBOFGCGGCNIABLBICLJDHIO, ADKEHNLCAJPDOEKEPGGHEOHPENEHJDIAGBEH) != 0)
+                if (DateTime.Compare(_configWriteTime, _configWriteTimeAfterEdit) != 0)
                 {
                     VisualizeGCodeFile();
                 }
@@ -241,26 +244,26 @@ namespace Ui.Core
 
             // Resets the edit state so that the next call starts from the MinValue timestamps and
             // no process.
-            FFGMHCLBKIHMEFBOFGCGGCNIABLBICLJDHIO = DateTime.MinValue;
-            ADKEHNLCAJPDOEKEPGGHEOHPENEHJDIAGBEH = DateTime.MinValue;
-            NMGDMCGLHNPCBAAOHNBFFKCBOKAMBPPNGNFA = null;
+            _configWriteTime = DateTime.MinValue;
+            _configWriteTimeAfterEdit = DateTime.MinValue;
+            _configEditorProcess = null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void VisualizeGCodeFile()
         {
-            if (JGFOBNDGIBJAIHDLCIKGCIGBNHEDPBDHAHMP != null)
+            if (_GCodeControlViewModel != null)
             {
                 // The file is shown again by the name held by the stored G-code view model.
                 // Nothing happens when that view model is null.
-                ShowGCodeFile(JGFOBNDGIBJAIHDLCIKGCIGBNHEDPBDHAHMP.GCodeFileName, false);
+                OpenNewFileNowOrScheduled(_GCodeControlViewModel.GCodeFileName, false);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleSelectGCodeFile()
         {
-            BBIGBOLEIMDAEGHOGFEKIJCBDHOLIDOJNHHC.Reset();
+            _controller.PrepareFileReadyToClose();
             ReadyClosed = false;
 
             OpenFileDialog myFileDialog = new OpenFileDialog();
@@ -280,14 +283,14 @@ namespace Ui.Core
             // ShowDialog returns a nullable bool, and only an explicit true loads the chosen file.
             if (showDialog.HasValue == true && showDialog == true)
             {
-                ShowGCodeFile(myFileDialog.FileName, false);
+                OpenNewFileNowOrScheduled(myFileDialog.FileName, false);
             }
 
             // Clears the config-edit timestamps and the process field, the same as at the end of
             // EditConfigFile.
-            FFGMHCLBKIHMEFBOFGCGGCNIABLBICLJDHIO = DateTime.MinValue;
-            ADKEHNLCAJPDOEKEPGGHEOHPENEHJDIAGBEH = DateTime.MinValue;
-            NMGDMCGLHNPCBAAOHNBFFKCBOKAMBPPNGNFA = null;
+            _configWriteTime = DateTime.MinValue;
+            _configWriteTimeAfterEdit = DateTime.MinValue;
+            _configEditorProcess = null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -297,7 +300,7 @@ namespace Ui.Core
             // Takes the file name from the view model registered in SimpleIoc, not from the
             // sender.
             string gCodeFileName = SimpleIoc.Default.GetInstance<GCodeControlViewModel>().GCodeFileName;
-            ShowGCodeFile(gCodeFileName, true);
+            OpenNewFileNowOrScheduled(gCodeFileName, true);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -305,7 +308,7 @@ namespace Ui.Core
         {
             StringBuilder sb = new StringBuilder();
 
-            string fileTypes = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.ClientSettings.File.GCodeExtensions;
+            string fileTypes = _Controls.ClientSettings.File.GCodeExtensions;
             // Strips one leading "*." from the configured extension. For example, "*.nc" becomes
             // "nc".
             fileTypes = Regex.Replace(fileTypes, @"^\*\.", "", RegexOptions.Compiled);

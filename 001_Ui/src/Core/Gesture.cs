@@ -1,0 +1,19 @@
+namespace Ui.Core
+{
+    using System.Windows.Input;
+
+    using Common.Collections;
+
+    using Ui.Models;
+
+    /// <summary>
+    /// A default shortcut gesture: a key with optional modifiers, acting once per press.
+    /// </summary>
+    public class Gesture : AnyKeyGesture
+    {
+        public Gesture(Key key, ModifierKeys modifiers = ModifierKeys.None)
+            : base(key, modifiers, ShortcutActionType.Normal)
+        {
+        }
+    }
+}
