@@ -1,31 +1,31 @@
 namespace Ui.Models
 {
     /// <summary>
-    /// A machine server the client can connect to, as listed in the settings. Two entries are the
-    /// same server when address and port agree.
+    /// A controller found by the server search or taken from the network settings. Two entries
+    /// are the same server when address and port match.
     /// </summary>
     public class ServerInfo
     {
-        public string Name { get; set; }
-
-        public string Version { get; set; }
-
         public string IpAddress { get; set; }
+
+        public int Port { get; set; }
 
         public string DnsName { get; set; }
 
-        public int Port { get; set; }
+        public string Name { get; set; }
+
+        public string Version { get; set; }
 
         public int ClientsConnected { get; set; }
 
         public override bool Equals(object obj)
         {
-            return obj is ServerInfo other && other.IpAddress == IpAddress && other.Port == Port;
+            return obj is ServerInfo other && this.IpAddress == other.IpAddress && this.Port == other.Port;
         }
 
         public override int GetHashCode()
         {
-            return (IpAddress?.GetHashCode() ?? 0) ^ Port;
+            return (this.IpAddress?.GetHashCode() ?? 0) ^ this.Port;
         }
     }
 }
