@@ -13,19 +13,19 @@ namespace Ui.ViewModels
         /// </summary>
         public Color BtnStopPressedBackgroundColor
         {
-            get { return FEMDHKNAKPEEPKIIHOMPHIKGGOKBJIEIMNCH; }
+            get { return btnStopPressedBackgroundColor; }
             set
             {
-                if (FEMDHKNAKPEEPKIIHOMPHIKGGOKBJIEIMNCH != value)
+                if (btnStopPressedBackgroundColor != value)
                 {
                     // The field is stored before the text is updated. The text setter then parses
                     // and assigns back to this property, and that re-entrant call must find the
                     // value already equal.
-                    FEMDHKNAKPEEPKIIHOMPHIKGGOKBJIEIMNCH = value;
+                    btnStopPressedBackgroundColor = value;
                     // This rewrites the text in the converter's own format. If typed text parses
                     // to this colour but is written differently, the text box ends up showing the
                     // converter's form instead of what was typed.
-                    BtnStopPressedBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    BtnStopPressedBackgroundColorHex = colorConverter.ConvertToString(value);
                     // The text is already updated here, so a handler reacting to the change sees
                     // both forms in agreement.
                     OnColorChanged("BtnStopPressedBackgroundColor");
@@ -39,19 +39,19 @@ namespace Ui.ViewModels
 
         public string BtnStopPressedMouseOverBackgroundColorHex
         {
-            get { return BOHILJHOPBKCMPDNJMPHPCNEIMMAPEAADKLP; }
+            get { return btnStopPressedMouseOverBackgroundColorHex; }
             set
             {
-                if (BOHILJHOPBKCMPDNJMPHPCNEIMMAPEAADKLP != value)
+                if (btnStopPressedMouseOverBackgroundColorHex != value)
                 {
                     // Text is stored even when it does not parse. This lets partly typed input
                     // stay in the box, while the Color keeps its last valid value.
-                    BOHILJHOPBKCMPDNJMPHPCNEIMMAPEAADKLP = value;
+                    btnStopPressedMouseOverBackgroundColorHex = value;
 
                     Color color = default(Color);
                     // The Color is assigned only when parsing succeeds, so default(Color) is never
                     // pushed into the property on bad input.
-                    if (TryParseColor(value, ref color))
+                    if (TryParseColor(value, out color))
                         BtnStopPressedMouseOverBackgroundColor = color;
 
                     RaisePropertyChanged("BtnStopPressedMouseOverBackgroundColorHex");
@@ -61,15 +61,15 @@ namespace Ui.ViewModels
 
         public Color BtnStopPressedMouseOverBackgroundColor
         {
-            get { return NKOGAPHCBMIGJOEEHNKHBNANJOEFKGJEGCEC; }
+            get { return btnStopPressedMouseOverBackgroundColor; }
             set
             {
-                if (NKOGAPHCBMIGJOEEHNKHBNANJOEFKGJEGCEC != value)
+                if (btnStopPressedMouseOverBackgroundColor != value)
                 {
-                    NKOGAPHCBMIGJOEEHNKHBNANJOEFKGJEGCEC = value;
+                    btnStopPressedMouseOverBackgroundColor = value;
                     // Text that arrives here from the Color side re-enters the text setter. It
                     // parses back to the same colour and stops at the Color guard.
-                    BtnStopPressedMouseOverBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    BtnStopPressedMouseOverBackgroundColorHex = colorConverter.ConvertToString(value);
                     // The change is reported under the Color property's name, never the text name.
                     // Edits made by typing reach this handler only when the text parses.
                     OnColorChanged("BtnStopPressedMouseOverBackgroundColor");
@@ -81,17 +81,17 @@ namespace Ui.ViewModels
 
         public string BtnStopPressedBorderColorHex
         {
-            get { return BMLILLGABFMGFDFFMDLHAGAGFPLPCMGPEOBO; }
+            get { return btnStopPressedBorderColorHex; }
             set
             {
-                if (BMLILLGABFMGFDFFMDLHAGAGFPLPCMGPEOBO != value)
+                if (btnStopPressedBorderColorHex != value)
                 {
                     // A null or empty value is stored like any other text. Whether it parses
                     // depends on TryParseColor, and if it fails the Color stays unchanged.
-                    BMLILLGABFMGFDFFMDLHAGAGFPLPCMGPEOBO = value;
+                    btnStopPressedBorderColorHex = value;
 
                     Color color = default(Color);
-                    if (TryParseColor(value, ref color))
+                    if (TryParseColor(value, out color))
                         BtnStopPressedBorderColor = color;
 
                     RaisePropertyChanged("BtnStopPressedBorderColorHex");
@@ -101,13 +101,13 @@ namespace Ui.ViewModels
 
         public Color BtnStopPressedBorderColor
         {
-            get { return JHIMPCMDPGINHAHHIMDKDIALJBBNONIHNNAM; }
+            get { return btnStopPressedBorderColor; }
             set
             {
-                if (JHIMPCMDPGINHAHHIMDKDIALJBBNONIHNNAM != value)
+                if (btnStopPressedBorderColor != value)
                 {
-                    JHIMPCMDPGINHAHHIMDKDIALJBBNONIHNNAM = value;
-                    BtnStopPressedBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    btnStopPressedBorderColor = value;
+                    BtnStopPressedBorderColorHex = colorConverter.ConvertToString(value);
                     OnColorChanged("BtnStopPressedBorderColor");
                     
                     RaisePropertyChanged("BtnStopPressedBorderColor");
@@ -117,18 +117,18 @@ namespace Ui.ViewModels
 
         public string BtnStopReleasedBackgroundColorHex
         {
-            get { return GKJLMIPCNICMOPGPCEMCEFOPEGLLLBJEJAKF; }
+            get { return btnStopReleasedBackgroundColorHex; }
             set
             {
-                if (GKJLMIPCNICMOPGPCEMCEFOPEGLLLBJEJAKF != value)
+                if (btnStopReleasedBackgroundColorHex != value)
                 {
                     // If typed text is parsed and then reformatted by the Color setter, this
                     // setter runs twice. The nested call stores the converter's text, so the outer
                     // notification below reports that final text.
-                    GKJLMIPCNICMOPGPCEMCEFOPEGLLLBJEJAKF = value;
+                    btnStopReleasedBackgroundColorHex = value;
 
                     Color color = default(Color);
-                    if (TryParseColor(value, ref color))
+                    if (TryParseColor(value, out color))
                         BtnStopReleasedBackgroundColor = color;
 
                     RaisePropertyChanged("BtnStopReleasedBackgroundColorHex");
@@ -138,13 +138,13 @@ namespace Ui.ViewModels
 
         public Color BtnStopReleasedBackgroundColor
         {
-            get { return KAMPBMMDCIMOKCGNKOPHGODEEBLNBGJBAIKB; }
+            get { return btnStopReleasedBackgroundColor; }
             set
             {
-                if (KAMPBMMDCIMOKCGNKOPHGODEEBLNBGJBAIKB != value)
+                if (btnStopReleasedBackgroundColor != value)
                 {
-                    KAMPBMMDCIMOKCGNKOPHGODEEBLNBGJBAIKB = value;
-                    BtnStopReleasedBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    btnStopReleasedBackgroundColor = value;
+                    BtnStopReleasedBackgroundColorHex = colorConverter.ConvertToString(value);
                     OnColorChanged("BtnStopReleasedBackgroundColor");
 
                     RaisePropertyChanged("BtnStopReleasedBackgroundColor");
@@ -154,15 +154,15 @@ namespace Ui.ViewModels
 
         public string BtnStopReleasedMouseOverBackgroundColorHex
         {
-            get { return MABPJDCDIOPGPMLHAPBAEOCAJMFNGGABKFJM; }
+            get { return btnStopReleasedMouseOverBackgroundColorHex; }
             set
             {
-                if (MABPJDCDIOPGPMLHAPBAEOCAJMFNGGABKFJM != value)
+                if (btnStopReleasedMouseOverBackgroundColorHex != value)
                 {
-                    MABPJDCDIOPGPMLHAPBAEOCAJMFNGGABKFJM = value;
+                    btnStopReleasedMouseOverBackgroundColorHex = value;
 
                     Color color = default(Color);
-                    if (TryParseColor(value, ref color))
+                    if (TryParseColor(value, out color))
                         BtnStopReleasedMouseOverBackgroundColor = color;
 
                     RaisePropertyChanged("BtnStopReleasedMouseOverBackgroundColorHex");
@@ -172,13 +172,13 @@ namespace Ui.ViewModels
 
         public Color BtnStopReleasedMouseOverBackgroundColor
         {
-            get { return IGMEOLBGEFCFKDBGKFFOAFANCKKOGDFBPPHO; }
+            get { return btnStopReleasedMouseOverBackgroundColor; }
             set
             {
-                if (IGMEOLBGEFCFKDBGKFFOAFANCKKOGDFBPPHO != value)
+                if (btnStopReleasedMouseOverBackgroundColor != value)
                 {
-                    IGMEOLBGEFCFKDBGKFFOAFANCKKOGDFBPPHO = value;
-                    BtnStopReleasedMouseOverBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    btnStopReleasedMouseOverBackgroundColor = value;
+                    BtnStopReleasedMouseOverBackgroundColorHex = colorConverter.ConvertToString(value);
                     OnColorChanged("BtnStopReleasedMouseOverBackgroundColor");
 
                     RaisePropertyChanged("BtnStopReleasedMouseOverBackgroundColor");
@@ -188,15 +188,15 @@ namespace Ui.ViewModels
 
         public string BtnStopReleasedBorderColorHex
         {
-            get { return OEAJABNHGHFELCJNAKNHOMMJNDECBHIGJOIN; }
+            get { return btnStopReleasedBorderColorHex; }
             set
             {
-                if (OEAJABNHGHFELCJNAKNHOMMJNDECBHIGJOIN != value)
+                if (btnStopReleasedBorderColorHex != value)
                 {
-                    OEAJABNHGHFELCJNAKNHOMMJNDECBHIGJOIN = value;
+                    btnStopReleasedBorderColorHex = value;
 
                     Color color = default(Color);
-                    if (TryParseColor(value, ref color))
+                    if (TryParseColor(value, out color))
                         BtnStopReleasedBorderColor = color;
 
                     RaisePropertyChanged("BtnStopReleasedBorderColorHex");
@@ -206,13 +206,13 @@ namespace Ui.ViewModels
 
         public Color BtnStopReleasedBorderColor
         {
-            get { return LPOKLLHJLLDPCBFIMCGKCOPNBNCKCMNMAKJE; }
+            get { return btnStopReleasedBorderColor; }
             set
             {
-                if (LPOKLLHJLLDPCBFIMCGKCOPNBNCKCMNMAKJE != value)
+                if (btnStopReleasedBorderColor != value)
                 {
-                    LPOKLLHJLLDPCBFIMCGKCOPNBNCKCMNMAKJE = value;
-                    BtnStopReleasedBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    btnStopReleasedBorderColor = value;
+                    BtnStopReleasedBorderColorHex = colorConverter.ConvertToString(value);
                     OnColorChanged("BtnStopReleasedBorderColor");
 
                     RaisePropertyChanged("BtnStopReleasedBorderColor");
@@ -222,15 +222,15 @@ namespace Ui.ViewModels
 
         public string BtnStopPressedDisabledBackgroundColorHex
         {
-            get { return PELNHMAHJGLELAJACDFPPEDCBNKFLPJEGGHP; }
+            get { return btnStopPressedDisabledBackgroundColorHex; }
             set
             {
-                if (PELNHMAHJGLELAJACDFPPEDCBNKFLPJEGGHP != value)
+                if (btnStopPressedDisabledBackgroundColorHex != value)
                 {
-                    PELNHMAHJGLELAJACDFPPEDCBNKFLPJEGGHP = value;
+                    btnStopPressedDisabledBackgroundColorHex = value;
 
                     Color color = default(Color);
-                    if (TryParseColor(value, ref color))
+                    if (TryParseColor(value, out color))
                         BtnStopPressedDisabledBackgroundColor = color;
 
                     RaisePropertyChanged("BtnStopPressedDisabledBackgroundColorHex");
@@ -240,15 +240,15 @@ namespace Ui.ViewModels
 
         public Color BtnStopPressedDisabledBackgroundColor
         {
-            get { return DDDILOKJLDEKLNBNCMBPEAOEEFLFOKKJEJJM; }
+            get { return btnStopPressedDisabledBackgroundColor; }
             set
             {
-                if (DDDILOKJLDEKLNBNCMBPEAOEEFLFOKKJEJJM != value)
+                if (btnStopPressedDisabledBackgroundColor != value)
                 {
                     // The same ordering rule as the other Color setters applies: store the field
                     // first, then sync the text, then notify.
-                    DDDILOKJLDEKLNBNCMBPEAOEEFLFOKKJEJJM = value;
-                    BtnStopPressedDisabledBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    btnStopPressedDisabledBackgroundColor = value;
+                    BtnStopPressedDisabledBackgroundColorHex = colorConverter.ConvertToString(value);
                     OnColorChanged("BtnStopPressedDisabledBackgroundColor");
                     
                     RaisePropertyChanged("BtnStopPressedDisabledBackgroundColor");

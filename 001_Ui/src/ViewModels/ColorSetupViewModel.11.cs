@@ -11,24 +11,24 @@ namespace Ui.ViewModels
         /// </summary>
         public string BtnStopPressedDisabledBorderColorHex
         {
-            get { return MFDADCCIMAOIBBNOOKFPLBEDNDDFDALPOJIM; }
+            get { return btnStopPressedDisabledBorderColorHex; }
             set
             {
                 // The equality guard ends the round trip with the Color setter. Without it, each
                 // side would keep setting the other.
-                if (MFDADCCIMAOIBBNOOKFPLBEDNDDFDALPOJIM != value)
+                if (btnStopPressedDisabledBorderColorHex != value)
                 {
                     // The field is stored before the colour is updated. When the Color setter
                     // writes its converted text back here, the guard sees the new value and the
                     // nested call stops, or it continues once if the converted text is spelled
                     // differently.
-                    MFDADCCIMAOIBBNOOKFPLBEDNDDFDALPOJIM = value;
+                    btnStopPressedDisabledBorderColorHex = value;
 
                     Color newColor;
                     // Text that fails to parse is still kept and announced, so the box shows what
                     // the user typed. The colour keeps its last valid value, and the two differ
                     // until valid text is entered.
-                    if (ColorHelper.TryParseColor(value, out newColor))
+                    if (TryParseColor(value, out newColor))
                         BtnStopPressedDisabledBorderColor = newColor;
 
                     // Only the text property is announced here. The colour's own notification
@@ -46,24 +46,24 @@ namespace Ui.ViewModels
         /// </summary>
         public Color BtnStopPressedDisabledBorderColor
         {
-            get { return KNFPCCKLBGMNJMKLHOOJEIABILDKAEPMKOEA; }
+            get { return btnStopPressedDisabledBorderColor; }
             set
             {
                 // Color compares by channel values, so assigning an identical colour does nothing.
                 // No text rewrite happens and no notifications are raised.
-                if (KNFPCCKLBGMNJMKLHOOJEIABILDKAEPMKOEA != value)
+                if (btnStopPressedDisabledBorderColor != value)
                 {
                     // The field must be set before the Hex property is written. That write calls
                     // back into this setter through the text parse, and the guard above must then
                     // see the new colour.
-                    KNFPCCKLBGMNJMKLHOOJEIABILDKAEPMKOEA = value;
+                    btnStopPressedDisabledBorderColor = value;
                     // The converted text is routed through the Hex property rather than its field,
                     // so the text box is notified too.
-                    BtnStopPressedDisabledBorderColorHex = (string)LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                    BtnStopPressedDisabledBorderColorHex = (string)colorConverter.ConvertTo(value, typeof(string));
 
                     // This runs only for real colour changes. It is called from the Color setter
                     // alone, never from the Hex setter, so invalid text never reaches it.
-                    GDGECFPJKNMBKODHGPNFOJFHIPCEKODFALHN("BtnStopPressedDisabledBorderColor");
+                    OnColorChanged("BtnStopPressedDisabledBorderColor");
                     RaisePropertyChanged("BtnStopPressedDisabledBorderColor");
                 }
             }
@@ -74,14 +74,14 @@ namespace Ui.ViewModels
         /// </summary>
         public string BtnStopReleasedDisabledBackgroundColorHex
         {
-            get { return DEOOBLPHPGFMNBBPMFCHCDIGFEEIHOMONFCG; }
+            get { return btnStopReleasedDisabledBackgroundColorHex; }
             set
             {
-                if (DEOOBLPHPGFMNBBPMFCHCDIGFEEIHOMONFCG != value)
+                if (btnStopReleasedDisabledBackgroundColorHex != value)
                 {
-                    DEOOBLPHPGFMNBBPMFCHCDIGFEEIHOMONFCG = value;
+                    btnStopReleasedDisabledBackgroundColorHex = value;
                     Color newColor;
-                    if (ColorHelper.TryParseColor(value, out newColor))
+                    if (TryParseColor(value, out newColor))
                         BtnStopReleasedDisabledBackgroundColor = newColor;
 
                     RaisePropertyChanged("BtnStopReleasedDisabledBackgroundColorHex");
@@ -94,15 +94,15 @@ namespace Ui.ViewModels
         /// </summary>
         public Color BtnStopReleasedDisabledBackgroundColor
         {
-            get { return KIENMLDLMJNLLJOAMCCAMPKAODHEAGPGNGBP; }
+            get { return btnStopReleasedDisabledBackgroundColor; }
             set
             {
-                if (KIENMLDLMJNLLJOAMCCAMPKAODHEAGPGNGBP != value)
+                if (btnStopReleasedDisabledBackgroundColor != value)
                 {
-                    KIENMLDLMJNLLJOAMCCAMPKAODHEAGPGNGBP = value;
-                    BtnStopReleasedDisabledBackgroundColorHex = (string)LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                    btnStopReleasedDisabledBackgroundColor = value;
+                    BtnStopReleasedDisabledBackgroundColorHex = (string)colorConverter.ConvertTo(value, typeof(string));
 
-                    GDGECFPJKNMBKODHGPNFOJFHIPCEKODFALHN("BtnStopReleasedDisabledBackgroundColor");
+                    OnColorChanged("BtnStopReleasedDisabledBackgroundColor");
                     RaisePropertyChanged("BtnStopReleasedDisabledBackgroundColor");
                 }
             }
@@ -112,14 +112,14 @@ namespace Ui.ViewModels
         /// </summary>
         public string BtnStopReleasedDisabledBorderColorHex
         {
-            get { return NCFKOJONJLDBGGNLMIONJGLHLNAOJFMFEOHP; }
+            get { return btnStopReleasedDisabledBorderColorHex; }
             set
             {
-                if (NCFKOJONJLDBGGNLMIONJGLHLNAOJFMFEOHP != value)
+                if (btnStopReleasedDisabledBorderColorHex != value)
                 {
-                    NCFKOJONJLDBGGNLMIONJGLHLNAOJFMFEOHP = value;
+                    btnStopReleasedDisabledBorderColorHex = value;
                     Color newColor;
-                    if (ColorHelper.TryParseColor(value, out newColor))
+                    if (TryParseColor(value, out newColor))
                         BtnStopReleasedDisabledBorderColor = newColor;
 
                     RaisePropertyChanged("BtnStopReleasedDisabledBorderColorHex");
@@ -132,15 +132,15 @@ namespace Ui.ViewModels
         /// </summary>
         public Color BtnStopReleasedDisabledBorderColor
         {
-            get { return NGMGMPILGLIKMOGLFDGDAKBJKNOLBLCEFGDC; }
+            get { return btnStopReleasedDisabledBorderColor; }
             set
             {
-                if (NGMGMPILGLIKMOGLFDGDAKBJKNOLBLCEFGDC != value)
+                if (btnStopReleasedDisabledBorderColor != value)
                 {
-                    NGMGMPILGLIKMOGLFDGDAKBJKNOLBLCEFGDC = value;
-                    BtnStopReleasedDisabledBorderColorHex = (string)LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                    btnStopReleasedDisabledBorderColor = value;
+                    BtnStopReleasedDisabledBorderColorHex = (string)colorConverter.ConvertTo(value, typeof(string));
 
-                    GDGECFPJKNMBKODHGPNFOJFHIPCEKODFALHN("BtnStopReleasedDisabledBorderColor");
+                    OnColorChanged("BtnStopReleasedDisabledBorderColor");
                     RaisePropertyChanged("BtnStopReleasedDisabledBorderColor");
                 }
             }
@@ -150,14 +150,14 @@ namespace Ui.ViewModels
         /// </summary>
         public string BtnStartPressedBackgroundColorHex
         {
-            get { return NBEJKCEPHJJKKHPCPMLBOABMLHMEAKJFDMCA; }
+            get { return btnStartPressedBackgroundColorHex; }
             set
             {
-                if (NBEJKCEPHJJKKHPCPMLBOABMLHMEAKJFDMCA != value)
+                if (btnStartPressedBackgroundColorHex != value)
                 {
-                    NBEJKCEPHJJKKHPCPMLBOABMLHMEAKJFDMCA = value;
+                    btnStartPressedBackgroundColorHex = value;
                     Color newColor;
-                    if (ColorHelper.TryParseColor(value, out newColor))
+                    if (TryParseColor(value, out newColor))
                         BtnStartPressedBackgroundColor = newColor;
 
                     RaisePropertyChanged("BtnStartPressedBackgroundColorHex");
@@ -170,15 +170,15 @@ namespace Ui.ViewModels
         /// </summary>
         public Color BtnStartPressedBackgroundColor
         {
-            get { return HKKEIDOAAIBBOJBAMDHDCAPJLIEJBFICDMDC; }
+            get { return btnStartPressedBackgroundColor; }
             set
             {
-                if (HKKEIDOAAIBBOJBAMDHDCAPJLIEJBFICDMDC != value)
+                if (btnStartPressedBackgroundColor != value)
                 {
-                    HKKEIDOAAIBBOJBAMDHDCAPJLIEJBFICDMDC = value;
-                    BtnStartPressedBackgroundColorHex = (string)LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                    btnStartPressedBackgroundColor = value;
+                    BtnStartPressedBackgroundColorHex = (string)colorConverter.ConvertTo(value, typeof(string));
 
-                    GDGECFPJKNMBKODHGPNFOJFHIPCEKODFALHN("BtnStartPressedBackgroundColor");
+                    OnColorChanged("BtnStartPressedBackgroundColor");
                     RaisePropertyChanged("BtnStartPressedBackgroundColor");
                 }
             }
@@ -188,15 +188,15 @@ namespace Ui.ViewModels
         /// </summary>
         public string BtnStartPressedMouseOverBackgroundColorHex
         {
-            get { return JAAKMNCEPCNNDFMOPGOFNOMEPIIBFKONLOHD; }
+            get { return btnStartPressedMouseOverBackgroundColorHex; }
             set
             {
-                if (JAAKMNCEPCNNDFMOPGOFNOMEPIIBFKONLOHD != value)
+                if (btnStartPressedMouseOverBackgroundColorHex != value)
                 {
-                    JAAKMNCEPCNNDFMOPGOFNOMEPIIBFKONLOHD = value;
+                    btnStartPressedMouseOverBackgroundColorHex = value;
 
                     Color newColor;
-                    if (ColorHelper.TryParseColor(value, out newColor))
+                    if (TryParseColor(value, out newColor))
                         BtnStartPressedMouseOverBackgroundColor = newColor;
 
                     RaisePropertyChanged("BtnStartPressedMouseOverBackgroundColorHex");
@@ -209,15 +209,15 @@ namespace Ui.ViewModels
         /// </summary>
         public Color BtnStartPressedMouseOverBackgroundColor
         {
-            get { return MBOFOALPMJCGPNKMPGKPOFBOJGEEINMDOGAK; }
+            get { return btnStartPressedMouseOverBackgroundColor; }
             set
             {
-                if (MBOFOALPMJCGPNKMPGKPOFBOJGEEINMDOGAK != value)
+                if (btnStartPressedMouseOverBackgroundColor != value)
                 {
-                    MBOFOALPMJCGPNKMPGKPOFBOJGEEINMDOGAK = value;
-                    BtnStartPressedMouseOverBackgroundColorHex = (string)LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                    btnStartPressedMouseOverBackgroundColor = value;
+                    BtnStartPressedMouseOverBackgroundColorHex = (string)colorConverter.ConvertTo(value, typeof(string));
 
-                    GDGECFPJKNMBKODHGPNFOJFHIPCEKODFALHN("BtnStartPressedMouseOverBackgroundColor");
+                    OnColorChanged("BtnStartPressedMouseOverBackgroundColor");
                     RaisePropertyChanged("BtnStartPressedMouseOverBackgroundColor");
                 }
             }
@@ -227,15 +227,15 @@ namespace Ui.ViewModels
         /// </summary>
         public string BtnStartPressedBorderColorHex
         {
-            get { return NMDLJBMKDGPIKNFPMGPIHGJPOOBPAAMJHNOO; }
+            get { return btnStartPressedBorderColorHex; }
             set
             {
-                if (NMDLJBMKDGPIKNFPMGPIHGJPOOBPAAMJHNOO != value)
+                if (btnStartPressedBorderColorHex != value)
                 {
-                    NMDLJBMKDGPIKNFPMGPIHGJPOOBPAAMJHNOO = value;
+                    btnStartPressedBorderColorHex = value;
 
                     Color newColor;
-                    if (ColorHelper.TryParseColor(value, out newColor))
+                    if (TryParseColor(value, out newColor))
                         BtnStartPressedBorderColor = newColor;
 
                     RaisePropertyChanged("BtnStartPressedBorderColorHex");
@@ -248,15 +248,15 @@ namespace Ui.ViewModels
         /// </summary>
         public Color BtnStartPressedBorderColor
         {
-            get { return FAJHCOOPJDAPLJFACGHFNOBGICKDOOEHGEML; }
+            get { return btnStartPressedBorderColor; }
             set
             {
-                if (FAJHCOOPJDAPLJFACGHFNOBGICKDOOEHGEML != value)
+                if (btnStartPressedBorderColor != value)
                 {
-                    FAJHCOOPJDAPLJFACGHFNOBGICKDOOEHGEML = value;
-                    BtnStartPressedBorderColorHex = (string)LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                    btnStartPressedBorderColor = value;
+                    BtnStartPressedBorderColorHex = (string)colorConverter.ConvertTo(value, typeof(string));
 
-                    GDGECFPJKNMBKODHGPNFOJFHIPCEKODFALHN("BtnStartPressedBorderColor");
+                    OnColorChanged("BtnStartPressedBorderColor");
                     RaisePropertyChanged("BtnStartPressedBorderColor");
                 }
             }
@@ -267,15 +267,15 @@ namespace Ui.ViewModels
         /// </summary>
         public string BtnStartReleasedBackgroundColorHex
         {
-            get { return KIJEFAGINLCPLGHCBKPCHGOMMOKNNFDMGDEH; }
+            get { return btnStartReleasedBackgroundColorHex; }
             set
             {
-                if (KIJEFAGINLCPLGHCBKPCHGOMMOKNNFDMGDEH != value)
+                if (btnStartReleasedBackgroundColorHex != value)
                 {
-                    KIJEFAGINLCPLGHCBKPCHGOMMOKNNFDMGDEH = value;
+                    btnStartReleasedBackgroundColorHex = value;
 
                     Color newColor;
-                    if (ColorHelper.TryParseColor(value, out newColor))
+                    if (TryParseColor(value, out newColor))
                         BtnStartReleasedBackgroundColor = newColor;
 
                     RaisePropertyChanged("BtnStartReleasedBackgroundColorHex");

@@ -17,7 +17,7 @@ namespace Ui.ViewModels
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return FIALFGAHKKHNODFKBABKFMBCLKEOKINJLAKC;
+        return btnStartReleasedBackgroundColor;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
@@ -25,15 +25,15 @@ namespace Ui.ViewModels
         // This equality guard is what ends the two-way sync. When the hex setter parses text and
         // assigns it back here, an equal colour returns at once. Without the guard, each half
         // would keep re-setting the other.
-        if (FIALFGAHKKHNODFKBABKFMBCLKEOKINJLAKC == value)
+        if (btnStartReleasedBackgroundColor == value)
           return;
         // The field must be assigned before the hex twin is written. The hex setter calls back
         // into this setter, and the guard above only stops that call once the field already holds
         // the new value.
-        FIALFGAHKKHNODFKBABKFMBCLKEOKINJLAKC = value;
+        btnStartReleasedBackgroundColor = value;
         // The hex text is always replaced with the converter's form of the colour. A colour set
         // from code therefore shows up in the text box too.
-        BtnStartReleasedBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+        BtnStartReleasedBackgroundColorHex = colorConverter.ConvertToString(value);
         // OnColorChanged runs before this property's own notification. Listeners to that hook see
         // the new colour, but the bound colour property has not yet been announced.
         OnColorChanged(nameof(BtnStartReleasedBackgroundColor));
@@ -50,17 +50,17 @@ namespace Ui.ViewModels
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return JLMCDKCNNHPNLNLJAMHCEADDJLNMMHBNJABO;
+        return btnStartReleasedMouseOverBackgroundColorHex;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
         // For strings this is a value comparison. Retyping the same text raises nothing.
-        if (JLMCDKCNNHPNLNLJAMHCEADDJLNMMHBNJABO == value)
+        if (btnStartReleasedMouseOverBackgroundColorHex == value)
           return;
         // The text is stored even when it does not parse. The box keeps what the user typed and
         // the colour stays at its last valid value.
-        JLMCDKCNNHPNLNLJAMHCEADDJLNMMHBNJABO = value;
+        btnStartReleasedMouseOverBackgroundColorHex = value;
         // The default colour is only a placeholder. It is used only when TryParseColor reports
         // success.
         System.Windows.Media.Color color = default(System.Windows.Media.Color);
@@ -68,7 +68,7 @@ namespace Ui.ViewModels
         // that string differs from the typed text, for example in letter case or length, the text
         // is replaced with the converted form. That inner set raises its own notification before
         // the line below runs.
-        if (TryParseColor(value, ref color))
+        if (TryParseColor(value, out color))
           BtnStartReleasedMouseOverBackgroundColor = color;
         // Raised even when parsing failed, so the binding shows the stored text.
         RaisePropertyChanged(nameof(BtnStartReleasedMouseOverBackgroundColorHex));
@@ -80,15 +80,15 @@ namespace Ui.ViewModels
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return HJKKKNICMKIGPDIPFKHBIFGHAKBIGPEKJGCL;
+        return btnStartReleasedMouseOverBackgroundColor;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        if (HJKKKNICMKIGPDIPFKHBIFGHAKBIGPEKJGCL == value)
+        if (btnStartReleasedMouseOverBackgroundColor == value)
           return;
-        HJKKKNICMKIGPDIPFKHBIFGHAKBIGPEKJGCL = value;
-        BtnStartReleasedMouseOverBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+        btnStartReleasedMouseOverBackgroundColor = value;
+        BtnStartReleasedMouseOverBackgroundColorHex = colorConverter.ConvertToString(value);
         OnColorChanged(nameof(BtnStartReleasedMouseOverBackgroundColor));
         RaisePropertyChanged(nameof(BtnStartReleasedMouseOverBackgroundColor));
       }
@@ -102,16 +102,16 @@ namespace Ui.ViewModels
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return EECLDAKENGNLOOOLBMKDJMNGMDHJBINIGPJI;
+        return btnStartReleasedBorderColorHex;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        if (EECLDAKENGNLOOOLBMKDJMNGMDHJBINIGPJI == value)
+        if (btnStartReleasedBorderColorHex == value)
           return;
-        EECLDAKENGNLOOOLBMKDJMNGMDHJBINIGPJI = value;
+        btnStartReleasedBorderColorHex = value;
         System.Windows.Media.Color color = default(System.Windows.Media.Color);
-        if (TryParseColor(value, ref color))
+        if (TryParseColor(value, out color))
           BtnStartReleasedBorderColor = color;
         RaisePropertyChanged(nameof(BtnStartReleasedBorderColorHex));
       }
@@ -126,15 +126,15 @@ namespace Ui.ViewModels
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return GBCOGHHFKAENPOKIGHPFFKDIPGKMBEDADLCN;
+        return btnStartReleasedBorderColor;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        if (GBCOGHHFKAENPOKIGHPFFKDIPGKMBEDADLCN == value)
+        if (btnStartReleasedBorderColor == value)
           return;
-        GBCOGHHFKAENPOKIGHPFFKDIPGKMBEDADLCN = value;
-        BtnStartReleasedBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+        btnStartReleasedBorderColor = value;
+        BtnStartReleasedBorderColorHex = colorConverter.ConvertToString(value);
         OnColorChanged(nameof(BtnStartReleasedBorderColor));
         RaisePropertyChanged(nameof(BtnStartReleasedBorderColor));
       }
@@ -148,16 +148,16 @@ namespace Ui.ViewModels
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return DMLGKGGNIEMGBDBICIONNPMMIJGCJHKEKDHD;
+        return btnStartPressedDisabledBackgroundColorHex;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        if (DMLGKGGNIEMGBDBICIONNPMMIJGCJHKEKDHD == value)
+        if (btnStartPressedDisabledBackgroundColorHex == value)
           return;
-        DMLGKGGNIEMGBDBICIONNPMMIJGCJHKEKDHD = value;
+        btnStartPressedDisabledBackgroundColorHex = value;
         System.Windows.Media.Color color = default(System.Windows.Media.Color);
-        if (TryParseColor(value, ref color))
+        if (TryParseColor(value, out color))
           BtnStartPressedDisabledBackgroundColor = color;
         RaisePropertyChanged(nameof(BtnStartPressedDisabledBackgroundColorHex));
       }
@@ -171,15 +171,15 @@ namespace Ui.ViewModels
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return LMJKCMHOFKMLAPCACKKBGGGFOLJOLACFMMJE;
+        return btnStartPressedDisabledBackgroundColor;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        if (LMJKCMHOFKMLAPCACKKBGGGFOLJOLACFMMJE == value)
+        if (btnStartPressedDisabledBackgroundColor == value)
           return;
-        LMJKCMHOFKMLAPCACKKBGGGFOLJOLACFMMJE = value;
-        BtnStartPressedDisabledBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+        btnStartPressedDisabledBackgroundColor = value;
+        BtnStartPressedDisabledBackgroundColorHex = colorConverter.ConvertToString(value);
         OnColorChanged(nameof(BtnStartPressedDisabledBackgroundColor));
         RaisePropertyChanged(nameof(BtnStartPressedDisabledBackgroundColor));
       }
@@ -193,16 +193,16 @@ namespace Ui.ViewModels
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return JHAEPCDLIFFJFIEIFONNOIPNEDAJOEGKBFFN;
+        return btnStartPressedDisabledBorderColorHex;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        if (JHAEPCDLIFFJFIEIFONNOIPNEDAJOEGKBFFN == value)
+        if (btnStartPressedDisabledBorderColorHex == value)
           return;
-        JHAEPCDLIFFJFIEIFONNOIPNEDAJOEGKBFFN = value;
+        btnStartPressedDisabledBorderColorHex = value;
         System.Windows.Media.Color color = default(System.Windows.Media.Color);
-        if (TryParseColor(value, ref color))
+        if (TryParseColor(value, out color))
           BtnStartPressedDisabledBorderColor = color;
         RaisePropertyChanged(nameof(BtnStartPressedDisabledBorderColorHex));
       }
@@ -216,15 +216,15 @@ namespace Ui.ViewModels
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return FINOFGGFLJJBFAKEELECHPKPEADMOILKFNKC;
+        return btnStartPressedDisabledBorderColor;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        if (FINOFGGFLJJBFAKEELECHPKPEADMOILKFNKC == value)
+        if (btnStartPressedDisabledBorderColor == value)
           return;
-        FINOFGGFLJJBFAKEELECHPKPEADMOILKFNKC = value;
-        BtnStartPressedDisabledBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+        btnStartPressedDisabledBorderColor = value;
+        BtnStartPressedDisabledBorderColorHex = colorConverter.ConvertToString(value);
         OnColorChanged(nameof(BtnStartPressedDisabledBorderColor));
         RaisePropertyChanged(nameof(BtnStartPressedDisabledBorderColor));
       }
@@ -238,16 +238,16 @@ namespace Ui.ViewModels
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return FGFPMCCAHHAJDKKCPIIJFBLDNJLIKDAFFBOK;
+        return btnStartReleasedDisabledBackgroundColorHex;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        if (FGFPMCCAHHAJDKKCPIIJFBLDNJLIKDAFFBOK == value)
+        if (btnStartReleasedDisabledBackgroundColorHex == value)
           return;
-        FGFPMCCAHHAJDKKCPIIJFBLDNJLIKDAFFBOK = value;
+        btnStartReleasedDisabledBackgroundColorHex = value;
         System.Windows.Media.Color color = default(System.Windows.Media.Color);
-        if (TryParseColor(value, ref color))
+        if (TryParseColor(value, out color))
           BtnStartReleasedDisabledBackgroundColor = color;
         RaisePropertyChanged(nameof(BtnStartReleasedDisabledBackgroundColorHex));
       }
@@ -261,15 +261,15 @@ namespace Ui.ViewModels
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return LJBABADHIELPPIMLCFNDOFKKFJJELNAMFCFH;
+        return btnStartReleasedDisabledBackgroundColor;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        if (LJBABADHIELPPIMLCFNDOFKKFJJELNAMFCFH == value)
+        if (btnStartReleasedDisabledBackgroundColor == value)
           return;
-        LJBABADHIELPPIMLCFNDOFKKFJJELNAMFCFH = value;
-        BtnStartReleasedDisabledBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+        btnStartReleasedDisabledBackgroundColor = value;
+        BtnStartReleasedDisabledBackgroundColorHex = colorConverter.ConvertToString(value);
         OnColorChanged(nameof(BtnStartReleasedDisabledBackgroundColor));
         RaisePropertyChanged(nameof(BtnStartReleasedDisabledBackgroundColor));
       }
@@ -283,16 +283,16 @@ namespace Ui.ViewModels
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return ELBFFFGAONBEKIFBIJCPCEDEICLDFHNNMLHH;
+        return btnStartReleasedDisabledBorderColorHex;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        if (ELBFFFGAONBEKIFBIJCPCEDEICLDFHNNMLHH == value)
+        if (btnStartReleasedDisabledBorderColorHex == value)
           return;
-        ELBFFFGAONBEKIFBIJCPCEDEICLDFHNNMLHH = value;
+        btnStartReleasedDisabledBorderColorHex = value;
         System.Windows.Media.Color color = default(System.Windows.Media.Color);
-        if (TryParseColor(value, ref color))
+        if (TryParseColor(value, out color))
           BtnStartReleasedDisabledBorderColor = color;
         RaisePropertyChanged(nameof(BtnStartReleasedDisabledBorderColorHex));
       }
@@ -306,15 +306,15 @@ namespace Ui.ViewModels
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
       {
-        return LOFFPGNDEMPCHCNODKHEHEMIFKICMKKKPKJL;
+        return btnStartReleasedDisabledBorderColor;
       }
       [MethodImpl(MethodImplOptions.NoInlining)]
       set
       {
-        if (LOFFPGNDEMPCHCNODKHEHEMIFKICMKKKPKJL == value)
+        if (btnStartReleasedDisabledBorderColor == value)
           return;
-        LOFFPGNDEMPCHCNODKHEHEMIFKICMKKKPKJL = value;
-        BtnStartReleasedDisabledBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+        btnStartReleasedDisabledBorderColor = value;
+        BtnStartReleasedDisabledBorderColorHex = colorConverter.ConvertToString(value);
         OnColorChanged(nameof(BtnStartReleasedDisabledBorderColor));
         RaisePropertyChanged(nameof(BtnStartReleasedDisabledBorderColor));
       }

@@ -13,26 +13,26 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.FBMLJOBIAKKPHDILKJELCNBIOJDNHPKHGKFJ;
+                return this.logoBackgroundColorHex;
             }
 
             set
             {
                 // Strings compare exactly, so text that differs only in letter case or in a
                 // leading "#" still counts as a change and is parsed again.
-                if (!Equals(this.FBMLJOBIAKKPHDILKJELCNBIOJDNHPKHGKFJ, value))
+                if (!Equals(this.logoBackgroundColorHex, value))
                 {
                     // The text is stored before parsing. When the colour setter writes the
                     // converted text back, the inner call compares against this value. If the
                     // converted form differs from what was typed, the box is rewritten with the
                     // converted form and change is raised twice.
-                    this.FBMLJOBIAKKPHDILKJELCNBIOJDNHPKHGKFJ = value;
+                    this.logoBackgroundColorHex = value;
 
                     Color tempColor = default(Color);
                     // Text that does not parse is kept as typed, but the colour stays as it was. A
                     // half-typed value therefore never moves the colour away from its last valid
                     // value.
-                    if (TryParseColor(value, ref tempColor))
+                    if (TryParseColor(value, out tempColor))
                     {
                         this.LogoBackgroundColor = tempColor;
                     }
@@ -48,19 +48,19 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.GAFIBPEDJGKOOIBMBDHLLLGFFDANLHJHNONE;
+                return this.logoBackgroundColor;
             }
 
             set
             {
-                if (this.GAFIBPEDJGKOOIBMBDHLLLGFFDANLHJHNONE != value)
+                if (this.logoBackgroundColor != value)
                 {
-                    this.GAFIBPEDJGKOOIBMBDHLLLGFFDANLHJHNONE = value;
+                    this.logoBackgroundColor = value;
 
                     // The hex text is set before the colour is announced. Listeners then read
                     // matching text and colour. The inner text setter parses the converted string
                     // back to this same colour, so the colour setter is not entered again.
-                    this.LogoBackgroundColorHex = this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    this.LogoBackgroundColorHex = this.colorConverter.ConvertToString(value);
                     // This runs after both forms are in step and before the colour's own change
                     // notice goes out.
                     this.OnColorChanged(nameof(this.LogoBackgroundColor));
@@ -74,19 +74,19 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.EINLIGIFJHEBAAKFOPMNNCBBELCMICBKJDIB;
+                return this.logoFontColorHex;
             }
 
             set
             {
-                if (!Equals(this.EINLIGIFJHEBAAKFOPMNNCBBELCMICBKJDIB, value))
+                if (!Equals(this.logoFontColorHex, value))
                 {
-                    this.EINLIGIFJHEBAAKFOPMNNCBBELCMICBKJDIB = value;
+                    this.logoFontColorHex = value;
 
                     Color tempColor = default(Color);
                     // The parsing rule here matches the logo background text: invalid text leaves
                     // the colour unchanged.
-                    if (TryParseColor(value, ref tempColor))
+                    if (TryParseColor(value, out tempColor))
                     {
                         this.LogoFontColor = tempColor;
                     }
@@ -100,18 +100,18 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.CMKOMHIJDMKLBBIMKJJLPJAGMADBPBBIBHKA;
+                return this.logoFontColor;
             }
 
             set
             {
-                if (this.CMKOMHIJDMKLBBIMKJJLPJAGMADBPBBIBHKA != value)
+                if (this.logoFontColor != value)
                 {
-                    this.CMKOMHIJDMKLBBIMKJJLPJAGMADBPBBIBHKA = value;
+                    this.logoFontColor = value;
 
                     // The order of steps matches the logo background: text first, then the colour
                     // hook, then the notice.
-                    this.LogoFontColorHex = this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    this.LogoFontColorHex = this.colorConverter.ConvertToString(value);
                     this.OnColorChanged(nameof(this.LogoFontColor));
 
                     this.RaisePropertyChanged(nameof(this.LogoFontColor));
@@ -123,19 +123,19 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.BMLFBGJEJMNLNFFEPALFPGKOKOMLIGNOPAIN;
+                return this.logoPolylineColorHex;
             }
 
             set
             {
-                if (!Equals(this.BMLFBGJEJMNLNFFEPALFPGKOKOMLIGNOPAIN, value))
+                if (!Equals(this.logoPolylineColorHex, value))
                 {
-                    this.BMLFBGJEJMNLNFFEPALFPGKOKOMLIGNOPAIN = value;
+                    this.logoPolylineColorHex = value;
 
                     Color tempColor = default(Color);
                     // The parsing rule here matches the logo background text: invalid text leaves
                     // the colour unchanged.
-                    if (TryParseColor(value, ref tempColor))
+                    if (TryParseColor(value, out tempColor))
                     {
                         this.LogoPolylineColor = tempColor;
                     }
@@ -149,18 +149,18 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.EKEPPPALMODPJOPCCLFPOLBDJDNFLNBANJGN;
+                return this.logoPolylineColor;
             }
 
             set
             {
-                if (this.EKEPPPALMODPJOPCCLFPOLBDJDNFLNBANJGN != value)
+                if (this.logoPolylineColor != value)
                 {
-                    this.EKEPPPALMODPJOPCCLFPOLBDJDNFLNBANJGN = value;
+                    this.logoPolylineColor = value;
 
                     // The order of steps matches the logo background: text first, then the colour
                     // hook, then the notice.
-                    this.LogoPolylineColorHex = this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    this.LogoPolylineColorHex = this.colorConverter.ConvertToString(value);
                     this.OnColorChanged(nameof(this.LogoPolylineColor));
 
                     this.RaisePropertyChanged(nameof(this.LogoPolylineColor));
@@ -172,17 +172,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.KOFCGKIBEADHGANCLOJDAANHCJMBALMEBFOF;
+                return this.fontColorHex;
             }
 
             set
             {
-                if (!Equals(this.KOFCGKIBEADHGANCLOJDAANHCJMBALMEBFOF, value))
+                if (!Equals(this.fontColorHex, value))
                 {
-                    this.KOFCGKIBEADHGANCLOJDAANHCJMBALMEBFOF = value;
+                    this.fontColorHex = value;
 
                     Color tempColor = default(Color);
-                    if (TryParseColor(value, ref tempColor))
+                    if (TryParseColor(value, out tempColor))
                     {
                         this.FontColor = tempColor;
                     }
@@ -196,19 +196,19 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.BOKFDCPFALMEJPPBJJKNPMLJCKDOGBEBOPFH;
+                return this.fontColor;
             }
 
             set
             {
                 // Equals on the Color struct gives the same result as the != operator used for the
                 // logo colours.
-                if (!this.BOKFDCPFALMEJPPBJJKNPMLJCKDOGBEBOPFH.Equals(value))
+                if (!this.fontColor.Equals(value))
                 {
-                    this.BOKFDCPFALMEJPPBJJKNPMLJCKDOGBEBOPFH = value;
+                    this.fontColor = value;
 
                     // The text is synced first, so a listener on the hook sees matching hex text.
-                    this.FontColorHex = this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    this.FontColorHex = this.colorConverter.ConvertToString(value);
                     this.OnColorChanged(nameof(this.FontColor));
 
                     this.RaisePropertyChanged(nameof(this.FontColor));
@@ -220,17 +220,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.HDIDFBMEGOOPDOLPHPHPKFJGHOMHGJCFEIIO;
+                return this.disabledFontColorHex;
             }
 
             set
             {
-                if (!Equals(this.HDIDFBMEGOOPDOLPHPHPKFJGHOMHGJCFEIIO, value))
+                if (!Equals(this.disabledFontColorHex, value))
                 {
-                    this.HDIDFBMEGOOPDOLPHPHPKFJGHOMHGJCFEIIO = value;
+                    this.disabledFontColorHex = value;
 
                     Color tempColor = default(Color);
-                    if (TryParseColor(value, ref tempColor))
+                    if (TryParseColor(value, out tempColor))
                     {
                         this.DisabledFontColor = tempColor;
                     }
@@ -244,17 +244,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.FLNPKPHCIOGBCHJMBIMDKLKMKBOBANBLDOOP;
+                return this.disabledFontColor;
             }
 
             set
             {
-                if (!this.FLNPKPHCIOGBCHJMBIMDKLKMKBOBANBLDOOP.Equals(value))
+                if (!this.disabledFontColor.Equals(value))
                 {
-                    this.FLNPKPHCIOGBCHJMBIMDKLKMKBOBANBLDOOP = value;
+                    this.disabledFontColor = value;
 
                     // The text is synced first, so a listener on the hook sees matching hex text.
-                    this.DisabledFontColorHex = this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    this.DisabledFontColorHex = this.colorConverter.ConvertToString(value);
                     this.OnColorChanged(nameof(this.DisabledFontColor));
 
                     this.RaisePropertyChanged(nameof(this.DisabledFontColor));
@@ -266,17 +266,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.CNNGANMMEGGLGJKDBDPNGJFDBOHAHADPPLMD;
+                return this.axisFontColorHex;
             }
 
             set
             {
-                if (!Equals(this.CNNGANMMEGGLGJKDBDPNGJFDBOHAHADPPLMD, value))
+                if (!Equals(this.axisFontColorHex, value))
                 {
-                    this.CNNGANMMEGGLGJKDBDPNGJFDBOHAHADPPLMD = value;
+                    this.axisFontColorHex = value;
 
                     Color tempColor = default(Color);
-                    if (TryParseColor(value, ref tempColor))
+                    if (TryParseColor(value, out tempColor))
                     {
                         this.AxisFontColor = tempColor;
                     }
@@ -290,17 +290,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.AHJFLMPEPMAFIKOPPHMPNHJDGGOFJDEDDDEJ;
+                return this.axisFontColor;
             }
 
             set
             {
-                if (!this.AHJFLMPEPMAFIKOPPHMPNHJDGGOFJDEDDDEJ.Equals(value))
+                if (!this.axisFontColor.Equals(value))
                 {
-                    this.AHJFLMPEPMAFIKOPPHMPNHJDGGOFJDEDDDEJ = value;
+                    this.axisFontColor = value;
 
                     // The text is synced first, so a listener on the hook sees matching hex text.
-                    this.AxisFontColorHex = this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    this.AxisFontColorHex = this.colorConverter.ConvertToString(value);
                     this.OnColorChanged(nameof(this.AxisFontColor));
 
                     this.RaisePropertyChanged(nameof(this.AxisFontColor));
@@ -312,17 +312,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.FPFPIALOKPKKMPAKBCAPCDPOPKNDELOIMGBK;
+                return this.axisDisabledFontColorHex;
             }
 
             set
             {
-                if (!Equals(this.FPFPIALOKPKKMPAKBCAPCDPOPKNDELOIMGBK, value))
+                if (!Equals(this.axisDisabledFontColorHex, value))
                 {
-                    this.FPFPIALOKPKKMPAKBCAPCDPOPKNDELOIMGBK = value;
+                    this.axisDisabledFontColorHex = value;
 
                     Color tempColor = default(Color);
-                    if (TryParseColor(value, ref tempColor))
+                    if (TryParseColor(value, out tempColor))
                     {
                         this.AxisDisabledFontColor = tempColor;
                     }
@@ -336,17 +336,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.HHHMGAOKFEFLLJGPLABCELHKHNPILIOKGMJB;
+                return this.axisDisabledFontColor;
             }
 
             set
             {
-                if (!this.HHHMGAOKFEFLLJGPLABCELHKHNPILIOKGMJB.Equals(value))
+                if (!this.axisDisabledFontColor.Equals(value))
                 {
-                    this.HHHMGAOKFEFLLJGPLABCELHKHNPILIOKGMJB = value;
+                    this.axisDisabledFontColor = value;
 
                     // The text is synced first, so a listener on the hook sees matching hex text.
-                    this.AxisDisabledFontColorHex = this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                    this.AxisDisabledFontColorHex = this.colorConverter.ConvertToString(value);
                     this.OnColorChanged(nameof(this.AxisDisabledFontColor));
 
                     this.RaisePropertyChanged(nameof(this.AxisDisabledFontColor));

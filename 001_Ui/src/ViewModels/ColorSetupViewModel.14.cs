@@ -14,13 +14,13 @@ namespace Ui.ViewModels
         /// </summary>
         public string AxisReadonlyFontColorHex
         {
-            get { return ODOPBGDJLHMHDLGCGCOMCNJJFNPGDHOKLHCH; }
+            get { return axisReadonlyFontColorHex; }
             set
             {
                 // This equality check is what stops the hex and colour setters recursing forever:
                 // setting the colour writes the hex back, which parses and sets the colour again,
                 // and the second pass returns here.
-                if (ODOPBGDJLHMHDLGCGCOMCNJJFNPGDHOKLHCH == value)
+                if (axisReadonlyFontColorHex == value)
                 {
                     return;
                 }
@@ -28,7 +28,7 @@ namespace Ui.ViewModels
                 // The field is assigned before parsing so the nested colour setter, when it writes
                 // the converted text back, sees a difference only if the formatting differs, e.g.
                 // "red" becomes "#FFFF0000".
-                ODOPBGDJLHMHDLGCGCOMCNJJFNPGDHOKLHCH = value;
+                axisReadonlyFontColorHex = value;
 
                 Color colorFromHex = new Color();
                 // On a failed parse the colour keeps its last value, so text and colour can
@@ -44,21 +44,21 @@ namespace Ui.ViewModels
 
         public Color AxisReadonlyFontColor
         {
-            get { return INGFIFJEHEIIAEBHMMJDLIAHKLGJHFGBALHG; }
+            get { return axisReadonlyFontColor; }
             set
             {
                 // Color is a struct, so Equals compares channel values; an identical colour raises
                 // no change and no OnColorChanged.
-                if (INGFIFJEHEIIAEBHMMJDLIAHKLGJHFGBALHG.Equals(value))
+                if (axisReadonlyFontColor.Equals(value))
                 {
                     return;
                 }
 
-                INGFIFJEHEIIAEBHMMJDLIAHKLGJHFGBALHG = value;
+                axisReadonlyFontColor = value;
 
                 // The hex is updated before OnColorChanged and the colour's own notification, so
                 // listeners reading the text already see the new value.
-                AxisReadonlyFontColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                AxisReadonlyFontColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("AxisReadonlyFontColor");
                 RaisePropertyChanged("AxisReadonlyFontColor");
             }
@@ -70,15 +70,15 @@ namespace Ui.ViewModels
         /// </summary>
         public string TabControlHeaderMouseOverColorHex
         {
-            get { return ILOAPLFHCNKPHACODGBMLEAEODFKGKJGIONJ; }
+            get { return tabControlHeaderMouseOverColorHex; }
             set
             {
-                if (ILOAPLFHCNKPHACODGBMLEAEODFKGKJGIONJ == value)
+                if (tabControlHeaderMouseOverColorHex == value)
                 {
                     return;
                 }
 
-                ILOAPLFHCNKPHACODGBMLEAEODFKGKJGIONJ = value;
+                tabControlHeaderMouseOverColorHex = value;
 
                 Color colorFromHex = new Color();
                 if (TryParseColor(value, out colorFromHex))
@@ -92,17 +92,17 @@ namespace Ui.ViewModels
 
         public Color TabControlHeaderMouseOverColor
         {
-            get { return AJHJPPFIBPINBGFPAKLDFLJGJOIEOILHHEOP; }
+            get { return tabControlHeaderMouseOverColor; }
             set
             {
-                if (AJHJPPFIBPINBGFPAKLDFLJGJOIEOILHHEOP.Equals(value))
+                if (tabControlHeaderMouseOverColor.Equals(value))
                 {
                     return;
                 }
 
-                AJHJPPFIBPINBGFPAKLDFLJGJOIEOILHHEOP = value;
+                tabControlHeaderMouseOverColor = value;
 
-                TabControlHeaderMouseOverColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                TabControlHeaderMouseOverColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("TabControlHeaderMouseOverColor");
                 RaisePropertyChanged("TabControlHeaderMouseOverColor");
             }
@@ -114,15 +114,15 @@ namespace Ui.ViewModels
         /// </summary>
         public string TabControlHeaderColorHex
         {
-            get { return INOKLIIIICPAEGEMGLOHLEJIINGOIPIOAHCE; }
+            get { return tabControlHeaderColorHex; }
             set
             {
-                if (INOKLIIIICPAEGEMGLOHLEJIINGOIPIOAHCE == value)
+                if (tabControlHeaderColorHex == value)
                 {
                     return;
                 }
                 
-                INOKLIIIICPAEGEMGLOHLEJIINGOIPIOAHCE = value;
+                tabControlHeaderColorHex = value;
 
                 Color colorFromHex = new Color();
                 if (TryParseColor(value, out colorFromHex))
@@ -136,17 +136,17 @@ namespace Ui.ViewModels
 
         public Color TabControlHeaderColor
         {
-            get { return MPHKANHDILICMDCPHONHFAKLNKAMLIPELPNH; }
+            get { return tabControlHeaderColor; }
             set
             {
-                if (MPHKANHDILICMDCPHONHFAKLNKAMLIPELPNH.Equals(value))
+                if (tabControlHeaderColor.Equals(value))
                 {
                     return;
                 }
 
-                MPHKANHDILICMDCPHONHFAKLNKAMLIPELPNH = value;
+                tabControlHeaderColor = value;
 
-                TabControlHeaderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                TabControlHeaderColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("TabControlHeaderColor");
                 RaisePropertyChanged("TabControlHeaderColor");
             }
@@ -158,15 +158,15 @@ namespace Ui.ViewModels
         /// </summary>
         public string TabBorderColorHex
         {
-            get { return KODJGAJHOKAACCPADEPGKNAKMMBMLOPKFEAL; }
+            get { return tabBorderColorHex; }
             set
             {
-                if (KODJGAJHOKAACCPADEPGKNAKMMBMLOPKFEAL == value)
+                if (tabBorderColorHex == value)
                 {
                     return;
                 }
 
-                KODJGAJHOKAACCPADEPGKNAKMMBMLOPKFEAL = value;
+                tabBorderColorHex = value;
 
                 Color colorFromHex = new Color();
                 if (TryParseColor(value, out colorFromHex))
@@ -180,17 +180,17 @@ namespace Ui.ViewModels
 
         public Color TabBorderColor
         {
-            get { return OLGFNLJDIAPCHACAAKONNPMGCOALHMHBJCKC; }
+            get { return tabBorderColor; }
             set
             {
-                if (OLGFNLJDIAPCHACAAKONNPMGCOALHMHBJCKC.Equals(value))
+                if (tabBorderColor.Equals(value))
                 {
                     return;
                 }
 
-                OLGFNLJDIAPCHACAAKONNPMGCOALHMHBJCKC = value;
+                tabBorderColor = value;
 
-                TabBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                TabBorderColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("TabBorderColor");
                 RaisePropertyChanged("TabBorderColor");
             }
@@ -199,26 +199,26 @@ namespace Ui.ViewModels
 
         public ICommand WindowLoadedCommand
         {
-            get { return MMFOCHBFDMIKJIAGFEKFGPCLHMLHKJHAABJJ; }
-            private set { MMFOCHBFDMIKJIAGFEKFGPCLHMLHKJHAABJJ = value; }
+            get { return windowLoadedCommand; }
+            private set { windowLoadedCommand = value; }
         }
 
         public ICommand WindowClosingCommand
         {
-            get { return PAEBMGLALDCGBMKHCEOEIPFCBBJENBENBLCK; }
-            private set { PAEBMGLALDCGBMKHCEOEIPFCBBJENBENBLCK = value; }
+            get { return windowClosingCommand; }
+            private set { windowClosingCommand = value; }
         }
 
         public ICommand SaveColorsToFileCommand
         {
-            get { return HAEHHBPEFOIEDCFFPMFIOJGGEMBCOANLFKDG; }
-            private set { HAEHHBPEFOIEDCFFPMFIOJGGEMBCOANLFKDG = value; }
+            get { return saveColorsToFileCommand; }
+            private set { saveColorsToFileCommand = value; }
         }
 
         public ICommand LoadColorsFromFileCommand
         {
-            get { return PINMABNJJMNPCIPGDKABMHDMPFHJOOJIOBIL; }
-            private set { PINMABNJJMNPCIPGDKABMHDMPFHJOOJIOBIL = value; }
+            get { return loadColorsFromFileCommand; }
+            private set { loadColorsFromFileCommand = value; }
         }
 
         /// <summary>
@@ -227,12 +227,12 @@ namespace Ui.ViewModels
         /// </summary>
         private void PerformWindowLoaded(RoutedEventArgs routedEventArgs)
         {
-            KNONBIJKGOIDOGNDJOCODECCHODBIIJIEENF.ControlInput = true;
+            clientVisualState.ControlInput = true;
         }
 
         private void PerformWindowClosing()
         {
-            KNONBIJKGOIDOGNDJOCODECCHODBIIJIEENF.ControlInput = false;
+            clientVisualState.ControlInput = false;
         }
     }
 }

@@ -30,7 +30,7 @@ namespace Ui.ViewModels
             try
             {
                 // Make sure the folder of the current theme exists
-                var filename = Path.Combine(PMGlobals.WorkingDirectory, PMConstants.ThemesDirectory, SimulationApi.CurrentTheme.ThemeId);
+                var filename = Path.Combine(pmControls.WorkingDirectory, PMConstants.ThemesDirectory, themeManager.CurrentTheme.ThemeId);
 
                 // The path checked here is the theme folder built just above from the working
                 // directory, the themes directory and the theme id.
@@ -47,7 +47,7 @@ namespace Ui.ViewModels
                 string backupFile = Path.Combine(filename, string.Concat(DateTime.Now.ToString("yyyyMMdd-hhmmss"), ".xml"));
                 // The full target path is logged at Debug level before writing starts, so it is on
                 // record even if the write then fails.
-                PMLogger.Log(string.Concat("Backup File: ", backupFile), PMLogger.Level.Debug);
+                Logger.Log(string.Concat("Backup File: ", backupFile), Logger.Level.Debug);
 
                 // This StreamWriter constructor creates the file or overwrites it, writing UTF-8.
                 // Disposal at the end of the block flushes and closes it, so the file is complete
@@ -146,13 +146,13 @@ namespace Ui.ViewModels
 
                 // This success entry is reached only after the writer has been disposed, so it is
                 // never logged for a file that failed during writing.
-                PMLogger.Log(string.Concat("Saved Colors as: ", backupFile), PMLogger.Level.Debug);
+                Logger.Log(string.Concat("Saved Colors as: ", backupFile), Logger.Level.Debug);
             }
             catch (Exception ex)
             {
                 // The exception object is passed to the logger whole, at Error level, and nothing
                 // else is done.
-                PMLogger.Log(ex, PMLogger.Level.Error);
+                Logger.Log(ex, Logger.Level.Error);
             }
         }
 
@@ -165,7 +165,7 @@ namespace Ui.ViewModels
             // This holds the nullable dialog result. It is read only once the dialog returns.
             bool? result;
             // Make sure the folder of the current theme exists
-            string filename = Path.Combine(PMGlobals.WorkingDirectory, PMConstants.ThemesDirectory, SimulationApi.CurrentTheme.ThemeId);
+            string filename = Path.Combine(pmControls.WorkingDirectory, PMConstants.ThemesDirectory, themeManager.CurrentTheme.ThemeId);
 
             // This builds the same path as saving: the working directory, then the themes
             // directory, then the current theme id.
@@ -195,7 +195,7 @@ namespace Ui.ViewModels
                 // There is no try/catch in this method, so an exception thrown while loading the
                 // chosen file reaches the caller. Saving, by contrast, catches and logs
                 // everything.
-                LoadColorFile(filename2);
+                DeserializeColorFile(filename2);
             }
         }
         #endregion //Methods

@@ -2,6 +2,7 @@ using System.Windows.Media;
 using System.Windows;
 using System.Runtime.CompilerServices;
 using GalaSoft.MvvmLight;
+using static ProtectionRuntime.HiddenStrings;
 
 namespace Ui.ViewModels
 {
@@ -23,7 +24,7 @@ namespace Ui.ViewModels
                 // Dictionaries that fail IsColorDictionary are not read at all, even if they hold
                 // a key with the same name. That keeps non-color entries out of the Color casts
                 // below.
-                if (!IsColorDictionary(dictionary))
+                if (!IsCurrentTheme(dictionary))
                 {
                     continue;
                 }

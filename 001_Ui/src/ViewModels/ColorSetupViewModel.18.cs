@@ -4,20 +4,20 @@ using System.Windows.Media;
 using Common;
 using Common.Themes;
 using GalaSoft.MvvmLight;
+using static ProtectionRuntime.HiddenStrings;
 
 namespace Ui.ViewModels
 {
     public partial class ColorSetupViewModel : ViewModelBase
     {
-        private readonly ThemeManager _themeManager;
-
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool 
             TryParseColor (
                     object a,
-                    ref System.Windows.Media.Color c
+                    out System.Windows.Media.Color c
                                                 )
         {
+            c = default(System.Windows.Media.Color);
             // Text without the expected prefix is rejected before any conversion is tried.
             if (!StartsWithText(a, DecryptString(134716)))
                 return false;
@@ -62,8 +62,24 @@ namespace Ui.ViewModels
                 return false;
             return TextEquals(
                     GetOriginalString(GetSource(a)),
-                        _themeManager.CurrentTheme.ThemeId
+                        themeManager.CurrentTheme.ThemeId
                                      );
         }
+
+        private static bool StartsWithText(object text, string prefix) => ((string)text).StartsWith(prefix);
+
+        private static int GetTextLength(object text) => ((string)text).Length;
+
+        private static object ConvertFromText(object text) => ColorConverter.ConvertFromString((string)text);
+
+        private static bool AreEqual(object a, object b) => Equals(a, b);
+
+        private static System.Uri GetSource(ResourceDictionary dictionary) => dictionary.Source;
+
+        private static string GetOriginalString(System.Uri uri) => uri.OriginalString;
+
+        private static bool IsNullOrEmptyText(string text) => string.IsNullOrEmpty(text);
+
+        private static bool TextEquals(string a, string b) => string.Equals(a, b);
     }
 }

@@ -182,7 +182,7 @@ namespace Ui.ViewModels
 			}
 			catch (Exception exc)
 			{
-				Logger.LogException(exc, Logger.Level.Error);
+				Logger.Log(exc, Logger.Level.Error);
 			}
 		}
 
@@ -193,7 +193,7 @@ namespace Ui.ViewModels
 		{
 			// The folder is named by the current theme's ThemeId, so each theme has its own set of
 			// saved colour files.
-			var path = Path.Combine(StaticManager.WorkingDirectory, PMConstants.ThemesDirectory, ClientDataStore.CurrentTheme.ThemeId);
+			var path = Path.Combine(pmControls.WorkingDirectory, PMConstants.ThemesDirectory, themeManager.CurrentTheme.ThemeId);
 
 			// A missing theme folder is not an error. The current colours are simply left as they
 			// are.

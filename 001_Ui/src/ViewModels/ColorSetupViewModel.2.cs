@@ -21,20 +21,20 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.AHCEMLKKLFAEFFHJDLLOFOOCHLOIPMBFJBBB;
+                return this.disabledPrimaryBackgroundColor1;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                if ((this.AHCEMLKKLFAEFFHJDLLOFOOCHLOIPMBFJBBB == value))
+                if ((this.disabledPrimaryBackgroundColor1 == value))
                 {
                     return;
                 }
-                this.AHCEMLKKLFAEFFHJDLLOFOOCHLOIPMBFJBBB = value;
+                this.disabledPrimaryBackgroundColor1 = value;
                 // The converter's text for this colour is pushed into the hex property so the text
                 // box follows the picker. Its setter parses the text back, finds the same colour
                 // already stored and stops there without raising a second colour change.
-                this.DisabledPrimaryBackgroundColorHex = ((string)(this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string))));
+                this.DisabledPrimaryBackgroundColorHex = ((string)(this.colorConverter.ConvertTo(value, typeof(string))));
                 // OnColorChanged runs after both the colour and its hex text hold the new value,
                 // so anything it reads from this model already sees both sides in step.
                 this.OnColorChanged("DisabledPrimaryBackgroundColor");
@@ -54,23 +54,23 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.GBIEPMHPPCFOOJCNMDNKMLCHCIBEMMKFKJMM;
+                return this.disabledSecondaryBackgroundColorHex;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 // Filled by the parse. It is only read when the parse succeeds.
                 swab::Color color;
-                if ((this.GBIEPMHPPCFOOJCNMDNKMLCHCIBEMMKFKJMM == value))
+                if ((this.disabledSecondaryBackgroundColorHex == value))
                 {
                     return;
                 }
                 // The raw text is stored before the parse so the text box keeps exactly what the
                 // user typed, including text that fails to parse.
-                this.GBIEPMHPPCFOOJCNMDNKMLCHCIBEMMKFKJMM = value;
+                this.disabledSecondaryBackgroundColorHex = value;
                 // On a failed parse, such as an empty or partly typed value, the colour and
                 // OnColorChanged are left untouched.
-                if (this.TryParseWpfColor(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     // Going through the colour property, not its field, means a real change also
                     // reaches OnColorChanged and the colour's change notice. That setter then
@@ -89,19 +89,19 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.FBPEJKKOCBLCGGHBPLECOKINOKCEEJNAFNFC;
+                return this.disabledSecondaryBackgroundColor;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                if ((this.FBPEJKKOCBLCGGHBPLECOKINOKCEEJNAFNFC == value))
+                if ((this.disabledSecondaryBackgroundColor == value))
                 {
                     return;
                 }
-                this.FBPEJKKOCBLCGGHBPLECOKINOKCEEJNAFNFC = value;
+                this.disabledSecondaryBackgroundColor = value;
                 // The hex text is kept in step with this colour in the same way as the other
                 // colour setters.
-                this.DisabledSecondaryBackgroundColorHex = ((string)(this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string))));
+                this.DisabledSecondaryBackgroundColorHex = ((string)(this.colorConverter.ConvertTo(value, typeof(string))));
                 this.OnColorChanged("DisabledSecondaryBackgroundColor");
                 this.RaisePropertyChanged("DisabledSecondaryBackgroundColor");
             }
@@ -116,19 +116,19 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.IFKFDLGLEGAGIGLAIKJACCBOBPLONLIHIFIN;
+                return this.tertiaryBackgroundColorHex;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 swab::Color color;
-                if ((this.IFKFDLGLEGAGIGLAIKJACCBOBPLONLIHIFIN == value))
+                if ((this.tertiaryBackgroundColorHex == value))
                 {
                     return;
                 }
-                this.IFKFDLGLEGAGIGLAIKJACCBOBPLONLIHIFIN = value;
+                this.tertiaryBackgroundColorHex = value;
                 // The colour is only written when the text parses as a colour.
-                if (this.TryParseWpfColor(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     this.TertiaryBackgroundColor = color;
                 }
@@ -141,19 +141,19 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.NEGKEAPECKGACIEGEKABHEJMOKOOBINOFFFH;
+                return this.tertiaryBackgroundColor;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                if ((this.NEGKEAPECKGACIEGEKABHEJMOKOOBINOFFFH == value))
+                if ((this.tertiaryBackgroundColor == value))
                 {
                     return;
                 }
-                this.NEGKEAPECKGACIEGEKABHEJMOKOOBINOFFFH = value;
+                this.tertiaryBackgroundColor = value;
                 // This sets the hex text, and the hex setter re-enters the colour setter with the
                 // same value, which returns at once.
-                this.TertiaryBackgroundColorHex = ((string)(this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string))));
+                this.TertiaryBackgroundColorHex = ((string)(this.colorConverter.ConvertTo(value, typeof(string))));
                 this.OnColorChanged("TertiaryBackgroundColor");
                 this.RaisePropertyChanged("TertiaryBackgroundColor");
             }
@@ -168,19 +168,19 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.FMEOCKJCEAHAEPKLEOLPKBJMNKGFACNCBGJN;
+                return this.scrollBarThumbBackgroundColorHex;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 swab::Color color;
-                if ((this.FMEOCKJCEAHAEPKLEOLPKBJMNKGFACNCBGJN == value))
+                if ((this.scrollBarThumbBackgroundColorHex == value))
                 {
                     return;
                 }
-                this.FMEOCKJCEAHAEPKLEOLPKBJMNKGFACNCBGJN = value;
+                this.scrollBarThumbBackgroundColorHex = value;
                 // If the parse fails, the thumb colour keeps its last good value.
-                if (this.TryParseWpfColor(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     this.ScrollBarThumbBackgroundColor = color;
                 }
@@ -193,18 +193,18 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.EJLINEBILGGPCJMJNFHEDFBDBJEGMMFOCJCM;
+                return this.scrollBarThumbBackgroundColor;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                if ((this.EJLINEBILGGPCJMJNFHEDFBDBJEGMMFOCJCM == value))
+                if ((this.scrollBarThumbBackgroundColor == value))
                 {
                     return;
                 }
-                this.EJLINEBILGGPCJMJNFHEDFBDBJEGMMFOCJCM = value;
+                this.scrollBarThumbBackgroundColor = value;
                 // This keeps the thumb's hex text in step with the colour just stored.
-                this.ScrollBarThumbBackgroundColorHex = ((string)(this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string))));
+                this.ScrollBarThumbBackgroundColorHex = ((string)(this.colorConverter.ConvertTo(value, typeof(string))));
                 this.OnColorChanged("ScrollBarThumbBackgroundColor");
                 this.RaisePropertyChanged("ScrollBarThumbBackgroundColor");
             }
@@ -219,20 +219,20 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.JGOIMMAMOKGBINIJDEEMOJKNOBECBBCINAPP;
+                return this.glowEffectColorHex;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 swab::Color color;
-                if ((this.JGOIMMAMOKGBINIJDEEMOJKNOBECBBCINAPP == value))
+                if ((this.glowEffectColorHex == value))
                 {
                     return;
                 }
-                this.JGOIMMAMOKGBINIJDEEMOJKNOBECBBCINAPP = value;
+                this.glowEffectColorHex = value;
                 // An invalid value leaves the glow colour as it was, and no colour change is
                 // reported.
-                if (this.TryParseWpfColor(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     this.GlowEffectColor = color;
                 }
@@ -245,18 +245,18 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.EHBODLOEHPGODANHCELMALCJJNDFMCBIDACP;
+                return this.glowEffectColor;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                if ((this.EHBODLOEHPGODANHCELMALCJJNDFMCBIDACP == value))
+                if ((this.glowEffectColor == value))
                 {
                     return;
                 }
-                this.EHBODLOEHPGODANHCELMALCJJNDFMCBIDACP = value;
+                this.glowEffectColor = value;
                 // This writes the converter's form of the glow colour into its text box.
-                this.GlowEffectColorHex = ((string)(this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string))));
+                this.GlowEffectColorHex = ((string)(this.colorConverter.ConvertTo(value, typeof(string))));
                 this.OnColorChanged("GlowEffectColor");
                 this.RaisePropertyChanged("GlowEffectColor");
             }
@@ -270,18 +270,18 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.NKAHMMPCBJOLFALFBIEHNEMPGOKHHEFMEMHM;
+                return this.highlightColorHex;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 swab::Color color;
-                if ((this.NKAHMMPCBJOLFALFBIEHNEMPGOKHHEFMEMHM == value))
+                if ((this.highlightColorHex == value))
                 {
                     return;
                 }
-                this.NKAHMMPCBJOLFALFBIEHNEMPGOKHHEFMEMHM = value;
-                if (this.TryParseWpfColor(value, out color))
+                this.highlightColorHex = value;
+                if (TryParseColor(value, out color))
                 {
                     // This assignment leads back into this setter with the converter's text. The
                     // early return stops that nested call when the text is unchanged.
@@ -296,18 +296,18 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.GEBNBKEIIHLIIPJHCGOECMNNJLJHOECPLGIJ;
+                return this.highlightColor;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                if ((this.GEBNBKEIIHLIIPJHCGOECMNNJLJHOECPLGIJ == value))
+                if ((this.highlightColor == value))
                 {
                     return;
                 }
-                this.GEBNBKEIIHLIIPJHCGOECMNNJLJHOECPLGIJ = value;
+                this.highlightColor = value;
                 // This keeps the highlight text matching the stored colour.
-                this.HighlightColorHex = ((string)(this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string))));
+                this.HighlightColorHex = ((string)(this.colorConverter.ConvertTo(value, typeof(string))));
                 this.OnColorChanged("HighlightColor");
                 this.RaisePropertyChanged("HighlightColor");
             }
@@ -322,19 +322,19 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.HHAAAKALMMHLJIIANEBCNNEEEEJMDGBCOPBP;
+                return this.buttonBackgroundColorHex;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
                 swab::Color color;
-                if ((this.HHAAAKALMMHLJIIANEBCNNEEEEJMDGBCOPBP == value))
+                if ((this.buttonBackgroundColorHex == value))
                 {
                     return;
                 }
-                this.HHAAAKALMMHLJIIANEBCNNEEEEJMDGBCOPBP = value;
+                this.buttonBackgroundColorHex = value;
                 // The colour is only applied after a successful parse.
-                if (this.TryParseWpfColor(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     this.ButtonBackgroundColor = color;
                 }
@@ -347,19 +347,19 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.PGPLILMANIAPHMEDANLHHGMLDAEHEFONGBNM;
+                return this.buttonBackgroundColor;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                if ((this.PGPLILMANIAPHMEDANLHHGMLDAEHEFONGBNM == value))
+                if ((this.buttonBackgroundColor == value))
                 {
                     return;
                 }
-                this.PGPLILMANIAPHMEDANLHHGMLDAEHEFONGBNM = value;
+                this.buttonBackgroundColor = value;
                 // This writes the button background's text form before the change is reported, so
                 // listeners see both in step.
-                this.ButtonBackgroundColorHex = ((string)(this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string))));
+                this.ButtonBackgroundColorHex = ((string)(this.colorConverter.ConvertTo(value, typeof(string))));
                 this.OnColorChanged("ButtonBackgroundColor");
                 this.RaisePropertyChanged("ButtonBackgroundColor");
             }

@@ -16,22 +16,22 @@ namespace Ui.ViewModels
         /// </summary>
         public string DisabledButtonBackgroundColorHex
         {
-            get { return AMADHHBFDAPHOPPCLKCAPFCMCLLONFOPILHH; }
+            get { return disabledButtonBackgroundColorHex; }
             set
             {
-                if (AMADHHBFDAPHOPPCLKCAPFCMCLLONFOPILHH == value)
+                if (disabledButtonBackgroundColorHex == value)
                 {
                     return;
                 }
 
                 // The text is stored before parsing, so invalid input is held as typed and later
                 // valid input is compared against it, not against the colour.
-                AMADHHBFDAPHOPPCLKCAPFCMCLLONFOPILHH = value;
+                disabledButtonBackgroundColorHex = value;
 
                 Color color;
                 // On a failed parse only the text changes; the colour, OnColorChanged and the
                 // colour notification are all skipped.
-                if (!value.TryParseToColorHexString(out color))
+                if (!TryParseColor(value, out color))
                 {
                     RaisePropertyChanged(() => DisabledButtonBackgroundColorHex);
                     return;
@@ -51,12 +51,12 @@ namespace Ui.ViewModels
         /// </summary>
         public Color DisabledButtonBackgroundColor
         {
-            get { return DEJIJFLGMHJDPPINGBFKDKDMCDEDKOIIEDJB; }
+            get { return disabledButtonBackgroundColor; }
             set
             {
                 // This check also ends the loop: when the hex setter parses text and assigns the
                 // colour, an equal colour returns here.
-                if (DEJIJFLGMHJDPPINGBFKDKDMCDEDKOIIEDJB == value)
+                if (disabledButtonBackgroundColor == value)
                 {
                     return;
                 }
@@ -64,10 +64,10 @@ namespace Ui.ViewModels
                 // The field must be set before the hex text is written. The nested hex setter
                 // assigns this colour again, and the equality check then returns instead of
                 // recursing.
-                DEJIJFLGMHJDPPINGBFKDKDMCDEDKOIIEDJB = value;
+                disabledButtonBackgroundColor = value;
                 // The hex text is regenerated from the colour, so both forms agree after the
                 // colour is set directly.
-                DisabledButtonBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                DisabledButtonBackgroundColorHex = colorConverter.ConvertToString(value);
                 // The screen hears about the change by property name, before the colour's own
                 // change notification and after the text is updated.
                 OnColorChanged("DisabledButtonBackgroundColor");
@@ -85,17 +85,17 @@ namespace Ui.ViewModels
         /// </summary>
         public string ButtonDownBackgroundColorHex
         {
-            get { return ELBDBPHLIOICPIDKJCNFFCHNPNGFFHFBNGMG; }
+            get { return buttonDownBackgroundColorHex; }
             set
             {
-                if (ELBDBPHLIOICPIDKJCNFFCHNPNGFFHFBNGMG == value)
+                if (buttonDownBackgroundColorHex == value)
                 {
                     return;
                 }
 
-                ELBDBPHLIOICPIDKJCNFFCHNPNGFFHFBNGMG = value;
+                buttonDownBackgroundColorHex = value;
                 Color color;
-                if (!value.TryParseToColorHexString(out color))
+                if (!TryParseColor(value, out color))
                 {
                     RaisePropertyChanged(() => ButtonDownBackgroundColorHex);
                     return;
@@ -112,16 +112,16 @@ namespace Ui.ViewModels
         /// </summary>
         public Color ButtonDownBackgroundColor
         {
-            get { return AGGCKONCJPDADLJIHBCIALMLMFGFOACHIHJN; }
+            get { return buttonDownBackgroundColor; }
             set
             {
-                if (AGGCKONCJPDADLJIHBCIALMLMFGFOACHIHJN == value)
+                if (buttonDownBackgroundColor == value)
                 {
                     return;
                 }
 
-                AGGCKONCJPDADLJIHBCIALMLMFGFOACHIHJN = value;
-                ButtonDownBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                buttonDownBackgroundColor = value;
+                ButtonDownBackgroundColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("ButtonDownBackgroundColor");
                 RaisePropertyChanged(() => ButtonDownBackgroundColor);
             }
@@ -136,18 +136,18 @@ namespace Ui.ViewModels
         /// </summary>
         public string ButtonDownBorderColorHex
         {
-            get { return ABIHIDIDJDLKJNOFOLPKOECMDBPIPDPGPLGC; }
+            get { return buttonDownBorderColorHex; }
             set
             {
-                if (ABIHIDIDJDLKJNOFOLPKOECMDBPIPDPGPLGC == value)
+                if (buttonDownBorderColorHex == value)
                 {
                     return;
                 }
 
-                ABIHIDIDJDLKJNOFOLPKOECMDBPIPDPGPLGC = value;
+                buttonDownBorderColorHex = value;
 
                 Color color;
-                if (!value.TryParseToColorHexString(out color))
+                if (!TryParseColor(value, out color))
                 {
                     RaisePropertyChanged(() => ButtonDownBorderColorHex);
 
@@ -164,16 +164,16 @@ namespace Ui.ViewModels
         /// </summary>
         public Color ButtonDownBorderColor
         {
-            get { return MPGHHIADOCAEADEAJOBOBNHJFEMMPOEIGGFP; }
+            get { return buttonDownBorderColor; }
             set
             {
-                if (MPGHHIADOCAEADEAJOBOBNHJFEMMPOEIGGFP == value)
+                if (buttonDownBorderColor == value)
                 {
                     return;
                 }
 
-                MPGHHIADOCAEADEAJOBOBNHJFEMMPOEIGGFP = value;
-                ButtonDownBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                buttonDownBorderColor = value;
+                ButtonDownBorderColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("ButtonDownBorderColor");
                 RaisePropertyChanged(() => ButtonDownBorderColor);
             }
@@ -188,18 +188,18 @@ namespace Ui.ViewModels
         /// </summary>
         public string ButtonDownMouseOverBorderColorHex
         {
-            get { return AHLKELOFAFOFLCDENMNJLNCLANLDCFPLNAHP; }
+            get { return buttonDownMouseOverBorderColorHex; }
             set
             {
-                if (AHLKELOFAFOFLCDENMNJLNCLANLDCFPLNAHP == value)
+                if (buttonDownMouseOverBorderColorHex == value)
                 {
                     return;
                 }
 
-                AHLKELOFAFOFLCDENMNJLNCLANLDCFPLNAHP = value;
+                buttonDownMouseOverBorderColorHex = value;
 
                 Color color;
-                if (!value.TryParseToColorHexString(out color))
+                if (!TryParseColor(value, out color))
                 {
                     RaisePropertyChanged(() => ButtonDownMouseOverBorderColorHex);
                     return;
@@ -215,16 +215,16 @@ namespace Ui.ViewModels
         /// </summary>
         public Color ButtonDownMouseOverBorderColor
         {
-            get { return MKDAAPKHMNBEIPCJAJHMBEGOHKCBIGGPKEBP; }
+            get { return buttonDownMouseOverBorderColor; }
             set
             {
-                if (MKDAAPKHMNBEIPCJAJHMBEGOHKCBIGGPKEBP == value)
+                if (buttonDownMouseOverBorderColor == value)
                 {
                     return;
                 }
 
-                MKDAAPKHMNBEIPCJAJHMBEGOHKCBIGGPKEBP = value;
-                ButtonDownMouseOverBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                buttonDownMouseOverBorderColor = value;
+                ButtonDownMouseOverBorderColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("ButtonDownMouseOverBorderColor");
                 RaisePropertyChanged(() => ButtonDownMouseOverBorderColor);
             }
@@ -239,17 +239,17 @@ namespace Ui.ViewModels
         /// </summary>
         public string ButtonDownDisabledBorderColorHex
         {
-            get { return ACHDKNHEAHEDNIKFAPJNKAKOEPBBKECCEKEG; }
+            get { return buttonDownDisabledBorderColorHex; }
             set
             {
-                if (ACHDKNHEAHEDNIKFAPJNKAKOEPBBKECCEKEG == value)
+                if (buttonDownDisabledBorderColorHex == value)
                 {
                     return;
                 }
 
-                ACHDKNHEAHEDNIKFAPJNKAKOEPBBKECCEKEG = value;
+                buttonDownDisabledBorderColorHex = value;
                 Color color;
-                if (!value.TryParseToColorHexString(out color))
+                if (!TryParseColor(value, out color))
                 {
                     RaisePropertyChanged(() => ButtonDownDisabledBorderColorHex);
                     return;
@@ -265,16 +265,16 @@ namespace Ui.ViewModels
         /// </summary>
         public Color ButtonDownDisabledBorderColor
         {
-            get { return GMMMCAFDLBKCFCMAOCLEBOCMPMFMOAEICNEE; }
+            get { return buttonDownDisabledBorderColor; }
             set
             {
-                if (GMMMCAFDLBKCFCMAOCLEBOCMPMFMOAEICNEE == value)
+                if (buttonDownDisabledBorderColor == value)
                 {
                     return;
                 }
 
-                GMMMCAFDLBKCFCMAOCLEBOCMPMFMOAEICNEE = value;
-                ButtonDownDisabledBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                buttonDownDisabledBorderColor = value;
+                ButtonDownDisabledBorderColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("ButtonDownDisabledBorderColor");
                 RaisePropertyChanged(() => ButtonDownDisabledBorderColor);
             }
@@ -289,17 +289,17 @@ namespace Ui.ViewModels
         /// </summary>
         public string ButtonDisabledLedTriggerColorHex
         {
-            get { return JJOAGLHEKBJFDGADHKHEBAHCALBBGLILAGLK; }
+            get { return buttonDisabledLedTriggerColorHex; }
             set
             {
-                if (JJOAGLHEKBJFDGADHKHEBAHCALBBGLILAGLK == value)
+                if (buttonDisabledLedTriggerColorHex == value)
                 {
                     return;
                 }
 
-                JJOAGLHEKBJFDGADHKHEBAHCALBBGLILAGLK = value;
+                buttonDisabledLedTriggerColorHex = value;
                 Color color;
-                if (!value.TryParseToColorHexString(out color))
+                if (!TryParseColor(value, out color))
                 {
                     RaisePropertyChanged(() => ButtonDisabledLedTriggerColorHex);
                     return;
@@ -315,16 +315,16 @@ namespace Ui.ViewModels
         /// </summary>
         public Color ButtonDisabledLedTriggerColor
         {
-            get { return MHLAKAENODEAPHKMDANDOCOALNECHEGOBGLC; }
+            get { return buttonDisabledLedTriggerColor; }
             set
             {
-                if (MHLAKAENODEAPHKMDANDOCOALNECHEGOBGLC == value)
+                if (buttonDisabledLedTriggerColor == value)
                 {
                     return;
                 }
 
-                MHLAKAENODEAPHKMDANDOCOALNECHEGOBGLC = value;
-                ButtonDisabledLedTriggerColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                buttonDisabledLedTriggerColor = value;
+                ButtonDisabledLedTriggerColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("ButtonDisabledLedTriggerColor");
                 RaisePropertyChanged(() => ButtonDisabledLedTriggerColor);
             }
@@ -340,18 +340,18 @@ namespace Ui.ViewModels
         /// </summary>
         public string ButtonBorderColorHex
         {
-            get { return NJKDJEJEOGBNAECHIIFICGNIIBGJCDNLJPOP; }
+            get { return buttonBorderColorHex; }
             set
             {
-                if (NJKDJEJEOGBNAECHIIFICGNIIBGJCDNLJPOP == value)
+                if (buttonBorderColorHex == value)
                 {
                     return;
                 }
 
-                NJKDJEJEOGBNAECHIIFICGNIIBGJCDNLJPOP = value;
+                buttonBorderColorHex = value;
 
                 Color color;
-                if (!value.TryParseToColorHexString(out color))
+                if (!TryParseColor(value, out color))
                 {
                     RaisePropertyChanged(() => ButtonBorderColorHex);
                     return;

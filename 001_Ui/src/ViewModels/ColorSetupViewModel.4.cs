@@ -11,19 +11,19 @@ namespace Ui.ViewModels
         {
             // Only the colour form of this border colour is shown in this file; no paired setter
             // is shown that writes the value back.
-            get { return OKDEGGLIBIOJPPCFPBAEMOBMNFGPJCJIMLLH; }
+            get { return buttonBorderColor; }
 
             set
             {
                 // This equality check stops the recursion with the hex setter: after the round
                 // trip through the hex text, the colour compares equal and returns here.
-                if (OKDEGGLIBIOJPPCFPBAEMOBMNFGPJCJIMLLH == value)
+                if (buttonBorderColor == value)
                     return;
 
-                OKDEGGLIBIOJPPCFPBAEMOBMNFGPJCJIMLLH = value;
+                buttonBorderColor = value;
                 // The field is assigned before the hex is regenerated, so the nested call back
                 // into this setter sees the new value and stops at once.
-                ButtonBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                ButtonBorderColorHex = colorConverter.ConvertToString(value);
                 // OnColorChanged runs before this property's own notification, and after the hex
                 // notification raised inside the hex setter.
                 OnColorChanged("ButtonBorderColor");
@@ -37,22 +37,22 @@ namespace Ui.ViewModels
         /// </summary>
         public string GroupBoxBorderColorHex
         {
-            get { return MADOOPNBBPNBOBFNGCNCFEJFLHILKFMAJMOP; }
+            get { return groupBoxBorderColorHex; }
             set
             {
                 // Identical text is ignored, so re-entry from the colour setter raises no
                 // duplicate notification.
-                if (MADOOPNBBPNBOBFNGCNCFEJFLHILKFMAJMOP == value)
+                if (groupBoxBorderColorHex == value)
                     return;
 
                 // Store the text before parsing. When the colour setter writes back its own
                 // formatted text, this setter may see it as different and run once more; it then
                 // parses to the same colour and the chain ends.
-                MADOOPNBBPNBOBFNGCNCFEJFLHILKFMAJMOP = value;
+                groupBoxBorderColorHex = value;
                 Color color;
                 // Text that does not parse is still stored and announced, so the field keeps what
                 // the user typed while the colour value stays at its last valid setting.
-                if (TryParseRGBHex(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     // Parsing assigns through the colour property, not its field, so the change
                     // reaches OnColorChanged; writing the field directly would skip it.
@@ -67,16 +67,16 @@ namespace Ui.ViewModels
         /// </summary>
         public Color GroupBoxBorderColor
         {
-            get { return OEOGKIIKJNPKLGNBHLBDGNMKIBJCHFBPGBBB; }
+            get { return groupBoxBorderColor; }
             set
             {
-                if (OEOGKIIKJNPKLGNBHLBDGNMKIBJCHFBPGBBB == value)
+                if (groupBoxBorderColor == value)
                     return;
 
-                OEOGKIIKJNPKLGNBHLBDGNMKIBJCHFBPGBBB = value;
+                groupBoxBorderColor = value;
                 // The stored text is replaced by the formatter's output, so text the user typed in
                 // another valid form is rewritten after it parses.
-                GroupBoxBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                GroupBoxBorderColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("GroupBoxBorderColor");
                 RaisePropertyChanged("GroupBoxBorderColor");
             }
@@ -84,15 +84,15 @@ namespace Ui.ViewModels
 
         public string AlternateBorderColorHex
         {
-            get { return JMPKOOEGANAIMBLJIEDJLDLABCIAIBAEIBGB; }
+            get { return alternateBorderColorHex; }
             set
             {
-                if (JMPKOOEGANAIMBLJIEDJLDLABCIAIBAEIBGB == value)
+                if (alternateBorderColorHex == value)
                     return;
 
-                JMPKOOEGANAIMBLJIEDJLDLABCIAIBAEIBGB = value;
+                alternateBorderColorHex = value;
                 Color color;
-                if (TryParseRGBHex(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     AlternateBorderColor = color;
                 }
@@ -101,14 +101,14 @@ namespace Ui.ViewModels
         }
         public Color AlternateBorderColor
         {
-            get { return PGLNOGMACDIKKPKAFCJKLPCEOJHPIOLIIGAG; }
+            get { return alternateBorderColor; }
             set
             {
-                if (PGLNOGMACDIKKPKAFCJKLPCEOJHPIOLIIGAG == value)
+                if (alternateBorderColor == value)
                     return;
 
-                PGLNOGMACDIKKPKAFCJKLPCEOJHPIOLIIGAG = value;
-                AlternateBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                alternateBorderColor = value;
+                AlternateBorderColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("AlternateBorderColor");
                 RaisePropertyChanged("AlternateBorderColor");
             }
@@ -116,15 +116,15 @@ namespace Ui.ViewModels
 
         public string AlternateLightBorderColorHex
         {
-            get { return EBHBLBGOAAKJBBJNAIHPMGHIICJIBDFJFAJD; }
+            get { return alternateLightBorderColorHex; }
             set
             {
-                if (EBHBLBGOAAKJBBJNAIHPMGHIICJIBDFJFAJD == value)
+                if (alternateLightBorderColorHex == value)
                     return;
 
-                EBHBLBGOAAKJBBJNAIHPMGHIICJIBDFJFAJD = value;
+                alternateLightBorderColorHex = value;
                 Color color;
-                if (TryParseRGBHex(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     AlternateLightBorderColor = color;
                 }
@@ -133,14 +133,14 @@ namespace Ui.ViewModels
         }
         public Color AlternateLightBorderColor
         {
-            get { return BPADEFGOGEJOAPPNCDOKFNDLADEGDDIKLMMC; }
+            get { return alternateLightBorderColor; }
             set
             {
-                if (BPADEFGOGEJOAPPNCDOKFNDLADEGDDIKLMMC == value)
+                if (alternateLightBorderColor == value)
                     return;
 
-                BPADEFGOGEJOAPPNCDOKFNDLADEGDDIKLMMC = value;
-                AlternateLightBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                alternateLightBorderColor = value;
+                AlternateLightBorderColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("AlternateLightBorderColor");
                 RaisePropertyChanged("AlternateLightBorderColor");
             }
@@ -148,15 +148,15 @@ namespace Ui.ViewModels
 
         public string GroupBodyBackgroundColorHex
         {
-            get { return LFIFPEFNEDCLLINJBMJDABMMECKADMFNPDGA; }
+            get { return groupBodyBackgroundColorHex; }
             set
             {
-                if (LFIFPEFNEDCLLINJBMJDABMMECKADMFNPDGA == value)
+                if (groupBodyBackgroundColorHex == value)
                     return;
 
-                LFIFPEFNEDCLLINJBMJDABMMECKADMFNPDGA = value;
+                groupBodyBackgroundColorHex = value;
                 Color color;
-                if (TryParseRGBHex(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     GroupBodyBackgroundColor = color;
                 }
@@ -165,14 +165,14 @@ namespace Ui.ViewModels
         }
         public Color GroupBodyBackgroundColor
         {
-            get { return OHIAOPOPNKEDHMFFLFJFECJCFFJKOMNOPNCJ; }
+            get { return groupBodyBackgroundColor; }
             set
             {
-                if (OHIAOPOPNKEDHMFFLFJFECJCFFJKOMNOPNCJ == value)
+                if (groupBodyBackgroundColor == value)
                     return;
 
-                OHIAOPOPNKEDHMFFLFJFECJCFFJKOMNOPNCJ = value;
-                GroupBodyBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                groupBodyBackgroundColor = value;
+                GroupBodyBackgroundColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("GroupBodyBackgroundColor");
                 RaisePropertyChanged("GroupBodyBackgroundColor");
             }
@@ -180,15 +180,15 @@ namespace Ui.ViewModels
 
         public string ErrorColorHex
         {
-            get { return LAAKKHKLNKOJCCMDNIOKIGLFGDIJHDBGFGDN; }
+            get { return errorColorHex; }
             set
             {
-                if (LAAKKHKLNKOJCCMDNIOKIGLFGDIJHDBGFGDN == value)
+                if (errorColorHex == value)
                     return;
 
-                LAAKKHKLNKOJCCMDNIOKIGLFGDIJHDBGFGDN = value;
+                errorColorHex = value;
                 Color color;
-                if (TryParseRGBHex(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     ErrorColor = color;
                 }
@@ -197,14 +197,14 @@ namespace Ui.ViewModels
         }
         public Color ErrorColor
         {
-            get { return BGEONHGLJDECBBAKBMHEJEHLDBEHJIMHCBBK; }
+            get { return errorColor; }
             set
             {
-                if (BGEONHGLJDECBBAKBMHEJEHLDBEHJIMHCBBK == value)
+                if (errorColor == value)
                     return;
 
-                BGEONHGLJDECBBAKBMHEJEHLDBEHJIMHCBBK = value;
-                ErrorColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                errorColor = value;
+                ErrorColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("ErrorColor");
                 RaisePropertyChanged("ErrorColor");
             }
@@ -212,15 +212,15 @@ namespace Ui.ViewModels
 
         public string WarningIconColorHex
         {
-            get { return CFNDCDMCPIJANEMEBKJIKPLLNBFNJNPKIAAM; }
+            get { return warningIconColorHex; }
             set
             {
-                if (CFNDCDMCPIJANEMEBKJIKPLLNBFNJNPKIAAM == value)
+                if (warningIconColorHex == value)
                     return;
 
-                CFNDCDMCPIJANEMEBKJIKPLLNBFNJNPKIAAM = value;
+                warningIconColorHex = value;
                 Color color;
-                if (TryParseRGBHex(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     WarningIconColor = color;
                 }
@@ -229,14 +229,14 @@ namespace Ui.ViewModels
         }
         public Color WarningIconColor
         {
-            get { return PIKEABFMDBICBCEADJILCAJCJBKBJBKBPKLG; }
+            get { return warningIconColor; }
             set
             {
-                if (PIKEABFMDBICBCEADJILCAJCJBKBJBKBPKLG == value)
+                if (warningIconColor == value)
                     return;
 
-                PIKEABFMDBICBCEADJILCAJCJBKBJBKBPKLG = value;
-                WarningIconColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                warningIconColor = value;
+                WarningIconColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("WarningIconColor");
                 RaisePropertyChanged("WarningIconColor");
             }

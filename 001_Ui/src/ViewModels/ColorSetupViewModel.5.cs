@@ -1,6 +1,7 @@
 using System.Windows.Media;
 using GalaSoft.MvvmLight;
 using System.Runtime.CompilerServices;
+using static ProtectionRuntime.HiddenStrings;
 
 namespace Ui.ViewModels
 {
@@ -14,21 +15,21 @@ namespace Ui.ViewModels
         {
             get
             {
-                return OCHMBPMPFDMHOKHLCIOELAIPACKFHCPMKFMC;
+                return ledGreenColorHex;
             }
             set
             {
                 // Setting the same text again does nothing, with no parse and no notification.
                 // This is also what stops the loop with LedGreenColor.
-                if (value != OCHMBPMPFDMHOKHLCIOELAIPACKFHCPMKFMC)
+                if (value != ledGreenColorHex)
                 {
-                    OCHMBPMPFDMHOKHLCIOELAIPACKFHCPMKFMC = value;
+                    ledGreenColorHex = value;
                     Color NewLedGreenColor = default;
 
                     // Text that the helper cannot read as a color leaves the color as it was,
                     // while the hex text still takes the new value, so the two can differ until
                     // valid text arrives.
-                    if (ColorConverterHandler.TryConvertOtherTypeToColor(value, ref NewLedGreenColor))
+                    if (TryParseColor(value, out NewLedGreenColor))
                         LedGreenColor = NewLedGreenColor;
 
                     RaisePropertyChanged(DecryptString(118186));
@@ -44,23 +45,23 @@ namespace Ui.ViewModels
         {
             get
             {
-                return HJNAHIFFEKIGPNGEFFAHLJGBKOMENMCFOOFB;
+                return ledGreenColor;
             }
             set
             {
-                if (value != HJNAHIFFEKIGPNGEFFAHLJGBKOMENMCFOOFB)
+                if (value != ledGreenColor)
                 {
                     // The field must be stored before the hex form is set. Otherwise the
                     // re-entrant call would see the old value and set the color again.
-                    HJNAHIFFEKIGPNGEFFAHLJGBKOMENMCFOOFB = value;
+                    ledGreenColor = value;
                     // Setting the hex form here re-enters LedGreenColorHex, which parses that text
                     // back into this property. The equality check above ends the loop, because by
                     // then the field already holds the value.
-                    LedGreenColorHex = (string)LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                    LedGreenColorHex = (string)colorConverter.ConvertTo(value, typeof(string));
                     // The change is passed on for applying before the view is told. Only a real
                     // change of color reaches this point, so hex text that fails to parse never
                     // triggers an apply.
-                    ApplyColorChange(DecryptString(118222));
+                    OnColorChanged(DecryptString(118222));
                     RaisePropertyChanged(DecryptString(118222));
                 }
             }
@@ -70,18 +71,18 @@ namespace Ui.ViewModels
         {
             get
             {
-                return PHEKKCENDCDLGCBOEJNLPEMHHEJLOCBBFHBM;
+                return ledGreenBorderColorHex;
             }
             set
             {
-                if (value != PHEKKCENDCDLGCBOEJNLPEMHHEJLOCBBFHBM)
+                if (value != ledGreenBorderColorHex)
                 {
-                    PHEKKCENDCDLGCBOEJNLPEMHHEJLOCBBFHBM = value;
+                    ledGreenBorderColorHex = value;
                     Color NewLedGreenBorderColor = default;
 
                     // The border color is set only on a successful parse, so the hex text may hold
                     // something the color does not show.
-                    if (ColorConverterHandler.TryConvertOtherTypeToColor(value, ref NewLedGreenBorderColor))
+                    if (TryParseColor(value, out NewLedGreenBorderColor))
                         LedGreenBorderColor = NewLedGreenBorderColor;
 
                     RaisePropertyChanged(DecryptString(118252));
@@ -93,15 +94,15 @@ namespace Ui.ViewModels
         {
             get
             {
-                return DKOPKMGIEHIKIFOBDJEHHCAHAIEHLGCFIGFO;
+                return ledGreenBorderColor;
             }
             set
             {
-                if (value != DKOPKMGIEHIKIFOBDJEHHCAHAIEHLGCFIGFO)
+                if (value != ledGreenBorderColor)
                 {
-                    DKOPKMGIEHIKIFOBDJEHHCAHAIEHLGCFIGFO = value;
-                    LedGreenBorderColorHex = (string)LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
-                    ApplyColorChange(DecryptString(118300));
+                    ledGreenBorderColor = value;
+                    LedGreenBorderColorHex = (string)colorConverter.ConvertTo(value, typeof(string));
+                    OnColorChanged(DecryptString(118300));
                     RaisePropertyChanged(DecryptString(118300));
                 }
             }
@@ -111,18 +112,18 @@ namespace Ui.ViewModels
         {
             get
             {
-                return IIAFKBPHKKFPMHAGPKNBCADHCENKBFNLGAFF;
+                return ledGreenOffColorHex;
             }
             set
             {
-                if (value != IIAFKBPHKKFPMHAGPKNBCADHCENKBFNLGAFF)
+                if (value != ledGreenOffColorHex)
                 {
-                    IIAFKBPHKKFPMHAGPKNBCADHCENKBFNLGAFF = value;
+                    ledGreenOffColorHex = value;
                     Color NewLedGreenOffColor = default;
 
                     // Invalid text still raises a change for the hex property below, so the view
                     // shows exactly what the user typed.
-                    if (ColorConverterHandler.TryConvertOtherTypeToColor(value, ref NewLedGreenOffColor))
+                    if (TryParseColor(value, out NewLedGreenOffColor))
                         LedGreenOffColor = NewLedGreenOffColor;
 
                     RaisePropertyChanged(DecryptString(118342));
@@ -134,20 +135,20 @@ namespace Ui.ViewModels
         {
             get
             {
-                return JBAFENGINEGAACEFPNIKHFPNGGHNEBNLNANP;
+                return ledGreenOffColor;
             }
             set
             {
                 // Returning early on an equal value stops the loop with LedGreenOffColorHex, just
                 // as the nested checks do in the other color properties.
-                if (value == JBAFENGINEGAACEFPNIKHFPNGGHNEBNLNANP)
+                if (value == ledGreenOffColor)
                     return;
 
-                JBAFENGINEGAACEFPNIKHFPNGGHNEBNLNANP = value;
+                ledGreenOffColor = value;
                 // Re-enters LedGreenOffColorHex with the converted text. If that text parses back
                 // to the same color, the change stops at the check above.
-                LedGreenOffColorHex = (string)LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
-                ApplyColorChange(DecryptString(118384));
+                LedGreenOffColorHex = (string)colorConverter.ConvertTo(value, typeof(string));
+                OnColorChanged(DecryptString(118384));
                 RaisePropertyChanged(DecryptString(118384));
             }
         }
@@ -156,19 +157,19 @@ namespace Ui.ViewModels
         {
             get
             {
-                return JFJNKFLDBKJDFGGMEMEPBOEPGHCPKELGBCDK;
+                return greenGlowEffectColorHex;
             }
             set
             {
-                if (value != JFJNKFLDBKJDFGGMEMEPBOEPGHCPKELGBCDK)
+                if (value != greenGlowEffectColorHex)
                 {
-                    JFJNKFLDBKJDFGGMEMEPBOEPGHCPKELGBCDK = value;
+                    greenGlowEffectColorHex = value;
                     Color NewGreenGlowEffectColor = default;
 
                     // On a successful parse this sets GreenGlowEffectColor, which in turn rewrites
                     // this hex property in its own converted form. The nested call finds that text
                     // differs and stores it before the outer call raises its notification.
-                    if (ColorConverterHandler.TryConvertOtherTypeToColor(value, ref NewGreenGlowEffectColor))
+                    if (TryParseColor(value, out NewGreenGlowEffectColor))
                         GreenGlowEffectColor = NewGreenGlowEffectColor;
 
                     RaisePropertyChanged(DecryptString(118420));
@@ -180,15 +181,15 @@ namespace Ui.ViewModels
         {
             get
             {
-                return IMHIJPNNAJDLJEFJGKAKCEDNNGJPOELCJNFN;
+                return greenGlowEffectColor;
             }
             set
             {
-                if (value != IMHIJPNNAJDLJEFJGKAKCEDNNGJPOELCJNFN)
+                if (value != greenGlowEffectColor)
                 {
-                    IMHIJPNNAJDLJEFJGKAKCEDNNGJPOELCJNFN = value;
-                    GreenGlowEffectColorHex = (string)LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
-                    ApplyColorChange(DecryptString(118470));
+                    greenGlowEffectColor = value;
+                    GreenGlowEffectColorHex = (string)colorConverter.ConvertTo(value, typeof(string));
+                    OnColorChanged(DecryptString(118470));
                     RaisePropertyChanged(DecryptString(118470));
                 }
             }
@@ -198,18 +199,18 @@ namespace Ui.ViewModels
         {
             get
             {
-                return HPHODIHJIJOIOCAIPENOFEGDDDNJMIOMABCD;
+                return ledYellowColorHex;
             }
             set
             {
-                if (value != HPHODIHJIJOIOCAIPENOFEGDDDNJMIOMABCD)
+                if (value != ledYellowColorHex)
                 {
-                    HPHODIHJIJOIOCAIPENOFEGDDDNJMIOMABCD = value;
+                    ledYellowColorHex = value;
                     Color NewLedYellowColor = default;
 
                     // Same sync rule as the green lamp: valid text updates LedYellowColor, and
                     // invalid text changes only the stored text.
-                    if (ColorConverterHandler.TryConvertOtherTypeToColor(value, ref NewLedYellowColor))
+                    if (TryParseColor(value, out NewLedYellowColor))
                         LedYellowColor = NewLedYellowColor;
 
                     RaisePropertyChanged(DecryptString(118514));
@@ -221,15 +222,15 @@ namespace Ui.ViewModels
         {
             get
             {
-                return HJILPALOIFJMKNAMDIDHJCCKGGMCOBHBHGFO;
+                return ledYellowColor;
             }
             set
             {
-                if (value != HJILPALOIFJMKNAMDIDHJCCKGGMCOBHBHGFO)
+                if (value != ledYellowColor)
                 {
-                    HJILPALOIFJMKNAMDIDHJCCKGGMCOBHBHGFO = value;
-                    LedYellowColorHex = (string)LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
-                    ApplyColorChange(DecryptString(118552));
+                    ledYellowColor = value;
+                    LedYellowColorHex = (string)colorConverter.ConvertTo(value, typeof(string));
+                    OnColorChanged(DecryptString(118552));
                     RaisePropertyChanged(DecryptString(118552));
                 }
             }
@@ -239,16 +240,16 @@ namespace Ui.ViewModels
         {
             get
             {
-                return BKNLOOBEKADJOFBDOFBOJHOPEAMDDBDEJKDI;
+                return ledYellowOffColorHex;
             }
             set
             {
-                if (value != BKNLOOBEKADJOFBDOFBOJHOPEAMDDBDEJKDI)
+                if (value != ledYellowOffColorHex)
                 {
-                    BKNLOOBEKADJOFBDOFBOJHOPEAMDDBDEJKDI = value;
+                    ledYellowOffColorHex = value;
                     Color NewLedYellowOffColor = default;
 
-                    if (ColorConverterHandler.TryConvertOtherTypeToColor(value, ref NewLedYellowOffColor))
+                    if (TryParseColor(value, out NewLedYellowOffColor))
                     {
                         LedYellowOffColor = NewLedYellowOffColor;
                     }
@@ -261,17 +262,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return OOFFNBADKLCMCJAIFAEDMEGAHIDJMNIEHEDO;
+                return ledYellowOffColor;
             }
             set
             {
-                if (value != OOFFNBADKLCMCJAIFAEDMEGAHIDJMNIEHEDO)
+                if (value != ledYellowOffColor)
                 {
-                    OOFFNBADKLCMCJAIFAEDMEGAHIDJMNIEHEDO = value;
+                    ledYellowOffColor = value;
                     // The converted text replaces whatever the user typed, so the hex form ends up
                     // in the converter's own format once it has been parsed.
-                    LedYellowOffColorHex = (string)LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
-                    ApplyColorChange(DecryptString(118628));
+                    LedYellowOffColorHex = (string)colorConverter.ConvertTo(value, typeof(string));
+                    OnColorChanged(DecryptString(118628));
                     RaisePropertyChanged(DecryptString(118628));
                 }
             }
@@ -281,19 +282,19 @@ namespace Ui.ViewModels
         {
             get
             {
-                return CEKCDFANNNHEDDHDPNHKBCAHBHDANHFGPEHE;
+                return ledYellowBorderColorHex;
             }
             set
             {
-                if (value != CEKCDFANNNHEDDHDPNHKBCAHBHDANHFGPEHE)
+                if (value != ledYellowBorderColorHex)
                 {
-                    CEKCDFANNNHEDDHDPNHKBCAHBHDANHFGPEHE = value;
+                    ledYellowBorderColorHex = value;
                     Color NewLedYellowBorderColor = default;
 
                     // LedYellowBorderColor is defined elsewhere in this partial class. Its setter
                     // is expected to follow the same store, convert, apply and notify order as the
                     // other colors.
-                    if (ColorConverterHandler.TryConvertOtherTypeToColor(value, ref NewLedYellowBorderColor))
+                    if (TryParseColor(value, out NewLedYellowBorderColor))
                         LedYellowBorderColor = NewLedYellowBorderColor;
 
                     RaisePropertyChanged(DecryptString(118666));

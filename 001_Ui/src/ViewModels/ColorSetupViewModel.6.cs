@@ -14,24 +14,24 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.CJBPCICHOCJBAKGGKIFPKBEODGDOBMGKHMDD;
+                return this.ledYellowBorderColor;
             }
             set
             {
                 // Returning early on an equal colour is what ends the hex-to-colour-to-hex cycle;
                 // removing it would recurse between the two setters without end.
-                if (this.CJBPCICHOCJBAKGGKIFPKBEODGDOBMGKHMDD == value)
+                if (this.ledYellowBorderColor == value)
                 {
                     return;
                 }
 
                 // The field must be set before the hex is updated, otherwise the nested call back
                 // into this setter would see the old colour and not return early.
-                this.CJBPCICHOCJBAKGGKIFPKBEODGDOBMGKHMDD = value;
+                this.ledYellowBorderColor = value;
                 // Writing the hex text here re-enters the hex setter, which parses it back to this
                 // same colour; because the field was already assigned above, the colour setter's
                 // equality check stops the loop after one round trip.
-                this.LedYellowBorderColorHex = (string)this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                this.LedYellowBorderColorHex = (string)this.colorConverter.ConvertTo(value, typeof(string));
                 // OnColorChanged runs before this property's own change notice, so by the time
                 // listeners hear about the Color, the matching hex property has already been
                 // updated and announced.
@@ -49,7 +49,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.JMBDANEGBILLEHMEKGPHLLCPLAPIHDBPIINF;
+                return this.yellowGlowEffectColorHex;
             }
             set
             {
@@ -57,12 +57,12 @@ namespace Ui.ViewModels
                 // The equality check here is ordinal string comparison, so "#FF0000" and "#ff0000"
                 // count as different texts and both pass, while the colour setter then filters out
                 // the unchanged colour.
-                if (this.JMBDANEGBILLEHMEKGPHLLCPLAPIHDBPIINF == value)
+                if (this.yellowGlowEffectColorHex == value)
                 {
                     return;
                 }
 
-                this.JMBDANEGBILLEHMEKGPHLLCPLAPIHDBPIINF = value;
+                this.yellowGlowEffectColorHex = value;
                 // Text that does not parse is still kept and announced, so a half-typed value
                 // stays in the box while the colour keeps its last valid value; only a parsable
                 // string moves the colour.
@@ -82,19 +82,19 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.KCLMKJNLLIHDPCDCOBBBCCENPBNEIHLAJAFO;
+                return this.yellowGlowEffectColor;
             }
             set
             {
-                if (this.KCLMKJNLLIHDPCDCOBBBCCENPBNEIHLAJAFO == value)
+                if (this.yellowGlowEffectColor == value)
                 {
                     return;
                 }
 
-                this.KCLMKJNLLIHDPCDCOBBBCCENPBNEIHLAJAFO = value;
+                this.yellowGlowEffectColor = value;
                 // Same ordering as the other colour setters: store, sync the hex text, run
                 // OnColorChanged, then raise the notice.
-                this.YellowGlowEffectColorHex = (string)this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                this.YellowGlowEffectColorHex = (string)this.colorConverter.ConvertTo(value, typeof(string));
                 this.OnColorChanged("YellowGlowEffectColor");
                 base.RaisePropertyChanged("YellowGlowEffectColor");
             }
@@ -104,17 +104,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.HEOPGNFHANGCJOOPKEONMKBLOFFLBLJENBFA;
+                return this.ledRedColorHex;
             }
             set
             {
                 Color ledRedColor;
-                if (this.HEOPGNFHANGCJOOPKEONMKBLOFFLBLJENBFA == value)
+                if (this.ledRedColorHex == value)
                 {
                     return;
                 }
 
-                this.HEOPGNFHANGCJOOPKEONMKBLOFFLBLJENBFA = value;
+                this.ledRedColorHex = value;
                 if (ColorSetupViewModel.TryParseColor(value, out ledRedColor))
                 {
                     this.LedRedColor = ledRedColor;
@@ -128,17 +128,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.ADKHCIBGOOCLCEBLLKKFNFOMDOKBANLPFKOC;
+                return this.ledRedColor;
             }
             set
             {
-                if (this.ADKHCIBGOOCLCEBLLKKFNFOMDOKBANLPFKOC == value)
+                if (this.ledRedColor == value)
                 {
                     return;
                 }
 
-                this.ADKHCIBGOOCLCEBLLKKFNFOMDOKBANLPFKOC = value;
-                this.LedRedColorHex = (string)this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                this.ledRedColor = value;
+                this.LedRedColorHex = (string)this.colorConverter.ConvertTo(value, typeof(string));
                 this.OnColorChanged("LedRedColor");
                 base.RaisePropertyChanged("LedRedColor");
             }
@@ -148,17 +148,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.ABOAIHFNCGJJCGOJJIGDMGHCAHFHEBCHJJGN;
+                return this.ledRedBorderColorHex;
             }
             set
             {
                 Color ledRedBorderColor;
-                if (this.ABOAIHFNCGJJCGOJJIGDMGHCAHFHEBCHJJGN == value)
+                if (this.ledRedBorderColorHex == value)
                 {
                     return;
                 }
 
-                this.ABOAIHFNCGJJCGOJJIGDMGHCAHFHEBCHJJGN = value;
+                this.ledRedBorderColorHex = value;
                 if (ColorSetupViewModel.TryParseColor(value, out ledRedBorderColor))
                 {
                     this.LedRedBorderColor = ledRedBorderColor;
@@ -172,17 +172,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.GHLOLAGOJPDADFLEDDHONHICGJDBIGFKOCIP;
+                return this.ledRedBorderColor;
             }
             set
             {
-                if (this.GHLOLAGOJPDADFLEDDHONHICGJDBIGFKOCIP == value)
+                if (this.ledRedBorderColor == value)
                 {
                     return;
                 }
 
-                this.GHLOLAGOJPDADFLEDDHONHICGJDBIGFKOCIP = value;
-                this.LedRedBorderColorHex = (string)this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                this.ledRedBorderColor = value;
+                this.LedRedBorderColorHex = (string)this.colorConverter.ConvertTo(value, typeof(string));
                 this.OnColorChanged("LedRedBorderColor");
                 base.RaisePropertyChanged("LedRedBorderColor");
             }
@@ -192,17 +192,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.PCFOACFAFMHMFOPJOOFBKCMGPPAEMMBFAEIE;
+                return this.ledRedOffColorHex;
             }
             set
             {
                 Color ledRedOffColor;
-                if (this.PCFOACFAFMHMFOPJOOFBKCMGPPAEMMBFAEIE == value)
+                if (this.ledRedOffColorHex == value)
                 {
                     return;
                 }
 
-                this.PCFOACFAFMHMFOPJOOFBKCMGPPAEMMBFAEIE = value;
+                this.ledRedOffColorHex = value;
                 if (ColorSetupViewModel.TryParseColor(value, out ledRedOffColor))
                 {
                     this.LedRedOffColor = ledRedOffColor;
@@ -216,17 +216,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.JGLFJFAKOHHBAHFILKKLCPFLMEKFPPBKKEEN;
+                return this.ledRedOffColor;
             }
             set
             {
-                if (this.JGLFJFAKOHHBAHFILKKLCPFLMEKFPPBKKEEN == value)
+                if (this.ledRedOffColor == value)
                 {
                     return;
                 }
 
-                this.JGLFJFAKOHHBAHFILKKLCPFLMEKFPPBKKEEN = value;
-                this.LedRedOffColorHex = (string)this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                this.ledRedOffColor = value;
+                this.LedRedOffColorHex = (string)this.colorConverter.ConvertTo(value, typeof(string));
                 this.OnColorChanged("LedRedOffColor");
                 base.RaisePropertyChanged("LedRedOffColor");
             }
@@ -236,17 +236,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.ONLPPJDMBFIKAHKFEBNMIKCGCAEHJONDBCHK;
+                return this.redGlowEffectColorHex;
             }
             set
             {
                 Color redGlowEffectColor;
-                if (this.ONLPPJDMBFIKAHKFEBNMIKCGCAEHJONDBCHK == value)
+                if (this.redGlowEffectColorHex == value)
                 {
                     return;
                 }
 
-                this.ONLPPJDMBFIKAHKFEBNMIKCGCAEHJONDBCHK = value;
+                this.redGlowEffectColorHex = value;
                 if (ColorSetupViewModel.TryParseColor(value, out redGlowEffectColor))
                 {
                     this.RedGlowEffectColor = redGlowEffectColor;
@@ -260,17 +260,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.OKJFNOFNKPJGOLNBMAABMMNMHIOCJAMENHEF;
+                return this.redGlowEffectColor;
             }
             set
             {
-                if (this.OKJFNOFNKPJGOLNBMAABMMNMHIOCJAMENHEF == value)
+                if (this.redGlowEffectColor == value)
                 {
                     return;
                 }
 
-                this.OKJFNOFNKPJGOLNBMAABMMNMHIOCJAMENHEF = value;
-                this.RedGlowEffectColorHex = (string)this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                this.redGlowEffectColor = value;
+                this.RedGlowEffectColorHex = (string)this.colorConverter.ConvertTo(value, typeof(string));
                 this.OnColorChanged("RedGlowEffectColor");
                 base.RaisePropertyChanged("RedGlowEffectColor");
             }
@@ -280,17 +280,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.JCPJEPGJFEDIEIIOAPEMPPLHAJOEFIKEAJGE;
+                return this.sliderLineColorHex;
             }
             set
             {
                 Color sliderLineColor;
-                if (this.JCPJEPGJFEDIEIIOAPEMPPLHAJOEFIKEAJGE == value)
+                if (this.sliderLineColorHex == value)
                 {
                     return;
                 }
 
-                this.JCPJEPGJFEDIEIIOAPEMPPLHAJOEFIKEAJGE = value;
+                this.sliderLineColorHex = value;
                 if (ColorSetupViewModel.TryParseColor(value, out sliderLineColor))
                 {
                     this.SliderLineColor = sliderLineColor;
@@ -304,17 +304,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.AKGAOEKCJDBOEFOPBNMAGEALNDIDBELLNDLB;
+                return this.sliderLineColor;
             }
             set
             {
-                if (this.AKGAOEKCJDBOEFOPBNMAGEALNDIDBELLNDLB == value)
+                if (this.sliderLineColor == value)
                 {
                     return;
                 }
 
-                this.AKGAOEKCJDBOEFOPBNMAGEALNDIDBELLNDLB = value;
-                this.SliderLineColorHex = (string)this.LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                this.sliderLineColor = value;
+                this.SliderLineColorHex = (string)this.colorConverter.ConvertTo(value, typeof(string));
                 this.OnColorChanged("SliderLineColor");
                 base.RaisePropertyChanged("SliderLineColor");
             }

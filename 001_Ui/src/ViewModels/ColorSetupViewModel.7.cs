@@ -24,20 +24,20 @@ namespace Ui.ViewModels
         {
             get
             {
-                return LKJAKMLIAAPBJBLLPFKEMBBNPHMAMFAEOOLE;
+                return toolTipBorderColorHex;
             }
             set
             {
-                if (LKJAKMLIAAPBJBLLPFKEMBBNPHMAMFAEOOLE == value)
+                if (toolTipBorderColorHex == value)
                     return;
                 // The backing field is stored before conversion, so a hex setter re-entered from
                 // the Color setter sees an equal value and returns at once.
-                LKJAKMLIAAPBJBLLPFKEMBBNPHMAMFAEOOLE = value;
+                toolTipBorderColorHex = value;
                 Color color;
                 // Text that fails to parse is still stored and still raises a change, but the
                 // Color keeps its previous value. While the user is part-way through typing, the
                 // hex text and the Color can therefore disagree.
-                if (MKJJLNOACKOOEIJOLAPKIHIKPDAMEIJJGPM.convertHtmlToColor(value, out color))
+                if (TryParseColor(value, out color))
                     ToolTipBorderColor = color;
                 // The change is raised last, so by the time bound views hear of the hex the Color
                 // has already been updated and announced.
@@ -49,17 +49,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return HHAHFIMHBMHONJBLMEDELHFGGAKNFBBOJLLK;
+                return toolTipBorderColor;
             }
             set
             {
-                if (HHAHFIMHBMHONJBLMEDELHFGGAKNFBBOJLLK == value)
+                if (toolTipBorderColor == value)
                     return;
-                HHAHFIMHBMHONJBLMEDELHFGGAKNFBBOJLLK = value;
+                toolTipBorderColor = value;
                 // The string produced here can differ from what the user typed, for example in
                 // case or alpha digits. When it differs it replaces the typed text, and this
                 // setter runs once more with a Color that is equal, so it stops.
-                this.ToolTipBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                this.ToolTipBorderColorHex = colorConverter.ConvertToString(value);
                 // This notification comes after the hex has changed, so views see the hex change
                 // before the Color change on this path.
                 RaisePropertyChanged(nameof(ToolTipBorderColor));
@@ -70,17 +70,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return EKMNJOCCFAABKMNECNBDALLIIFLECLLABIAJ;
+                return checkBoxBorderColorHex;
             }
             set
             {
-                if (EKMNJOCCFAABKMNECNBDALLIIFLECLLABIAJ == value)
+                if (checkBoxBorderColorHex == value)
                     return;
-                EKMNJOCCFAABKMNECNBDALLIIFLECLLABIAJ = value;
+                checkBoxBorderColorHex = value;
                 Color color;
                 // Same rule as the tooltip pair: invalid text is kept and the checkbox Color stays
                 // unchanged.
-                if (MKJJLNOACKOOEIJOLAPKIHIKPDAMEIJJGPM.convertHtmlToColor(value, out color))
+                if (TryParseColor(value, out color))
                     CheckBoxBorderColor = color;
                 RaisePropertyChanged(nameof(CheckBoxBorderColorHex));
             }
@@ -90,16 +90,16 @@ namespace Ui.ViewModels
         {
             get
             {
-                return GIDGEPCIBOKPHFMHHABDOADPMPHIBLIGAJEH;
+                return checkBoxBorderColor;
             }
             set
             {
-                if (GIDGEPCIBOKPHFMHHABDOADPMPHIBLIGAJEH == value)
+                if (checkBoxBorderColor == value)
                     return;
-                GIDGEPCIBOKPHFMHHABDOADPMPHIBLIGAJEH = value;
+                checkBoxBorderColor = value;
                 // Writing back through the hex setter rather than the field keeps both values and
                 // their notifications in step.
-                this.CheckBoxBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                this.CheckBoxBorderColorHex = colorConverter.ConvertToString(value);
                 RaisePropertyChanged(nameof(CheckBoxBorderColor));
             }
         }
@@ -108,17 +108,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return NLMEAEMBLJJLHOBAOMPDLEDPDKONCDLFEPAB;
+                return textBoxBorderColorHex;
             }
             set
             {
-                if (NLMEAEMBLJJLHOBAOMPDLEDPDKONCDLFEPAB == value)
+                if (textBoxBorderColorHex == value)
                     return;
-                NLMEAEMBLJJLHOBAOMPDLEDPDKONCDLFEPAB = value;
+                textBoxBorderColorHex = value;
                 Color color;
                 // Only parseable text moves the textbox border Color; any other text changes the
                 // hex alone.
-                if (MKJJLNOACKOOEIJOLAPKIHIKPDAMEIJJGPM.convertHtmlToColor(value, out color))
+                if (TryParseColor(value, out color))
                     TextBoxBorderColor = color;
                 RaisePropertyChanged(nameof(TextBoxBorderColorHex));
             }
@@ -128,14 +128,14 @@ namespace Ui.ViewModels
         {
             get
             {
-                return PDBNKLNFOEBFDNLJILCPCKMDGGBLHNLFAEHD;
+                return textBoxBorderColor;
             }
             set
             {
-                if (PDBNKLNFOEBFDNLJILCPCKMDGGBLHNLFAEHD == value)
+                if (textBoxBorderColor == value)
                     return;
-                PDBNKLNFOEBFDNLJILCPCKMDGGBLHNLFAEHD = value;
-                this.TextBoxBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                textBoxBorderColor = value;
+                this.TextBoxBorderColorHex = colorConverter.ConvertToString(value);
                 RaisePropertyChanged(nameof(TextBoxBorderColor));
             }
         }
@@ -144,17 +144,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return HGCFEIGKOPFCKCAFGBJCLCPDDMGHDJLECBCC;
+                return menuItemMouseOverColorHex;
             }
             set
             {
-                if (HGCFEIGKOPFCKCAFGBJCLCPDDMGHDJLECBCC == value)
+                if (menuItemMouseOverColorHex == value)
                     return;
-                HGCFEIGKOPFCKCAFGBJCLCPDDMGHDJLECBCC = value;
+                menuItemMouseOverColorHex = value;
                 Color color;
                 // A failed parse leaves the menu hover Color as it was while the typed text is
                 // still shown.
-                if (MKJJLNOACKOOEIJOLAPKIHIKPDAMEIJJGPM.convertHtmlToColor(value, out color))
+                if (TryParseColor(value, out color))
                     MenuItemMouseOverColor = color;
                 RaisePropertyChanged(nameof(MenuItemMouseOverColorHex));
             }
@@ -164,14 +164,14 @@ namespace Ui.ViewModels
         {
             get
             {
-                return NOJPAOOKHHGMJNMPNPMMIMBEMCHMGFCDNOPJ;
+                return menuItemMouseOverColor;
             }
             set
             {
-                if (NOJPAOOKHHGMJNMPNPMMIMBEMCHMGFCDNOPJ == value)
+                if (menuItemMouseOverColor == value)
                     return;
-                NOJPAOOKHHGMJNMPNPMMIMBEMCHMGFCDNOPJ = value;
-                this.MenuItemMouseOverColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                menuItemMouseOverColor = value;
+                this.MenuItemMouseOverColorHex = colorConverter.ConvertToString(value);
                 RaisePropertyChanged(nameof(MenuItemMouseOverColor));
             }
         }
@@ -180,17 +180,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return PCKKHEJDKEJLCHOONMCCCJIJEIMNEAAAJJMK;
+                return diagnosticScrollViewerColorHex;
             }
             set
             {
-                if (PCKKHEJDKEJLCHOONMCCCJIJEIMNEAAAJJMK == value)
+                if (diagnosticScrollViewerColorHex == value)
                     return;
-                PCKKHEJDKEJLCHOONMCCCJIJEIMNEAAAJJMK = value;
+                diagnosticScrollViewerColorHex = value;
                 Color color;
                 // Setting the Color here re-enters the hex setter, which returns because the field
                 // already holds this value.
-                if (MKJJLNOACKOOEIJOLAPKIHIKPDAMEIJJGPM.convertHtmlToColor(value, out color))
+                if (TryParseColor(value, out color))
                     DiagnosticScrollViewerColor = color;
                 RaisePropertyChanged(nameof(DiagnosticScrollViewerColorHex));
             }
@@ -200,14 +200,14 @@ namespace Ui.ViewModels
         {
             get
             {
-                return IMAJDGLHBGAGLDEOEPNLIKNNOCFLEGMMOPGH;
+                return diagnosticScrollViewerColor;
             }
             set
             {
-                if (IMAJDGLHBGAGLDEOEPNLIKNNOCFLEGMMOPGH == value)
+                if (diagnosticScrollViewerColor == value)
                     return;
-                IMAJDGLHBGAGLDEOEPNLIKNNOCFLEGMMOPGH = value;
-                this.DiagnosticScrollViewerColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                diagnosticScrollViewerColor = value;
+                this.DiagnosticScrollViewerColorHex = colorConverter.ConvertToString(value);
                 RaisePropertyChanged(nameof(DiagnosticScrollViewerColor));
             }
         }
@@ -216,16 +216,16 @@ namespace Ui.ViewModels
         {
             get
             {
-                return EEFEEOOOKFEHMNBLIKMMEHMPIEIGABEGPFHP;
+                return selectedListItemColorHex;
             }
             set
             {
-                if (EEFEEOOOKFEHMNBLIKMMEHMPIEIGABEGPFHP == value)
+                if (selectedListItemColorHex == value)
                     return;
-                EEFEEOOOKFEHMNBLIKMMEHMPIEIGABEGPFHP = value;
+                selectedListItemColorHex = value;
                 Color color;
                 // The selected list item Color follows the hex only when conversion succeeds.
-                if (MKJJLNOACKOOEIJOLAPKIHIKPDAMEIJJGPM.convertHtmlToColor(value, out color))
+                if (TryParseColor(value, out color))
                     SelectedListItemColor = color;
                 RaisePropertyChanged(nameof(SelectedListItemColorHex));
             }
@@ -235,14 +235,14 @@ namespace Ui.ViewModels
         {
             get
             {
-                return BDFKDGKINJGDOIPDNGCFMBAHGBDMLEEHDHGJ;
+                return selectedListItemColor;
             }
             set
             {
-                if (BDFKDGKINJGDOIPDNGCFMBAHGBDMLEEHDHGJ == value)
+                if (selectedListItemColor == value)
                     return;
-                BDFKDGKINJGDOIPDNGCFMBAHGBDMLEEHDHGJ = value;
-                this.SelectedListItemColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                selectedListItemColor = value;
+                this.SelectedListItemColorHex = colorConverter.ConvertToString(value);
                 RaisePropertyChanged(nameof(SelectedListItemColor));
             }
         }
@@ -255,15 +255,15 @@ namespace Ui.ViewModels
         {
             get
             {
-                return IEHALILIEKKJDFJGHOKNIHMDIOFGCBIGBCIL;
+                return subMenuItemMouseOverColorHex;
             }
             set
             {
-                if (IEHALILIEKKJDFJGHOKNIHMDIOFGCBIGBCIL == value)
+                if (subMenuItemMouseOverColorHex == value)
                     return;
-                IEHALILIEKKJDFJGHOKNIHMDIOFGCBIGBCIL = value;
+                subMenuItemMouseOverColorHex = value;
                 Color color;
-                if (MKJJLNOACKOOEIJOLAPKIHIKPDAMEIJJGPM.convertHtmlToColor(value, out color))
+                if (TryParseColor(value, out color))
                     SubMenuItemMouseOverColor = color;
                 RaisePropertyChanged(nameof(SubMenuItemMouseOverColorHex));
             }

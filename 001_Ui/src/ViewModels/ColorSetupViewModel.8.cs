@@ -8,18 +8,18 @@ namespace Ui.ViewModels
     {
         public Color SubMenuItemMouseOverColor
         {
-            get => FKEPKNCLAJAPLALDCFEJBGIHIDHIPELGMKMF;
+            get => subMenuItemMouseOverColor;
             set
             {
                 // The colour and its hex text set each other. The field is assigned before the hex
                 // is written, so the hex setter's call back into this setter hits this equality
                 // check and stops the loop.
-                if (FKEPKNCLAJAPLALDCFEJBGIHIDHIPELGMKMF == value) return;
-                FKEPKNCLAJAPLALDCFEJBGIHIDHIPELGMKMF = value;
+                if (subMenuItemMouseOverColor == value) return;
+                subMenuItemMouseOverColor = value;
                 // The hex text comes from the converter's own format, not from what the user
                 // typed. For example, "#F00" arrives back as the full ARGB text once it has
                 // parsed.
-                SubMenuItemMouseOverColorHex = (string) LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                SubMenuItemMouseOverColorHex = (string) colorConverter.ConvertTo(value, typeof(string));
                 // This runs after the hex is updated, so anything reacting to the change sees both
                 // forms already in sync.
                 OnColorChanged(nameof(SubMenuItemMouseOverColor));
@@ -29,15 +29,15 @@ namespace Ui.ViewModels
 
         public string BtnOnOffPressedBackgroundColorHex
         {
-            get => JHMPLKBKNFJPKPBAMILPBLMJNPJLJIMJDFHF;
+            get => btnOnOffPressedBackgroundColorHex;
             set
             {
                 // The equality check ends the round trip. When the colour setter writes back the
                 // text it produced, the second pass returns here.
-                if (JHMPLKBKNFJPKPBAMILPBLMJNPJLJIMJDFHF == value) return;
+                if (btnOnOffPressedBackgroundColorHex == value) return;
                 // The text is kept even when it does not parse. A half-typed value stays in the
                 // box while the colour keeps its last valid value.
-                JHMPLKBKNFJPKPBAMILPBLMJNPJLJIMJDFHF = value;
+                btnOnOffPressedBackgroundColorHex = value;
                 // Any conversion failure is swallowed, including null, empty or malformed text.
                 // The colour is left unchanged and no colour change is reported.
                 try
@@ -45,7 +45,7 @@ namespace Ui.ViewModels
                     // On success this assigns the colour, which may write back the converter's
                     // formatted text. So a short form typed here is replaced in the box by the
                     // long form.
-                    BtnOnOffPressedBackgroundColor = (Color) LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertFrom(value);
+                    BtnOnOffPressedBackgroundColor = (Color) colorConverter.ConvertFrom(value);
                 }
                 catch (Exception)
                 {
@@ -60,14 +60,14 @@ namespace Ui.ViewModels
 
         public Color BtnOnOffPressedBackgroundColor
         {
-            get => FMFCGMGGOHPDCACJIKJAEOFENIJFCIHNDFGE;
+            get => btnOnOffPressedBackgroundColor;
             set
             {
-                if (FMFCGMGGOHPDCACJIKJAEOFENIJFCIHNDFGE == value) return;
-                FMFCGMGGOHPDCACJIKJAEOFENIJFCIHNDFGE = value;
+                if (btnOnOffPressedBackgroundColor == value) return;
+                btnOnOffPressedBackgroundColor = value;
                 // This has the same ordering as the other colour setters: field first, then the
                 // hex, then the notifications.
-                BtnOnOffPressedBackgroundColorHex = (string) LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                BtnOnOffPressedBackgroundColorHex = (string) colorConverter.ConvertTo(value, typeof(string));
                 OnColorChanged(nameof(BtnOnOffPressedBackgroundColor));
                 RaisePropertyChanged(nameof(BtnOnOffPressedBackgroundColor));
             }
@@ -75,15 +75,15 @@ namespace Ui.ViewModels
 
         public string BtnOnOffPressedMouseOverBackgroundColorHex
         {
-            get => OOADBHGIGGMGMDBKBJPDGEBONGCGODGFLKON;
+            get => btnOnOffPressedMouseOverBackgroundColorHex;
             set
             {
-                if (OOADBHGIGGMGMDBKBJPDGEBONGCGODGFLKON == value) return;
-                OOADBHGIGGMGMDBKBJPDGEBONGCGODGFLKON = value;
+                if (btnOnOffPressedMouseOverBackgroundColorHex == value) return;
+                btnOnOffPressedMouseOverBackgroundColorHex = value;
                 // Invalid text is ignored, as for the other hex setters. Only the text changes.
                 try
                 {
-                    BtnOnOffPressedMouseOverBackgroundColor = (Color) LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertFrom(value);
+                    BtnOnOffPressedMouseOverBackgroundColor = (Color) colorConverter.ConvertFrom(value);
                 }
                 catch (Exception)
                 {
@@ -95,12 +95,12 @@ namespace Ui.ViewModels
 
         public Color BtnOnOffPressedMouseOverBackgroundColor
         {
-            get => HMHCIJGCJOKLGHJJGMGDKBPLKKLMDNBMJAJE;
+            get => btnOnOffPressedMouseOverBackgroundColor;
             set
             {
-                if (HMHCIJGCJOKLGHJJGMGDKBPLKKLMDNBMJAJE == value) return;
-                HMHCIJGCJOKLGHJJGMGDKBPLKKLMDNBMJAJE = value;
-                BtnOnOffPressedMouseOverBackgroundColorHex = (string) LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                if (btnOnOffPressedMouseOverBackgroundColor == value) return;
+                btnOnOffPressedMouseOverBackgroundColor = value;
+                BtnOnOffPressedMouseOverBackgroundColorHex = (string) colorConverter.ConvertTo(value, typeof(string));
                 OnColorChanged(nameof(BtnOnOffPressedMouseOverBackgroundColor));
                 RaisePropertyChanged(nameof(BtnOnOffPressedMouseOverBackgroundColor));
             }
@@ -108,15 +108,15 @@ namespace Ui.ViewModels
 
         public string BtnOnOffPressedBorderColorHex
         {
-            get => OIMHLDDDGBLONBBGJFMKAECCAPBODLDCHCEH;
+            get => btnOnOffPressedBorderColorHex;
             set
             {
-                if (OIMHLDDDGBLONBBGJFMKAECCAPBODLDCHCEH == value) return;
-                OIMHLDDDGBLONBBGJFMKAECCAPBODLDCHCEH = value;
+                if (btnOnOffPressedBorderColorHex == value) return;
+                btnOnOffPressedBorderColorHex = value;
                 // Invalid text is ignored, as for the other hex setters. Only the text changes.
                 try
                 {
-                    BtnOnOffPressedBorderColor = (Color) LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertFrom(value);
+                    BtnOnOffPressedBorderColor = (Color) colorConverter.ConvertFrom(value);
                 }
                 catch (Exception)
                 {
@@ -128,12 +128,12 @@ namespace Ui.ViewModels
 
         public Color BtnOnOffPressedBorderColor
         {
-            get => NFBMFJBMNDNGGGKDNIABMLBJIOJGPMDPHAIG;
+            get => btnOnOffPressedBorderColor;
             set
             {
-                if (NFBMFJBMNDNGGGKDNIABMLBJIOJGPMDPHAIG == value) return;
-                NFBMFJBMNDNGGGKDNIABMLBJIOJGPMDPHAIG = value;
-                BtnOnOffPressedBorderColorHex = (string) LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                if (btnOnOffPressedBorderColor == value) return;
+                btnOnOffPressedBorderColor = value;
+                BtnOnOffPressedBorderColorHex = (string) colorConverter.ConvertTo(value, typeof(string));
                 OnColorChanged(nameof(BtnOnOffPressedBorderColor));
                 RaisePropertyChanged(nameof(BtnOnOffPressedBorderColor));
             }
@@ -141,15 +141,15 @@ namespace Ui.ViewModels
 
         public string BtnOnOffReleasedBackgroundColorHex
         {
-            get => EDAJFBADHPELMFMCICNOIONLNNCJGKMCAACH;
+            get => btnOnOffReleasedBackgroundColorHex;
             set
             {
-                if (EDAJFBADHPELMFMCICNOIONLNNCJGKMCAACH == value) return;
-                EDAJFBADHPELMFMCICNOIONLNNCJGKMCAACH = value;
+                if (btnOnOffReleasedBackgroundColorHex == value) return;
+                btnOnOffReleasedBackgroundColorHex = value;
                 // Invalid text is ignored, as for the other hex setters. Only the text changes.
                 try
                 {
-                    BtnOnOffReleasedBackgroundColor = (Color) LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertFrom(value);
+                    BtnOnOffReleasedBackgroundColor = (Color) colorConverter.ConvertFrom(value);
                 }
                 catch (Exception)
                 {
@@ -161,12 +161,12 @@ namespace Ui.ViewModels
 
         public Color BtnOnOffReleasedBackgroundColor
         {
-            get => NLDNKEFEEHIPICEABDGLDKPCOIJOHCNOIAJH;
+            get => btnOnOffReleasedBackgroundColor;
             set
             {
-                if (NLDNKEFEEHIPICEABDGLDKPCOIJOHCNOIAJH == value) return;
-                NLDNKEFEEHIPICEABDGLDKPCOIJOHCNOIAJH = value;
-                BtnOnOffReleasedBackgroundColorHex = (string) LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                if (btnOnOffReleasedBackgroundColor == value) return;
+                btnOnOffReleasedBackgroundColor = value;
+                BtnOnOffReleasedBackgroundColorHex = (string) colorConverter.ConvertTo(value, typeof(string));
                 OnColorChanged(nameof(BtnOnOffReleasedBackgroundColor));
                 RaisePropertyChanged(nameof(BtnOnOffReleasedBackgroundColor));
             }
@@ -174,15 +174,15 @@ namespace Ui.ViewModels
 
         public string BtnOnOffReleasedMouseOverBackgroundColorHex
         {
-            get => KGAHMICOPNFAIBGMJAAJMCJLJOFCFLKAPAGF;
+            get => btnOnOffReleasedMouseOverBackgroundColorHex;
             set
             {
-                if (KGAHMICOPNFAIBGMJAAJMCJLJOFCFLKAPAGF == value) return;
-                KGAHMICOPNFAIBGMJAAJMCJLJOFCFLKAPAGF = value;
+                if (btnOnOffReleasedMouseOverBackgroundColorHex == value) return;
+                btnOnOffReleasedMouseOverBackgroundColorHex = value;
                 // Invalid text is ignored, as for the other hex setters. Only the text changes.
                 try
                 {
-                    BtnOnOffReleasedMouseOverBackgroundColor = (Color) LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertFrom(value);
+                    BtnOnOffReleasedMouseOverBackgroundColor = (Color) colorConverter.ConvertFrom(value);
                 }
                 catch (Exception)
                 {
@@ -194,12 +194,12 @@ namespace Ui.ViewModels
 
         public Color BtnOnOffReleasedMouseOverBackgroundColor
         {
-            get => NJECFHOIALECKJMPPPJHOFICMHEKDJCGCDAO;
+            get => btnOnOffReleasedMouseOverBackgroundColor;
             set
             {
-                if (NJECFHOIALECKJMPPPJHOFICMHEKDJCGCDAO == value) return;
-                NJECFHOIALECKJMPPPJHOFICMHEKDJCGCDAO = value;
-                BtnOnOffReleasedMouseOverBackgroundColorHex = (string) LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                if (btnOnOffReleasedMouseOverBackgroundColor == value) return;
+                btnOnOffReleasedMouseOverBackgroundColor = value;
+                BtnOnOffReleasedMouseOverBackgroundColorHex = (string) colorConverter.ConvertTo(value, typeof(string));
                 OnColorChanged(nameof(BtnOnOffReleasedMouseOverBackgroundColor));
                 RaisePropertyChanged(nameof(BtnOnOffReleasedMouseOverBackgroundColor));
             }
@@ -207,15 +207,15 @@ namespace Ui.ViewModels
 
         public string BtnOnOffReleasedBorderColorHex
         {
-            get => NNEJCHKPKBIDBEFKLIKICCGGNJFPCDBNGGMO;
+            get => btnOnOffReleasedBorderColorHex;
             set
             {
-                if (NNEJCHKPKBIDBEFKLIKICCGGNJFPCDBNGGMO == value) return;
-                NNEJCHKPKBIDBEFKLIKICCGGNJFPCDBNGGMO = value;
+                if (btnOnOffReleasedBorderColorHex == value) return;
+                btnOnOffReleasedBorderColorHex = value;
                 // Invalid text is ignored, as for the other hex setters. Only the text changes.
                 try
                 {
-                    BtnOnOffReleasedBorderColor = (Color) LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertFrom(value);
+                    BtnOnOffReleasedBorderColor = (Color) colorConverter.ConvertFrom(value);
                 }
                 catch (Exception)
                 {
@@ -227,14 +227,14 @@ namespace Ui.ViewModels
 
         public Color BtnOnOffReleasedBorderColor
         {
-            get => MOCODDMALJDHBDDFCJBDAMFHIMLDACMOBOAE;
+            get => btnOnOffReleasedBorderColor;
             set
             {
                 // Setting the same colour again returns here with no notifications, so
                 // OnColorChanged fires only on a real change.
-                if (MOCODDMALJDHBDDFCJBDAMFHIMLDACMOBOAE == value) return;
-                MOCODDMALJDHBDDFCJBDAMFHIMLDACMOBOAE = value;
-                BtnOnOffReleasedBorderColorHex = (string) LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertTo(value, typeof(string));
+                if (btnOnOffReleasedBorderColor == value) return;
+                btnOnOffReleasedBorderColor = value;
+                BtnOnOffReleasedBorderColorHex = (string) colorConverter.ConvertTo(value, typeof(string));
                 OnColorChanged(nameof(BtnOnOffReleasedBorderColor));
                 RaisePropertyChanged(nameof(BtnOnOffReleasedBorderColor));
             }

@@ -12,21 +12,21 @@ namespace Ui.ViewModels
         /// </summary>
         public string BtnOnOffPressedDisabledBackgroundColorHex
         {
-            get { return EHFKIGDPEEGMDPHGDENINOOFMEHNHFNJMOHN; }
+            get { return btnOnOffPressedDisabledBackgroundColorHex; }
             set
             {
                 // This equality guard ends the round trip between the text and colour setters. The
                 // colour setter writes the text back, and this check makes that write stop here.
-                if (EHFKIGDPEEGMDPHGDENINOOFMEHNHFNJMOHN == value)
+                if (btnOnOffPressedDisabledBackgroundColorHex == value)
                     return;
                 // The field is assigned before the colour is set. When the colour setter writes
                 // its converted text back, that value is compared against this one. If both texts
                 // match, the guard returns at once.
-                EHFKIGDPEEGMDPHGDENINOOFMEHNHFNJMOHN = value;
+                btnOnOffPressedDisabledBackgroundColorHex = value;
                 Color color = new Color();
                 // The colour setter is called only when the text parses. If the converted text
                 // differs from what was typed, it replaces the typed text in the field.
-                if (DOColorConverter.TryFrom(value, out color))
+                if (TryParseColor(value, out color))
                     BtnOnOffPressedDisabledBackgroundColor = color;
                 // This notifies under the colour property's name.
                 RaisePropertyChanged(() => BtnOnOffPressedDisabledBackgroundColor);
@@ -38,20 +38,20 @@ namespace Ui.ViewModels
         /// </summary>
         public Color BtnOnOffPressedDisabledBackgroundColor
         {
-            get { return EIFHACCKJIOAOLHDBCIDJJCOCCCMGPHDOMHC; }
+            get { return btnOnOffPressedDisabledBackgroundColor; }
             set
             {
                 // Colours compare by channel values, so setting an identical colour raises no
                 // events.
-                if (EIFHACCKJIOAOLHDBCIDJJCOCCCMGPHDOMHC == value)
+                if (btnOnOffPressedDisabledBackgroundColor == value)
                     return;
                 // The field is assigned before the text is updated. The text setter then parses
                 // the text back into a colour that equals this field, so the guard above stops the
                 // cycle after one pass.
-                EIFHACCKJIOAOLHDBCIDJJCOCCCMGPHDOMHC = value;
+                btnOnOffPressedDisabledBackgroundColor = value;
                 // Passing through the text setter means a single assignment keeps both sides in
                 // step and raises both notifications.
-                BtnOnOffPressedDisabledBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                BtnOnOffPressedDisabledBackgroundColorHex = colorConverter.ConvertToString(value);
                 // The string must match this property's name, because listeners use it to tell
                 // which colour changed. Renaming the property needs this string updated too.
                 OnColorChanged("BtnOnOffPressedDisabledBackgroundColor");
@@ -62,135 +62,135 @@ namespace Ui.ViewModels
         }
         public string BtnOnOffPressedDisabledBorderColorHex
         {
-            get { return HEPEEOMPEEIOIDDOELDHMNJAFDIDMECHADPF; }
+            get { return btnOnOffPressedDisabledBorderColorHex; }
             set
             {
-                if (HEPEEOMPEEIOIDDOELDHMNJAFDIDMECHADPF == value)
+                if (btnOnOffPressedDisabledBorderColorHex == value)
                     return;
-                HEPEEOMPEEIOIDDOELDHMNJAFDIDMECHADPF = value;
+                btnOnOffPressedDisabledBorderColorHex = value;
                 Color color = new Color();
-                if (DOColorConverter.TryFrom(value, out color))
+                if (TryParseColor(value, out color))
                     BtnOnOffPressedDisabledBorderColor = color;
                 RaisePropertyChanged(() => BtnOnOffPressedDisabledBorderColor);
             }
         }
         public Color BtnOnOffPressedDisabledBorderColor
         {
-            get { return GCNBFJDNJJBEALNLMDJMOBNHAIENEGLADOMC; }
+            get { return btnOnOffPressedDisabledBorderColor; }
             set
             {
-                if (GCNBFJDNJJBEALNLMDJMOBNHAIENEGLADOMC == value)
+                if (btnOnOffPressedDisabledBorderColor == value)
                     return;
-                GCNBFJDNJJBEALNLMDJMOBNHAIENEGLADOMC = value;
-                BtnOnOffPressedDisabledBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                btnOnOffPressedDisabledBorderColor = value;
+                BtnOnOffPressedDisabledBorderColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("BtnOnOffPressedDisabledBorderColor");
                 RaisePropertyChanged(() => BtnOnOffPressedDisabledBorderColor);
             }
         }
         public string BtnOnOffReleasedDisabledBackgroundColorHex
         {
-            get { return CDDNLOHGOOCHFFICMBNKAMOMMGMEJLBJFFHE; }
+            get { return btnOnOffReleasedDisabledBackgroundColorHex; }
             set
             {
-                if (CDDNLOHGOOCHFFICMBNKAMOMMGMEJLBJFFHE == value)
+                if (btnOnOffReleasedDisabledBackgroundColorHex == value)
                     return;
-                CDDNLOHGOOCHFFICMBNKAMOMMGMEJLBJFFHE = value;
+                btnOnOffReleasedDisabledBackgroundColorHex = value;
                 Color color = new Color();
-                if (DOColorConverter.TryFrom(value, out color))
+                if (TryParseColor(value, out color))
                     BtnOnOffReleasedDisabledBackgroundColor = color;
                 RaisePropertyChanged(() => BtnOnOffReleasedDisabledBackgroundColor);
             }
         }
         public Color BtnOnOffReleasedDisabledBackgroundColor
         {
-            get { return AGGIIMHDEKFHECNCCCHMGMBMGBKBGAGOCEMJ; }
+            get { return btnOnOffReleasedDisabledBackgroundColor; }
             set
             {
-                if (AGGIIMHDEKFHECNCCCHMGMBMGBKBGAGOCEMJ == value)
+                if (btnOnOffReleasedDisabledBackgroundColor == value)
                     return;
-                AGGIIMHDEKFHECNCCCHMGMBMGBKBGAGOCEMJ = value;
-                BtnOnOffReleasedDisabledBackgroundColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                btnOnOffReleasedDisabledBackgroundColor = value;
+                BtnOnOffReleasedDisabledBackgroundColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("BtnOnOffReleasedDisabledBackgroundColor");
                 RaisePropertyChanged(() => BtnOnOffReleasedDisabledBackgroundColor);
             }
         }
         public string BtnOnOffReleasedDisabledBorderColorHex
         {
-            get { return EOOICLICNNLFHKJDGCLPKOGLILMNJEGMOLJB; }
+            get { return btnOnOffReleasedDisabledBorderColorHex; }
             set
             {
-                if (EOOICLICNNLFHKJDGCLPKOGLILMNJEGMOLJB == value)
+                if (btnOnOffReleasedDisabledBorderColorHex == value)
                     return;
-                EOOICLICNNLFHKJDGCLPKOGLILMNJEGMOLJB = value;
+                btnOnOffReleasedDisabledBorderColorHex = value;
                 Color color = new Color();
-                if (DOColorConverter.TryFrom(value, out color))
+                if (TryParseColor(value, out color))
                     BtnOnOffReleasedDisabledBorderColor = color;
                 RaisePropertyChanged(() => BtnOnOffReleasedDisabledBorderColor);
             }
         }
         public Color BtnOnOffReleasedDisabledBorderColor
         {
-            get { return AFPGMFIIKABNCAJNKCEFLBOCLKMPJJIABFMM; }
+            get { return btnOnOffReleasedDisabledBorderColor; }
             set
             {
-                if (AFPGMFIIKABNCAJNKCEFLBOCLKMPJJIABFMM == value)
+                if (btnOnOffReleasedDisabledBorderColor == value)
                     return;
-                AFPGMFIIKABNCAJNKCEFLBOCLKMPJJIABFMM = value;
-                BtnOnOffReleasedDisabledBorderColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                btnOnOffReleasedDisabledBorderColor = value;
+                BtnOnOffReleasedDisabledBorderColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("BtnOnOffReleasedDisabledBorderColor");
                 RaisePropertyChanged(() => BtnOnOffReleasedDisabledBorderColor);
             }
         }
         public string BtnOnOffIconOffColorHex
         {
-            get { return EIPPCFHCJHAKMEEGHFDPJPDPAHLDDOKBBJMP; }
+            get { return btnOnOffIconOffColorHex; }
             set
             {
-                if (EIPPCFHCJHAKMEEGHFDPJPDPAHLDDOKBBJMP == value)
+                if (btnOnOffIconOffColorHex == value)
                     return;
-                EIPPCFHCJHAKMEEGHFDPJPDPAHLDDOKBBJMP = value;
+                btnOnOffIconOffColorHex = value;
                 Color color = new Color();
-                if (DOColorConverter.TryFrom(value, out color))
+                if (TryParseColor(value, out color))
                     BtnOnOffIconOffColor = color;
                 RaisePropertyChanged(() => BtnOnOffIconOffColor);
             }
         }
         public Color BtnOnOffIconOffColor
         {
-            get { return BKGBHGPLLNIOBBCNLAGEEOBBNHBBOGGHOJPD; }
+            get { return btnOnOffIconOffColor; }
             set
             {
-                if (BKGBHGPLLNIOBBCNLAGEEOBBNHBBOGGHOJPD == value)
+                if (btnOnOffIconOffColor == value)
                     return;
-                BKGBHGPLLNIOBBCNLAGEEOBBNHBBOGGHOJPD = value;
-                BtnOnOffIconOffColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                btnOnOffIconOffColor = value;
+                BtnOnOffIconOffColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("BtnOnOffIconOffColor");
                 RaisePropertyChanged(() => BtnOnOffIconOffColor);
             }
         }
         public string BtnOnOffIconOnColorHex
         {
-            get { return BNJNAPHDPJKNBFBOKJCIEOIPKMFCJLHPNEDM; }
+            get { return btnOnOffIconOnColorHex; }
             set
             {
-                if (BNJNAPHDPJKNBFBOKJCIEOIPKMFCJLHPNEDM == value)
+                if (btnOnOffIconOnColorHex == value)
                     return;
-                BNJNAPHDPJKNBFBOKJCIEOIPKMFCJLHPNEDM = value;
+                btnOnOffIconOnColorHex = value;
                 Color color = new Color();
-                if (DOColorConverter.TryFrom(value, out color))
+                if (TryParseColor(value, out color))
                     BtnOnOffIconOnColor = color;
                 RaisePropertyChanged(() => BtnOnOffIconOnColor);
             }
         }
         public Color BtnOnOffIconOnColor
         {
-            get { return CHIOAGDIMHKIKOIPNHMGIHHIEBHBMDLHHLOB; }
+            get { return btnOnOffIconOnColor; }
             set
             {
-                if (CHIOAGDIMHKIKOIPNHMGIHHIEBHBMDLHHLOB == value)
+                if (btnOnOffIconOnColor == value)
                     return;
-                CHIOAGDIMHKIKOIPNHMGIHHIEBHBMDLHHLOB = value;
-                BtnOnOffIconOnColorHex = LCLJNDMHFEHAEJGADKDGKIGIAMEHGOKEJMAP.ConvertToString(value);
+                btnOnOffIconOnColor = value;
+                BtnOnOffIconOnColorHex = colorConverter.ConvertToString(value);
                 OnColorChanged("BtnOnOffIconOnColor");
                 RaisePropertyChanged(() => BtnOnOffIconOnColor);
             }
@@ -201,14 +201,14 @@ namespace Ui.ViewModels
         /// </summary>
         public string BtnStopPressedBackgroundColorHex
         {
-            get { return KAPIFLIEODIDLCKANPGOPNCNCNGCKGBALOOM; }
+            get { return btnStopPressedBackgroundColorHex; }
             set
             {
-                if (KAPIFLIEODIDLCKANPGOPNCNCNGCKGBALOOM == value)
+                if (btnStopPressedBackgroundColorHex == value)
                     return;
-                KAPIFLIEODIDLCKANPGOPNCNCNGCKGBALOOM = value;
+                btnStopPressedBackgroundColorHex = value;
                 Color color = new Color();
-                if (DOColorConverter.TryFrom(value, out color))
+                if (TryParseColor(value, out color))
                     BtnStopPressedBackgroundColor = color;
                 // This notifies under the text property's own name.
                 RaisePropertyChanged(() => BtnStopPressedBackgroundColorHex  );

@@ -367,6 +367,326 @@ namespace Ui.ViewModels
         /// One converter is shared by every Color setter to turn a Color back into text, so all
         /// entries format their hex the same way.
         /// </summary>
+        private Color btnStopPressedBackgroundColor;
+
+        private string btnStopPressedMouseOverBackgroundColorHex;
+
+        private Color btnStopPressedMouseOverBackgroundColor;
+
+        private string btnStopPressedBorderColorHex;
+
+        private Color btnStopPressedBorderColor;
+
+        private string btnStopReleasedBackgroundColorHex;
+
+        private Color btnStopReleasedBackgroundColor;
+
+        private string btnStopReleasedMouseOverBackgroundColorHex;
+
+        private Color btnStopReleasedMouseOverBackgroundColor;
+
+        private string btnStopReleasedBorderColorHex;
+
+        private Color btnStopReleasedBorderColor;
+
+        private string btnStopPressedDisabledBackgroundColorHex;
+
+        private Color btnStopPressedDisabledBackgroundColor;
+
+        private string btnStopPressedDisabledBorderColorHex;
+
+        private Color btnStopPressedDisabledBorderColor;
+
+        private string btnStopReleasedDisabledBackgroundColorHex;
+
+        private Color btnStopReleasedDisabledBackgroundColor;
+
+        private string btnStopReleasedDisabledBorderColorHex;
+
+        private Color btnStopReleasedDisabledBorderColor;
+
+        private string btnStartPressedBackgroundColorHex;
+
+        private Color btnStartPressedBackgroundColor;
+
+        private string btnStartPressedMouseOverBackgroundColorHex;
+
+        private Color btnStartPressedMouseOverBackgroundColor;
+
+        private string btnStartPressedBorderColorHex;
+
+        private Color btnStartPressedBorderColor;
+
+        private string btnStartReleasedBackgroundColorHex;
+
+        private Color btnStartReleasedBackgroundColor;
+
+        private string btnStartReleasedMouseOverBackgroundColorHex;
+
+        private Color btnStartReleasedMouseOverBackgroundColor;
+
+        private string btnStartReleasedBorderColorHex;
+
+        private Color btnStartReleasedBorderColor;
+
+        private string btnStartPressedDisabledBackgroundColorHex;
+
+        private Color btnStartPressedDisabledBackgroundColor;
+
+        private string btnStartPressedDisabledBorderColorHex;
+
+        private Color btnStartPressedDisabledBorderColor;
+
+        private string btnStartReleasedDisabledBackgroundColorHex;
+
+        private Color btnStartReleasedDisabledBackgroundColor;
+
+        private string btnStartReleasedDisabledBorderColorHex;
+
+        private Color btnStartReleasedDisabledBorderColor;
+
+        private string logoBackgroundColorHex;
+
+        private Color logoBackgroundColor;
+
+        private string logoFontColorHex;
+
+        private Color logoFontColor;
+
+        private string logoPolylineColorHex;
+
+        private Color logoPolylineColor;
+
+        private string fontColorHex;
+
+        private Color fontColor;
+
+        private string disabledFontColorHex;
+
+        private Color disabledFontColor;
+
+        private string axisFontColorHex;
+
+        private Color axisFontColor;
+
+        private string axisDisabledFontColorHex;
+
+        private Color axisDisabledFontColor;
+
+        private string axisReadonlyFontColorHex;
+
+        private Color axisReadonlyFontColor;
+
+        private string tabControlHeaderMouseOverColorHex;
+
+        private Color tabControlHeaderMouseOverColor;
+
+        private string tabControlHeaderColorHex;
+
+        private Color tabControlHeaderColor;
+
+        private string tabBorderColorHex;
+
+        private Color tabBorderColor;
+
+        private ICommand windowLoadedCommand;
+
+        private ICommand windowClosingCommand;
+
+        private ICommand saveColorsToFileCommand;
+
+        private ICommand loadColorsFromFileCommand;
+
+        private string tertiaryBackgroundColorHex;
+
+        private Color tertiaryBackgroundColor;
+
+        private string scrollBarThumbBackgroundColorHex;
+
+        private Color scrollBarThumbBackgroundColor;
+
+        private string glowEffectColorHex;
+
+        private Color glowEffectColor;
+
+        private string highlightColorHex;
+
+        private Color highlightColor;
+
+        private string disabledButtonBackgroundColorHex;
+
+        private Color disabledButtonBackgroundColor;
+
+        private string buttonDownBackgroundColorHex;
+
+        private Color buttonDownBackgroundColor;
+
+        private string buttonDownBorderColorHex;
+
+        private Color buttonDownBorderColor;
+
+        private string buttonDownMouseOverBorderColorHex;
+
+        private Color buttonDownMouseOverBorderColor;
+
+        private string buttonDownDisabledBorderColorHex;
+
+        private Color buttonDownDisabledBorderColor;
+
+        private string buttonDisabledLedTriggerColorHex;
+
+        private Color buttonDisabledLedTriggerColor;
+
+        private string groupBoxBorderColorHex;
+
+        private Color groupBoxBorderColor;
+
+        private string alternateBorderColorHex;
+
+        private Color alternateBorderColor;
+
+        private string alternateLightBorderColorHex;
+
+        private Color alternateLightBorderColor;
+
+        private string groupBodyBackgroundColorHex;
+
+        private Color groupBodyBackgroundColor;
+
+        private string errorColorHex;
+
+        private Color errorColor;
+
+        private string warningIconColorHex;
+
+        private Color warningIconColor;
+
+        private string ledGreenColorHex;
+
+        private Color ledGreenColor;
+
+        private string ledGreenBorderColorHex;
+
+        private Color ledGreenBorderColor;
+
+        private string ledGreenOffColorHex;
+
+        private Color ledGreenOffColor;
+
+        private string greenGlowEffectColorHex;
+
+        private Color greenGlowEffectColor;
+
+        private string ledYellowColorHex;
+
+        private Color ledYellowColor;
+
+        private string ledYellowOffColorHex;
+
+        private Color ledYellowOffColor;
+
+        private string ledYellowBorderColorHex;
+
+        private Color ledYellowBorderColor;
+
+        private string yellowGlowEffectColorHex;
+
+        private Color yellowGlowEffectColor;
+
+        private string ledRedColorHex;
+
+        private Color ledRedColor;
+
+        private string ledRedBorderColorHex;
+
+        private Color ledRedBorderColor;
+
+        private string ledRedOffColorHex;
+
+        private Color ledRedOffColor;
+
+        private string redGlowEffectColorHex;
+
+        private Color redGlowEffectColor;
+
+        private string sliderLineColorHex;
+
+        private Color sliderLineColor;
+
+        private string toolTipBorderColorHex;
+
+        private Color toolTipBorderColor;
+
+        private string checkBoxBorderColorHex;
+
+        private Color checkBoxBorderColor;
+
+        private string menuItemMouseOverColorHex;
+
+        private Color menuItemMouseOverColor;
+
+        private string diagnosticScrollViewerColorHex;
+
+        private Color diagnosticScrollViewerColor;
+
+        private string selectedListItemColorHex;
+
+        private Color selectedListItemColor;
+
+        private string subMenuItemMouseOverColorHex;
+
+        private Color subMenuItemMouseOverColor;
+
+        private string btnOnOffPressedBackgroundColorHex;
+
+        private Color btnOnOffPressedBackgroundColor;
+
+        private string btnOnOffPressedMouseOverBackgroundColorHex;
+
+        private Color btnOnOffPressedMouseOverBackgroundColor;
+
+        private string btnOnOffPressedBorderColorHex;
+
+        private Color btnOnOffPressedBorderColor;
+
+        private string btnOnOffReleasedBackgroundColorHex;
+
+        private Color btnOnOffReleasedBackgroundColor;
+
+        private string btnOnOffReleasedMouseOverBackgroundColorHex;
+
+        private Color btnOnOffReleasedMouseOverBackgroundColor;
+
+        private string btnOnOffReleasedBorderColorHex;
+
+        private Color btnOnOffReleasedBorderColor;
+
+        private string btnOnOffPressedDisabledBackgroundColorHex;
+
+        private Color btnOnOffPressedDisabledBackgroundColor;
+
+        private string btnOnOffPressedDisabledBorderColorHex;
+
+        private Color btnOnOffPressedDisabledBorderColor;
+
+        private string btnOnOffReleasedDisabledBackgroundColorHex;
+
+        private Color btnOnOffReleasedDisabledBackgroundColor;
+
+        private string btnOnOffReleasedDisabledBorderColorHex;
+
+        private Color btnOnOffReleasedDisabledBorderColor;
+
+        private string btnOnOffIconOffColorHex;
+
+        private Color btnOnOffIconOffColor;
+
+        private string btnOnOffIconOnColorHex;
+
+        private Color btnOnOffIconOnColor;
+
+        private string btnStopPressedBackgroundColorHex;
+
         private readonly ColorConverter colorConverter = new ColorConverter();
 
         private Dictionary<string, string[]> sgThemesDictionary;
@@ -415,7 +735,7 @@ namespace Ui.ViewModels
                 // writes the hex back, and if the field were still stale that write-back would not
                 // return early.
                 this.primaryBackgroundColorHex = value;
-                if (this.TryParseColor(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     // The Color setter may rewrite this property with the converter's normalized
                     // form. For example, "#ff0000" or "Red" becomes "#FFFF0000", so the text the
@@ -479,7 +799,7 @@ namespace Ui.ViewModels
                 // Store the text before setting the Color, so the write-back from
                 // SecondaryBackgroundColor stops at the equality check above.
                 this.secondaryBackgroundHex = value;
-                if (this.TryParseColor(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     this.SecondaryBackgroundColor = color;
                 }
@@ -534,7 +854,7 @@ namespace Ui.ViewModels
                 // The text is stored before the Color setter runs, so its write-back of normalized
                 // text hits the equality guard and returns.
                 this.disabledPrimaryBackgroundColorHex = value;
-                if (this.TryParseColor(value, out color))
+                if (TryParseColor(value, out color))
                 {
                     this.DisabledPrimaryBackgroundColor = color;
                 }
