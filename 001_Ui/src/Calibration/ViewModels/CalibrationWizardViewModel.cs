@@ -14,6 +14,11 @@ namespace Ui.Calibration.ViewModels
     {
         private readonly IDialogService dialogService;
 
+        public CalibrationWizardViewModel(IDialogService dialogService)
+        {
+            this.dialogService = dialogService;
+        }
+
         public event EventHandler<DialogCloseRequestedEventArgs> CloseRequested;
 
         private void OnCloseRequested(bool? dialogResult)

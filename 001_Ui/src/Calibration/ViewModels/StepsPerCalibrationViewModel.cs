@@ -48,6 +48,33 @@ namespace Ui.Calibration.ViewModels
         private bool _isStopped;
         #endregion
 
+        #region Constructors
+
+        public StepsPerCalibrationViewModel(PmControls controls)
+        {
+            _pmControls = controls;
+            // The moving flag follows the MDI led; the offered axes follow the configured leds.
+            _dependsPmToProperty = new Dictionary<CompositeID, string[]>
+            {
+                { PMID.LedMdiRunningId, new[] { "IsMoving" } },
+                { PMID.LedAxisXConfigured, new[] { "AxisValues" } },
+                { PMID.LedAxisYConfigured, new[] { "AxisValues" } },
+                { PMID.LedAxisZConfigured, new[] { "AxisValues" } },
+                { PMID.LedAxisAConfigured, new[] { "AxisValues" } },
+                { PMID.LedAxisBConfigured, new[] { "AxisValues" } },
+                { PMID.LedAxisCConfigured, new[] { "AxisValues" } },
+                { PMID.LedAxisUConfigured, new[] { "AxisValues" } },
+                { PMID.LedAxisVConfigured, new[] { "AxisValues" } },
+                { PMID.LedAxisWConfigured, new[] { "AxisValues" } }
+            };
+
+            // Cleanup undoes both registrations.
+            MainCore.Instance.RegisterControlsUpdatedEventSubscriber(this);
+            MainCore.Instance.RegisterControlActionEventPublisher(this);
+        }
+
+        #endregion
+
         #region Properties
 
         /// <summary>

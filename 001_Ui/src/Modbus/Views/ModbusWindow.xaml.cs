@@ -6,7 +6,7 @@ using Shared.Core;
 
 namespace Ui.Modbus.Views
 {
-    public partial class ModbusWindow : Wpf.DialogService.Abstract.IModelessDialog
+    public partial class ModbusWindow : Wpf.DialogService.Abstract.IDialog, Wpf.DialogService.Abstract.IModelessDialog
     {
         #region Interop
 
