@@ -27,7 +27,7 @@ namespace Ui.ViewModels
             {
                 // Each command is created on first read and then reused, so bindings always get
                 // the same instance.
-                return _homeWCommand ?? (_homeWCommand = new RelayCommand(HomeW));
+                return homeWCommand ?? (homeWCommand = new RelayCommand(HomeW));
             }
         }
 
@@ -37,7 +37,7 @@ namespace Ui.ViewModels
             {
                 // HomingAndZeroCommand is separate from HomingCommand; the zeroing step is tied
                 // only to this command.
-                return _homingAndZeroCommand ?? (_homingAndZeroCommand = new RelayCommand(HomingAndZero));
+                return homingAndZeroCommand ?? (homingAndZeroCommand = new RelayCommand(btnHomingAndZero));
             }
         }
 
@@ -45,7 +45,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return _homingCommand ?? (_homingCommand = new RelayCommand(Homing));
+                return homingCommand ?? (homingCommand = new RelayCommand(Homing));
             }
         }
 
@@ -53,7 +53,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return _toggleMachineCoordCommand ?? (_toggleMachineCoordCommand = new RelayCommand(ToggleMachineCoord));
+                return toggleMachineCoordCommand ?? (toggleMachineCoordCommand = new RelayCommand(MCoordExecute));
             }
         }
 
@@ -61,7 +61,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return _toggleSoftLimitsCommand ?? (_toggleSoftLimitsCommand = new RelayCommand(ToggleSoftLimits));
+                return toggleSoftLimitsCommand ?? (toggleSoftLimitsCommand = new RelayCommand(() => SetBtnSoftLimits(PMID.BtnSoftLimitsId)));
             }
         }
 
@@ -71,7 +71,7 @@ namespace Ui.ViewModels
             {
                 // The parameter is typed as FrameworkElement; a command parameter of another type
                 // does not match RelayCommand<FrameworkElement>.
-                return _showSheetAlignmentWindowCommand ?? (_showSheetAlignmentWindowCommand = new RelayCommand<FrameworkElement>(ShowSheetAlignmentWindow));
+                return sheetAlignmentWindowCommand ?? (sheetAlignmentWindowCommand = new RelayCommand<FrameworkElement>(CalibrationSheetTest));
             }
         }
 
@@ -81,7 +81,7 @@ namespace Ui.ViewModels
             {
                 // Each forced-homing command targets exactly one axis, so homing several axes by
                 // force needs one command per axis.
-                return _forcedHomeACommand ?? (_forcedHomeACommand = new RelayCommand(ForcedHomeA));
+                return forcedHomeACommand ?? (forcedHomeACommand = new RelayCommand(ReferenceA));
             }
         }
 
@@ -89,7 +89,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return _forcedHomeBCommand ?? (_forcedHomeBCommand = new RelayCommand(ForcedHomeB));
+                return forcedHomeBCommand ?? (forcedHomeBCommand = new RelayCommand(ReferenceB));
             }
         }
 
@@ -97,7 +97,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return _forcedHomeCCommand ?? (_forcedHomeCCommand = new RelayCommand(ForcedHomeC));
+                return forcedHomeCCommand ?? (forcedHomeCCommand = new RelayCommand(ReferenceC));
             }
         }
 
@@ -105,7 +105,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return _forcedHomeXCommand ?? (_forcedHomeXCommand = new RelayCommand(ForcedHomeX));
+                return forcedHomeXCommand ?? (forcedHomeXCommand = new RelayCommand(RefForcedX));
             }
         }
 
@@ -113,7 +113,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return _forcedHomeYCommand ?? (_forcedHomeYCommand = new RelayCommand(ForcedHomeY));
+                return forcedHomeYCommand ?? (forcedHomeYCommand = new RelayCommand(RefForcedY));
             }
         }
 
@@ -121,7 +121,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return _forcedHomeZCommand ?? (_forcedHomeZCommand = new RelayCommand(ForcedHomeZ));
+                return forcedHomeZCommand ?? (forcedHomeZCommand = new RelayCommand(RefForcedZ));
             }
         }
 
@@ -129,7 +129,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return _forcedHomeUCommand ?? (_forcedHomeUCommand = new RelayCommand(ForcedHomeU));
+                return forcedHomeUCommand ?? (forcedHomeUCommand = new RelayCommand(RefForcedU));
             }
         }
 
@@ -137,7 +137,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return _forcedHomeVCommand ?? (_forcedHomeVCommand = new RelayCommand(ForcedHomeV));
+                return forcedHomeVCommand ?? (forcedHomeVCommand = new RelayCommand(RefForcedV));
             }
         }
 
@@ -145,7 +145,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return _forcedHomeWCommand ?? (_forcedHomeWCommand = new RelayCommand(ForcedHomeW));
+                return forcedHomeWCommand ?? (forcedHomeWCommand = new RelayCommand(RefForcedW));
             }
         }
 
@@ -321,10 +321,10 @@ namespace Ui.ViewModels
         {
             get
             {
-                // Ready and On differ only in IsSoftLimitsForced(); with BtnSoftLimitsIsChecked
+                // Ready and On differ only in AreSoftLimitedAxesHomed(); with BtnSoftLimitsIsChecked
                 // true exactly one of them is true, and with it false only SoftLimitsStateOff is
                 // true, so the three radio states never overlap.
-                return !IsSoftLimitsForced() && BtnSoftLimitsIsChecked;
+                return !AreSoftLimitedAxesHomed() && BtnSoftLimitsIsChecked;
             }
         }
 
@@ -332,7 +332,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return IsSoftLimitsForced() && BtnSoftLimitsIsChecked;
+                return AreSoftLimitedAxesHomed() && BtnSoftLimitsIsChecked;
             }
         }
 
@@ -425,17 +425,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return _sheetAlignmentWindowOpen;
+                return isSheetAlignmentWindowActive;
             }
 
             set
             {
-                if (_sheetAlignmentWindowOpen != value)
+                if (isSheetAlignmentWindowActive != value)
                 {
                     // The backing field is assigned before the notification so that handlers
                     // reading SheetAlignmentWindowOpen see the new value; setting the same value
                     // raises nothing.
-                    _sheetAlignmentWindowOpen = value;
+                    isSheetAlignmentWindowActive = value;
                     RaisePropertyChanged("SheetAlignmentWindowOpen");
                 }
             }
@@ -446,14 +446,14 @@ namespace Ui.ViewModels
         #region XYZ
 
         /// <summary>
-        /// Coordinate properties have no backing field; Axes is the only store, so every read
+        /// Coordinate properties have no backing field; controls is the only store, so every read
         /// reflects the latest machine state.
         /// </summary>
         public double AxisXMachineCoord
         {
             get
             {
-                return Axes.GetValue("AxisXMachineCoord".AsCompId());
+                return controls.GetValue("AxisXMachineCoord".AsCompId());
             }
 
             set
@@ -461,15 +461,15 @@ namespace Ui.ViewModels
                 // A value within CommonSharedConstants.DoubleValueDifference of the current one is
                 // dropped, so echoes from two-way binding or formatting round-off send no action
                 // to the machine. The tolerance is absolute, in whatever unit the axis uses.
-                if (Math.Abs(Axes.GetValue("AxisXMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue("AxisXMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
                 // The setter never stores the value; the getter keeps returning the value held in
-                // Axes until it changes there, so the displayed number only moves once the new
+                // controls until it changes there, so the displayed number only moves once the new
                 // value is reflected back.
-                ControlActionEvent.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisXMachineCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisXMachineCoord".AsCompId(), value)));
             }
         }
 
@@ -477,19 +477,19 @@ namespace Ui.ViewModels
         {
             get
             {
-                return Axes.GetValue("AxisXWorkingCoord".AsCompId());
+                return controls.GetValue("AxisXWorkingCoord".AsCompId());
             }
 
             set
             {
                 // Working coordinates use the same tolerance check as machine coordinates; with a
                 // tolerance of 0.001, setting 10.0005 while 10.0 is held sends nothing.
-                if (Math.Abs(Axes.GetValue("AxisXWorkingCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue("AxisXWorkingCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionEvent.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisXWorkingCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisXWorkingCoord".AsCompId(), value)));
             }
         }
 
@@ -497,17 +497,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return Axes.GetValue("AxisYMachineCoord".AsCompId());
+                return controls.GetValue("AxisYMachineCoord".AsCompId());
             }
 
             set
             {
-                if (Math.Abs(Axes.GetValue("AxisYMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue("AxisYMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionEvent.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisYMachineCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisYMachineCoord".AsCompId(), value)));
             }
         }
 
@@ -515,17 +515,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return Axes.GetValue("AxisYWorkingCoord".AsCompId());
+                return controls.GetValue("AxisYWorkingCoord".AsCompId());
             }
 
             set
             {
-                if (Math.Abs(Axes.GetValue("AxisYWorkingCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue("AxisYWorkingCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionEvent.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisYWorkingCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisYWorkingCoord".AsCompId(), value)));
             }
         }
 
@@ -533,17 +533,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return Axes.GetValue("AxisZMachineCoord".AsCompId());
+                return controls.GetValue("AxisZMachineCoord".AsCompId());
             }
 
             set
             {
-                if (Math.Abs(Axes.GetValue("AxisZMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue("AxisZMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionEvent.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisZMachineCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisZMachineCoord".AsCompId(), value)));
             }
         }
 
@@ -551,17 +551,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return Axes.GetValue("AxisZWorkingCoord".AsCompId());
+                return controls.GetValue("AxisZWorkingCoord".AsCompId());
             }
 
             set
             {
-                if (Math.Abs(Axes.GetValue("AxisZWorkingCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue("AxisZWorkingCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionEvent.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisZWorkingCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisZWorkingCoord".AsCompId(), value)));
             }
         }
 
@@ -573,17 +573,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return Axes.GetValue("AxisAMachineCoord".AsCompId());
+                return controls.GetValue("AxisAMachineCoord".AsCompId());
             }
 
             set
             {
-                if (Math.Abs(Axes.GetValue("AxisAMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue("AxisAMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionEvent.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisAMachineCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisAMachineCoord".AsCompId(), value)));
             }
         }
 
@@ -591,17 +591,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return Axes.GetValue("AxisAWorkingCoord".AsCompId());
+                return controls.GetValue("AxisAWorkingCoord".AsCompId());
             }
 
             set
             {
-                if (Math.Abs(Axes.GetValue("AxisAWorkingCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue("AxisAWorkingCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionEvent.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisAWorkingCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisAWorkingCoord".AsCompId(), value)));
             }
         }
 
@@ -609,17 +609,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return Axes.GetValue("AxisBMachineCoord".AsCompId());
+                return controls.GetValue("AxisBMachineCoord".AsCompId());
             }
 
             set
             {
-                if (Math.Abs(Axes.GetValue("AxisBMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue("AxisBMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionEvent.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisBMachineCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisBMachineCoord".AsCompId(), value)));
             }
         }
 

@@ -16,18 +16,18 @@ namespace Ui.ViewModels
 		/// <summary>
 		/// Setting a working or machine coordinate never writes it locally; it only raises a
 		/// control action with the command id and new value, and the getter keeps reading the value
-		/// held by BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN until that store changes.
+		/// held by controls until that store changes.
 		/// </summary>
 		public double AxisBWorkingCoord   
         {
-            get {return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisBWorkingCoordId);}
+            get {return controls.GetValue(PMID.AxisBCoordId);}
             set
             {
                 // Values closer than CommonSharedConstants.DoubleValueDifference count as equal,
                 // so a binding that writes back the value it just read, or one that differs only
                 // by rounding, sends no action. For example, if the stored value is 10.0 and the
                 // field writes 10.0 again, the difference is 0 and nothing is raised.
-                if (Math.Abs(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisBWorkingCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisBCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     // Returning here also means a value within the tolerance of the current one
                     // can never be sent, even if the user meant it as a deliberate small
@@ -37,7 +37,7 @@ namespace Ui.ViewModels
             
                 // The action carries the same id the getter reads, so whatever applies it must
                 // update that id for the displayed value to follow the edit.
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(BCmdAxisBWorkingCoordId, value)));
+                ControlActionDone.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(PMID.AxisBCoordId, value)));
             }
         }
 
@@ -47,15 +47,15 @@ namespace Ui.ViewModels
 		/// </summary>
 		public double AxisCMachineCoord   
         {
-            get {return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisCMachineCoordId);}
+            get {return controls.GetValue(PMID.AxisMCoordCId);}
             set
             {
-                if (Math.Abs(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisCMachineCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisMCoordCId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
             
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(BCmdAxisCMachineCoordId, value)));
+                ControlActionDone.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(PMID.AxisMCoordCId, value)));
             }
         }
 
@@ -66,15 +66,15 @@ namespace Ui.ViewModels
 		/// </summary>
 		public double AxisCWorkingCoord   
         {
-            get {return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisCWorkingCoordId);}
+            get {return controls.GetValue(PMID.AxisCCoordId);}
             set
             {
-                if (Math.Abs(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisCWorkingCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisCCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
             
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(BCmdAxisCWorkingCoordId, value)));
+                ControlActionDone.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(PMID.AxisCCoordId, value)));
             }
         }
 
@@ -83,15 +83,15 @@ namespace Ui.ViewModels
 		/// </summary>
 		public double AxisUMachineCoord   
         {
-            get {return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisUMachineCoordId);}
+            get {return controls.GetValue(PMID.AxisMCoordUId);}
             set
             {
-                if (Math.Abs(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisUMachineCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisMCoordUId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
             
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(BCmdAxisUMachineCoordId, value)));
+                ControlActionDone.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(PMID.AxisMCoordUId, value)));
             }
         }
 
@@ -100,15 +100,15 @@ namespace Ui.ViewModels
 		/// </summary>
 		public double AxisUWorkingCoord   
         {
-            get {return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisUWorkingCoordId);}
+            get {return controls.GetValue(PMID.AxisUCoordId);}
             set
             {
-                if (Math.Abs(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisUWorkingCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisUCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
             
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(BCmdAxisUWorkingCoordId, value)));
+                ControlActionDone.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(PMID.AxisUCoordId, value)));
             }
         }
 
@@ -117,15 +117,15 @@ namespace Ui.ViewModels
 		/// </summary>
 		public double AxisVMachineCoord   
         {
-            get {return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisVMachineCoordId);}
+            get {return controls.GetValue(PMID.AxisMCoordVId);}
             set
             {
-                if (Math.Abs(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisVMachineCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisMCoordVId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
             
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(BCmdAxisVMachineCoordId, value)));
+                ControlActionDone.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(PMID.AxisMCoordVId, value)));
             }
         }
 
@@ -134,15 +134,15 @@ namespace Ui.ViewModels
 		/// </summary>
 		public double AxisVWorkingCoord   
         {
-            get {return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisVWorkingCoordId);}
+            get {return controls.GetValue(PMID.AxisVCoordId);}
             set
             {
-                if (Math.Abs(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisVWorkingCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisVCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
             
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(BCmdAxisVWorkingCoordId, value)));
+                ControlActionDone.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(PMID.AxisVCoordId, value)));
             }
         }
 
@@ -151,15 +151,15 @@ namespace Ui.ViewModels
 		/// </summary>
 		public double AxisWMachineCoord   
         {
-            get {return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisWMachineCoordId);}
+            get {return controls.GetValue(PMID.AxisMCoordWId);}
             set
             {
-                if (Math.Abs(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisWMachineCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisMCoordWId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
             
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(BCmdAxisWMachineCoordId, value)));
+                ControlActionDone.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(PMID.AxisMCoordWId, value)));
             }
         }
 
@@ -168,15 +168,15 @@ namespace Ui.ViewModels
 		/// </summary>
 		public double AxisWWorkingCoord   
         {
-            get {return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisWWorkingCoordId);}
+            get {return controls.GetValue(PMID.AxisWCoordId);}
             set
             {
-                if (Math.Abs(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(BCmdAxisWWorkingCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisWCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
             
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(BCmdAxisWWorkingCoordId, value)));
+                ControlActionDone.Raise(this, new Common.EventArgs.EventArgs<Shared.Models.ControlAction>(new Shared.Models.ControlAction(PMID.AxisWCoordId, value)));
             }
         }
 
@@ -186,84 +186,84 @@ namespace Ui.ViewModels
         /// </summary>
         public bool BtnZeroXIsChecked
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdZeroXId); }
+            get { return controls.IsActive(PMID.BtnZeroXId); }
         }
 
         public bool BtnZeroXIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdZeroXId); }
+            get { return controls.IsEnabled(PMID.BtnZeroXId); }
         }
         public bool BtnZeroYIsChecked
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdZeroYId); }
+            get { return controls.IsActive(PMID.BtnZeroYId); }
         }
 
         public bool BtnZeroYIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdZeroYId); }
+            get { return controls.IsEnabled(PMID.BtnZeroYId); }
         }
         public bool BtnZeroZIsChecked
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdZeroZId); }
+            get { return controls.IsActive(PMID.BtnZeroZId); }
         }
 
         public bool BtnZeroZIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdZeroZId); }
+            get { return controls.IsEnabled(PMID.BtnZeroZId); }
         }
         public bool BtnZeroAIsChecked
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdZeroAId); }
+            get { return controls.IsActive(PMID.BtnZeroAId); }
         }
 
         public bool BtnZeroAIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdZeroAId); }
+            get { return controls.IsEnabled(PMID.BtnZeroAId); }
         }
         public bool BtnZeroBIsChecked
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdZeroBId); }
+            get { return controls.IsActive(PMID.BtnZeroBId); }
         }
 
         public bool BtnZeroBIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdZeroBId); }
+            get { return controls.IsEnabled(PMID.BtnZeroBId); }
         }
         public bool BtnZeroCIsChecked
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdZeroCId); }
+            get { return controls.IsActive(PMID.BtnZeroCId); }
         }
 
         public bool BtnZeroCIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdZeroCId); }
+            get { return controls.IsEnabled(PMID.BtnZeroCId); }
         }
         public bool BtnZeroUIsChecked
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdZeroUId); }
+            get { return controls.IsActive(PMID.BtnZeroUId); }
         }
 
         public bool BtnZeroUIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdZeroUId); }
+            get { return controls.IsEnabled(PMID.BtnZeroUId); }
         }
         public bool BtnZeroVIsChecked
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdZeroVId); }
+            get { return controls.IsActive(PMID.BtnZeroVId); }
         }
 
         public bool BtnZeroVIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdZeroVId); }
+            get { return controls.IsEnabled(PMID.BtnZeroVId); }
         }
         public bool BtnZeroWIsChecked
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdZeroWId); }
+            get { return controls.IsActive(PMID.BtnZeroWId); }
         }
 
         public bool BtnZeroWIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdZeroWId); }
+            get { return controls.IsEnabled(PMID.BtnZeroWId); }
         }
 
         /// <summary>
@@ -272,92 +272,92 @@ namespace Ui.ViewModels
         /// </summary>
         public bool BtnHomeXInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomeAxisXInProgressId); }
+            get { return controls.IsActive(PMID.BtnHomeXId); }
         }
 
         public bool BtnHomeXIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BHomeAxisXInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnHomeXId); }
         }
 
         public bool BtnHomeYInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomeAxisYInProgressId); }
+            get { return controls.IsActive(PMID.BtnHomeYId); }
         }
 
         public bool BtnHomeYIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BHomeAxisYInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnHomeYId); }
         }
 
         public bool BtnHomeZInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomeAxisZInProgressId); }
+            get { return controls.IsActive(PMID.BtnHomeZId); }
         }
 
         public bool BtnHomeZIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BHomeAxisZInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnHomeZId); }
         }
 
         public bool BtnHomeAInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomeAxisAInProgressId); }
+            get { return controls.IsActive(PMID.BtnHomeAId); }
         }
 
         public bool BtnHomeAIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BHomeAxisAInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnHomeAId); }
         }
 
         public bool BtnHomeBInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomeAxisBInProgressId); }
+            get { return controls.IsActive(PMID.BtnHomeBId); }
         }
 
         public bool BtnHomeBIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BHomeAxisBInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnHomeBId); }
         }
 
         public bool BtnHomeCInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomeAxisCInProgressId); }
+            get { return controls.IsActive(PMID.BtnHomeCId); }
         }
 
         public bool BtnHomeCIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BHomeAxisCInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnHomeCId); }
         }
 
         public bool BtnHomeUInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomeAxisUInProgressId); }
+            get { return controls.IsActive(PMID.BtnHomeUId); }
         }
 
         public bool BtnHomeUIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BHomeAxisUInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnHomeUId); }
         }
 
         public bool BtnHomeVInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomeAxisVInProgressId); }
+            get { return controls.IsActive(PMID.BtnHomeVId); }
         }
 
         public bool BtnHomeVIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BHomeAxisVInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnHomeVId); }
         }
 
         public bool BtnHomeWInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomeAxisWInProgressId); }
+            get { return controls.IsActive(PMID.BtnHomeWId); }
         }
 
         public bool BtnHomeWIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BHomeAxisWInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnHomeWId); }
         }
 		/// <summary>
 		/// The forced-reference buttons follow the same pairing as homing: IsActive for in progress
@@ -365,92 +365,92 @@ namespace Ui.ViewModels
 		/// </summary>
 		public bool BtnRefForcedAInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdRefForcedAInProgressId); }
+            get { return controls.IsActive(PMID.BtnRefForcedA); }
         }
 
         public bool BtnRefForcedAIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdRefForcedAInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnRefForcedA); }
         }
 
 		public bool BtnRefForcedBInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdRefForcedBInProgressId); }
+            get { return controls.IsActive(PMID.BtnRefForcedB); }
         }
 
         public bool BtnRefForcedBIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdRefForcedBInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnRefForcedB); }
         }
 
 		public bool BtnRefForcedCInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdRefForcedCInProgressId); }
+            get { return controls.IsActive(PMID.BtnRefForcedC); }
         }
 
         public bool BtnRefForcedCIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdRefForcedCInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnRefForcedC); }
         }
 
 		public bool BtnRefForcedXInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdRefForcedXInProgressId); }
+            get { return controls.IsActive(PMID.BtnRefForcedX); }
         }
 
         public bool BtnRefForcedXIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdRefForcedXInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnRefForcedX); }
         }
 
 		public bool BtnRefForcedYInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdRefForcedYInProgressId); }
+            get { return controls.IsActive(PMID.BtnRefForcedY); }
         }
 
         public bool BtnRefForcedYIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdRefForcedYInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnRefForcedY); }
         }
 
 		public bool BtnRefForcedZInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdRefForcedZInProgressId); }
+            get { return controls.IsActive(PMID.BtnRefForcedZ); }
         }
 
         public bool BtnRefForcedZIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdRefForcedZInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnRefForcedZ); }
         }
 
 		public bool BtnRefForcedUInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdRefForcedUInProgressId); }
+            get { return controls.IsActive(PMID.BtnRefForcedU); }
         }
 
         public bool BtnRefForcedUIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdRefForcedUInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnRefForcedU); }
         }
 
 		public bool BtnRefForcedVInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdRefForcedVInProgressId); }
+            get { return controls.IsActive(PMID.BtnRefForcedV); }
         }
 
         public bool BtnRefForcedVIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdRefForcedVInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnRefForcedV); }
         }
 
 		public bool BtnRefForcedWInProgress
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BCmdRefForcedWInProgressId); }
+            get { return controls.IsActive(PMID.BtnRefForcedW); }
         }
 
         public bool BtnRefForcedWIsEnabled
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(BCmdRefForcedWInProgressId); }
+            get { return controls.IsEnabled(PMID.BtnRefForcedW); }
         }
 
         /// <summary>
@@ -460,32 +460,32 @@ namespace Ui.ViewModels
         /// </summary>
         public bool LedHomingXDone
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomingAxisXDoneId); }
+            get { return controls.IsActive(PMID.LedHomingXStateId); }
         }
 
         public bool LedHomingYDone
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomingAxisYDoneId); }
+            get { return controls.IsActive(PMID.LedHomingYStateId); }
         }
 
         public bool LedHomingZDone
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomingAxisZDoneId); }
+            get { return controls.IsActive(PMID.LedHomingZStateId); }
         }
 
         public bool LedHomingADone
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomingAxisADoneId); }
+            get { return controls.IsActive(PMID.LedHomingAStateId); }
         }
 
         public bool LedHomingBDone
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomingAxisBDoneId); }
+            get { return controls.IsActive(PMID.LedHomingBStateId); }
         }
 
         public bool LedHomingCDone
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(BHomingAxisCDoneId); }
+            get { return controls.IsActive(PMID.LedHomingCStateId); }
         }
 
         #endregion

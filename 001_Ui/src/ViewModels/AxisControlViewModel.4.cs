@@ -20,18 +20,18 @@ namespace Ui.ViewModels
 
         #region public displays for led screen
 
-        public bool LedHomingUDone => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.LedHomingUId);
-        public bool LedHomingVDone => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.LedHomingVId);
-        public bool LedHomingWDone => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.LedHomingWId);
-        public bool LedRefForcedXDone => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.LedRefForcedXId);
-        public bool LedRefForcedYDone => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.LedRefForcedYId);
-        public bool LedRefForcedZDone => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.LedRefForcedZId);
-        public bool LedRefForcedADone => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.LedRefForcedAId);
-        public bool LedRefForcedBDone => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.LedRefForcedBId);
-        public bool LedRefForcedCDone => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.LedRefForcedCId);
-        public bool LedRefForcedUDone => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.LedRefForcedUId);
-        public bool LedRefForcedVDone => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.LedRefForcedVId);
-        public bool LedRefForcedWDone => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.LedRefForcedWId);
+        public bool LedHomingUDone => controls.IsActive(PMID.LedHomingUStateId);
+        public bool LedHomingVDone => controls.IsActive(PMID.LedHomingVStateId);
+        public bool LedHomingWDone => controls.IsActive(PMID.LedHomingWStateId);
+        public bool LedRefForcedXDone => controls.IsActive(PMID.LedRefForcedX);
+        public bool LedRefForcedYDone => controls.IsActive(PMID.LedRefForcedY);
+        public bool LedRefForcedZDone => controls.IsActive(PMID.LedRefForcedZ);
+        public bool LedRefForcedADone => controls.IsActive(PMID.LedRefForcedA);
+        public bool LedRefForcedBDone => controls.IsActive(PMID.LedRefForcedB);
+        public bool LedRefForcedCDone => controls.IsActive(PMID.LedRefForcedC);
+        public bool LedRefForcedUDone => controls.IsActive(PMID.LedRefForcedU);
+        public bool LedRefForcedVDone => controls.IsActive(PMID.LedRefForcedV);
+        public bool LedRefForcedWDone => controls.IsActive(PMID.LedRefForcedW);
 
         #endregion public displays for led screen
 
@@ -43,11 +43,11 @@ namespace Ui.ViewModels
         /// </summary>
         public bool BtnHomingAndZeroIsChecked
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.BtnHomingAndZeroId); }
+            get { return controls.IsActive(PMID.BtnHomingAndZeroId); }
             set { }
         }
 
-        public bool BtnHomingAndZeroIsEnabled => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(PMID.BtnHomingAndZeroId);
+        public bool BtnHomingAndZeroIsEnabled => controls.IsEnabled(PMID.BtnHomingAndZeroId);
 
         #endregion homing and zero (all axes)
 
@@ -59,11 +59,11 @@ namespace Ui.ViewModels
         /// </summary>
         public bool BtnHomingIsChecked
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.BtnHomingId); }
+            get { return controls.IsActive(PMID.BtnHomingId); }
             set { }
         }
 
-        public bool BtnHomingEnabled => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(PMID.BtnHomingId);
+        public bool BtnHomingEnabled => controls.IsEnabled(PMID.BtnHomingId);
         #endregion homing (and referencing)
 
         #region machine coord
@@ -73,26 +73,26 @@ namespace Ui.ViewModels
         /// </summary>
         public bool MCoordSelected
         {
-            get { return EMEJPBOAOKKLBCPGOOEBGEFPJNNBNECGAHIA; }
+            get { return mCoordSelected; }
             set
             {
                 // Returning early when nothing changed avoids sending the same value to the
                 // controller again and re-drawing every control.
-                if (EMEJPBOAOKKLBCPGOOEBGEFPJNNBNECGAHIA == value)
+                if (mCoordSelected == value)
                     return;
 
-                EMEJPBOAOKKLBCPGOOEBGEFPJNNBNECGAHIA = value;
+                mCoordSelected = value;
 
                 // The value is written as 1 for on and 0 for off, first into the local store and
                 // then raised as a control action so the controller gets the same value.
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(PMID.BtnMCoordId, value ? 1 : 0);
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnMCoordId, value ? 1 : 0)));
+                controls.SetValue(PMID.BtnMCoordId, value ? 1 : 0);
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnMCoordId, value ? 1 : 0)));
 
                 // Each registered control gets its visual state set again because its look depends
                 // on whether machine coordinates are shown.
-                foreach (var controlID in JKMCHPEADFJFBGHCFBHMMOAPFJPANHJCFCAG.Keys)
+                foreach (var controlID in axisKeys.Keys)
                 {
-                    SetVisualState(controlID);
+                    UpdateCanExecute(controlID);
                 }
 
                 RaisePropertyChanged("MCoordSelected");
@@ -100,7 +100,7 @@ namespace Ui.ViewModels
         }
 
         public bool BtnMCoordIsEnabled
-            => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(PMID.BtnMCoordId);
+            => controls.IsEnabled(PMID.BtnMCoordId);
 
         #endregion machine coord
 
@@ -112,24 +112,24 @@ namespace Ui.ViewModels
         /// </summary>
         public bool BtnSoftLimitsIsChecked
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(PMID.BtnSoftLimitsId); }
+            get { return controls.IsActive(PMID.BtnSoftLimitsId); }
             set { }
         }
 
-        public bool BtnSoftLimitsIsEnabled => BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(PMID.BtnSoftLimitsId);
+        public bool BtnSoftLimitsIsEnabled => controls.IsEnabled(PMID.BtnSoftLimitsId);
         #endregion soft limits for Ref.-Fahrt-Korrektur
 
         #region zAxis conversion value
 
         /// <summary>
-        /// True when the loaded module falls in the CCR or PR module group, tested as a flag on the
-        /// group value.
+        /// True when the loaded module falls in the oxyfuel or plasma module group, tested as a flag
+        /// on the group value.
         /// </summary>
-        public bool ZAxisCorrectionUsed => ModuleType.CcrModules.HasFlag(KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.LoadedModule) ||
-                                           ModuleType.PrModules.HasFlag(KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.LoadedModule);
+        public bool ZAxisCorrectionUsed => ModuleType.Oxyfuel.HasFlag(clientState.LoadedModule) ||
+                                           ModuleType.Plasma.HasFlag(clientState.LoadedModule);
 
         /// <summary>
-        /// Only the Ccr and Tc module kinds have a height value here; every other module gets the
+        /// Only the oxyfuel and plasma module kinds have a height value here; every other module gets the
         /// default constant. The kind is taken from the generic module type, not the exact loaded
         /// module.
         /// </summary>
@@ -137,13 +137,13 @@ namespace Ui.ViewModels
         {
             get
             {
-                ModuleType loadedModule = KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.LoadedModuleGeneric;
+                ModuleType loadedModule = clientState.LoadedModuleGeneric;
 
-                if (loadedModule == ModuleType.Ccr)
-                    return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(PMID.AxisHeightEstButton);
+                if (loadedModule == ModuleType.Oxyfuel)
+                    return controls.GetValue(PMID.OxyCorrection);
 
-                if (loadedModule == ModuleType.Tc)
-                    return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(PMID.TcHeightEstButton);
+                if (loadedModule == ModuleType.Plasma)
+                    return controls.GetValue(PMID.PlasmaThcZCorrection);
 
                 return PMConstants.DoubleDefaultValue;
             }
@@ -159,7 +159,7 @@ namespace Ui.ViewModels
             {
                 // Any rotation different from 0.0 counts as rotated. The test goes through
                 // DifferentFrom instead of a plain != on the double.
-                var rotation = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(PMID.RotationMachineCoordId);
+                var rotation = controls.GetValue(PMID.AxisXandYRotationId);
                 return rotation.DifferentFrom(0.0);
             }
         }
@@ -176,7 +176,7 @@ namespace Ui.ViewModels
             // Guard so the command map is built once: if the field already holds a map, a second
             // call throws instead of returning a new one whose commands would not be the ones the
             // view is bound to.
-            if (PMEIHHAFFDCJAEFHMDNPHDNPINCNAHBOCBPM != null)
+            if (axesCommands != null)
             {
                 throw new InvalidOperationException($"Unordered {nameof(GetButtonZeroCommands)}() can only be called once and is supposed to be in the constructor.");
             }

@@ -14,13 +14,13 @@ namespace Ui.ViewModels
         /// Builds the table that tells the view model which machine-property names, when changed,
         /// should refresh which on-screen control; keys are control IDs and each value lists the
         /// property names that affect that control. The result is meant to be built once and kept
-        /// in registeredControls.
+        /// in axisKeys.
         /// </summary>
         private Dictionary<CompositeID, string[]> RegisterControls()
         {
             // A second call after the table has been stored throws instead of rebuilding, so the
             // map stays single and any code holding the first instance keeps seeing the only one.
-            if (registeredControls != null)
+            if (axisKeys != null)
             {
                 throw new InvalidOperationException(String.Format(Configuration.NLOGCCCGNRDAABKJZKZLBGHOOOOKOLMSQNKO, Configuration.PWNLJLZABZDBZZYCQLUWJNJQWBJVGOWMRVFC));
             }
@@ -157,7 +157,7 @@ namespace Ui.ViewModels
             controls.Add(PMID.LedRefForcedV, new string[] { Configuration.LMBABWMVFUKXESRAOGRPCVMWKWYKJWJQNPDX });
             controls.Add(PMID.LedRefForcedW, new string[] { Configuration.YWEFNBYZSGJTUCEMTBBVTXUJGUEMSOIVGCKI });
 
-            // The caller is expected to store this result in registeredControls, which is what
+            // The caller is expected to store this result in axisKeys, which is what
             // arms the guard at the top against a second build.
             return controls;
         }

@@ -21,11 +21,11 @@ namespace Ui.ViewModels
         {
             // Enabled controls are written locally, while disabled ones only raise the action
             // event for other listeners, so the local value then stays unchanged.
-            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(id))
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(id, 1); //assumes id is >=1  This code depends on it staying that way.
+            if (controls.IsEnabled(id))
+                controls.SetValue(id, 1); //assumes id is >=1  This code depends on it staying that way.
                                              //Raise event so that Data Access Layer picks it up
             else
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(id, 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(id, 1)));
 
             // Only one axis matches any id, so each branch returns after notifying its checkbox;
             // an id outside this list changes state but raises no property change, so its button
@@ -75,10 +75,10 @@ namespace Ui.ViewModels
         {
             var id = new CompositeID(1274);
             // Unlike the soft-limit toggle, a disabled control here sends no event at all.
-            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(id))
+            if (controls.IsEnabled(id))
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(id, 1);
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(id, 1)));
+                controls.SetValue(id, 1);
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(id, 1)));
             }
         }
     #endregion
@@ -91,10 +91,10 @@ namespace Ui.ViewModels
         /// </summary>
         private void FunctionHomingSingleAxis(CompositeID id)
         {
-            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(id))
+            if (controls.IsEnabled(id))
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(id, 1);
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(id, 1)));
+                controls.SetValue(id, 1);
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(id, 1)));
             }
         }
 
@@ -160,9 +160,9 @@ namespace Ui.ViewModels
             {
                 // Setting the value can change the enabled state, so the flag is re-notified
                 // before the action event goes out.
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(new CompositeID(1065), 1);
+                controls.SetValue(new CompositeID(1065), 1);
                 ((ObservableObject)this).RaisePropertyChanged("BtnZeroXIsEnabled");
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(1065), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(1065), 1)));
             }
         }
 
@@ -173,9 +173,9 @@ namespace Ui.ViewModels
         {
             if (BtnZeroYIsEnabled)
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(new CompositeID(1066), 1);
+                controls.SetValue(new CompositeID(1066), 1);
                 ((ObservableObject)this).RaisePropertyChanged("BtnZeroYIsEnabled");
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(1066), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(1066), 1)));
             }
         }
 
@@ -186,9 +186,9 @@ namespace Ui.ViewModels
         {
             if (BtnZeroZIsEnabled)
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(new CompositeID(1067), 1);
+                controls.SetValue(new CompositeID(1067), 1);
                 ((ObservableObject)this).RaisePropertyChanged("BtnZeroZIsEnabled");
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(1067), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(1067), 1)));
             }
         }
 

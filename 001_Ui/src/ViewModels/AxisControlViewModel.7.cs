@@ -5,6 +5,7 @@ using Ui.Core;
 using GalaSoft.MvvmLight.Command;
 using Shared.Models;
 using Common.EventArgs;
+using Common.Helpers.Methods;
 
 namespace Ui.ViewModels
 {
@@ -27,12 +28,12 @@ namespace Ui.ViewModels
             // raised and no event is published.
             if (BtnHomeXIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/x/x_hco/null", 1);
+                controls.SetValue("d0/xyzuvw/x/x_hco/null".AsCompId(), 1);
                 RaisePropertyChanged("Initialized");
                 // The event repeats the exact control id and value that were just written. When
                 // adding an axis, keep the two strings identical, or listeners will report a
                 // control that was never set.
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/x/x_hco/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/x/x_hco/null".AsCompId(), 1)));
             }
         }
 
@@ -40,9 +41,9 @@ namespace Ui.ViewModels
         {
             if (BtnHomeYIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/y/y_hco/null", 1);
+                controls.SetValue("d0/xyzuvw/y/y_hco/null".AsCompId(), 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/y/y_hco/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/y/y_hco/null".AsCompId(), 1)));
             }
         }
 
@@ -50,9 +51,9 @@ namespace Ui.ViewModels
         {
             if (BtnHomeZIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/z/z_hco/null", 1);
+                controls.SetValue("d0/xyzuvw/z/z_hco/null".AsCompId(), 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/z/z_hco/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/z/z_hco/null".AsCompId(), 1)));
             }
         }
 
@@ -60,9 +61,9 @@ namespace Ui.ViewModels
         {
             if (BtnHomeAIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/a/a_hco/null", 1);
+                controls.SetValue("d0/xyzuvw/a/a_hco/null".AsCompId(), 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/a/a_hco/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/a/a_hco/null".AsCompId(), 1)));
             }
         }
 
@@ -70,9 +71,9 @@ namespace Ui.ViewModels
         {
             if (BtnHomeBIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/b/b_hco/null", 1);
+                controls.SetValue("d0/xyzuvw/b/b_hco/null".AsCompId(), 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/b/b_hco/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/b/b_hco/null".AsCompId(), 1)));
             }
         }
 
@@ -80,9 +81,9 @@ namespace Ui.ViewModels
         {
             if (BtnHomeCIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/c/c_hco/null", 1);
+                controls.SetValue("d0/xyzuvw/c/c_hco/null".AsCompId(), 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/c/c_hco/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/c/c_hco/null".AsCompId(), 1)));
             }
         }
 
@@ -90,9 +91,9 @@ namespace Ui.ViewModels
         {
             if (BtnHomeUIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/u/u_hco/null", 1);
+                controls.SetValue("d0/xyzuvw/u/u_hco/null".AsCompId(), 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/u/u_hco/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/u/u_hco/null".AsCompId(), 1)));
             }
         }
 
@@ -100,9 +101,9 @@ namespace Ui.ViewModels
         {
             if (BtnHomeVIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/v/v_hco/null", 1);
+                controls.SetValue("d0/xyzuvw/v/v_hco/null".AsCompId(), 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/v/v_hco/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/v/v_hco/null".AsCompId(), 1)));
             }
         }
 
@@ -114,11 +115,11 @@ namespace Ui.ViewModels
         {
             if (BtnHomingAndZeroIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/xyzuvw/hzo/null", 1);
+                controls.SetValue("d0/xyzuvw/xyzuvw/hzo/null".AsCompId(), 1);
                 // This refreshes the same "Initialized" property as single-axis homing, so the
                 // screen treats a combined run as a homing action.
                 RaisePropertyChanged("Initialized");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/xyzuvw/hzo/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/xyzuvw/hzo/null".AsCompId(), 1)));
             }         
         }
 
@@ -131,11 +132,11 @@ namespace Ui.ViewModels
         {
             if (BtnZeroAIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/a/a_cbo/null", 1);
+                controls.SetValue("d0/xyzuvw/a/a_cbo/null".AsCompId(), 1);
                 // Bindings that depend on zero state rely on this name, so it must match the
                 // property the view binds to.
                 RaisePropertyChanged("Zero");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/a/a_cbo/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/a/a_cbo/null".AsCompId(), 1)));
             }     
         }
 
@@ -143,9 +144,9 @@ namespace Ui.ViewModels
         {
             if (BtnZeroBIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/b/b_cbo/null", 1);
+                controls.SetValue("d0/xyzuvw/b/b_cbo/null".AsCompId(), 1);
                 RaisePropertyChanged("Zero");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/b/b_cbo/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/b/b_cbo/null".AsCompId(), 1)));
             }    
         }
 
@@ -153,9 +154,9 @@ namespace Ui.ViewModels
         {
             if (BtnZeroCIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/c/c_cbo/null", 1);
+                controls.SetValue("d0/xyzuvw/c/c_cbo/null".AsCompId(), 1);
                 RaisePropertyChanged("Zero");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/c/c_cbo/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/c/c_cbo/null".AsCompId(), 1)));
             }    
         }
 
@@ -165,9 +166,9 @@ namespace Ui.ViewModels
         {
             if (BtnZeroUIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/u/u_cbo/null", 1);
+                controls.SetValue("d0/xyzuvw/u/u_cbo/null".AsCompId(), 1);
                 RaisePropertyChanged("Zero");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/u/u_cbo/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/u/u_cbo/null".AsCompId(), 1)));
             }  
         }
 
@@ -175,9 +176,9 @@ namespace Ui.ViewModels
         {
             if (BtnZeroVIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/v/v_cbo/null", 1);
+                controls.SetValue("d0/xyzuvw/v/v_cbo/null".AsCompId(), 1);
                 RaisePropertyChanged("Zero");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/v/v_cbo/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/v/v_cbo/null".AsCompId(), 1)));
             }  
         }
 
@@ -185,9 +186,9 @@ namespace Ui.ViewModels
         {
             if (BtnZeroWIsEnabled)
             {
-                m_Controls.SetValue("d0/xyzuvw/w/w_cbo/null", 1);
+                controls.SetValue("d0/xyzuvw/w/w_cbo/null".AsCompId(), 1);
                 RaisePropertyChanged("Zero");
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/w/w_cbo/null", 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/w/w_cbo/null".AsCompId(), 1)));
             }  
         }
 
@@ -197,12 +198,47 @@ namespace Ui.ViewModels
         /// afterwards, so bound screen state is refreshed only through whatever listeners do with
         /// the event.
         /// </summary>
-        private void BtnAxisAction()
+        private void ExecuteAxisAction(CompositeID AxisActionId)
         {
-            if (m_Controls.IsEnabled(AxisActionId))
+            if (controls.IsEnabled(AxisActionId))
             {
-                m_Controls.SetValue(AxisActionId, 1);
-                ControlActionDetected.Raise(this, new EventArgs<ControlAction>(new ControlAction(AxisActionId, 1)));
+                controls.SetValue(AxisActionId, 1);
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(AxisActionId, 1)));
+            }
+        }
+
+        /// <summary>
+        /// The half, safe Z and zero-all buttons write 1 to their control and publish the action, like
+        /// the other buttons; a disabled button does nothing.
+        /// </summary>
+        private void BackHalfX() => PressButton(PMID.BtnHalfXId);
+
+        private void BackHalfY() => PressButton(PMID.BtnHalfYId);
+
+        private void BackHalfZ() => PressButton(PMID.BtnHalfZId);
+
+        private void BackHalfA() => PressButton(PMID.BtnHalfAId);
+
+        private void BackHalfB() => PressButton(PMID.BtnHalfBId);
+
+        private void BackHalfC() => PressButton(PMID.BtnHalfCId);
+
+        private void BackHalfU() => PressButton(PMID.BtnHalfUId);
+
+        private void BackHalfV() => PressButton(PMID.BtnHalfVId);
+
+        private void BackHalfW() => PressButton(PMID.BtnHalfWId);
+
+        private void GoToSafeZ() => PressButton(PMID.BtnSafeZId);
+
+        private void ZeroAllAxis() => PressButton(PMID.BtnZeroAllAxes);
+
+        private void PressButton(CompositeID id)
+        {
+            if (controls.IsEnabled(id))
+            {
+                controls.SetValue(id, 1);
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(id, 1)));
             }
         }
         #endregion

@@ -32,12 +32,12 @@ namespace Ui.ViewModels
         {
             if (BtnHomeWIsEnabled)
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(CompositeID.Float_Z4_HomeW, 1.0);
+                controls.SetValue(PMID.BtnHomeWId, 1.0);
             }
             // Re-query the enabled state after the write so the bound button reflects the
             // controller's new value.
             RaisePropertyChanged("BtnHomeWIsEnabled");
-            LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Float_Z4_HomeW, 1.0)));
+            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnHomeWId, 1.0)));
         }
 
         /// <summary>
@@ -48,106 +48,106 @@ namespace Ui.ViewModels
         {
             if (BtnRefForcedXIsEnabled)
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(CompositeID.Float_Z1_MoveX, 1.0);
+                controls.SetValue(PMID.BtnRefForcedX, 1.0);
             }
             RaisePropertyChanged("BtnRefForcedXIsEnabled");
-            LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Float_Z1_MoveX, 1.0)));
+            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnRefForcedX, 1.0)));
         }
 
         private void RefForcedY()
         {
             if (BtnRefForcedYIsEnabled)
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(CompositeID.Float_Z2_MoveY, 1.0);
+                controls.SetValue(PMID.BtnRefForcedY, 1.0);
             }
             RaisePropertyChanged("BtnRefForcedYIsEnabled");
-            LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Float_Z2_MoveY, 1.0)));
+            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnRefForcedY, 1.0)));
         }
 
         /// <summary>
-        /// Follows the same pattern as the other reference commands, sending Float_Z3_MoveZ.
+        /// Follows the same pattern as the other reference commands, sending PMID.BtnRefForcedZ.
         /// </summary>
         private void RefForcedZ()
         {
-            if (BtnRefForcedYIsEnabled)
+            if (BtnRefForcedZIsEnabled)
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(CompositeID.Float_Z3_MoveZ, 1.0);
+                controls.SetValue(PMID.BtnRefForcedZ, 1.0);
             }
             RaisePropertyChanged("BtnRefForcedZIsEnabled");
-            LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Float_Z3_MoveZ, 1.0)));
+            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnRefForcedZ, 1.0)));
         }
 
         private void ReferenceA()
         {
             if (BtnRefForcedAIsEnabled)
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(CompositeID.Float_ZC_Lower, 1.0);
+                controls.SetValue(PMID.BtnRefForcedA, 1.0);
             }
             RaisePropertyChanged("BtnRefForcedAIsEnabled");
-            LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Float_ZC_Lower, 1.0)));
+            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnRefForcedA, 1.0)));
         }
 
         private void ReferenceB()
         {
             if (BtnRefForcedBIsEnabled)
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(CompositeID.Move_M3_Start, 1.0);
+                controls.SetValue(PMID.BtnRefForcedB, 1.0);
             }
             RaisePropertyChanged("BtnRefForcedBIsEnabled");
-            LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Move_M3_Start, 1.0)));
+            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnRefForcedB, 1.0)));
         }
 
         private void ReferenceC()
         {
             if (BtnRefForcedCIsEnabled)
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(CompositeID.Float_ZB_Raise, 1.0);
+                controls.SetValue(PMID.BtnRefForcedC, 1.0);
             }
             RaisePropertyChanged("BtnRefForcedCIsEnabled");
-            LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Float_ZB_Raise, 1.0)));
+            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnRefForcedC, 1.0)));
         }
 
         private void RefForcedU()
         {
             if (BtnRefForcedUIsEnabled)
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(CompositeID.Float_Z6_MoveU, 1.0);
+                controls.SetValue(PMID.BtnRefForcedU, 1.0);
             }
             RaisePropertyChanged("BtnRefForcedUIsEnabled");
-            LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Float_Z6_MoveU, 1.0)));
+            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnRefForcedU, 1.0)));
         }
 
         private void RefForcedV()
         {
             if (BtnRefForcedVIsEnabled)
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(CompositeID.Float_ZA_MoveV, 1.0);
+                controls.SetValue(PMID.BtnRefForcedV, 1.0);
             }
             RaisePropertyChanged("BtnRefForcedVIsEnabled");
-            LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Float_ZA_MoveV, 1.0)));
+            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnRefForcedV, 1.0)));
         }
 
         private void RefForcedW()
         {
             if (BtnRefForcedWIsEnabled)
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(CompositeID.Float_Z5_MoveW, 1.0);
+                controls.SetValue(PMID.BtnRefForcedW, 1.0);
             }
             RaisePropertyChanged("BtnRefForcedWIsEnabled");
-            LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Float_Z5_MoveW, 1.0)));
+            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnRefForcedW, 1.0)));
         }
 
         /// <summary>
-        /// Sends Move_M0_Stop, the same id that Stop passes to ExecuteAxisAction.
+        /// Sends PMID.BtnHomingId, the same id that Stop passes to ExecuteAxisAction.
         /// </summary>
         private void Homing()
         {
             if (BtnHomingEnabled)
             {
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(CompositeID.Move_M0_Stop, 1.0);
+                controls.SetValue(PMID.BtnHomingId, 1.0);
             }
             RaisePropertyChanged("BtnHomingEnabled");
-            LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Move_M0_Stop, 1.0)));
+            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnHomingId, 1.0)));
         }
 
         /// <summary>
@@ -168,8 +168,8 @@ namespace Ui.ViewModels
         private void ResetLimitSwitchDetected()
         {
             // Reset Limit Switch Detected
-            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(CompositeID.Move_M6_Start, 1.0);      // M-Code Reset Limit Detect 
-            LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Move_M6_Start, 1.0)));
+            controls.SetValue("Move_M6_Start".AsCompId(), 1.0);      // M-Code Reset Limit Detect 
+            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("Move_M6_Start".AsCompId(), 1.0)));
             RaisePropertyChanged("BtnSoftLimitsIsEnabled");
         }
 
@@ -179,10 +179,10 @@ namespace Ui.ViewModels
         /// </summary>
         private void CalibrationSheetTest(FrameworkElement deadZone)
         {
-            if (CFOPDAHGLJBNBLINFMNHMAHEDPBBJPODGPJH != null)
+            if (sheetAlignmentWindow != null)
                 return;
 
-            CFOPDAHGLJBNBLINFMNHMAHEDPBBJPODGPJH = new SheetAlignmentWindow {DataContext = this};
+            sheetAlignmentWindow = new SheetAlignmentWindow {DataContext = this};
 
             // With no dead zone, the window keeps its behaviors unconfigured.
             if (deadZone == null)
@@ -190,7 +190,7 @@ namespace Ui.ViewModels
 
             // The window may lack either behavior. Each one is configured only if present, and
             // only the first of each type is used.
-            var feClosePopupWhenMouseMove = Interaction.GetBehaviors(CFOPDAHGLJBNBLINFMNHMAHEDPBBJPODGPJH)
+            var feClosePopupWhenMouseMove = Interaction.GetBehaviors(sheetAlignmentWindow)
                 .OfType<AutoRepositionWindowBehavior>()
                 .FirstOrDefault();
             if (feClosePopupWhenMouseMove != null)
@@ -198,7 +198,7 @@ namespace Ui.ViewModels
                 feClosePopupWhenMouseMove.TargetElement = deadZone;
             }
 
-            var cwwcob = Interaction.GetBehaviors(CFOPDAHGLJBNBLINFMNHMAHEDPBBJPODGPJH)
+            var cwwcob = Interaction.GetBehaviors(sheetAlignmentWindow)
                 .OfType<CloseWindowWhenClickOutsideRenderingBehavior>()
                 .FirstOrDefault();
 
@@ -232,13 +232,13 @@ namespace Ui.ViewModels
         /// </summary>
         private void UpdateCanExecute(CompositeID data)
         {
-            if (!OFHJBEAGADAMCMHOFCGLHOOINKLJPCKDKLNL.ContainsKey(data))
+            if (!axisKeys.ContainsKey(data))
             {
                 return;
             }
-            for (var i = 0; i < OFHJBEAGADAMCMHOFCGLHOOINKLJPCKDKLNL[data].Length; i++)
+            for (var i = 0; i < axisKeys[data].Length; i++)
             {
-                RaisePropertyChanged(OFHJBEAGADAMCMHOFCGLHOOINKLJPCKDKLNL[data][i]);
+                RaisePropertyChanged(axisKeys[data][i]);
             }
         }
 
@@ -247,37 +247,37 @@ namespace Ui.ViewModels
         /// </summary>
         private void MoveX()
         {
-            ExecuteAxisAction(CompositeID.Float_Z1_MoveX);
+            ExecuteAxisAction(PMID.BtnRefForcedX);
         }
 
         private void MoveY()
         {
-            ExecuteAxisAction(CompositeID.Float_Z2_MoveY);
+            ExecuteAxisAction(PMID.BtnRefForcedY);
         }
 
         private void MoveZ()
         {
-            ExecuteAxisAction(CompositeID.Float_Z3_MoveZ);
+            ExecuteAxisAction(PMID.BtnRefForcedZ);
         }
 
         private void MoveW()
         {
-            ExecuteAxisAction(CompositeID.Float_Z5_MoveW);
+            ExecuteAxisAction(PMID.BtnRefForcedW);
         }
 
         private void MoveU()
         {
-            ExecuteAxisAction(CompositeID.Float_Z6_MoveU);
+            ExecuteAxisAction(PMID.BtnRefForcedU);
         }
 
         private void MoveV()
         {
-            ExecuteAxisAction(CompositeID.Float_ZA_MoveV);
+            ExecuteAxisAction(PMID.BtnRefForcedV);
         }
 
         private void Stop()
         {
-            ExecuteAxisAction(CompositeID.Move_M0_Stop);
+            ExecuteAxisAction(PMID.BtnHomingId);
         }
         #endregion
 

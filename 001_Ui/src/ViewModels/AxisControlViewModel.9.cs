@@ -17,14 +17,14 @@ namespace Ui.ViewModels
         #region Busi
 
         /// <summary>
-        /// The click goes through OnHomingClick with the PMID value turned into a CompositeID by an
+        /// The click goes through FunctionHomingSingleAxis with the PMID value turned into a CompositeID by an
         /// explicit cast. This needs a conversion from PMID to CompositeID to exist. Whichever
-        /// identifier is passed here decides what OnHomingClick acts on.
+        /// identifier is passed here decides what FunctionHomingSingleAxis acts on.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void BtnHomeZeroCoordComand()
         {
-            this.OnHomingClick((CompositeID)PMID.BtnSoftLimitsV);
+            this.FunctionHomingSingleAxis((CompositeID)PMID.BtnSoftLimitsV);
         }
 
         /// <summary>
@@ -33,7 +33,7 @@ namespace Ui.ViewModels
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void BtnHomeZeroSoftMachineMinComand()
         {
-            this.OnHomingClick((CompositeID)PMID.BtnSoftLimitsW);
+            this.FunctionHomingSingleAxis((CompositeID)PMID.BtnSoftLimitsW);
         }
 
         #endregion

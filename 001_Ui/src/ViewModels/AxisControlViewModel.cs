@@ -57,6 +57,7 @@ namespace Ui.ViewModels
 		/// </summary>
 		private bool isNudgeWindowActive;
 		private bool isSheetAlignmentWindowActive;
+		private bool mCoordSelected;
 
 		private ICommand zeroAxisXCommand;
 		private ICommand zeroAxisYCommand;
@@ -110,6 +111,19 @@ namespace Ui.ViewModels
 		private ICommand goToZeroUCommand;
 		private ICommand goToZeroVCommand;
 		private ICommand goToZeroWCommand;
+		private ICommand homingAndZeroCommand;
+		private ICommand homingCommand;
+		private ICommand toggleMachineCoordCommand;
+		private ICommand toggleSoftLimitsCommand;
+		private ICommand forcedHomeACommand;
+		private ICommand forcedHomeBCommand;
+		private ICommand forcedHomeCCommand;
+		private ICommand forcedHomeXCommand;
+		private ICommand forcedHomeYCommand;
+		private ICommand forcedHomeZCommand;
+		private ICommand forcedHomeUCommand;
+		private ICommand forcedHomeVCommand;
+		private ICommand forcedHomeWCommand;
 
 		#region Commands
 
@@ -119,15 +133,15 @@ namespace Ui.ViewModels
 		/// execute, so the button never greys itself out. Any guard against running while the
 		/// machine is busy must sit inside the handler.
 		/// </summary>
-		public ICommand SoftLimitsXCommand => softLimitsXCommand ?? (softLimitsXCommand = new RelayCommand(StartRecordingSoftLimitsX));
-		public ICommand SoftLimitsYCommand => softLimitsYCommand ?? (softLimitsYCommand = new RelayCommand(StartRecordingSoftLimitsY));
-		public ICommand SoftLimitsZCommand => softLimitsZCommand ?? (softLimitsZCommand = new RelayCommand(StartRecordingSoftLimitsZ));
-		public ICommand SoftLimitsACommand => softLimitsACommand ?? (softLimitsACommand = new RelayCommand(StartRecordingSoftLimitsA));
-		public ICommand SoftLimitsBCommand => softLimitsBCommand ?? (softLimitsBCommand = new RelayCommand(StartRecordingSoftLimitsB));
-		public ICommand SoftLimitsCCommand => softLimitsCCommand ?? (softLimitsCCommand = new RelayCommand(StartRecordingSoftLimitsC));
-		public ICommand SoftLimitsUCommand => softLimitsUCommand ?? (softLimitsUCommand = new RelayCommand(StartRecordingSoftLimitsU));
-		public ICommand SoftLimitsVCommand => softLimitsVCommand ?? (softLimitsVCommand = new RelayCommand(StartRecordingSoftLimitsV));
-		public ICommand SoftLimitsWCommand => softLimitsWCommand ?? (softLimitsWCommand = new RelayCommand(StartRecordingSoftLimitsW));
+		public ICommand SoftLimitsXCommand => softLimitsXCommand ?? (softLimitsXCommand = new RelayCommand(() => SetBtnSoftLimits(PMID.BtnSoftLimitsX)));
+		public ICommand SoftLimitsYCommand => softLimitsYCommand ?? (softLimitsYCommand = new RelayCommand(() => SetBtnSoftLimits(PMID.BtnSoftLimitsY)));
+		public ICommand SoftLimitsZCommand => softLimitsZCommand ?? (softLimitsZCommand = new RelayCommand(() => SetBtnSoftLimits(PMID.BtnSoftLimitsZ)));
+		public ICommand SoftLimitsACommand => softLimitsACommand ?? (softLimitsACommand = new RelayCommand(() => SetBtnSoftLimits(PMID.BtnSoftLimitsA)));
+		public ICommand SoftLimitsBCommand => softLimitsBCommand ?? (softLimitsBCommand = new RelayCommand(() => SetBtnSoftLimits(PMID.BtnSoftLimitsB)));
+		public ICommand SoftLimitsCCommand => softLimitsCCommand ?? (softLimitsCCommand = new RelayCommand(() => SetBtnSoftLimits(PMID.BtnSoftLimitsC)));
+		public ICommand SoftLimitsUCommand => softLimitsUCommand ?? (softLimitsUCommand = new RelayCommand(() => SetBtnSoftLimits(PMID.BtnSoftLimitsU)));
+		public ICommand SoftLimitsVCommand => softLimitsVCommand ?? (softLimitsVCommand = new RelayCommand(() => SetBtnSoftLimits(PMID.BtnSoftLimitsV)));
+		public ICommand SoftLimitsWCommand => softLimitsWCommand ?? (softLimitsWCommand = new RelayCommand(() => SetBtnSoftLimits(PMID.BtnSoftLimitsW)));
 
 		/// <summary>
 		/// Half commands move an axis back to half its range, one command per axis, X through W.
@@ -152,15 +166,15 @@ namespace Ui.ViewModels
 		/// Zeroes the position of a single axis; ZeroAllAxisCommand below covers every axis at
 		/// once.
 		/// </summary>
-		public ICommand ZeroAxisXCommand => zeroAxisXCommand ?? (zeroAxisXCommand = new RelayCommand(ZeroAxisX));
-		public ICommand ZeroAxisYCommand => zeroAxisYCommand ?? (zeroAxisYCommand = new RelayCommand(ZeroAxisY));
-		public ICommand ZeroAxisZCommand => zeroAxisZCommand ?? (zeroAxisZCommand = new RelayCommand(ZeroAxisZ));
-		public ICommand ZeroAxisACommand => zeroAxisACommand ?? (zeroAxisACommand = new RelayCommand(ZeroAxisA));
-		public ICommand ZeroAxisBCommand => zeroAxisBCommand ?? (zeroAxisBCommand = new RelayCommand(ZeroAxisB));
-		public ICommand ZeroAxisCCommand => zeroAxisCCommand ?? (zeroAxisCCommand = new RelayCommand(ZeroAxisC));
-		public ICommand ZeroAxisUCommand => zeroAxisUCommand ?? (zeroAxisUCommand = new RelayCommand(ZeroAxisU));
-		public ICommand ZeroAxisVCommand => zeroAxisVCommand ?? (zeroAxisVCommand = new RelayCommand(ZeroAxisV));
-		public ICommand ZeroAxisWCommand => zeroAxisWCommand ?? (zeroAxisWCommand = new RelayCommand(ZeroAxisW));
+		public ICommand ZeroAxisXCommand => zeroAxisXCommand ?? (zeroAxisXCommand = new RelayCommand(FunctionZeroXOffset));
+		public ICommand ZeroAxisYCommand => zeroAxisYCommand ?? (zeroAxisYCommand = new RelayCommand(FunctionZeroYOffset));
+		public ICommand ZeroAxisZCommand => zeroAxisZCommand ?? (zeroAxisZCommand = new RelayCommand(FunctionZeroZOffset));
+		public ICommand ZeroAxisACommand => zeroAxisACommand ?? (zeroAxisACommand = new RelayCommand(BtnZeroA));
+		public ICommand ZeroAxisBCommand => zeroAxisBCommand ?? (zeroAxisBCommand = new RelayCommand(BtnZeroB));
+		public ICommand ZeroAxisCCommand => zeroAxisCCommand ?? (zeroAxisCCommand = new RelayCommand(BtnZeroC));
+		public ICommand ZeroAxisUCommand => zeroAxisUCommand ?? (zeroAxisUCommand = new RelayCommand(BtnZeroU));
+		public ICommand ZeroAxisVCommand => zeroAxisVCommand ?? (zeroAxisVCommand = new RelayCommand(BtnZeroV));
+		public ICommand ZeroAxisWCommand => zeroAxisWCommand ?? (zeroAxisWCommand = new RelayCommand(BtnZeroW));
 
 		public ICommand ZeroAllAxisCommand => zeroAllAxisCommand ?? (zeroAllAxisCommand = new RelayCommand(ZeroAllAxis));
 
@@ -168,14 +182,14 @@ namespace Ui.ViewModels
 		/// Home commands are the only group here without a W entry, although a homeWCommand field
 		/// is declared.
 		/// </summary>
-		public ICommand HomeXCommand => homeXCommand ?? (homeXCommand = new RelayCommand(HomeX));
-		public ICommand HomeYCommand => homeYCommand ?? (homeYCommand = new RelayCommand(HomeY));
-		public ICommand HomeZCommand => homeZCommand ?? (homeZCommand = new RelayCommand(HomeZ));
-		public ICommand HomeACommand => homeACommand ?? (homeACommand = new RelayCommand(HomeA));
-		public ICommand HomeBCommand => homeBCommand ?? (homeBCommand = new RelayCommand(HomeB));
-		public ICommand HomeCCommand => homeCCommand ?? (homeCCommand = new RelayCommand(HomeC));
-		public ICommand HomeUCommand => homeUCommand ?? (homeUCommand = new RelayCommand(HomeU));
-		public ICommand HomeVCommand => homeVCommand ?? (homeVCommand = new RelayCommand(HomeV));
+		public ICommand HomeXCommand => homeXCommand ?? (homeXCommand = new RelayCommand(BtnHomeX));
+		public ICommand HomeYCommand => homeYCommand ?? (homeYCommand = new RelayCommand(BtnHomeY));
+		public ICommand HomeZCommand => homeZCommand ?? (homeZCommand = new RelayCommand(BtnHomeZ));
+		public ICommand HomeACommand => homeACommand ?? (homeACommand = new RelayCommand(BtnHomeA));
+		public ICommand HomeBCommand => homeBCommand ?? (homeBCommand = new RelayCommand(BtnHomeB));
+		public ICommand HomeCCommand => homeCCommand ?? (homeCCommand = new RelayCommand(BtnHomeC));
+		public ICommand HomeUCommand => homeUCommand ?? (homeUCommand = new RelayCommand(BtnHomeU));
+		public ICommand HomeVCommand => homeVCommand ?? (homeVCommand = new RelayCommand(BtnHomeV));
 		#endregion
 	}
 }
