@@ -59,6 +59,19 @@ namespace Ui.ViewModels
             }
         }
 
+        /// <summary>
+        /// Refreshes the view properties mapped to one control, as UpdateBindings does for an update.
+        /// </summary>
+        private void RaisePropertyChanged(CompositeID id)
+        {
+            if (!_quickAccessPropertiesMapping.TryGetValue(id, out var names)) return;
+
+            foreach (var name in names)
+            {
+                RaisePropertyChanged(name);
+            }
+        }
+
         #region Jog commands
 
         /// <summary>

@@ -502,5 +502,38 @@ namespace Ui.ViewModels {
         }
 
         #endregion
+
+        /// <summary>
+        /// Names of the properties and maps that the change notices and messages refer to.
+        /// </summary>
+        private static class PropName
+        {
+            public const string ActionControls = nameof(SpindleControlViewModel._actionControls);
+            public const string BtnFloodToggleEnabled = nameof(SpindleControlViewModel.BtnFloodToggleEnabled);
+            public const string BtnFloodToggleState = nameof(SpindleControlViewModel.BtnFloodToggleState);
+            public const string BtnMistToggleEnabled = nameof(SpindleControlViewModel.BtnMistToggleEnabled);
+            public const string BtnMistToggleState = nameof(SpindleControlViewModel.BtnMistToggleState);
+            public const string BtnSpCcwEnabled = nameof(SpindleControlViewModel.BtnSpCcwEnabled);
+            public const string BtnSpCcwState = nameof(SpindleControlViewModel.BtnSpCcwState);
+            public const string BtnSpCwEnabled = nameof(SpindleControlViewModel.BtnSpCwEnabled);
+            public const string BtnSpCwState = nameof(SpindleControlViewModel.BtnSpCwState);
+            public const string BtnSpMinusEnabled = nameof(SpindleControlViewModel.BtnSpMinusEnabled);
+            public const string BtnSpMinusState = nameof(SpindleControlViewModel.BtnSpMinusState);
+            public const string BtnSpNormalEnabled = nameof(SpindleControlViewModel.BtnSpNormalEnabled);
+            public const string BtnSpNormalState = nameof(SpindleControlViewModel.BtnSpNormalState);
+            public const string BtnSpPlusEnabled = nameof(SpindleControlViewModel.BtnSpPlusEnabled);
+            public const string BtnSpPlusState = nameof(SpindleControlViewModel.BtnSpPlusState);
+            public const string BtnSpToggleEnabled = nameof(SpindleControlViewModel.BtnSpToggleEnabled);
+            public const string BtnSpToggleState = nameof(SpindleControlViewModel.BtnSpToggleState);
+            public const string LedSpindleChanging = nameof(SpindleControlViewModel.LedSpindleChanging);
+            public const string ObservableControls = nameof(SpindleControlViewModel._observableControls);
+            public const string SpCurMin = nameof(SpindleControlViewModel.SpCurMinute);
+            public const string SpCurPercent = nameof(SpindleControlViewModel.SpCurPercent);
+            public const string SpHigh = nameof(SpindleControlViewModel.SpHigh);
+            public const string SpLow = nameof(SpindleControlViewModel.SpLow);
+            public const string SpNormal = nameof(SpindleControlViewModel.SpNormal);
+            public const string SpindleIsOverriden = nameof(SpindleControlViewModel.SpindleIsOverriden);
+            public const string SpindleSpeedFromGcode = nameof(SpindleControlViewModel.SpindleSpeedFromGcode);
+        }
     }
 }
