@@ -1,6 +1,8 @@
 namespace Ui.Views {
     using System;
     using System.Runtime.CompilerServices;
+    using ProtectionRuntime;
+    using static ProtectionRuntime.RuntimeGuard;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;

@@ -13,6 +13,14 @@ namespace Ui.Views
     {
         private double WidthMaximum;
 
+        public ServerLogsWindow()
+        {
+            InitializeComponent();
+            // Escape hides the logs from either window; OnClosed removes both handlers.
+            PreviewKeyDown += WindowKeyDown;
+            Application.Current.MainWindow.PreviewKeyDown += WindowKeyDown;
+        }
+
         private void WindowKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Escape)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using GalaSoft.MvvmLight.Messaging;
 using CommonServiceLocator;
+using ProtectionRuntime;
 using Shared;
 using Shared.Core;
 using Ui.Helpers;
@@ -53,8 +54,8 @@ namespace Ui.Views
             {
                var token = Guid.NewGuid();
 
-               var window = new SystemIsBusyWindow(token: token, 
-                                                   captionResKey: msg.CaptionResKey, 
+               var window = new SystemIsBusyWindow(tag: token, 
+                                                   captionResourceKey: msg.CaptionResKey, 
                                                    messageResKey: msg.MessageResKey)
                                             {
                                                Owner = msg.Owner ?? Application.Current.MainWindow
@@ -75,7 +76,7 @@ namespace Ui.Views
                                                                      .GetString(key: 190484),
                                                arg0: token),
                                  level: Logger.Level.Debug,
-                                 message: string.Empty);
+                                 label: string.Empty);
 
                window.Show();
             }));
@@ -104,10 +105,18 @@ namespace Ui.Views
                                                                   .GetString(key: 190548),
                                             arg0: window.Tag),
                               level: Logger.Level.Debug,
-                              message: string.Empty);
+                              label: string.Empty);
 
             _windows.Remove(item: window);
          });
+      }
+
+      /// <summary>
+      /// Called when the connection to the controller is back. No window of this manager shows a
+      /// connection error, so there is none to close.
+      /// </summary>
+      public void HideConnectionError()
+      {
       }
 
       public void CloseAll()
@@ -118,7 +127,7 @@ namespace Ui.Views
                                                                   .GetString(key: 89222),
                                             arg0: _windows.Count),
                               level: Logger.Level.Debug,
-                              message: string.Empty);
+                              label: string.Empty);
 
             // Closing a window here does not remove it from _windows, so entries remain listed
             // after CloseAll; only CloseWindow removes them. The Closed handler must not remove

@@ -1,5 +1,7 @@
 namespace Ui.Views {
     using System.Runtime.CompilerServices;
+    using ProtectionRuntime;
+    using static ProtectionRuntime.RuntimeGuard;
     using System.Windows.Controls;
     
     
