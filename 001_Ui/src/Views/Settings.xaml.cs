@@ -7,6 +7,7 @@ using System.Windows.Threading;
 using System.Windows.Controls.Primitives;
 using WPFFolderBrowser;
 using GalaSoft.MvvmLight.Messaging;
+using Ui.ViewModels;
 
 namespace Ui.Views
 {
@@ -39,6 +40,24 @@ namespace Ui.Views
                 SetWindowLong(helper.Handle, GWL_STYLE, style & ~WS_MINIMIZEBOX);
             };
             InitializeComponent();
+            // OK and Cancel set the settings view model's DialogResult (the buttons' DataContext);
+            // the window closes with it.
+            WatchDialogResult(GridBottomButtons.DataContext);
+            GridBottomButtons.DataContextChanged += (sender, args) => WatchDialogResult(args.NewValue);
+        }
+
+        private void WatchDialogResult(object settings)
+        {
+            if (settings is SettingsViewModel settingsViewModel)
+            {
+                settingsViewModel.PropertyChanged += (sender, args) =>
+                {
+                    if (args.PropertyName == nameof(SettingsViewModel.DialogResult) && IsLoaded)
+                    {
+                        DialogResult = settingsViewModel.DialogResult;
+                    }
+                };
+            }
         }
 
         /// <summary>
