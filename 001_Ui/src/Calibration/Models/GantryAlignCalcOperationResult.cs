@@ -11,6 +11,7 @@ namespace Ui.Calibration.Models
     using Common.ExtensionMethods;
     using Common.Helpers.Methods;
 
+    using Ui.Enumerations;
     using Ui.Models;
 
     /// <summary>
@@ -38,6 +39,14 @@ namespace Ui.Calibration.Models
         ///     Represents a <see cref="PropertyChangedEventHandler"/>, which is the event field for the <see cref="PropertyChanged"/> event.
         /// </summary>
         private PropertyChangedEventHandler propertyChanged;
+
+        /// <summary>
+        ///     Initializes a new result of the GantryAlignmentCalc operation.
+        /// </summary>
+        public GantryAlignCalcOperationResult()
+        {
+            this.OperationType = OperationType.GantryAlignmentCalc;
+        }
 
         /// <summary>
         ///     Get\sets a value indicating if the arm calibration was a success or failure.

@@ -12,6 +12,7 @@ namespace Ui.Calibration.Models
     using Common.Helpers.Methods;
 
     using Ui.Calibration.Enums;
+    using Ui.Enumerations;
     using Ui.Models;
 
     /// <summary>
@@ -39,6 +40,14 @@ namespace Ui.Calibration.Models
         ///     Represents a <see cref="PropertyChangedEventHandler"/>, which is the event field for the <see cref="PropertyChanged"/> event.
         /// </summary>
         private PropertyChangedEventHandler propertyChanged;
+
+        /// <summary>
+        ///     Initializes a new result of the GantryAlignmentMove operation.
+        /// </summary>
+        public GantryAlignMoveOperationResult()
+        {
+            this.OperationType = OperationType.GantryAlignmentMove;
+        }
 
         /// <summary>
         ///     Get\sets a value indicating if the arm calibration was a success or failure.

@@ -15,6 +15,7 @@ using Ui.Calibration.Enums;
 using Ui.Calibration.Models;
 using Ui.Core;
 using Ui.Enumerations;
+using Ui.ExtensionMethods;
 using Ui.Helpers;
 using Ui.Models;
 
@@ -514,7 +515,7 @@ namespace Ui.Calibration.ViewModels
 
         private void doWork()
         {
-            var operationResult = (OperationResultBase)SerializationHelper.Deserialize(_pmControls.GetStringValue(PMID.OperationResult));
+            var operationResult = _pmControls.GetStringValue(PMID.OperationResult).DeserializeOperationResult();
             
             switch (operationResult.OperationType)
             {
