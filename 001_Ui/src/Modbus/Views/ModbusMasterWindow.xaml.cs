@@ -17,7 +17,7 @@ namespace Ui.Modbus.Views
         /// </summary>
         public ModbusMasterWindow()
         {
-            AppDomain.CurrentDomain.UnhandledException += (_, e) => Logger.LogUnhandledException(e);
+            AppDomain.CurrentDomain.UnhandledException += (_, e) => Logger.Log((Exception)e.ExceptionObject, Logger.Level.Fatal);
             InitializeComponent();
             // Closed fires once per window, so each instance logs its closing exactly once.
             Closed += (s, o) => Logger.LogWindowClosed(this);
