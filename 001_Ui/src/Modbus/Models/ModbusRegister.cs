@@ -66,7 +66,13 @@ namespace Ui.Modbus.Models
         public ModbusMaster Master
         {
             get { return _master; }
-            set { Set(() => Master, ref _master, value); }
+            // Masters are equal by port, so Set would keep an equal but other object: the
+            // instance is always taken, so a register shares the object of its master in the list.
+            set
+            {
+                _master = value;
+                RaisePropertyChanged(() => Master);
+            }
         }
 
         public int SlaveAddr
