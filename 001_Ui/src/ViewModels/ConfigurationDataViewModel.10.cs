@@ -33,32 +33,32 @@ namespace Ui.ViewModels
 
             // Snapshot old and new units before anything is applied; later steps compare them
             // after the local copy is cloned into the live settings.
-            ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DistanceUnits;
-            AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL = ClientSettingsLocalCopy.System.DistanceUnits;
+            _previousDistanceUnit = _pmControls.ClientSettings.System.DistanceUnits;
+            _distanceUnit = ClientSettingsLocalCopy.System.DistanceUnits;
 
             // System settings are only applied when marked dirty; unit conversion and the init
             // string check sit inside, so they are skipped for clean settings.
             if (ClientSettingsLocalCopy.System.Dirty)
             {
-                if (Equals(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DefaultLanguage, ClientSettingsLocalCopy.System.DefaultLanguage) == false)
+                if (Equals(_pmControls.ClientSettings.System.DefaultLanguage, ClientSettingsLocalCopy.System.DefaultLanguage) == false)
                 {
-                    KLMGEIHJOONFJCFCKPBHIOIEAMJJNHNNBJEJ = Application.Current.TryFindResource("") as string;
-                    EAKIEIFDLDHGIFBABOPJKHCOLHDPFCFLHIML = Application.Current.TryFindResource("") as string;
+                    _srvFileErrorMessage = Application.Current.TryFindResource("") as string;
+                    _customReportTemplateFolder = Application.Current.TryFindResource("") as string;
                     // Resource strings are read before the culture switch, so they hold text in
                     // the previous language.
-                    OJKLIGNADBACMDEAEDNOPBKGMMFHBJDGGLIP.SetApplicationCulture(ClientSettingsLocalCopy.System.DefaultLanguage);
+                    _localizationManager.SetApplicationCulture(ClientSettingsLocalCopy.System.DefaultLanguage);
                     DMMNAMFNFNHKPBAIPJBHHJJJGNNGINDNJNHB();
                 }
 
-                if (AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL.Equals(ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO) == false)
+                if (_distanceUnit.Equals(_previousDistanceUnit) == false)
                 {
-                    SimpleIoc.Default.GetInstance<CommonVisualState>().CurrentUnits = AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL;
+                    SimpleIoc.Default.GetInstance<CommonVisualState>().CurrentUnits = _distanceUnit;
 
                     foreach (var axisInfo in AxesInfo)
                     {
                         // The minimum is recomputed from the fixed millimetre constant, not from
                         // the current value, so repeated unit switches do not accumulate rounding.
-                        axisInfo.Axis.ParametersMinValue = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, PMConstants.AxisParametersMinMm, false);
+                        axisInfo.Axis.ParametersMinValue = _pmControls.ConvertControlValue(_previousDistanceUnit, _distanceUnit, PMConstants.AxisParametersMinMm, false);
                     }
 
                     // Called after the new units are set, so a dialog answer here can still change
@@ -72,10 +72,10 @@ namespace Ui.ViewModels
                 var previewViewModel = SimpleIoc.Default.GetInstance<PreviewControlViewModel>();
                 // Restriction follows whether a password is stored: an empty string turns it off.
                 SimpleIoc.Default.GetInstance<PasswordViewModel>().RestrictAccess =
-                    BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetStringValue(CompositeID.Password) != string.Empty;
-                previewViewModel.NFKPBCGIIPDBFKAJAKBEPPICFGPCCLKDDEDM(ClientSettingsLocalCopy.Visual);
+                    _pmControls.GetStringValue(CompositeID.Password) != string.Empty;
+                previewViewModel.ApplyVisualSettings(ClientSettingsLocalCopy.Visual);
                 var theme = ClientSettingsLocalCopy.Visual.CurrentTheme;
-                HJLLMPPNIAMFPKLIOLIINGPNMPGGPJBCELLH.ApplyTheme(theme);
+                _themeManager.ApplyTheme(theme);
                 ClientSettingsLocalCopy.Visual.Dirty = false;
             }
 
@@ -85,32 +85,32 @@ namespace Ui.ViewModels
             ClientSettingsLocalCopy.Macros.UserMacros.Clear();
             ClientSettingsLocalCopy.Macros.UserMacros.AddRange(usermacroviewModel.UserMacroList);
 
-            OEIENFMJCCADNMIGGDOBEAOINKHABLBDPCDP(IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC, false);
+            ApplyJogSteps(_jogSteps, false);
 
             // Deep clone so later edits to the local copy do not leak into the live settings.
-            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings = ClientSettingsLocalCopy.DeepClone();
+            _pmControls.ClientSettings = ClientSettingsLocalCopy.DeepClone();
             // Compares against the snapshot taken at entry, not the value possibly changed by the
             // init string check.
-            HACHKGELMPJMCOHHDOKCACNNEMJNGLJGJBCD = !ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO.Equals(AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL);
+            _distanceUnitChanged = !_previousDistanceUnit.Equals(_distanceUnit);
 
-            if (HACHKGELMPJMCOHHDOKCACNNEMJNGLJGJBCD)
+            if (_distanceUnitChanged)
             {
                 //Update opened pages with new UOM
                 MainCore.Instance.UpdateDistanceUnitsDependentControlEventHandler(this,
-                    new DistanceUnitsUpdatedEventArgs(ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL,
-                        BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ControlsInMillimeters));
+                    new DistanceUnitsUpdatedEventArgs(_previousDistanceUnit, _distanceUnit,
+                        _pmControls.ControlsInMillimeters));
                 MainCore.Instance.UpdateControlInsideClientEventHandler(this,
                     new EventArgs<HashSet<CompositeID>>(new HashSet<CompositeID> { CompositeID.DistanceUnits }));
 
-                CELIBPEAMPDIEGACBHDEBNIAFPDIAAEDIBBF.Raise(this, new SettingsUpdatedEventArgs(false, false, true));
+                SettingsUpdated.Raise(this, new SettingsUpdatedEventArgs(false, false, true));
             }
 
-            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.TabStripPositionSet = ClientSettingsLocalCopy.Visual.TabPosition;
+            _clientVisualState.TabStripPositionSet = ClientSettingsLocalCopy.Visual.TabPosition;
 
             // Saved after all changes, including units and macros, then the change flag is reset
             // so the saved state counts as unchanged.
-            GEEEMPNNGICPAJHLGGKLIHLJCFHGCEAGNOIN.SaveClientSettings(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings);
-            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.AreChanged = false;
+            _xmlConfig.SaveClientSettings(_pmControls.ClientSettings);
+            _pmControls.ClientSettings.AreChanged = false;
         }
 
         /// <summary>
@@ -122,15 +122,15 @@ namespace Ui.ViewModels
         {
             // Either units param already set for the chosen units means the init string agrees;
             // nothing to ask.
-            if (AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL == DistanceUnits.Metric && GCodeInitStringParams[6].IsDefined)
+            if (_distanceUnit == DistanceUnits.Metric && GCodeInitStringParams[6].IsDefined)
                 return;
 
-            if (AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL == DistanceUnits.Inches && GCodeInitStringParams[5].IsDefined)
+            if (_distanceUnit == DistanceUnits.Inches && GCodeInitStringParams[5].IsDefined)
                 return;
 
             // Units unchanged but the init string lacks the matching param: offer to take the
             // units from the init string instead of rewriting it.
-            if (AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL.Equals(ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO))
+            if (_distanceUnit.Equals(_previousDistanceUnit))
             {
                 if (HelperMethods.ShowMessageDialog((string)Application.Current.TryFindResource(""),
                         (string)Application.Current.TryFindResource(""), MessageButtons.YesNo, MessageBoxImage.Question,
@@ -153,19 +153,19 @@ namespace Ui.ViewModels
 
             // Units changed: set the matching param and clear the other so the init string never
             // carries both.
-            var distanceUnits = AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL;
+            var distanceUnits = _distanceUnit;
             if (distanceUnits == DistanceUnits.Metric)
             {
                 GCodeInitStringParams[6].IsDefined = true;
                 GCodeInitStringParams[5].IsDefined = false;
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this,
+                ControlActionDone.Raise(this,
                     new EventArgs<ControlAction>(new ControlAction(CompositeID.GCodeInitString, "")));
             }
             else if (distanceUnits == DistanceUnits.Inches)
             {
                 GCodeInitStringParams[5].IsDefined = true;
                 GCodeInitStringParams[6].IsDefined = false;
-                LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this,
+                ControlActionDone.Raise(this,
                     new EventArgs<ControlAction>(new ControlAction(CompositeID.GCodeInitString, "")));
             }
 

@@ -24,8 +24,8 @@ namespace Ui.ViewModels
 
             // The language action is raised before any conversion, so it goes out even if a later
             // step throws.
-            string twoLetterISOLanguageName = HelperMethods.CultureToTwoLetterString(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DefaultLanguage);
-            this.LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.SetLanguage, twoLetterISOLanguageName)));
+            string twoLetterISOLanguageName = HelperMethods.CultureToTwoLetterString(_pmControls.ClientSettings.System.DefaultLanguage);
+            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.SetLanguage, twoLetterISOLanguageName)));
 
             foreach (AxisInfo axisInfo in this.AxesInfo)
             {
@@ -41,13 +41,13 @@ namespace Ui.ViewModels
                             // Converts the motor's stored values into the target unit only when
                             // this flag is set. It reads configMotor before lines 47-49 overwrite
                             // it, so these conversions must stay ahead of those writes.
-                            if (HACHKGELMPJMCOHHDOKCACNNEMJNGLJGJBCD)
+                            if (_distanceUnitChanged)
                             {
                                 // The last argument is true for step-per-unit values and false for
                                 // the diameter, the same split as in the axis loop below.
-                                motorInfo.StepPerUnits = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configMotor.Spu, true);
-                                motorInfo.RollgangDiameter = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configMotor.RollgangDiamBase, false);
-                                motorInfo.BaseStepValue = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configMotor.RollgangSpuBase, true);
+                                motorInfo.StepPerUnits = this._pmControls.ConvertControlValue(this._previousDistanceUnit, this._distanceUnit, configMotor.Spu, true);
+                                motorInfo.RollgangDiameter = this._pmControls.ConvertControlValue(this._previousDistanceUnit, this._distanceUnit, configMotor.RollgangDiamBase, false);
+                                motorInfo.BaseStepValue = this._pmControls.ConvertControlValue(this._previousDistanceUnit, this._distanceUnit, configMotor.RollgangSpuBase, true);
                             }
                             // A zero step value is written when the motor is not overridden.
                             // Diameter and base step are zeroed when the motor is not a rollgang.
@@ -61,63 +61,63 @@ namespace Ui.ViewModels
 
             // The same flag that gates motor conversion also gates axis and probing conversion, so
             // all length values in the copy move to one unit together.
-            if (HACHKGELMPJMCOHHDOKCACNNEMJNGLJGJBCD)
+            if (_distanceUnitChanged)
             {
                 foreach (ConfigAxis configAxis in ServerSettingsLocalCopy.Device.Axes)
                 {
-                    configAxis.SoftLimitLow = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.SoftLimitLow, configAxis.IsRotaryAxis, false);
-                    configAxis.HomeVelocityForward = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.HomeVelocityForward, configAxis.IsRotaryAxis, false);
-                    configAxis.SoftLimitHigh = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.SoftLimitHigh, configAxis.IsRotaryAxis, false);
-                    configAxis.HomePosition = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.HomePosition, configAxis.IsRotaryAxis, false);
-                    configAxis.Velocity = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.Velocity, configAxis.IsRotaryAxis, false);
-                    configAxis.Acceleration = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.Acceleration, configAxis.IsRotaryAxis, false);
+                    configAxis.SoftLimitLow = this._pmControls.ConvertAxisValue(this._previousDistanceUnit, this._distanceUnit, configAxis.SoftLimitLow, configAxis.IsRotaryAxis, false);
+                    configAxis.HomeVelocityForward = this._pmControls.ConvertAxisValue(this._previousDistanceUnit, this._distanceUnit, configAxis.HomeVelocityForward, configAxis.IsRotaryAxis, false);
+                    configAxis.SoftLimitHigh = this._pmControls.ConvertAxisValue(this._previousDistanceUnit, this._distanceUnit, configAxis.SoftLimitHigh, configAxis.IsRotaryAxis, false);
+                    configAxis.HomePosition = this._pmControls.ConvertAxisValue(this._previousDistanceUnit, this._distanceUnit, configAxis.HomePosition, configAxis.IsRotaryAxis, false);
+                    configAxis.Velocity = this._pmControls.ConvertAxisValue(this._previousDistanceUnit, this._distanceUnit, configAxis.Velocity, configAxis.IsRotaryAxis, false);
+                    configAxis.Acceleration = this._pmControls.ConvertAxisValue(this._previousDistanceUnit, this._distanceUnit, configAxis.Acceleration, configAxis.IsRotaryAxis, false);
                     // StepsPerUnit is the only axis value converted with the last argument true.
                     // Every other axis field passes false.
-                    configAxis.StepsPerUnit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.StepsPerUnit, configAxis.IsRotaryAxis, true);
-                    configAxis.HomingMoveAwayDist = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.HomingMoveAwayDist, configAxis.IsRotaryAxis, false);
-                    configAxis.HomeVelocityBackward = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertAxisValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, configAxis.HomeVelocityBackward, configAxis.IsRotaryAxis, false);
+                    configAxis.StepsPerUnit = this._pmControls.ConvertAxisValue(this._previousDistanceUnit, this._distanceUnit, configAxis.StepsPerUnit, configAxis.IsRotaryAxis, true);
+                    configAxis.HomingMoveAwayDist = this._pmControls.ConvertAxisValue(this._previousDistanceUnit, this._distanceUnit, configAxis.HomingMoveAwayDist, configAxis.IsRotaryAxis, false);
+                    configAxis.HomeVelocityBackward = this._pmControls.ConvertAxisValue(this._previousDistanceUnit, this._distanceUnit, configAxis.HomeVelocityBackward, configAxis.IsRotaryAxis, false);
                 }
-                ServerSettingsLocalCopy.Server.GeneralProbingHeight = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.GeneralProbingHeight, false);
-                ServerSettingsLocalCopy.Server.ProbingSpeed = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.ProbingSpeed, false);
-                ServerSettingsLocalCopy.Server.PrepMoveFeedrate = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.PrepMoveFeedrate, false);
-                ServerSettingsLocalCopy.Server.ProbingSearchingStep = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.ProbingSearchingStep, false);
-                ServerSettingsLocalCopy.Server.ProbingTipDiameter = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.ProbingTipDiameter, false);
-                ServerSettingsLocalCopy.Server.ProbingPlateHeight = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.ProbingPlateHeight, false);
-                ServerSettingsLocalCopy.Server.SafeZHeight = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(this.ILMOHABLDOIGBBOADDOFCLPLKBGIDJNPFKDO, this.AKDPALOHLAHALNLGNFJAPOPIKICKHOOAHJAL, ServerSettingsLocalCopy.Server.SafeZHeight, false);
+                ServerSettingsLocalCopy.Server.GeneralProbingHeight = _pmControls.ConvertControlValue(_previousDistanceUnit, _distanceUnit, ServerSettingsLocalCopy.Server.GeneralProbingHeight, false);
+                ServerSettingsLocalCopy.Server.ProbingSpeed = _pmControls.ConvertControlValue(_previousDistanceUnit, _distanceUnit, ServerSettingsLocalCopy.Server.ProbingSpeed, false);
+                ServerSettingsLocalCopy.Server.PrepMoveFeedrate = this._pmControls.ConvertControlValue(this._previousDistanceUnit, this._distanceUnit, ServerSettingsLocalCopy.Server.PrepMoveFeedrate, false);
+                ServerSettingsLocalCopy.Server.ProbingSearchingStep = this._pmControls.ConvertControlValue(this._previousDistanceUnit, this._distanceUnit, ServerSettingsLocalCopy.Server.ProbingSearchingStep, false);
+                ServerSettingsLocalCopy.Server.ProbingTipDiameter = this._pmControls.ConvertControlValue(this._previousDistanceUnit, this._distanceUnit, ServerSettingsLocalCopy.Server.ProbingTipDiameter, false);
+                ServerSettingsLocalCopy.Server.ProbingPlateHeight = this._pmControls.ConvertControlValue(this._previousDistanceUnit, this._distanceUnit, ServerSettingsLocalCopy.Server.ProbingPlateHeight, false);
+                ServerSettingsLocalCopy.Server.SafeZHeight = this._pmControls.ConvertControlValue(this._previousDistanceUnit, this._distanceUnit, ServerSettingsLocalCopy.Server.SafeZHeight, false);
             }
 
             // The local copy must be stored before the config string is built, because line 79
             // reads from ServerSettings, not from the local copy.
-            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings = ServerSettingsLocalCopy;
-            string serverCommand = this.GEEEMPNNGICPAJHLGGKLIHLJCFHGCEAGNOIN.CreateServerConfigString(this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings);
+            _pmControls.ServerSettings = ServerSettingsLocalCopy;
+            string serverCommand = this._xmlConfig.CreateServerConfigString(this._pmControls.ServerSettings);
             // The config write is sent last, after every motor, axis and probing value has been
             // rewritten.
-            this.LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.WriteConfig, serverCommand)));
+            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.WriteConfig, serverCommand)));
         }
 
         internal void OnDeviceChanged(object sender, System.EventArgs e)
         {
             // Device changes are ignored unless the settings screen is open.
-            if (!this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen)
+            if (!this._clientVisualState.SettingsAreOpen)
                 return;
 
             SelectedDevice = ((ICollectionView)sender).CurrentItem as DeviceInfo;
             if (SelectedDevice == null)
                 return;
-            string str = XmlConfigurationHandler.ConfigurationNameFor((DeviceInfo)((ICollectionView)sender).CurrentItem, this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.DockingConfig);
+            string str = XmlConfigurationHandler.ConfigurationNameFor((DeviceInfo)((ICollectionView)sender).CurrentItem, this._clientVisualState.DockingConfig);
             // When the device's short name equals the configuration name for the docking config,
             // an empty Config action is sent.
             if (SelectedDevice.DisplayNameShort == str)
             {
-                this.LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Config, string.Empty)));
+                this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Config, string.Empty)));
                 return;
             }
 
             // If the current Config string already contains this device's serial number
             // (case-insensitive), nothing is sent, so the active device is not switched to again.
-            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetStringValue(CompositeID.Config).IndexOf(SelectedDevice.SerialNumber, StringComparison.OrdinalIgnoreCase) != -1)
+            if (_pmControls.GetStringValue(CompositeID.Config).IndexOf(SelectedDevice.SerialNumber, StringComparison.OrdinalIgnoreCase) != -1)
                 return;
-            this.LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Config, SelectedDevice.OriginalDescriptor)));
+            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Config, SelectedDevice.OriginalDescriptor)));
         }
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace Ui.ViewModels
         /// </summary>
         private bool IpInputInvalid(ServerInfo selectedItem)
         {
-            return selectedItem.IpAddress != ENJHGFCCDMECEACAAGHPIHOEIHMOBDLOIOOH || selectedItem.Port != this.DHCFHMDBJODNKOCHAEMAOHHAOOKFEDFECGCF;
+            return selectedItem.IpAddress != _newServerIpAddress || selectedItem.Port != this._newServerPort;
         }
 
         internal void SelectionChangedHandler(SelectionChangedEventArgs e)
@@ -205,7 +205,7 @@ namespace Ui.ViewModels
 
             // These two steps run even when ctrl is null or is neither a checkbox nor a radio
             // button. The list is re-announced only while settings are open.
-            if (this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen)
+            if (this._clientVisualState.SettingsAreOpen)
                 RaisePropertyChanged("GCodeInitStringParams");
 
             // UpdateGCodeData runs only when the option list exists.

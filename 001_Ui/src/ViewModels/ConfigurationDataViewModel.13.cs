@@ -64,7 +64,7 @@ namespace Ui.ViewModels
                 {
                     // The edit box text is kept here so that the key up of this unusable key can
                     // put the same text back.
-                    CIPHLAHEAAFOLONDEBKBKCFMBNKHIDJCLPII = (e.Source as TextBox).Text;
+                    _keyDownText = (e.Source as TextBox).Text;
                     e.Handled = true;
                     return;
                 }
@@ -74,7 +74,7 @@ namespace Ui.ViewModels
             // key used with Alt must be in both tables.
             if (!PMConstants.ShortcutKeysAvailable.ContainsKey(keyPressed))
             {
-                CIPHLAHEAAFOLONDEBKBKCFMBNKHIDJCLPII = (e.Source as TextBox).Text;
+                _keyDownText = (e.Source as TextBox).Text;
                 e.Handled = true;
                 return;
             }
@@ -89,33 +89,33 @@ namespace Ui.ViewModels
 
             // The text is rebuilt from scratch on each press, using the live modifier state and
             // the remembered key.
-            CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Clear();
+            _shortcutBuilder.Clear();
 
-            bool isModifierKey = JBGPHPEGNLJMCCKHFBEFHNBGNELNJBBMFMOG(keyPressed);
+            bool isModifierKey = IsForbidden(keyPressed);
 
             // After a gesture has been completed, a new non-modifier key pressed with no modifiers
             // replaces the shown text with just that key's name.
-            if (MFOOEEDLKCMCIPLEKDADJHKMCHGGDDHPPFIN && keyPressed != BDGGPEAGIGKFOLKHLBLONGACGLNPKDPOCMFE && Keyboard.Modifiers == ModifierKeys.None)
+            if (_isRecordingShortcut && keyPressed != _lastKey && Keyboard.Modifiers == ModifierKeys.None)
             {
-                AFBAPMAKOPDBIGCJOMBHFCLPDDPFHJGGEDNG = keyPressed.ToString();
+                _shortcutText = keyPressed.ToString();
             }
 
             if (!isModifierKey)
             {
                 // Only one non-modifier key is kept, so a later key replaces an earlier one in the
                 // gesture.
-                BDGGPEAGIGKFOLKHLBLONGACGLNPKDPOCMFE = keyPressed;
+                _lastKey = keyPressed;
             }
-            else if (MFOOEEDLKCMCIPLEKDADJHKMCHGGDDHPPFIN)
+            else if (_isRecordingShortcut)
             {
                 // A modifier pressed after completion starts a new gesture. The remembered key is
                 // dropped unless it is still held, so holding it and then adding a modifier still
                 // forms one combination.
-                MFOOEEDLKCMCIPLEKDADJHKMCHGGDDHPPFIN = false;
+                _isRecordingShortcut = false;
 
-                if (!Keyboard.IsKeyDown(BDGGPEAGIGKFOLKHLBLONGACGLNPKDPOCMFE))
+                if (!Keyboard.IsKeyDown(_lastKey))
                 {
-                    BDGGPEAGIGKFOLKHLBLONGACGLNPKDPOCMFE = Key.None;
+                    _lastKey = Key.None;
                 }
             }
 
@@ -123,16 +123,16 @@ namespace Ui.ViewModels
             // always lists every modifier held at this moment.
             if (Keyboard.Modifiers != ModifierKeys.None)
             {
-                NIEPJDPMIAPDGPKJABDLDLPJDMCAGPBBIJGO(CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG, Keyboard.Modifiers);
+                AddOnlyModifiers(_shortcutBuilder, Keyboard.Modifiers);
             }
 
-            if (BDGGPEAGIGKFOLKHLBLONGACGLNPKDPOCMFE != Key.None)
+            if (_lastKey != Key.None)
             {
-                CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Append(BDGGPEAGIGKFOLKHLBLONGACGLNPKDPOCMFE.ToString());
+                _shortcutBuilder.Append(_lastKey.ToString());
             }
 
             // Changes the actual gesture setting text box to the keys pressed
-            SelectedGesture.GestureToEdit = MFOOEEDLKCMCIPLEKDADJHKMCHGGDDHPPFIN ? AFBAPMAKOPDBIGCJOMBHFCLPDDPFHJGGEDNG : CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.ToString();
+            SelectedGesture.GestureToEdit = _isRecordingShortcut ? _shortcutText : _shortcutBuilder.ToString();
 
             // Marking the event handled keeps the TextBox from typing the key itself.
             e.Handled = true;
@@ -151,8 +151,8 @@ namespace Ui.ViewModels
             {
                 // Restores the text saved on key down and empties the saved value, so it is used
                 // once only.
-                SelectedGesture.GestureToEdit = CIPHLAHEAAFOLONDEBKBKCFMBNKHIDJCLPII;
-                CIPHLAHEAAFOLONDEBKBKCFMBNKHIDJCLPII = string.Empty;
+                SelectedGesture.GestureToEdit = _keyDownText;
+                _keyDownText = string.Empty;
 
                 e.Handled = true;
                 return;
@@ -160,30 +160,30 @@ namespace Ui.ViewModels
 
             // Releasing the gesture's non-modifier key completes the gesture. The built text is
             // frozen, and later releases of modifiers no longer change it.
-            if (keyReleased == BDGGPEAGIGKFOLKHLBLONGACGLNPKDPOCMFE)
+            if (keyReleased == _lastKey)
             {
-                MFOOEEDLKCMCIPLEKDADJHKMCHGGDDHPPFIN = true;
-                AFBAPMAKOPDBIGCJOMBHFCLPDDPFHJGGEDNG = CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.ToString();
+                _isRecordingShortcut = true;
+                _shortcutText = _shortcutBuilder.ToString();
             }
 
             // While the gesture is not yet completed, releasing a modifier rebuilds the text from
             // the modifiers that are still held.
-            if (!MFOOEEDLKCMCIPLEKDADJHKMCHGGDDHPPFIN)
+            if (!_isRecordingShortcut)
             {
-                CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Clear();
+                _shortcutBuilder.Clear();
 
                 if (Keyboard.Modifiers != ModifierKeys.None)
                 {
-                    NIEPJDPMIAPDGPKJABDLDLPJDMCAGPBBIJGO(CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG, Keyboard.Modifiers);
+                    AddOnlyModifiers(_shortcutBuilder, Keyboard.Modifiers);
                 }
 
-                if (BDGGPEAGIGKFOLKHLBLONGACGLNPKDPOCMFE != Key.None)
+                if (_lastKey != Key.None)
                 {
-                    CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.Append(BDGGPEAGIGKFOLKHLBLONGACGLNPKDPOCMFE.ToString());
+                    _shortcutBuilder.Append(_lastKey.ToString());
                 }
             }
 
-            SelectedGesture.GestureToEdit = MFOOEEDLKCMCIPLEKDADJHKMCHGGDDHPPFIN ? AFBAPMAKOPDBIGCJOMBHFCLPDDPFHJGGEDNG : CLOFEBHMHFOGLJEPOFFNPGJIKEAAFAFKJCFG.ToString();
+            SelectedGesture.GestureToEdit = _isRecordingShortcut ? _shortcutText : _shortcutBuilder.ToString();
 
             e.Handled = true;
         }
@@ -203,13 +203,13 @@ namespace Ui.ViewModels
             // for the next edit.
             if (isCancelled)
             {
-                SelectedGesture.GestureToEdit = IOHEOBCEELIKEAJOEOJIDNOMEENCAKHFBCPO;
-                IOHEOBCEELIKEAJOEOJIDNOMEENCAKHFBCPO = string.Empty;
+                SelectedGesture.GestureToEdit = _gestureTextBeforeEdit;
+                _gestureTextBeforeEdit = string.Empty;
                 return;
             }
 
             bool gestureAccepted;
-            KKJPAPHCPECBAOHABHPBJLPFJMNJMEFKDDNE.GHGOJOLIIBABNPCFLHJHKINOMEAHNGDADHCH.FLMLNNEDJOEOHHIBBFHOKKONMAGAPLIFDKMA(SelectedGesture, out gestureAccepted, true);
+            GestureHelpers.SetGestureFromText(SelectedGesture, out gestureAccepted, true);
 
             // The single edited gesture is wrapped in a list so the same path serves changes to
             // many gestures.
@@ -246,13 +246,13 @@ namespace Ui.ViewModels
         {
             // If any group is selected, all groups are cleared. With none selected, the bitwise
             // complement of None sets every bit, which turns on all groups.
-            if (NIIEENADECPFHONMHJFENDFFHBBMMDIICKNK != ShortcutGroup.None)
+            if (_currentShortcutGroup != ShortcutGroup.None)
             {
-                NIIEENADECPFHONMHJFENDFFHBBMMDIICKNK = ShortcutGroup.None;
+                _currentShortcutGroup = ShortcutGroup.None;
             }
             else
             {
-                NIIEENADECPFHONMHJFENDFFHBBMMDIICKNK = ~NIIEENADECPFHONMHJFENDFFHBBMMDIICKNK;
+                _currentShortcutGroup = ~_currentShortcutGroup;
             }
 
             // Both names are raised because the shown group list depends on the mask.
@@ -269,7 +269,7 @@ namespace Ui.ViewModels
             ShortcutGroup group = (ShortcutGroup)shortcutGroup;
 
             // XOR flips only this group's bit and leaves the other groups as they are.
-            NIIEENADECPFHONMHJFENDFFHBBMMDIICKNK ^= group;
+            _currentShortcutGroup ^= group;
 
             this.RaisePropertyChanged("SelectedShortcutMask");
             this.RaisePropertyChanged("ShortcutGroups");
@@ -292,8 +292,8 @@ namespace Ui.ViewModels
             // index and axis are kept.
             if (index > -1)
             {
-                this.GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI = index;
-                this.AxisToMove = this.AxisMoveOrder[this.GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI];
+                this._selectedAxisOrderIndex = index;
+                this.AxisToMove = this.AxisMoveOrder[this._selectedAxisOrderIndex];
             }
 
             this.RaisePropertyChanged("AxisToMove");
@@ -308,15 +308,15 @@ namespace Ui.ViewModels
         internal void MoveAxisUp(object parameter)
         {
             ListBox moveOrderList = (ListBox)parameter;
-            HelperMethods.Swap(this.AxisMoveOrder, this.GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI, this.GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI - 1);
+            HelperMethods.Swap(this.AxisMoveOrder, this._selectedAxisOrderIndex, this._selectedAxisOrderIndex - 1);
             // The stored index follows the moved item, so repeated presses keep moving the same
             // axis.
-            this.GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI--;
+            this._selectedAxisOrderIndex--;
             // The ListBox selection is set directly so the view highlights the axis in its new
             // place.
-            moveOrderList.SelectedIndex = this.GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI;
+            moveOrderList.SelectedIndex = this._selectedAxisOrderIndex;
 
-            this.AxisToMove = this.AxisMoveOrder[this.GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI];
+            this.AxisToMove = this.AxisMoveOrder[this._selectedAxisOrderIndex];
             // The prep move string is rewritten after every move, so the server settings always
             // match the list order.
             this.ServerSettingsLocalCopy.Server.PrepMoveOrder = this.MakePrepMoveStringFromAxisOrderList();
@@ -333,13 +333,13 @@ namespace Ui.ViewModels
         internal void MoveAxisDown(object parameter)
         {
             ListBox moveOrderList = (ListBox)parameter;
-            HelperMethods.Swap(this.AxisMoveOrder, this.GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI, this.GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI + 1);
+            HelperMethods.Swap(this.AxisMoveOrder, this._selectedAxisOrderIndex, this._selectedAxisOrderIndex + 1);
             // The stored index follows the moved item, so repeated presses keep moving the same
             // axis.
-            this.GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI++;
-            moveOrderList.SelectedIndex = this.GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI;
+            this._selectedAxisOrderIndex++;
+            moveOrderList.SelectedIndex = this._selectedAxisOrderIndex;
 
-            this.AxisToMove = this.AxisMoveOrder[this.GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI];
+            this.AxisToMove = this.AxisMoveOrder[this._selectedAxisOrderIndex];
             // The prep move string is rewritten after every move, so the server settings always
             // match the list order.
             this.ServerSettingsLocalCopy.Server.PrepMoveOrder = this.MakePrepMoveStringFromAxisOrderList();
@@ -383,11 +383,11 @@ namespace Ui.ViewModels
 
             // The cache clear is set locally with value 1 before the same action and value are
             // published to subscribers.
-            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue((CompositeID)dwc(), 1d);
+            _pmControls.SetValue((CompositeID)dwc(), 1d);
 
             this.RaisePropertyChanged("BtnClearGCodeCacheEnabled");
 
-            ExtensionMethods.Raise(LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI, this, new EventArgs<ControlAction>(new ControlAction((CompositeID)dwc(), 1d)));
+            ExtensionMethods.Raise(ControlActionDone, this, new EventArgs<ControlAction>(new ControlAction((CompositeID)dwc(), 1d)));
         }
 
         /// <summary>

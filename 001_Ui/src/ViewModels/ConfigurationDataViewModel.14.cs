@@ -40,9 +40,9 @@ namespace Ui.ViewModels
         /// </summary>
         static ConfigurationDataViewModel()
         {
-            INKNKNDCBAMNGHMFDDBOGJHENOCKJAKHPDFO = new object();
-            FLIOJEBBICLPHHHHDNIINGOOLEFCOKAGEAJD = new object();
-            HOMJJIOGMHMGGDJPGCCCGIBNILINPBDJMBBM = new object();
+            _deviceLock = new object();
+            _serverLock = new object();
+            _settingsLock = new object();
             // Property name passed to change notifications for the selected device; a typo here
             // would silently stop bindings from updating.
             SelectedDeviceProperty = "SelectedDevice";
@@ -59,8 +59,8 @@ namespace Ui.ViewModels
         /// </summary>
         private void ConfigureLicenseEvaluation()
         {
-            var hasServicelicense = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.FeatureIsActive(LicenseCode.LicFeatureService);
-            var hasRollgangLicense = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.FeatureIsActive(LicenseCode.LicFeatureRollgang);
+            var hasServicelicense = _pmControls.FeatureIsActive(LicenseCode.LicFeatureService);
+            var hasRollgangLicense = _pmControls.FeatureIsActive(LicenseCode.LicFeatureRollgang);
 
             if (hasServicelicense || hasRollgangLicense)
             {
@@ -88,8 +88,8 @@ namespace Ui.ViewModels
         /// </summary>
         private void ExecuteClickCommand_FindServer()
         {
-            SrvIpToFind = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.Network.SrvAddress;
-            SrvPortToFind = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.Network.SrvPort;
+            SrvIpToFind = _pmControls.ClientSettings.Network.SrvAddress;
+            SrvPortToFind = _pmControls.ClientSettings.Network.SrvPort;
 
             ResetServerSearchState();
             UtilityMethods.RunInDispatcherThread(new Action(ShowServerSearchInProgress));
@@ -106,7 +106,7 @@ namespace Ui.ViewModels
 
             // The flag is set before the search task starts, so it is already true when the first
             // reply arrives.
-            MBNDLFMEPLIBJKMIDPDEODBPEEKHMIEGPKBN = true;
+            _isSearchingServer = true;
             // The search runs on a background task so the wizard stays responsive while it waits
             // for a reply or timeout.
             HelperMethods.StartNewTask(new Action(SimpleIoc.Default.GetInstance<MainWindowViewModel>().Find), null);
@@ -121,7 +121,7 @@ namespace Ui.ViewModels
         /// </summary>
         private void LoadGestureList()
         {
-            Gestures.AddRange(DFACKDLLHGHFHBONLOHILNMHPKCJFJGEPAGB.DefaultGestures.Values);
+            Gestures.AddRange(_keyboardManager.DefaultGestures.Values);
             GesturesView.Filter = GestureFilter;
             GesturesView.GroupDescriptions.Add(new PropertyGroupDescription("Type"));
             GesturesView.SortDescriptions.Add(new SortDescription(CnPubValueKeys.Q_KeyPincode, ListSortDirection.Ascending));
@@ -132,11 +132,11 @@ namespace Ui.ViewModels
         {
             var module = SimpleIoc.Default.GetInstance<ModuleManager>().GetModule();
 
-            PJALBLOBLFHGIEKDAFFPHBGNCJGGNDPNPMEJ = module.GetSupportedAxes();
+            _axisOrderArray = module.GetSupportedAxes();
 
             // Server settings can be null when none are loaded yet; the supported axes are still
             // taken from the module.
-            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings != null)
+            if (_pmControls.ServerSettings != null)
             {
                 InitializeFromServerSettings();
             }
@@ -144,13 +144,13 @@ namespace Ui.ViewModels
 
         private void SetupObjectDataContexts()
         {
-            HABIGGEKHAPKLCDGKJEMCCGAOCADJKNFMNPP.LicenseState = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetStringValue(LicenseMessageIds.LicenseIntroMessage);
+            _selectedDevice.LicenseState = _pmControls.GetStringValue(LicenseMessageIds.LicenseIntroMessage);
         }
 
         private void SetupCollectionsAndViews()
         {
-            HBJPPKJGIJDEDAODGNIACPMIKKGALHJCPKFI.Refresh();
-            HBJPPKJGIJDEDAODGNIACPMIKKGALHJCPKFI.MoveCurrentTo(HABIGGEKHAPKLCDGKJEMCCGAOCADJKNFMNPP);
+            _allDevicesView.Refresh();
+            _allDevicesView.MoveCurrentTo(_selectedDevice);
         }
 
         #endregion
@@ -209,14 +209,14 @@ namespace Ui.ViewModels
 
         private void FindServerButtonClickHandler()
         {
-            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsDetectingServer = true;
+            _clientVisualState.IsDetectingServer = true;
         }
         #endregion
         #region DetecionServerPage Server Find
 
         private void FindServerReplyCorrectArrivedHandler()
         {
-            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsDetectingServer = false;
+            _clientVisualState.IsDetectingServer = false;
         }
         #endregion
         #region DetecionServerPage Server Find

@@ -106,7 +106,7 @@ namespace Ui.ViewModels
                     // Copies the motor name, including any default given above, onto every
                     // pin-state entry with the same motor id, so those entries show the current
                     // name.
-                    foreach (var motorState in BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.PinState.MotorPins)
+                    foreach (var motorState in _pmControls.PinState.MotorPins)
                     {
                         motorInfoIndex = motorState.MotorId;
                         if (!motorInfoIndex.Equals(motor.MotorId)) continue;
@@ -134,12 +134,12 @@ namespace Ui.ViewModels
             if (AxisSelectedMotor != null)
                 motorId = AxisSelectedMotor.ID;
 
-            EBPDPICOFKPPPPDAKDMGINPKNJHBJPBACHPL();
+            PrepMcCtrlSettings();
 
             // With no axes, the selected axis and motor are left unchanged.
             if (AxesInfo.Any())
             {
-                if (GADOGIPLLAFEKGOEIGLFOGFFIBJFBMMBGNJF == null)
+                if (_selectedAxis == null)
                 {
                     // With no previous selection, or when the previous axis no longer exists, the
                     // first axis is chosen.
@@ -147,7 +147,7 @@ namespace Ui.ViewModels
                 }
                 else
                 {
-                    var axisInfo = AxesInfo.FirstOrDefault(a => a.Axis.Id == GADOGIPLLAFEKGOEIGLFOGFFIBJFBMMBGNJF.Axis.Id);
+                    var axisInfo = AxesInfo.FirstOrDefault(a => a.Axis.Id == _selectedAxis.Axis.Id);
                     if (axisInfo == null)
                     {
                         SelectedAxis = AxesInfo.First();
@@ -157,7 +157,7 @@ namespace Ui.ViewModels
                         // The axis is restored through SelectedIndex using the axis id, so this
                         // relies on axis ids matching their positions in AxesInfo.
                         SelectedIndex = axisInfo.Axis.Id;
-                        if (GADOGIPLLAFEKGOEIGLFOGFFIBJFBMMBGNJF.MotorsArray.Any())
+                        if (_selectedAxis.MotorsArray.Any())
                         {
                             if (motorId != -1)
                             {
@@ -171,21 +171,21 @@ namespace Ui.ViewModels
                             }
                             else
                             {
-                                AxisSelectedMotor = GADOGIPLLAFEKGOEIGLFOGFFIBJFBMMBGNJF.MotorsArray.First();
+                                AxisSelectedMotor = _selectedAxis.MotorsArray.First();
                             }
                         }
                     }
                 }
             }
 
-            PPPLKIKABBAOKNLLPPGLDHNLFCANKDFNKGGF();
+            PlcmntAxisOrder();
 
-            ANMAEAIEKIOIGKHLLKAHIBHEELLAEOMFBAKM(GEEEMPNNGICPAJHLGGKLIHLJCFHGCEAGNOIN.ParseGCodeInitString(ServerSettingsLocalCopy.Server.GCodeInitString, BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN));
+            UpdateGCodeInitStringParams(_xmlConfig.ParseGCodeInitString(ServerSettingsLocalCopy.Server.GCodeInitString, _pmControls));
 
             #region Clientsettings
-            LJNBKMMBJDKJHDKDIBMKONPNNEPCHCHCMLMC = ClientSettingsLocalCopy.File.GCodeExtensions;
+            _gCodeExtensions = ClientSettingsLocalCopy.File.GCodeExtensions;
 
-            EKDLBGHNCEBEFCHLJOJEJBGCMHJNPNPOBNEK = ClientSettingsLocalCopy.File.EditorPath;
+            _editorPath = ClientSettingsLocalCopy.File.EditorPath;
             #endregion
         }
 
@@ -196,7 +196,7 @@ namespace Ui.ViewModels
         {
             // Continuous steps get the infinity sign as their display text before the list is
             // cleared.
-            foreach (var item in IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC)
+            foreach (var item in _jogSteps)
             {
                 if (item.IsContinuous) item.FormattedValue = PMConstants.InfinitySignString;
             }
@@ -204,14 +204,14 @@ namespace Ui.ViewModels
             // The selection is cleared before the list, so it never points at an item that has
             // been removed.
             SelectedJogIncrementValue = null;
-            IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Clear();
+            _jogSteps.Clear();
 
             // When no jog steps are configured, the list stays empty and nothing is selected;
             // otherwise the first step is selected.
             if (!ClientSettingsLocalCopy.System.JogSteps.IsEmpty())
             {
-                IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.AddRange(ClientSettingsLocalCopy.System.JogSteps);
-                SelectedJogIncrementValue = IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.First();
+                _jogSteps.AddRange(ClientSettingsLocalCopy.System.JogSteps);
+                SelectedJogIncrementValue = _jogSteps.First();
             }
         }
 
@@ -221,7 +221,7 @@ namespace Ui.ViewModels
         private void SaveSettings()
         {
             // Listeners are notified first, and then the two follow-up steps run.
-            NOLOIBLNPCBNKJKJBCJEGIBGICHAHMENNJML.Raise(this);
+            _settingsAppliedHandler.Raise(this);
             PAMFOLKEPMNIHLJEAHIAHGHKFAKIKDBKJIOO();
             IJPKALLJFIHCGOHKOHKAPOFGAEGODOMIOBDG();
         }

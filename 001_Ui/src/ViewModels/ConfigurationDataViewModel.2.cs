@@ -41,7 +41,7 @@ namespace Ui.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                EventHandler current = this.DEMMPEGCMBNDLBBDHEIFIGLKJHBMMPLPBENL;
+                EventHandler current = this._macrosUpdatedHandler;
                 EventHandler previous;
 
                 do
@@ -53,7 +53,7 @@ namespace Ui.ViewModels
                     // CompareExchange returns the value it found; if another thread changed the
                     // field since it was read, that value differs from previous and the loop
                     // repeats with it.
-                    current = Interlocked.CompareExchange(ref this.DEMMPEGCMBNDLBBDHEIFIGLKJHBMMPLPBENL, combined, previous);
+                    current = Interlocked.CompareExchange(ref this._macrosUpdatedHandler, combined, previous);
                 }
                 while (current != previous);
             }
@@ -61,7 +61,7 @@ namespace Ui.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                EventHandler current = this.DEMMPEGCMBNDLBBDHEIFIGLKJHBMMPLPBENL;
+                EventHandler current = this._macrosUpdatedHandler;
                 EventHandler previous;
 
                 do
@@ -70,7 +70,7 @@ namespace Ui.ViewModels
                     // Removing a handler that is not subscribed leaves the list unchanged, so the
                     // exchange still succeeds and the loop ends.
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref this.DEMMPEGCMBNDLBBDHEIFIGLKJHBMMPLPBENL, reduced, previous);
+                    current = Interlocked.CompareExchange(ref this._macrosUpdatedHandler, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -81,14 +81,14 @@ namespace Ui.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                EventHandler current = this.NOLOIBLNPCBNKJKJBCJEGIBGICHAHMENNJML;
+                EventHandler current = this._settingsAppliedHandler;
                 EventHandler previous;
 
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref this.NOLOIBLNPCBNKJKJBCJEGIBGICHAHMENNJML, combined, previous);
+                    current = Interlocked.CompareExchange(ref this._settingsAppliedHandler, combined, previous);
                 }
                 while (current != previous);
             }
@@ -96,14 +96,14 @@ namespace Ui.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                EventHandler current = this.NOLOIBLNPCBNKJKJBCJEGIBGICHAHMENNJML;
+                EventHandler current = this._settingsAppliedHandler;
                 EventHandler previous;
 
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref this.NOLOIBLNPCBNKJKJBCJEGIBGICHAHMENNJML, reduced, previous);
+                    current = Interlocked.CompareExchange(ref this._settingsAppliedHandler, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -114,7 +114,7 @@ namespace Ui.ViewModels
         {
             // The field is copied to a local so that an unsubscribe on another thread between the
             // null check and the call cannot leave a null to invoke.
-            EventHandler settingsApplyingCopy = this.KDDBFBOLFLPANOJKKLGNDPOODLADCAKJEJBN;
+            EventHandler settingsApplyingCopy = this._settingsAppliedHandler;
 
             if (settingsApplyingCopy == null)
             {
@@ -129,7 +129,7 @@ namespace Ui.ViewModels
         {
             // Local copy for the same reason: the null check and the invocation must see the same
             // delegate.
-            EventHandler macrosUpdatedCopy = this.DEMMPEGCMBNDLBBDHEIFIGLKJHBMMPLPBENL;
+            EventHandler macrosUpdatedCopy = this._macrosUpdatedHandler;
 
             if (macrosUpdatedCopy == null)
             {
@@ -163,8 +163,8 @@ namespace Ui.ViewModels
             {
                 // Each command is created on first read and cached, so bindings always get the
                 // same instance.
-                return this.IEOPJFKPPPMLLNDPFEDLGLFAPJCDCHADOMIB ??
-                (this.IEOPJFKPPPMLLNDPFEDLGLFAPJCDCHADOMIB = new RelayCommand(this.ResetDeviceToFactorySettings));
+                return this._restoreDefaultsCommand ??
+                (this._restoreDefaultsCommand = new RelayCommand(this.ResetDeviceToFactorySettings));
             }
         }
 
@@ -173,44 +173,44 @@ namespace Ui.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return this.NGEAMIPFJJNGLAFMCPEIEJALCCHLLOODOFCB ?? (this.NGEAMIPFJJNGLAFMCPEIEJALCCHLLOODOFCB = new RelayCommand(this.JogStepLineUp));
+                return this._jogStepLineUpCommand ?? (this._jogStepLineUpCommand = new RelayCommand(this.MoveSelectedJogStepUp));
             }
         }
 
         public ICommand JogStepLineDownCommand
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this.NMNEGNGCGGPOPIDKHCKOHGKOMKABMNOKLAPA ?? (this.NMNEGNGCGGPOPIDKHCKOHGKOMKABMNOKLAPA = new RelayCommand(this.JogStepLineDown)); }
+            get { return this._jogStepLineDownCommand ?? (this._jogStepLineDownCommand = new RelayCommand(this.MoveJogIncrementStepDown)); }
         }
 
         public ICommand JogStepAddCommand
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this.AMAIKBPIJMCKDPGELMEOPOICGBKMLDEHFFOO ?? (this.AMAIKBPIJMCKDPGELMEOPOICGBKMLDEHFFOO = new RelayCommand(this.JogStepAdd)); }
+            get { return this._jogStepAddCommand ?? (this._jogStepAddCommand = new RelayCommand(this.AddIncrementJogStep)); }
         }
 
         public ICommand JogStepRemoveCommand
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this.NCOBOEJIEBMIPLIDJGIHJKOFAGJNBCCHOEEG ?? (this.NCOBOEJIEBMIPLIDJGIHJKOFAGJNBCCHOEEG = new RelayCommand(this.JogStepRemove)); }
+            get { return this._jogStepRemoveCommand ?? (this._jogStepRemoveCommand = new RelayCommand(this.DeleteJogIncrementStep)); }
         }
 
         public ICommand RpmMaxChangedCommand
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this.LLLLNFIOOLKBNEJFJAOECCOBENHFECHLBDDM ?? (this.LLLLNFIOOLKBNEJFJAOECCOBENHFECHLBDDM = new RelayCommand<RoutedEventArgs>(this.RpmMaxChanged)); }
+            get { return this._rpmMaxChangedCommand ?? (this._rpmMaxChangedCommand = new RelayCommand<RoutedEventArgs>(this.OnSpindleRpmMaxChanged)); }
         }
 
         public ICommand RpmMinChangedCommand
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this.IFLGKBEEKPKGICAMOHCNOGCGKDMAFIKMNDHB ?? (this.IFLGKBEEKPKGICAMOHCNOGCGKDMAFIKMNDHB = new RelayCommand<RoutedEventArgs>(this.RpmMinChanged)); }
+            get { return this._rpmMinChangedCommand ?? (this._rpmMinChangedCommand = new RelayCommand<RoutedEventArgs>(this.OnSpindleRpmMinChanged)); }
         }
 
         public ICommand CheckRollgangLicCommand
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this.JJOIMENDADPLGBHMAHEBDAJIEEOPCCMKMCBJ ?? (this.JJOIMENDADPLGBHMAHEBDAJIEEOPCCMKMCBJ = new RelayCommand(this.CheckRollgangLicensing)); }
+            get { return this._checkRollgangLicCommand ?? (this._checkRollgangLicCommand = new RelayCommand(this.CheckRollgangLicensing)); }
         }
 
         public ICommand GCodeInitStringChangedCommand
@@ -220,8 +220,8 @@ namespace Ui.ViewModels
             {
                 // The command parameter is the control whose value changed, passed through to the
                 // insertion method.
-                return this.LCIDAFJAKKHHFCIOMKEIENOALLGDMOBICPOO ??
-                (this.LCIDAFJAKKHHFCIOMKEIENOALLGDMOBICPOO = new RelayCommand<Control>(this.InsertGCodeInitProperty));
+                return this._gCodeInitStringChangedCommand ??
+                (this._gCodeInitStringChangedCommand = new RelayCommand<Control>(this.InsertGCodeInitProperty));
             }
         }
 
@@ -230,8 +230,8 @@ namespace Ui.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return this.GDNBNEPCOLOKLOGMIEANMIPHDNKLLDEBDHOP ??
-                (this.GDNBNEPCOLOKLOGMIEANMIPHDNKLLDEBDHOP = new RelayCommand<Control>(this.InsertGCodeInitDistanceUnitProperty));
+                return this._gCodeInitStringDistanceUnitsChangedCommand ??
+                (this._gCodeInitStringDistanceUnitsChangedCommand = new RelayCommand<Control>(this.InsertGCodeInitDistanceUnitProperty));
             }
         }
 
@@ -242,14 +242,14 @@ namespace Ui.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                return this.HHIGDCJAOBMHONGHABMLAKAMPLODMEIINEBG;
+                return this._probeSensorTypes;
             }
         }
 
         public double ClientsConnected
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(CompositeIDs.ClientsConnected); }
+            get { return this._pmControls.GetValue(CompositeIDs.ClientsConnected); }
         }
 
         public string ServerName
@@ -297,7 +297,7 @@ namespace Ui.ViewModels
 
                 // Broadcasts the rename to the rest of the program as a control action keyed by
                 // CompositeIDs.ServerName.
-                this.LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(
+                this.ControlActionDone.Raise(
                     this,
                     new EventArgs<ControlAction>(new ControlAction(CompositeIDs.ServerName, value)));
 
@@ -345,7 +345,7 @@ namespace Ui.ViewModels
 
                 // Broadcast under CompositeIDs.DeviceName; unlike ServerName no list refresh
                 // follows.
-                this.LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(
+                this.ControlActionDone.Raise(
                 this,
                 new EventArgs<ControlAction>(new ControlAction(CompositeIDs.DeviceName, value)));
             }
@@ -394,7 +394,7 @@ namespace Ui.ViewModels
             GestureInfo gestureInfo = (GestureInfo)a;
             // A gesture is shown when it needs no particular module or when its required flags
             // include the loaded module.
-            return gestureInfo.ModuleRequired == WindowModule.All || gestureInfo.ModuleRequired.HasFlag(this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.LoadedModule);
+            return gestureInfo.ModuleRequired == WindowModule.All || gestureInfo.ModuleRequired.HasFlag(this._clientVisualState.LoadedModule);
         }
 
         public bool JogIncrementCanMoveUp
@@ -404,9 +404,9 @@ namespace Ui.ViewModels
             {
                 // Moving up needs a selected step that is not first; IndexOf is -1 for a step not
                 // in the list, which also gives false.
-                return this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC != null &&
-                       this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Count > 0 &&
-                       this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.IndexOf(this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC) > 0;
+                return this._jogStep != null &&
+                       this._jogSteps.Count > 0 &&
+                       this._jogSteps.IndexOf(this._jogStep) > 0;
             }
         }
 
@@ -417,9 +417,9 @@ namespace Ui.ViewModels
             {
                 // A selected step that is not in the list gives IndexOf -1, which passes this
                 // check, so moving down can report true for it.
-                return this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC != null &&
-                       this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Count > 0 &&
-                       this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.IndexOf(this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC) < this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Count - 1;
+                return this._jogStep != null &&
+                       this._jogSteps.Count > 0 &&
+                       this._jogSteps.IndexOf(this._jogStep) < this._jogSteps.Count - 1;
             }
         }
         public bool JogIncrementCanBeAdded
@@ -428,13 +428,13 @@ namespace Ui.ViewModels
             get
             {
                 // New steps are refused once the list holds PMConstants.MaxJogSteps entries.
-                return this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Count < PMConstants.MaxJogSteps;
+                return this._jogSteps.Count < PMConstants.MaxJogSteps;
             }
         }
         public bool JogIncrementCanBeRemoved
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC != null && this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Count > 0; }
+            get { return this._jogStep != null && this._jogSteps.Count > 0; }
         }
 
         public bool JogIncrementContMarkIsEnabled
@@ -442,12 +442,12 @@ namespace Ui.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
-                if (this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC != null)
+                if (this._jogStep != null)
                 {
                     // Only one step may be continuous: the mark is editable on the step that
                     // already has it, or on any step when none has it.
-                    return this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC.IsContinuous ||
-                           !this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Any(jogStep => jogStep.IsContinuous);
+                    return this._jogStep.IsContinuous ||
+                           !this._jogSteps.Any(jogStep => jogStep.IsContinuous);
                 }
 
                 return false;
@@ -459,7 +459,7 @@ namespace Ui.ViewModels
             // Reads as expanded whenever the selected group is not the default value; the setter
             // is empty so two-way bindings do not fail.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this.NIIEENADECPFHONMHJFENDFFHBBMMDIICKNK != default(ShortcutGroup); }
+            get { return this._currentShortcutGroup != default(ShortcutGroup); }
 
             [MethodImpl(MethodImplOptions.NoInlining)]
             // ReSharper disable once ValueParameterNotUsed
@@ -475,7 +475,7 @@ namespace Ui.ViewModels
             {
                 return AxisMoveOrder != null &&
                     AxisMoveOrder.Count > 0 &&
-                    this.GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI > 0;
+                    this._selectedAxisOrderIndex > 0;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -505,7 +505,7 @@ namespace Ui.ViewModels
         public Dictionary<ShortcutGroup, string> ShortcutGroupNames
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this.GGBFEOACAHMCNCNCCCLIGBNGIFAFLELOLPOO; }
+            get { return this._shortcutKeyGroupIndex; }
         }
     }
 }

@@ -41,12 +41,12 @@ namespace Ui.ViewModels {
         #region Fields
 
         public AxisOrderItem AxisToMove {
-            get { return JAFMAFEAAACHEEPNFPJHHPINFCAAKLLPMNDE; }
+            get { return _selectedAxisOrderItem; }
             set {
                 // Notifies only when the reference changes, so reassigning the same item raises no
                 // change notification.
-                if (JAFMAFEAAACHEEPNFPJHHPINFCAAKLLPMNDE != value) {
-                    JAFMAFEAAACHEEPNFPJHHPINFCAAKLLPMNDE = value;
+                if (_selectedAxisOrderItem != value) {
+                    _selectedAxisOrderItem = value;
                     RaisePropertyChanged(nameof(AxisToMove));
                 }
             }
@@ -55,11 +55,11 @@ namespace Ui.ViewModels {
         /// The order of axis i.e. X Y Z or it can be Z X Y and so on
         /// </summary>
         public ObservableCollection<AxisOrderItem> AxisMoveOrder {
-            get { return GPFBDFECOCCGMGNNCDKLIEDKOGKOPHAJNAEI; }
+            get { return _axisOrder; }
             set {
                 // Assigning a new collection notifies bindings even when it is the same instance;
                 // changes inside the collection are reported by the collection itself.
-                GPFBDFECOCCGMGNNCDKLIEDKOGKOPHAJNAEI = value;
+                _axisOrder = value;
                 RaisePropertyChanged(nameof(AxisMoveOrder));
             }
         }
@@ -67,7 +67,7 @@ namespace Ui.ViewModels {
         /// <summary>
         /// Main select in the Editor for choosing the jogging increments
         /// </summary>
-        public RangeEnabledObservableCollection<JogStep> JogIncrementsList => IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC;
+        public RangeEnabledObservableCollection<JogStep> JogIncrementsList => _jogSteps;
 
         /// <summary>
         /// The currently selected value in the dropdown
@@ -77,20 +77,20 @@ namespace Ui.ViewModels {
                 // While the settings screen is open, every read relabels the jog step list:
                 // continuous steps get the localized own-jog caption and all others have their
                 // formatted value cleared to null.
-                if (KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen) {
+                if (_clientVisualState.SettingsAreOpen) {
                     foreach (var item in JogIncrementsList) {
                         item.FormattedValue = item.IsContinuous ?
                             $"{SettingsLocale.OwnJogType}" :
                             null;
                     }
                 }
-                return ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC;
+                return _jogStep;
             }
             set {
-                if (ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC == value) {
+                if (_jogStep == value) {
                     return;
                 }
-                ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC = value;
+                _jogStep = value;
                 RaisePropertyChanged(nameof(SelectedJogIncrementValue));
                 // Jog speed values depend on the selected step, so they are refreshed only when a
                 // step is chosen; clearing the selection leaves them as they were.
@@ -105,11 +105,11 @@ namespace Ui.ViewModels {
             }
         }
 
-        public RangeEnabledObservableCollection<GestureInfo> Gestures => ABDJEBPCCGJAMLHBHPNGBNHDNBIDDNCIPBHO;
-        public ICollectionView GesturesView => JFKBPMLBMGAFJNBGBDKBPKADOAIBEABKHNGL;
+        public RangeEnabledObservableCollection<GestureInfo> Gestures => _gestures;
+        public ICollectionView GesturesView => _gesturesView;
 
         public GestureInfo SelectedGesture {
-            get { return DHPHKFJCBJDDELJPODKEBDALLJFGAFDCCNAG; }
+            get { return _selectedGesture; }
             set {
                 // Null is ignored, so the selection can be replaced but never cleared through this
                 // setter.
@@ -120,21 +120,21 @@ namespace Ui.ViewModels {
                 // A gesture whose properties all match the current selection is ignored, so
                 // reselecting an equal copy does not replace the edited gesture or raise a change
                 // notification.
-                if (DHPHKFJCBJDDELJPODKEBDALLJFGAFDCCNAG.CompareByProperties(value)) {
+                if (_selectedGesture.CompareByProperties(value)) {
                     return;
                 }
-                DHPHKFJCBJDDELJPODKEBDALLJFGAFDCCNAG = value;
+                _selectedGesture = value;
 
                 // The gesture to edit is taken from the newly selected gesture so that edits apply
                 // to it.
-                IOHEOBCEELIKEAJOEOJIDNOMEENCAKHFBCPO = value.GestureToEdit;
+                _gestureTextBeforeEdit = value.GestureToEdit;
 
                 RaisePropertyChanged(nameof(SelectedGesture));
             }
         }
 
         public CultureInfo Language {
-            get { return LMBBMJAINNFJFCJKGEEHGBDDAOPMBFDELKDB; }
+            get { return _selectedCulture; }
             set {
                 if (value == null) {
                     return;
@@ -142,10 +142,10 @@ namespace Ui.ViewModels {
 
                 // Equals is called on the stored culture, so this field must hold a culture before
                 // the first assignment or the setter throws.
-                if (LMBBMJAINNFJFCJKGEEHGBDDAOPMBFDELKDB.Equals(value)) {
+                if (_selectedCulture.Equals(value)) {
                     return;
                 }
-                LMBBMJAINNFJFCJKGEEHGBDDAOPMBFDELKDB = value;
+                _selectedCulture = value;
 
                 // Without a local settings copy the new language is kept only in this view model
                 // and is neither written to the default language nor logged.
@@ -157,64 +157,64 @@ namespace Ui.ViewModels {
             }
         }
 
-        public Dictionary<CultureInfo, string> AllLanguages => FFMONICCOHICJDPMGJONHOMCCIPHCBPGAGMJ;
+        public Dictionary<CultureInfo, string> AllLanguages => _availableCultures;
 
-        public List<DistanceUnitsModel> DistanceUnitsModels => FALAKCAAKPDPENGDBCFIKKKCJMGJNBIEOKKD;
+        public List<DistanceUnitsModel> DistanceUnitsModels => _distanceUnits;
 
         public List<TabStripPlacementVariant> TabPlacementVariants {
-            get { return GMJNCANEJHPBKHKKJAEBBJOGKADDKGJAMAKN; }
+            get { return _tabStripPlacementVariants; }
             set {
-                GMJNCANEJHPBKHKKJAEBBJOGKADDKGJAMAKN = value;
+                _tabStripPlacementVariants = value;
                 RaisePropertyChanged(nameof(TabPlacementVariants));
             }
         }
 
         public List<VisualizationQualityVariant> VisualizationQualityVariants {
-            get { return HAKCPMDLLCBGHIGINDDOFFDDNPAPFIGIELIM; }
+            get { return _visualizationQualityVariants; }
             set {
-                HAKCPMDLLCBGHIGINDDOFFDDNPAPFIGIELIM = value;
+                _visualizationQualityVariants = value;
                 RaisePropertyChanged(nameof(VisualizationQualityVariants));
             }
         }
 
         public double TempStepsPer {
-            get { return DHPIMNKJGBONDGLNNBBODFOHCIHDOEBBDAAG; }
+            get { return _tempStepsPer; }
             set {
-                DHPIMNKJGBONDGLNNBBODFOHCIHDOEBBDAAG = value;
+                _tempStepsPer = value;
                 RaisePropertyChanged(nameof(TempStepsPer));
             }
         }
         public double TempVelocity {
-            get { return LKHAKEOGMJFJGBLMKMEFOMONOBKLCOLJJJKC; }
+            get { return _tempVelocity; }
             set {
-                LKHAKEOGMJFJGBLMKMEFOMONOBKLCOLJJJKC = value;
+                _tempVelocity = value;
                 RaisePropertyChanged(nameof(TempVelocity));
             }
         }
         public double StepsFrequency {
-            get { return KNNFOEGAGFMNAEPBNDKDJDMKIBBJBDOBIOMI; }
+            get { return _stepsFrequency; }
             internal set {
-                KNNFOEGAGFMNAEPBNDKDJDMKIBBJBDOBIOMI = value;
+                _stepsFrequency = value;
                 // The value is always stored, but bindings are notified only while the settings
                 // screen is open; if it is closed, the view shows the old value until it raises
                 // its own notification.
-                if (KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen) {
+                if (_clientVisualState.SettingsAreOpen) {
                     RaisePropertyChanged(nameof(StepsFrequency));
                 }
             }
         }
 
         public string EditorPath {
-            get => EKDLBGHNCEBEFCHLJOJEJBGCMHJNPNPOBNEK;
+            get => _editorPath;
             set {
-                EKDLBGHNCEBEFCHLJOJEJBGCMHJNPNPOBNEK = value;
+                _editorPath = value;
                 // Any assignment marks the settings as changed, even an unchanged path and even
                 // while the settings screen is closed.
                 IsChanged = true;
 
                 // The path reaches the local settings copy only while the settings screen is open;
                 // a value set while it is closed stays in this view model alone.
-                if (KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen) {
+                if (_clientVisualState.SettingsAreOpen) {
                     if (ClientSettingsLocalCopy != null) {
                         ClientSettingsLocalCopy.File.EditorPath = value;
                     }
@@ -225,13 +225,13 @@ namespace Ui.ViewModels {
 
         }
         public string SrvIpToFind {
-            get => DDBDGLKHGHMAKJKIONLKIEPECKEBMEBFBDFC;
+            get => _serverIpText;
             set {
                 // Equal values are skipped, and notification depends on the settings screen being
                 // open, as with the steps frequency.
-                if (DDBDGLKHGHMAKJKIONLKIEPECKEBMEBFBDFC != value) {
-                    DDBDGLKHGHMAKJKIONLKIEPECKEBMEBFBDFC = value;
-                    if (KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen) {
+                if (_serverIpText != value) {
+                    _serverIpText = value;
+                    if (_clientVisualState.SettingsAreOpen) {
                         RaisePropertyChanged(nameof(SrvIpToFind));
                     }
                 }
@@ -239,13 +239,13 @@ namespace Ui.ViewModels {
         }
 
         public int SrvPortToFind {
-            get => HEDLNAOEDOEBKHBOLMLGKHIDJFPMEEDDHOOB;
+            get => _serverPort;
             set {
                 // Same rule as the server address: equal values are skipped and notification
                 // happens only while settings are open.
-                if (HEDLNAOEDOEBKHBOLMLGKHIDJFPMEEDDHOOB != value) {
-                    HEDLNAOEDOEBKHBOLMLGKHIDJFPMEEDDHOOB = value;
-                    if (KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen) {
+                if (_serverPort != value) {
+                    _serverPort = value;
+                    if (_clientVisualState.SettingsAreOpen) {
                         RaisePropertyChanged(nameof(SrvPortToFind));
                     }
                 }
@@ -254,33 +254,33 @@ namespace Ui.ViewModels {
 
 
         public ObservableCollection<InitStringParam> GCodeInitStringParams {
-            get { return DJJGDJDFGCOJNNOMOOIMPPOLLFKOMKMPOIIJ; }
+            get { return _initStringParams; }
             set {
-                DJJGDJDFGCOJNNOMOOIMPPOLLFKOMKMPOIIJ = value;
+                _initStringParams = value;
                 RaisePropertyChanged(nameof(GCodeInitStringParams));
             }
         }
         public string GCodeInitString {
-            get => IHNAGKPAAPFPKOIHOJBOBPMNGIDGFGBAAEAF;
+            get => _initString;
             set {
-                IHNAGKPAAPFPKOIHOJBOBPMNGIDGFGBAAEAF = value;
+                _initString = value;
                 // The start-up command text is always stored but announced only while the settings
                 // screen is open.
-                if (KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen) {
+                if (_clientVisualState.SettingsAreOpen) {
                     RaisePropertyChanged(nameof(GCodeInitString));
                 }
 
             }
         }
-        public RangeEnabledObservableCollection<HardwarePin> HardwarePins => IOCIILMAGNGOKJEPKNBBDOFBMHNGDGDAOMFK;
-        public List<CollectionViewEntity> HardwarePinsSpindleViews => GAEIMKJILENAMBJILMCPHKAJMDMJMNJFKJEP;
-        public Dictionary<string, CollectionViewEntity> SpindleInputsPinCollection => PGDHNBGHGKCIFOFPIMONAOBHGKOKOCJDEEIF;
-        public List<List<CollectionViewEntity>> HardwarePinsPinoutViews => BPDILFGMGPCMPIIOOIBNILNJMAPFLEOINPAI;
+        public RangeEnabledObservableCollection<HardwarePin> HardwarePins => _pins;
+        public List<CollectionViewEntity> HardwarePinsSpindleViews => _singleControllerVariants;
+        public Dictionary<string, CollectionViewEntity> SpindleInputsPinCollection => _singleControllerVariantsMap;
+        public List<List<CollectionViewEntity>> HardwarePinsPinoutViews => _controllerVariants;
 
         public bool IsChanged {
-            get { return HAFFJAOIKADIMMOGMCDNBMGNFGNIAKHHMMJH; }
+            get { return _isChanged; }
             // Set raises the change notification only when the flag actually changes.
-            set { Set(nameof(IsChanged), ref HAFFJAOIKADIMMOGMCDNBMGNFGNIAKHHMMJH, value); }
+            set { Set(nameof(IsChanged), ref _isChanged, value); }
         }
 
         #endregion

@@ -317,13 +317,13 @@ namespace Ui.ViewModels
 
         public ServerConfig ServerSettingsLocalCopy
         {
-            get { return _serverSettingsLocalCopy; }
+            get { return _serverConfig; }
             set
             {
                 if (value == null)
                     return;
 
-                _serverSettingsLocalCopy = value;
+                _serverConfig = value;
                 // Refreshing and applying the variable settings only happens while the settings
                 // are open, but the constants always refresh.
                 if (_clientVisualState.SettingsAreOpen)

@@ -105,10 +105,10 @@ namespace Ui.ViewModels
 
         public ClientConfig ClientSettingsLocalCopy
         {
-            get { return this.OCGJNBCOMANJNHIOPKGMBLJDOBLCCGPKKOBL; }
+            get { return this._clientConfig; }
             set
             {
-                this.OCGJNBCOMANJNHIOPKGMBLJDOBLCCGPKKOBL = value;
+                this._clientConfig = value;
                 RaisePropertyChanged("ClientSettingsLocalCopy");
             }
         }
@@ -119,10 +119,10 @@ namespace Ui.ViewModels
 
         public double CVTolerance
         {
-            get { return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(new CompositeID(ContainerID.Repit, ControlID.CVTolerance)); }
+            get { return this._pmControls.GetValue(new CompositeID(ContainerID.Repit, ControlID.CVTolerance)); }
             set
             {
-                this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(new CompositeID(ContainerID.Repit, ControlID.CVTolerance), value);
+                this._pmControls.SetValue(new CompositeID(ContainerID.Repit, ControlID.CVTolerance), value);
                 this.OnControlValueUpdated(null);
             }
         }
@@ -136,7 +136,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                var result = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(new CompositeID(ContainerID.Feedrate, ControlID.FeedrateInit));
+                var result = _pmControls.GetValue(new CompositeID(ContainerID.Feedrate, ControlID.FeedrateInit));
                 if (Math.Abs(result) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return string.Empty;
@@ -156,7 +156,7 @@ namespace Ui.ViewModels
                 
                 // Text that cannot be parsed, or an empty value, is stored as 0. The getter then
                 // shows 0 as an empty box.
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(new CompositeID(ContainerID.Feedrate, ControlID.FeedrateInit), HelperMethods.GetDouble(value, 0d));
+                _pmControls.SetValue(new CompositeID(ContainerID.Feedrate, ControlID.FeedrateInit), HelperMethods.GetDouble(value, 0d));
 
                 this.OnControlValueUpdated(null);
             }
@@ -164,10 +164,10 @@ namespace Ui.ViewModels
 
         public double FeedrateInit
         {
-            get { return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(new CompositeID(ContainerID.Feedrate, ControlID.FeedrateInit)); }
+            get { return this._pmControls.GetValue(new CompositeID(ContainerID.Feedrate, ControlID.FeedrateInit)); }
             set
             {
-                this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(new CompositeID(ContainerID.Feedrate, ControlID.FeedrateInit), value);
+                this._pmControls.SetValue(new CompositeID(ContainerID.Feedrate, ControlID.FeedrateInit), value);
                 this.OnControlValueUpdated(null);
             }
         }
@@ -182,30 +182,30 @@ namespace Ui.ViewModels
         /// </summary>
         public DeviceConnectionState DeviceConnState
         {
-            get { return this.INAHKOPIBBGKFFFMIHEGEGHCMKODCMGMPBID; }
+            get { return this._deviceConnectionState; }
             private set
             {
-                if (this.INAHKOPIBBGKFFFMIHEGEGHCMKODCMGMPBID == value)
+                if (this._deviceConnectionState == value)
                 {
                     return;
                 }
 
-                Logger.Log(string.Format("Device connection state: {0} -> {1}", this.INAHKOPIBBGKFFFMIHEGEGHCMKODCMGMPBID.ToString(), value.ToString()), Logger.Level.Info, "");
+                Logger.Log(string.Format("Device connection state: {0} -> {1}", this._deviceConnectionState.ToString(), value.ToString()), Logger.Level.Info, "");
 
-                this.INAHKOPIBBGKFFFMIHEGEGHCMKODCMGMPBID = value;
+                this._deviceConnectionState = value;
 
                 // Detection counts as in progress for every state except Connected, Absent and
                 // CloseSettings. Any new enum member therefore counts as detecting unless it is
                 // added to this list.
-                this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsDetectingDevice = (this.INAHKOPIBBGKFFFMIHEGEGHCMKODCMGMPBID != DeviceConnectionState.Connected &&
-                                                                              this.INAHKOPIBBGKFFFMIHEGEGHCMKODCMGMPBID != DeviceConnectionState.Absent &&
-                                                                              this.INAHKOPIBBGKFFFMIHEGEGHCMKODCMGMPBID != DeviceConnectionState.CloseSettings);
+                this._clientVisualState.IsDetectingDevice = (this._deviceConnectionState != DeviceConnectionState.Connected &&
+                                                                              this._deviceConnectionState != DeviceConnectionState.Absent &&
+                                                                              this._deviceConnectionState != DeviceConnectionState.CloseSettings);
 
                  this.RaisePropertyChanged("DeviceConnState");
 
                  // The event is raised after the field and the property change notification are
                  // updated. Subscribers therefore read the new state.
-                 this.KGANCPALGHDNLNJAKBFBELFMIDMOIIMGGAEO.Raise(this, new EventArgs<DeviceConnectionState>(this.INAHKOPIBBGKFFFMIHEGEGHCMKODCMGMPBID));
+                 this.DeviceConnectionStateChanged.Raise(this, new EventArgs<DeviceConnectionState>(this._deviceConnectionState));
             }
         }
 
@@ -215,7 +215,7 @@ namespace Ui.ViewModels
         /// </summary>
         public ShortcutGroup ExpandedShortcutGroups
         {
-            get { return this.NIIEENADECPFHONMHJFENDFFHBBMMDIICKNK; }
+            get { return this._currentShortcutGroup; }
             set
             {
             }
@@ -225,7 +225,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(new CompositeID(ContainerID.Service, ControlID.ClearGCodeCache));
+                return this._pmControls.IsEnabled(new CompositeID(ContainerID.Service, ControlID.ClearGCodeCache));
             }
         }
 
@@ -233,7 +233,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(new CompositeID(ContainerID.Service, ControlID.ClearGCodeCache));
+                return this._pmControls.IsActive(new CompositeID(ContainerID.Service, ControlID.ClearGCodeCache));
             }
             // The assigned value is ignored. The setter only makes the view read IsActive again.
             set
@@ -246,7 +246,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsEnabled(new CompositeID(ContainerID.Service, ControlID.FactoryReset));
+                return this._pmControls.IsEnabled(new CompositeID(ContainerID.Service, ControlID.FactoryReset));
             }
         }
 
@@ -254,7 +254,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsActive(new CompositeID(ContainerID.Service, ControlID.FactoryReset));
+                return this._pmControls.IsActive(new CompositeID(ContainerID.Service, ControlID.FactoryReset));
             }
             set
             {
@@ -351,7 +351,7 @@ namespace Ui.ViewModels
         /// </summary>
         public bool IsActiveSnidleStepDir
         {
-            get { return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.FeatureIsActive(LicenseCode.LicFeatureSpindleStepDir) || this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.FeatureIsActive(LicenseCode.LicFeatureService); }
+            get { return this._pmControls.FeatureIsActive(LicenseCode.LicFeatureSpindleStepDir) || this._pmControls.FeatureIsActive(LicenseCode.LicFeatureService); }
         }
 
         /// <summary>
@@ -359,7 +359,7 @@ namespace Ui.ViewModels
         /// </summary>
         public bool IsActiveHandleRolgang
         {
-            get { return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.FeatureIsActive(LicenseCode.LicFeatureRollgang) || this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.FeatureIsActive(LicenseCode.LicFeatureService); }
+            get { return this._pmControls.FeatureIsActive(LicenseCode.LicFeatureRollgang) || this._pmControls.FeatureIsActive(LicenseCode.LicFeatureService); }
         }
   
         #endregion
@@ -411,25 +411,25 @@ namespace Ui.ViewModels
 
         private void MoveSelectedJogStepUp()
         {
-            if (this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC == null)
+            if (this._jogStep == null)
             {
                 return;
             }
 
-            int index = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.IndexOf(this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC);
+            int index = this._jogSteps.IndexOf(this._jogStep);
             // The first item keeps its index, so Swap is called with equal indices. Its return
             // value decides whether the selection and list are refreshed.
             int newIndex = index > 0 ? index - 1 : index;
 
-            if (!HelperMethods.Swap<JogStep>(this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC, index, newIndex))
+            if (!HelperMethods.Swap<JogStep>(this._jogSteps, index, newIndex))
             {
                 return;
             }
 
             // The selection is moved to the item's new position, so the moved step stays selected
             // before the list is passed on.
-            this.SelectedJogIncrementValue = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC[newIndex];
-            this.UpdateJogSteps(this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC, true);
+            this.SelectedJogIncrementValue = this._jogSteps[newIndex];
+            this.UpdateJogSteps(this._jogSteps, true);
         }
 
         #endregion

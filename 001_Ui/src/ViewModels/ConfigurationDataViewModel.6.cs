@@ -35,19 +35,19 @@ namespace Ui.ViewModels
 		/// </summary>
 		private void MoveJogIncrementStepDown()
 		{
-			if (this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC != null)
+			if (this._jogStep != null)
 			{
-				int index = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.IndexOf(this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC);
+				int index = this._jogSteps.IndexOf(this._jogStep);
 				// On the last item the new index equals the old one, so the swap targets the same
 				// slot and the selection stays on the last step.
-				int newIndex = index < this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Count - 1 ? index + 1 : index;
+				int newIndex = index < this._jogSteps.Count - 1 ? index + 1 : index;
 
-				if (HelperMethods.Swap<JogStep>(this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC, index, newIndex))
+				if (HelperMethods.Swap<JogStep>(this._jogSteps, index, newIndex))
 				{
-					this.SelectedJogIncrementValue = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC[newIndex];
+					this.SelectedJogIncrementValue = this._jogSteps[newIndex];
 
 					//Ensures the calculations are done again
-					this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.SetIsDirty(true);
+					this._jogSteps.SetIsDirty(true);
 				}
 			}
 		}
@@ -60,27 +60,27 @@ namespace Ui.ViewModels
 			int index = -1;
 			int displayOrder = 0;
 
-			if (this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Count > 0)
+			if (this._jogSteps.Count > 0)
 			{
 				// The new display order is one above the current maximum, so it stays unique even
 				// after steps have been reordered or deleted.
-				displayOrder = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Max(x => x.DisplayOrder) + 1;
+				displayOrder = this._jogSteps.Max(x => x.DisplayOrder) + 1;
 
-				if (this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC != null)
+				if (this._jogStep != null)
 				{
 					// Inserting right after the selection; when nothing is selected, index stays
 					// -1 and the step goes to the end of the list.
-					index = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.IndexOf(this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC) + 1;
+					index = this._jogSteps.IndexOf(this._jogStep) + 1;
 				}
 			}
 
 			if (index < 0)
 			{
-				index = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Count;
+				index = this._jogSteps.Count;
 			}
 
 			double tempValue;
-			if (index == 0 && this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.IsEmpty())
+			if (index == 0 && this._jogSteps.IsEmpty())
 			{
 				tempValue = PMConstants.DoubleDefaultValue;
 			}
@@ -89,19 +89,19 @@ namespace Ui.ViewModels
 				// Each new step defaults to ten times the step before the insert point, e.g. after
 				// a 0.1 step the new one is 1. When the list is empty or the product is not
 				// positive, the first step picker value is used instead.
-				tempValue = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC[index - 1].Value * 10;
+				tempValue = this._jogSteps[index - 1].Value * 10;
 			}
 
-			this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Insert(
+			this._jogSteps.Insert(
 				index,
 				index > 0
 					? new JogStep(displayOrder, tempValue > 0 ? tempValue : PMConstants.GetStepPickerValues().First().Value)
 					: new JogStep(displayOrder, PMConstants.GetStepPickerValues().First().Value));
 
-			this.SelectedJogIncrementValue = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC[index];
+			this.SelectedJogIncrementValue = this._jogSteps[index];
 
 			//Ensures the calculations are done again
-			this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.SetIsDirty(true);
+			this._jogSteps.SetIsDirty(true);
 		}
 
 		/// <summary>
@@ -109,25 +109,25 @@ namespace Ui.ViewModels
 		/// </summary>
 		private void DeleteJogIncrementStep()
 		{
-			if (this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC == null)
+			if (this._jogStep == null)
 			{
 				return;
 			}
 
-			int index = this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.IndexOf(this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC);
+			int index = this._jogSteps.IndexOf(this._jogStep);
 			// A selected step that is no longer in the list gives -1 here, and then nothing is
 			// removed or marked dirty.
 			if (index > -1)
 			{
-				this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Remove(this.ENAEKGEFOJEBLMFEHOMFDLGONJAENGCCJJEC);
+				this._jogSteps.Remove(this._jogStep);
 
-				if (this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.Count > 0)
+				if (this._jogSteps.Count > 0)
 				{
 					// After a delete the selection moves to the step that was above the removed
 					// one, or to the new first step when the first was removed.
 					this.SelectedJogIncrementValue = index > 0 ?
-						this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC[index - 1] :
-						this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC[index];
+						this._jogSteps[index - 1] :
+						this._jogSteps[index];
 				}
 				else
 				{
@@ -135,7 +135,7 @@ namespace Ui.ViewModels
 					this.SelectedJogIncrementValue = null;
 				}
 
-				this.IACDKEOKABADEALCBEKMMDBHANBIOFMHIOEC.SetIsDirty(true);
+				this._jogSteps.SetIsDirty(true);
 			}
 		}
 
@@ -151,7 +151,7 @@ namespace Ui.ViewModels
 			if (Helpers.UtilityMethods.ShowConfirmationDialogOnWarning(Resources.AppResources.ToZeroMsg, Resources.AppResources.ToZeroConfirm))
 			{
 				//Send the command to go to the zero position.
-				this.LMCGGPBJFDEKJKMIDJJMBDOMCBKFOADICBNI.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(ControlActionType.GoTo), 1)));
+				this.ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(ControlActionType.GoTo), 1)));
 			}
 		}
 
@@ -160,7 +160,7 @@ namespace Ui.ViewModels
 		/// </summary>
 		private void SetCurrSpindleValueAsAutoToolOrigin()
 		{
-			this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(new CompositeID(ControlActionType.SetCurrSpindleValueAsAutoToolOrigin), 0);
+			this._pmControls.SetValue(new CompositeID(ControlActionType.SetCurrSpindleValueAsAutoToolOrigin), 0);
 		}
 
 		/// <summary>
@@ -168,7 +168,7 @@ namespace Ui.ViewModels
 		/// </summary>
 		private void SetCurrSpindleValueAsServerSettingsValue()
 		{
-			this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.SetValue(new CompositeID(ControlActionType.SetCurrSpindleValueAsServerSettingsValue), 1);
+			this._pmControls.SetValue(new CompositeID(ControlActionType.SetCurrSpindleValueAsServerSettingsValue), 1);
 		}
 
 		/// <summary>
@@ -177,7 +177,7 @@ namespace Ui.ViewModels
 		private void LoadSupportedAxes()
 		{
 			var module = SimpleIoc.Default.GetInstance<ModuleManager>().GetModule();
-			this.PJALBLOBLFHGIEKDAFFPHBGNCJGGNDPNPMEJ = module.GetSupportedAxes();
+			this._axisOrderArray = module.GetSupportedAxes();
 		}
 
 		/// <summary>
@@ -197,8 +197,8 @@ namespace Ui.ViewModels
 		{
 			// The searched address and port are stored first so that both outcomes below see the
 			// values that were looked up.
-			this.ENJHGFCCDMECEACAAGHPIHOEIHMOBDLOIOOH = this.SrvIpToFind;
-			this.DHCFHMDBJODNKOCHAEMAOHHAOOKFEDFECGCF = this.SrvPortToFind;
+			this._newServerIpAddress = this.SrvIpToFind;
+			this._newServerPort = this.SrvPortToFind;
 
 			// A true flag makes the server as available and cancels the pending lookup; otherwise
 			// the server is marked unavailable, adding is cancelled, and the online check runs
@@ -210,7 +210,7 @@ namespace Ui.ViewModels
 					this.SelectedServer.IsAvailable = true;
 				}
 				this.ServerCheckResult = "";
-				this.LFLLHMKCIJHCPBINPMBLIBEGLAGDONFPFIAL.Canceled = true;
+				this._addServerTimerState.Canceled = true;
 				return;
 			}
 
@@ -233,9 +233,9 @@ namespace Ui.ViewModels
 		{
 			// The language is restored before the reset tasks run, and only when the edited copy
 			// differs from the active setting.
-			if (!object.Equals(this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DefaultLanguage, this.ClientSettingsLocalCopy.System.DefaultLanguage))
+			if (!object.Equals(this._pmControls.ClientSettings.System.DefaultLanguage, this.ClientSettingsLocalCopy.System.DefaultLanguage))
 			{
-				this.Language = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DefaultLanguage;
+				this.Language = this._pmControls.ClientSettings.System.DefaultLanguage;
 			}
 
 			Action[] actionList = new Action[]
@@ -254,7 +254,7 @@ namespace Ui.ViewModels
 		/// </summary>
 		private void LoadServerLanguage()
 		{
-			string languageName = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetStringValue(new CompositeID(ControlActionType.Language));
+			string languageName = this._pmControls.GetStringValue(new CompositeID(ControlActionType.Language));
 			if (string.IsNullOrEmpty(languageName))
 			{
 				return;
@@ -263,20 +263,20 @@ namespace Ui.ViewModels
 			CultureInfo culture = HelperMethods.GetGenericCulture(languageName);
 			// When the reported culture already matches the default language, nothing is changed
 			// and no language change is signalled.
-			if (culture.Equals(this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DefaultLanguage))
+			if (culture.Equals(this._pmControls.ClientSettings.System.DefaultLanguage))
 			{
 				return;
 			}
 
-			this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DefaultLanguage = culture;
+			this._pmControls.ClientSettings.System.DefaultLanguage = culture;
 			this.Language = culture;
 
 			// These texts are read again after the culture switch so they show in the new
 			// language.
-			this.KLMGEIHJOONFJCFCKPBHIOIEAMJJNHNNBJEJ = Resources.AppResources.SrvFileErrorMessage;
-			this.EAKIEIFDLDHGIFBABOPJKHCOLHDPFCFLHIML = Resources.AppResources.CustomReportTemplateFolder;
+			this._srvFileErrorMessage = Resources.AppResources.SrvFileErrorMessage;
+			this._customReportTemplateFolder = Resources.AppResources.CustomReportTemplateFolder;
 
-			this.OJKLIGNADBACMDEAEDNOPBKGMMFHBJDGGLIP.SetApplicationCulture(this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DefaultLanguage);
+			this._localizationManager.SetApplicationCulture(this._pmControls.ClientSettings.System.DefaultLanguage);
 
 			this.OnLanguageChanged();
 		}
@@ -298,7 +298,7 @@ namespace Ui.ViewModels
 		{
 			// When the server is not available, the server side is left as it is and no settings
 			// updated event is raised.
-			if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Available)
+			if (!this._pmControls.Available)
 			{
 				return;
 			}
@@ -306,13 +306,13 @@ namespace Ui.ViewModels
 			// The flag stays set while the reset runs and is cleared in the finally block even if
 			// a step throws. ResetServerSettings clears it on its own exit, so it is already false
 			// for the event raised afterwards.
-			this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = true;
+			this._clientVisualState.IsUpdatingConfig = true;
 
 			try
 			{
 				// The server list is filled only when it exists and is empty, so entries already
 				// loaded are not added twice.
-				if (this.ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA != null && this.ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA.Count == 0)
+				if (this._servers != null && this._servers.Count == 0)
 				{
 					this.PopulateServerList();
 				}
@@ -321,23 +321,23 @@ namespace Ui.ViewModels
 				this.ResetServerConnection();
 				this.ResetServerSettings();
 
-				this.CELIBPEAMPDIEGACBHDEBNIAFPDIAAEDIBBF.Raise(this, new SettingsUpdatedEventArgs(true, false, false));
+				this.SettingsUpdated.Raise(this, new SettingsUpdatedEventArgs(true, false, false));
 			}
 			finally
 			{
-				this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = false;
+				this._clientVisualState.IsUpdatingConfig = false;
 			}
 		}
 
 		private void ResetServerSettings()
 		{
-			this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = true;
+			this._clientVisualState.IsUpdatingConfig = true;
 
 			try
 			{
 				// The list entry is added on the dispatcher thread because this method can run
 				// from a queued task.
-				Helpers.UtilityMethods.RunInDispatcherThread(() => this.AddServerInfoItem(new ServerInfo("Add New Server", this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG), true));
+				Helpers.UtilityMethods.RunInDispatcherThread(() => this.AddServerInfoItem(new ServerInfo("Add New Server", this._clientVisualState), true));
 
 				this.ResetServerInfo();
 				this.ResetServerHardware();
@@ -348,7 +348,7 @@ namespace Ui.ViewModels
 			}
 			finally
 			{
-				this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = false;
+				this._clientVisualState.IsUpdatingConfig = false;
 			}
 		}
 
@@ -358,11 +358,11 @@ namespace Ui.ViewModels
 			// so nothing is applied.
 			if (this.ServerSettingsLocalCopy == null) return;
 
-			this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = true;
+			this._clientVisualState.IsUpdatingConfig = true;
 			// The G-code init string is parsed and its values are applied while the updating flag
 			// is set.
-			this.ApplyGCodeInitSettings(this.GEEEMPNNGICPAJHLGGKLIHLJCFHGCEAGNOIN.ParseGCodeInitString(this.ServerSettingsLocalCopy.Server.GCodeInitString, this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN));
-			this.KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = false;
+			this.ApplyGCodeInitSettings(this._xmlConfig.ParseGCodeInitString(this.ServerSettingsLocalCopy.Server.GCodeInitString, this._pmControls));
+			this._clientVisualState.IsUpdatingConfig = false;
 		}
 
 		#endregion;

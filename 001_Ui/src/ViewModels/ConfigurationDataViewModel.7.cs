@@ -147,16 +147,16 @@ namespace Ui.ViewModels
             switch (tag)
             {
                 case CompositeID.SelectedDevice:
-                    // The value is read again from _controls only once a device has already been
+                    // The value is read again from _pmControls only once a device has already been
                     // set; the assignment runs on the dispatcher thread because SelectedDevice is
                     // bound to the UI.
                     if (_selectedDevice != null)
                     {
-                        UtilityMethods.RunInDispatcherThread(() => SelectedDevice = (DeviceInfo)_controls.GetValue(CompositeID.SelectedDevice));
+                        UtilityMethods.RunInDispatcherThread(() => SelectedDevice = (DeviceInfo)_pmControls.GetValue(CompositeID.SelectedDevice));
                     }
                     break;
                 case CompositeID.ConnectToSimulator:
-                    deviceConnectionState = (DeviceConnectionState)_controls.GetValue(CompositeID.ConnectToSimulator);
+                    deviceConnectionState = (DeviceConnectionState)_pmControls.GetValue(CompositeID.ConnectToSimulator);
                     UpdateDisplayName(deviceConnectionState, false);
                     break;
                 case CompositeID.KeyboardLayouts:
@@ -186,13 +186,13 @@ namespace Ui.ViewModels
         {
             // Leaves Language unchanged when there are no client settings or no culture string
             // matches the default language.
-            if (_controls.ClientSettings == null) return;
+            if (_pmControls.ClientSettings == null) return;
 
             foreach (var culture in AllLanguages.Keys)
             {
                 // Compared by string form, so the culture key and the DefaultLanguage value can be
                 // of different types.
-                if (culture.ToString() == _controls.ClientSettings.System.DefaultLanguage.ToString())
+                if (culture.ToString() == _pmControls.ClientSettings.System.DefaultLanguage.ToString())
                 {
                     Language = culture;
                     return;
@@ -205,7 +205,7 @@ namespace Ui.ViewModels
             DistanceUnitsModels.Clear();
             foreach (DistanceUnits distanceUnit in Common.Helpers.Methods.HelperMethods.GetAllValuesOfEnum<DistanceUnits>())
             {
-                object strVal = _controls.GetControl(CompositeID.ClientSettings).TryToGetValue((ClientSettings c) => c.DistanceUnits.AvailableNames[distanceUnit]);
+                object strVal = _pmControls.GetControl(CompositeID.ClientSettings).TryToGetValue((ClientSettings c) => c.DistanceUnits.AvailableNames[distanceUnit]);
                 // Falls back to the enum name when the settings lookup gives nothing or a
                 // non-string. For example, a unit with no configured name shows as
                 // "(Millimeters)".
@@ -215,79 +215,79 @@ namespace Ui.ViewModels
 
         private void LoadConfigTabStripPlacement()
         {
-            if (_tabStripTypes == null)
+            if (_tabStripPlacementVariants == null)
             {
-                _tabStripTypes = new List<TabStripPlacementVariant>();
+                _tabStripPlacementVariants = new List<TabStripPlacementVariant>();
             }
             // Filled only when empty, so repeated calls do not add the five placements twice;
             // UpdateConfigTabStripPlacement refreshes the text afterwards.
-            if (_tabStripTypes.Count <= 0)
+            if (_tabStripPlacementVariants.Count <= 0)
             {
-                _tabStripTypes.Add(new TabStripPlacementVariant(TabStripPlacement.Auto, (string)_controls.GetValue(CompositeID.TabStripAutoVariant)));
-                _tabStripTypes.Add(new TabStripPlacementVariant(TabStripPlacement.Left, (string)_controls.GetValue(CompositeID.TabStripLeftVariant)));
-                _tabStripTypes.Add(new TabStripPlacementVariant(TabStripPlacement.Top, (string)_controls.GetValue(CompositeID.TabStripTopVariant)));
-                _tabStripTypes.Add(new TabStripPlacementVariant(TabStripPlacement.Right, (string)_controls.GetValue(CompositeID.TabStripRightVariant)));
-                _tabStripTypes.Add(new TabStripPlacementVariant(TabStripPlacement.Bottom, (string)_controls.GetValue(CompositeID.TabStripBottomVariant)));
+                _tabStripPlacementVariants.Add(new TabStripPlacementVariant(TabStripPlacement.Auto, (string)_pmControls.GetValue(CompositeID.TabStripAutoVariant)));
+                _tabStripPlacementVariants.Add(new TabStripPlacementVariant(TabStripPlacement.Left, (string)_pmControls.GetValue(CompositeID.TabStripLeftVariant)));
+                _tabStripPlacementVariants.Add(new TabStripPlacementVariant(TabStripPlacement.Top, (string)_pmControls.GetValue(CompositeID.TabStripTopVariant)));
+                _tabStripPlacementVariants.Add(new TabStripPlacementVariant(TabStripPlacement.Right, (string)_pmControls.GetValue(CompositeID.TabStripRightVariant)));
+                _tabStripPlacementVariants.Add(new TabStripPlacementVariant(TabStripPlacement.Bottom, (string)_pmControls.GetValue(CompositeID.TabStripBottomVariant)));
             }
         }
 
         private void LoadConfigVisQuality()
         {
-            if (_visualizationQualityTypes == null)
+            if (_visualizationQualityVariants == null)
             {
-                _visualizationQualityTypes = new List<VisualizationQualityVariant>();
+                _visualizationQualityVariants = new List<VisualizationQualityVariant>();
             }
             // Unlike the tab-strip list, nothing checks for existing entries here, so each call
             // appends three more variants.
-            _visualizationQualityTypes.Add(new VisualizationQualityVariant { FriendlyName = (string)_controls.GetValue(CompositeID.VisualizationQualityLowVariant), VisualizationQuality = VisualizationUserControl.VisualizationQuality.Low });
-            _visualizationQualityTypes.Add(new VisualizationQualityVariant {FriendlyName = (string)_controls.GetValue(CompositeID.VisualizationQualityMediumVariant), VisualizationQuality = VisualizationUserControl.VisualizationQuality.Medium });
-            _visualizationQualityTypes.Add(new VisualizationQualityVariant { FriendlyName = (string)_controls.GetValue(CompositeID.VisualizationQualityHighVariant), VisualizationQuality = VisualizationUserControl.VisualizationQuality.High });
+            _visualizationQualityVariants.Add(new VisualizationQualityVariant { FriendlyName = (string)_pmControls.GetValue(CompositeID.VisualizationQualityLowVariant), VisualizationQuality = VisualizationUserControl.VisualizationQuality.Low });
+            _visualizationQualityVariants.Add(new VisualizationQualityVariant {FriendlyName = (string)_pmControls.GetValue(CompositeID.VisualizationQualityMediumVariant), VisualizationQuality = VisualizationUserControl.VisualizationQuality.Medium });
+            _visualizationQualityVariants.Add(new VisualizationQualityVariant { FriendlyName = (string)_pmControls.GetValue(CompositeID.VisualizationQualityHighVariant), VisualizationQuality = VisualizationUserControl.VisualizationQuality.High });
         }
 
         private void UpdateConfigTabStripPlacement()
         {
-            // Expects LoadConfigTabStripPlacement to have run first; _tabStripTypes is only
+            // Expects LoadConfigTabStripPlacement to have run first; _tabStripPlacementVariants is only
             // created there.
-            foreach (TabStripPlacementVariant itm in _tabStripTypes)
+            foreach (TabStripPlacementVariant itm in _tabStripPlacementVariants)
             {
                 TabStripPlacement val = itm.Key;
                 switch (val) 
                 {
                     case TabStripPlacement.Top:
-                        itm.Value = (string)_controls.GetValue(CompositeID.TabStripTopVariant);
+                        itm.Value = (string)_pmControls.GetValue(CompositeID.TabStripTopVariant);
                         break;
                     case TabStripPlacement.Right:
-                        itm.Value = (string)_controls.GetValue(CompositeID.TabStripRightVariant);
+                        itm.Value = (string)_pmControls.GetValue(CompositeID.TabStripRightVariant);
                         break;
                     case TabStripPlacement.Left:
-                        itm.Value = (string)_controls.GetValue(CompositeID.TabStripLeftVariant);
+                        itm.Value = (string)_pmControls.GetValue(CompositeID.TabStripLeftVariant);
                         break;
                     case TabStripPlacement.Auto:
-                        itm.Value = (string)_controls.GetValue(CompositeID.TabStripAutoVariant);
+                        itm.Value = (string)_pmControls.GetValue(CompositeID.TabStripAutoVariant);
                         break;
                     case TabStripPlacement.Bottom:
-                        itm.Value = (string)_controls.GetValue(CompositeID.TabStripBottomVariant);
+                        itm.Value = (string)_pmControls.GetValue(CompositeID.TabStripBottomVariant);
                         break;
                 }
             }
         }
         private void UpdateConfigVisVisQuality()
         {
-            // Expects LoadConfigVisQuality to have run first; _visualizationQualityTypes is only
+            // Expects LoadConfigVisQuality to have run first; _visualizationQualityVariants is only
             // created there.
-            foreach (VisualizationQualityVariant itm in _visualizationQualityTypes)
+            foreach (VisualizationQualityVariant itm in _visualizationQualityVariants)
             {
                 var val = itm.VisualizationQuality;
                 switch (val)
                 {
                     case VisualizationUserControl.VisualizationQuality.Low:
-                        itm.FriendlyName = (string)_controls.GetValue(CompositeID.VisualizationQualityLowVariant);
+                        itm.FriendlyName = (string)_pmControls.GetValue(CompositeID.VisualizationQualityLowVariant);
                         break;
                     case VisualizationUserControl.VisualizationQuality.Medium:
-                        itm.FriendlyName = (string)_controls.GetValue(CompositeID.VisualizationQualityMediumVariant);
+                        itm.FriendlyName = (string)_pmControls.GetValue(CompositeID.VisualizationQualityMediumVariant);
                         break;
                     case VisualizationUserControl.VisualizationQuality.High:
-                        itm.FriendlyName = (string)_controls.GetValue(CompositeID.VisualizationQualityHighVariant);
+                        itm.FriendlyName = (string)_pmControls.GetValue(CompositeID.VisualizationQualityHighVariant);
                         break;
                     default:
                         // A quality level outside Low, Medium and High has no display text, so the
@@ -301,7 +301,7 @@ namespace Ui.ViewModels
         {
             foreach (DistanceUnitsModel distanceUnitsModel in DistanceUnitsModels)
             {
-                object strVal = _controls.TryGetValue<ClientSettings, string>(c => c.DistanceUnits.AvailableNames[distanceUnitsModel.Units]);
+                object strVal = _pmControls.TryGetValue<ClientSettings, string>(c => c.DistanceUnits.AvailableNames[distanceUnitsModel.Units]);
                 // Uses the same "(name)" format as LoadConfigDistanceUnitsAndNames, with the same
                 // fallback to the enum name, so refreshed entries match the freshly loaded ones.
                 distanceUnitsModel.DisplayName = string.Format("({0})", ((strVal) ?? distanceUnitsModel.Units.ToString("G")));

@@ -23,18 +23,18 @@ namespace Ui.ViewModels
         /// </summary>
         private void GetDevices()
         {
-            string serial = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetStringValue(CompositeID.EquipmentGeneral(GeneralParameter.SerialNumber));
+            string serial = _pmControls.GetStringValue(CompositeID.EquipmentGeneral(GeneralParameter.SerialNumber));
 
             // Index 0 is skipped here because it is the fallback record chosen below when the
             // serial is empty or contains "SRV".
-            for (int i = 1; i < EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII.Count; ++i)
+            for (int i = 1; i < _devices.Count; ++i)
             {
                 // This is a substring match, so the first record whose serial number occurs
                 // anywhere in the equipment serial wins, and later matches are ignored.
-                if (serial.IndexOf(EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII[i].SerialNumber, StringComparison.OrdinalIgnoreCase) > -1)
+                if (serial.IndexOf(_devices[i].SerialNumber, StringComparison.OrdinalIgnoreCase) > -1)
                 {
-                    HABIGGEKHAPKLCDGKJEMCCGAOCADJKNFMNPP = EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII[i];
-                    HABIGGEKHAPKLCDGKJEMCCGAOCADJKNFMNPP.LicenseState = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetStringValue(CompositeID.EquipmentGeneral(GeneralParameter.LicenseState));
+                    _selectedDevice = _devices[i];
+                    _selectedDevice.LicenseState = _pmControls.GetStringValue(CompositeID.EquipmentGeneral(GeneralParameter.LicenseState));
                     break;
                 }
             }
@@ -43,19 +43,19 @@ namespace Ui.ViewModels
             // match the loop made. If the list is empty, the [0] access throws.
             if (string.IsNullOrEmpty(serial) || serial.IndexOf("SRV", StringComparison.OrdinalIgnoreCase) > -1)
             {
-                HABIGGEKHAPKLCDGKJEMCCGAOCADJKNFMNPP = EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII[0];
+                _selectedDevice = _devices[0];
             }
 
             // Settings are loaded only when both a device record and a local server settings copy
             // exist. Otherwise the device's IpIsDynamic flag is left untouched.
-            if (HABIGGEKHAPKLCDGKJEMCCGAOCADJKNFMNPP == null || ServerSettingsLocalCopy == null)
+            if (_selectedDevice == null || ServerSettingsLocalCopy == null)
             {
                 return;
             }
 
             // A device whose current IP equals the default address is treated as using a dynamic
             // IP.
-            HABIGGEKHAPKLCDGKJEMCCGAOCADJKNFMNPP.IpIsDynamic =
+            _selectedDevice.IpIsDynamic =
                 ServerSettingsLocalCopy.Device.CurDeviceIp == PMConstants.DefaultIpAddress;
             LoadSettings();
         }
@@ -76,13 +76,13 @@ namespace Ui.ViewModels
                 UpdateServerInfo(SelectedServer);
                 // The broadcast address marks "no resolved address". AddNewSrv then takes the IP
                 // from SrvIpToFind instead.
-                IGNIOAMPKDHMCDDCPFLGLCEMMMJJDHLCHFFE = IPAddress.Broadcast;
+                _serverIpAddress = IPAddress.Broadcast;
                 SrvIpToFind = SelectedServer.IpAddress;
                 SrvPortToFind = SelectedServer.Port;
             }
 
             string format = (string)Application.Current.FindResource("ServerDetectionResultFormat");
-            ServerDetectionResult = string.Format(format, ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA.Count);
+            ServerDetectionResult = string.Format(format, _servers.Count);
 
             Application.Current.Dispatcher.Invoke(new Action(RefreshServerSearch));
         }
@@ -116,7 +116,7 @@ namespace Ui.ViewModels
                 }
             }
 
-            foreach (ServerInfo si in ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA)
+            foreach (ServerInfo si in _servers)
             {
                 // The list scan compares against SrvPortToFind rather than the srvPort argument.
                 // The two agree at both call sites in AddNewServer.
@@ -152,16 +152,16 @@ namespace Ui.ViewModels
             // committed to the client settings.
             if (timerState.Canceled)
             {
-                if (BGNAAOALCEBAHDFFCKCAEPKHNDDACKJAIALN != null)
+                if (_addServerTimer != null)
                 {
-                    BGNAAOALCEBAHDFFCKCAEPKHNDDACKJAIALN.Dispose();
-                    BGNAAOALCEBAHDFFCKCAEPKHNDDACKJAIALN = null;
+                    _addServerTimer.Dispose();
+                    _addServerTimer = null;
                 }
 
                 // The short pause comes before detection is marked finished and the server record
                 // is built.
                 Thread.Sleep(500); // 500 ms
-                KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsDetectingServer = false;
+                _clientVisualState.IsDetectingServer = false;
 
                 if (timerState.AddFoundServer)
                 {
@@ -170,7 +170,7 @@ namespace Ui.ViewModels
 
                 // If the settings view has closed, the found server is kept, but the client
                 // configuration is not changed.
-                if (!KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen)
+                if (!_clientVisualState.SettingsAreOpen)
                 {
                     return;
                 }
@@ -192,20 +192,20 @@ namespace Ui.ViewModels
 
             timerState.Ticks = 0;
 
-            if (BGNAAOALCEBAHDFFCKCAEPKHNDDACKJAIALN != null)
+            if (_addServerTimer != null)
             {
-                BGNAAOALCEBAHDFFCKCAEPKHNDDACKJAIALN.Dispose();
-                BGNAAOALCEBAHDFFCKCAEPKHNDDACKJAIALN = null;
+                _addServerTimer.Dispose();
+                _addServerTimer = null;
             }
 
             // On timeout, the user is notified only if the source still reports itself
             // unavailable.
-            if (!BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Available)
+            if (!_pmControls.Available)
             {
                 Application.Current.Dispatcher.Invoke(new Action(OnServerNotAvailable));
             }
 
-            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsDetectingServer = false;
+            _clientVisualState.IsDetectingServer = false;
         }
 
 
@@ -216,11 +216,11 @@ namespace Ui.ViewModels
             {
                 // True starts a fresh scan of known servers, and false looks up the address the
                 // user entered.
-                HelperMethods.StartNewTask(DetectServers, FLIOJEBBICLPHHHHDNIINGOOLEFCOKAGEAJD);
+                HelperMethods.StartNewTask(DetectServers, _serverLock);
             }
             else
             {
-                HelperMethods.StartNewTask(AddNewServer, FLIOJEBBICLPHHHHDNIINGOOLEFCOKAGEAJD);
+                HelperMethods.StartNewTask(AddNewServer, _serverLock);
             }
 
         }
@@ -238,7 +238,7 @@ namespace Ui.ViewModels
                 // becomes DefaultServerIp.
                 if (ip == PMConstants.LocalhostIpAddress)
                 {
-                    IGNIOAMPKDHMCDDCPFLGLCEMMMJJDHLCHFFE = PMConstants.DefaultServerIp;
+                    _serverIpAddress = PMConstants.DefaultServerIp;
                     ip = PMConstants.LocalhostIpAddress;
                     SrvIpToFind = PMConstants.LocalhostIpAddress;
                 }
@@ -248,7 +248,7 @@ namespace Ui.ViewModels
                 hostName = SrvIpToFind.Trim();
                 if (string.Equals(hostName, PMConstants.LocalhostName, StringComparison.OrdinalIgnoreCase))
                 {
-                    IGNIOAMPKDHMCDDCPFLGLCEMMMJJDHLCHFFE = PMConstants.DefaultServerIp;
+                    _serverIpAddress = PMConstants.DefaultServerIp;
                     ip = PMConstants.LocalhostIpAddress;
                     SrvIpToFind = PMConstants.LocalhostIpAddress;
                 }
@@ -267,14 +267,14 @@ namespace Ui.ViewModels
                 return;
             }
 
-            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsDetectingServer = true;
+            _clientVisualState.IsDetectingServer = true;
             Application.Current.Dispatcher.Invoke(new Action(OnServerDetectionStarted));
 
             if (string.IsNullOrEmpty(hostName))
             {
                 // An empty hostName means SrvIpToFind parsed as an IP, so tmpIp holds that
                 // address.
-                IGNIOAMPKDHMCDDCPFLGLCEMMMJJDHLCHFFE = tmpIp;
+                _serverIpAddress = tmpIp;
             }
             else
             {
@@ -287,7 +287,7 @@ namespace Ui.ViewModels
 
                     if (string.Equals(host.HostName, localHostName, StringComparison.OrdinalIgnoreCase))
                     {
-                        IGNIOAMPKDHMCDDCPFLGLCEMMMJJDHLCHFFE = PMConstants.DefaultServerIp;
+                        _serverIpAddress = PMConstants.DefaultServerIp;
                         ip = PMConstants.LocalhostIpAddress;
                         SrvIpToFind = PMConstants.LocalhostIpAddress;
                     }
@@ -301,7 +301,7 @@ namespace Ui.ViewModels
                             {
                                 ip = a.ToString();
                                 SrvIpToFind = ip;
-                                IGNIOAMPKDHMCDDCPFLGLCEMMMJJDHLCHFFE = a;
+                                _serverIpAddress = a;
                             }
                         }
                     }
@@ -312,14 +312,14 @@ namespace Ui.ViewModels
                     // and detection continues with the unresolved values.
                     if (e.ErrorCode == 11001)
                     {
-                        KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsDetectingServer = false;
+                        _clientVisualState.IsDetectingServer = false;
                         Application.Current.Dispatcher.Invoke(new Action(ErrorResolvingBox));
                         return;
                     }
                 }
                 catch (Exception)
                 {
-                    KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsDetectingServer = false;
+                    _clientVisualState.IsDetectingServer = false;
                     Application.Current.Dispatcher.Invoke(new Action(ErrorResolvingBox));
                     return;
                 }
@@ -328,27 +328,27 @@ namespace Ui.ViewModels
                 // server that is already listed.
                 if (GetServer(ip, SrvPortToFind))
                 {
-                    KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsDetectingServer = false;
+                    _clientVisualState.IsDetectingServer = false;
                     return;
                 }
             }
 
             // The timer is created with a state flag of true. The tick callback commits the found
             // server only after that state is marked Canceled.
-            LFLLHMKCIJHCPBINPMBLIBEGLAGDONFPFIAL = new AddServerTimerState(true);
+            _addServerTimerState = new AddServerTimerState(true);
 
-            if (BGNAAOALCEBAHDFFCKCAEPKHNDDACKJAIALN != null)
+            if (_addServerTimer != null)
             {
-                BGNAAOALCEBAHDFFCKCAEPKHNDDACKJAIALN.Dispose();
-                BGNAAOALCEBAHDFFCKCAEPKHNDDACKJAIALN = null;
+                _addServerTimer.Dispose();
+                _addServerTimer = null;
             }
 
             // A due time of 0 fires the first tick immediately. Any previous timer is disposed
             // first, so only one poll runs at a time.
-            BGNAAOALCEBAHDFFCKCAEPKHNDDACKJAIALN = new Timer(TickTimer, LFLLHMKCIJHCPBINPMBLIBEGLAGDONFPFIAL, 0, PMConstants.DefaultCmdReconnectInterval / 10);
+            _addServerTimer = new Timer(TickTimer, _addServerTimerState, 0, PMConstants.DefaultCmdReconnectInterval / 10);
 
             // Listeners receive the resolved address, or Broadcast if none was resolved.
-            GDBIJKDNEBMNPJGGJGAEBKAIEHMDLKMGILAM.Raise(this, new ServerAddressEventArgs(IGNIOAMPKDHMCDDCPFLGLCEMMMJJDHLCHFFE, SrvPortToFind));
+            ServerAddressEntered.Raise(this, new ServerAddressEventArgs(_serverIpAddress, SrvPortToFind));
         }
 
         #endregion
@@ -364,23 +364,23 @@ namespace Ui.ViewModels
 
             // Broadcast means no specific address was resolved, so the requested text is used.
             // Otherwise the resolved address is used and the field is reset for the next search.
-            if (IGNIOAMPKDHMCDDCPFLGLCEMMMJJDHLCHFFE.Equals(IPAddress.Broadcast))
+            if (_serverIpAddress.Equals(IPAddress.Broadcast))
             {
                 newSrv.IpAddress = SrvIpToFind;
             }
             else
             {
-                newSrv.IpAddress = IGNIOAMPKDHMCDDCPFLGLCEMMMJJDHLCHFFE.ToString();
-                IGNIOAMPKDHMCDDCPFLGLCEMMMJJDHLCHFFE = IPAddress.Broadcast;
+                newSrv.IpAddress = _serverIpAddress.ToString();
+                _serverIpAddress = IPAddress.Broadcast;
             }
 
             newSrv.Port = SrvPortToFind;
 
-            newSrv.Version = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetStringValue(CompositeID.EquipmentGeneral(GeneralParameter.SoftVersion));
+            newSrv.Version = _pmControls.GetStringValue(CompositeID.EquipmentGeneral(GeneralParameter.SoftVersion));
 
-            newSrv.Name = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetStringValue(CompositeID.EquipmentGeneral(GeneralParameter.DeviceName));
+            newSrv.Name = _pmControls.GetStringValue(CompositeID.EquipmentGeneral(GeneralParameter.DeviceName));
 
-            newSrv.ClientsConnected = (int)BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(CompositeID.ServerNumberOfClientsConnected());
+            newSrv.ClientsConnected = (int)_pmControls.GetValue(CompositeID.ServerNumberOfClientsConnected());
 
             // SelectedServer is set through the dispatcher because this runs from the timer
             // thread.

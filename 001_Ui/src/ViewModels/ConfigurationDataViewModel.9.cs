@@ -20,28 +20,28 @@ namespace Ui.ViewModels
     {
         private void AddServerToList(ServerInfo serverToAdd)
         {
-            lock (FLIOJEBBICLPHHHHDNIINGOOLEFCOKAGEAJD)
+            lock (_serverLock)
             {
                 bool foundDup = false;
-                if (ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA == null)
-                    ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA = new List<ServerInfo>();
+                if (_servers == null)
+                    _servers = new List<ServerInfo>();
 
                 // Two entries are duplicates when both IP address and port match; DNS name is not
                 // compared.
-                for (int i = 0; i < ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA.Count; i++)
+                for (int i = 0; i < _servers.Count; i++)
                 {
-                    if (ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA[i].IpAddress != serverToAdd.IpAddress) continue;
-                    if (ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA[i].Port != serverToAdd.Port) continue;
+                    if (_servers[i].IpAddress != serverToAdd.IpAddress) continue;
+                    if (_servers[i].Port != serverToAdd.Port) continue;
                     foundDup = true;
                     break;
                 }
 
                 if (!foundDup)
                 {
-                    ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA.Add(serverToAdd);
+                    _servers.Add(serverToAdd);
                     // A new view is built over the list so that bindings to AllServers pick up the
                     // added server.
-                    AllServers = new ListCollectionView(ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA);
+                    AllServers = new ListCollectionView(_servers);
                     AllServers.Refresh();
                 }
             }
@@ -58,31 +58,31 @@ namespace Ui.ViewModels
                 // IsUpdatingConfig stays true through the property-changed raise and is reset
                 // afterwards. Only the refresh itself goes to the dispatcher, so it may run after
                 // the flag is cleared.
-                KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = true;
+                _clientVisualState.IsUpdatingConfig = true;
                 UtilityMethods.RunInDispatcherThread(RefreshPmControls);
             }
-            if (KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen)
+            if (_clientVisualState.SettingsAreOpen)
                 RaisePropertyChanged(string.Empty);
-            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = false;
+            _clientVisualState.IsUpdatingConfig = false;
         }
 
         private void PlcmntAxisOrder()
         {
-            if (GPFBDFECOCCGMGNNCDKLIEDKOGKOPHAJNAEI == null)
-                GPFBDFECOCCGMGNNCDKLIEDKOGKOPHAJNAEI = new ObservableCollection<AxisOrderItem>();
+            if (_axisOrder == null)
+                _axisOrder = new ObservableCollection<AxisOrderItem>();
             else
-                GPFBDFECOCCGMGNNCDKLIEDKOGKOPHAJNAEI.Clear();
+                _axisOrder.Clear();
 
             if (!ParseConfigListPlcmntAxisOrder(ServerSettingsLocalCopy.Server.PrepMoveOrder))
             {
                 // Clears the entries a partly valid order left behind, so the default order is not
                 // appended after them. The default's own result is not checked.
-                GPFBDFECOCCGMGNNCDKLIEDKOGKOPHAJNAEI.Clear();
+                _axisOrder.Clear();
                 ParseConfigListPlcmntAxisOrder(PMConstants.DefaultPrepMoveOrder);
             }
 
             // With a non-empty order, the first axis in the list becomes the one to move.
-            GOHPEIOKHOEHEBJMPNJDJFGECBFJJIKOLLNI = 0;
+            _selectedAxisOrderIndex = 0;
 
             if (AxisMoveOrder.Count > 0)
                 AxisToMove = AxisMoveOrder[0];
@@ -123,7 +123,7 @@ namespace Ui.ViewModels
         {
             AxesInfo.Clear();
 
-            var axesToUse = PJALBLOBLFHGIEKDAFFPHBGNCJGGNDPNPMEJ;
+            var axesToUse = _axisOrderArray;
             foreach (var axis in axesToUse)
             {
                 var motors = new RangeEnabledObservableCollection<MotorInfo>();
@@ -206,15 +206,15 @@ namespace Ui.ViewModels
             LoadCachedServers();
             // An empty address or a port of zero or below falls back to the defaults, for example
             // port 0 gives PMConstants.DefaultCmdPort.
-            SrvIpToFind = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.Network.SrvAddress != string.Empty
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.Network.SrvAddress
+            SrvIpToFind = _pmControls.ClientSettings.Network.SrvAddress != string.Empty
+                ? _pmControls.ClientSettings.Network.SrvAddress
                 : PMConstants.DefaultIpAddress;
-            SrvPortToFind = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.Network.SrvPort > 0 ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.Network.SrvPort : PMConstants.DefaultCmdPort;
-            if (HBJPPKJGIJDEDAODGNIACPMIKKGALHJCPKFI == null) return;
+            SrvPortToFind = _pmControls.ClientSettings.Network.SrvPort > 0 ? _pmControls.ClientSettings.Network.SrvPort : PMConstants.DefaultCmdPort;
+            if (_allDevicesView == null) return;
             // Removing the handler before adding it keeps a single subscription when this method
             // runs more than once.
-            HBJPPKJGIJDEDAODGNIACPMIKKGALHJCPKFI.CurrentChanged -= AllServersView_CurrentChanged;
-            HBJPPKJGIJDEDAODGNIACPMIKKGALHJCPKFI.CurrentChanged += AllServersView_CurrentChanged;
+            _allDevicesView.CurrentChanged -= AllServersView_CurrentChanged;
+            _allDevicesView.CurrentChanged += AllServersView_CurrentChanged;
         }
     }
 

@@ -158,6 +158,29 @@ namespace Ui.ViewModels
         private ShortcutGroup _currentShortcutGroup;
         private Axis[] _axisOrderArray;
         private MotorInfo _selectedMotor;
+        private EventHandler _macrosUpdatedHandler;
+        private bool _distanceUnitChanged;
+        private string _gestureTextBeforeEdit;
+        private ICollectionView _allDevicesView;
+        private string _editorPath;
+        private int _newServerPort;
+        private string _srvFileErrorMessage;
+        private string _customReportTemplateFolder;
+        private double _tempStepsPer;
+        private double _tempVelocity;
+        private double _stepsFrequency;
+        private bool _isChanged;
+        private bool _isSearchingServer;
+        private string _gCodeExtensions;
+        private ICommand _jogStepLineUpCommand;
+        private ICommand _jogStepLineDownCommand;
+        private ICommand _jogStepAddCommand;
+        private ICommand _jogStepRemoveCommand;
+        private ICommand _rpmMaxChangedCommand;
+        private ICommand _rpmMinChangedCommand;
+        private ICommand _checkRollgangLicCommand;
+        private ICommand _gCodeInitStringChangedCommand;
+        private ICommand _gCodeInitStringDistanceUnitsChangedCommand;
 
         #endregion
 

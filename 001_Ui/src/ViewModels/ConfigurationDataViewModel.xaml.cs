@@ -112,7 +112,7 @@ namespace Ui.ViewModels
         {
             // With an empty list there is nothing to choose from, so the current selection is kept
             // as it is.
-            if (ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA.Count <= 0) return;
+            if (_servers.Count <= 0) return;
 
             var tempInfo = new ServerInfo();
             if (ClientSettingsLocalCopy != null)
@@ -125,30 +125,30 @@ namespace Ui.ViewModels
             bool useFirst = false;
             // With no selection, the server matching the client's saved network settings is
             // preferred. IndexOf depends on how ServerInfo defines equality.
-            if (DIMJEJOCNBAOPKNFMCAJEGNGLDKPAJEMEBKN == null)
+            if (_selectedServer == null)
             {
-                var found = ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA.IndexOf(tempInfo);
+                var found = _servers.IndexOf(tempInfo);
                 if (found > -1)
                 {
-                    DIMJEJOCNBAOPKNFMCAJEGNGLDKPAJEMEBKN = ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA[found];
+                    _selectedServer = _servers[found];
                 }
                 else
                 {
                     useFirst = true;
                 }
             }
-            else if (ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA.IndexOf(DIMJEJOCNBAOPKNFMCAJEGNGLDKPAJEMEBKN) <= -1)
+            else if (_servers.IndexOf(_selectedServer) <= -1)
             {
                 useFirst = true;
             }
 
             if (useFirst)
             {
-                DIMJEJOCNBAOPKNFMCAJEGNGLDKPAJEMEBKN = ICEJBEFDLPKODEHIPGPNIDCMKPAJJBJGNBLA.First();
+                _selectedServer = _servers.First();
             }
 
             // Change notifications are raised only while the settings are open.
-            if (!KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen) return;
+            if (!_clientVisualState.SettingsAreOpen) return;
 
             RaisePropertyChanged(nameof(SelectedServer));
             RaisePropertyChanged(nameof(AllServers));
@@ -161,19 +161,19 @@ namespace Ui.ViewModels
         private void UpdateServerSettings()
         {
             // The flag stays set while the copies are rebuilt and is cleared again at the end.
-            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = true;
+            _clientVisualState.IsUpdatingConfig = true;
 
-            if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings != null)
+            if (_pmControls.ServerSettings != null)
             {
                 ServerSettingsLocalCopy =
-                    BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ServerSettings.DeepClone();
+                    _pmControls.ServerSettings.DeepClone();
             }
 
             // A server entry is built from the client settings only when there is neither a
             // selection nor a list. This reads ClientSettingsLocalCopy without a null check.
             if (SelectedServer == null && AllServers == null)
             {
-                DIMJEJOCNBAOPKNFMCAJEGNGLDKPAJEMEBKN = new ServerInfo
+                _selectedServer = new ServerInfo
                 {
                     IpAddress = ClientSettingsLocalCopy.Network.SrvAddress,
                     Port = ClientSettingsLocalCopy.Network.SrvPort,
@@ -183,16 +183,16 @@ namespace Ui.ViewModels
                 if (ServerSettingsLocalCopy != null)
                 {
                     // The name is left unset when no server settings have arrived yet.
-                    DIMJEJOCNBAOPKNFMCAJEGNGLDKPAJEMEBKN.Name = ServerSettingsLocalCopy.Server.SrvName;
+                    _selectedServer.Name = ServerSettingsLocalCopy.Server.SrvName;
                 }
 
-                DIMJEJOCNBAOPKNFMCAJEGNGLDKPAJEMEBKN.Version = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetStringValue(PmControlNames.ServerVersion);
+                _selectedServer.Version = _pmControls.GetStringValue(PmControlNames.ServerVersion);
                 // The cast to int assumes GetValue returns a boxed int for this control.
-                DIMJEJOCNBAOPKNFMCAJEGNGLDKPAJEMEBKN.ClientsConnected = (int)BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetValue(PmControlNames.ClientsConnected);
-                AddServerEntry(DIMJEJOCNBAOPKNFMCAJEGNGLDKPAJEMEBKN);
+                _selectedServer.ClientsConnected = (int)_pmControls.GetValue(PmControlNames.ClientsConnected);
+                AddServerEntry(_selectedServer);
             }
 
-            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = false;
+            _clientVisualState.IsUpdatingConfig = false;
         }
 
         /// <summary>
@@ -202,9 +202,9 @@ namespace Ui.ViewModels
         {
             // The flag is held only around the clone. OnMacrosUpdated runs after it has been
             // cleared.
-            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = true;
-            ClientSettingsLocalCopy = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.DeepClone();
-            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = false;
+            _clientVisualState.IsUpdatingConfig = true;
+            ClientSettingsLocalCopy = _pmControls.ClientSettings.DeepClone();
+            _clientVisualState.IsUpdatingConfig = false;
             OnMacrosUpdated();
         }
 
@@ -214,7 +214,7 @@ namespace Ui.ViewModels
         public void UpdateServerList()
         {
             var searchResults = ServerCollection.SvrDialog.Search();
-            var tempList = GEEEMPNNGICPAJHLGGKLIHLJCFHGCEAGNOIN.ParseServerResults(searchResults);
+            var tempList = _xmlConfig.ParseServerResults(searchResults);
             // The first notification goes through the dispatcher, so it is raised even when the
             // settings are closed.
             UtilityMethods.RunInDispatcherThread(() =>
@@ -222,7 +222,7 @@ namespace Ui.ViewModels
                 RaisePropertyChanged(nameof(AllServers));
             });
 
-            if (!KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen) return;
+            if (!_clientVisualState.SettingsAreOpen) return;
 
             RaisePropertyChanged(nameof(SettingServerInfo));
             RaisePropertyChanged(nameof(AllServers));
@@ -235,18 +235,18 @@ namespace Ui.ViewModels
         {
             // The list and its view are replaced together under the lock, so no reader sees one
             // without the other.
-            lock (INKNKNDCBAMNGHMFDDBOGJHENOCKJAKHPDFO)
+            lock (_deviceLock)
             {
                 // Entry 0 is always the "NoDevice" placeholder. UpdateDevices relies on this and
                 // never removes index 0.
-                EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII = new List<DeviceInfo>
+                _devices = new List<DeviceInfo>
                 {
                     new DeviceInfo
                     {
                         ModelName = Properties.Resources.ResourceManager.GetString("NoDevice")
                     }
                 };
-                HBJPPKJGIJDEDAODGNIACPMIKKGALHJCPKFI = CollectionViewSource.GetDefaultView(EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII);
+                _allDevicesView = CollectionViewSource.GetDefaultView(_devices);
             }
         }
 
@@ -287,7 +287,7 @@ namespace Ui.ViewModels
             bool isUpdating = false;
             // Empty segments are dropped, so an empty string or ";;" gives no descriptors and
             // therefore an empty device list.
-            string[] descriptors = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetStringValue(PmControlNames.DeviceDescriptors)
+            string[] descriptors = _pmControls.GetStringValue(PmControlNames.DeviceDescriptors)
                 .Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
             IEnumerable<DeviceInfo> devices;
@@ -295,7 +295,7 @@ namespace Ui.ViewModels
             {
                 // One parser, chosen from the first descriptor, parses every descriptor, so all of
                 // them are expected to share its format.
-                devices = GEEEMPNNGICPAJHLGGKLIHLJCFHGCEAGNOIN.DeviceFactory.CreateParser(descriptors.First()).ParseAllDevices(descriptors);
+                devices = _xmlConfig.DeviceFactory.CreateParser(descriptors.First()).ParseAllDevices(descriptors);
             }
             else
             {
@@ -313,53 +313,53 @@ namespace Ui.ViewModels
 
             if (isUpdating)
             {
-                KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = true;
+                _clientVisualState.IsUpdatingConfig = true;
             }
 
-            if (EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII != null && EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII.Count > 0)
+            if (_devices != null && _devices.Count > 0)
             {
                 var removedDevices = new List<DeviceInfo>();
                 // The loop starts at 1 to keep the placeholder at index 0. Removals are collected
                 // first because the list cannot be changed while it is being iterated.
-                for (var i = 1; i < EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII.Count; i++)
+                for (var i = 1; i < _devices.Count; i++)
                 {
-                    if (!devices.Contains(EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII[i]))
+                    if (!devices.Contains(_devices[i]))
                     {
-                        removedDevices.Add(EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII[i]);
+                        removedDevices.Add(_devices[i]);
                     }
                 }
 
                 foreach (var device in removedDevices)
                 {
-                    EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII.Remove(device);
+                    _devices.Remove(device);
                 }
 
                 // Devices are added only if missing, so existing instances keep their position and
                 // identity.
                 foreach (var device in devices)
                 {
-                    if (!EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII.Contains(device))
+                    if (!_devices.Contains(device))
                     {
-                        EMCLNLANNCFHMOHMBABEOKMGOJDGGCJKAIII.Add(device);
+                        _devices.Add(device);
                     }
                 }
 
                 OnDevicesUpdated();
             }
 
-            if (HBJPPKJGIJDEDAODGNIACPMIKKGALHJCPKFI != null)
+            if (_allDevicesView != null)
             {
                 // The handler is detached so refreshing the view does not raise selection changes
                 // back into the settings. RunInDispatcherThread is expected to complete before the
                 // handler is reattached.
-                HBJPPKJGIJDEDAODGNIACPMIKKGALHJCPKFI.CurrentChanged -= DevicesSource_CurrentChanged;
+                _allDevicesView.CurrentChanged -= DevicesSource_CurrentChanged;
                 UtilityMethods.RunInDispatcherThread(new Action(RefreshDevicesView));
-                HBJPPKJGIJDEDAODGNIACPMIKKGALHJCPKFI.CurrentChanged += DevicesSource_CurrentChanged;
+                _allDevicesView.CurrentChanged += DevicesSource_CurrentChanged;
             }
 
             if (isUpdating)
             {
-                KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsUpdatingConfig = false;
+                _clientVisualState.IsUpdatingConfig = false;
             }
         }
         #endregion Private methods

@@ -595,107 +595,107 @@ namespace Ui.ViewModels
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси X Минус
         /// </summary>
-        public double SoftLimitXMinusWrk => _pmControls.GetValue<double>(AxisSoftLimitXMinusWrkId);
+        public double SoftLimitXMinusWrk => _pmControls.GetValue(AxisSoftLimitXMinusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси X Плюс
         /// </summary>
-        public double SoftLimitXPlusWrk => _pmControls.GetValue<double>(AxisSoftLimitXPlusWrkId);
+        public double SoftLimitXPlusWrk => _pmControls.GetValue(AxisSoftLimitXPlusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси Y Минус
         /// </summary>
-        public double SoftLimitYMinusWrk => _pmControls.GetValue<double>(AxisSoftLimitYMinusWrkId);
+        public double SoftLimitYMinusWrk => _pmControls.GetValue(AxisSoftLimitYMinusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси Y Плюс
         /// </summary>
-        public double SoftLimitYPlusWrk => _pmControls.GetValue<double>(AxisSoftLimitYPlusWrkId);
+        public double SoftLimitYPlusWrk => _pmControls.GetValue(AxisSoftLimitYPlusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси Z Минус
         /// </summary>
-        public double SoftLimitZMinusWrk => _pmControls.GetValue<double>(AxisSoftLimitZMinusWrkId);
+        public double SoftLimitZMinusWrk => _pmControls.GetValue(AxisSoftLimitZMinusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси Z Плюс
         /// </summary>
-        public double SoftLimitZPlusWrk => _pmControls.GetValue<double>(AxisSoftLimitZPlusWrkId);
+        public double SoftLimitZPlusWrk => _pmControls.GetValue(AxisSoftLimitZPlusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси A Минус
         /// </summary>
-        public double SoftLimitAMinusWrk => _pmControls.GetValue<double>(AxisSoftLimitAMinusWrkId);
+        public double SoftLimitAMinusWrk => _pmControls.GetValue(AxisSoftLimitAMinusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси A Плюс
         /// </summary>
-        public double SoftLimitAPlusWrk => _pmControls.GetValue<double>(AxisSoftLimitAPlusWrkId);
+        public double SoftLimitAPlusWrk => _pmControls.GetValue(AxisSoftLimitAPlusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси B Минус
         /// </summary>
-        public double SoftLimitBMinusWrk => _pmControls.GetValue<double>(AxisSoftLimitBMinusWrkId);
+        public double SoftLimitBMinusWrk => _pmControls.GetValue(AxisSoftLimitBMinusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси B Плюс
         /// </summary>
-        public double SoftLimitBPlusWrk => _pmControls.GetValue<double>(AxisSoftLimitBPlusWrkId);
+        public double SoftLimitBPlusWrk => _pmControls.GetValue(AxisSoftLimitBPlusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси C Минус
         /// </summary>
-        public double SoftLimitCMinusWrk => _pmControls.GetValue<double>(AxisSoftLimitCMinusWrkId);
+        public double SoftLimitCMinusWrk => _pmControls.GetValue(AxisSoftLimitCMinusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси C Плюс
         /// </summary>
-        public double SoftLimitCPlusWrk => _pmControls.GetValue<double>(AxisSoftLimitCPlusWrkId);
+        public double SoftLimitCPlusWrk => _pmControls.GetValue(AxisSoftLimitCPlusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси U Минус
         /// </summary>
-        public double SoftLimitUMinusWrk => _pmControls.GetValue<double>(AxisSoftLimitUMinusWrkId);
+        public double SoftLimitUMinusWrk => _pmControls.GetValue(AxisSoftLimitUMinusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси U Плюс
         /// </summary>
-        public double SoftLimitUPlusWrk => _pmControls.GetValue<double>(AxisSoftLimitUPlusWrkId);
+        public double SoftLimitUPlusWrk => _pmControls.GetValue(AxisSoftLimitUPlusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси V Минус
         /// </summary>
-        public double SoftLimitVMinusWrk => _pmControls.GetValue<double>(AxisSoftLimitVMinusWrkId);
+        public double SoftLimitVMinusWrk => _pmControls.GetValue(AxisSoftLimitVMinusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси V Плюс
         /// </summary>
-        public double SoftLimitVPlusWrk => _pmControls.GetValue<double>(AxisSoftLimitVPlusWrkId);
+        public double SoftLimitVPlusWrk => _pmControls.GetValue(AxisSoftLimitVPlusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси W Минус
         /// </summary>
-        public double SoftLimitWMinusWrk => _pmControls.GetValue<double>(AxisSoftLimitWMinusWrkId);
+        public double SoftLimitWMinusWrk => _pmControls.GetValue(AxisSoftLimitWMinusWrkId);
 
         /// <summary>
         /// Значение для привязки к границе перемещения контроллера по оси W Плюс
         /// </summary>
-        public double SoftLimitWPlusWrk => _pmControls.GetValue<double>(AxisSoftLimitWPlusWrkId);
+        public double SoftLimitWPlusWrk => _pmControls.GetValue(AxisSoftLimitWPlusWrkId);
 
         /// <summary>
         /// Размер шага по оси Z ( из GCode-программы )
         /// </summary>
-        public double GCodeDzValProp => _pmControls.GetValue<double>(GcodeDzVal);
+        public double GCodeDzValProp => _pmControls.GetValue(GcodeDzVal);
 
         /// <summary>
         /// Размер шага по оси Y ( из GCode-программы )
         /// </summary>
-        public double GCodeDyValPop => _pmControls.GetValue<double>(GcodeDyVal);
+        public double GCodeDyValPop => _pmControls.GetValue(GcodeDyVal);
 
         /// <summary>
         /// Размер шага по оси X ( из GCode-программы )
         /// </summary>
-        public double GCodeDxValProp => _pmControls.GetValue<double>(GcodeDxVal);
+        public double GCodeDxValProp => _pmControls.GetValue(GcodeDxVal);
 
         #endregion Model
 
@@ -1072,8 +1072,8 @@ namespace Ui.ViewModels
 		{
 			Logger.LogMessage($"If connected host {_visualizationState.LoadedModule} is HgPlasmaCutter, set PlasmMode as True", Level.Info, "");
             // Plasma mode is only ever switched on here; nothing in this method turns it off.
-            if (ModuleType.PlasmaCutter.HasFlag(_visualizationState.LoadedModule) ||
-                ModuleType.HgPlasmaCutter.HasFlag(_visualizationState.LoadedModule))
+            if (ModuleType.Plasma.HasFlag(_visualizationState.LoadedModule) ||
+                ModuleType.Plasma6Axis.HasFlag(_visualizationState.LoadedModule))
 			{
 				_previewControl?.SetPlasmaMode(true);
 			}      
@@ -1096,9 +1096,9 @@ namespace Ui.ViewModels
         {
             // Positions are narrowed from double to float for the control. Float keeps about seven
             // significant digits.
-            var x = (float) _pmControls.GetValue<double>(ModelAxisXId);
-            var y = (float) _pmControls.GetValue<double>(ModelAxisYId);
-            var z = (float) _pmControls.GetValue<double>(ModelAxisZId);
+            var x = (float) _pmControls.GetValue(ModelAxisXId);
+            var y = (float) _pmControls.GetValue(ModelAxisYId);
+            var z = (float) _pmControls.GetValue(ModelAxisZId);
             _previewControl?.SetCurrentCoordinates(x, y, z);
             ProcessGcodeProgram();
         }
@@ -1176,6 +1176,18 @@ namespace Ui.ViewModels
             // Notifies bindings after the control is updated, so the settings UI shows the values
             // just applied.
             RaiseVisualPropertiesChanged();
+        }
+
+        /// <summary>
+        /// Log and notification texts of the preview.
+        /// </summary>
+        private static class Resources
+        {
+            public const string Processing_was_alreadyCreated = "{0} has already been created";
+
+            public const string Visualization_Initialized_Message = "Visualization is ready";
+
+            public const string Visualization_RenderingDataLoadedMessage = "Visualization data loaded";
         }
     }
 }

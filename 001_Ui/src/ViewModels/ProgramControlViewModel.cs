@@ -133,7 +133,7 @@ namespace Ui.ViewModels
 
             // The control table is shared across the application rather than owned by this
             // instance.
-            _controlsHashTable = MainControlsHashTable.MainHashTable;
+            _controlsHashTable = SimpleIoc.Default.GetInstance<PmControls>();
             _preview = SimpleIoc.Default.GetInstance<PreviewControlViewModel>();
         }
 
@@ -425,6 +425,30 @@ namespace Ui.ViewModels
             WaitingForFeedRate = 2,
             WaitingForRapidRate = 3,
             Simulator = 4,
+        }
+
+        /// <summary>
+        /// Values a button sends: 1 while pressed, 0 when released, as the jog buttons do.
+        /// </summary>
+        private static class HardCodedControlValues
+        {
+            public const double Pressed = 1;
+
+            public const double Released = 0;
+        }
+
+        /// <summary>
+        /// Notices the machine attaches to starting and enabling; null while there is none.
+        /// </summary>
+        private sealed class MachineMessages
+        {
+            public static MachineMessages Instance { get; } = new MachineMessages();
+
+            public string StartWarning { get; set; }
+
+            public string StartNotice { get; set; }
+
+            public string EnableNotice { get; set; }
         }
     }
 }

@@ -1,6 +1,7 @@
 using EvlaRix.Model;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.Ioc;
 using Ui.Core;
 using Ui.Helpers;
 using Ui.Models;
@@ -66,7 +67,7 @@ namespace Ui.ViewModels.Settings
     public MotorsSettingsViewModel(ConfigurationDataViewModel configurationData)
     {
       _configurationData = configurationData;
-      _license = PmControls.Instance;
+      _license = SimpleIoc.Default.GetInstance<PmControls>();
 
       _unconfiguredSignals = new ListCollectionView(_unconfiguredSigListInternal = new List<SignalDescriptor>());
 
@@ -272,19 +273,19 @@ namespace Ui.ViewModels.Settings
 
         switch (sigName)
         {
-          case PeriphList.MotorSignalEnable:
+          case SignalConstants.MotorEnaSignalKey:
             return Application.Current.FindResource(ResourceIDs.SignalEnableDescription) as string;
 
-          case PeriphList.MotorSignalDir:
+          case SignalConstants.MotorDirSignalKey:
             return Application.Current.FindResource(ResourceIDs.MotorSignalDirDescription) as string;
 
-          case PeriphList.MotorSignalLimitHigh:
+          case SignalConstants.MotorLimHighSignalKey:
             return Application.Current.FindResource(ResourceIDs.MotorLimHighSiganlDescription) as string;
 
-          case PeriphList.MotorSignalHome:
+          case SignalConstants.MotorHomeSignalKey:
             return Application.Current.FindResource(ResourceIDs.MotorSignalHomeDescription) as string;
 
-          case PeriphList.MotorSignalLimitLow:
+          case SignalConstants.MotorLimLowSignalKey:
             return Application.Current.FindResource(ResourceIDs.MotorLimiLowSiganlDescription) as string;
 
           default:

@@ -78,13 +78,13 @@ namespace Ui.ViewModels.Settings
                 // If the settings copy, device or pin dictionary is null, or the key is absent,
                 // signal stays null and a new descriptor named after the signal is returned. That
                 // fallback is a fresh object on every read and is never added to OutputPins.
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MultiplexerWriteSignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerWriteSignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MuxWriteSignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxWriteSignalKey));
             }
             // The indexer adds the key or replaces its descriptor. Unlike the getter, this needs
             // ServerSettingsLocalCopy, Device and OutputPins to be non-null, or a
             // NullReferenceException is thrown.
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MultiplexerWriteSignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MuxWriteSignalKey] = value;
         }
 
         public SignalDescriptor MultiplexerResetSignal
@@ -92,10 +92,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MultiplexerResetSignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerResetSignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MuxResetSignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxResetSignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MultiplexerResetSignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MuxResetSignalKey] = value;
         }
         
         public SignalDescriptor MultiplexerAdd0Signal
@@ -103,10 +103,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MultiplexerAdd0SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerAdd0SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MuxAddr0SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxAddr0SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MultiplexerAdd0SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MuxAddr0SignalKey] = value;
         }
         
         public SignalDescriptor MultiplexerAdd1Signal
@@ -114,10 +114,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MultiplexerAdd1SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerAdd1SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MuxAddr1SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxAddr1SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MultiplexerAdd1SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MuxAddr1SignalKey] = value;
         }
         
         public SignalDescriptor MultiplexerAdd2Signal
@@ -125,10 +125,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MultiplexerAdd2SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerAdd2SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MuxAddr2SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxAddr2SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MultiplexerAdd2SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MuxAddr2SignalKey] = value;
         }
         
         public SignalDescriptor MultiplexerX0Signal
@@ -136,10 +136,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MultiplexerX0SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerX0SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MuxOutTransit0SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxOutTransit0SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MultiplexerX0SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MuxOutTransit0SignalKey] = value;
         }
         
         public SignalDescriptor MultiplexerX1Signal
@@ -147,10 +147,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MultiplexerX1SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerX1SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MuxOutTransit1SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxOutTransit1SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MultiplexerX1SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MuxOutTransit1SignalKey] = value;
         }
         
         /// <summary>
@@ -162,10 +162,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MultiplexerY0SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerY0SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MuxOut0SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxOut0SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MultiplexerY0SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MuxOut0SignalKey] = value;
         }
         
         public SignalDescriptor MultiplexedOutput1Signal
@@ -173,10 +173,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MultiplexerY1SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerY1SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MuxOut1SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxOut1SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MultiplexerY1SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MuxOut1SignalKey] = value;
         }
         
         public SignalDescriptor MultiplexedOutput2Signal
@@ -184,10 +184,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MultiplexerY2SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerY2SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MuxOut2SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxOut2SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MultiplexerY2SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MuxOut2SignalKey] = value;
         }
         
         public SignalDescriptor MultiplexedOutput3Signal
@@ -195,10 +195,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MultiplexerY3SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerY3SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MuxOut3SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxOut3SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MultiplexerY3SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MuxOut3SignalKey] = value;
         }
         
         public SignalDescriptor MultiplexedOutput4Signal
@@ -206,10 +206,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MultiplexerY4SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerY4SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.OutputPins?.TryGetValue(SignalConstants.MuxOut4SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxOut4SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MultiplexerY4SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.MuxOut4SignalKey] = value;
         }
         
         public SignalDescriptor MultiplexedInput0Signal
@@ -219,10 +219,10 @@ namespace Ui.ViewModels.Settings
                 SignalDescriptor signal = null;
                 // Input lines are read from InputPins, not OutputPins. ValidateMultiplexerSignals
                 // checks them against Input pins for the same reason.
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.InputPins?.TryGetValue(SignalConstants.MultiplexerInput0SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerInput0SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.InputPins?.TryGetValue(SignalConstants.MuxInp0SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxInp0SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.InputPins[SignalConstants.MultiplexerInput0SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.InputPins[SignalConstants.MuxInp0SignalKey] = value;
         }
         
         public SignalDescriptor MultiplexedInput1Signal
@@ -230,10 +230,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.InputPins?.TryGetValue(SignalConstants.MultiplexerInput1SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerInput1SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.InputPins?.TryGetValue(SignalConstants.MuxInp1SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxInp1SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.InputPins[SignalConstants.MultiplexerInput1SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.InputPins[SignalConstants.MuxInp1SignalKey] = value;
         }
         
         public SignalDescriptor MultiplexedInput2Signal
@@ -241,10 +241,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.InputPins?.TryGetValue(SignalConstants.MultiplexerInput2SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerInput2SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.InputPins?.TryGetValue(SignalConstants.MuxInp2SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxInp2SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.InputPins[SignalConstants.MultiplexerInput2SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.InputPins[SignalConstants.MuxInp2SignalKey] = value;
         }
         
         public SignalDescriptor MultiplexedInput3Signal
@@ -252,10 +252,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.InputPins?.TryGetValue(SignalConstants.MultiplexerInput3SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerInput3SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.InputPins?.TryGetValue(SignalConstants.MuxInp3SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxInp3SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.InputPins[SignalConstants.MultiplexerInput3SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.InputPins[SignalConstants.MuxInp3SignalKey] = value;
         }
         
         public SignalDescriptor MultiplexedInput4Signal
@@ -263,10 +263,10 @@ namespace Ui.ViewModels.Settings
             get
             {
                 SignalDescriptor signal = null;
-                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.InputPins?.TryGetValue(SignalConstants.MultiplexerInput4SignalName, out signal);
-                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MultiplexerInput4SignalName));
+                _configurationDataViewModel.ServerSettingsLocalCopy?.Device?.InputPins?.TryGetValue(SignalConstants.MuxInp4SignalKey, out signal);
+                return signal ?? new SignalDescriptor(new IO.Models.Periph(SignalConstants.MuxInp4SignalKey));
             }
-            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.InputPins[SignalConstants.MultiplexerInput4SignalName] = value;
+            set => _configurationDataViewModel.ServerSettingsLocalCopy.Device.InputPins[SignalConstants.MuxInp4SignalKey] = value;
         }
         
         public ICommand ShowAllInputsCommand => _showAllInputsCommand;
@@ -324,35 +324,35 @@ namespace Ui.ViewModels.Settings
             var newDictionary = new Dictionary<string, CollectionViewEntity>();
             
             //Multiplexer inputs
-            newDictionary.Add(SignalConstants.MultiplexerInput0SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxInp0SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
                 },
                 _configurationDataViewModel.InputHardwarePinsFilter));
             
-            newDictionary.Add(SignalConstants.MultiplexerInput1SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxInp1SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
                 },
                 _configurationDataViewModel.InputHardwarePinsFilter));
             
-            newDictionary.Add(SignalConstants.MultiplexerInput2SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxInp2SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
                 },
                 _configurationDataViewModel.InputHardwarePinsFilter));
             
-            newDictionary.Add(SignalConstants.MultiplexerInput3SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxInp3SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
                 },
                 _configurationDataViewModel.InputHardwarePinsFilter));
             
-            newDictionary.Add(SignalConstants.MultiplexerInput4SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxInp4SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
@@ -360,7 +360,7 @@ namespace Ui.ViewModels.Settings
                 _configurationDataViewModel.InputHardwarePinsFilter));
             
             //Multiplexer write signal
-            newDictionary.Add(SignalConstants.MultiplexerWriteSignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxWriteSignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
@@ -368,42 +368,42 @@ namespace Ui.ViewModels.Settings
                 _configurationDataViewModel.OutputHardwarePinsFilter));
             
             //Multiplexer reset signal
-            newDictionary.Add(SignalConstants.MultiplexerResetSignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxResetSignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
                 },
                 _configurationDataViewModel.OutputHardwarePinsFilter));
             
-            newDictionary.Add(SignalConstants.MultiplexerAdd0SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxAddr0SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
                 },
                 _configurationDataViewModel.OutputHardwarePinsFilter));
             
-            newDictionary.Add(SignalConstants.MultiplexerAdd1SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxAddr1SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
                 },
                 _configurationDataViewModel.OutputHardwarePinsFilter));
             
-            newDictionary.Add(SignalConstants.MultiplexerAdd2SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxAddr2SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
                 },
                 _configurationDataViewModel.OutputHardwarePinsFilter));
             
-            newDictionary.Add(SignalConstants.MultiplexerX0SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxOutTransit0SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
                 },
                 _configurationDataViewModel.OutputHardwarePinsFilter));
             
-            newDictionary.Add(SignalConstants.MultiplexerX1SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxOutTransit1SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
@@ -411,35 +411,35 @@ namespace Ui.ViewModels.Settings
                 _configurationDataViewModel.OutputHardwarePinsFilter));
             
             //Multiplexer outputs
-            newDictionary.Add(SignalConstants.MultiplexerY0SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxOut0SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
                 },
                 _configurationDataViewModel.OutputHardwarePinsFilter));
             
-            newDictionary.Add(SignalConstants.MultiplexerY1SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxOut1SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
                 },
                 _configurationDataViewModel.OutputHardwarePinsFilter));
             
-            newDictionary.Add(SignalConstants.MultiplexerY2SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxOut2SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
                 },
                 _configurationDataViewModel.OutputHardwarePinsFilter));
             
-            newDictionary.Add(SignalConstants.MultiplexerY3SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxOut3SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
                 },
                 _configurationDataViewModel.OutputHardwarePinsFilter));
             
-            newDictionary.Add(SignalConstants.MultiplexerY4SignalName, new CollectionViewEntity(
+            newDictionary.Add(SignalConstants.MuxOut4SignalKey, new CollectionViewEntity(
                 new CollectionViewSource
                 {
                     Source = _configurationDataViewModel.HardwarePins,
