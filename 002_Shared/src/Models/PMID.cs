@@ -2857,6 +2857,14 @@ namespace Shared.Models
         public static CompositeID BtnClientNewGcode { get; } = new CompositeID(PMControlType.Button, 11004);
 
         /// <summary>
+        /// Client-side buttons of the user macro list (add, remove, move up, move down).
+        /// </summary>
+        public static CompositeID BtnAddUserMacro { get; } = new CompositeID(PMControlType.Button, 11005);
+        public static CompositeID BtnRemoveUserMacro { get; } = new CompositeID(PMControlType.Button, 11006);
+        public static CompositeID BtnUpUserMacro { get; } = new CompositeID(PMControlType.Button, 11007);
+        public static CompositeID BtnDownUserMacro { get; } = new CompositeID(PMControlType.Button, 11008);
+
+        /// <summary>
         /// Current server status represented as string
         /// </summary>
         public static CompositeID CurrentStatusId { get; } = new CompositeID(PMControlType.String, 1, false);
