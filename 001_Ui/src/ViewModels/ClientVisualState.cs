@@ -753,8 +753,8 @@ namespace Ui.ViewModels
             // module the stored preference is kept but reads as false.
             get
             {
-                return (m_CurrentModuleType == ModuleType.MillMachine
-                        || m_CurrentModuleType == ModuleType.Common)
+                return (m_CurrentModuleType == ModuleType.Milling
+                        || m_CurrentModuleType == ModuleType.All)
                        && m_PmControls.ClientSettings.Visual.IsVerticalWindow;
             }
             set
@@ -888,14 +888,14 @@ namespace Ui.ViewModels
                 // Server modules not listed here fall back to the Empty resource in the message.
                 switch (moduleType)
                 {
-                case ModuleType.Lathe:
+                case ModuleType.Oxyfuel:
                     moduleString = (string)Application.Current.FindResource(Resource.Lathe);
                     break;
-                case ModuleType.Miller:
-                case ModuleType.MillSimple:
+                case ModuleType.Milling:
+                case ModuleType.Mill4Axis:
                     moduleString = (string)Application.Current.FindResource(Resource.Miller);
                     break;
-                case ModuleType.LaserMachine:
+                case ModuleType.Plasma:
                     moduleString = (string)Application.Current.FindResource(Resource.LaserSimple);
                     break;
                 }
@@ -1056,17 +1056,17 @@ namespace Ui.ViewModels
         }
 
         /// <summary>
-        /// Collapses module variants to their family by flag masks, checked in order miller, laser,
-        /// lathe. A type in none of the masks is returned unchanged.
+        /// Collapses module variants to their family by flag masks, checked in order milling, plasma,
+        /// oxyfuel. A type in none of the masks is returned unchanged.
         /// </summary>
         private static ModuleType GenericModuleType(ModuleType moduleType)
         {
-            if (ModuleType.MillerModules.HasFlag(moduleType))
-                return ModuleType.Miller;
-            if (ModuleType.LaserModules.HasFlag(moduleType))
-                return ModuleType.LaserMachine;
-            if (ModuleType.LatheModules.HasFlag(moduleType))
-                return ModuleType.Lathe;
+            if (ModuleType.Milling.HasFlag(moduleType))
+                return ModuleType.Milling;
+            if (ModuleType.Plasma.HasFlag(moduleType))
+                return ModuleType.Plasma;
+            if (ModuleType.Oxyfuel.HasFlag(moduleType))
+                return ModuleType.Oxyfuel;
             return moduleType;
         }
 

@@ -166,8 +166,8 @@ namespace Ui.ViewModels
         {
             get
             {
-                return ModuleType.OxyfuelOn.HasFlag(_clientVisualState.LoadedModule) ||
-                        ModuleType.PlasmaOn.HasFlag(_clientVisualState.LoadedModule);
+                return ModuleType.Oxyfuel.HasFlag(_clientVisualState.LoadedModule) ||
+                        ModuleType.Plasma.HasFlag(_clientVisualState.LoadedModule);
             }
         }
 

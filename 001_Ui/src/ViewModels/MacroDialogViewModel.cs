@@ -212,4 +212,24 @@ public class MacroDialogViewModel : ViewModelBase, IControlsUpdatedEventSubscrib
     }
 
     #endregion
+
+    /// <summary>
+    /// Element and attribute names of the macro dialog request and answer.
+    /// </summary>
+    private static class MacroDialogXmlTags
+    {
+        public const string NameMacroDialog = "macrodialog";
+
+        public const string NameIcon = "icon";
+
+        public const string NameLabel = "label";
+
+        public const string NameTextboxes = "textboxes";
+
+        public const string NameValueTextbox = "valuetextbox";
+
+        public const string NameValue = "value";
+
+        public const string AttributeId = "id";
+    }
 }

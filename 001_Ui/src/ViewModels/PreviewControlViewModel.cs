@@ -719,7 +719,7 @@ namespace Ui.ViewModels
         {
             // The line number arrives as int and is cast to uint. A negative value wraps: for
             // example, -1 becomes 4294967295.
-            var itemId = (uint)_pmControls.GetValue<int>(CurStringNumberId);
+            var itemId = (uint)_pmControls.GetValue(CurStringNumberId);
             _previewControl?.SetCurrentItem(itemId);
         }
 

@@ -54,6 +54,22 @@ namespace Ui.ViewModels
                 FireUiUpdateEvents(e.Data);
             }
 
+            /// <summary>
+            /// Raises the bound property names of each changed id; ids with no binding are ignored.
+            /// </summary>
+            private void FireUiUpdateEvents(HashSet<CompositeID> ids)
+            {
+                foreach (var id in ids)
+                {
+                    if (!_uiUpdateEventBindings.TryGetValue(id, out var names)) continue;
+
+                    foreach (var name in names)
+                    {
+                        RaisePropertyChanged(name);
+                    }
+                }
+            }
+
             #endregion METHODS
         #endregion CONTROL UPDATED EVENT SUBSCRIBING
 

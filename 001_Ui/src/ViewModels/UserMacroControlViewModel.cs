@@ -224,13 +224,13 @@ namespace Ui.ViewModels
             {
                 // With no gap, the new ID is one past the largest. IDs 0,1,2 give ID 3, appended
                 // at position 3.
-                id = UserMacroList.Max(x => x.ID) + 1;
+                id = UserMacroList.Max(x => x.Id) + 1;
 
                 // The first position whose ID differs from its index is a gap. IDs 0,1,3 give ID
                 // 2, inserted at position 2.
                 for (int i = 0; i < UserMacroList.Count; i++)
                 {
-                    if (UserMacroList[i].ID == i)
+                    if (UserMacroList[i].Id == i)
                         continue;
 
                     id = i;

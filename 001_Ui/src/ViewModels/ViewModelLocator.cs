@@ -748,10 +748,6 @@ public class ViewModelLocator {
         SimpleIoc.Default.Register<ProbingViewModel>();
 
         SimpleIoc.Default.Register<RecentFilesViewModel>();
-
-        // NetworkInformationViewModel is also exposed only through the container, not through a
-        // property of this locator.
-        SimpleIoc.Default.Register<Network.NetworkInformationViewModel>();
     }
 
     #endregion
@@ -837,8 +833,6 @@ public class ViewModelLocator {
         SimpleIoc.Default.Unregister<PasswordViewModel>();
 
         SimpleIoc.Default.Unregister<ProbingViewModel>();
-
-        SimpleIoc.Default.Unregister<Network.NetworkInformationViewModel>();
     }
 
     #endregion
