@@ -38,7 +38,7 @@ namespace Ui.Views
             // Choose between random image and the standard image if the folder does not exist
             if (!UpdateImageList())
                 AboutImage.Source = new BitmapImage(new Uri("pack://application:,,,/Resources/AboutCutout.jpg", 
-                    UriKind.Relative));
+                    UriKind.Absolute));
             else
             {
                 // Don't show develop website when a custom image is shown
