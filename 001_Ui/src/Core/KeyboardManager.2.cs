@@ -32,7 +32,6 @@ namespace Ui.Core
         /// <summary>
         ///     Initializes a new instance of the <see cref="KeyboardManager"/> class.
         /// </summary>
-        [PreferredConstructor]
         public KeyboardManager()
         {
             // Shared services are resolved from the MVVM Light container, so ClientVisualState and

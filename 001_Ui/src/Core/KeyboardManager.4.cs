@@ -64,6 +64,9 @@ namespace Ui.Core {
 			SimpleIoc.Default.GetInstance<CommonTextInputViewModel>().UserInputStateChanged += ControlKeysAvailabilityChanged;
 		}
 
+#if FOREIGN_LICENSE_MANAGER
+		// Another design's module licence check (LicenseManager.CheckStateWithResult), which this
+		// program does not have; nothing calls this: out of the build.
 		/// <summary>
 		/// Only gestures whose required module passes the license check are set. Unlicensed ones
 		/// are skipped, not cleared.
@@ -76,6 +79,7 @@ namespace Ui.Core {
 				RegisterShortcut(shortcutInfo.Key, shortcutInfo.Value.Gesture);
 			}
 		}
+#endif
 
 		/// <summary>
 		/// handled is always false, so Escape keeps routing after focus moves. Cancel buttons and

@@ -14,10 +14,13 @@ namespace Ui.Core
         /// can pass it as an opaque key when matching keys to controls or publishing control
         /// actions; the value is only copied here, never built or changed in this file.
         /// </summary>
+#if FOREIGN_KEY_CONTROLS
+        // Controls this program's controller does not define (no PMID); nothing reads them.
         private static object BtnIsKeyPressedId = PMID.BtnIsKeyPressedId;
         private static object btnHeadNoAxisInd = PMID.BtnHeadNoAxisInd;
         private static object btnAltAxisInd = PMID.BtnAltAxisInd;
         private static object btnKeyboardJoggingEnabled = PMID.BtnKeyboardJoggingEnabled;
+#endif
         private static object btnZeroXId = PMID.BtnZeroXId;
         private static object btnZeroYId = PMID.BtnZeroYId;
         private static object btnZeroZId = PMID.BtnZeroZId;

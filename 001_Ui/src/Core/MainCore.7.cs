@@ -22,6 +22,7 @@ using Shared.Models;
 using Ui.Annotations;
 using Ui.Constants;
 using Ui.Enumerations;
+using Ui.Helpers;
 using Ui.Models;
 using Ui.Modbus.Models;
 using Ui.Network;

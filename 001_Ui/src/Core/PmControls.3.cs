@@ -129,7 +129,7 @@ namespace Ui.Core
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsActive(CompositeID control)
         {
-            var type = GetType(control);
+            var type = control.ControlType;
 
             if (type == PMControlType.Button)
                 return ((uint)GetValue(control) & 1u) != 0u;
@@ -238,7 +238,7 @@ namespace Ui.Core
                     return;
                 foreach (var license in licenses)
                     _activeFeatures.Add(license);
-                Logger.LogMessage("[PmConrols] Licenses are enabled: " + string.Join(", ", _activeFeatures.Select(l => l.ToString())));
+                Logger.LogInfo("[PmConrols] Licenses are enabled: " + string.Join(", ", _activeFeatures.Select(l => l.ToString())));
             }
             finally
             {

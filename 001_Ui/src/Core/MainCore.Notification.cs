@@ -1,0 +1,64 @@
+namespace Ui.Core
+{
+    public partial class MainCore
+    {
+        /// <summary>
+        /// The notification texts that the core acts on, as the view models, the packet handler and
+        /// the side-channel clients raise them.
+        /// </summary>
+        private static class Notification
+        {
+            /// <summary>
+            /// The G-code panel asks for its file in the external editor.
+            /// </summary>
+            internal const string Minimize = "EditGCode";
+
+            /// <summary>
+            /// The G-code panel asks for a new G-code in the editor, shown again once saved.
+            /// </summary>
+            internal const string Maximize = "CreateNewGCode";
+
+            /// <summary>
+            /// The G-code panel asks for a file to open.
+            /// </summary>
+            internal const string OpenEditor = "OpenFileDialog";
+
+            /// <summary>
+            /// The G-code panel asks to open its file again without the cache.
+            /// </summary>
+            internal const string RedrawPreview = "InvalidateCache";
+
+            /// <summary>
+            /// A file was dropped on the G-code panel.
+            /// </summary>
+            internal const string GCodeFileChanged = "UpdateGCodeRecent";
+
+            /// <summary>
+            /// G-code text was dropped on the G-code panel.
+            /// </summary>
+            internal const string GCodeFileSaved = "UpdateGCodeText";
+
+            /// <summary>
+            /// The G-code panel asks for the recent files.
+            /// </summary>
+            internal const string GCodeFileClosed = "RecentFilesSubmenu";
+
+            /// <summary>
+            /// The packet handler asks for the server's G-code and model.
+            /// </summary>
+            internal const string HandleRenderingData = "HandleRenderingData";
+
+            /// <summary>
+            /// A side-channel client lost its connection (render, G-code, model).
+            /// </summary>
+            internal const string ConnectionFailed = "ConnectionFailed";
+            internal const string StatusConnectionFailed = "StatusConnectionFailed";
+            internal const string ModelConnectionFailed = "ModelConnectionFailed";
+
+            /// <summary>
+            /// The preview's visualization is ready for the model.
+            /// </summary>
+            internal const string Receive3DModel = "Visualization initialized";
+        }
+    }
+}
