@@ -552,6 +552,8 @@ namespace Ui
             OwnerWindowActivator.Instance.Stop();
             // Plug-in hosts would outlive the application.
             _pluginManager?.EndDetectedPluginHandles();
+            // The module detaches what it hooked into the shared view models.
+            _moduleManager?.GetModule()?.Deactivate();
         }
 
         private static void CurrentDomainUnhandledException(object sender, UnhandledExceptionEventArgs e)
