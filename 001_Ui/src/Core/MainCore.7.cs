@@ -14,29 +14,19 @@ using Common.Collections;
 using Common.Constants;
 using Common.EventArgs;
 using Common.Helpers.Methods;
-using Common.IO;
-using Common.Overrides.Collections;
-using Common.Petalinux;
 using GalaSoft.MvvmLight.Ioc;
-using Shared.Communication;
 using Shared.Constants;
 using Shared.Core;
 using Shared.Enumerations;
 using Shared.Models;
 using Ui.Annotations;
-using Ui.Communication.PQL;
 using Ui.Constants;
-using Ui.Controls;
-using Ui.Core.Enumerations;
-using Ui.Core.OperationalStates;
 using Ui.Enumerations;
+using Ui.Helpers;
 using Ui.Models;
-using Ui.Models.PulseSetting;
 using Ui.Modbus.Models;
 using Ui.Network;
 using Ui.Persistence;
-using Ui.Special;
-using Ui.Utilities;
 using Ui.ViewModels;
 
 namespace Ui.Core
@@ -51,12 +41,12 @@ namespace Ui.Core
         /// </summary>
         public void CloseCurrentFile()
         {
-            HJPGCHEEACPDJECPOMOGIBCGKDNBLPNFJPGH.ClearCurrentFileInfo();
+            _FileOperations.ClearCurrentFileInfo();
 
-            if (MDPLEFIAOCJHJGEOGHOFBILIDBHDAELCLEHN != null)
+            if (_VisualizationControl != null)
             {
                 //also cancel loading submodel file in case it is opened
-                MDPLEFIAOCJHJGEOGHOFBILIDBHDAELCLEHN.CancelLoadModel();
+                _VisualizationControl.CancelLoadModel();
             }
 
             //removing gcode from Gcode Window
@@ -70,18 +60,9 @@ namespace Ui.Core
 
         private void CheckForUpdate()
         {
-            UpdateChecker updateChecker = new UpdateChecker();
-            updateChecker.UpdateFinished += UpdateFinishedHandler;
-            updateChecker.CheckForUpdates();
-        }
-
-        internal static void FetchUpdateData(WebGet webGet)
-        {
-            using (UpdateChecker updateChecker = new UpdateChecker())
-            {
-                updateChecker.Initialize(webGet);
-                webGet.FetchDataFromServerAsync();
-            }
+            WebClientService updateChecker = new WebClientService();
+            updateChecker.ResultReceived += UpdateFinishedHandler;
+            updateChecker.RequestVersionInfo();
         }
 
         private void UpdateFinishedHandler(object sender,
@@ -89,9 +70,9 @@ namespace Ui.Core
         {
             // The checker is created per check, so the handler detaches itself to avoid leaving
             // one subscription behind per check.
-            if (sender is UpdateChecker updateChecker)
+            if (sender is WebClientService updateChecker)
             {
-                updateChecker.UpdateFinished -= UpdateFinishedHandler;
+                updateChecker.ResultReceived -= UpdateFinishedHandler;
             }
 
             // Content holds either an exception or the raw response text; any other content type
@@ -185,7 +166,7 @@ namespace Ui.Core
 
                             // The info is stored before listeners are notified, so handlers of the
                             // event can read it back.
-                            LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.UpdateInfo = softwareInfo;
+                            _Controls.UpdateInfo = softwareInfo;
 
                             //inform UpdateLabel and FlyoutDialog
                             OnUpdateAvailable(softwareInfo);
@@ -241,7 +222,7 @@ namespace Ui.Core
                 // The shutdown starts only after the updater process was actually launched; a null
                 // process leaves the app running.
                 if (process != null)
-                    PetalinuxShutdown.Start(false);
+                    ApplicationShutdown.Start(false);
             }
             catch (System.ComponentModel.Win32Exception ex) when (ex.NativeErrorCode == 1223) // The operation was canceled by the user.
             {
@@ -294,8 +275,8 @@ namespace Ui.Core
             // listeners are told, so they read converted values.
             foreach (CompositeID controlId in args.Controls)
             {
-                LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.SetValue(controlId,
-                    LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetConvertedValue(args.DistanceUnitsPrev,
+                _Controls.SetValue(controlId,
+                    _Controls.GetConvertedValue(args.DistanceUnitsPrev,
                         args.DistanceUnitsNext, controlId));
             }
 
@@ -304,7 +285,7 @@ namespace Ui.Core
 
         private void ModbusRegistersReceivedHandler(object sender, EventArgs<HashSet<ModbusRegister>> args)
         {
-            ProcessModbusRegisters(args.Data);
+            OnModbusRegisterUpdated(args.Data);
         }
 
         static MainCore()
@@ -313,12 +294,12 @@ namespace Ui.Core
             MainCoreToken = Guid.NewGuid();
             MainWindowToken = Guid.NewGuid();
             // The instance is created lazily on first access through the Lazy wrapper.
-            IHEEMPMNDBGBCGEICBKDAIFLJEEOBODCJGCP = new Lazy<MainCore>(() => new MainCore());
+            _Instance = new Lazy<MainCore>(() => new MainCore());
         }
 
         private void LoadStartupFile()
         {
-            OpenFile(LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.StartupArgs[PMConstants.LoadFileArg],
+            OpenNewFileOneTime(_Controls.StartupArgs[PMConstants.LoadFileArg],
                 false);
         }
 
@@ -327,15 +308,18 @@ namespace Ui.Core
         /// </summary>
         private void StopReceivingGCode()
         {
-            OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.ReceivingGCode = false;
+            _ClientVisualState.ReceivingGCode = false;
         }
 
+#if FOREIGN_FILE_STATE
+        // Another design's end-of-file and file-state controls (ControlIDs.CMD, UpdateFileState)
+        // that this program does not have; nothing calls these: out of the build.
         /// <summary>
         /// sends native end of file
         /// </summary>
         private void SendNativeEndOfFile()
         {
-            double value = LMBCKCGOKPJBJFJOBDHJMGGHNOMBLIBCPPFK.GetValue(ControlIDs.CMD);
+            double value = _Controls.GetValue(ControlIDs.CMD);
             Logger.LogDebug(string.Format(":CMD-IS2-IV({0}) - native end of file", value));
             // Value 2 is written to the CMD control to signal the native end of file; the log
             // shows the old value and then the new one.
@@ -348,9 +332,10 @@ namespace Ui.Core
         /// </summary>
         private void StartFileProcessing()
         {
-            OKFMNEGFEOGNHOKGGMGCCCIOGOAGLOBJJICK.FileLoadingStage = FileOpeningStage.Processing;
+            _ClientVisualState.FileLoadingStage = FileOpeningStage.Processing;
             // The stage is set first so that UpdateFileState reflects the processing stage.
             UpdateFileState();
         }
+#endif
     }
 }

@@ -12,24 +12,21 @@ using System.Windows;
 using Common.EventArgs;
 using Common.Resources;
 using Common.Resources.Languages;
-using Common.Resources.Settings;
-using Common.Utils;
 using Common.ViewModels;
 using Ionic.Zip;
-using Pumotix.LicenseManager;
 using Shared.Models;
 using Ui.Enumerations;
-using Ui.Environment;
 using Ui.Models;
 using Ui.Modbus;
 using Ui.Modbus.Models;
-using Ui.Modbus.Serialization;
 using Ui.Network;
 using Ui.Persistence;
 using Ui.ViewModels;
 using Ui.Views;
 using Ui.XmlConfiguration;
 using VisualizationControl;
+using AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM;
+using Ui.Controllers.PM;
 using ViewModelLocator = Ui.ViewModels.ViewModelLocator;
 
 #endregion
@@ -121,8 +118,6 @@ namespace Ui.Core
         private PluginManager _PluginManager;
         private XmlConfig _XmlConfig;
         private FileOperations _FileOperations;
-        private ServerSupport.Watcher _ServerWatcher;
-        private ServerSupport.Listener _ServerListener;
         private IPAddress _ServerIpAddress;
         private int _PrimaryPort;
         private int _SecondaryPort;
@@ -130,7 +125,6 @@ namespace Ui.Core
         private Process _HelperProcess;
         private DateTime _LastServerResponse;
         private DateTime _LastUpdateCheck;
-        private ConnectionSupport.Heartbeat _Heartbeat;
         private TCPClient _MainClient;
         private TCPClient _SecondaryClient;
         private TCPClient _TertiaryClient;
@@ -145,6 +139,18 @@ namespace Ui.Core
         private object _SyncRoot;
         private bool Closing;
         private bool _Initialized;
+
+        /// <summary>
+        /// The controller link: the framed TCP transport, the parser of what it receives and the
+        /// builder of what it sends.
+        /// </summary>
+        private SimpleTcpClient _tcpClient;
+        private UiHandlerPeriph _uiHandler;
+        private ControlBaseController _controller;
+        private TransferListener _transferListener;
+        private Process _configEditorProcess;
+        private DateTime _configWriteTime;
+        private DateTime _configWriteTimeAfterEdit;
        
         #endregion
 

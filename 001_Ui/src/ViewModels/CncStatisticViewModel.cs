@@ -8,7 +8,6 @@ using Common;
 using Common.Collections;
 using Common.ViewModels;
 using GalaSoft.MvvmLight.Ioc;
-using Shared.Core.MvvmCommand;
 using Microsoft.Win32;
 using Shared.Models;
 using GalaSoft.MvvmLight.Messaging;
@@ -167,8 +166,8 @@ namespace Ui.ViewModels
         {
             get
             {
-                return ModuleType.OxyfuelOn.HasFlag(_clientVisualState.LoadedModule) ||
-                        ModuleType.PlasmaOn.HasFlag(_clientVisualState.LoadedModule);
+                return ModuleType.Oxyfuel.HasFlag(_clientVisualState.LoadedModule) ||
+                        ModuleType.Plasma.HasFlag(_clientVisualState.LoadedModule);
             }
         }
 

@@ -9,11 +9,9 @@ using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Messaging;
 using GalaSoft.MvvmLight.Command;
 
-using Support;
 
 using Ui.Models;
 using Ui.Abstract;
-using Ui.Classes;
 using Ui.XmlConfiguration.Models;
 
 namespace Ui.ViewModels
@@ -319,13 +317,13 @@ namespace Ui.ViewModels
 
         public ServerConfig ServerSettingsLocalCopy
         {
-            get { return _serverSettingsLocalCopy; }
+            get { return _serverConfig; }
             set
             {
                 if (value == null)
                     return;
 
-                _serverSettingsLocalCopy = value;
+                _serverConfig = value;
                 // Refreshing and applying the variable settings only happens while the settings
                 // are open, but the constants always refresh.
                 if (_clientVisualState.SettingsAreOpen)

@@ -7,6 +7,7 @@ using System.Windows.Threading;
 using System.Windows.Controls.Primitives;
 using WPFFolderBrowser;
 using GalaSoft.MvvmLight.Messaging;
+using Ui.ViewModels;
 
 namespace Ui.Views
 {
@@ -21,6 +22,11 @@ namespace Ui.Views
         private const int GWL_STYLE = -16;
         private const int WS_MINIMIZEBOX = 0x20000;
 
+        /// <summary>
+        /// Whether the "more" link of the settings is unfolded; a new window starts folded.
+        /// </summary>
+        public bool IsMoreLinkOpen { get; set; }
+
         public SettingsView()
         {
             // The native handle exists only after SourceInitialized, so the style change cannot
@@ -34,6 +40,24 @@ namespace Ui.Views
                 SetWindowLong(helper.Handle, GWL_STYLE, style & ~WS_MINIMIZEBOX);
             };
             InitializeComponent();
+            // OK and Cancel set the settings view model's DialogResult (the buttons' DataContext);
+            // the window closes with it.
+            WatchDialogResult(GridBottomButtons.DataContext);
+            GridBottomButtons.DataContextChanged += (sender, args) => WatchDialogResult(args.NewValue);
+        }
+
+        private void WatchDialogResult(object settings)
+        {
+            if (settings is SettingsViewModel settingsViewModel)
+            {
+                settingsViewModel.PropertyChanged += (sender, args) =>
+                {
+                    if (args.PropertyName == nameof(SettingsViewModel.DialogResult) && IsLoaded)
+                    {
+                        DialogResult = settingsViewModel.DialogResult;
+                    }
+                };
+            }
         }
 
         /// <summary>

@@ -7,32 +7,32 @@
  using GalaSoft.MvvmLight.Ioc;
  using Shared.Core;
  using Shared.Enumerations;
- using Ui.Actions;
  using Ui.Constants;
  using Ui.Core;
+ using Ui.IO.Batching;
  using Ui.Models;
- using Ui.Services;
+ using Ui.Models.Licensing;
 
  namespace Ui.Controllers.PM
  {
      /// <summary>
-     /// Turns raw serial packets into PmAction events for the UI. Handlers run on the caller's
+     /// Turns raw serial packets into ClientActionData events for the UI. Handlers run on the caller's
      /// thread, so the UART's receive thread when wired to its event.
      /// </summary>
      internal class UiHandlerPeriph : Ui.Controllers.PM.IUiHandler
      {
          private readonly object _uart;
-         private readonly ControlsValues _controlsValues;
+         private readonly StateDataParser _controlsValues;
          private readonly PmControls _pmControls;
-         public event EventHandler<Common.EventArgs.EventArgs<PmAction>> StrValActionReceived;
+         public event EventHandler<Common.EventArgs.EventArgs<ClientActionData>> StrValActionReceived;
          public event EventHandler<Common.EventArgs.EventArgs<string>> NotificationSent;
 
-         protected void OnStrValActionReceived(PmAction strValAction)
+         protected void OnStrValActionReceived(ClientActionData strValAction)
          {
-             EventHandler<Common.EventArgs.EventArgs<PmAction>> handler = StrValActionReceived;
+             EventHandler<Common.EventArgs.EventArgs<ClientActionData>> handler = StrValActionReceived;
              if (handler != null)
              {
-                 handler(this, new Common.EventArgs.EventArgs<PmAction>(strValAction));
+                 handler(this, new Common.EventArgs.EventArgs<ClientActionData>(strValAction));
              }
          }
  
@@ -45,7 +45,7 @@
          public UiHandlerPeriph(Ui.Controllers.PM.IUart uart)
          {
              _uart = uart;
-             _controlsValues = new ControlsValues();
+             _controlsValues = new StateDataParser();
              _pmControls = SimpleIoc.Default.GetInstance<PmControls>();
          }
 
@@ -71,7 +71,7 @@
 
                  // A REQUEST_HASH command coming back from the device is treated as an invalid
                  // reply. The UI gets a warning and nothing is parsed, whatever the payload size.
-                 if (command == PMCommand.REQUEST_HASH)
+                 if (command == PMCommand.RequestHash)
                  {
                      OnNotificationSent(Core.Resources.Strings.UiHandlerPeriph_UartOnSerialActionReceived_ERROR__Device_response_to_REQUEST_HASH_command_is_invalid_);
                  }
@@ -87,17 +87,17 @@
                      Array.Copy(serialActionReceivedEventArgs.Data, PMConstants.DataToParseOffset, buffer, 0, payloadSize);
                      switch (command)
                      {
-                         case PMCommand.RECEIVE_CTRL_VALUE:
+                         case PMCommand.NotifyControlChanged:
  
                              var controlChangeInfos = GetControlChangeInfos(buffer);
  
                              // Null means parsing threw and was already logged; an empty list,
                              // from a payload shorter than one record, is still raised.
                              if (controlChangeInfos == null) return;
-                             OnStrValActionReceived(new PmAction(PMCommand.RECEIVE_CTRL_VALUE, controlChangeInfos));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.NotifyControlChanged, controlChangeInfos));
                              break;
  
-                         case PMCommand.RECEIVE_PIN_VALUE:
+                         case PMCommand.PinStateChanged:
  
                              // Pin mapping needs the device's pin lists, so pin packets arriving
                              // before settings are loaded are discarded.
@@ -106,40 +106,44 @@
                                  return;
                              }
  
-                             var pinStates = _controlsValues.ReceivePinValue(buffer, _pmControls.GetMotorsMappingData(),
+                             var pinStates = _controlsValues.Parse(buffer, _pmControls.GetMotorsMappingData(),
                                  _pmControls.ServerSettings.Device.InputPins, _pmControls.ServerSettings.Device.OutputPins, _pmControls.PeriphConfig.MotorPeriphs);
-                             OnStrValActionReceived(new PmAction(PMCommand.RECEIVE_PIN_VALUE, pinStates));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.PinStateChanged, pinStates));
                              break;
  
-                         case PMCommand.RECEIVE_HASH:
+                         case PMCommand.FileNeeded:
  
                              // Hash and reset-hash results are raised even when null, so
                              // subscribers must accept a null payload for a wrong-length reply.
                              var hash = ParseHashResponse(buffer);
-                             OnStrValActionReceived(new PmAction(PMCommand.RECEIVE_HASH, hash));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.FileNeeded, hash));
                              break;
  
-                         case PMCommand.RECEIVE_RESET_HASH:
+                         case PMCommand.CloseFile:
  
                              var hashReset = ParseResetHashResponse(buffer);
-                             OnStrValActionReceived(new PmAction(PMCommand.RECEIVE_RESET_HASH, hashReset));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.CloseFile, hashReset));
                              break;
  
-                         case PMCommand.RECEIVE_CONTROL:
+                         case PMCommand.ChangeStrVal:
                              var strValAction = ParsePeriphControl(buffer);
                              if (strValAction == null) return;
-                             OnStrValActionReceived(new PmAction(PMCommand.RECEIVE_CONTROL, strValAction));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.ChangeStrVal, strValAction));
                              break;
  
-                         case PMCommand.RECEIVE_ACC_CONTROL:
+                         case PMCommand.AccessControlStatus:
                              // Null on short or bad data is still forwarded, unlike
                              // RECEIVE_CONTROL.
                              var eventArgs = ReceiveAccControlData(buffer);
-                             OnStrValActionReceived(new PmAction(PMCommand.RECEIVE_ACC_CONTROL, eventArgs));
+                             OnStrValActionReceived(new ClientActionData(PMCommand.AccessControlStatus, eventArgs));
                              break;
 
-                         case PMCommand.RECEIVE_DEVICE_LOG:
+                         case PMCommand.DeviceLog:
                              DeviceLogHandler.GetInstance().HandleData(buffer);
+                             break;
+
+                         case PMCommand.LicenseData:
+                             LicenceManager.Current.ProcessLicenseInfo(buffer);
                              break;
                          // Unknown commands are logged with the payload bytes joined by spaces,
                          // then dropped.
@@ -157,10 +161,10 @@
                  // Critical exceptions propagate to the UART caller; everything else is logged and
                  // the packet is lost.
                  if (Logger.IsCritical(ex)) throw;
-                 Logger.Log(ex, Logger.Level.ERROR, "");
+                 Logger.Log(ex, Logger.Level.Error, "");
              }
          }
-         private static ReceiveControlRes ReceiveAccControlData(object data)
+         private static ClientState ReceiveAccControlData(object data)
          {
  
              try
@@ -169,17 +173,17 @@
                  // AccControlStatusDataSize.
                  if (((Array) data).Length < PMConstants.AccControlStatusDataSize)
                  {
-                     Logger.LogMessage(Core.Resources.Strings.Common_Error_, Logger.Level.WARN,
+                     Logger.LogMessage(Core.Resources.Strings.Common_Error_, Logger.Level.Warn,
                          Core.Resources.Strings.Common_InvalidControlData);
                      return null;
                  }
                  var status = BitConverter.ToInt32((byte[]) data, PMConstants.AccControlStatusOffset);
-                 return new ReceiveControlRes(status);
+                 return new ClientState { State = (ClientState.StateFlags)status };
              }
              catch (Exception ex)
              {
                  // Unlike the other parsers, this catch never rethrows critical exceptions.
-                 Logger.Log(ex, Logger.Level.ERROR, Core.Resources.Strings.Common_InvalidControlData);
+                 Logger.Log(ex, Logger.Level.Error, Core.Resources.Strings.Common_InvalidControlData);
              }
              return null;
          }
@@ -217,7 +221,7 @@
                      throw;
                  }
 
-                 Logger.Log(ex, Logger.Level.ERROR, "");
+                 Logger.Log(ex, Logger.Level.Error, "");
                  return null;
 
              }
@@ -251,7 +255,7 @@
              catch (Exception ex)
              {
                  if (Logger.IsCritical(ex)) throw;
-                 Logger.Log(ex, Logger.Level.ERROR, "");
+                 Logger.Log(ex, Logger.Level.Error, "");
                  return null;
              }
          }
@@ -272,7 +276,7 @@
              catch (Exception ex)
              {
                  if (Logger.IsCritical(ex)) throw;
-                 Logger.Log(ex, Logger.Level.ERROR, "");
+                 Logger.Log(ex, Logger.Level.Error, "");
                  return null;
              }
          }
@@ -290,7 +294,7 @@
              catch (Exception ex)
              {
                  if (Logger.IsCritical(ex)) throw;
-                 Logger.Log(ex, Logger.Level.ERROR, "");
+                 Logger.Log(ex, Logger.Level.Error, "");
                  return null;
              }
          }

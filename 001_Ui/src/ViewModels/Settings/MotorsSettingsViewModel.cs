@@ -1,9 +1,8 @@
 using EvlaRix.Model;
-using Ui.Resources;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.Ioc;
 using Ui.Core;
-using Ui.Extensions;
 using Ui.Helpers;
 using Ui.Models;
 using Ui.XmlConfiguration.Models;
@@ -17,7 +16,6 @@ using Common.Collections;
 using System.Collections.ObjectModel;
 using Common.Helpers.Methods;
 using System.Linq;
-using Common.Interfaces.Threading;
 using System;
 using System.Windows;
 
@@ -69,7 +67,7 @@ namespace Ui.ViewModels.Settings
     public MotorsSettingsViewModel(ConfigurationDataViewModel configurationData)
     {
       _configurationData = configurationData;
-      _license = PmControls.Instance;
+      _license = SimpleIoc.Default.GetInstance<PmControls>();
 
       _unconfiguredSignals = new ListCollectionView(_unconfiguredSigListInternal = new List<SignalDescriptor>());
 
@@ -275,19 +273,19 @@ namespace Ui.ViewModels.Settings
 
         switch (sigName)
         {
-          case PeriphList.MotorSignalEnable:
+          case SignalConstants.MotorEnaSignalKey:
             return Application.Current.FindResource(ResourceIDs.SignalEnableDescription) as string;
 
-          case PeriphList.MotorSignalDir:
+          case SignalConstants.MotorDirSignalKey:
             return Application.Current.FindResource(ResourceIDs.MotorSignalDirDescription) as string;
 
-          case PeriphList.MotorSignalLimitHigh:
+          case SignalConstants.MotorLimHighSignalKey:
             return Application.Current.FindResource(ResourceIDs.MotorLimHighSiganlDescription) as string;
 
-          case PeriphList.MotorSignalHome:
+          case SignalConstants.MotorHomeSignalKey:
             return Application.Current.FindResource(ResourceIDs.MotorSignalHomeDescription) as string;
 
-          case PeriphList.MotorSignalLimitLow:
+          case SignalConstants.MotorLimLowSignalKey:
             return Application.Current.FindResource(ResourceIDs.MotorLimiLowSiganlDescription) as string;
 
           default:
