@@ -97,7 +97,7 @@ namespace Ui.ViewModels
       {
         // Reads the license status on each get, so the value follows changes only when a property
         // change is raised.
-        return _accLevel.GetLicense().Status.HasFlag(AccessLicense.AccessStatus.ReadOnly);
+        return _accLevel.GetMachineFlags().HasFlag(MachineFlags.ReadOnly);
       }
     }
 
@@ -105,7 +105,7 @@ namespace Ui.ViewModels
     {
       get
       {
-        return _accLevel.GetLicense().Status.HasFlag(AccessLicense.AccessStatus.PassRequired);
+        return _accLevel.GetMachineFlags().HasFlag(MachineFlags.PassRequired);
       }
     }
 

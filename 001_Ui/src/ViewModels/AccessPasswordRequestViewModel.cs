@@ -49,7 +49,7 @@ namespace Ui.ViewModels
             {
                 // Checks through the container's AccessControlViewModel instance; the dialog then
                 // closes with true, since no verification result is read here.
-                SimpleIoc.Default.GetInstance<AccessControlViewModel>().VerifyPassword();
+                SimpleIoc.Default.GetInstance<AccessControlViewModel>().SetReadonlyImpl();
                 OnCloseRequested(true);
             }
         }

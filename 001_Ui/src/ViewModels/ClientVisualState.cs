@@ -25,12 +25,13 @@ namespace Ui.ViewModels
     using Shared.Models;
     using Ui.Abstract;
     using Ui.Constants;
+    using ViewModelContracts;
 
     /// <summary>
     /// Single view model for client window state. It turns server control updates, dialog activity
     /// and window geometry into bindable properties and plugin host notifications.
     /// </summary>
-    public class ClientVisualState : ViewModelBase, IControlsUpdatedEventSubscriber
+    public class ClientVisualState : ViewModelBase, IControlsUpdatedEventSubscriber, ICoreViewModel
     {
         #region private fields
 
@@ -603,6 +604,11 @@ namespace Ui.ViewModels
 
         public bool DeviceChangeForbidden =>
             ServerAvailable && DeviceIsActive;
+
+        /// <summary>
+        /// The device is busy while its communication restarts (COMM_RESTART).
+        /// </summary>
+        public bool DeviceIsBusy => m_DeviceIsActive;
 
         public bool DeviceIsActive
         {

@@ -159,7 +159,7 @@ namespace Ui.ViewModels
                     // This raises a change for the member name of the expression,
                     // "MotorsDisabled", and not for MotorDisabledIds. It fires once for each motor
                     // LED in the batch.
-                    RaisePropertyChanged(() => PMID.MotorsDisabled);
+                    RaisePropertyChanged("MotorsDisabled");
                 }
 
                 // The names in the arrays must match public property names exactly, or the binding

@@ -420,7 +420,7 @@ namespace Ui.ViewModels
             LineSeries lineSeries = new LineSeries()
             {
                 StrokeThickness = 2,
-                Smooth = false,
+                InterpolationAlgorithm = null,
                 CanTrackerInterpolatePoints = false,
             };
             // Exactly one series; UpdateDataPoints and UpdatePlotModel address it as Series[0].
@@ -794,7 +794,7 @@ namespace Ui.ViewModels
 
             // An Escape mark or a validation error discards the gesture. The Tag is cleared so the
             // next edit starts unmarked.
-            if (textBox.Tag != null || Validation.GetHasError(textBox))
+            if (textBox.Tag != null || System.Windows.Controls.Validation.GetHasError(textBox))
             {
                 textBox.Tag = null;
                 _configDataViewModel.FinishGestureEditing(true);
@@ -929,7 +929,7 @@ namespace Ui.ViewModels
             {
                 Logger.LogDebug(@"Exporting settings to file: " + dlg.FileName);
                 // Export always writes XML, whatever extension the user typed.
-                bool exported = ExportSettings(new XmlConfigManager(), dlg.FileName);
+                bool exported = ExportSettings(new Ui.Configuration.ConfigManager(), dlg.FileName);
                 Logger.LogDebug(@"Settings export result: " + (exported ? @"success" : @"failure"));
             }, null);
         }
@@ -1029,7 +1029,7 @@ namespace Ui.ViewModels
             try
             {
                 Logger.LogMessage(@"recovery settings, mv=2", Level.Info);
-                var tempFileName = Path.GetTempPath() + Ui.Constants.PMConstants.FileName;
+                var tempFileName = Path.GetTempPath() + Ui.Constants.PMConstants.ClientTempFileName;
                 // The text is written to a file because config managers only work with a file
                 // path.
                 File.WriteAllText(tempFileName, recoveryText);

@@ -488,5 +488,16 @@ namespace Ui.ViewModels
 			}
 		}
 
+		/// <summary>
+		/// Texts of the messages this view model throws.
+		/// </summary>
+		private static class Resources
+		{
+			public const string sym_0_isExpectedToBeNull = "{0} is expected to be null";
+
+			public const string sym_propertyNames = "propertyNames";
+
+			public const string sym_commandsForCompositeIds = "commandsForCompositeIds";
+		}
 	}
 }

@@ -642,8 +642,9 @@ namespace Ui.ViewModels
 			if (Tools.Count >= PMConstants.MaxToolsCount - 1)
 			{
 				HelperMethods.ShowMessageWindowAsync(
+						(string) (Application.Current.FindResource(ApplicationWindows.ResourceTooltablePocketLimitMessage)),
 						(string) (Application.Current.FindResource(ApplicationWindows.ResourceDialogTitleInformation)),
-						(string) (Application.Current.FindResource(ApplicationWindows.ResourceTooltablePocketLimitMessage)));
+						MessageButtons.OK, MessageBoxImage.Information);
 				return;
 			}
 

@@ -722,6 +722,7 @@ public class ViewModelLocator {
         SimpleIoc.Default.Register<NotificationsViewModel>();
 
         SimpleIoc.Default.Register<ClientVisualState>();
+        SimpleIoc.Default.Register<ViewModelContracts.ICoreViewModel>(() => SimpleIoc.Default.GetInstance<ClientVisualState>());
         SimpleIoc.Default.Register<KeyboardManager>();
 
         // ResourceManager has no property here; it is only resolved by other code through the
@@ -805,6 +806,7 @@ public class ViewModelLocator {
         SimpleIoc.Default.Unregister<NotificationsViewModel>();
 
         SimpleIoc.Default.Unregister<ClientVisualState>();
+        SimpleIoc.Default.Unregister<ViewModelContracts.ICoreViewModel>();
 
         SimpleIoc.Default.Unregister<KeyboardManager>();
 
