@@ -64,9 +64,9 @@ namespace Ui.Constants
         private static readonly int jogRateRoundTo = 1;
         private static readonly int roundToZero = 4;
         private static readonly byte maxPluginRestartAttempts = 3;
-        private static readonly CMDModifiers shiftKeyPressed = CMDModifiers.First;
-        private static readonly CMDModifiers ctrlKeyPressed = CMDModifiers.Second;
-        private static readonly CMDModifiers altKeyPressed = CMDModifiers.Third;
+        private static readonly CMDModifiers shiftKeyPressed = CMDModifiers.Shift;
+        private static readonly CMDModifiers ctrlKeyPressed = CMDModifiers.Control;
+        private static readonly CMDModifiers altKeyPressed = CMDModifiers.Alt;
         private static readonly int maxGcodeLinesCountForReduceVisQuality = 500000;
         private static readonly int maxGcodeFileSizeForHeuristicEncodingDetection = 10 * 1024 * 1024;
         private static readonly int minDeviceTagBytesCount = 1;
@@ -308,6 +308,157 @@ namespace Ui.Constants
         public static string UserMessageGeneralInfo => "UserMessageGeneralInfo";
         public static string UnknownLinux => "unknown-linux";
         public static TimeSpan UpdatePromtInterval => TimeSpan.FromDays(7);
+
+        #region Keyboard shortcut commands
+
+        /// <summary>
+        /// First button index of the commands that only a keyboard shortcut gives; commands that
+        /// a panel button also gives use that button's id, so the command registered for the
+        /// button runs.
+        /// </summary>
+        private const int ShortcutCommandIdBase = 40000;
+
+        public static CompositeID ToggleRapids1 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 0);
+        public static CompositeID ToggleRapids2 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 1);
+        public static CompositeID ToggleRapids3 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 2);
+        public static CompositeID ToggleRapids4 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 3);
+        public static CompositeID JogXPowerGestureId { get; } = PMID.BtnJogXPlusId;
+        public static CompositeID JogXNegativeGestureId { get; } = PMID.BtnJogXMinusId;
+        public static CompositeID JogYPowerGestureId { get; } = PMID.BtnJogYPlusId;
+        public static CompositeID JogYNegativeGestureId { get; } = PMID.BtnJogYMinusId;
+        public static CompositeID JogZPowerGestureId { get; } = PMID.BtnJogZPlusId;
+        public static CompositeID JogZNegativeGestureId { get; } = PMID.BtnJogZMinusId;
+        public static CompositeID JogWPowerGestureId { get; } = PMID.BtnJogWPlusId;
+        public static CompositeID JogWNegativeGestureId { get; } = PMID.BtnJogWMinusId;
+        public static CompositeID JogUPowerGestureId { get; } = PMID.BtnJogUPlusId;
+        public static CompositeID JogUNegativeGestureId { get; } = PMID.BtnJogUMinusId;
+        public static CompositeID JogVPowerGestureId { get; } = PMID.BtnJogVPlusId;
+        public static CompositeID JogVNegativeGestureId { get; } = PMID.BtnJogVMinusId;
+        public static CompositeID ToggleTouch1 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 4);
+        public static CompositeID ToggleTouch2 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 5);
+        public static CompositeID ToggleTouch3 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 6);
+        public static CompositeID ToggleTouch4 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 7);
+        public static CompositeID ToggleTouch5 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 8);
+        public static CompositeID ToggleTouch6 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 9);
+        public static CompositeID NewFile { get; } = PMID.BtnClientNewGcode;
+        public static CompositeID OpenFile { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 10);
+        public static CompositeID SaveFile { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 11);
+        public static CompositeID FeedHoldRequest { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 12);
+        public static CompositeID CancelRequest { get; } = PMID.BtnCancelId;
+        public static CompositeID CycleStart { get; } = PMID.BtnMachineStartId;
+        public static CompositeID StartCode { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 13);
+        public static CompositeID GotoLine { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 14);
+        public static CompositeID Disable { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 15);
+        public static CompositeID ToggleBlockDelete { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 16);
+        public static CompositeID ToggleRapidOverride { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 17);
+        public static CompositeID RunFromLine { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 18);
+        public static CompositeID ToggleOptionalStop { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 19);
+        public static CompositeID JogFeedUp { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 20);
+        public static CompositeID JogFeedDown { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 21);
+        public static CompositeID JogFeedMax { get; } = PMID.BtnSetJogSpeedMaxId;
+        public static CompositeID JogFeedMin { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 22);
+        public static CompositeID ToggleJog { get; } = PMID.BtnJogModeToggleId;
+        public static CompositeID ToggleProbing { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 23);
+        public static CompositeID ToggleSpindleCw { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 24);
+        public static CompositeID ToggleSpindleCcw { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 25);
+        public static CompositeID StopSpindle { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 26);
+        public static CompositeID NormalizeSpindle { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 27);
+        public static CompositeID DecrementSpindle { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 28);
+        public static CompositeID IncrementSpindle { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 29);
+        public static CompositeID ToggleHoldOnWarning { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 30);
+        public static CompositeID ProbingSlowDown { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 31);
+        public static CompositeID ProbingSpeedUp { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 32);
+        public static CompositeID ProbingReset { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 33);
+        public static CompositeID ToggleClearance { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 34);
+        public static CompositeID StartMacro1 { get; } = PMID.BtnExecuteMacro01;
+        public static CompositeID StartMacro2 { get; } = PMID.BtnExecuteMacro02;
+        public static CompositeID StartMacro3 { get; } = PMID.BtnExecuteMacro03;
+        public static CompositeID StartMacro4 { get; } = PMID.BtnExecuteMacro04;
+        public static CompositeID StartMacro5 { get; } = PMID.BtnExecuteMacro05;
+        public static CompositeID StartMacro6 { get; } = PMID.BtnExecuteMacro06;
+        public static CompositeID StartMacro7 { get; } = PMID.BtnExecuteMacro07;
+        public static CompositeID StartMacro8 { get; } = PMID.BtnExecuteMacro08;
+        public static CompositeID StartMacro9 { get; } = PMID.BtnExecuteMacro09;
+        public static CompositeID StartMacro10 { get; } = PMID.BtnExecuteMacro10;
+        public static CompositeID StartMacro11 { get; } = PMID.BtnExecuteMacro11;
+        public static CompositeID StartMacro12 { get; } = PMID.BtnExecuteMacro12;
+        public static CompositeID StartMacro13 { get; } = PMID.BtnExecuteMacro13;
+        public static CompositeID StartMacro14 { get; } = PMID.BtnExecuteMacro14;
+        public static CompositeID StartMacro15 { get; } = PMID.BtnExecuteMacro15;
+        public static CompositeID StartMacro16 { get; } = PMID.BtnExecuteMacro16;
+        public static CompositeID JogDown { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 35);
+        public static CompositeID TogglePlasmaArcVoltageControl { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 36);
+        public static CompositeID TogglePlasmaArc { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 37);
+        public static CompositeID TogglePlasmaHeightControl { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 38);
+        public static CompositeID TogglePlasmaTorch { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 39);
+        public static CompositeID PlasmaArcVoltageDown { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 40);
+        public static CompositeID PlasmaArcVoltageUp { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 41);
+        public static CompositeID PlasmaZHeightDown { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 42);
+        public static CompositeID PlasmaZHeightUp { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 43);
+        public static CompositeID PlasmaRetractZ { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 44);
+        public static CompositeID ToggleOxygen { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 45);
+        public static CompositeID TogglePreheat { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 46);
+        public static CompositeID ToggleOxyfuelNoTransferOrProbe { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 47);
+        public static CompositeID ToggleStart { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 48);
+        public static CompositeID ToggleSplit { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 49);
+        public static CompositeID ToggleOps { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 50);
+        public static CompositeID TransferItemCode { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 51);
+        public static CompositeID OxyfuelLeadInBack { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 52);
+        public static CompositeID OxyfuelLeadInForward { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 53);
+        public static CompositeID SaveTemplateFile { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 54);
+        public static CompositeID SetMachineCoordinatesToZero { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 55);
+        public static CompositeID ProbingSlowDown1 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 56);
+        public static CompositeID ProbingSlowDown2 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 57);
+        public static CompositeID ProbingSlowDown3 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 58);
+        public static CompositeID ProbingSpeedUp1 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 59);
+        public static CompositeID ProbingSpeedUp2 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 60);
+        public static CompositeID ProbingSpeedUp3 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 61);
+        public static CompositeID StopSlowDown1 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 62);
+        public static CompositeID StopSlowDown2 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 63);
+        public static CompositeID StopSlowDown3 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 64);
+        public static CompositeID DefaultSlowDown1 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 65);
+        public static CompositeID DefaultSlowDown2 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 66);
+        public static CompositeID DefaultSlowDown3 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 67);
+        public static CompositeID DefaultSpeedUp1 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 68);
+        public static CompositeID DefaultSpeedUp2 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 69);
+        public static CompositeID DefaultSpeedUp3 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 70);
+
+        #endregion
+
+        /// <summary>
+        /// Bytes after the header of the notice that the file is ready to open; they are sent as
+        /// zero.
+        /// </summary>
+        public static byte FileOpenedSize => 4;
+
+        /// <summary>
+        /// Folders under the working directory whose files a bug report checks: the logs and the
+        /// temporary files.
+        /// </summary>
+        public static string LogFilenameMain => "Logs";
+
+        public static string LogFilenameTemp => "Temp";
+
+        public static string CannotAdhereToTheRequestFor => "Starting the plugin host for a plugin request.";
+
+        public static string BeginEndPlugins => "Ending the plugin hosts that are still running.";
+
+        /// <summary>
+        /// Cultures (two-letter names) that the release notes of an update are given in.
+        /// </summary>
+        public static IEnumerable<string> SupportedCultures()
+        {
+            return new[] { ViewLanguages.En, ViewLanguages.Ru };
+        }
+
+        /// <summary>
+        /// Update feed the updater is started with (appSettings "UpdaterFeed" in Ui.exe.config);
+        /// empty when none is configured.
+        /// </summary>
+        public static string UpdaterFeed()
+        {
+            return System.Configuration.ConfigurationManager.AppSettings["UpdaterFeed"] ?? string.Empty;
+        }
 
         /// <summary>
         /// Address of the version list of the update service (appSettings "VersionUrl" in

@@ -15,7 +15,12 @@ namespace Ui.Models
             /// <summary>
             /// The device is being configured: the menu stays disabled.
             /// </summary>
-            DeviceConfiguration = 1
+            DeviceConfiguration = 1,
+
+            /// <summary>
+            /// The controller asks for the access password before changes.
+            /// </summary>
+            PassRequired = 2
         }
 
         public StateFlags State { get; set; }

@@ -116,7 +116,7 @@ namespace Ui.Models
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal bool Build(InputSignalState signal)
+        internal bool PassValues(InputSignalState signal)
         {
             if (signal == null) return false;
             // Only a state for the same signal (same pin, or an equal descriptor) is copied. Any

@@ -68,7 +68,7 @@ namespace Ui.Models
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal bool UpdateFrom(OutputSignalState other)
+        internal bool PassValues(OutputSignalState other)
         {
             if (other == null)
                 return false;
