@@ -61,6 +61,21 @@ namespace Ui.Persistence
 
         internal event EventHandler<FileEvents.FileLoadingEventArgs> FileLoading;
 
+        /// <summary>
+        /// Raised when the next block of the loaded file is to be sent to the controller.
+        /// </summary>
+        private event EventHandler<FileParameters> GCodeSentBlock;
+
+        internal void AddGCodeBlockHandler(EventHandler<FileParameters> handler)
+        {
+            GCodeSentBlock += handler;
+        }
+
+        internal void RemoveGCodeBlockHandler(EventHandler<FileParameters> handler)
+        {
+            GCodeSentBlock -= handler;
+        }
+
         private readonly PmControls Pm;
         #endregion Members
 

@@ -187,6 +187,24 @@ namespace Ui.Properties {
             }
         }
         
+        internal static string KeyDown {
+            get {
+                return ResourceManager.GetString("KeyDown", Culture);
+            }
+        }
+
+        internal static string KeyPressed {
+            get {
+                return ResourceManager.GetString("KeyPressed", Culture);
+            }
+        }
+
+        internal static string KeyUp {
+            get {
+                return ResourceManager.GetString("KeyUp", Culture);
+            }
+        }
+
         internal static bool AlwaysTrue() {
             return true;
         }
