@@ -722,6 +722,7 @@ public class ViewModelLocator {
         SimpleIoc.Default.Register<NotificationsViewModel>();
 
         SimpleIoc.Default.Register<ClientVisualState>();
+        SimpleIoc.Default.Register<ViewModelContracts.ICoreViewModel>(() => SimpleIoc.Default.GetInstance<ClientVisualState>());
         SimpleIoc.Default.Register<KeyboardManager>();
 
         // ResourceManager has no property here; it is only resolved by other code through the
@@ -748,10 +749,6 @@ public class ViewModelLocator {
         SimpleIoc.Default.Register<ProbingViewModel>();
 
         SimpleIoc.Default.Register<RecentFilesViewModel>();
-
-        // NetworkInformationViewModel is also exposed only through the container, not through a
-        // property of this locator.
-        SimpleIoc.Default.Register<Network.NetworkInformationViewModel>();
     }
 
     #endregion
@@ -809,6 +806,7 @@ public class ViewModelLocator {
         SimpleIoc.Default.Unregister<NotificationsViewModel>();
 
         SimpleIoc.Default.Unregister<ClientVisualState>();
+        SimpleIoc.Default.Unregister<ViewModelContracts.ICoreViewModel>();
 
         SimpleIoc.Default.Unregister<KeyboardManager>();
 
@@ -837,8 +835,6 @@ public class ViewModelLocator {
         SimpleIoc.Default.Unregister<PasswordViewModel>();
 
         SimpleIoc.Default.Unregister<ProbingViewModel>();
-
-        SimpleIoc.Default.Unregister<Network.NetworkInformationViewModel>();
     }
 
     #endregion
