@@ -77,7 +77,7 @@ namespace Ui.ViewModels
         /// case-insensitively.
         /// </summary>
         public Uri OfficialProductWebSiteUri =>
-            HelperMethods.CultureToTwoLetterString(m_CurrentCulture).Equals(@"РУ", StringComparison.OrdinalIgnoreCase)
+            HelperMethods.CultureToTwoLetterString(m_CurrentCulture).Equals(@"RU", StringComparison.OrdinalIgnoreCase)
                 ? PMConstants.OfficialProductWebSiteRuUri
                 : PMConstants.OfficialProductWebSiteUri;
 

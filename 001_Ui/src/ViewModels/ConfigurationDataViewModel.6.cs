@@ -148,7 +148,7 @@ namespace Ui.ViewModels
 		/// </summary>
 		private void GoToZero()
 		{
-			if (Helpers.UtilityMethods.ShowConfirmationDialogOnWarning(Resources.AppResources.ToZeroMsg, Resources.AppResources.ToZeroConfirm))
+			if (Helpers.UtilityMethods.ShowConfirmationDialogOnWarning(AppResources.ToZeroMsg, AppResources.ToZeroConfirm))
 			{
 				//Send the command to go to the zero position.
 				this.ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(ControlActionType.GoTo), 1)));
@@ -273,8 +273,8 @@ namespace Ui.ViewModels
 
 			// These texts are read again after the culture switch so they show in the new
 			// language.
-			this._srvFileErrorMessage = Resources.AppResources.SrvFileErrorMessage;
-			this._customReportTemplateFolder = Resources.AppResources.CustomReportTemplateFolder;
+			this._srvFileErrorMessage = AppResources.SrvFileErrorMessage;
+			this._customReportTemplateFolder = AppResources.CustomReportTemplateFolder;
 
 			this._localizationManager.SetApplicationCulture(this._pmControls.ClientSettings.System.DefaultLanguage);
 

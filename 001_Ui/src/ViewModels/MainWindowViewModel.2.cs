@@ -42,21 +42,21 @@ namespace Ui.ViewModels
         /// <summary>
         /// Each command is created on first access and the same instance is returned afterwards.
         /// </summary>
-        public ICommand ShowAboutViewCommand => _showAboutViewCommand ?? (_showAboutViewCommand = new RelayCommand(ShowAboutView));
+        public ICommand ShowAboutViewCommand => _showAboutViewCommand ?? (_showAboutViewCommand = new RelayCommand(showAboutControl));
 
-        public ICommand ShowBugReportViewCommand => _showBugReportViewCommand ?? (_showBugReportViewCommand = new RelayCommand(ShowBugReportView));
+        public ICommand ShowBugReportViewCommand => _showBugReportViewCommand ?? (_showBugReportViewCommand = new RelayCommand(DisplayBugReportWindowIfUnexpectedExceptionOccured));
 
-        public ICommand RequestUpdateCommand => _requestUpdateCommand ?? (_requestUpdateCommand = new RelayCommand(RequestUpdate));
+        public ICommand RequestUpdateCommand => _requestUpdateCommand ?? (_requestUpdateCommand = new RelayCommand(() => OnUpdateRequested(true)));
 
-        public ICommand ShowPluginsCommand => _showPluginsCommand ?? (_showPluginsCommand = new RelayCommand(ShowPluginView));
+        public ICommand ShowPluginsCommand => _showPluginsCommand ?? (_showPluginsCommand = new RelayCommand(OpenPluginControlWindow));
 
-        public ICommand ExecuteSelectedPluginCommand => _executeSelectedPluginCommand ?? (_executeSelectedPluginCommand = new RelayCommand<PluginInfo>(ExecuteSelectedPlugin));
+        public ICommand ExecuteSelectedPluginCommand => _executeSelectedPluginCommand ?? (_executeSelectedPluginCommand = new RelayCommand<PluginInfo>(_pluginManager.ExecutePlugin));
 
         public ICommand PluginWindowLoadedCommand => _pluginWindowLoadedCommand ?? (_pluginWindowLoadedCommand = new RelayCommand(OnPluginWindowLoaded));
 
         public ICommand CopyServerLogsItemCommand => _copyServerLogsItemCommand ?? (_copyServerLogsItemCommand = new RelayCommand<ServerLogItem>(CopyServerLogItem));
 
-        public ICommand ShowThemeSettingsCommand => _showThemeSettingsCommand ?? (_showThemeSettingsCommand = new RelayCommand(ShowThemeSettings));
+        public ICommand ShowThemeSettingsCommand => _showThemeSettingsCommand ?? (_showThemeSettingsCommand = new RelayCommand(ShowColorSetupWindow));
 
         public ICommand ChangeSettingsAccessCommand => _changeSettingsAccessCommand;
         public ICommand CloseServerLogsWindowCommand => _closeServerLogsWindowCommand;
@@ -142,19 +142,19 @@ namespace Ui.ViewModels
             get
             {
                 // An empty string is returned when no device is connected.
-                if (_controls?.CurrentDevice == null)
+                if (_pmControls?.CurrentDevice == null)
                     return string.Empty;
 
                 // In the vertical layout, USB devices show their serial number in hex instead of
                 // the short display name.
                 if (_visualState?.IsVerticalWindow == true)
-                    return _controls?.CurrentDevice?.ConnectionType == "USB" ? _controls.CurrentDevice.SerialNumberHexStr : _controls.CurrentDevice.DisplayNameShort;
+                    return _pmControls?.CurrentDevice?.ConnectionType == "USB" ? _pmControls.CurrentDevice.SerialNumberHexStr : _pmControls.CurrentDevice.DisplayNameShort;
 
-                return _controls.CurrentDevice.DisplayNameShort;
+                return _pmControls.CurrentDevice.DisplayNameShort;
             }
         }
-        public bool IsCurDeviceSim => !_controls.CurrentDevice.IsPhysicalDevice;
-        public string CurServerInfo => _controls.GetStringValue(SystemEnum.server_manager_version);
+        public bool IsCurDeviceSim => !_pmControls.CurrentDevice.IsPhysicalDevice;
+        public string CurServerInfo => _pmControls.GetStringValue(SystemEnum.server_manager_version);
 
         public string CurrentServerMode
         {
@@ -163,7 +163,7 @@ namespace Ui.ViewModels
                 try
                 {
                     // The cast or lookup can throw; every failure in this getter ends as "n/a".
-                    var curModuleType = (ModuleType)_controls.GetValue(SystemEnum.module_mode);
+                    var curModuleType = (ModuleType)_pmControls.GetValue(SystemEnum.module_mode);
 
                     switch (curModuleType)
                     {
@@ -171,7 +171,7 @@ namespace Ui.ViewModels
                         // tests, so they win over the flag-based texts below.
                         case ModuleType.Updating:
                             return Application.Current.TryFindResource("strAppModuleUpdating") + "...";
-                        case ModuleType.Setup when _controls.CurrentDevice.DeviceType == DeviceType.PmtgShield:
+                        case ModuleType.Setup when _pmControls.CurrentDevice.DeviceType == DeviceType.PmtgShield:
                             return Application.Current.TryFindResource("strAppModuleSetupСonspircySdk") + "...";
                         default:
                         {
@@ -234,7 +234,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                var res = _controls.GetStringValue(ManipulatorProcessDataEnum.gcode_name);
+                var res = _pmControls.GetStringValue(ManipulatorProcessDataEnum.gcode_name);
 
                 // A blank or missing program name adds nothing to the title, so no empty brackets
                 // appear.
@@ -269,7 +269,7 @@ namespace Ui.ViewModels
         }
         public bool BtnCalculateTimeState
         {
-            get => _controls.IsActive(SystemEnum.server_running);
+            get => _pmControls.IsActive(SystemEnum.server_running);
             // ReSharper disable once ValueParameterNotUsed
             set { }
         }
@@ -277,10 +277,10 @@ namespace Ui.ViewModels
         /// Enabled only while server_running is enabled and the license holds either the
         /// execution-time feature or the service feature.
         /// </summary>
-        public bool BtnCalculateTimeEnabled => _controls.IsEnabled(SystemEnum.server_running) && (_controls.FeatureIsActive(EvlaRix.Model.LicenseCode.LicFeatureCalcExecTime) || _controls.FeatureIsActive(EvlaRix.Model.LicenseCode.LicFeatureService));
-        public string TimeToComplete => Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(_controls.GetValue(ProcessStateDataEnum.total_execution_time));
-        public string TimeElapsed => Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(_controls.GetValue(ProcessStateDataEnum.execution_time_so_far));
-        public string CurrentModalState => _controls.GetStringValue(MachineStatusDataEnum.modal_state_str);
+        public bool BtnCalculateTimeEnabled => _pmControls.IsEnabled(SystemEnum.server_running) && (_pmControls.FeatureIsActive(EvlaRix.Model.LicenseCode.LicFeatureCalcExecTime) || _pmControls.FeatureIsActive(EvlaRix.Model.LicenseCode.LicFeatureService));
+        public string TimeToComplete => Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(_pmControls.GetValue(ProcessStateDataEnum.total_execution_time));
+        public string TimeElapsed => Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(_pmControls.GetValue(ProcessStateDataEnum.execution_time_so_far));
+        public string CurrentModalState => _pmControls.GetStringValue(MachineStatusDataEnum.modal_state_str);
         public LinkedList<ServerLogItem> ServerLogs
         {
             get => _serverLogs;
@@ -309,13 +309,13 @@ namespace Ui.ViewModels
 
         public WindowStyle WindowStyle
         {
-            get => _controls.ClientSettings.Visual.MainWindowStyle;
+            get => _pmControls.ClientSettings.Visual.MainWindowStyle;
             set => Set(value);
         }
 
         public WindowState WindowState
         {
-            get => _controls.ClientSettings.Visual.MainWindowState;
+            get => _pmControls.ClientSettings.Visual.MainWindowState;
             set
             {
                 // Minimized is never passed on, so the stored state keeps the last normal or

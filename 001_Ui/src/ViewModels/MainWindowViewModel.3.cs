@@ -12,6 +12,7 @@ using GalaSoft.MvvmLight.Ioc;
 using EvlaRix.DataService;
 using EvlaRix.ViewModel;
 using Shared.Core;
+using static Shared.Core.Logger;
 using Shared.Models;
 using Ui.Abstract;
 using Ui.Calibration.ViewModels;
@@ -35,7 +36,7 @@ namespace Ui.ViewModels
         /// </summary>
         private bool IsShowCollisionMessageEnabled
         {
-            get { return _clientVisualState.ConnectedToLocalServer && _clientVisualState.ServerIsBusy; }
+            get { return _visualState.ConnectedToLocalServer && _visualState.ServerIsBusy; }
         }
         #endregion
 
@@ -46,7 +47,7 @@ namespace Ui.ViewModels
             {
                 // Only the exact culture name ru-RU gets the Russian image; every other culture,
                 // including other Russian variants, gets the English one.
-                if (Common.FwConfiguration.CurrentCulture.Name == "ru-RU")
+                if (_visualState.CurrentCulture.Name == "ru-RU")
                     return "pack://application:,,,/Resources/Images/ru_warning.png";
                 else
                     return "pack://application:,,,/Resources/Images/en_warning.png";
@@ -90,7 +91,7 @@ namespace Ui.ViewModels
 
             // While the window is inactive, shortcut key collections are cleared and ControlInput
             // is set, so keystrokes meant for other windows do not trigger machine actions.
-            _clientVisualState.ControlInput = true;
+            _visualState.ControlInput = true;
 
             _keyboardManager.ClearKeyCollections();
         }
@@ -99,7 +100,7 @@ namespace Ui.ViewModels
         {
             // This reverses the deactivation step in the opposite order: input control is released
             // and the shortcut keys are filled again before focus is restored.
-            _clientVisualState.ControlInput = false;
+            _visualState.ControlInput = false;
             _keyboardManager.FillKeyCollections();
 
             // With no element remembered, focus falls back to the default element read on load; a
@@ -121,17 +122,17 @@ namespace Ui.ViewModels
 
         private void OnWindowLoaded(object sender, RoutedEventArgs e)
         {
-            Logger.AddSystemRecord("MainWindowViewModel/OnWindowLoaded started", Level.Error, "");
+            Logger.LogMessage("MainWindowViewModel/OnWindowLoaded started", Level.Error, "");
 
             // The cast assumes this handler is attached to a Window's Loaded event; the source of
             // any other element would throw InvalidCastException here.
             var window = (Window)e.Source;
 
             window.SizeChanged += StartResizeTimer;
-            this.ResizeTimer.Tick += new EventHandler(this.OnResizeTimerTick);
+            this.ResizeTimer.Tick += new EventHandler(this.ResizeTimerHandler);
             this._lastSelectedTextBox = window.GetValue(AttachedProperties.DefaultFocusedElementProperty) as FrameworkElement;
 
-            _clientVisualState.UpdateWindowVisualState(window);
+            _visualState.UpdateWindowVisualState(window);
             _keyboardManager.FillKeyCollections();
 
             // Setting Topmost to true and straight back to false raises the window above others
@@ -143,33 +144,33 @@ namespace Ui.ViewModels
 
             // The update check only runs when automatic updates are not switched off in the client
             // settings.
-            if (!_controlCommand.ClientSettings.System.AutoUpdateOff)
+            if (!_pmControls.ClientSettings.System.AutoUpdateOff)
             {
                 OnUpdateRequested(false);
             }
 
-            OnPinStateUpdated(PinStateUpdated.None);
+            loadPinStates(PinStateUpdated.None);
 
-            Logger.AddSystemRecord("MainWindowViewModel/OnWindowLoaded finished", Level.Error, "");
+            Logger.LogMessage("MainWindowViewModel/OnWindowLoaded finished", Level.Error, "");
         }
 
         private void DependencyContainerRegistration()
         {
-            SimpleIoc.Default.Register<PasswordViewModel>(() => new PasswordViewModel());
-            SimpleIoc.Default.Register<ToolTableViewModel>(() => new ToolTableViewModel());
-            SimpleIoc.Default.Register<MacroDialogViewModel>(() => new MacroDialogViewModel());
+            SimpleIoc.Default.Register<PasswordViewModel>(createPasswordViewModel);
+            SimpleIoc.Default.Register<ToolTableViewModel>(createToolTableViewModel);
+            SimpleIoc.Default.Register<MacroDialogViewModel>(createMacroDialogViewModel);
 
             var licService = new XmlLicenceInfoService();
             SimpleIoc.Default.Register(() => licService);
-            // The license view model is created at once because of the true flag, and it shares
-            // the single license service registered on the line above.
-            SimpleIoc.Default.Register<EvlaRix.ViewModel.LicManagerViewModel>(() => new EvlaRix.ViewModel.LicManagerViewModel(licService), true);
-
             var wndService = new Wpf.DialogService.Services.ModelessDialogService(this._dialogService);
-            SimpleIoc.Default.Register<CncStatisticViewModel>(() => new CncStatisticViewModel());
-            SimpleIoc.Default.Register<ModbusViewModel>(() => new ModbusViewModel());
-            SimpleIoc.Default.Register<CalibrationWizardViewModel>(() => new CalibrationWizardViewModel());
-            SimpleIoc.Default.Register<RecoveryConfigViewModel>(() => new RecoveryConfigViewModel());
+            // The license view model is created at once because of the true flag; it shares the
+            // single license service registered above and the program's one licence manager.
+            SimpleIoc.Default.Register<EvlaRix.ViewModel.LicManagerViewModel>(() => new EvlaRix.ViewModel.LicManagerViewModel(licService, wndService, Models.Licensing.LicenceManager.Current), true);
+
+            SimpleIoc.Default.Register<CncStatisticViewModel>(createCncStatisticsViewModel);
+            SimpleIoc.Default.Register<ModbusViewModel>(createModbusViewModel);
+            SimpleIoc.Default.Register<CalibrationWizardViewModel>(createCalibrationWizardViewModel);
+            SimpleIoc.Default.Register<RecoveryConfigViewModel>(createRecoveryConfigViewModel);
         }
 
         private void DeclareWindowsRegistration()

@@ -28,45 +28,45 @@ namespace Ui.ViewModels
         {
             // Only one calibration wizard may be open; the flag is set after Show and is expected
             // to be cleared by OnCalibrationWizardClosed.
-            if (GOIMALHEKIKCPEKGBFIGIOJBJKNHOMONGABC)
+            if (_isCalibrationWizardOpen)
                 return;
 
             var calibrationWizard = SimpleIoc.Default.GetInstance<CalibrationWizardViewModel>();
-            ((IModelessDialogService)HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE).Show<CalibrationWizardViewModel>(calibrationWizard, MainWindow, OnCalibrationWizardClosed);
-            GOIMALHEKIKCPEKGBFIGIOJBJKNHOMONGABC = true;
+            ((IModelessDialogService)_dialogService).Show<CalibrationWizardViewModel>(calibrationWizard, MainWindow, OnCalibrationWizardClosed);
+            _isCalibrationWizardOpen = true;
         }
 
         private void ShowModbusWindow()
         {
-            if (KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsVerticalWindow)
-                HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.Register<ModbusViewModel, VerticalModbusWindow>();
+            if (_visualState.IsVerticalWindow)
+                _dialogService.Register<ModbusViewModel, VerticalModbusWindow>();
             else
-                HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.Register<ModbusViewModel, ModbusWindow>();
+                _dialogService.Register<ModbusViewModel, ModbusWindow>();
 
             var modbus = SimpleIoc.Default.GetInstance<ModbusViewModel>();
-            HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.ShowDialog<ModbusViewModel>(modbus, MainWindow);
+            _dialogService.ShowDialog<ModbusViewModel>(modbus, MainWindow);
             // The view mapping is removed after the modal dialog returns, so the next call can
             // register the window type that matches the current orientation.
-            HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.Unregister<ModbusViewModel>();
+            _dialogService.Unregister<ModbusViewModel>();
         }
 
         private void ShowMacrosSettings()
         {
             var macrosSettings = SimpleIoc.Default.GetInstance<MacrosSettingsViewModel>();
-            ((IModelessDialogService)HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE).Show<MacrosSettingsViewModel>(macrosSettings, MainWindow);
+            ((IModelessDialogService)_dialogService).Show<MacrosSettingsViewModel>(macrosSettings, MainWindow);
         }
 
         private void ShowLicenseManager()
         {
             var licenseManager = SimpleIoc.Default.GetInstance<LicManagerViewModel>();
-            HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.ShowDialog<LicManagerViewModel>(licenseManager, MainWindow);
+            _dialogService.ShowDialog<LicManagerViewModel>(licenseManager, MainWindow);
         }
 
         private void ClearServerLogs()
         {
             // The log collection and its view are changed under the same lock used by other
             // writers of ServerLogs, so clearing does not interleave with an append.
-            lock (KDJLCKPGFOFHGMGAMPHGHGKEMPGNGODKMGHK)
+            lock (_syncRoot)
             {
                 ServerLogs.Clear();
                 ServerLogsView.Refresh();
@@ -106,18 +106,18 @@ namespace Ui.ViewModels
 
                     Core.MainCore.Instance.RegisterControlsUpdatedEventSubscriber(sv);
 
-                    if (module != null) module.ModuleSettingsUpdated += ModuleSettingsUpdated;
+                    if (module != null) module.ModuleSettingsUpdated += HandleSettingsUpdated;
 
                     var wp = Common.Helpers.Methods.ExtensionMethods.GetWindowInfo(window);
-                    double resX = KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.DpiScaleX;
-                    double resY = KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.DpiScaleY;
+                    double resX = _visualState.DpiScaleX;
+                    double resY = _visualState.DpiScaleY;
                     // Size is the main window's rectangle scaled by DPI and a multiplier, e.g.
                     // 1000 px wide at scale 1.25 with multiplier 0.8 gives 1000 wide; MinWidth
                     // equals Width, so the dialog cannot shrink below this.
                     double WindowWidth = resX * wp.rcWindow.Width * Constants.PMConstants.SettingsWindowWidthMult;
                     double WindowHeight = resY * wp.rcWindow.Height * Constants.PMConstants.SettingsWindowHeightMult;
 
-                    if (KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsVerticalWindow)
+                    if (_visualState.IsVerticalWindow)
                     {
                         // The vertical layout ignores the width multiplier and takes the full
                         // scaled main window width.
@@ -125,11 +125,11 @@ namespace Ui.ViewModels
                     }
 
                     Ui.Views.SettingsView sw = new Ui.Views.SettingsView() { Owner = window, DataContext = cwvm, IsMoreLinkOpen = false, MinWidth = WindowWidth, Width = WindowWidth, MinHeight = WindowHeight, Height = WindowHeight, ResizeMode = System.Windows.ResizeMode.CanResize };
-                    KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen = true;
+                    _visualState.SettingsAreOpen = true;
                     // SettingsAreOpen stays true only while the modal dialog blocks; if ShowDialog
                     // throws, the flag is not reset because no finally covers it.
                     sw.ShowDialog();
-                    KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.SettingsAreOpen = false;
+                    _visualState.SettingsAreOpen = false;
                 }
 
                 finally
@@ -145,7 +145,7 @@ namespace Ui.ViewModels
                     if (null != module)
                     {
                         module.ModuleSettingsUpdated -= sv.SettingsUpdatedEventHandler;
-                        module.ModuleSettingsUpdated -= ModuleSettingsUpdated;
+                        module.ModuleSettingsUpdated -= HandleSettingsUpdated;
                     }
 
                     Core.MainCore.Instance.UnregisterControlActionEventPublisher(sv);
@@ -183,18 +183,18 @@ namespace Ui.ViewModels
         {
             // The mapping is cleared first so registering the window type for the current
             // orientation does not clash with an earlier registration.
-            HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.Unregister<PasswordViewModel>();
+            _dialogService.Unregister<PasswordViewModel>();
 
-            if (KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsVerticalWindow)
-                HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.Register<PasswordViewModel, PasswordVerticalWindow>();
+            if (_visualState.IsVerticalWindow)
+                _dialogService.Register<PasswordViewModel, PasswordVerticalWindow>();
             else
-                HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.Register<PasswordViewModel, PasswordWindow>();
+                _dialogService.Register<PasswordViewModel, PasswordWindow>();
 
             // The typed password is cleared before each showing so a previous entry never carries
             // over.
             password.EnteredPassword = string.Empty;
 
-            bool? result = HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.ShowDialog<PasswordViewModel>(password, (System.Windows.Window)MainCore.Instance.MainWindow);
+            bool? result = _dialogService.ShowDialog<PasswordViewModel>(password, (System.Windows.Window)MainCore.Instance.MainWindow);
             // A dialog closed without a result counts as a refused password.
             if (!result.HasValue)
                 return false;
@@ -204,16 +204,16 @@ namespace Ui.ViewModels
 
         private void ShowToolTable()
         {
-            if (KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsVerticalWindow)
-                HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.Register<ToolTableViewModel, ToolTableVerticalWindow>();
+            if (_visualState.IsVerticalWindow)
+                _dialogService.Register<ToolTableViewModel, ToolTableVerticalWindow>();
             else
-                HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.Register<ToolTableViewModel, ToolTableView>();
+                _dialogService.Register<ToolTableViewModel, ToolTableView>();
 
             var toolTable = SimpleIoc.Default.GetInstance<ToolTableViewModel>();
-            ((IModelessDialogService)HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE).Show<ToolTableViewModel>(toolTable, MainWindow);
+            ((IModelessDialogService)_dialogService).Show<ToolTableViewModel>(toolTable, MainWindow);
             // Show returns at once for a modeless window, so the mapping is removed while the tool
             // table is still open; each call registers it again.
-            HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.Unregister<ToolTableViewModel>();
+            _dialogService.Unregister<ToolTableViewModel>();
         }
     }
 }

@@ -16,6 +16,8 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
 using GalaSoft.MvvmLight.Command;
 using Shared.Core;
+using Shared.Models;
+using static Shared.Core.Logger;
 using Ui.Abstract;
 using Ui.Constants;
 using Ui.Core;
@@ -41,13 +43,13 @@ namespace Ui.ViewModels
         /// </summary>
         private void ShowAccessControlWindow()
         {
-            if (KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.IsVerticalWindow)
+            if (_visualState.IsVerticalWindow)
             {
-                HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.Register<AccessControlViewModel, AccessControlVerticalWindow>();
+                _dialogService.Register<AccessControlViewModel, AccessControlVerticalWindow>();
             }
             else
             {
-                HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.Register<AccessControlViewModel, AccessControlWindow>();
+                _dialogService.Register<AccessControlViewModel, AccessControlWindow>();
             }
 
             // The view model instance comes from the container, so its state may carry over
@@ -56,9 +58,9 @@ namespace Ui.ViewModels
 
             // ShowDialog blocks until the dialog closes, so the unregister below runs only after
             // the user has finished.
-            HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.ShowDialog<AccessControlViewModel>(viewModel, MainWindow);
+            _dialogService.ShowDialog<AccessControlViewModel>(viewModel, MainWindow);
 
-            HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.Unregister<AccessControlViewModel>();
+            _dialogService.Unregister<AccessControlViewModel>();
         }
 
         /// <summary>
@@ -68,11 +70,11 @@ namespace Ui.ViewModels
         private void ShowWindow(FrameworkElement viewModel)
         {
             // If modeless window has already been displayed, do nothing.
-            if (DDNFDGCGLPLCCGOIELHKOBJBCBGBNIENKDOF) return;
+            if (_isLogsWindowOpen) return;
             
-            HABCOJOPCLPHMDJLOCBDGCAPACBDLALEJGNE.Show(this, viewModel, null);
+            _dialogService.Show(this, viewModel, null);
 
-            DDNFDGCGLPLCCGOIELHKOBJBCBGBNIENKDOF = true;
+            _isLogsWindowOpen = true;
         }
 
         private void ShowUi()
@@ -141,7 +143,7 @@ namespace Ui.ViewModels
             }
             else
             {
-                GABKBBNGGKMLPFNKOFJPAKMIPCGPNMKEJOBG.UpdatePluginsActivityState();
+                _pluginManager.UpdatePluginsActivityState();
             }
 
             SimpleIoc.Default.Unregister<PluginControlViewModel>();
@@ -162,7 +164,7 @@ namespace Ui.ViewModels
         {
             Logger.LogMessage("Checking whether an update prompt is due.", Level.Debug);
 
-            var nextUpdatePrompt = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.NextUpdatePromt;
+            var nextUpdatePrompt = _pmControls.ClientSettings.System.NextUpdatePromt;
             var currentTimestamp = HelperMethods.DateTimeToUnixTimestamp(DateTime.Now);
 
             // A stored prompt time below the constant means no prompt is scheduled, so the code
@@ -175,18 +177,18 @@ namespace Ui.ViewModels
 
                 Logger.LogMessage(string.Format("Update prompt was scheduled for {0}.", nextUpdatePrompt), Level.Warning);
 
-                HelperMethods.RunInDispatcherThreadAsync(ShowUpdateWindow);
+                HelperMethods.RunInDispatcherThreadAsync(checkForUpdates);
                 return;
             }
 
             // The check runs on its own thread so that it can be abandoned; the caller still waits
             // up to 10 seconds for it.
-            var updateThread = new Thread(CheckForUpdates);
+            var updateThread = new Thread(checkForUpdates);
             updateThread.Start();
 
             if (!updateThread.Join(TimeSpan.FromSeconds(10)))
             {
-                // Thread.Abort raises ThreadAbortException inside CheckForUpdates at whatever
+                // Thread.Abort raises ThreadAbortException inside checkForUpdates at whatever
                 // point it has reached.
                 updateThread.Abort();
             }
@@ -206,7 +208,7 @@ namespace Ui.ViewModels
         {
             // One-shot: the timer stops itself and the next resize starts it again.
             ResizeTimer.IsEnabled = false;
-            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.UpdateWindowVisualState((Window)Application.Current.MainWindow);
+            _visualState.UpdateWindowVisualState((Window)Application.Current.MainWindow);
         }
 
         private void HandleLogsServerLogsUpdated(object sender, EventArgs<StrValAction> e)
@@ -224,7 +226,7 @@ namespace Ui.ViewModels
             var date = HelperMethods.GetCurrentDate();
             var time = HelperMethods.GetCurrentTime();
 
-            lock (KDJLCKPGFOFHGMGAMPHGHGKEMPGNGODKMGHK)
+            lock (_syncRoot)
             {
                 // Keeps the log capped at ServerLogsMaxCount by dropping the oldest entry before
                 // adding; with a cap of 100 and 100 entries, the first is removed and the count
@@ -236,7 +238,7 @@ namespace Ui.ViewModels
 
                 ServerLogs.AddLast(new ServerLogItem(date, time, action.Value));
 
-                ServerLogsView.LogsView_OnOpen();
+                ServerLogsView.Refresh();
             }
 
             // The unread count grows only while the log window is closed.
@@ -260,7 +262,7 @@ namespace Ui.ViewModels
         public void ShowServerWarning(string message)
         {
             // While this flag is set, warnings are dropped without being shown.
-            if (CCBMBKGDIJDKNGABLPKGMEIKEPGPKJIABHEH)
+            if (_warningsSuppressed)
                 return;
             
             var notification = new Notification
@@ -271,7 +273,7 @@ namespace Ui.ViewModels
 
         public void ShowClientWarning(string message)
         {
-            if (CCBMBKGDIJDKNGABLPKGMEIKEPGPKJIABHEH)
+            if (_warningsSuppressed)
                 return;
             
             var notification = new Notification
@@ -282,16 +284,15 @@ namespace Ui.ViewModels
         
         private static void ShowServerNotification(Notification notification)
         {
-            // Both server and client warnings are shown under the server error caption; the
-            // notification's own title is not passed on.
-            UtilityMethods.RunInDispatcherThread(() => new ServerNotification(notification.Message, ResourceHandler.ServerErrorCaption));
+            // Server and client warnings go to the notifications list with their own title.
+            UtilityMethods.RunInDispatcherThread(() => SimpleIoc.Default.GetInstance<NotificationsViewModel>().AddNotification(notification));
         }
 
         private void HandleSettingsUpdated(object sender, SettingsUpdatedEventArgs e)
         {
             // Pin states are refreshed on every settings update, whether or not the language
             // changed.
-            UpdateControlChanged(PinStateUpdated.InputPins | PinStateUpdated.OutputPins);
+            loadPinStates(PinStateUpdated.InputPins | PinStateUpdated.OutputPins);
 
             if (e.LanguageUpdated)
             {
@@ -299,13 +300,13 @@ namespace Ui.ViewModels
                 var localizationManager = SimpleIoc.Default.GetInstance<LocalizationManager>();
                 // The culture is copied before the language-dependent values are rebuilt, so that
                 // they are formatted in the new culture.
-                KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.CurrentCulture = localizationManager.CurrentCulture;
+                _visualState.CurrentCulture = localizationManager.CurrentCulture;
 
-                UpdateLanguageDependentValues();
+                RefreshPluginsLocalization();
                 
                 var gCodeControl = SimpleIoc.Default.GetInstance<GCodeControlViewModel>();
                 gCodeControl.UpdateCurrentDictionary();
-                UtilityMethods.RunInDispatcherThread(gCodeControl.CreateCurrentDictionaryItemsCollection);
+                UtilityMethods.RunInDispatcherThread(gCodeControl.UpdateCurrentDictionary);
             }
 
             RaisePropertyChanged("MenuConfiguration");
@@ -317,14 +318,14 @@ namespace Ui.ViewModels
         {
             // Guards against re-entry while a style change is in progress, for example from window
             // events raised by the property changes below.
-            if (OIKMMNFEAHMAPIFKOIECOBBNMIHFPBGOAPLE)
+            if (_secondSyncFlag)
             {
                 return;
             }
 
-            lock (BAAIBEMBHFIBKFLCOEOOLCBAOAMNOPDJDKMK)
+            lock (_secondSyncRoot)
             {
-                OIKMMNFEAHMAPIFKOIECOBBNMIHFPBGOAPLE = true;
+                _secondSyncFlag = true;
 
                 try
                 {
@@ -356,7 +357,7 @@ namespace Ui.ViewModels
 
                     // Settings are saved before the window is changed, so a failure in the window
                     // changes below still leaves the new setting stored.
-                    configurationData.SaveClientSettings();
+                    configurationData.ApplyClientSettings();
 
                     if (fullScreen)
                     {
@@ -382,11 +383,11 @@ namespace Ui.ViewModels
                 }
                 catch (Exception ex)
                 {
-                    Logger.LogException(ex, Level.Error);
+                    Logger.Log(ex, Level.Error);
                 }
                 finally
                 {
-                    OIKMMNFEAHMAPIFKOIECOBBNMIHFPBGOAPLE = false;
+                    _secondSyncFlag = false;
                 }
             }
         }
@@ -400,7 +401,7 @@ namespace Ui.ViewModels
             // read-only, or when the password check grants access.
             return !password.RestrictAccess
                 || !password.IsSettingsWindowReadOnly
-                || HasSettingsAccess(password);
+                || ShowPasswordDialog(password);
         }
 
         private void HandleAssetUpdated(object sender, EventArgs<bool> e)
@@ -408,12 +409,12 @@ namespace Ui.ViewModels
             if (e.Data)
             {
                 // Server asset is correct.
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Available = true;
+                _pmControls.Available = true;
             }
             else
             {
                 // Server asset is incorrect.
-                BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Available = false;
+                _pmControls.Available = false;
                 // When the server asset is reported incorrect, any loaded file is closed.
                 if (FileOperations.Instance.FileLoaded)
                 {
@@ -421,5 +422,69 @@ namespace Ui.ViewModels
                 }
             }
         }
+
+        #region Window and menu handlers
+
+        /// <summary>
+        /// Closes the main window; its Closing handler (MainWindowClosing) decides whether the
+        /// program ends.
+        /// </summary>
+        private void CloseMainWindow()
+        {
+            MainWindow?.Close();
+        }
+
+        private void ShowUiCore()
+        {
+            MainWindow?.Show();
+        }
+
+        private void OnPluginWindowLoaded()
+        {
+            RaisePropertyChanged(nameof(PluginsInfo));
+        }
+
+        private void OnCalibrationWizardClosed()
+        {
+            _isCalibrationWizardOpen = false;
+        }
+
+        /// <summary>
+        /// Copies one server log record to the clipboard as date, time and text.
+        /// </summary>
+        private void CopyServerLogItem(ServerLogItem item)
+        {
+            if (item == null) return;
+
+            Clipboard.SetText(string.Format("{0} {1} {2}", item.Date, item.Time, item.Text));
+        }
+
+        /// <summary>
+        /// Asks the controller to calculate the program time, like the other buttons send 1.
+        /// </summary>
+        private void CalculateTime()
+        {
+            OnControlActionDone(new ControlAction(PMID.BtnCalculateTimeId, 1));
+        }
+
+        /// <summary>
+        /// File name of the user manual that ships beside the program.
+        /// </summary>
+        private const string UserManualFileName = "UserManual.pdf";
+
+        /// <summary>
+        /// Opens the user manual that ships beside the program.
+        /// </summary>
+        private void OpenUserManual()
+        {
+            System.Diagnostics.Process.Start(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, UserManualFileName));
+        }
+
+        private static void ShowUpdateRestartMessage()
+        {
+            HelperMethods.ShowMessageWindowAsync(AppResources.UpdateRestartMessage, AppResources.UpdateAvailableTitle, MessageButtons.OK, MessageBoxImage.Information);
+        }
+
+        #endregion
     }
 }

@@ -442,7 +442,7 @@ namespace Ui.ViewModels
 
         private void OptionsViewModelOnPinStateUpdated(object sender, EventArgs<PinStateUpdated> e)
         {
-            PinChangeHandler(e.Data);
+            loadPinStates(e.Data);
         }
     }
 }

@@ -17,6 +17,7 @@ namespace Ui.ViewModels
     using Modbus.ViewModels;
 
     using Shared.Core;
+    using static Shared.Core.Logger;
     using Shared.Models;
 
     using Ui.Abstract;
@@ -57,7 +58,7 @@ namespace Ui.ViewModels
         /// <param name="path">The path.</param>
         public void PluginInstallRequested(string path)
         {
-            this.pluginManager.InstallPlugin(path);
+            this._pluginManager.InstallPlugin(path);
         }
 
         /// <summary>
@@ -72,14 +73,14 @@ namespace Ui.ViewModels
             {
                 SimpleIoc.Default.Register(() =>
                 {
-                    var viewModel = new RecoveryConfigViewModel(new DialogService(this.dialogService));
+                    var viewModel = new RecoveryConfigViewModel(new DialogService(this._dialogService));
 
                     return viewModel;
                 });
             }
 
             recoveryConfigViewModel = SimpleIoc.Default.GetInstance<RecoveryConfigViewModel>();
-            this.dialogService.ShowDialog(recoveryConfigViewModel, this.MainWindow);
+            this._dialogService.ShowDialog(recoveryConfigViewModel, this.MainWindow);
         }
 
         /// <summary>
@@ -102,7 +103,7 @@ namespace Ui.ViewModels
             // current pin lists.
             if (updates.HasFlag(PinStateUpdated.InputPins))
             {
-                GroupedInputSignals = new ListCollectionView(this.pmControls.PinState.InputPins);
+                GroupedInputSignals = new ListCollectionView(this._pmControls.PinState.InputPins);
                 GroupedInputSignals.Refresh();
                 GroupedInputSignals.Filter = InputFilter;
 
@@ -115,7 +116,7 @@ namespace Ui.ViewModels
                 // this notification.
                 RaisePropertyChanged(() => GroupedInputSignals);
 
-                DiagnosticsMultiplexerInputSignals = new ListCollectionView(this.pmControls.PinState.InputPins);
+                DiagnosticsMultiplexerInputSignals = new ListCollectionView(this._pmControls.PinState.InputPins);
                 DiagnosticsMultiplexerInputSignals.Filter = BfxDemuxInputFilter;
                 DiagnosticsMultiplexerInputSignals.Refresh();
 
@@ -124,13 +125,13 @@ namespace Ui.ViewModels
 
             if (updates.HasFlag(PinStateUpdated.OutputPins))
             {
-                GroupedOutputSignals = new ListCollectionView(this.pmControls.PinState.OutputPins);
+                GroupedOutputSignals = new ListCollectionView(this._pmControls.PinState.OutputPins);
                 GroupedOutputSignals.Filter = OutputPinFilter;
                 GroupedOutputSignals.Refresh();
 
                 RaisePropertyChanged(() => GroupedOutputSignals);
 
-                DiagnosticsMultiplexerOutputSignals = new ListCollectionView(this.pmControls.PinState.OutputPins);
+                DiagnosticsMultiplexerOutputSignals = new ListCollectionView(this._pmControls.PinState.OutputPins);
                 DiagnosticsMultiplexerOutputSignals.Filter = BFX_DemuxOutputFilter;
                 DiagnosticsMultiplexerOutputSignals.Refresh();
 
@@ -139,7 +140,7 @@ namespace Ui.ViewModels
 
             if (updates.HasFlag(PinStateUpdated.MotorPins))
             {
-                GroupedAndSortedMotors = new ListCollectionView(this.pmControls.PinState.MotorPins);
+                GroupedAndSortedMotors = new ListCollectionView(this._pmControls.PinState.MotorPins);
 
                 GroupedAndSortedMotors.GroupDescriptions.Clear();
                 GroupedAndSortedMotors.GroupDescriptions.Add(new PropertyGroupDescription(nameof(Motor.PeriphInfo.Channel)));
@@ -165,7 +166,7 @@ namespace Ui.ViewModels
 
             // HasFlag is true only when every bit of LoadedModuleGeneric is set in the mask; if
             // LoadedModuleGeneric is zero, every pin that is not hidden passes.
-            return !outputSignalState.Descriptor.HideInDiagnosticsTab && io.ModuleUsedMask.HasFlag(clientVisualState.LoadedModuleGeneric);
+            return !outputSignalState.Descriptor.HideInDiagnosticsTab && io.ModuleUsedMask.HasFlag(_visualState.LoadedModuleGeneric);
         }
 
         /// <summary>
@@ -195,7 +196,7 @@ namespace Ui.ViewModels
                 return false;
             }
 
-            return periph.ModuleUsedMask.HasFlag(clientVisualState.LoadedModuleGeneric);
+            return periph.ModuleUsedMask.HasFlag(_visualState.LoadedModuleGeneric);
         }
 
         /// <summary>
@@ -266,7 +267,7 @@ namespace Ui.ViewModels
 
             bool updateConfirmed = true;
             // Confirmation is asked only when the machine is busy; answering no stops the update.
-            if (isMachineBusy())
+            if (_visualState.ServerIsBusy)
             {
                 updateConfirmed = HelperMethods.ShowMessageDialog(AppResources.UpdateWhileMachineBusyMessage, AppResources.UpdateWhileMachineBusyCaption, MessageButtons.YesNo, MessageBoxImage.Error);
             }
@@ -280,9 +281,9 @@ namespace Ui.ViewModels
 
             // With a local server, the server gets a shutdown action and the restart argument
             // becomes "both"; otherwise only the client is restarted.
-            if (clientVisualState.ConnectedToLocalServer)
+            if (_visualState.ConnectedToLocalServer)
             {
-                OnControlActionDone(new ControlAction(Ui.Constants.PMConstants.ShutdownServerActionId, 1d));
+                OnControlActionDone(new ControlAction(PMID.BtnShutdownServerId, 1d));
                 omitUpdatesArg = Ui.Constants.PMConstants.StartArgValueBoth;
             }
 
@@ -298,7 +299,7 @@ namespace Ui.ViewModels
         private ModbusViewModel createModbusViewModel()
         {
             // Each dialog gets its own DialogService that wraps the shared service.
-            return new ModbusViewModel(new DialogService(this.dialogService));
+            return new ModbusViewModel(new DialogService(this._dialogService));
         }
 
         /// <summary>
@@ -309,7 +310,7 @@ namespace Ui.ViewModels
         /// </returns>
         private CalibrationWizardViewModel createCalibrationWizardViewModel()
         {
-            return new CalibrationWizardViewModel(new DialogService(this.dialogService));
+            return new CalibrationWizardViewModel(new DialogService(this._dialogService));
         }
 
         /// <summary>
@@ -320,7 +321,7 @@ namespace Ui.ViewModels
         /// </returns>
         private PasswordViewModel createPasswordViewModel()
         {
-            return new PasswordViewModel(new DialogService(this.dialogService));
+            return new PasswordViewModel(new DialogService(this._dialogService));
         }
 
         /// <summary>
@@ -331,7 +332,7 @@ namespace Ui.ViewModels
         /// </returns>
         private RecoveryConfigViewModel createRecoveryConfigViewModel()
         {
-            return new RecoveryConfigViewModel(new DialogService(this.dialogService));
+            return new RecoveryConfigViewModel(new DialogService(this._dialogService));
         }
 
         /// <summary>
@@ -342,7 +343,7 @@ namespace Ui.ViewModels
         /// </returns>
         private CncStatisticViewModel createCncStatisticsViewModel()
         {
-            return new CncStatisticViewModel(new DialogService(this.dialogService));
+            return new CncStatisticViewModel(new DialogService(this._dialogService));
         }
 
         /// <summary>
@@ -353,7 +354,7 @@ namespace Ui.ViewModels
         /// </returns>
         private MacroDialogViewModel createMacroDialogViewModel()
         {
-            return new MacroDialogViewModel(new DialogService(this.dialogService));
+            return new MacroDialogViewModel(new DialogService(this._dialogService));
         }
 
         /// <summary>
@@ -364,7 +365,7 @@ namespace Ui.ViewModels
         /// </returns>
         private ToolTableViewModel createToolTableViewModel()
         {
-            return new ToolTableViewModel(new DialogService(this.dialogService));
+            return new ToolTableViewModel(new DialogService(this._dialogService));
         }
 
         /// <summary>
@@ -385,17 +386,17 @@ namespace Ui.ViewModels
                 // The view model and its view mapping are registered for each showing; the finally
                 // block removes both so the next call can register them again.
                 SimpleIoc.Default.Register<AboutViewModel>();
-                this.dialogService.Register<AboutViewModel, AboutView>();
+                this._dialogService.Register<AboutViewModel, AboutView>();
                 var viewModel = SimpleIoc.Default.GetInstance<AboutViewModel>();
-                this.dialogService.Show(viewModel, this.MainWindow);
+                this._dialogService.Show(viewModel, this.MainWindow);
             }
             catch (Exception ex)
             {
-                Log.GenericLogger.Log(ex, Level.Error, "");
+                Logger.Log(ex, Level.Error, "");
             }
             finally
             {
-                dialogService.Unregister<AboutViewModel>();
+                _dialogService.Unregister<AboutViewModel>();
                 SimpleIoc.Default.Unregister<AboutViewModel>();
             }
         }
@@ -425,8 +426,8 @@ namespace Ui.ViewModels
             }
             catch (ThreadAbortException)
             {
-                this.pmControls.ClientSettings.System.NextUpdatePromt = Ui.Constants.PMConstants.NextUpdatePromt;
-                Log.GenericLogger.LogFormat(Level.Info, "Abortion on ResetOmitUpdate while awaiting configuration check. New value: {0}.", 10d);
+                this._pmControls.ClientSettings.System.NextUpdatePromt = Ui.Constants.PMConstants.NextUpdatePromt;
+                Logger.LogMessage(string.Format("Abortion on ResetOmitUpdate while awaiting configuration check. New value: {0}.", 10d), Level.Info);
             }
         }
     }

@@ -76,23 +76,26 @@ namespace Ui.ViewModels
 
         #region Nastavitve
 
-        private bool _primaryFlag;
+        private bool _isLogsWindowOpen;
         /// <summary>
         /// Linked list of server log items; the backing store for the server log shown in the UI.
         /// </summary>
-        private LinkedList<ServerLogItem> _serverLogItems = new LinkedList<ServerLogItem>();
+        private LinkedList<ServerLogItem> _serverLogs = new LinkedList<ServerLogItem>();
         private FrameworkElement _serverLogView;
-        private bool _secondaryFlag;
-        private IInputElement _focusedElement;
-        private bool _tertiaryFlag;
-        int _counter;
+        private FrameworkElement _lastSelectedTextBox;
+        private bool _warningsSuppressed;
+        private bool loadingStartFiles;
+        private bool _serverLogsAnchorState;
+        private IInputElement _lastFocusedElement;
+        private bool _isUpdateRequested;
+        int _unreadMessageCount;
 
         /// <summary>
         /// Also static, so it is shared by every instance, separate from _syncRoot.
         /// </summary>
         private static readonly object _secondSyncRoot = new object();
         private static bool _secondSyncFlag;
-        private bool _extraFlag;
+        private bool _isCalibrationWizardOpen;
 
         #endregion
 
@@ -102,16 +105,16 @@ namespace Ui.ViewModels
         private ICommand _showSettingsCommand;
         private ICommand _showToolTableCommand;
         private ICommand _clearServerLogsCommand;
-        private ICommand _firstMenuCommand;
-        private ICommand _secondMenuCommand;
-        private ICommand _thirdMenuCommand;
-        private ICommand _fourthMenuCommand;
-        private ICommand _fifthMenuCommand;
-        private ICommand _sixthMenuCommand;
-        private ICommand _seventhMenuCommand;
-        private ICommand _eighthMenuCommand;
+        private ICommand _closeMainWindowCommand;
+        private ICommand _showAboutViewCommand;
+        private ICommand _showBugReportViewCommand;
+        private ICommand _requestUpdateCommand;
+        private ICommand _showPluginsCommand;
+        private ICommand _executeSelectedPluginCommand;
+        private ICommand _pluginWindowLoadedCommand;
+        private ICommand _copyServerLogsItemCommand;
         private ICommand _showAccessControlCmd;
-        private ICommand _ninthMenuCommand;
+        private ICommand _showThemeSettingsCommand;
         private ICommand _showMacrosWindowCommand;
         private ICommand _showModbusControlCommand;
         private ICommand _showCalibrationWizardCommand;
@@ -119,26 +122,26 @@ namespace Ui.ViewModels
         private ICommand _showAspirationControlCommand;
         private ICommand _openServerLogWindowCommand;
         private readonly ICommand _showLicenceManagerCmd;
-        private readonly ICommand _firstFixedCommand;
-        private readonly ICommand _secondFixedCommand;
-        private readonly ICommand _thirdFixedCommand;
-        private readonly ICommand _fourthFixedCommand;
+        private readonly ICommand _changeSettingsAccessCommand;
+        private readonly ICommand _closeServerLogsWindowCommand;
+        private readonly ICommand _showRecoveryWindowCommand;
+        private readonly ICommand _cncStatisticWindowOpen;
 
         #endregion
 
         #region Zbirke
 
-        private readonly ObservableCollection<PluginInfo> _plugins;
-        private ICollectionView _firstCollectionView;
-        private ICollectionView _secondCollectionView;
-        private ICollectionView _thirdCollectionView;
-        private ICollectionView _fourthCollectionView;
-        private ICollectionView _fifthCollectionView;
+        private readonly ObservableCollection<PluginInfo> _pluginInfo;
+        private ICollectionView _groupedInputSignals;
+        private ICollectionView _groupedOutputSignals;
+        private ICollectionView _diagnosticsMultiplexerInputSignals;
+        private ICollectionView _diagnosticsMultiplexerOutputSignals;
+        private ICollectionView _groupedAndSortedMotors;
         private ICollectionView _sixthCollectionView;
         /// <summary>
         /// Readonly, so the same timer instance is kept for the object's whole lifetime.
         /// </summary>
-        private readonly DispatcherTimer _timer;
+        private readonly DispatcherTimer _resizeTimer;
         /// <summary>
         /// Stored as a plain delegate field, which backs the close-request notification for
         /// IDialogRequestClose.
@@ -264,12 +267,12 @@ namespace Ui.ViewModels
         {
             // Created on first access and cached, so bindings always get the same command
             // instance; the parameter is the FrameworkElement passed from the view.
-            get { return _openServerLogWindowCommand ?? (_openServerLogWindowCommand = new RelayCommand<FrameworkElement>(OpenServerLogWindow)); }
+            get { return _openServerLogWindowCommand ?? (_openServerLogWindowCommand = new RelayCommand<FrameworkElement>(ShowWindow)); }
         }
 
         public ICommand ShowAspirationControlCommand
         {
-            get { return _showAspirationControlCommand ?? (_showAspirationControlCommand = new RelayCommand(ShowAspirationControl)); }
+            get { return _showAspirationControlCommand ?? (_showAspirationControlCommand = new RelayCommand(ShowAspirationConfig)); }
         }
 
         public ICommand OpenUserManualCommand
@@ -284,12 +287,12 @@ namespace Ui.ViewModels
 
         public ICommand ShowModbusControlCommand
         {
-            get { return _showModbusControlCommand ?? (_showModbusControlCommand = new RelayCommand(ShowModbusControl)); }
+            get { return _showModbusControlCommand ?? (_showModbusControlCommand = new RelayCommand(ShowModbusWindow)); }
         }
 
         public ICommand ShowMacrosWindowCommand
         {
-            get { return _showMacrosWindowCommand ?? (_showMacrosWindowCommand = new RelayCommand(ShowMacrosWindow)); }
+            get { return _showMacrosWindowCommand ?? (_showMacrosWindowCommand = new RelayCommand(ShowMacrosSettings)); }
         }
 
         /// <summary>
@@ -312,7 +315,7 @@ namespace Ui.ViewModels
 
         public ICommand ShowAccessControlCmd
         {
-            get { return _showAccessControlCmd ?? (_showAccessControlCmd = new RelayCommand(ShowAccessControl)); }
+            get { return _showAccessControlCmd ?? (_showAccessControlCmd = new RelayCommand(ShowAccessControlWindow)); }
         }
 
         public ICommand ClearServerLogsCommand

@@ -95,4 +95,26 @@ namespace Ui.ViewModels
 
         public const string AdjustingPositionLabel = "Adjusting position";
     }
+
+    /// <summary>
+    /// Texts of the main window and settings messages, from the language dictionaries.
+    /// </summary>
+    internal static class AppResources
+    {
+        public static string CustomReportTemplateFolder => Application.Current.TryFindResource(nameof(CustomReportTemplateFolder)) as string;
+
+        public static string SrvFileErrorMessage => Application.Current.TryFindResource(nameof(SrvFileErrorMessage)) as string;
+
+        public static string ToZeroConfirm => Application.Current.TryFindResource(nameof(ToZeroConfirm)) as string;
+
+        public static string ToZeroMsg => Application.Current.TryFindResource(nameof(ToZeroMsg)) as string;
+
+        public static string UpdateAvailableTitle => Application.Current.TryFindResource(nameof(UpdateAvailableTitle)) as string;
+
+        public static string UpdateRestartMessage => Application.Current.TryFindResource(nameof(UpdateRestartMessage)) as string;
+
+        public static string UpdateWhileMachineBusyCaption => Application.Current.TryFindResource(nameof(UpdateWhileMachineBusyCaption)) as string;
+
+        public static string UpdateWhileMachineBusyMessage => Application.Current.TryFindResource(nameof(UpdateWhileMachineBusyMessage)) as string;
+    }
 }
