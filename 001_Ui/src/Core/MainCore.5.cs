@@ -134,7 +134,7 @@ namespace Ui.Core
         /// </summary>
         /// <param name="access">True if no access and read-only, false if full access.</param>
         /// <param name="pass">The new password.</param>
-        internal void ChangeReadOnly(bool access, string pass)
+        internal void SetReadonly(bool access, string pass)
         {
             // When access is true, the hash is not computed from the password, so pass may be
             // anything.
@@ -146,7 +146,7 @@ namespace Ui.Core
         /// </summary>
         /// <param name="newPasswordOld">Current password.</param>
         /// <param name="newPasswordNew">New password.</param>
-        internal void SetPassword(string newPasswordOld, string newPasswordNew)
+        internal void ChangePassword(string newPasswordOld, string newPasswordNew)
         {
             _controller.PrepareAcControlChangePwdAction(GetNewPasswordAction(newPasswordOld, newPasswordNew));
         }

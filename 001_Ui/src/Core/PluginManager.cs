@@ -79,7 +79,7 @@ namespace Ui.Core
             this.ControlsUpdatedEventHandler = new EventHandler<Common.EventArgs.EventArgs<HashSet<CompositeID>>>(this.ControlsUpdatedEventHandlerMethod);
         }
 
-        internal void EvaluateHostNotificationRequired(HostParameter hostParameter)
+        internal void RaiseVisualStateChangeRequests(HostParameter hostParameter)
         {
             if (hostParameter != HostParameter.None)
             {
@@ -241,6 +241,50 @@ namespace Ui.Core
             }
 
             this.UpdatePluginsActivityState();
+        }
+
+        /// <summary>
+        /// Copies a plugin file into the plugins folder and adds it to the available plugins. A
+        /// file without a plugin, a plugin already available or a failed copy is reported as
+        /// PluginInstallationFailed.
+        /// </summary>
+        public void InstallPlugin(string path)
+        {
+            var plugin = new PluginProxy().GetSpecificPluginInfo(path)?.PluginsFound?.FirstOrDefault();
+            FailureReason? failure = null;
+
+            if (plugin == null)
+            {
+                failure = FailureReason.InvalidAssembly;
+            }
+            else if (this.PluginsAvailable.ContainsKey(plugin))
+            {
+                failure = FailureReason.AlreadyExists;
+            }
+            else
+            {
+                try
+                {
+                    Directory.CreateDirectory(Constants.PMConstants.PluginsPath);
+                    File.Copy(path, Path.Combine(Constants.PMConstants.PluginsPath, Path.GetFileName(path)));
+                    this.LoadPluginsFromFolder(Constants.PMConstants.PluginsPath);
+                }
+                catch (Exception ex)
+                {
+                    if (Logger.IsCritical(ex))
+                    {
+                        throw;
+                    }
+
+                    Logger.Log(ex, Level.Error, Constants.PMConstants.PluginManagerLabel);
+                    failure = FailureReason.GeneralFailure;
+                }
+            }
+
+            if (failure.HasValue)
+            {
+                this.OnPluginManagerStateChanged(new PluginManagerEventContext(PluginManagerEventType.PluginInstallationFailed, plugin, failure.Value));
+            }
         }
 
         /// <summary>
