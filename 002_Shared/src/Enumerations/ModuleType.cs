@@ -28,6 +28,18 @@ namespace Shared.Enumerations
         Oxyfuel6AxisDortezo      = 1 << 6,
         [EnumMember]
         MekaPlus                     = 1 << 25,
+        /// <summary>
+        /// Mode bits the server adds to its reported module type: idle, setup, communication
+        /// with the device, updating.
+        /// </summary>
+        [EnumMember]
+        Idle                         = 1 << 26,
+        [EnumMember]
+        Setup                        = 1 << 27,
+        [EnumMember]
+        LpComm                       = 1 << 28,
+        [EnumMember]
+        Updating                     = 1 << 29,
         [EnumMember]
         AllForServer                 = Plasma6Axis | Mill9Axis | Oxyfuel6Axis | Sktb | Oxyfuel6AxisDortezo,
         [EnumMember]
