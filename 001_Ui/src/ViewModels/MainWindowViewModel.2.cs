@@ -154,7 +154,7 @@ namespace Ui.ViewModels
             }
         }
         public bool IsCurDeviceSim => !_pmControls.CurrentDevice.IsPhysicalDevice;
-        public string CurServerInfo => _pmControls.GetStringValue(SystemEnum.server_manager_version);
+        public string CurServerInfo => _pmControls.GetStringValue(PMID.SrvVersionId);
 
         public string CurrentServerMode
         {
@@ -163,7 +163,7 @@ namespace Ui.ViewModels
                 try
                 {
                     // The cast or lookup can throw; every failure in this getter ends as "n/a".
-                    var curModuleType = (ModuleType)_pmControls.GetValue(SystemEnum.module_mode);
+                    var curModuleType = (ModuleType)_pmControls.GetValue(PMID.CurrentModuleTypeId);
 
                     switch (curModuleType)
                     {
@@ -234,7 +234,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                var res = _pmControls.GetStringValue(ManipulatorProcessDataEnum.gcode_name);
+                var res = _pmControls.GetStringValue(PMID.FilePathId);
 
                 // A blank or missing program name adds nothing to the title, so no empty brackets
                 // appear.
@@ -269,7 +269,7 @@ namespace Ui.ViewModels
         }
         public bool BtnCalculateTimeState
         {
-            get => _pmControls.IsActive(SystemEnum.server_running);
+            get => _pmControls.IsActive(PMID.BtnCalculateTimeId);
             // ReSharper disable once ValueParameterNotUsed
             set { }
         }
@@ -277,10 +277,10 @@ namespace Ui.ViewModels
         /// Enabled only while server_running is enabled and the license holds either the
         /// execution-time feature or the service feature.
         /// </summary>
-        public bool BtnCalculateTimeEnabled => _pmControls.IsEnabled(SystemEnum.server_running) && (_pmControls.FeatureIsActive(EvlaRix.Model.LicenseCode.LicFeatureCalcExecTime) || _pmControls.FeatureIsActive(EvlaRix.Model.LicenseCode.LicFeatureService));
-        public string TimeToComplete => Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(_pmControls.GetValue(ProcessStateDataEnum.total_execution_time));
-        public string TimeElapsed => Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(_pmControls.GetValue(ProcessStateDataEnum.execution_time_so_far));
-        public string CurrentModalState => _pmControls.GetStringValue(MachineStatusDataEnum.modal_state_str);
+        public bool BtnCalculateTimeEnabled => _pmControls.IsEnabled(PMID.BtnCalculateTimeId) && (_pmControls.FeatureIsActive(EvlaRix.Model.LicenseCode.LicFeatureCalcExecTime) || _pmControls.FeatureIsActive(EvlaRix.Model.LicenseCode.LicFeatureService));
+        public string TimeToComplete => Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(_pmControls.GetValue(PMID.TimeToCompleteId));
+        public string TimeElapsed => Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(_pmControls.GetValue(PMID.TimeElapsedId));
+        public string CurrentModalState => _pmControls.GetStringValue(PMID.CurModalStateId);
         public LinkedList<ServerLogItem> ServerLogs
         {
             get => _serverLogs;
@@ -310,7 +310,7 @@ namespace Ui.ViewModels
         public WindowStyle WindowStyle
         {
             get => _pmControls.ClientSettings.Visual.MainWindowStyle;
-            set => Set(value);
+            set => ChangeWindowStyle(value);
         }
 
         public WindowState WindowState
@@ -321,7 +321,7 @@ namespace Ui.ViewModels
                 // Minimized is never passed on, so the stored state keeps the last normal or
                 // maximized value and the window restores to it.
                 if (value != WindowState.Minimized)
-                    Set(value);
+                    ChangeWindowStyle(value);
             }
         }
         public bool FullScreen

@@ -82,7 +82,7 @@ namespace Ui.ViewModels
             if (!GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.IsRegistered<Ui.ViewModels.SettingsViewModel>())
                 GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.Register<Ui.ViewModels.SettingsViewModel>(); //register view model in case if it is not registered
 
-            window = (System.Windows.Window)Ui.Core.MainCore.Instance.MainWindow;
+            window = MainWindow;
 
             var sv = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<Ui.ViewModels.SettingsViewModel>();
 
@@ -194,7 +194,7 @@ namespace Ui.ViewModels
             // over.
             password.EnteredPassword = string.Empty;
 
-            bool? result = _dialogService.ShowDialog<PasswordViewModel>(password, (System.Windows.Window)MainCore.Instance.MainWindow);
+            bool? result = _dialogService.ShowDialog<PasswordViewModel>(password, MainWindow);
             // A dialog closed without a result counts as a refused password.
             if (!result.HasValue)
                 return false;
