@@ -126,8 +126,9 @@ namespace Ui.ViewModels
       }
     }
 
-    public AccessControlViewModel()
+    public AccessControlViewModel(IDialogService dialogService)
     {
+      _dialogService = dialogService;
       _accLevel = SimpleIoc.Default.GetInstance<PmControls>();
       // Empty rather than null, so the equality checks and clearing start from the same value.
       _currentPwd = string.Empty;

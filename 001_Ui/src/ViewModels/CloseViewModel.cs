@@ -33,5 +33,19 @@ namespace Ui.ViewModels
         public string CurrentDescription => CloseVariants[(int)SelectedVariant].Description;
 
         AppCloseVariants selectedVariant;
+
+        /// <summary>
+        /// One variant per AppCloseVariants value, in enum order, with its name and description
+        /// from the language dictionaries; the stored exit option is preselected.
+        /// </summary>
+        public CloseViewModel(int defaultExitOption)
+        {
+            CloseVariants = System.Enum.GetValues(typeof(AppCloseVariants)).Cast<AppCloseVariants>()
+                .Select(v => new CloseVariant(v,
+                    System.Windows.Application.Current.TryFindResource(v + "Name") as string,
+                    System.Windows.Application.Current.TryFindResource(v + "Description") as string))
+                .ToList();
+            SelectedVariant = (AppCloseVariants)defaultExitOption;
+        }
     }
 }

@@ -38,6 +38,19 @@ namespace Ui.ViewModels
         readonly ICommand _closeCommand;
         readonly ICommand _exportStatisticCommand;
 
+        /// <summary>
+        /// The statistics are read from the controller's controls; the window is shown by the
+        /// caller's dialog service.
+        /// </summary>
+        public CncStatisticViewModel(Wpf.DialogService.Abstract.IDialogService dialogService)
+        {
+            _pMControls = SimpleIoc.Default.GetInstance<PmControls>();
+            _clientVisualState = SimpleIoc.Default.GetInstance<ClientVisualState>();
+            _controlsUpdatedEventHandler = ControlsUpdatedEvent;
+            _closeCommand = new GalaSoft.MvvmLight.Command.RelayCommand(OnClose);
+            _exportStatisticCommand = new GalaSoft.MvvmLight.Command.RelayCommand(ExportStatistic);
+        }
+
         public EventHandler<Common.EventArgs.EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler
         {
             get { return _controlsUpdatedEventHandler; }

@@ -39,6 +39,18 @@ public class MacroDialogViewModel : ViewModelBase, IControlsUpdatedEventSubscrib
 
     #endregion
 
+    /// <summary>
+    /// The dialog is shown through the given dialog service when the controller requests it; an
+    /// open dialog is answered when the application exits.
+    /// </summary>
+    public MacroDialogViewModel(IDialogService dialogService)
+    {
+        _dialogService = dialogService;
+        _controls = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PmControls>();
+        _valueTbList = new List<MacroDialogTbModel>();
+        Application.Current.Exit += OnApplicationExit;
+    }
+
 
     #region ControlActions
 

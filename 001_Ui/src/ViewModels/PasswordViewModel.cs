@@ -38,6 +38,20 @@ namespace Ui.ViewModels
         private readonly ICommand _passwordWindowCloseCommand;
         #endregion
 
+        /// <summary>
+        /// The password dialogs go through the given dialog service; the stored password hash is
+        /// read from the controller's controls.
+        /// </summary>
+        public PasswordViewModel(IDialogService dialogService)
+        {
+            _dlgService = dialogService;
+            _pmControlsConf = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PmControls>();
+            _sendNewPasswordCommand = new RelayCommand(SetPassword);
+            _passwordWindowOkCommand = new RelayCommand(ShowUserPasswordWindow);
+            _openSettingsReadOnlyCommand = new RelayCommand(ShowReadOnlySettingsWindow);
+            _passwordWindowCloseCommand = new RelayCommand(ClosePasswordWindow);
+        }
+
         #region Public Properties
 
         public bool RestrictAccess

@@ -34,6 +34,20 @@ namespace Ui.ViewModels
 
         #endregion private fields
 
+        /// <summary>
+        /// The recovery list is read from the controller's backup configuration string; the dialog
+        /// itself is shown by the caller's dialog service.
+        /// </summary>
+        public RecoveryConfigViewModel(IDialogService dialogService)
+        {
+            _controls = SimpleIoc.Default.GetInstance<PmControls>();
+            _settingsViewModel = SimpleIoc.Default.GetInstance<SettingsViewModel>();
+            RecoveryData = new List<RecoveryConfig>();
+            _controlsUpdatedEventHandler = MainCore_ControlsUpdatedEventHandler;
+            _showSelectedIndexCommand = new RelayCommand(SendSelectedIndex);
+            _recoveryConfigurationCommand = new RelayCommand(CancelCommandButton);
+        }
+
         #region public properties
         /// <summary>
         /// RecoveryConfig objects list
