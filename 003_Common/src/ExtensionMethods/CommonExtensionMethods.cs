@@ -74,6 +74,16 @@ namespace Common.ExtensionMethods
         #region Parsing
 
         /// <summary>
+        /// Gives an empty string in place of null.
+        /// </summary>
+        /// <param name="value">The text.</param>
+        /// <returns>The text, or an empty string.</returns>
+        public static string ToEmptyIfNull(this string value)
+        {
+            return value ?? string.Empty;
+        }
+
+        /// <summary>
         /// Parses a double written in the invariant culture or in the current one.
         /// </summary>
         /// <param name="value">The text.</param>
@@ -95,6 +105,32 @@ namespace Common.ExtensionMethods
         {
             return int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out result)
                    || int.TryParse(value, NumberStyles.Integer, CultureInfo.CurrentCulture, out result);
+        }
+
+        /// <summary>
+        /// Parses a double written in the invariant culture or in the current one.
+        /// </summary>
+        /// <param name="value">The text.</param>
+        /// <param name="result">The number, or null.</param>
+        /// <returns>True when the text is a number.</returns>
+        public static bool TryParseAnyCulture(this string value, out double? result)
+        {
+            var parsed = value.TryParseAnyCulture(out double number);
+            result = parsed ? number : (double?)null;
+            return parsed;
+        }
+
+        /// <summary>
+        /// Parses an integer written in the invariant culture or in the current one.
+        /// </summary>
+        /// <param name="value">The text.</param>
+        /// <param name="result">The number, or null.</param>
+        /// <returns>True when the text is an integer.</returns>
+        public static bool TryParseAnyCulture(this string value, out int? result)
+        {
+            var parsed = value.TryParseAnyCulture(out int number);
+            result = parsed ? number : (int?)null;
+            return parsed;
         }
 
         /// <summary>
@@ -205,6 +241,21 @@ namespace Common.ExtensionMethods
         public static bool IsNull(this object value)
         {
             return value == null;
+        }
+
+        /// <summary>
+        /// Adds every entry of another dictionary; a key already present is an error, as with Add.
+        /// </summary>
+        /// <typeparam name="TKey">The key type.</typeparam>
+        /// <typeparam name="TValue">The value type.</typeparam>
+        /// <param name="target">The dictionary added to.</param>
+        /// <param name="source">The entries added.</param>
+        public static void AddRange<TKey, TValue>(this IDictionary<TKey, TValue> target, IDictionary<TKey, TValue> source)
+        {
+            foreach (KeyValuePair<TKey, TValue> entry in source)
+            {
+                target.Add(entry.Key, entry.Value);
+            }
         }
 
         #endregion Objects
