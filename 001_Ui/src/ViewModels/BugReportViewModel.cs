@@ -117,14 +117,14 @@ namespace Ui.ViewModels
             set
             {
                 // The getter reads the active settings, while the change is written to the local
-                // copy and flagged through CheckForChanges.
+                // copy and flagged through UpdateControlsChangedHandler.
                 if (_pmControls.ClientSettings.System.SupportEmailAddress == value)
                 {
                     return;
                 }
 
                 _dataViewModel.ClientSettingsLocalCopy.System.SupportEmailAddress = value;
-                _dataViewModel.CheckForChanges();
+                _dataViewModel.UpdateControlsChangedHandler();
                 RaisePropertyChanged(() => SupportEmailAddress);
             }
         }

@@ -21,6 +21,7 @@ using Common.Helpers.Methods;
 using Ui.Abstract;
 using Ui.Constants;
 using Ui.Enumerations;
+using Ui.Helpers;
 using Ui.Models;
 using Ui.XmlConfiguration.Models;
 
@@ -383,11 +384,11 @@ namespace Ui.ViewModels
 
             // The cache clear is set locally with value 1 before the same action and value are
             // published to subscribers.
-            _pmControls.SetValue((CompositeID)dwc(), 1d);
+            _pmControls.SetValue(PMID.BtnClearGCodeCacheId, 1d);
 
             this.RaisePropertyChanged("BtnClearGCodeCacheEnabled");
 
-            ExtensionMethods.Raise(ControlActionDone, this, new EventArgs<ControlAction>(new ControlAction((CompositeID)dwc(), 1d)));
+            global::Common.Helpers.Methods.ExtensionMethods.Raise(ControlActionDone, this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnClearGCodeCacheId, 1d)));
         }
 
         /// <summary>

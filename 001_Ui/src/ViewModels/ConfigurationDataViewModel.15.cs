@@ -59,7 +59,7 @@ namespace Ui.ViewModels
                 // end of the array.
                 for (int i = 0; i < hardwarePins.Length; i += 3)
                 {
-                    var pinId = hardwarePins[i].GetInt32(PMConstants.Int32DefaultValue);
+                    var pinId = HelperMethods.GetInt32(hardwarePins[i], PMConstants.Int32DefaultValue);
                     var pinFriendlyName = hardwarePins[i + 1];
                     var pinType = HardwarePin.PinType.None;
                     var pinAssociationString = hardwarePins[i + 2];
@@ -72,7 +72,7 @@ namespace Ui.ViewModels
                     else if (pinAssociationString.Equals(PMConstants.PinAssociationBidirectional))
                         pinType = HardwarePin.PinType.Bidirectional;
                     else
-                        Logger.Log(string.Format("Unknown pin association: {0}", pinAssociationString), Logger.Level.Warning, string.Empty);
+                        Logger.Log(string.Format("Unknown pin association: {0}", pinAssociationString), Logger.Level.Warn, string.Empty);
 
                     HardwarePins.Add(new HardwarePin(pinId, pinType, pinFriendlyName));
                 }
@@ -180,7 +180,7 @@ namespace Ui.ViewModels
 
             PlcmntAxisOrder();
 
-            UpdateGCodeInitStringParams(_xmlConfig.ParseGCodeInitString(ServerSettingsLocalCopy.Server.GCodeInitString, _pmControls));
+            GCodeInitStringParams = _xmlConfig.ParseGCodeInitString(ServerSettingsLocalCopy.Server.GCodeInitString, _pmControls);
 
             #region Clientsettings
             _gCodeExtensions = ClientSettingsLocalCopy.File.GCodeExtensions;
@@ -218,12 +218,12 @@ namespace Ui.ViewModels
         /// <summary>
         /// Raises the control action event.
         /// </summary>
-        private void SaveSettings()
+        internal void SaveSettings()
         {
             // Listeners are notified first, and then the two follow-up steps run.
             _settingsAppliedHandler.Raise(this);
-            PAMFOLKEPMNIHLJEAHIAHGHKFAKIKDBKJIOO();
-            IJPKALLJFIHCGOHKOHKAPOFGAEGODOMIOBDG();
+            ApplyClientSettings();
+            ApplyHandler();
         }
         #endregion
     }

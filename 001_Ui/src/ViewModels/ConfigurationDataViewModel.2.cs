@@ -20,6 +20,7 @@ namespace Ui.ViewModels
     using Common.EventArgs;
     using Common.Helpers.Methods;
     using Shared.Constants;
+    using Shared.Enumerations;
     using Shared.Models;
     using Ui.Abstract;
     using Ui.Constants;
@@ -221,7 +222,7 @@ namespace Ui.ViewModels
                 // The command parameter is the control whose value changed, passed through to the
                 // insertion method.
                 return this._gCodeInitStringChangedCommand ??
-                (this._gCodeInitStringChangedCommand = new RelayCommand<Control>(this.InsertGCodeInitProperty));
+                (this._gCodeInitStringChangedCommand = new RelayCommand<Control>(this.HandleGCodeCheckboxes));
             }
         }
 
@@ -231,7 +232,7 @@ namespace Ui.ViewModels
             get
             {
                 return this._gCodeInitStringDistanceUnitsChangedCommand ??
-                (this._gCodeInitStringDistanceUnitsChangedCommand = new RelayCommand<Control>(this.InsertGCodeInitDistanceUnitProperty));
+                (this._gCodeInitStringDistanceUnitsChangedCommand = new RelayCommand<Control>(this.HandleGCodeCheckboxes));
             }
         }
 
@@ -249,7 +250,7 @@ namespace Ui.ViewModels
         public double ClientsConnected
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this._pmControls.GetValue(CompositeIDs.ClientsConnected); }
+            get { return this._pmControls.GetValue(PMID.CurSrvClientsConnectedId); }
         }
 
         public string ServerName
@@ -296,10 +297,10 @@ namespace Ui.ViewModels
                 this.RaisePropertyChanged("ServerName");
 
                 // Broadcasts the rename to the rest of the program as a control action keyed by
-                // CompositeIDs.ServerName.
+                // PMID.SrvNameId.
                 this.ControlActionDone.Raise(
                     this,
-                    new EventArgs<ControlAction>(new ControlAction(CompositeIDs.ServerName, value)));
+                    new EventArgs<ControlAction>(new ControlAction(PMID.SrvNameId, value)));
 
                 // Refreshes the server list so entries showing the old name are updated.
                 this.UpdateServerList();
@@ -343,11 +344,11 @@ namespace Ui.ViewModels
 
                 RaisePropertyChanged("DeviceUserDefinedName");
 
-                // Broadcast under CompositeIDs.DeviceName; unlike ServerName no list refresh
+                // Broadcast under PMID.ChangeDeviceNameId; unlike ServerName no list refresh
                 // follows.
                 this.ControlActionDone.Raise(
                 this,
-                new EventArgs<ControlAction>(new ControlAction(CompositeIDs.DeviceName, value)));
+                new EventArgs<ControlAction>(new ControlAction(PMID.ChangeDeviceNameId, value)));
             }
         }
 
@@ -394,7 +395,7 @@ namespace Ui.ViewModels
             GestureInfo gestureInfo = (GestureInfo)a;
             // A gesture is shown when it needs no particular module or when its required flags
             // include the loaded module.
-            return gestureInfo.ModuleRequired == WindowModule.All || gestureInfo.ModuleRequired.HasFlag(this._clientVisualState.LoadedModule);
+            return gestureInfo.ModuleRequired == ModuleType.All || gestureInfo.ModuleRequired.HasFlag(this._clientVisualState.LoadedModule);
         }
 
         public bool JogIncrementCanMoveUp

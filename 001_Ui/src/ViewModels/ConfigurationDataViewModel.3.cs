@@ -96,9 +96,9 @@ namespace Ui.ViewModels {
                 // step is chosen; clearing the selection leaves them as they were.
                 if (value != null)
                 {
-                    RaisePropertyChanged(nameof(JogSpeedView));
-                    RaisePropertyChanged(nameof(JogSpeed));
-                    RaisePropertyChanged(nameof(JogSpeedPerMinute));
+                    RaisePropertyChanged("JogSpeedView");
+                    RaisePropertyChanged("JogSpeed");
+                    RaisePropertyChanged("JogSpeedPerMinute");
                 }
                 // The gesture view is refreshed on every step change, including a change to null.
                 RaisePropertyChanged(nameof(GesturesView));
@@ -120,7 +120,7 @@ namespace Ui.ViewModels {
                 // A gesture whose properties all match the current selection is ignored, so
                 // reselecting an equal copy does not replace the edited gesture or raise a change
                 // notification.
-                if (_selectedGesture.CompareByProperties(value)) {
+                if (_selectedGesture.Equals(value)) {
                     return;
                 }
                 _selectedGesture = value;

@@ -43,7 +43,7 @@ namespace Ui.ViewModels
                 // AxesInfo is only checked for null here; the first motor becomes selected
                 // whenever the new axis has at least one motor, otherwise the previous motor
                 // selection stays.
-                if (AxesInfo != null && _selectedAxis != null && _selectedAxis.MotorsArray.Length > 0)
+                if (AxesInfo != null && _selectedAxis != null && _selectedAxis.MotorsArray.Count > 0)
                     AxisSelectedMotor = _selectedAxis.MotorsArray.First();
 
                 // While the settings are closed the field and the temp values still update, but no
@@ -150,10 +150,10 @@ namespace Ui.ViewModels
 
         public MotorInfo AxisSelectedMotor
         {
-            get { return _axisSelectedMotor; }
+            get { return _selectedMotor; }
             set
             {
-                _axisSelectedMotor = value;
+                _selectedMotor = value;
                 RaisePropertyChanged(() => AxisSelectedMotor);
             }
         }
@@ -162,7 +162,7 @@ namespace Ui.ViewModels
         { 
             get
             { 
-                return _axesInfo; 
+                return _axes; 
             }
         }
 
@@ -179,8 +179,8 @@ namespace Ui.ViewModels
         }
         public string ServerCheckResult
         {
-            get { return _serverCheckResult; }
-            set { _serverCheckResult = value;
+            get { return _statusMessage; }
+            set { _statusMessage = value;
 
             if (_clientVisualState.SettingsAreOpen)
                 RaisePropertyChanged(() => ServerCheckResult);
@@ -190,8 +190,8 @@ namespace Ui.ViewModels
 
         public ICollectionView AllServers
         {
-            get { return _allServers; }
-            private set { _allServers = value; }
+            get { return _serversView; }
+            private set { _serversView = value; }
         }
 
         public ServerInfo SelectedServer
@@ -284,7 +284,7 @@ namespace Ui.ViewModels
 
         public int SelectedIndex
         {
-            get { return _selectedIndex; }
+            get { return _selectedTabIndex; }
             set
             {
                 // Negative indexes, such as the -1 a list sends when nothing is selected, are
@@ -292,14 +292,14 @@ namespace Ui.ViewModels
                 if (value < 0)
                     return;
 
-                _selectedIndex = value;
+                _selectedTabIndex = value;
 
                 if (AxesInfo == null)
                     return;
 
                 // Throws if the index is past the end of AxesInfo; only negative values are
                 // rejected above.
-                SelectedAxis = AxesInfo[_selectedIndex];
+                SelectedAxis = AxesInfo[_selectedTabIndex];
                 // Velocity is per minute and the result is per second; dividing by 60000 rather
                 // than 60 also assumes a further factor of 1000 in the units. Example: Velocity
                 // 6000 and StepsPerUnit 200 give 6000 / 60000 * 200 = 20.
@@ -328,14 +328,15 @@ namespace Ui.ViewModels
                 // are open, but the constants always refresh.
                 if (_clientVisualState.SettingsAreOpen)
                 {
-                    UpdateServerLocalSettingsVariables();
-                    ApplyServerLocalSettings();
+                    UpdateCalculatedStepsPerSecond();
+                    RefreshServerSettings();
                 }
 
-                UpdateServerLocalSettingsConstants();
+                UpdatePmConstants();
                 // An empty property name tells bindings that every property of this view model has
                 // changed.
                 RaisePropertyChanged(string.Empty);
+                ServerSettingsLocalCopyUpdated?.Invoke(this, EventArgs.Empty);
             }
         }
 

@@ -23,7 +23,7 @@ namespace Ui.ViewModels
         /// </summary>
         private void GetDevices()
         {
-            string serial = _pmControls.GetStringValue(CompositeID.EquipmentGeneral(GeneralParameter.SerialNumber));
+            string serial = _pmControls.GetStringValue(PMID.CurDeviceId);
 
             // Index 0 is skipped here because it is the fallback record chosen below when the
             // serial is empty or contains "SRV".
@@ -34,7 +34,7 @@ namespace Ui.ViewModels
                 if (serial.IndexOf(_devices[i].SerialNumber, StringComparison.OrdinalIgnoreCase) > -1)
                 {
                     _selectedDevice = _devices[i];
-                    _selectedDevice.LicenseState = _pmControls.GetStringValue(CompositeID.EquipmentGeneral(GeneralParameter.LicenseState));
+                    _selectedDevice.LicenseState = _pmControls.GetStringValue(PMID.DevLicenseStateId);
                     break;
                 }
             }
@@ -69,11 +69,11 @@ namespace Ui.ViewModels
             ServerDetectionResult = string.Empty;
 
             UpdateServerList();
-            UpdateServerStates();
+            UpdateServerData();
 
             if (SelectedServer != null)
             {
-                UpdateServerInfo(SelectedServer);
+                AddServer(SelectedServer);
                 // The broadcast address marks "no resolved address". AddNewSrv then takes the IP
                 // from SrvIpToFind instead.
                 _serverIpAddress = IPAddress.Broadcast;
@@ -376,11 +376,11 @@ namespace Ui.ViewModels
 
             newSrv.Port = SrvPortToFind;
 
-            newSrv.Version = _pmControls.GetStringValue(CompositeID.EquipmentGeneral(GeneralParameter.SoftVersion));
+            newSrv.Version = _pmControls.GetStringValue(PMID.SrvVersionId);
 
-            newSrv.Name = _pmControls.GetStringValue(CompositeID.EquipmentGeneral(GeneralParameter.DeviceName));
+            newSrv.Name = _pmControls.GetStringValue(PMID.SrvNameId);
 
-            newSrv.ClientsConnected = (int)_pmControls.GetValue(CompositeID.ServerNumberOfClientsConnected());
+            newSrv.ClientsConnected = (int)_pmControls.GetValue(PMID.CurSrvClientsConnectedId);
 
             // SelectedServer is set through the dispatcher because this runs from the timer
             // thread.

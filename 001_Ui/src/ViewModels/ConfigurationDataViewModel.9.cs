@@ -183,7 +183,7 @@ namespace Ui.ViewModels
         private void PrepSrvComboSettings()
         {
             if (ClientSettingsLocalCopy == null) return;
-            HelperMethods.RunInDispatcherThread(FillServerCombo, null);
+            HelperMethods.RunInDispatcherThread(UpdateServerData, null);
         }
 
         private void AddServer(ServerInfo server)
@@ -198,7 +198,7 @@ namespace Ui.ViewModels
 
         internal void SaveRobocalcSettingInBackground()
         {
-            HelperMethods.StartNewTask(SaveRobocalcSetting, null);
+            HelperMethods.StartNewTask(SaveSettings, null);
         }
 
         internal void PopulateFromCache()
@@ -213,8 +213,8 @@ namespace Ui.ViewModels
             if (_allDevicesView == null) return;
             // Removing the handler before adding it keeps a single subscription when this method
             // runs more than once.
-            _allDevicesView.CurrentChanged -= AllServersView_CurrentChanged;
-            _allDevicesView.CurrentChanged += AllServersView_CurrentChanged;
+            _allDevicesView.CurrentChanged -= OnDeviceChanged;
+            _allDevicesView.CurrentChanged += OnDeviceChanged;
         }
     }
 

@@ -422,7 +422,7 @@ namespace Ui.ViewModels
                 // reset works on settings that already hold it.
                 configurationData.ClientSettingsLocalCopy.System.NextUpdatePromt = Ui.Constants.PMConstants.NextUpdatePromt;
 
-                configurationData.ResetPossibleOmitUpdateCounterAsync();
+                configurationData.SaveSettings();
             }
             catch (ThreadAbortException)
             {

@@ -117,4 +117,12 @@ namespace Ui.ViewModels
 
         public static string UpdateWhileMachineBusyMessage => Application.Current.TryFindResource(nameof(UpdateWhileMachineBusyMessage)) as string;
     }
+
+    /// <summary>
+    /// Texts of the settings pages, from the language dictionaries.
+    /// </summary>
+    internal static class SettingsLocale
+    {
+        public static string OwnJogType => Application.Current.TryFindResource(nameof(OwnJogType)) as string;
+    }
 }

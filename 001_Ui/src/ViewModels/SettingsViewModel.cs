@@ -126,11 +126,11 @@ namespace Ui.ViewModels
         #endregion //Events
 
         #region Commands
-        public ICommand AxisToMoveChangedCommand => _axisToMoveChangedCommand ?? (_axisToMoveChangedCommand = new RelayCommand<object>(_configDataViewModel.AxisToMoveChanged));
+        public ICommand AxisToMoveChangedCommand => _axisToMoveChangedCommand ?? (_axisToMoveChangedCommand = new RelayCommand<object>(_configDataViewModel.MoveAxisSelected));
 
-        public ICommand AxisOrderLineUpCommand => _axisOrderLineUpCommand ?? (_axisOrderLineUpCommand = new RelayCommand<object>(_configDataViewModel.AxisOrderLineUp));
+        public ICommand AxisOrderLineUpCommand => _axisOrderLineUpCommand ?? (_axisOrderLineUpCommand = new RelayCommand<object>(_configDataViewModel.MoveAxisUp));
 
-        public ICommand AxisOrderLineDownCommand => _axisOrderLineDownCommand ?? (_axisOrderLineDownCommand = new RelayCommand<object>(_configDataViewModel.AxisOrderLineDown));
+        public ICommand AxisOrderLineDownCommand => _axisOrderLineDownCommand ?? (_axisOrderLineDownCommand = new RelayCommand<object>(_configDataViewModel.MoveAxisDown));
 
         public ICommand SettingsImportCommand => _settingsImportCommand ?? (_settingsImportCommand = new RelayCommand(SettingsImport));
 
@@ -159,7 +159,7 @@ namespace Ui.ViewModels
                 // instances share it.
                 if (_serverSelectionMode != 1)
                     return null;
-                return _selectedServerChangedCommand ?? (_selectedServerChangedCommand = new RelayCommand<SelectionChangedEventArgs>(_configDataViewModel.SelectedServerChanged));
+                return _selectedServerChangedCommand ?? (_selectedServerChangedCommand = new RelayCommand<SelectionChangedEventArgs>(_configDataViewModel.SelectionChangedHandler));
             }
         }
 
@@ -189,9 +189,9 @@ namespace Ui.ViewModels
 
         public ICommand GestureControlLostFocusCommand => _gestureControlLostFocusCommand ?? (_gestureControlLostFocusCommand = new RelayCommand<RoutedEventArgs>(GestureControlLostFocus));
 
-        public ICommand ExpandAllShortcutsCommand => _expandAllShortcutsCommand ?? (_expandAllShortcutsCommand = new RelayCommand(_configDataViewModel.ExpandAllShortcuts));
+        public ICommand ExpandAllShortcutsCommand => _expandAllShortcutsCommand ?? (_expandAllShortcutsCommand = new RelayCommand(_configDataViewModel.ToggleAllShortcutGroups));
 
-        public ICommand ExpandShortcutGroupCommand => _expandShortcutGroupCommand ?? (_expandShortcutGroupCommand = new RelayCommand<object>(_configDataViewModel.ExpandShortcutGroup));
+        public ICommand ExpandShortcutGroupCommand => _expandShortcutGroupCommand ?? (_expandShortcutGroupCommand = new RelayCommand<object>(_configDataViewModel.UpdateShortcutMask));
 
         public ICommand ClearGCodeCacheCommand => _clearGCodeCacheCommand ?? (_clearGCodeCacheCommand = new RelayCommand(_configDataViewModel.ClearGCodeCache));
 
@@ -354,7 +354,7 @@ namespace Ui.ViewModels
         {
             // Network parameters are read in auto mode before the rest of the window data is
             // loaded.
-            _configDataViewModel.UpdateIpParams(true);
+            _configDataViewModel.AddToEthConnectionList(true);
             _configDataViewModel.SettingsWindowLoaded();
 
             // The control to focus is set on the window as an attached property; a source that is
@@ -579,7 +579,7 @@ namespace Ui.ViewModels
             if (!CanSettingsChange())
                 return;
 
-            _configDataViewModel.CommitSettings();
+            _configDataViewModel.SaveSettings();
             _configDataViewModel.IsChanged = false;
         }
         
@@ -610,7 +610,7 @@ namespace Ui.ViewModels
 
         void SettingsChanged(object sender)
         {
-            _configDataViewModel.CheckChanges();
+            _configDataViewModel.UpdateControlsChangedHandler();
         }
 
         /// <summary>
@@ -652,7 +652,7 @@ namespace Ui.ViewModels
             // The current state is kept so that CancelDeviceState can return to it after the
             // settings panel closes.
             _previousDeviceConnectionState = _configDataViewModel.DeviceConnState;
-            _configDataViewModel.ChangeDeviceConnectionState(DeviceConnectionState.ShowSettings, true);
+            _configDataViewModel.UpdateDeviceConnState(DeviceConnectionState.ShowSettings, true);
         }
 
         /// <summary>
@@ -666,7 +666,7 @@ namespace Ui.ViewModels
 
             // The state goes to Connecting before the request is raised, so the UI does not stay
             // in ShowSettings while the device changes address.
-            _configDataViewModel.ChangeDeviceConnectionState(DeviceConnectionState.Connecting, true);
+            _configDataViewModel.UpdateDeviceConnState(DeviceConnectionState.Connecting, true);
 
             if (!value)
                 ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.DevNetworkSettingsId, GetStringFromElements(PMConstants.DefaultIpAddress, PMConstants.DefaultIpAddress, PMConstants.DefaultIpAddress))));
@@ -698,7 +698,7 @@ namespace Ui.ViewModels
                 DefaultFocusedControl.Focus();
 
             // Returns to the state saved by EditDeviceSettings.
-            _configDataViewModel.ChangeDeviceConnectionState(_previousDeviceConnectionState, true);
+            _configDataViewModel.UpdateDeviceConnState(_previousDeviceConnectionState, true);
         }
 
         /// <summary>
@@ -706,7 +706,7 @@ namespace Ui.ViewModels
         /// </summary>
         void ServerAutoSearch(bool obj)
         {
-            _configDataViewModel.UpdateIpParams(true);
+            _configDataViewModel.AddToEthConnectionList(true);
         }
 
         /// <summary>
@@ -714,7 +714,7 @@ namespace Ui.ViewModels
         /// </summary>
         void ServerManualSearch(bool obj)
         {
-            _configDataViewModel.UpdateIpParams(false);
+            _configDataViewModel.AddToEthConnectionList(false);
         }
 
         /// <summary>
@@ -769,7 +769,7 @@ namespace Ui.ViewModels
             }
 
             // All other keys go to gesture recording; Enter and Escape never do.
-            _configDataViewModel.PreviewGestureKeyDown(keyEventArgs);
+            _configDataViewModel.GestureEdit_OnPreviewKeyDown(keyEventArgs);
         }
 
         /// <summary>
@@ -777,7 +777,7 @@ namespace Ui.ViewModels
         /// </summary>
         void PreviewGestureKeyUp(KeyEventArgs keyEventArgs)
         {
-            _configDataViewModel.PreviewGestureKeyUp(keyEventArgs);
+            _configDataViewModel.GestureEdit_OnPreviewKeyUp(keyEventArgs);
         }
 
         /// <summary>
@@ -797,11 +797,11 @@ namespace Ui.ViewModels
             if (textBox.Tag != null || System.Windows.Controls.Validation.GetHasError(textBox))
             {
                 textBox.Tag = null;
-                _configDataViewModel.FinishGestureEditing(true);
+                _configDataViewModel.SaveKeyboardShortcuts(true);
                 return;
             }
 
-            _configDataViewModel.FinishGestureEditing(false);
+            _configDataViewModel.SaveKeyboardShortcuts(false);
             // Only a kept gesture marks the settings as changed.
             _configDataViewModel.IsChanged = true;
         }
