@@ -127,9 +127,9 @@ namespace Ui.XmlConfiguration.Models
             // children were skipped.
             XElement discreteModeChild = XElement.Load(reader);
 
-            foreach (XElement childElement in discreteModeChild.Elements(XName.Get("signal")))
+            foreach (XElement childElement in discreteModeChild.Elements(XName.Get("pin")))
             {
-                string model = childElement.AttributeValueOrEmpty("model");
+                string model = childElement.AttributeValueOrEmpty("signal");
 
                 // Signals with any other model are ignored, and a repeated model replaces the
                 // earlier descriptor, so the last one wins.

@@ -114,8 +114,8 @@ namespace Ui.XmlConfiguration.Models {
             if(pair.AttributeValueOrEmpty("pwmMin").TryParseAnyCulture(out d)) { PwmMin = d; }
             if(pair.AttributeValueOrEmpty("pwmMax").TryParseAnyCulture(out d)) { PwmMax = d; }
 
-            foreach(var e in pair.Elements("signal")) {
-                var name = e.AttributeValueOrEmpty("name");
+            foreach(var e in pair.Elements("pin")) {
+                var name = e.AttributeValueOrEmpty("signal");
                 if(name == Periph.DefaultSpindleSignalName) {
                     // Each recognised signal gets a fresh descriptor (slot -1, disabled) before
                     // its own ReadXml fills it, so nothing from a previous load survives; elements

@@ -163,8 +163,8 @@ namespace Ui.XmlConfiguration.Models
             // DiscreteSettings silently skips its element; a missing element is passed on as an
             // empty one.
             if (PwmSettings != null) ((IXmlSerializable)PwmSettings).ReadXml(root.ElementOrEmpty("pwm").CreateReader());
-            if (StepDirSettings != null) ((IXmlSerializable)StepDirSettings).ReadXml(root.ElementOrEmpty("stepDir").CreateReader());
-            if (DiscreteSettings != null) ((IXmlSerializable)DiscreteSettings).ReadXml(root.ElementOrEmpty("discrete").CreateReader());
+            if (StepDirSettings != null) ((IXmlSerializable)StepDirSettings).ReadXml(root.ElementOrEmpty("stepdir").CreateReader());
+            if (DiscreteSettings != null) ((IXmlSerializable)DiscreteSettings).ReadXml(root.ElementOrEmpty("discreteMode").CreateReader());
         }
 
         [DebuggerStepThrough]
