@@ -225,6 +225,18 @@ namespace Ui.Models
         }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="GestureInfo" /> class for a default
+        /// shortcut, which every module has.
+        /// </summary>
+        /// <param name="id">The identifier for the gesture</param>
+        /// <param name="gesture">The gesture.</param>
+        /// <param name="group">The gesture shortcut group</param>
+        public GestureInfo(CompositeID id, AnyKeyGesture gesture, ShortcutGroup group)
+            : this(id, gesture, ModuleType.All, string.Empty, string.Empty, group)
+        {
+        }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="GestureInfo" /> class.
         /// </summary>
         /// <param name="id">The identifier.</param>
