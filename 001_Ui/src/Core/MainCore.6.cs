@@ -12,6 +12,7 @@ using Shared.Enumerations;
 using Shared.Models;
 using Ui.Constants;
 using Ui.Enumerations;
+using Ui.Models;
 using Ui.Persistence.FileEvents;
 using Ui.ViewModels;
 using Ui.Views;
