@@ -7,6 +7,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Ioc;
 using Ui.Core;
+using Ui.Models;
 using Ui.Views.ChildWindows.AccessControl;
 using Wpf.DialogService.Abstract;
 using Wpf.DialogService.EventArgs;
@@ -97,7 +98,7 @@ namespace Ui.ViewModels
       {
         // Reads the license status on each get, so the value follows changes only when a property
         // change is raised.
-        return _accLevel.GetMachineFlags().HasFlag(MachineFlags.ReadOnly);
+        return _accLevel.GetMachineFlags().HasFlag(ClientState.StateFlags.ReadOnly);
       }
     }
 
@@ -105,7 +106,7 @@ namespace Ui.ViewModels
     {
       get
       {
-        return _accLevel.GetMachineFlags().HasFlag(MachineFlags.PassRequired);
+        return _accLevel.GetMachineFlags().HasFlag(ClientState.StateFlags.PassRequired);
       }
     }
 
@@ -232,7 +233,7 @@ namespace Ui.ViewModels
     /// Called when access changes outside this dialog; raises every bound property, since
     /// status-derived values are not cached.
     /// </summary>
-    internal void ChangeAccess()
+    internal void UpdateAccessRights()
     {
       RaisePropertyChanged("ClientReadonly");
       RaisePropertyChanged("CurrentPwd");

@@ -1666,6 +1666,14 @@ namespace Ui.ViewModels
             RaisePropertyChanged("GCodeCurLine");
         }
 
+        /// <summary>
+        /// Shows the G-code that was received from the controller into the current file.
+        /// </summary>
+        internal void UpdateReceivedCode()
+        {
+            GCodeArray = pmControls.CurrentFile.Lines;
+        }
+
         internal void EmptyGCodeArray()
         {
             GCodeArray = new List<GCodeString>();

@@ -18,6 +18,7 @@ using Newtonsoft.Json;
 using OxyPlot;
 using OxyPlot.Wpf;
 using Shared.Enumerations;
+using Shared.Models;
 using Ui.Abstract;
 using Ui.Core;
 using Ui.Enumerations;
@@ -76,7 +77,7 @@ namespace Ui.ViewModels
         /// <summary>
         ///     Returns true if some plugins are running
         /// </summary>
-        public bool HasRunningPlugins => PluginsInfo?.Any(plugin => plugin?.ViewModel?.IsProcessing == true) == true;
+        public bool HasRunningPlugins => PluginsInfo?.Any(plugin => plugin?.IsReallyActive == true) == true;
 
         /// <summary>
         ///     Input signals grouped per controller

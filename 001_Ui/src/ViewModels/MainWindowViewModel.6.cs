@@ -67,7 +67,7 @@ namespace Ui.ViewModels
         }
 
         /// <summary>
-        /// Updates <see cref="UiData.ClientPmControlsLocked"/> and related properties with the new values.
+        /// Updates <see cref="CurDeviceInfo"/> and related properties with the new values.
         /// Used whenever the physical or virtual device is updated.
         /// </summary>
         private void UpdateDeviceAvailabilityProperties()
@@ -86,11 +86,11 @@ namespace Ui.ViewModels
 
             // Force the properties to be reevaluated
 #pragma warning disable 618
-            RaisePropertyChanged(() => UiData.ClientPmControlsLocked);
+            RaisePropertyChanged(() => CurDeviceInfo);
 #pragma warning restore 618
             // Raised after the name change so bindings read the virtual device state together with
             // its new name.
-            RaisePropertyChanged(() => UiData.IsSelectedDevicePhysical);
+            RaisePropertyChanged(() => IsCurDeviceSim);
         }
 
         /// <summary>
@@ -144,7 +144,7 @@ namespace Ui.ViewModels
                 return;
 
             // Notify about main window closing
-            OnControlActionDone(new ControlAction(UiData.CurActiveActionID, 1d));
+            OnControlActionDone(new ControlAction(PMID.BtnShutdownServerId, 1d));
         }
 
         /// <summary>

@@ -108,9 +108,8 @@ namespace Ui.ViewModels
                 GroupedInputSignals.Filter = InputFilter;
 
                 GroupedInputSignals.GroupDescriptions.Clear();
-                // nameof yields only "Channel", so each item is grouped by its own Channel
-                // property, not by a PeriphInfo path.
-                GroupedInputSignals.GroupDescriptions.Add(new PropertyGroupDescription(nameof(Motor.PeriphInfo.Channel)));
+                // Each item is grouped by its own Channel property, not by a PeriphInfo path.
+                GroupedInputSignals.GroupDescriptions.Add(new PropertyGroupDescription("Channel"));
 
                 // A new view instance replaces the old one, so bindings only pick it up through
                 // this notification.
@@ -143,7 +142,7 @@ namespace Ui.ViewModels
                 GroupedAndSortedMotors = new ListCollectionView(this._pmControls.PinState.MotorPins);
 
                 GroupedAndSortedMotors.GroupDescriptions.Clear();
-                GroupedAndSortedMotors.GroupDescriptions.Add(new PropertyGroupDescription(nameof(Motor.PeriphInfo.Channel)));
+                GroupedAndSortedMotors.GroupDescriptions.Add(new PropertyGroupDescription("Channel"));
                 GroupedAndSortedMotors.Refresh();
 
                 RaisePropertyChanged(() => GroupedAndSortedMotors);
@@ -321,7 +320,9 @@ namespace Ui.ViewModels
         /// </returns>
         private PasswordViewModel createPasswordViewModel()
         {
-            return new PasswordViewModel(new DialogService(this._dialogService));
+            var viewModel = new PasswordViewModel(new DialogService(this._dialogService));
+            MainCore.Instance.RegisterControlActionEventPublisher(viewModel);
+            return viewModel;
         }
 
         /// <summary>
@@ -332,7 +333,10 @@ namespace Ui.ViewModels
         /// </returns>
         private RecoveryConfigViewModel createRecoveryConfigViewModel()
         {
-            return new RecoveryConfigViewModel(new DialogService(this._dialogService));
+            var viewModel = new RecoveryConfigViewModel(new DialogService(this._dialogService));
+            MainCore.Instance.RegisterControlsUpdatedEventSubscriber(viewModel);
+            MainCore.Instance.RegisterControlActionEventPublisher(viewModel);
+            return viewModel;
         }
 
         /// <summary>
@@ -343,7 +347,9 @@ namespace Ui.ViewModels
         /// </returns>
         private CncStatisticViewModel createCncStatisticsViewModel()
         {
-            return new CncStatisticViewModel(new DialogService(this._dialogService));
+            var viewModel = new CncStatisticViewModel(new DialogService(this._dialogService));
+            MainCore.Instance.RegisterControlsUpdatedEventSubscriber(viewModel);
+            return viewModel;
         }
 
         /// <summary>
@@ -365,7 +371,7 @@ namespace Ui.ViewModels
         /// </returns>
         private ToolTableViewModel createToolTableViewModel()
         {
-            return new ToolTableViewModel(new DialogService(this._dialogService));
+            return new ToolTableViewModel(this._pmControls);
         }
 
         /// <summary>

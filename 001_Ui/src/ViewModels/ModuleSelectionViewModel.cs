@@ -182,7 +182,7 @@ namespace Ui.ViewModels
         {
             // This fallback is the first running module, or else the first in the list. It is only
             // reached with a non-empty list.
-            var module = _moduleList.FirstOrDefault(m => ModuleManager.IsModuleRunning(m.UniqueID)) ?? _moduleList[0];
+            var module = _moduleList.FirstOrDefault(m => ModuleManager.IsSelectedModule(m.UniqueID)) ?? _moduleList[0];
 
             // Only the text before the first " (" is compared with UniqueID. For example, "Alpha
             // (2)" is matched as "Alpha".
@@ -205,9 +205,9 @@ namespace Ui.ViewModels
         /// The setter ignores null, so a lookup that finds nothing leaves the previous selection in
         /// place.
         /// </summary>
-        internal bool GetModuleByType(ModuleType module)
+        internal bool TrySelectModule(ModuleType module)
         {
-            var currentModule = ModuleManager.GetDefaltModeNumber(module);
+            var currentModule = ModuleManager.GetModuleId(module);
             SelectedModule = GetDefaultModule(currentModule);
             return SelectedModule != null;
         }

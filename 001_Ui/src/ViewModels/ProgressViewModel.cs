@@ -32,6 +32,22 @@ namespace Ui.ViewModels
                 handler(this, new EventArgs());
             }
         }
+        /// <summary>
+        /// Creates the progress of a controller operation, shown over the main window.
+        /// </summary>
+        /// <param name="progressTitlePrefix">Text placed before the current progress in the title.</param>
+        /// <param name="canCancel">Whether the user may cancel the operation.</param>
+        /// <param name="mainWindow">The window the progress window is placed over.</param>
+        public ProgressViewModel(string progressTitlePrefix, bool canCancel, Window mainWindow)
+        {
+            this._progressTitlePrefix = progressTitlePrefix;
+            this._canCancel = canCancel;
+            this._mainWindow = mainWindow;
+            this._dpiInformation = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<ClientVisualState>();
+            this.ProgressTitle = progressTitlePrefix;
+            this.ProcessWindowMove();
+        }
+
         #region Properties
 
         /// <summary>
