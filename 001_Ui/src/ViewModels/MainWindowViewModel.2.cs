@@ -279,8 +279,8 @@ namespace Ui.ViewModels
         /// execution-time feature or the service feature.
         /// </summary>
         public bool BtnCalculateTimeEnabled => _pmControls.IsEnabled(PMID.BtnCalculateTimeId) && (_pmControls.FeatureIsActive(EvlaRix.Model.LicenseCode.LicFeatureCalcExecTime) || _pmControls.FeatureIsActive(EvlaRix.Model.LicenseCode.LicFeatureService));
-        public string TimeToComplete => Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(_pmControls.GetValue(PMID.TimeToCompleteId));
-        public string TimeElapsed => Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(_pmControls.GetValue(PMID.TimeElapsedId));
+        public string TimeToComplete => Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(TimeSpan.FromSeconds(_pmControls.GetValue(PMID.TimeToCompleteId)));
+        public string TimeElapsed => Common.Helpers.Methods.HelperMethods.TimeSpanToReadableString(TimeSpan.FromSeconds(_pmControls.GetValue(PMID.TimeElapsedId)));
         public string CurrentModalState => _pmControls.GetStringValue(PMID.CurModalStateId);
         public LinkedList<ServerLogItem> ServerLogs
         {
