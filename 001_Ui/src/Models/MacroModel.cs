@@ -139,7 +139,7 @@ namespace Ui.Models
         /// Returns null when the dialog is cancelled. Otherwise it returns a new macro named after
         /// the chosen file without its extension.
         /// </summary>
-        internal static MacroModel LoadFromFile()
+        internal static MacroModel Import()
         {
             var fileDialog = new OpenFileDialog();
             fileDialog.DefaultExt = ".txt";

@@ -2,6 +2,8 @@ using System.Runtime.CompilerServices;
 using Common.Cloneable;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight;
+using Ui.IO;
+using Ui.IO.Models;
 
 
 namespace Ui.XmlConfiguration.Models
@@ -277,6 +279,21 @@ namespace Ui.XmlConfiguration.Models
 		public ConfigMotor(int motorId)
 		{
 			_motorId = motorId;
+		}
+
+		/// <summary>
+		/// A new motor whose signals are the motor periphs of the configuration, on no pin yet.
+		/// </summary>
+		public ConfigMotor(int motorId, PeriphConfig periphConfig)
+			: this(motorId)
+		{
+			_stepSignal = new SignalDescriptor(periphConfig.MotorPeriphs.FindPeriph(SignalConstants.MotorStepSignalKey));
+			_dirSignal = new SignalDescriptor(periphConfig.MotorPeriphs.FindPeriph(SignalConstants.MotorDirSignalKey));
+			_enableSignal = new SignalDescriptor(periphConfig.MotorPeriphs.FindPeriph(SignalConstants.MotorEnaSignalKey));
+			_homeSignal = new SignalDescriptor(periphConfig.MotorPeriphs.FindPeriph(SignalConstants.MotorHomeSignalKey));
+			_limitLowSignal = new SignalDescriptor(periphConfig.MotorPeriphs.FindPeriph(SignalConstants.MotorLimLowSignalKey));
+			_limitMiddleSignal = new SignalDescriptor(periphConfig.MotorPeriphs.FindPeriph(SignalConstants.MotorLimMidSignalKey));
+			_limitHighSignal = new SignalDescriptor(periphConfig.MotorPeriphs.FindPeriph(SignalConstants.MotorLimHighSignalKey));
 		}
 
 		/// <summary>
