@@ -236,14 +236,14 @@ namespace Ui.ViewModels
         }
 
         /// <summary>
-        /// A null result from LoadFromFile means nothing was chosen, and nothing is sent. A duplicate
+        /// A null result from Import means nothing was chosen, and nothing is sent. A duplicate
         /// name can be confirmed, and then goes out as "update".
         /// </summary>
         private void ImportMacro()
         {
             if (pmControls.FeatureIsActive(LicenseCode.LicFeatureMacros) || pmControls.FeatureIsActive(LicenseCode.LicFeatureService))
             {
-                var newMacro = MacroModel.LoadFromFile();
+                var newMacro = MacroModel.Import();
                 if (newMacro == null) return;
 
                 if (manager.MacrosList.Find(macro => macro.Name.Equals(newMacro.Name)) != null)
