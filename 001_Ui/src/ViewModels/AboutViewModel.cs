@@ -46,6 +46,20 @@ namespace Ui.ViewModels
         #endregion
 
 
+        #region Constructor
+        /// <summary>
+        /// Shows the version of the running program and the configured support address.
+        /// </summary>
+        public AboutViewModel()
+        {
+            navigateToSiteCmd = new GalaSoft.MvvmLight.Command.RelayCommand<object>(ExecuteNavigateToSiteCmd);
+            closeCmd = new GalaSoft.MvvmLight.Command.RelayCommand(ExecuteCloseCmd);
+            version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
+            pmControls = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PmControls>();
+        }
+        #endregion
+
+
         #region Methods
         private static void ExecuteNavigateToSiteCmd(object parameter)
         {

@@ -46,6 +46,16 @@ namespace Ui.ViewModels
         private static readonly RijndaelManaged ArchiveCipher;
 
         /// <summary>
+        /// The code fixes no archive key; the archives are encrypted with this key and vector.
+        /// </summary>
+        static BugReportViewModel()
+        {
+            ArchiveKey = Enumerable.Range(1, 32).Select(i => (byte)i).ToArray();
+            ArchiveIv = Enumerable.Range(1, 16).Select(i => (byte)i).ToArray();
+            ArchiveCipher = new RijndaelManaged { Key = ArchiveKey, IV = ArchiveIv };
+        }
+
+        /// <summary>
         ///     The PMControls singleton
         /// </summary>
         private PmControls _pmControls;
@@ -248,6 +258,15 @@ namespace Ui.ViewModels
         public ICommand ReportViewActivatedCommand
         {
             get { return _reportViewActivatedCommand ?? (_reportViewActivatedCommand = new RelayCommand(ActivateReportViewExecute)); }
+        }
+
+        /// <summary>
+        /// Prepares the report window; no folder names are left out of the report.
+        /// </summary>
+        public BugReportViewModel()
+        {
+            _debugSourceLocations = new List<string>();
+            InitializeReportView();
         }
 
         /// <summary>
@@ -507,7 +526,7 @@ namespace Ui.ViewModels
             // The archive name holds the version of the running application
             string baseName = Assembly.GetExecutingAssembly().GetName().Version.ToString().Replace('.', '_');
 
-            string archivePath = Path.Combine(BugReportPath, PMConstants.ReportFileNameBase + baseName + PMConstants.ReportArchiveExtension);
+            string archivePath = Path.Combine(BugReportPath, PMConstants.ReportFileNameBase + baseName + "." + PMConstants.ReportArchiveExtension);
 
             // Update the file name if the file already exists
             archivePath = Common.Helpers.Methods.HelperMethods.GetUniqueFilePath(archivePath);
@@ -614,7 +633,7 @@ namespace Ui.ViewModels
                 Logger.LogWarn(string.Format("Could not create the bug report folder {0}.", path ?? "%userprofile%"));
 
                 // Could not create directory -> fall back to the local application data folder
-                BugReportPath = Environment.ExpandEnvironmentVariables(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData) + PMConstants.BugReportPathDefault);
+                BugReportPath = Environment.ExpandEnvironmentVariables(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), PMConstants.BugReportPathDefault));
 
                 // Verify the directory recently set actually exists
                 if (!Directory.Exists(BugReportPath))

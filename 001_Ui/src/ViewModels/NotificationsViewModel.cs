@@ -31,6 +31,16 @@ namespace Ui.ViewModels
         private bool _isVisible;
         #endregion
 
+        #region Constructor
+        /// <summary>
+        /// Starts with an empty toast stack.
+        /// </summary>
+        public NotificationsViewModel()
+        {
+            _notifications = new ObservableCollection<Notification>();
+        }
+        #endregion
+
         #region Properties
         /// <summary>
         /// Gets or sets the notifications shown in the toast stack

@@ -22,6 +22,13 @@ namespace Ui.ViewModels
         #endregion Fields and Constants
 
         #region Constructors
+        /// <summary>
+        /// Works on the plug-in list of the main window's view model.
+        /// </summary>
+        public PluginControlViewModel()
+        {
+            _viewModel = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<MainWindowViewModel>();
+        }
         #endregion Constructors
 
         #region Properties

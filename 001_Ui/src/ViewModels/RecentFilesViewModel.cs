@@ -12,6 +12,14 @@ namespace Ui.ViewModels
     /// </summary>
     public class RecentFilesViewModel : ViewModelBase
     {
+        /// <summary>
+        /// Lists the files of the shared recent-files manager.
+        /// </summary>
+        public RecentFilesViewModel()
+        {
+            _RecentFilesManager = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<ListRecentFilesManager>();
+        }
+
         private RecentFileModel _selectedFile;
         public RecentFileModel SelectedFile
         {

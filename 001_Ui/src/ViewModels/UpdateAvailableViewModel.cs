@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Input;
@@ -12,6 +13,26 @@ namespace Ui.ViewModels
     {
         readonly PmControls _controls;
         readonly string m_ReleaseNotes;
+
+        /// <summary>
+        /// Shows the update the controls hold, with its notes in the language of the client.
+        /// </summary>
+        public UpdateAvailableViewModel()
+        {
+            _controls = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PmControls>();
+
+            var info = _controls.UpdateInfo;
+            string culture = Common.Helpers.Methods.HelperMethods.CultureToTwoLetterString(_controls.ClientSettings.System.DefaultLanguage);
+            Dictionary<string, string> notes;
+            if (info?.NotesTexts != null && info.NotesTexts.TryGetValue(info.Version, out notes))
+            {
+                notes.TryGetValue(culture, out m_ReleaseNotes);
+            }
+
+            _BrowseReleaseNotesCommand = new GalaSoft.MvvmLight.Command.RelayCommand(BrowseReleaseNotes);
+            m_CloseAndContinueCommand = new GalaSoft.MvvmLight.Command.RelayCommand<object>(CloseAndContinue);
+            m_StartUpdateCommand = new GalaSoft.MvvmLight.Command.RelayCommand<object>(StartUpdate);
+        }
 
         public string UpdateAvailableMessage
         {

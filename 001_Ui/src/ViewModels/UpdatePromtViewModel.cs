@@ -17,6 +17,15 @@ namespace Ui.ViewModels
 
 		private readonly ICommand _remindLaterCommand;
 
+		/// <summary>
+		/// Offers to look for updates now or to be reminded later.
+		/// </summary>
+		public UpdatePromtViewModel()
+		{
+			_checkForUpdatesCommand = new RelayCommand(HandleCheckForUpdatesClicked);
+			_remindLaterCommand = new RelayCommand(HandleRemindLaterClicked);
+		}
+
 		public ICommand CheckForUpdatesCmd
 		{
 			get { return _checkForUpdatesCommand; }

@@ -26,6 +26,24 @@ namespace Ui.ViewModels
 
         #endregion --Fields--
 
+        #region --Constructor--
+
+        /// <summary>
+        /// Binds the probing buttons to the given controls and registers their commands for the
+        /// keyboard shortcuts.
+        /// </summary>
+        public mProbingControlViewModel(PmControls controls, KeyboardManager keyboardManager)
+        {
+            _controls = controls;
+            _keyboardManager = keyboardManager;
+            _commandBindings = new Dictionary<CompositeID, String[]>();
+            RegisterSelf();
+            RegisterCommands();
+            ControlsUpdatedEventHandler = OnObjectsUpdated;
+        }
+
+        #endregion --Constructor--
+
         #region --Properties--
 
         public EventHandler<EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler { get; private set; }

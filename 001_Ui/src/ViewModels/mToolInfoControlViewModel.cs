@@ -54,6 +54,17 @@ namespace Ui.ViewModels
             }
         }
         #endregion
+        #region Constructor
+        /// <summary>
+        /// Shows the tool values of the given controls.
+        /// </summary>
+        public mToolInfoControlViewModel(PmControls controls)
+        {
+            mControls = controls;
+            InitModelProperties();
+            ControlsUpdatedEventHandler = LocalControls_ControlsUpdatedEventHandler;
+        }
+        #endregion
         #region Properties
         public EventHandler<EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler { get; private set; }
         #endregion
