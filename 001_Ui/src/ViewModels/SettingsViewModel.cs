@@ -87,6 +87,41 @@ namespace Ui.ViewModels
         private readonly PlotModel _oxyPlotModel;
         #endregion //Fields
 
+        #region Constructor
+        /// <summary>
+        /// Работает с локальными копиями настроек модели конфигурации.
+        /// </summary>
+        public SettingsViewModel(ConfigurationDataViewModel configDataViewModel, ClientVisualState clientVisualState, MainWindowViewModel mainWindow, ThemeManager themeManager, PmControls pmController)
+        {
+            _configDataViewModel = configDataViewModel;
+            _controlSettingsVisibilityParams = clientVisualState;
+            _mainWindow = mainWindow;
+            _themeManager = themeManager;
+            _pmController = pmController;
+            _propertyChangedDependecies = new Dictionary<CompositeID, string[]>
+            {
+                { PMID.UsedCacheSize, new[] { nameof(UsedCacheSize) } }
+            };
+
+            ControlsUpdatedEventHandler = ControlsUpaterHandler;
+            ServerSettingsLocalCopyUdaptedHandler = OnSettingsDocumentUpdated;
+            SettingsUpdatedEventHandler = OnSettingsUpdated;
+            DeviceConnectionStateChangedEventHandler = DeviceConnectionStateChangedHandler;
+
+            _oxyPlotModel = GetPlotModel();
+            _updatePlotDataCommand = new RelayCommand(UpdatePlot);
+            UpdatePlotModel();
+            UpdateDataPoints();
+
+            _allThemesView = CollectionViewSource.GetDefaultView(_themeManager.AvailableThemes);
+            _allThemesView.MoveCurrentTo(_themeManager.CurrentTheme);
+            _allThemesView.CurrentChanged += OnSettingsColorBrushUpdate;
+            _themeManager.ThemeChanged += ColorPickerThemesLoaderImplOnThemeChanged;
+
+            Update();
+        }
+        #endregion
+
         #region Events
         public event EventHandler<EventArgs<ControlAction>> ControlActionDone;
         public EventHandler<EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler { get; }

@@ -32,6 +32,26 @@ namespace Ui.ViewModels.Settings
         private readonly ICommand _hideAllOutputsCommand;
 
         /// <summary>
+        /// Follows the settings of the given configuration view model: its pin selectors, its
+        /// demultiplexed lines and its updates.
+        /// </summary>
+        public MultiplexerSettingsViewModel(ConfigurationDataViewModel configurationDataViewModel)
+        {
+            _configurationDataViewModel = configurationDataViewModel;
+            _settingsUpdatedEventHandler = ConfigurationDataViewModelOnServerSettingsChangedEventHandler;
+            _showAllInputsCommand = new RelayCommand(DoShowAllInputs);
+            _hideAllInputsCommand = new RelayCommand(DoHideAllInputs);
+            _showAllOutputsCommand = new RelayCommand(DoShowAllOutputs);
+            _hideAllOutputsCommand = new RelayCommand(DoHideAllOutputs);
+
+            InitializeMultiplexerSignalsDictionary();
+            UpdateCollections();
+
+            _configurationDataViewModel.SettingsUpdated += _settingsUpdatedEventHandler;
+            _configurationDataViewModel.ServerSettingsLocalCopyUpdated += ConfigurationDataViewModelOnSettingsUpdatedEventHandler;
+        }
+
+        /// <summary>
         /// Exposes the handler for the settings-changed event, so the owner can subscribe it and
         /// unsubscribe it again.
         /// </summary>
