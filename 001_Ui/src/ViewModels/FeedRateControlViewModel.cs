@@ -45,6 +45,22 @@ namespace Ui.ViewModels
 
 		#endregion
 
+		#region Constructor
+
+		/// <summary>
+		/// Reads the feed-rate controls from the given controls and registers the feed-rate
+		/// buttons for the keyboard shortcuts.
+		/// </summary>
+		public FeedRateControlViewModel(PmControls controlsData, KeyboardManager keyboardManager)
+		{
+			_controlsData = controlsData;
+			_bindProperyCompositeIdToPropertyNames = _bindProperyCompositeIdToPropertyNamesDictionary;
+			_bindProperyCompositeIdToCommandsDictionary = _bindCommandsToCompositeIdDictionary;
+			keyboardManager.RegisterAllCommands(_bindProperyCompositeIdToCommandsDictionary);
+		}
+
+		#endregion
+
 		#region Architecture
 
 		#region IControlActionEventPublisher

@@ -35,6 +35,68 @@ namespace Ui.ViewModels
 
         private readonly Dictionary<CompositeID, string[]> _quickAccessPropertiesMapping;
 
+        /// <summary>
+        /// Reads the jog controls from the given controls and the jog increments from the
+        /// configuration; each control id refreshes the properties that read it.
+        /// </summary>
+        public ManualControlViewModel(PmControls pmControls, ConfigurationDataViewModel configurationDataViewModel)
+        {
+            this.pmControls = pmControls;
+            _configurationDataViewModel = configurationDataViewModel;
+            _quickAccessPropertiesMapping = new Dictionary<CompositeID, string[]>
+            {
+                { PMID.JogRateInUnitsId, new[] { nameof(JogRate) } },
+                { PMID.JogRate, new[] { nameof(JogRate) } },
+                { PMID.JogStepId, new[] { nameof(JogStep) } },
+                { PMID.JogRateMinId, new[] { nameof(JogRateMin) } },
+                { PMID.JogRateMaxId, new[] { nameof(JogRateMax) } },
+                { PMID.BtnJogZeroId, new[] { nameof(BtnJogZeroState), nameof(BtnJogZeroEnabled) } },
+                { PMID.BtnJogXMinusId, new[] { nameof(BtnJogXMinusState), nameof(BtnJogXMinusEnabled) } },
+                { PMID.BtnJogXPlusId, new[] { nameof(BtnJogXPlusState), nameof(BtnJogXPlusEnabled) } },
+                { PMID.BtnJogYMinusId, new[] { nameof(BtnJogYMinusState), nameof(BtnJogYMinusEnabled) } },
+                { PMID.BtnJogYPlusId, new[] { nameof(BtnJogYPlusState), nameof(BtnJogYPlusEnabled) } },
+                { PMID.BtnJogZMinusId, new[] { nameof(BtnJogZMinusState), nameof(BtnJogZMinusEnabled) } },
+                { PMID.BtnJogZPlusId, new[] { nameof(BtnJogZPlusState), nameof(BtnJogZPlusEnabled) } },
+                { PMID.BtnJogAMinusId, new[] { nameof(BtnJogAMinusState), nameof(BtnJogAMinusEnabled) } },
+                { PMID.BtnJogAPlusId, new[] { nameof(BtnJogAPlusState), nameof(BtnJogAPlusEnabled) } },
+                { PMID.BtnJogBMinusId, new[] { nameof(BtnJogBMinusState), nameof(BtnJogBMinusEnabled) } },
+                { PMID.BtnJogBPlusId, new[] { nameof(BtnJogBPlusState), nameof(BtnJogBPlusEnabled) } },
+                { PMID.BtnJogCMinusId, new[] { nameof(BtnJogCMinusState), nameof(BtnJogCMinusEnabled) } },
+                { PMID.BtnJogCPlusId, new[] { nameof(BtnJogCPlusState), nameof(BtnJogCPlusEnabled) } },
+                { PMID.BtnJogUMinusId, new[] { nameof(BtnJogUMinusState), nameof(BtnJogUMinusEnabled) } },
+                { PMID.BtnJogUPlusId, new[] { nameof(BtnJogUPlusState), nameof(BtnJogUPlusEnabled) } },
+                { PMID.BtnJogVMinusId, new[] { nameof(BtnJogVMinusState), nameof(BtnJogVMinusEnabled) } },
+                { PMID.BtnJogVPlusId, new[] { nameof(BtnJogVPlusState), nameof(BtnJogVPlusEnabled) } },
+                { PMID.BtnJogWMinusId, new[] { nameof(BtnJogWMinusState), nameof(BtnJogWMinusEnabled) } },
+                { PMID.BtnJogWPlusId, new[] { nameof(BtnJogWPlusState), nameof(BtnJogWPlusEnabled) } },
+                { PMID.BtnJrPlusId, new[] { nameof(BtnJrPlusState), nameof(BtnJrPlusEnabled) } },
+                { PMID.BtnJrMinusId, new[] { nameof(BtnJrMinusState), nameof(BtnJrMinusEnabled) } },
+                { PMID.BtnJogUnitsModeId, new[] { nameof(BtnJogUnitsModeEnabled), nameof(BtnJogUnitsModeState) } },
+                { PMID.BtnJogModeStepId, new[] { nameof(BtnJogModeIncState), nameof(BtnJogModeIncEnabled) } },
+                { PMID.BtnJogModeContId, new[] { nameof(BtnJogModeContState), nameof(BtnJogModeContEnabled) } },
+                { PMID.BtnJogModeMpgId, new[] { nameof(BtnJogModeMpgEnabled), nameof(BtnJogModeMpgState) } },
+                { PMID.LedMdiExecutionAvailable, new[] { nameof(MdiExecutionAvailable) } },
+                { PMID.BtnJogLockX, new[] { nameof(BtnJogLockXIsEnabled), nameof(BtnJogLockXIsChecked) } },
+                { PMID.BtnJogLockY, new[] { nameof(BtnJogLockYIsEnabled), nameof(BtnJogLockYIsChecked) } },
+                { PMID.BtnJogLockZ, new[] { nameof(BtnJogLockZIsEnabled), nameof(BtnJogLockZIsChecked) } },
+                { PMID.BtnJogLockA, new[] { nameof(BtnJogLockAIsEnabled), nameof(BtnJogLockAIsChecked) } },
+                { PMID.BtnJogLockB, new[] { nameof(BtnJogLockBIsEnabled), nameof(BtnJogLockBIsChecked) } },
+                { PMID.BtnJogLockC, new[] { nameof(BtnJogLockCIsEnabled), nameof(BtnJogLockCIsChecked) } },
+                { PMID.BtnJogLockU, new[] { nameof(BtnJogLockUIsEnabled), nameof(BtnJogLockUIsChecked) } },
+                { PMID.BtnJogLockV, new[] { nameof(BtnJogLockVIsEnabled), nameof(BtnJogLockVIsChecked) } },
+                { PMID.BtnJogLockW, new[] { nameof(BtnJogLockWIsEnabled), nameof(BtnJogLockWIsChecked) } },
+                { PMID.BtnInvertedAnalogJogX, new[] { nameof(CanInvertAnalogJogX), nameof(InvertedAnalogJogX) } },
+                { PMID.BtnInvertedAnalogJogY, new[] { nameof(CanInvertAnalogJogY), nameof(InvertedAnalogJogY) } },
+                { PMID.BtnInvertedAnalogJogZ, new[] { nameof(CanInvertAnalogJogZ), nameof(InvertedAnalogJogZ) } },
+                { PMID.BtnInvertedAnalogJogA, new[] { nameof(CanInvertAnalogJogA), nameof(InvertedAnalogJogA) } },
+                { PMID.BtnInvertedAnalogJogB, new[] { nameof(CanInvertAnalogJogB), nameof(InvertedAnalogJogB) } },
+                { PMID.BtnInvertedAnalogJogC, new[] { nameof(CanInvertAnalogJogC), nameof(InvertedAnalogJogC) } },
+                { PMID.BtnInvertedAnalogJogU, new[] { nameof(CanInvertAnalogJogU), nameof(InvertedAnalogJogU) } },
+                { PMID.BtnInvertedAnalogJogV, new[] { nameof(CanInvertAnalogJogV), nameof(InvertedAnalogJogV) } },
+                { PMID.BtnInvertedAnalogJogW, new[] { nameof(CanInvertAnalogJogW), nameof(InvertedAnalogJogW) } }
+            };
+        }
+
         public event EventHandler<EventArgs<ControlAction>> ControlActionDone;
 
         protected virtual void OnControlActionDone(ControlAction action) => ControlActionDone?.Invoke(this, new EventArgs<ControlAction>(action));

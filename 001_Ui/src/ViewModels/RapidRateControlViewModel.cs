@@ -98,6 +98,23 @@ namespace Ui.ViewModels
 
         #endregion FIELDS
 
+        #region CONSTRUCTOR
+
+            /// <summary>
+            /// Reads the rapid-rate controls from the given controls and registers the rapid-rate
+            /// buttons for the keyboard shortcuts.
+            /// </summary>
+            public RapidRateControlViewModel(PmControls pmControls, KeyboardManager keyboardManager)
+            {
+                _pmControls = pmControls;
+                _commands = InitRequestHandlers();
+                _uiUpdateEventBindings = InitUiUpdateEventBindings();
+                ControlsUpdatedEventHandler = OnControlsUpdatedEvent;
+                keyboardManager.RegisterAllCommands(_commands);
+            }
+
+        #endregion CONSTRUCTOR
+
         #region PROPERTIES
 
         #region COMMANDS

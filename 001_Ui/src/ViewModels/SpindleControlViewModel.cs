@@ -50,6 +50,18 @@ namespace Ui.ViewModels {
         private readonly Dictionary<CompositeID, string[]> _observableControls;
         private readonly Dictionary<CompositeID, ICommand> _actionControls;
 
+        /// <summary>
+        /// Reads the spindle and coolant controls from the given controls and registers the
+        /// spindle buttons for the keyboard shortcuts.
+        /// </summary>
+        public SpindleControlViewModel(PmControls eventsController, KeyboardManager keyboardManager) {
+            _eventsController = eventsController;
+            _actionControls = GetActionControls();
+            _observableControls = GetObservableControls();
+            _onControlsUpdated = ProcessControlsUpdatedEvent;
+            keyboardManager.RegisterAllCommands(_actionControls);
+        }
+
 
 
         #region Data Members
