@@ -77,6 +77,25 @@ namespace Ui.ViewModels
 
         private readonly ObservableCollection<string> mdiHistory;
 
+        /// <summary>
+        /// Reads the G-code controls from the given controls; the button map goes to the keyboard
+        /// shortcuts and the line number control moves the shown line.
+        /// </summary>
+        public GCodeControlViewModel(PmControls pmControls, ClientVisualState clientVisualState, AccessControlViewModel accessCtlViewModel, KeyboardManager keyboardManager, PreviewControlViewModel previewCtlViewModel)
+        {
+            this.pmControls = pmControls;
+            this.clientVisualState = clientVisualState;
+            this.accessCtlViewModel = accessCtlViewModel;
+            this.KeyboardManager = keyboardManager;
+            this.previewCtlViewModel = previewCtlViewModel;
+            mdiHistory = new ObservableCollection<string>();
+            propChange = CreatePropChange();
+            commandsMap = CreateSetGCodeStringCommandsMap();
+            setGCodeStringCommandsMap = CreateCommandsMap();
+            controlsUpdatedEventHandler = OnControlsUpdated;
+            keyboardManager.RegisterAllCommands(commandsMap);
+        }
+
         #region Events
 
         public event EventHandler<EventArgs<ControlAction>> ControlActionDone;

@@ -111,6 +111,27 @@ namespace Ui.ViewModels
 		{
 			LockViewModelVisualization = new object();
 		}
+
+		/// <summary>
+		/// Feeds the visualization control from the given controls: model position, soft limits
+		/// and the executed line; the 3-D buttons are registered for the keyboard shortcuts.
+		/// </summary>
+		public PreviewControlViewModel(PmControls pmControls, ClientVisualState visualizationState, KeyboardManager keyboardManager)
+		{
+			_pmControls = pmControls;
+			_visualizationState = visualizationState;
+			_updateControlValues = new HashSet<CompositeID> { LocalStringNumberId };
+			_renderingInitialized = InitVisualization;
+			_renderingCompatibilityModeChanged = OnCompatibilityModeChanged;
+			_modelCommandChanged = new RelayCommand(SetCurrentPosition);
+			_commandChanged = new RelayCommand(ProcessSoftLimits);
+			_setStringNumberFromServer = new RelayCommand(ProcessGcodeProgram);
+			_commandControlModel = CreateCommandModel();
+			_commandControlWrk = CreateCommandWrk();
+			_controlBindingList = CreateBindingList();
+			ControlsUpdatedEventHandler = ViewModel_UpdateControlInsideClientEvent;
+			keyboardManager.RegisterAllCommands(_commandControlModel);
+		}
 		
 		#region View
 
