@@ -35,6 +35,49 @@ namespace Ui.ViewModels
 
         #endregion FIELDS
 
+        #region CONSTRUCTOR
+
+        /// <summary>
+        /// Reads the probing results from the given controls; each control id refreshes the
+        /// properties that read it.
+        /// </summary>
+        public ProbingViewModel(PmControls pmController)
+        {
+            _pmController = pmController;
+            _proberties = new Dictionary<CompositeID, string[]>
+            {
+                { PMID.DiamRoundHole, new[] { nameof(DiamRoundHole) } },
+                { PMID.LengthSquareHole, new[] { nameof(LengthSquareHole) } },
+                { PMID.WidthSquareHole, new[] { nameof(WidthSquareHole) } },
+                { PMID.CenterXRoundHole, new[] { nameof(CenterXRoundHole) } },
+                { PMID.CenterYRoundHole, new[] { nameof(CenterYRoundHole) } },
+                { PMID.CenterXSquareHole, new[] { nameof(CenterXSquareHole) } },
+                { PMID.CenterYSquareHole, new[] { nameof(CenterYSquareHole) } },
+                { PMID.CenterXRoundStock, new[] { nameof(CenterXRoundStock) } },
+                { PMID.CenterYRoundStock, new[] { nameof(CenterYRoundStock) } },
+                { PMID.CenterXSquareStock, new[] { nameof(CenterXSquareStock) } },
+                { PMID.CenterYSquareStock, new[] { nameof(CenterYSquareStock) } },
+                { PMID.FactLengthSquareStock, new[] { nameof(FactLengthSquareStock) } },
+                { PMID.FactWidthSquareStock, new[] { nameof(FactWidthSquareStock) } },
+                { PMID.FactDiamRoundStock, new[] { nameof(FactDiamRoundStock) } },
+                { PMID.LedProbingMacroRoundHole, new[] { nameof(IsProbingRHActive) } },
+                { PMID.LedProbingMacroSquareHole, new[] { nameof(IsProbingSHActive) } },
+                { PMID.LedProbingMacroRoudStock, new[] { nameof(IsProbingRSActive) } },
+                { PMID.LedProbingMacroSquareStock, new[] { nameof(IsProbingSSActive) } },
+                { PMID.OrientalDiamRoundStock, new[] { nameof(OrientalDiamRoundStockProperty) } },
+                { PMID.AllowableHeightForSquareStock, new[] { nameof(AllowHeightStockProperty) } },
+                { PMID.StepOnYForRotationCS, new[] { nameof(StepOnY), nameof(UseRotateCsWorkpiece) } },
+                { PMID.AllowableHeightForRoundStock, new[] { nameof(AllowableHeightForRoundStockValue) } },
+                { PMID.SearchingZoneForSquareStock, new[] { nameof(SearchingZoneForSquareStockValue) } }
+            };
+            _stopMacroCommand = new GalaSoft.MvvmLight.Command.RelayCommand(StopMacroExecute);
+            _startMacroCommand = new GalaSoft.MvvmLight.Command.RelayCommand(() => VisibilityProbingControlPropertyOnPropertyChanged(VisibilityProbingControlProperty));
+            _dropRotateCsWorkpieceCommand = new GalaSoft.MvvmLight.Command.RelayCommand(PmControlsOnDropRotateCsEvent);
+            _controlsUpdatedEventHandler = EventHandlerRefreshControls;
+        }
+
+        #endregion CONSTRUCTOR
+
         #region EVENTS
 
         /// <summary>

@@ -62,6 +62,19 @@ namespace Ui.ViewModels
 		private readonly Dictionary<CompositeID, ICommand> _commandsForCompositeIds;
 
 		/// <summary>
+		/// Reads the alignment controls from the given controls and registers the alignment
+		/// buttons for the keyboard shortcuts.
+		/// </summary>
+		public SheetAlignmentViewModel(PmControls pmControls, KeyboardManager keyboardManager)
+		{
+			_pmControls = pmControls;
+			_notifyPropertyNamesAtControlsUpdatedForUIProperties = CreateNotifyPropertyNamesAtControlsUpdatedForUIProperties();
+			_commandsForCompositeIds = CreateCommandsForCompositeIds();
+			_controlsUpdatedEventHandler = HandleControlNotification;
+			keyboardManager.RegisterAllCommands(_commandsForCompositeIds);
+		}
+
+		/// <summary>
 		/// Backing field of <see cref="BtnAlignmentHelpEnabled"/>.
 		/// </summary>
 		private bool _btnAlignmentHelpEnabled;
