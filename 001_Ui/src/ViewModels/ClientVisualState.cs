@@ -67,6 +67,40 @@ namespace Ui.ViewModels
 
         #endregion
 
+        #region constructor
+
+        /// <summary>
+        /// Follows the given controls, the shared visual state and the session language. The
+        /// thermal-cutting modules have their own panels, so their minimum window width applies to
+        /// them; a module that needs a licence feature shows as licensed only when the controller
+        /// reports that feature (or the service feature).
+        /// </summary>
+        public ClientVisualState(PmControls pmControls, CommonVisualState commonVisualState, AccessControlViewModel accessControlViewModel)
+        {
+            m_PmControls = pmControls;
+            m_CommonVisualState = commonVisualState;
+            m_AccessControlViewModel = accessControlViewModel;
+            m_PropertiesApplyingModuleMask = ModuleType.ThermalCutting;
+            m_BusyIndicationCancellationList = new Dictionary<CompositeID, CancellationTokenSource>();
+            m_ModuleTypeLicenseCodeMapping = new Dictionary<ModuleType, LicenseCode>
+            {
+                { ModuleType.Plasma6Axis, LicenseCode.Plasma },
+                { ModuleType.Oxyfuel6Axis, LicenseCode.LicFeatureOxy },
+                { ModuleType.Oxyfuel6AxisDortezo, LicenseCode.LicFeatureOxy }
+            };
+            m_LedPropertyNamesDictionary = InitLedPropertyNamesDictionary();
+            m_LedActionsDictionary = InitLedActionsDictionary();
+            m_ControlsUpdatedEventHandler = OnControlsUpdatedFinalization;
+
+            var localizationManager = SimpleIoc.Default.GetInstance<Common.Resources.Languages.LocalizationManager>();
+            m_CurrentCulture = localizationManager.CurrentCulture ?? CultureInfo.CurrentUICulture;
+            localizationManager.LanguageChanged += OnCultureChanged;
+            m_CommonVisualState.FontSizeChanged += RaiseProportionsIssue;
+            HelperMethods.StartNewTask(SubscribeToUserInputStateChanges, null);
+        }
+
+        #endregion
+
         #region public properties
 
         public EventHandler<EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler =>

@@ -31,6 +31,13 @@ namespace Ui.ViewModels
             if (_isCalibrationWizardOpen)
                 return;
 
+            // The wizard unregisters its pages when it is cleaned up, so they are registered again
+            // before each opening.
+            if (!SimpleIoc.Default.IsRegistered<StepsPerCalibrationViewModel>())
+                SimpleIoc.Default.Register<StepsPerCalibrationViewModel>();
+            if (!SimpleIoc.Default.IsRegistered<GantryAlignmentViewModel>())
+                SimpleIoc.Default.Register<GantryAlignmentViewModel>();
+
             var calibrationWizard = SimpleIoc.Default.GetInstance<CalibrationWizardViewModel>();
             ((IModelessDialogService)_dialogService).Show<CalibrationWizardViewModel>(calibrationWizard, MainWindow, OnCalibrationWizardClosed);
             _isCalibrationWizardOpen = true;
@@ -81,6 +88,10 @@ namespace Ui.ViewModels
             // registered again before it can be resolved.
             if (!GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.IsRegistered<Ui.ViewModels.SettingsViewModel>())
                 GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.Register<Ui.ViewModels.SettingsViewModel>(); //register view model in case if it is not registered
+            // The motors page is unregistered with the settings view model, so it is registered
+            // again in the same way.
+            if (!GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.IsRegistered<Ui.ViewModels.Settings.MotorsSettingsViewModel>())
+                GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.Register<Ui.ViewModels.Settings.MotorsSettingsViewModel>();
 
             window = MainWindow;
 

@@ -749,6 +749,9 @@ public class ViewModelLocator {
         SimpleIoc.Default.Register<ProbingViewModel>();
 
         SimpleIoc.Default.Register<RecentFilesViewModel>();
+        SimpleIoc.Default.Register<AccessPasswordRequestViewModel>();
+        // The macro settings are those of the applied client settings.
+        SimpleIoc.Default.Register<Models.MacroSettings>(() => SimpleIoc.Default.GetInstance<PmControls>().ClientSettings.Macros);
     }
 
     #endregion
