@@ -183,6 +183,10 @@ namespace Ui.ViewModels
                 return;
 
             sheetAlignmentWindow = new SheetAlignmentWindow {DataContext = this};
+            // Shown over the main window; once it is closed it can be opened again.
+            sheetAlignmentWindow.Owner = Application.Current.MainWindow;
+            sheetAlignmentWindow.Closed += (sender, args) => sheetAlignmentWindow = null;
+            sheetAlignmentWindow.Show();
 
             // With no dead zone, the window keeps its behaviors unconfigured.
             if (deadZone == null)

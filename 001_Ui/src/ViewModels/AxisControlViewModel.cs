@@ -48,6 +48,20 @@ namespace Ui.ViewModels
 		private readonly Dictionary<CompositeID, ICommand> axesCommands;
 
 		/// <summary>
+		/// Reads the axis controls from the given controls and registers the axis buttons for the
+		/// keyboard shortcuts.
+		/// </summary>
+		public AxisControlViewModel(PmControls controls, ClientVisualState clientState, KeyboardManager keyboardManager)
+		{
+			this.controls = controls;
+			this.clientState = clientState;
+			axisKeys = RegisterControls();
+			axesCommands = GetButtonZeroCommands();
+			controlsUpdatedEventHandler = PmControlsOnControlsUpdatedEvent;
+			keyboardManager.RegisterAllCommands(axesCommands);
+		}
+
+		/// <summary>
 		/// Null until the sheet alignment window is first shown.
 		/// </summary>
 		private SheetAlignmentWindow sheetAlignmentWindow = null;

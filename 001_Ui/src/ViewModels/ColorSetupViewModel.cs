@@ -699,6 +699,23 @@ namespace Ui.ViewModels
 
         #endregion
 
+        #region Constructor
+
+        /// <summary>
+        /// Edits the colours of the current theme; the colour dependencies and the view commands
+        /// are set up here.
+        /// </summary>
+        public ColorSetupViewModel(ClientVisualState clientVisualState, ThemeManager themeManager, Ui.Core.PmControls pmControls)
+        {
+            this.clientVisualState = clientVisualState;
+            this.themeManager = themeManager;
+            this.pmControls = pmControls;
+            InitColorSchemes();
+            InitCommands();
+        }
+
+        #endregion
+
         #region Public Methods and Operators
 
         private ICommand saveCommand;
