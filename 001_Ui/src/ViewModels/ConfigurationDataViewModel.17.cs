@@ -533,6 +533,17 @@ namespace Ui.ViewModels
             this._axisOrderArray = module.GetSupportedAxes();
         }
 
+        /// <summary>
+        /// Filter and grouping by type are set before the final refresh, so the list is built
+        /// once with both applied.
+        /// </summary>
+        private void LoadGestureList()
+        {
+            Gestures.AddRange(_keyboardManager.DefaultGestures.Values);
+            GesturesView.Filter = CheckSteppingOnlyFilter;
+            GesturesView.GroupDescriptions.Add(new PropertyGroupDescription("Type"));
+            GesturesView.Refresh();
+        }
 
         #region Reset Configuration
 

@@ -45,7 +45,6 @@ namespace Ui.ViewModels
             _jogSteps = new RangeEnabledObservableCollection<JogStep>();
             _gestures = new RangeEnabledObservableCollection<GestureInfo>();
             _gesturesView = CollectionViewSource.GetDefaultView(_gestures);
-            _gesturesView.Filter = CheckSteppingOnlyFilter;
             _selectedGesture = new GestureInfo();
             _probeSensorTypes = new ObservableCollection<ProbeSensorTypeInfo>();
             _shortcutKeyGroupIndex = new Dictionary<ShortcutGroup, string>();
@@ -74,6 +73,7 @@ namespace Ui.ViewModels
             ServerConnectedEventHandler = OnServerConnected;
             ServerDisconnectedEventHandler = OnServerDisconnected;
 
+            LoadGestureList();
             ResetDevices();
             if (_pmControls.ClientSettings != null)
             {
