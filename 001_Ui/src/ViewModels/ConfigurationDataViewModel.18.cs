@@ -13,6 +13,7 @@ using Common.Themes;
 using GalaSoft.MvvmLight;
 using Shared.Models;
 using Ui.Abstract;
+using Ui.Constants;
 using Ui.Core;
 using Ui.Enumerations;
 using Ui.Models;
@@ -48,8 +49,14 @@ namespace Ui.ViewModels
             _selectedGesture = new GestureInfo();
             _probeSensorTypes = new ObservableCollection<ProbeSensorTypeInfo>();
             _shortcutKeyGroupIndex = new Dictionary<ShortcutGroup, string>();
-            _availableCultures = new Dictionary<System.Globalization.CultureInfo, string>();
-            _distanceUnits = new List<DistanceUnitsModel>();
+            // The languages the client is translated to, and the distance units under their enum
+            // names (the form the settings show when no other name is configured).
+            _availableCultures = PMConstants.SupportedCultures()
+                .Select(System.Globalization.CultureInfo.GetCultureInfo)
+                .ToDictionary(culture => culture, culture => culture.NativeName);
+            _distanceUnits = HelperMethods.GetAllValuesOfEnum<DistanceUnits>()
+                .Select(unit => new DistanceUnitsModel(unit, string.Format("({0})", unit.ToString("G"))))
+                .ToList();
             _pins = new RangeEnabledObservableCollection<HardwarePin>();
             _singleControllerVariants = new List<CollectionViewEntity>();
             _singleControllerVariantsMap = new Dictionary<string, CollectionViewEntity>();
