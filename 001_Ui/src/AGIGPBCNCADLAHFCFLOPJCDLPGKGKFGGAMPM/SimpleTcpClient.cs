@@ -9,6 +9,7 @@ using System.Threading;
 using Shared.Core;
 using Ui;
 using Ui.Buffers;
+using Ui.Controllers.PM;
 
 namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
 {
@@ -16,7 +17,7 @@ namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
     /// Simple TCP client that connects to a remote endpoint, sends raw data and
     /// receives length-prefixed messages.
     /// </summary>
-    internal class SimpleTcpClient
+    internal class SimpleTcpClient : IUart
     {
         private int reconnectWaitTime;
         private int dstPort;

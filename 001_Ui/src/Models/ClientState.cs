@@ -20,7 +20,12 @@ namespace Ui.Models
             /// <summary>
             /// The controller asks for the access password before changes.
             /// </summary>
-            PassRequired = 2
+            PassRequired = 2,
+
+            /// <summary>
+            /// The controller takes no changes from this client.
+            /// </summary>
+            ReadOnly = 4
         }
 
         public StateFlags State { get; set; }
