@@ -197,7 +197,6 @@ namespace Ui.Core
             RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<PreviewControlViewModel>());
             RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<MacrosSettingsViewModel>());
             RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<ModbusViewModel>());
-            RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<VisualizationViewModel>());
             RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<MacroDialogViewModel>());
             RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<ProbingViewModel>());
         }

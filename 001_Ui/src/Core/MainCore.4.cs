@@ -84,7 +84,6 @@ namespace Ui.Core
             UnregisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<PreviewControlViewModel>());
             UnregisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<MacrosSettingsViewModel>());
             UnregisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<Modbus.ViewModels.ModbusViewModel>());
-            UnregisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<VisualizationViewModel>());
             UnregisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<MacroDialogViewModel>());
         }
 
