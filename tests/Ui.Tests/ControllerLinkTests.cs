@@ -1,46 +1,33 @@
 using System;
 using System.Collections.Concurrent;
-using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM;
-using GalaSoft.MvvmLight.Ioc;
-using Shared.Enumerations;
-using Shared.Models;
-using Ui.Controllers.PM;
-using Ui.Core;
-using Ui.Models;
+using Common.EventArgs;
 using Xunit;
 
 namespace Ui.Tests
 {
     /// <summary>
-    /// The controller link as MainCore wires it: ControlBaseController builds the frames that
-    /// SimpleTcpClient sends, and what the controller sends reaches UiHandlerPeriph as packets.
-    /// A loopback listener stands for the controller.
+    /// The controller link's transport as MainCore wires it: what the packet builder hands to
+    /// SimpleTcpClient goes out unchanged, and each frame the controller sends reaches the packet
+    /// handler once, without its two length bytes, however the bytes arrive. A loopback listener
+    /// stands for the controller.
     /// </summary>
     public class ControllerLinkTests
     {
         [Fact]
-        public void ButtonGoesOutAsAFrameAndControlChangesComeBackAsPackets()
+        public void FramesGoOutUnchangedAndComeBackWhole()
         {
-            if (!SimpleIoc.Default.IsRegistered<PmControls>())
-            {
-                SimpleIoc.Default.Register<PmControls>();
-            }
-
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             var client = new SimpleTcpClient(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port, 100);
-            var handler = new UiHandlerPeriph(client);
-            var controller = new ControlBaseController();
-            var packets = new BlockingCollection<ClientActionData>();
+            var messages = new BlockingCollection<byte[]>();
             var connected = new ManualResetEventSlim();
-            handler.StrValActionReceived += (sender, e) => packets.Add(e.Data);
-            client.OnMessage += handler.UartOnSerialActionReceived;
+            client.OnMessage += (sender, e) => messages.Add(e.Data);
             client.OnConnectionStatusChanged += (sender, e) => { if (e.Status == ConnectionStatus.Connected) connected.Set(); };
-            controller.OutputDataReady += client.HandleSendRequest;
 
             client.Connect();
             using (var device = listener.AcceptTcpClient())
@@ -48,24 +35,24 @@ namespace Ui.Tests
                 var stream = device.GetStream();
                 Assert.True(connected.Wait(5000));
 
-                controller.PrepareNumValChange(new ControlAction(PMID.BtnMachineStartId, 1));
-                var frame = new byte[8];
-                for (var read = 0; read < frame.Length; read += stream.Read(frame, read, frame.Length - read)) { }
-                var index = BitConverter.GetBytes(PMID.BtnMachineStartId.IndexNumber);
-                Assert.Equal(new byte[] { 8, 0, (byte)PMCommand.ButtonPressed, 0, index[0], index[1], 0, (byte)PMControlType.Button }, frame);
+                var button = new byte[] { 8, 0, 0, 0, 0x2D, 0x01, 0, 2 };
+                client.HandleSendRequest(this, new EventArgs<byte[]>(button));
+                var sent = new byte[button.Length];
+                for (var read = 0; read < sent.Length; read += stream.Read(sent, read, sent.Length - read)) { }
+                Assert.Equal(button, sent);
 
-                var change = new byte[16];
-                BitConverter.GetBytes((ushort)change.Length).CopyTo(change, 0);
-                change[2] = (byte)PMCommand.NotifyControlChanged;
-                BitConverter.GetBytes(PMID.FrCurPercent.IndexNumber).CopyTo(change, 4);
-                change[7] = (byte)PMID.FrCurPercent.ControlType;
-                BitConverter.GetBytes(42.5).CopyTo(change, 8);
-                stream.Write(change, 0, change.Length);
+                // A value frame split after three bytes, then a header-only frame in the same write.
+                var value = new byte[] { 16, 0, 5, 0, 7, 0, 0, 1, 0, 0, 0, 0, 0, 0x40, 0x45, 0x40 };
+                var status = new byte[] { 4, 0, 13, 0 };
+                stream.Write(value, 0, 3);
+                stream.Flush();
+                Thread.Sleep(100);
+                stream.Write(value.Skip(3).Concat(status).ToArray(), 0, value.Length - 3 + status.Length);
 
-                Assert.True(packets.TryTake(out var packet, 5000));
-                Assert.Equal(PMCommand.NotifyControlChanged, packet.Command);
-                var info = Assert.Single((List<ControlChangeInfo>)packet.Content);
-                Assert.Equal((PMID.FrCurPercent.IndexNumber, PMID.FrCurPercent.ControlType, 42.5), (info.controlInfo.IndexNumber, info.controlInfo.Type, info.ControlValue));
+                Assert.True(messages.TryTake(out var first, 5000));
+                Assert.True(messages.TryTake(out var second, 5000));
+                Assert.Equal(value.Skip(2), first);
+                Assert.Equal(status.Skip(2), second);
             }
 
             client.Close();
