@@ -58,7 +58,7 @@ namespace Ui.Core
             /// <summary>
             /// The preview's visualization is ready for the model.
             /// </summary>
-            internal const string Receive3DModel = "Visualization initialized";
+            internal const string Receive3DModel = "Visualization is ready";
         }
     }
 }
