@@ -47,7 +47,7 @@ namespace Ui.ViewModels
                     // Resource strings are read before the culture switch, so they hold text in
                     // the previous language.
                     _localizationManager.SetApplicationCulture(ClientSettingsLocalCopy.System.DefaultLanguage);
-                    DMMNAMFNFNHKPBAIPJBHHJJJGNNGINDNJNHB();
+                    OnLanguageChanged();
                 }
 
                 if (_distanceUnit.Equals(_previousDistanceUnit) == false)
@@ -72,7 +72,7 @@ namespace Ui.ViewModels
                 var previewViewModel = SimpleIoc.Default.GetInstance<PreviewControlViewModel>();
                 // Restriction follows whether a password is stored: an empty string turns it off.
                 SimpleIoc.Default.GetInstance<PasswordViewModel>().RestrictAccess =
-                    _pmControls.GetStringValue(CompositeID.Password) != string.Empty;
+                    _pmControls.GetStringValue(PMID.ConfigurationPasswordHash) != string.Empty;
                 previewViewModel.ApplyVisualSettings(ClientSettingsLocalCopy.Visual);
                 var theme = ClientSettingsLocalCopy.Visual.CurrentTheme;
                 _themeManager.ApplyTheme(theme);
@@ -100,7 +100,7 @@ namespace Ui.ViewModels
                     new DistanceUnitsUpdatedEventArgs(_previousDistanceUnit, _distanceUnit,
                         _pmControls.ControlsInMillimeters));
                 MainCore.Instance.UpdateControlInsideClientEventHandler(this,
-                    new EventArgs<HashSet<CompositeID>>(new HashSet<CompositeID> { CompositeID.DistanceUnits }));
+                    new EventArgs<HashSet<CompositeID>>(new HashSet<CompositeID> { PMID.LedCurrentServerUnitsId }));
 
                 SettingsUpdated.Raise(this, new SettingsUpdatedEventArgs(false, false, true));
             }
@@ -158,18 +158,24 @@ namespace Ui.ViewModels
             {
                 GCodeInitStringParams[6].IsDefined = true;
                 GCodeInitStringParams[5].IsDefined = false;
+                // Another design's init-string control id: no such control here.
+#if FOREIGN_DESIGN
                 ControlActionDone.Raise(this,
                     new EventArgs<ControlAction>(new ControlAction(CompositeID.GCodeInitString, "")));
+#endif
             }
             else if (distanceUnits == DistanceUnits.Inches)
             {
                 GCodeInitStringParams[5].IsDefined = true;
                 GCodeInitStringParams[6].IsDefined = false;
+                // Another design's init-string control id: no such control here.
+#if FOREIGN_DESIGN
                 ControlActionDone.Raise(this,
                     new EventArgs<ControlAction>(new ControlAction(CompositeID.GCodeInitString, "")));
+#endif
             }
 
-            LPPBFBDDKFJICKAGLDPOKIBLDFABBAILPACC();
+            UpdateGCodeData();
         }
         #endregion
     }

@@ -25,7 +25,7 @@ namespace Ui.ViewModels
             // The language action is raised before any conversion, so it goes out even if a later
             // step throws.
             string twoLetterISOLanguageName = HelperMethods.CultureToTwoLetterString(_pmControls.ClientSettings.System.DefaultLanguage);
-            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.SetLanguage, twoLetterISOLanguageName)));
+            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(PMID.ServerLocaleId, twoLetterISOLanguageName)));
 
             foreach (AxisInfo axisInfo in this.AxesInfo)
             {
@@ -92,7 +92,7 @@ namespace Ui.ViewModels
             string serverCommand = this._xmlConfig.CreateServerConfigString(this._pmControls.ServerSettings);
             // The config write is sent last, after every motor, axis and probing value has been
             // rewritten.
-            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.WriteConfig, serverCommand)));
+            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(PMID.SrvConfigId, serverCommand)));
         }
 
         internal void OnDeviceChanged(object sender, System.EventArgs e)
@@ -104,6 +104,8 @@ namespace Ui.ViewModels
             SelectedDevice = ((ICollectionView)sender).CurrentItem as DeviceInfo;
             if (SelectedDevice == null)
                 return;
+            // Another design's docking configurations: no such configuration handler or docking config here.
+#if FOREIGN_DESIGN
             string str = XmlConfigurationHandler.ConfigurationNameFor((DeviceInfo)((ICollectionView)sender).CurrentItem, this._clientVisualState.DockingConfig);
             // When the device's short name equals the configuration name for the docking config,
             // an empty Config action is sent.
@@ -112,12 +114,13 @@ namespace Ui.ViewModels
                 this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Config, string.Empty)));
                 return;
             }
+#endif
 
             // If the current Config string already contains this device's serial number
             // (case-insensitive), nothing is sent, so the active device is not switched to again.
-            if (_pmControls.GetStringValue(CompositeID.Config).IndexOf(SelectedDevice.SerialNumber, StringComparison.OrdinalIgnoreCase) != -1)
+            if (_pmControls.GetStringValue(PMID.CurDeviceId).IndexOf(SelectedDevice.SerialNumber, StringComparison.OrdinalIgnoreCase) != -1)
                 return;
-            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(CompositeID.Config, SelectedDevice.OriginalDescriptor)));
+            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(PMID.CurDeviceId, SelectedDevice.OriginalDescriptor)));
         }
 
         /// <summary>
@@ -138,7 +141,7 @@ namespace Ui.ViewModels
             // HandleAddedServer.
             ServerInfo addedServer = e.AddedItems[0] as ServerInfo;
             // Server handling runs as a new task, off the calling thread.
-            HelperMethods.StartNewTask(() => HandleAddedServer(addedServer), null);
+            HelperMethods.StartNewTask(() => AddServerToList(addedServer), null);
         }
 
         internal void UpdateControlsChangedHandler()

@@ -16,6 +16,7 @@ using Common.ViewModels;
 using Shared.Helpers;
 using Ui.Constants;
 using Ui.Enumerations;
+using Ui.Helpers;
 using Ui.Views;
 using GalaSoft.MvvmLight.Messaging;
 using CommonServiceLocator;
@@ -40,6 +41,8 @@ namespace Ui.ViewModels
         {
             var str = new StringBuilder();
 
+            // Another design's init-string codes, placeholders, culture and loading flag: none here; UpdateGCodeData builds the string.
+#if FOREIGN_DESIGN
             // While loading, the init string is rebuilt from the parameter list instead of being
             // written back, so loading never sets IsChanged. Parameters are appended in list
             // order, each followed by a space, and undefined ones are skipped.
@@ -120,6 +123,7 @@ namespace Ui.ViewModels
 
                 return;
             }
+#endif
 
             // Outside loading, the edited string is copied to the server settings, and IsChanged
             // is raised only on a real difference, so setting the same value twice does not mark
@@ -142,7 +146,7 @@ namespace Ui.ViewModels
         {
             if (!settingsTabEnabled)
             {
-                if (_deviceConnState != DeviceConnectionState.ShowSettings)
+                if (_deviceConnectionState != DeviceConnectionState.ShowSettings)
                 {
                     DeviceConnState = deviceConnState;
 
@@ -159,12 +163,12 @@ namespace Ui.ViewModels
 
         /// <summary>
         /// Applies saved shortcuts to the default gesture table and to the matching Gestures
-        /// entries, under _gesturesLock. Shortcuts whose key has no default gesture are ignored;
+        /// entries, under _settingsLock. Shortcuts whose key has no default gesture are ignored;
         /// with no client settings or no shortcuts nothing changes.
         /// </summary>
         private void UpdateMacro()
         {
-            lock (_gesturesLock)
+            lock (_settingsLock)
             {
                 if (ClientSettingsLocalCopy != null && ClientSettingsLocalCopy.Input.Shortcuts.Count > 0)
                 {
@@ -172,18 +176,18 @@ namespace Ui.ViewModels
 
                     foreach (var shortcut in ClientSettingsLocalCopy.Input.Shortcuts)
                     {
-                        if (DefaultGestures.DefaultGestures.TryGetValue(shortcut.Key, out var gestureInfo))
+                        if (_keyboardManager.DefaultGestures.TryGetValue(shortcut.Key, out var gestureInfo))
                         {
                             // Name, description and group stay from the default entry; only the
                             // gesture, required module and edit text come from the saved shortcut.
                             var gestureInfoUpdated = new GestureInfo(shortcut.Key, shortcut.Value.Gesture, shortcut.Value.ModuleRequired, gestureInfo.Name, gestureInfo.Description, gestureInfo.Group)
                             {
-                                GestureToEdit = (ModifierKeysMethodHelper.GetModifierKeysAsString(shortcut.Value.Gesture.Modifiers) + shortcut.Value.Gesture.Key)
+                                GestureToEdit = (GestureHelpers.TranslateModifiers(shortcut.Value.Gesture.Modifiers) + shortcut.Value.Gesture.Key)
                             };
 
                             // Replaces the dictionary value for an existing key only, so the set
                             // of known gestures never grows here.
-                            DefaultGestures.DefaultGestures[shortcut.Key] = gestureInfoUpdated;
+                            _keyboardManager.DefaultGestures[shortcut.Key] = gestureInfoUpdated;
 
                             foreach (var gesInfo in Gestures)
                             {
@@ -194,7 +198,7 @@ namespace Ui.ViewModels
 
                                 gesInfo.Gesture = shortcut.Value.Gesture;
 
-                                gesInfo.GestureToEdit = (ModifierKeysMethodHelper.GetModifierKeysAsString(gesInfo.Gesture.Modifiers) + gesInfo.Gesture.Key);
+                                gesInfo.GestureToEdit = (GestureHelpers.TranslateModifiers(gesInfo.Gesture.Modifiers) + gesInfo.Gesture.Key);
                             }
                         }
                     }
@@ -205,6 +209,8 @@ namespace Ui.ViewModels
             RaisePropertyChanged(nameof(Gestures));
         }
 
+        // Another design's settings manager, view models and string resources: none here, and nothing calls these.
+#if FOREIGN_DESIGN
         /// <summary>
         /// IsUpdatingConfig brackets the whole refresh, so it stays true until SettingsUpdated has
         /// been raised; an exception in any step leaves it set.
@@ -328,6 +334,7 @@ namespace Ui.ViewModels
                 ServerCheckResult = string.Empty;
             }
         }
+#endif
 
         /// <summary>
         /// True for the Ctrl, Alt, Shift and Windows keys on both sides, so a shortcut cannot
@@ -387,21 +394,21 @@ namespace Ui.ViewModels
         {
             if (modifiers.HasFlag(ModifierKeys.Control))
             {
-                strBuilder.Append(ModifierKeysMethodHelper.GetModifierKeysAsString(Key.LeftCtrl));
+                strBuilder.Append(GestureHelpers.TranslateKey(Key.LeftCtrl));
 
                 strBuilder.Append(@"+");
             }
 
             if (modifiers.HasFlag(ModifierKeys.Alt))
             {
-                strBuilder.Append(ModifierKeysMethodHelper.GetModifierKeysAsString(Key.LeftAlt));
+                strBuilder.Append(GestureHelpers.TranslateKey(Key.LeftAlt));
 
                 strBuilder.Append(@"+");
             }
 
             if (modifiers.HasFlag(ModifierKeys.Shift))
             {
-                strBuilder.Append(ModifierKeysMethodHelper.GetModifierKeysAsString(Key.LeftShift));
+                strBuilder.Append(GestureHelpers.TranslateKey(Key.LeftShift));
 
                 strBuilder.Append(@"+");
             }

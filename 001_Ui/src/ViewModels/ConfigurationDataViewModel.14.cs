@@ -52,6 +52,8 @@ namespace Ui.ViewModels
 
         #region Private Methods
 
+        // Another design's server-type wizard page and text-resource class: none here, and nothing calls this; CheckRollgangLicensing keeps the rollgang licence rule.
+#if FOREIGN_DESIGN
         /// <summary>
         /// Transport pages are only set up when at least one of the service or rollgang features is
         /// licensed. Otherwise the user is warned and the motor's rollgang flag is cleared, so an
@@ -80,8 +82,11 @@ namespace Ui.ViewModels
             }
 
         }
+#endif
 
         #region ServerConfigurationTypePage Server FIND
+        // Another design's server-search wizard steps: none here, and nothing calls this.
+#if FOREIGN_DESIGN
         /// <summary>
         /// Takes the target address and port from the client network settings before resetting
         /// state, so the reply handlers format their messages with the address actually searched.
@@ -111,20 +116,24 @@ namespace Ui.ViewModels
             // for a reply or timeout.
             HelperMethods.StartNewTask(new Action(SimpleIoc.Default.GetInstance<MainWindowViewModel>().Find), null);
         }
+#endif
 
         #endregion
 
         #region ConfigurationDataViewModel Load
         /// <summary>
-        /// Filter, grouping by type and sorting are set before the final refresh, so the list is
-        /// built once with all three applied.
+        /// Filter and grouping by type are set before the final refresh, so the list is built
+        /// once with both applied.
         /// </summary>
         private void LoadGestureList()
         {
             Gestures.AddRange(_keyboardManager.DefaultGestures.Values);
-            GesturesView.Filter = GestureFilter;
+            GesturesView.Filter = CheckSteppingOnlyFilter;
             GesturesView.GroupDescriptions.Add(new PropertyGroupDescription("Type"));
+            // Another design's sort key: no such value key here.
+#if FOREIGN_DESIGN
             GesturesView.SortDescriptions.Add(new SortDescription(CnPubValueKeys.Q_KeyPincode, ListSortDirection.Ascending));
+#endif
             GesturesView.Refresh();
         }
 
@@ -134,18 +143,24 @@ namespace Ui.ViewModels
 
             _axisOrderArray = module.GetSupportedAxes();
 
+            // Another design's initialisation from server settings: no such method here.
+#if FOREIGN_DESIGN
             // Server settings can be null when none are loaded yet; the supported axes are still
             // taken from the module.
             if (_pmControls.ServerSettings != null)
             {
                 InitializeFromServerSettings();
             }
+#endif
         }
 
+        // Another design's licence message ids: none here, and nothing calls this.
+#if FOREIGN_DESIGN
         private void SetupObjectDataContexts()
         {
             _selectedDevice.LicenseState = _pmControls.GetStringValue(LicenseMessageIds.LicenseIntroMessage);
         }
+#endif
 
         private void SetupCollectionsAndViews()
         {
@@ -198,9 +213,9 @@ namespace Ui.ViewModels
             var inputPinCount = ServerSettingsLocalCopy.Device.InputPins.Count;
             // Index 0 of the pinout views holds the input pins and index 1 the output pins; each
             // gets as many views as the device has pins of that kind.
-            CreatePinoutViews(HardwarePinsPinoutViews[0], inputPinCount, InputHardwarePinsFilter);
+            CreatePinCollectionViews(HardwarePinsPinoutViews[0], inputPinCount, InputHardwarePinsFilter);
             var outputPinCount = ServerSettingsLocalCopy.Device.OutputPins.Count;
-            CreatePinoutViews(HardwarePinsPinoutViews[1], outputPinCount, OutputHardwarePinsFilter);
+            CreatePinCollectionViews(HardwarePinsPinoutViews[1], outputPinCount, OutputHardwarePinsFilter);
         }
 
         #endregion
@@ -227,6 +242,8 @@ namespace Ui.ViewModels
             ServerDetectionResult = string.Empty;
         }
         #endregion
+        // Another design's resource-key constant for the server-check texts: none here, and nothing calls these.
+#if FOREIGN_DESIGN
         #region DetecionServerPage Server Find
 
         private void FindServerReplyIncorrectHandler()
@@ -254,6 +271,7 @@ namespace Ui.ViewModels
             ServerCheckResult = string.Format(pleaseCheckProblemOcurred, SrvIpToFind, SrvPortToFind);
         }
         #endregion
+#endif
 
         #endregion
 

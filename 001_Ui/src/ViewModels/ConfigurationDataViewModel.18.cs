@@ -166,11 +166,7 @@ namespace Ui.ViewModels
             }
 
             GCodeInitString = initString.ToString().TrimEnd();
-            if (ServerSettingsLocalCopy.Server.GCodeInitString == GCodeInitString)
-                return;
-
-            ServerSettingsLocalCopy.Server.GCodeInitString = GCodeInitString;
-            IsChanged = true;
+            ValidateGCodeInitString();
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using GalaSoft.MvvmLight;
 using Ui.Abstract;
 using Ui.Core;
 using Shared.Models;
+using Ui.IO;
 using Ui.IO.Models;
 using Ui;
 using Ui.Models;
@@ -44,10 +45,10 @@ namespace Ui.ViewModels
         {
             get
             {
-                if (this.ServerSettingsLocalCopy == null) return new SignalDescriptor(new Periph(PumotixSignalsProvider.SignalName_MistDO));
+                if (this.ServerSettingsLocalCopy == null) return new SignalDescriptor(new Periph(SignalConstants.OutMistSignalKey));
 
                 SignalDescriptor result;
-                if (!this.ServerSettingsLocalCopy.Device.OutputPins.TryGetValue(PumotixSignalsProvider.SignalName_MistDO, out result)) return new SignalDescriptor(new Periph(PumotixSignalsProvider.SignalName_MistDO));
+                if (!this.ServerSettingsLocalCopy.Device.OutputPins.TryGetValue(SignalConstants.OutMistSignalKey, out result)) return new SignalDescriptor(new Periph(SignalConstants.OutMistSignalKey));
 
                 return result;
             }
@@ -56,7 +57,7 @@ namespace Ui.ViewModels
             {
                 // The write is dropped while no server settings copy exists. Otherwise the indexer
                 // adds or replaces the pin under this name.
-                if (this.ServerSettingsLocalCopy != null) ServerSettingsLocalCopy.Device.OutputPins[PumotixSignalsProvider.SignalName_MistDO] = value;
+                if (this.ServerSettingsLocalCopy != null) ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.OutMistSignalKey] = value;
             }
         }
 
@@ -68,17 +69,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                if (this.ServerSettingsLocalCopy == null) return new SignalDescriptor(new Periph(PumotixSignalsProvider.SignalName_FloodDO));
+                if (this.ServerSettingsLocalCopy == null) return new SignalDescriptor(new Periph(SignalConstants.OutFloodSignalKey));
                 
                 SignalDescriptor result;
-                if(!this.ServerSettingsLocalCopy.Device.OutputPins.TryGetValue(PumotixSignalsProvider.SignalName_FloodDO, out result)) return new SignalDescriptor(new Periph(PumotixSignalsProvider.SignalName_FloodDO));
+                if(!this.ServerSettingsLocalCopy.Device.OutputPins.TryGetValue(SignalConstants.OutFloodSignalKey, out result)) return new SignalDescriptor(new Periph(SignalConstants.OutFloodSignalKey));
 
                 return result;
             }
             
             set 
             {
-                if (this.ServerSettingsLocalCopy != null) ServerSettingsLocalCopy.Device.OutputPins[PumotixSignalsProvider.SignalName_FloodDO] = value;
+                if (this.ServerSettingsLocalCopy != null) ServerSettingsLocalCopy.Device.OutputPins[SignalConstants.OutFloodSignalKey] = value;
             }
         }
         /// <summary>
@@ -89,17 +90,17 @@ namespace Ui.ViewModels
         {
             get 
             {
-                if (this.ServerSettingsLocalCopy == null) return new SignalDescriptor(new Periph(PumotixSignalsProvider.SignalName_SpindleActive));
+                if (this.ServerSettingsLocalCopy == null) return new SignalDescriptor(new Periph(SignalConstants.InpSpinActiveSignalKey));
 
                 SignalDescriptor result;
-                if (!this.ServerSettingsLocalCopy.Device.InputPins.TryGetValue(PumotixSignalsProvider.SignalName_SpindleActive, out result)) return new SignalDescriptor(new Periph(PumotixSignalsProvider.SignalName_SpindleActive));
+                if (!this.ServerSettingsLocalCopy.Device.InputPins.TryGetValue(SignalConstants.InpSpinActiveSignalKey, out result)) return new SignalDescriptor(new Periph(SignalConstants.InpSpinActiveSignalKey));
 
                 return result;
             }
             set
             {
                 if (this.ServerSettingsLocalCopy == null) return;
-                this.ServerSettingsLocalCopy.Device.InputPins[PumotixSignalsProvider.SignalName_SpindleActive] = value;
+                this.ServerSettingsLocalCopy.Device.InputPins[SignalConstants.InpSpinActiveSignalKey] = value;
             }
         }
 
@@ -119,14 +120,16 @@ namespace Ui.ViewModels
 
         public double CVTolerance
         {
-            get { return this._pmControls.GetValue(new CompositeID(ContainerID.Repit, ControlID.CVTolerance)); }
+            get { return this._pmControls.GetValue(PMID.CVToleranceId); }
             set
             {
-                this._pmControls.SetValue(new CompositeID(ContainerID.Repit, ControlID.CVTolerance), value);
-                this.OnControlValueUpdated(null);
+                this._pmControls.SetValue(PMID.CVToleranceId, value);
+                this.HandleGCodeCheckboxes(null);
             }
         }
         
+        // Another design's per-file-extension init strings and number culture; nothing here binds this text.
+#if FOREIGN_DESIGN
         /// <summary>
         /// The text form of the initial feed rate. A value within DoubleValueDifference of zero is
         /// shown as an empty box rather than "0". Other values are rounded to whole units in the
@@ -161,14 +164,15 @@ namespace Ui.ViewModels
                 this.OnControlValueUpdated(null);
             }
         }
+#endif
 
         public double FeedrateInit
         {
-            get { return this._pmControls.GetValue(new CompositeID(ContainerID.Feedrate, ControlID.FeedrateInit)); }
+            get { return this._pmControls.GetValue(PMID.FeedrateInitId); }
             set
             {
-                this._pmControls.SetValue(new CompositeID(ContainerID.Feedrate, ControlID.FeedrateInit), value);
-                this.OnControlValueUpdated(null);
+                this._pmControls.SetValue(PMID.FeedrateInitId, value);
+                this.HandleGCodeCheckboxes(null);
             }
         }
 
@@ -225,7 +229,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this._pmControls.IsEnabled(new CompositeID(ContainerID.Service, ControlID.ClearGCodeCache));
+                return this._pmControls.IsEnabled(PMID.BtnClearGCodeCacheId);
             }
         }
 
@@ -233,7 +237,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this._pmControls.IsActive(new CompositeID(ContainerID.Service, ControlID.ClearGCodeCache));
+                return this._pmControls.IsActive(PMID.BtnClearGCodeCacheId);
             }
             // The assigned value is ignored. The setter only makes the view read IsActive again.
             set
@@ -246,7 +250,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this._pmControls.IsEnabled(new CompositeID(ContainerID.Service, ControlID.FactoryReset));
+                return this._pmControls.IsEnabled(PMID.BtnSetDefaultDeviceConfigId);
             }
         }
 
@@ -254,7 +258,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return this._pmControls.IsActive(new CompositeID(ContainerID.Service, ControlID.FactoryReset));
+                return this._pmControls.IsActive(PMID.BtnSetDefaultDeviceConfigId);
             }
             set
             {
@@ -372,13 +376,16 @@ namespace Ui.ViewModels
         /// </summary>
         private void OnClientConfigurationPropertyChanged(Control ctlSender)
         {
-            this.OnControlValueUpdated(ctlSender);
+            this.HandleGCodeCheckboxes(ctlSender);
+            // Another design's layout step: no such method here.
+#if FOREIGN_DESIGN
             this.ApplyVisualArrangements();
+#endif
         }
 
         private void OnDevicePropertyChanged(Control ctlSender)
         {
-            this.OnControlValueUpdated(ctlSender);
+            this.HandleGCodeCheckboxes(ctlSender);
         }
 
         /// <summary>
@@ -429,7 +436,7 @@ namespace Ui.ViewModels
             // The selection is moved to the item's new position, so the moved step stays selected
             // before the list is passed on.
             this.SelectedJogIncrementValue = this._jogSteps[newIndex];
-            this.UpdateJogSteps(this._jogSteps, true);
+            this.ApplyJogSteps(this._jogSteps, true);
         }
 
         #endregion

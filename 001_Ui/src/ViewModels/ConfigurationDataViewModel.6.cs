@@ -47,7 +47,7 @@ namespace Ui.ViewModels
 					this.SelectedJogIncrementValue = this._jogSteps[newIndex];
 
 					//Ensures the calculations are done again
-					this._jogSteps.SetIsDirty(true);
+					this.ApplyJogSteps(this._jogSteps, true);
 				}
 			}
 		}
@@ -64,7 +64,7 @@ namespace Ui.ViewModels
 			{
 				// The new display order is one above the current maximum, so it stays unique even
 				// after steps have been reordered or deleted.
-				displayOrder = this._jogSteps.Max(x => x.DisplayOrder) + 1;
+				displayOrder = this._jogSteps.Max(x => x.Id) + 1;
 
 				if (this._jogStep != null)
 				{
@@ -95,13 +95,13 @@ namespace Ui.ViewModels
 			this._jogSteps.Insert(
 				index,
 				index > 0
-					? new JogStep(displayOrder, tempValue > 0 ? tempValue : PMConstants.GetStepPickerValues().First().Value)
-					: new JogStep(displayOrder, PMConstants.GetStepPickerValues().First().Value));
+					? new JogStep(displayOrder, tempValue > 0 ? tempValue : PMConstants.PredefinedJogRates.First().Value)
+					: new JogStep(displayOrder, PMConstants.PredefinedJogRates.First().Value));
 
 			this.SelectedJogIncrementValue = this._jogSteps[index];
 
 			//Ensures the calculations are done again
-			this._jogSteps.SetIsDirty(true);
+			this.ApplyJogSteps(this._jogSteps, true);
 		}
 
 		/// <summary>
@@ -135,7 +135,7 @@ namespace Ui.ViewModels
 					this.SelectedJogIncrementValue = null;
 				}
 
-				this._jogSteps.SetIsDirty(true);
+				this.ApplyJogSteps(this._jogSteps, true);
 			}
 		}
 
@@ -143,6 +143,8 @@ namespace Ui.ViewModels
 
 		#region Other Methods
 
+		// Another design's control action types (go to zero, spindle origins) and warning dialog: none here, and nothing calls these.
+#if FOREIGN_DESIGN
 		/// <summary>
 		/// Sends the zero command, and refreshes the values.
 		/// </summary>
@@ -170,6 +172,7 @@ namespace Ui.ViewModels
 		{
 			this._pmControls.SetValue(new CompositeID(ControlActionType.SetCurrSpindleValueAsServerSettingsValue), 1);
 		}
+#endif
 
 		/// <summary>
 		/// Reads the axes supported by the current module.
@@ -217,9 +220,15 @@ namespace Ui.ViewModels
 			if (this.SelectedServer != null)
 			{
 				this.SelectedServer.IsAvailable = false;
+				// Another design's add-server dialog: no such handler here.
+#if FOREIGN_DESIGN
 				this.OnCancelAddServer(this, EventArgs.Empty);
+#endif
 			}
+			// Another design's server check: no such method here.
+#if FOREIGN_DESIGN
 			this.ServerCheckOnline(DeviceConnectionState.Connected, true);
+#endif
 		}
 
 		#endregion;
@@ -254,7 +263,7 @@ namespace Ui.ViewModels
 		/// </summary>
 		private void LoadServerLanguage()
 		{
-			string languageName = this._pmControls.GetStringValue(new CompositeID(ControlActionType.Language));
+			string languageName = this._pmControls.GetStringValue(PMID.ServerLocaleId);
 			if (string.IsNullOrEmpty(languageName))
 			{
 				return;
@@ -285,8 +294,8 @@ namespace Ui.ViewModels
 
 		private void ResetClientConfiguration()
 		{
-			this.ResetClientSetting();
-			this.ResetClientActions();
+			this.UpdateMacroData();
+			this.UpdateMacro();
 			this.OnMacrosUpdated();
 		}
 
@@ -314,11 +323,11 @@ namespace Ui.ViewModels
 				// loaded are not added twice.
 				if (this._servers != null && this._servers.Count == 0)
 				{
-					this.PopulateServerList();
+					this.PopulateFromCache();
 				}
 
 				this.LoadServerLanguage();
-				this.ResetServerConnection();
+				this.UpdateServerSettings();
 				this.ResetServerSettings();
 
 				this.SettingsUpdated.Raise(this, new SettingsUpdatedEventArgs(true, false, false));
@@ -335,15 +344,18 @@ namespace Ui.ViewModels
 
 			try
 			{
+				// Another design's server list entry: no such list method or ServerInfo constructor here.
+#if FOREIGN_DESIGN
 				// The list entry is added on the dispatcher thread because this method can run
 				// from a queued task.
 				Helpers.UtilityMethods.RunInDispatcherThread(() => this.AddServerInfoItem(new ServerInfo("Add New Server", this._clientVisualState), true));
 
-				this.ResetServerInfo();
+#endif
+				this.UpdateServerData();
 				this.ResetServerHardware();
 				this.ResetSpindleInputs(null);
-				this.ResetServerAxes();
-				this.ResetJogSettings();
+				this.PrepMcCtrlSettings();
+				this.LoadJogSteps();
 				this.ResetServerLimits();
 			}
 			finally
@@ -361,7 +373,7 @@ namespace Ui.ViewModels
 			this._clientVisualState.IsUpdatingConfig = true;
 			// The G-code init string is parsed and its values are applied while the updating flag
 			// is set.
-			this.ApplyGCodeInitSettings(this._xmlConfig.ParseGCodeInitString(this.ServerSettingsLocalCopy.Server.GCodeInitString, this._pmControls));
+			this.GCodeInitStringParams = this._xmlConfig.ParseGCodeInitString(this.ServerSettingsLocalCopy.Server.GCodeInitString, this._pmControls);
 			this._clientVisualState.IsUpdatingConfig = false;
 		}
 

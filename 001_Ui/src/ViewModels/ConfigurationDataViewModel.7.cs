@@ -22,6 +22,8 @@ namespace Ui.ViewModels
     {
         #region [Private Methods]
 
+        // Another design's init-string item names and commands: InitStringParam here carries neither, and nothing calls this.
+#if FOREIGN_DESIGN
         private void UpdateGCodeInitStringParams(ObservableCollection<InitStringParam> initStringParams)
         {
             if (GCodeInitStringParams == null)
@@ -89,7 +91,10 @@ namespace Ui.ViewModels
             // Default when there is no feedrate entry or it has no "V" value.
             FeedrateInit = 0d;
         }
+#endif
 
+        // Another design's update handler (control ids as enum constants, config flags): nothing here subscribes it; OnControlsUpdated handles the updates.
+#if FOREIGN_DESIGN
         void PmControlConfigurationDataUpdatedComplete(object sender, EventArgs<HashSet<CompositeID>> e)
         {
             // The flag set is rebuilt from zero for every batch; GetAllTagsWithinCompositeIdFilter
@@ -181,6 +186,7 @@ namespace Ui.ViewModels
                     break;
             }
         }
+#endif
 
         private void LoadConfigAllLanguages()
         {
@@ -199,6 +205,8 @@ namespace Ui.ViewModels
                 }
             }
         }
+        // Another design's client-settings names and tab-strip/quality control ids: none here, and nothing calls these.
+#if FOREIGN_DESIGN
         private void LoadConfigDistanceUnitsAndNames()
         {
             // The list is rebuilt in full, one entry per DistanceUnits value in enum order.
@@ -307,6 +315,7 @@ namespace Ui.ViewModels
                 distanceUnitsModel.DisplayName = string.Format("({0})", ((strVal) ?? distanceUnitsModel.Units.ToString("G")));
             }
         }
+#endif
         #endregion
     }
 }

@@ -186,10 +186,10 @@ namespace Ui.ViewModels
                     _selectedServer.Name = ServerSettingsLocalCopy.Server.SrvName;
                 }
 
-                _selectedServer.Version = _pmControls.GetStringValue(PmControlNames.ServerVersion);
+                _selectedServer.Version = _pmControls.GetStringValue(PMID.SrvVersionId);
                 // The cast to int assumes GetValue returns a boxed int for this control.
-                _selectedServer.ClientsConnected = (int)_pmControls.GetValue(PmControlNames.ClientsConnected);
-                AddServerEntry(_selectedServer);
+                _selectedServer.ClientsConnected = (int)_pmControls.GetValue(PMID.CurSrvClientsConnectedId);
+                AddServerToList(_selectedServer);
             }
 
             _clientVisualState.IsUpdatingConfig = false;
@@ -213,8 +213,11 @@ namespace Ui.ViewModels
         /// </summary>
         public void UpdateServerList()
         {
+            // Another design's server search: no such search dialog or result parser here.
+#if FOREIGN_DESIGN
             var searchResults = ServerCollection.SvrDialog.Search();
             var tempList = _xmlConfig.ParseServerResults(searchResults);
+#endif
             // The first notification goes through the dispatcher, so it is raised even when the
             // settings are closed.
             UtilityMethods.RunInDispatcherThread(() =>
@@ -224,7 +227,7 @@ namespace Ui.ViewModels
 
             if (!_clientVisualState.SettingsAreOpen) return;
 
-            RaisePropertyChanged(nameof(SettingServerInfo));
+            RaisePropertyChanged(nameof(SelectedServer));
             RaisePropertyChanged(nameof(AllServers));
         }
 
@@ -257,7 +260,7 @@ namespace Ui.ViewModels
         {
             if (ServerSettingsLocalCopy == null) return;
             // Applying the copy touches bound properties, so it is marshalled to the UI thread.
-            HelperMethods.RunInDispatcherThread(new Action(ApplyServerSettingsLocalCopy), null);
+            HelperMethods.RunInDispatcherThread(new Action(LoadSettings), null);
         }
 
         /// <summary>
@@ -287,7 +290,7 @@ namespace Ui.ViewModels
             bool isUpdating = false;
             // Empty segments are dropped, so an empty string or ";;" gives no descriptors and
             // therefore an empty device list.
-            string[] descriptors = _pmControls.GetStringValue(PmControlNames.DeviceDescriptors)
+            string[] descriptors = _pmControls.GetStringValue(PMID.AllDevicesId)
                 .Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
             IEnumerable<DeviceInfo> devices;
@@ -344,7 +347,7 @@ namespace Ui.ViewModels
                     }
                 }
 
-                OnDevicesUpdated();
+                GetDevices();
             }
 
             if (_allDevicesView != null)
@@ -352,9 +355,9 @@ namespace Ui.ViewModels
                 // The handler is detached so refreshing the view does not raise selection changes
                 // back into the settings. RunInDispatcherThread is expected to complete before the
                 // handler is reattached.
-                _allDevicesView.CurrentChanged -= DevicesSource_CurrentChanged;
-                UtilityMethods.RunInDispatcherThread(new Action(RefreshDevicesView));
-                _allDevicesView.CurrentChanged += DevicesSource_CurrentChanged;
+                _allDevicesView.CurrentChanged -= OnDeviceChanged;
+                UtilityMethods.RunInDispatcherThread(new Action(SetupCollectionsAndViews));
+                _allDevicesView.CurrentChanged += OnDeviceChanged;
             }
 
             if (isUpdating)

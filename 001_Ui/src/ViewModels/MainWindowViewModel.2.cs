@@ -172,8 +172,11 @@ namespace Ui.ViewModels
                         // tests, so they win over the flag-based texts below.
                         case ModuleType.Updating:
                             return Application.Current.TryFindResource("strAppModuleUpdating") + "...";
+                        // Another design's device kind: no device descriptor here carries a DeviceType.
+#if FOREIGN_DESIGN
                         case ModuleType.Setup when _pmControls.CurrentDevice.DeviceType == DeviceType.PmtgShield:
                             return Application.Current.TryFindResource("strAppModuleSetupСonspircySdk") + "...";
+#endif
                         default:
                         {
                             // LpComm takes priority over the Idle and Setup flags.

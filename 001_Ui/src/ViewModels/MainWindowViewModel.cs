@@ -60,6 +60,8 @@ namespace Ui.ViewModels
         private readonly Dictionary<CompositeID, string[]> _propertiesByComposite = new Dictionary
             <CompositeID, string[]>
             {
+                // Another design's dosing system: no such control id or properties here.
+#if FOREIGN_DESIGN
                 {
                     CompositeID.DosingSystem,
                     new[]
@@ -70,6 +72,7 @@ namespace Ui.ViewModels
                         "CanDosingSystemSwitchChange"
                     }
                 }
+#endif
             };
 
         #endregion
