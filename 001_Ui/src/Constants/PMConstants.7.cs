@@ -75,7 +75,7 @@ namespace Ui.Constants
         private static readonly Dictionary<Key, string> supportedShortcutModifiers = CreateSupportedShortcutModifiers();
         private static readonly Dictionary<Key, string> altShortcutKeysAvailable = CreateAltShortcutKeys();
         private static readonly Dictionary<Key, string> shortcutKeysAvailable = CreateShortcutKeys();
-        private static readonly string pluginServerAddressTemplate = "net.pipe://localhost/{0}/{1}";
+        private static readonly string pluginServerAddressTemplate = "net.pipe://localhost/{1}/{2}";
         private static readonly string pluginServerName = "PluginManager";
         private static readonly string pluginManagerLabel = "PluginManager";
         private static readonly int pTTCVarsCount = 4;
@@ -470,11 +470,12 @@ namespace Ui.Constants
         }
 
         /// <summary>
-        /// Seconds a plugin host may stay silent before it counts as dead.
+        /// Milliseconds a plugin host may stay silent before it counts as dead (PluginManager
+        /// uses it as the alive-check period and compares it with elapsed milliseconds).
         /// </summary>
         public static int PluginCySecondsCheckForAlive()
         {
-            return 20;
+            return 20000;
         }
 
         #endregion

@@ -244,20 +244,13 @@ namespace Ui.Core
         /// Adds up the arguments for the updater, i.e., culture, start and feed
         /// </summary>
         /// <returns>it returns string ID that updater needs.</returns>
-        private static string BuildUpdaterArguments(object UpdaterArg, object StartupUiArg)
+        private string BuildUpdaterArguments(object UpdaterArg, object StartupUiArg)
         {
-            StringBuilder fullArguments = new StringBuilder();
-            // The order is culture, start value, then feed; each value directly follows its
-            // formatted argument name.
-            fullArguments.Append(string.Format(PMConstants.ArgTemplate, PMConstants.CultureArg));
-            fullArguments.Append(
-                HelperMethods.CultureToTwoLetterString(CultureInfo.CurrentCulture));
-            fullArguments.Append(string.Format(PMConstants.ArgTemplate, PMConstants.StartArg));
-            fullArguments.Append(UpdaterArg);
-            fullArguments.Append(string.Format(PMConstants.ArgTemplate, PMConstants.FeedArg));
-            fullArguments.Append(StartupUiArg);
-
-            return fullArguments.ToString();
+            // The updater takes one JSON object: the start value as the mode, the controller's
+            // address, then the culture and feed fragments in the template's last slot.
+            return string.Format(PMConstants.ArgTemplate, UpdaterArg, SrvIP,
+                "," + string.Format(PMConstants.CultureArg, HelperMethods.CultureToTwoLetterString(CultureInfo.CurrentCulture)) +
+                "," + string.Format(PMConstants.FeedArg, StartupUiArg));
         }
 
         private void ControlsUpdatedHandler(object sender, EventArgs<HashSet<CompositeID>> args)

@@ -96,20 +96,20 @@ namespace Ui.ViewModels
         static void CloseAndContinue(object owner)
         {
             var window = (Window)owner;
-            window.DialogResult = true;
+            window.DialogResult = false;
             window.Close();
         }
 
         readonly ICommand m_StartUpdateCommand;
         public ICommand StartUpdateCommand { get { return m_StartUpdateCommand; } }
         /// <summary>
-        /// DialogResult false means the caller starts the update; true (CloseAndContinue) means it
+        /// DialogResult true means the caller starts the update; false (CloseAndContinue) means it
         /// keeps the current version.
         /// </summary>
         static void StartUpdate(object owner)
         {
             var window = (Window)owner;
-            window.DialogResult = false;
+            window.DialogResult = true;
             window.Close();
         }
 
