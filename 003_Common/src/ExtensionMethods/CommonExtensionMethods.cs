@@ -144,6 +144,27 @@ namespace Common.ExtensionMethods
         }
 
         /// <summary>
+        /// Parses an integer written in the invariant culture, or gives the default value.
+        /// </summary>
+        /// <param name="value">The text.</param>
+        /// <param name="defaultValue">The value when the text is not an integer.</param>
+        /// <returns>The number, or the default value.</returns>
+        public static int GetInt32(this string value, int defaultValue)
+        {
+            return HelperMethods.GetInt32(value, defaultValue);
+        }
+
+        /// <summary>
+        /// Parses "true" or "false" (any case), or gives false.
+        /// </summary>
+        /// <param name="value">The text.</param>
+        /// <returns>The flag, or false.</returns>
+        public static bool StringToBoolean(this string value)
+        {
+            return HelperMethods.StringToBoolean(value);
+        }
+
+        /// <summary>
         /// Converts an integer to an enumeration value.
         /// </summary>
         /// <typeparam name="T">The enumeration type.</typeparam>
