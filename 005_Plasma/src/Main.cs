@@ -51,18 +51,17 @@ namespace Plasma
             // resources are in place, and must not rely on those resources inside their handler.
             RegisterPlasmaIDs();
 
-            // Merges this module's language resources into the host's localization manager.
-            // Culture() is applied to the module resource, so which resources get merged depends
-            // on what that call returns at startup.
-            SimpleIoc.Default.GetInstance<LocalizationManager>().MergeResources(ExternalResources.Languages.Culture());
+            // Merges this module's language resources into the host's localization manager, which
+            // loads them for the current culture.
+            SimpleIoc.Default.GetInstance<LocalizationManager>().MergeResources(LanguageData.LanguageTemplatesList);
 
             // Same pattern for theme resources, through the host's ThemeManager taken from the
             // container.
-            SimpleIoc.Default.GetInstance<ThemeManager>().MergeResources(ExternalResources.Themes.Culture());
+            SimpleIoc.Default.GetInstance<ThemeManager>().MergeResources(ThemeData.AvailableThemesList);
 
-            // String resources go straight into the application-wide resources. After this call
+            // Style resources go straight into the application-wide resources. After this call
             // they can be looked up anywhere in the application, not only in this module.
-            ResourceManager.Instance.MergeToApplicationResources(ExternalResources.Namespace.Strings.Culture());
+            ResourceManager.Instance.MergeToApplicationResources(ResourceData.FileResourcesList);
         }
 
         ///<summary>
@@ -88,7 +87,7 @@ namespace Plasma
             // global controls data source
             configurationVM.SettingsUpdated += plasmaSettingsVM.SettingsUpdatedEventHandler;
             configurationVM.SettingsUpdated += ohmicSensorSettingsVM.SettingsUpdatedEventHandler;
-            mainWindowVM.ChildModuleWindowRequested += plasmaMainWindowVM.OnChildModuleWindowRequestedEventHandler;
+            mainWindowVM.ChildModuleWindowRequested += plasmaMainWindowVM.DoCloseChildModulRequestedEventHandler;
 
             // control layer
             core.RegisterControlActionEventPublisher(plasmaMainWindowVM);
@@ -134,7 +133,7 @@ namespace Plasma
             // global controls data source
             configurationVM.SettingsUpdated -= plasmaSettingsVM.SettingsUpdatedEventHandler;
             configurationVM.SettingsUpdated -= ohmicSensorSettingsVM.SettingsUpdatedEventHandler;
-            mainWindowVM.ChildModuleWindowRequested -= plasmaMainWindowVM.OnChildModuleWindowRequestedEventHandler;
+            mainWindowVM.ChildModuleWindowRequested -= plasmaMainWindowVM.DoCloseChildModulRequestedEventHandler;
 
             #endregion
 
@@ -167,9 +166,8 @@ namespace Plasma
 
         public string GetId()
         {
-            // The module's ID comes from a localized resource entry, not from a constant. It is
-            // read through Culture() each time this is called.
-            return ExternalResources.Namespace.PluginName.Culture();
+            // The id the host's module table knows this module by.
+            return ModuleManager.PlasmaModuleId;
         }
 
         public Axis[] GetSupportedAxes()

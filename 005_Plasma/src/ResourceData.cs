@@ -1,4 +1,4 @@
-namespace Peldavik.Pos.Csa.Core
+namespace Plasma
 {
     using System.Collections.Generic;
 
@@ -55,6 +55,25 @@ namespace Peldavik.Pos.Csa.Core
         internal static List<ThemeEntity> AvailableThemesList
         {
             get { return ThemeData.AvailableThemes; }
+        }
+    }
+
+    internal static class LanguageData
+    {
+        private static readonly List<string> LanguageTemplates;
+
+        static LanguageData()
+        {
+            // {0} is the two-letter language name; a language without a file falls back to English.
+            LanguageTemplates = new List<string>
+            {
+                "pack://application:,,,/Plasma;component/Resources/Languages/lang.{0}.xaml"
+            };
+        }
+
+        internal static List<string> LanguageTemplatesList
+        {
+            get { return LanguageData.LanguageTemplates; }
         }
     }
 

@@ -508,12 +508,19 @@ namespace Plasma.Models {
             this.metadata = newMetadata ?? other.Metadata.DeepClone();
         }
 
+        /// <summary>
+        /// A copy of other under a new name; the rest of the metadata is copied too.
+        /// </summary>
+        internal Preset(Preset other, string newName)
+            : this(other, other.Metadata.DeepClone(newName)) {
+        }
+
         public event PropertyChangedEventHandler PropertyChanged;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public Preset DeepClone() {
-            // Passing null makes the clone carry a deep copy of this preset's metadata.
-            return new Preset(this, null);
+            // Without new metadata the clone carries a deep copy of this preset's metadata.
+            return new Preset(this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -7,7 +7,7 @@ using Common.Constants;
 using Common.Helpers.Methods;
 using Plasma.Enumerations;
 using Shared.Enumerations;
-using Ui.Annotations;
+using JetBrains.Annotations;
 using Ui.Constants;
 
 namespace Plasma.Models
@@ -187,7 +187,7 @@ namespace Plasma.Models
             Material = MaterialType.Other.ToString();
             IsDefaultSetup = false;
             ConsumablesType = ConsumablesType.Unknown;
-            DistanceUnits = DistanceUnits.Millimeters;
+            DistanceUnits = DistanceUnits.Metric;
         }
 
         public PresetMetadata(string name, string system, double amperage, string material, double thickness, ConsumablesType ctype, DistanceUnits units, bool isDefault = false)
@@ -265,7 +265,7 @@ namespace Plasma.Models
             {
                 sb.Append($"{Material}@");
                 sb.Append(Thickness > 0
-                    ? $"/{Thickness}{(DistanceUnits.Equals(Common.Collections.DistanceUnits.Millimeters) ? "mm" : "inch")}"
+                    ? $"/{Thickness}{(DistanceUnits.Equals(Common.Collections.DistanceUnits.Metric) ? "mm" : "inch")}"
                     : " ");
             }
             var autoName = sb.ToString();

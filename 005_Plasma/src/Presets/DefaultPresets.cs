@@ -37,7 +37,7 @@ namespace Plasma.Presets
             // and voltage; the other fields keep the Preset defaults.
             developmentPresets.Add(new Preset(new PresetMetadata((string)GetString(20792))
             {
-                DistanceUnits = DistanceUnits.Millimeters
+                DistanceUnits = DistanceUnits.Metric
             })
             {
                 CuttingFeed = 1000.0,
@@ -46,7 +46,7 @@ namespace Plasma.Presets
             });
             developmentPresets.Add(new Preset(new PresetMetadata((string)GetString(20816))
             {
-                DistanceUnits = DistanceUnits.Millimeters
+                DistanceUnits = DistanceUnits.Metric
             })
             {
                 CuttingFeed = 550.0,
@@ -55,7 +55,7 @@ namespace Plasma.Presets
             });
             developmentPresets.Add(new Preset(new PresetMetadata((string)GetString(20840))
             {
-                DistanceUnits = DistanceUnits.Millimeters
+                DistanceUnits = DistanceUnits.Metric
             })
             {
                 CuttingFeed = 5050.0,
@@ -67,7 +67,7 @@ namespace Plasma.Presets
             // 3140 to 2260.
             factoryPresets = new List<Preset>
             {
-                new Preset(new PresetMetadata(string.Empty, PlasmaCuttingSystem.HyperthermPowermax105, 105, MaterialType.MildSteel, 6, ConsumablesType.Shielded, DistanceUnits.Millimeters, true))
+                new Preset(new PresetMetadata(string.Empty, PlasmaCuttingSystem.HyperthermPowermax105, 105, MaterialType.MildSteel, 6, ConsumablesType.Shielded, DistanceUnits.Metric, true))
                 {
                   // The production feed is about 23 percent above the base feed, for example 4140
                   // to 5090 at 6.
@@ -79,7 +79,7 @@ namespace Plasma.Presets
                   CuttingFeedProd = 5090.0,
                   VoltageDesiredProd = (145.0),
                 },
-                new Preset(new PresetMetadata(string.Empty, PlasmaCuttingSystem.HyperthermPowermax105, 105, MaterialType.MildSteel, 8, ConsumablesType.Shielded, DistanceUnits.Millimeters, true))
+                new Preset(new PresetMetadata(string.Empty, PlasmaCuttingSystem.HyperthermPowermax105, 105, MaterialType.MildSteel, 8, ConsumablesType.Shielded, DistanceUnits.Metric, true))
                 {
                   CuttingHeight = (3.2),
                   PierceHeight = (6.4),
@@ -89,7 +89,7 @@ namespace Plasma.Presets
                   CuttingFeedProd = 3870.0,
                   VoltageDesiredProd = (145.0),
                 },
-                new Preset(new PresetMetadata(string.Empty, PlasmaCuttingSystem.HyperthermPowermax105, 105, MaterialType.MildSteel, 10, ConsumablesType.Shielded, DistanceUnits.Millimeters, true))
+                new Preset(new PresetMetadata(string.Empty, PlasmaCuttingSystem.HyperthermPowermax105, 105, MaterialType.MildSteel, 10, ConsumablesType.Shielded, DistanceUnits.Metric, true))
                 {
                   CuttingHeight = (3.2),
                   PierceHeight = (6.4),

@@ -372,7 +372,7 @@ namespace Plasma.ViewModels
             allPresetsOnMainWindowView = viewSource.View;
             // Presets are sorted by Name in ascending order. For example, the names "B", "A", "C"
             // are shown as A, B, C.
-            allPresetsOnMainWindowView.SortDescriptions.Add(new System.ComponentModel.SortDescription("Name",System.ComponentModel.ListSortDirection.Ascending));
+            allPresetsOnMainWindowView.SortDescriptions.Add(new System.ComponentModel.SortDescription("Metadata.Name",System.ComponentModel.ListSortDirection.Ascending));
             // The handler is hooked before LoadPresets, so selection changes from then on are
             // forwarded to presetVM.
             allPresetsOnMainWindowView.CurrentChanged += UpdatePresets;
@@ -439,7 +439,7 @@ namespace Plasma.ViewModels
             ChildModuleWindow requestedWindow = e.Data;
 
             // Only the aspiration window is handled. Other requested windows are ignored.
-            if (requestedWindow == ChildModuleWindow.AspirationControlWindow)
+            if (requestedWindow == ChildModuleWindow.AspirationConfig)
             {
                 OpenAspirationControlWindow();
             }
@@ -530,13 +530,13 @@ namespace Plasma.ViewModels
         private void SaveToCurrentPreset()
         {
             // false saves into the selected preset, and true on SaveAsNewPreset creates a new one.
-            presetVM.SavePreset(false);
+            presetVM.StorePreset(false);
         }
 
 
         private void SaveAsNewPreset()
         {
-            presetVM.SavePreset(true);
+            presetVM.StorePreset(true);
         }
 
         private void SetSimulation()

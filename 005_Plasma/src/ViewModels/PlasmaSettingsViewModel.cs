@@ -231,9 +231,9 @@ namespace Plasma.ViewModels
                 Logger.LogDebug(string.Format("Attempt to set same thc dev state => {0} to {1}", this.deviceConnState, value));
 
                 this.deviceConnState = value;
-                // The configuring flag is true only while the state is UNKNOWN, so it clears as
+                // The configuring flag is true only while the state is ShowSettings, so it clears as
                 // soon as any other state arrives.
-                this.clientVisualState.IsConfiguringThc = this.deviceConnState == DeviceConnectionState.UNKNOWN;
+                this.clientVisualState.IsConfiguringThc = this.deviceConnState == DeviceConnectionState.ShowSettings;
 
                 RaisePropertyChanged("DeviceConnState");
             }
@@ -311,7 +311,7 @@ namespace Plasma.ViewModels
 
         /// <summary>
         /// Fills the edit fields from the selected device and puts the connection state into
-        /// UNKNOWN until the settings are applied or cancelled.
+        /// ShowSettings until the settings are applied or cancelled.
         /// </summary>
         private void SetThcDeviceIp(bool isXmlDescriptorParsed)
         {
@@ -342,10 +342,10 @@ namespace Plasma.ViewModels
                 this.SelectedDevice.ServerIpMask : this.SelectedDevice.IpMask;
             this.IpGate = this.SelectedDevice.IpGate;
 
-            // Keep the state from before editing so that Cancel can restore it. Setting UNKNOWN
+            // Keep the state from before editing so that Cancel can restore it. Setting ShowSettings
             // also marks the client as configuring the THC.
             this.lastDeviceConnState = this.DeviceConnState;
-            this.DeviceConnState = DeviceConnectionState.UNKNOWN;
+            this.DeviceConnState = DeviceConnectionState.ShowSettings;
         }
 
         ///<summary>
@@ -389,7 +389,7 @@ namespace Plasma.ViewModels
         private void CancelDeviceSettings()
         {
             // Restores the connection state saved when editing started. This also clears the
-            // configuring flag unless that saved state was itself UNKNOWN.
+            // configuring flag unless that saved state was itself ShowSettings.
             this.DeviceConnState = this.lastDeviceConnState;
             SimpleIoc.Default.GetInstance<SettingsViewModel>().DefaultFocusedControl.Focus();
         }

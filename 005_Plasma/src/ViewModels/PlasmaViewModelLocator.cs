@@ -1,5 +1,5 @@
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Plasma.Aspiration.ViewModels;
 using Plasma.ViewModels.Child;
 using Plasma.ViewModels.Settings;

@@ -14,6 +14,8 @@ using Common.EventArgs;
 using Common.ExtensionMethods;
 using Common.Helpers.Methods;
 using Ui.XmlConfiguration.Client;
+using Ui.Models;
+using Shared.Enumerations;
 
 namespace Plasma.ViewModels
 {
@@ -24,49 +26,49 @@ namespace Plasma.ViewModels
         internal void LoadPresets()
         {
             // The default file must be seeded before Load so the first run reads it.
-            if (!LAMKKGGGHNHBJEOKFDCMIAFOHHDMHNIIGMMP.HasPresetsFile)
+            if (!_parameterProvider.HasPresetsFile)
                 CopyDefaultPresets();
 
-            LAMKKGGGHNHBJEOKFDCMIAFOHHDMHNIIGMMP.Load();
-            DCCEKNMMBNAMKHPNNHABNAEAOFCKLNPCLECN(null, null);
+            _parameterProvider.Load();
+            OnCurrentPresetChanged(null, null);
 
             bool success;
-            List<Preset> presets = LAMKKGGGHNHBJEOKFDCMIAFOHHDMHNIIGMMP.GetPresets(out success);
+            List<Preset> presets = _parameterProvider.GetPresets(out success);
 
             if (!success)
                 Logger.Log("Presets could not be loaded.", Logger.Level.Error);
 
-            AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Clear();
+            _presets.Clear();
 
             // The collection is rebuilt from scratch so that presets removed from the file do not
             // linger.
             foreach (var preset in presets)
-                AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(preset);
+                _presets.Add(preset);
 
             PresetNewName = string.Empty;
 
             // With no presets, the method returns before either event is raised, so listeners are
             // not notified of an empty list.
-            if (AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.IsEmpty())
+            if (_presets.IsEmpty())
                 return;
 
-            foreach (var item in AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP)
-                LAMKKGGGHNHBJEOKFDCMIAFOHHDMHNIIGMMP.LoadPreset(item);
+            foreach (var item in _presets)
+                _parameterProvider.LoadPreset(item);
 
-            var moduleSettings = (ModuleSettings)BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Configuration.ModuleSettings;
-            string presetName;
+            var moduleSettings = _pmControls.ClientSettings.Modules;
+            ModuleEntity entity;
 
             // A remembered selection is restored only when the module settings hold an entry. If
             // the stored name no longer matches a preset, the first preset is chosen instead.
-            if (moduleSettings.Entities.TryGetValue(KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.Name, out presetName))
+            if (moduleSettings.Entities.TryGetValue(ModuleType.Plasma, out entity))
             {
-                var selected = AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.FirstOrDefault(p => p.Name == presetName);
+                var selected = _presets.FirstOrDefault(p => p.Metadata.Name == entity.LastUsedProcess);
 
-                ChangeSelectedPreset(selected ?? AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.FirstOrDefault());
+                ChangeSelectedPreset(selected ?? _presets.FirstOrDefault());
             }
 
-            ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI.Raise(this);
-            LKAJMCMDMICPHJGLFMJFKBBFADEPBIJFOICI.Raise(this, new EventArgs<Preset>(SelectedPreset));
+            PresetLibraryChanged.Raise(this);
+            PresetSelected.Raise(this, new EventArgs<Preset>(SelectedPreset));
         }
 
         internal void ChangeSelectedPreset(Preset preset)
@@ -115,7 +117,7 @@ namespace Plasma.ViewModels
                     return;
                 }
 
-                string sourceFile = Path.Combine(directory, "DEFAULT_PRESETS_FILE");
+                string sourceFile = Path.Combine(directory, Path.GetFileName(_parameterProvider.PresetsFilePath));
 
                 if (!File.Exists(sourceFile))
                 {
@@ -123,7 +125,7 @@ namespace Plasma.ViewModels
                     return;
                 }
 
-                string targetFile = LAMKKGGGHNHBJEOKFDCMIAFOHHDMHNIIGMMP.PresetsFilePath;
+                string targetFile = _parameterProvider.PresetsFilePath;
 
                 if (!Directory.Exists(Path.GetDirectoryName(targetFile)))
                 {
@@ -149,7 +151,7 @@ namespace Plasma.ViewModels
         {
             Tuple<PropertyInfo, PropertyInfo, PropertyInfo, PropertyInfo> props;
 
-            GFLNDECLAIOCBGIKGHLGGEIOKFJCALMDMCJC.TryGetValue(type, out props);
+            _parameterProperties.TryGetValue(type, out props);
 
             // Item3 is the decrement button and Item4 the increment button; a direction of zero
             // counts as an increment.
@@ -217,10 +219,10 @@ namespace Plasma.ViewModels
 
             PresetsNamesHistory.Add(c.Text);
 
-            AAEIFLIBMFJIADHGCPPOLDEADJCOKEDGOCED(c.Text);
+            CreateNewPreset(c.Text);
             RaisePropertyChanged("PropertyName7");
 
-            CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE.InvalidateVisual();
+            _ownerElement.InvalidateVisual();
         }
 
         private void ApplyPresetParameters()
@@ -228,36 +230,36 @@ namespace Plasma.ViewModels
             // The order of these two writes depends on the direction of the feed change: a rising
             // feed is written before RegulationSpeedMin, and a falling feed after it. Keep this
             // order if either setter checks one value against the other.
-            if (CuttingFeed > AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.CuttingFeed)
+            if (CuttingFeed > _moveParamsViewModel.CuttingFeed)
             {
-                AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.CuttingFeed = CuttingFeed;
-                NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.RegulationSpeedMin = RegulationSpeedMin;
+                _moveParamsViewModel.CuttingFeed = CuttingFeed;
+                _regulationParamsViewModel.RegulationSpeedMin = RegulationSpeedMin;
             }
             else
             {
-                NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.RegulationSpeedMin = RegulationSpeedMin;
-                AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.CuttingFeed = CuttingFeed;
+                _regulationParamsViewModel.RegulationSpeedMin = RegulationSpeedMin;
+                _moveParamsViewModel.CuttingFeed = CuttingFeed;
             }
 
-            AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.ProbeFeed = ProbeFeed;
-            AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.ProbeStartHeight = ProbeStartHeight;
-            AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.PierceHeight = PierceHeight;
-            AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.PierceDelay = PierceDelay;
-            AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.CuttingHeight = CuttingHeight;
-            AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.DurationArcTransfer = DurationArcTransfer;
-            AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.RapidHeight = RapidHeight;
-            AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.ProbeRadius = ProbeRadius;
-            AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.NozzleHeight = NozzleHeight;
+            _moveParamsViewModel.ProbeFeed = ProbeFeed;
+            _moveParamsViewModel.ProbeStartHeight = ProbeStartHeight;
+            _moveParamsViewModel.PierceHeight = PierceHeight;
+            _moveParamsViewModel.PierceDelay = PierceDelay;
+            _moveParamsViewModel.CuttingHeight = CuttingHeight;
+            _moveParamsViewModel.DurationArcTransfer = DurationArcTransfer;
+            _moveParamsViewModel.RapidHeight = RapidHeight;
+            _moveParamsViewModel.ProbeRadius = ProbeRadius;
+            _moveParamsViewModel.NozzleHeight = NozzleHeight;
 
-            NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.VoltageDesired = VoltageDesired;
-            NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.VoltageExcess = VoltageExcess;
-            NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.VoltageDivider = VoltageDivider;
-            NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.RegulationDelay = RegulationDelay;
-            NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.RegulationSpeed = RegulationSpeed;
-            NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.SmartBurnHeight = SmartBurnHeight;
-            NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.TubeDiameter = TubeDiameter;
-            NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.ArcSlowdownRadius = ArcSlowdownRadius;
-            NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.PresetName = SelectedPreset.Name;
+            _regulationParamsViewModel.VoltageDesired = VoltageDesired;
+            _regulationParamsViewModel.VoltageExcess = VoltageExcess;
+            _regulationParamsViewModel.VoltageDivider = VoltageDivider;
+            _regulationParamsViewModel.RegulationDelay = RegulationDelay;
+            _regulationParamsViewModel.RegulationSpeed = RegulationSpeed;
+            _regulationParamsViewModel.SmartBurnHeight = SmartBurnHeight;
+            _regulationParamsViewModel.TubeDiameter = TubeDiameter;
+            _regulationParamsViewModel.ArcSlowdownRadius = ArcSlowdownRadius;
+            _regulationParamsViewModel.PresetName = SelectedPreset.Metadata.Name;
         }
 
         #endregion Methods

@@ -32,30 +32,30 @@ namespace Plasma.ViewModels
             {
                 var preset = SelectedPreset;
 
-                preset.CuttingFeed = AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.CuttingFeed;
-                preset.ProbeStartHeight = AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.ProbeStartHeight;
-                preset.ProbeFeed = AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.ProbeFeed;
-                preset.PierceHeight = AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.PierceHeight;
-                preset.PierceDelay = AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.PierceDelay;
-                preset.CuttingHeight = AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.CuttingHeight;
-                preset.DurationArcTransfer = AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.DurationArcTransfer;
-                preset.RapidHeight = AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.RapidHeight;
-                preset.ProbeRadius = AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.ProbeRadius;
-                preset.NozzleHeight = AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.NozzleHeight;
-                preset.VoltageDesired = NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.VoltageDesired;
-                preset.VoltageExcess = NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.VoltageExcess;
-                preset.VoltageDivider = NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.VoltageDivider;
-                preset.RegulationDelay = NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.RegulationDelay;
-                preset.SmartBurnHeight = NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.SmartBurnHeight;
-                preset.RegulationSpeed = NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.RegulationSpeed;
-                preset.RegulationSpeedMin = NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.RegulationSpeedMin;
-                preset.TubeDiameter = NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.TubeDiameter;
-                preset.ArcSlowdownRadius = NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.ArcSlowdownRadius;
-                preset.ArcSlowdownPercent = NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.ArcSlowdownPercent;
+                preset.CuttingFeed = _moveParamsViewModel.CuttingFeed;
+                preset.ProbeStartHeight = _moveParamsViewModel.ProbeStartHeight;
+                preset.ProbeFeed = _moveParamsViewModel.ProbeFeed;
+                preset.PierceHeight = _moveParamsViewModel.PierceHeight;
+                preset.PierceDelay = _moveParamsViewModel.PierceDelay;
+                preset.CuttingHeight = _moveParamsViewModel.CuttingHeight;
+                preset.DurationArcTransfer = _moveParamsViewModel.DurationArcTransfer;
+                preset.RapidHeight = _moveParamsViewModel.RapidHeight;
+                preset.ProbeRadius = _moveParamsViewModel.ProbeRadius;
+                preset.NozzleHeight = _moveParamsViewModel.NozzleHeight;
+                preset.VoltageDesired = _regulationParamsViewModel.VoltageDesired;
+                preset.VoltageExcess = _regulationParamsViewModel.VoltageExcess;
+                preset.VoltageDivider = _regulationParamsViewModel.VoltageDivider;
+                preset.RegulationDelay = _regulationParamsViewModel.RegulationDelay;
+                preset.SmartBurnHeight = _regulationParamsViewModel.SmartBurnHeight;
+                preset.RegulationSpeed = _regulationParamsViewModel.RegulationSpeed;
+                preset.RegulationSpeedMin = _regulationParamsViewModel.RegulationSpeedMin;
+                preset.TubeDiameter = _regulationParamsViewModel.TubeDiameter;
+                preset.ArcSlowdownRadius = _regulationParamsViewModel.ArcSlowdownRadius;
+                preset.ArcSlowdownPercent = _regulationParamsViewModel.ArcSlowdownPercent;
 
                 // This saves only the selected preset. The other presets do not receive these
                 // values; that copying happens in Preset_CuttingParameterChanged.
-                LAMKKGGGHNHBJEOKFDCMIAFOHHDMHNIIGMMP.SavePreset(preset);
+                _parameterProvider.SavePreset(preset);
                 return;
             }
 
@@ -63,7 +63,7 @@ namespace Plasma.ViewModels
             // stores within the resolution of that format produce the same name, and nothing here
             // prevents the duplicate.
             var presetName = string.Concat(Strings.PresetViewModel_NewPresetName, Strings.PresetViewModel_NewPresetNameSeparator, DateTime.Now.ToString(Strings.PresetViewModel_NewPresetNameDateFormat));
-            var clientUnits = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ClientSettings.System.DistanceUnits;
+            var clientUnits = _pmControls.ClientSettings.System.DistanceUnits;
 
             var metadata = new PresetMetadata(presetName);
             // The metadata is forced to metric regardless of the client setting. Because of this,
@@ -75,76 +75,76 @@ namespace Plasma.ViewModels
 
             // Values are stored in metric units where the parameter needs conversion
             newPreset.CuttingFeed = PMID.PlasmaCuttingFeed.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.CuttingFeed, false)
-                : AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.CuttingFeed;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _moveParamsViewModel.CuttingFeed, false)
+                : _moveParamsViewModel.CuttingFeed;
             // This follows the same pattern as the assignment above. Parameters whose flag is
             // false, such as delays or voltages if so flagged, are copied unchanged. Parameters
             // flagged true are converted from the client units into metric.
             newPreset.ProbeStartHeight = PMID.PlasmaProbeStartHeight.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.ProbeStartHeight, false)
-                : AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.ProbeStartHeight;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _moveParamsViewModel.ProbeStartHeight, false)
+                : _moveParamsViewModel.ProbeStartHeight;
             newPreset.ProbeFeed = PMID.PlasmaProbeFeed.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.ProbeFeed, false)
-                : AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.ProbeFeed;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _moveParamsViewModel.ProbeFeed, false)
+                : _moveParamsViewModel.ProbeFeed;
             newPreset.PierceHeight = PMID.PlasmaPierceHeight.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.PierceHeight, false)
-                : AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.PierceHeight;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _moveParamsViewModel.PierceHeight, false)
+                : _moveParamsViewModel.PierceHeight;
             newPreset.PierceDelay = PMID.PlasmaPierceDelay.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.PierceDelay, false)
-                : AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.PierceDelay;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _moveParamsViewModel.PierceDelay, false)
+                : _moveParamsViewModel.PierceDelay;
             newPreset.CuttingHeight = PMID.PlasmaCuttingHeight.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.CuttingHeight, false)
-                : AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.CuttingHeight;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _moveParamsViewModel.CuttingHeight, false)
+                : _moveParamsViewModel.CuttingHeight;
             newPreset.DurationArcTransfer = PMID.PlasmaDurationArcTransfer.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.DurationArcTransfer, false)
-                : AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.DurationArcTransfer;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _moveParamsViewModel.DurationArcTransfer, false)
+                : _moveParamsViewModel.DurationArcTransfer;
             newPreset.RapidHeight = PMID.PlasmaRapidHeight.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.RapidHeight, false)
-                : AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.RapidHeight;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _moveParamsViewModel.RapidHeight, false)
+                : _moveParamsViewModel.RapidHeight;
             newPreset.ProbeRadius = PMID.PlasmaProbeRadius.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.ProbeRadius, false)
-                : AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.ProbeRadius;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _moveParamsViewModel.ProbeRadius, false)
+                : _moveParamsViewModel.ProbeRadius;
             newPreset.NozzleHeight = PMID.PlasmaNozzleHeight.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.NozzleHeight, false)
-                : AIGHKMOAFHEOMBANODPNCJDFBACBCNKHOCEN.NozzleHeight;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _moveParamsViewModel.NozzleHeight, false)
+                : _moveParamsViewModel.NozzleHeight;
             newPreset.VoltageDesired = PMID.PlasmaVoltageDesired.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.VoltageDesired, false)
-                : NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.VoltageDesired;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _regulationParamsViewModel.VoltageDesired, false)
+                : _regulationParamsViewModel.VoltageDesired;
             newPreset.VoltageExcess = PMID.PlasmaVoltageExcess.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.VoltageExcess, false)
-                : NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.VoltageExcess;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _regulationParamsViewModel.VoltageExcess, false)
+                : _regulationParamsViewModel.VoltageExcess;
             newPreset.VoltageDivider = PMID.PlasmaVoltageDivider.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.VoltageDivider, false)
-                : NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.VoltageDivider;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _regulationParamsViewModel.VoltageDivider, false)
+                : _regulationParamsViewModel.VoltageDivider;
             newPreset.RegulationDelay = PMID.PlasmaRegulationDelay.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.RegulationDelay, false)
-                : NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.RegulationDelay;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _regulationParamsViewModel.RegulationDelay, false)
+                : _regulationParamsViewModel.RegulationDelay;
             newPreset.SmartBurnHeight = PMID.PlasmaSmartBurnHeight.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.SmartBurnHeight, false)
-                : NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.SmartBurnHeight;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _regulationParamsViewModel.SmartBurnHeight, false)
+                : _regulationParamsViewModel.SmartBurnHeight;
             newPreset.RegulationSpeed = PMID.PlasmaRegulationSpeed.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.RegulationSpeed, false)
-                : NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.RegulationSpeed;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _regulationParamsViewModel.RegulationSpeed, false)
+                : _regulationParamsViewModel.RegulationSpeed;
             newPreset.RegulationSpeedMin = PMID.PlasmaRegulationSpeedMin.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.RegulationSpeedMin, false)
-                : NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.RegulationSpeedMin;
-            newPreset.TubeDiameter = PMID.PlasmaTubeDiameter.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.TubeDiameter, false)
-                : NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.TubeDiameter;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _regulationParamsViewModel.RegulationSpeedMin, false)
+                : _regulationParamsViewModel.RegulationSpeedMin;
+            newPreset.TubeDiameter = PMID.PipeDiameterId.UnitConversionNecessary
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _regulationParamsViewModel.TubeDiameter, false)
+                : _regulationParamsViewModel.TubeDiameter;
             newPreset.ArcSlowdownRadius = PMID.PlasmaArcSlowdownRadius.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.ArcSlowdownRadius, false)
-                : NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.ArcSlowdownRadius;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _regulationParamsViewModel.ArcSlowdownRadius, false)
+                : _regulationParamsViewModel.ArcSlowdownRadius;
             newPreset.ArcSlowdownPercent = PMID.PlasmaArcSlowdownPercent.UnitConversionNecessary
-                ? BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertControlValue(clientUnits, DistanceUnits.Metric, NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.ArcSlowdownPercent, false)
-                : NHBKICCDOJNONKICOLFEKOFOPJFLDEOPGIOL.ArcSlowdownPercent;
+                ? _pmControls.ConvertControlValue(clientUnits, DistanceUnits.Metric, _regulationParamsViewModel.ArcSlowdownPercent, false)
+                : _regulationParamsViewModel.ArcSlowdownPercent;
 
             // The order here matters. The preset is added first so that SelectPreset can find it
             // in the collection. The notification is raised once selection has changed, and the
             // list is refreshed last.
-            AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(newPreset);
-            SelectPreset(newPreset);
-            ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI.Raise(this);
-            RefreshPresets(null);
+            _presets.Add(newPreset);
+            ChangeSelectedPreset(newPreset);
+            PresetLibraryChanged.Raise(this);
+            SortAndRefreshPresets();
         }
 
         /// <summary>
@@ -162,14 +162,14 @@ namespace Plasma.ViewModels
                 if (e == null || e.Data == null || e.Data.Count <= 0)
                     return;
 
-                Logger.LogMessage(string.Format(Strings.PresetViewModel_Preset_CuttingParameterChanged_Processing_0__cutting_parameter_s, e.Data.Count));
+                Logger.LogInfo(string.Format(Strings.PresetViewModel_Preset_CuttingParameterChanged_Processing_0__cutting_parameter_s, e.Data.Count));
 
                 // The selected preset is read once, so all presets receive values from the same
                 // source even if selection changes during the loop. If SelectedPreset is null, the
                 // first copy throws and the catch block logs it.
                 var preset = SelectedPreset;
 
-                foreach (var availablePreset in AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP)
+                foreach (var availablePreset in _presets)
                 {
                     var parameterUpdated = false;
 
@@ -247,12 +247,12 @@ namespace Plasma.ViewModels
 
                     if (parameterUpdated)
                     {
-                        LAMKKGGGHNHBJEOKFDCMIAFOHHDMHNIIGMMP.SavePreset(availablePreset);
+                        _parameterProvider.SavePreset(availablePreset);
                     }
                 }
                 // The second count is the total number of presets in the collection. Since every
                 // preset is saved once the list is non-empty, it also equals the number saved.
-                Logger.LogMessage(string.Format(Strings.PresetViewModel_Preset_CuttingParameterChanged_Processed_0__cutting_parameter_s_for_1__Preset_s, e.Data.Count, AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Count));
+                Logger.LogInfo(string.Format(Strings.PresetViewModel_Preset_CuttingParameterChanged_Processed_0__cutting_parameter_s_for_1__Preset_s, e.Data.Count, _presets.Count));
             }
             catch (Exception exception)
             {
@@ -265,7 +265,7 @@ namespace Plasma.ViewModels
         /// </summary>
         private void PublishCuttingFeed(CuttingParameterType cuttingParameterType)
         {
-            PublishCuttingFeed(cuttingParameterType, 1);
+            StepParameter(cuttingParameterType, 1);
         }
 
         /// <summary>
@@ -274,7 +274,7 @@ namespace Plasma.ViewModels
         /// </summary>
         private bool CanCuttingFeedIncrement(CuttingParameterType arg)
         {
-            return POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC;
+            return _stateFlag1;
         }
 
         /// <summary>
@@ -282,12 +282,12 @@ namespace Plasma.ViewModels
         /// </summary>
         private void DecrementCuttingFeed(CuttingParameterType cuttingParameterType)
         {
-            PublishCuttingFeed(cuttingParameterType, -1);
+            StepParameter(cuttingParameterType, -1);
         }
 
         private bool CanCuttingFeedDecrement(CuttingParameterType arg)
         {
-            return POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC;
+            return _stateFlag1;
         }
 
         #endregion

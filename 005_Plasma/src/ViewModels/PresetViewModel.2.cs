@@ -7,6 +7,7 @@ namespace Plasma.ViewModels
     using GalaSoft.MvvmLight.Command;
     using Plasma.Enumerations;
     using Plasma.Models;
+    using Shared.Models;
     using System;
     using System.Collections.Generic;
     using System.Collections.ObjectModel;
@@ -28,12 +29,12 @@ namespace Plasma.ViewModels
         {
             get
             {
-                if (NAGCPFBEFPLEJIMAMBCHKEGOIMPDPICHHJBI == null)
+                if (_extraCommand == null)
                 {
-                    NAGCPFBEFPLEJIMAMBCHKEGOIMPDPICHHJBI = new RelayCommand<CuttingParameterType>(OBKPAIAHPKIPPCFDNGJHPABGJFHIICOMFOHF, PGBPOOLNEBFCFGKKMPNFMHIMPGNBGFEGGPEG);
+                    _extraCommand = new RelayCommand<CuttingParameterType>(DecrementCuttingFeed, CanCuttingFeedDecrement);
                 }
 
-                return NAGCPFBEFPLEJIMAMBCHKEGOIMPDPICHHJBI;
+                return _extraCommand;
             }
         }
 
@@ -43,14 +44,14 @@ namespace Plasma.ViewModels
 
         public bool PresetWindowOpened
         {
-            get { return IHBOGIDMOCGDCPLNJJBBIBEIOHAONBJIKDGL; }
-            set { Set("PresetWindowOpened", ref IHBOGIDMOCGDCPLNJJBBIBEIOHAONBJIKDGL, value); }
+            get { return _stateFlag2; }
+            set { Set("PresetWindowOpened", ref _stateFlag2, value); }
         }
 
 
         public Boolean ShowIncrementBlock
         {
-            get { return LDPNBJAJLFKDFJKPFCEAGOICDBGNJJLHAEHA; }
+            get { return _fixedOption; }
         }
 
         #endregion
@@ -69,12 +70,12 @@ namespace Plasma.ViewModels
 
         public ICollectionView AllPresetsView
         {
-            get { return CENBNGLFPJIEIHFLGHDPHINPABNHMHBFGDKG; }
+            get { return _presetsView; }
         }
 
         public String SelectedPresetName
         {
-            get { return SelectedPreset?.Metadata ?? String.Empty; }
+            get { return SelectedPreset?.Metadata.Name ?? String.Empty; }
             // Renaming does not change the selected preset in place. It builds a new Preset from
             // the selected one with the new name, adds it to the collection, saves it, and then
             // raises both events with the new preset as payload.
@@ -90,11 +91,11 @@ namespace Plasma.ViewModels
                 var preset = new Preset(SelectedPreset, value);
                 // The callback runs before the copy is added and saved. Anything it reads from the
                 // collection does not yet include the new preset.
-                SelectedPresetUpdatedCallback();
-                AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(preset);
-                preset.Save();
-                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI.Raise(this);
-                LKAJMCMDMICPHJGLFMJFKBBFADEPBIJFOICI.Raise(this, new EventArgs<Preset>(preset));
+                SavePreset();
+                _presets.Add(preset);
+                _parameterProvider.SavePreset(preset);
+                PresetLibraryChanged.Raise(this);
+                PresetSelected.Raise(this, new EventArgs<Preset>(preset));
             }
         }
 
@@ -104,12 +105,12 @@ namespace Plasma.ViewModels
         /// </summary>
         public List<String> PresetNames
         {
-            get { return AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Select(GetName).ToList(); }
+            get { return _presets.Select(GetName).ToList(); }
         }
 
         public ObservableCollection<String> PresetsNamesHistory
         {
-            get { return OIBCLMIGOCAJFLGECPBHBBCKOBPMEIGMIPIE; }
+            get { return _presetNames; }
         }
 
         #endregion
@@ -118,14 +119,14 @@ namespace Plasma.ViewModels
 
         public Boolean PresetIsSelected
         {
-            get { return POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC; }
+            get { return _stateFlag1; }
             // Change notification is raised only when the value actually differs, so setting the
             // same state again does not re-trigger bindings.
             private set
             {
-                if (POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC != value)
+                if (_stateFlag1 != value)
                 {
-                    POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC = value;
+                    _stateFlag1 = value;
                     RaisePropertyChanged(() => PresetIsSelected);
                 }
             }
@@ -144,10 +145,10 @@ namespace Plasma.ViewModels
         public Boolean BtnApplyForEachEnabled => PresetIsSelected;
 
         /// <summary>
-        /// Selecting is also blocked while KHBDBMPECNFMELFBMPIAIHFGGKLBEMFGCMCH reports
-        /// IsUserControlling, not only when no preset is selected.
+        /// Selecting is also blocked while _accessControlViewModel reports
+        /// ClientReadonly, not only when no preset is selected.
         /// </summary>
-        public Boolean BtnSelectPresetEnabled => PresetIsSelected && !KHBDBMPECNFMELFBMPIAIHFGGKLBEMFGCMCH.IsUserControlling;
+        public Boolean BtnSelectPresetEnabled => PresetIsSelected && !_accessControlViewModel.ClientReadonly;
 
         public Boolean BtnLBnavigationEnabled => PresetIsSelected;
 
@@ -157,22 +158,22 @@ namespace Plasma.ViewModels
         /// </summary>
         public Boolean BtnApplyForEachState
         {
-            get { return JELGOKFONCENGGKOAJNHKEJAMKGBLANCBLAA; }
+            get { return _stateFlag3; }
             set
             {
-                JELGOKFONCENGGKOAJNHKEJAMKGBLANCBLAA = value;
+                _stateFlag3 = value;
                 RaisePropertyChanged(() => BtnApplyForEachState);
             }
         }
 
         public Boolean NewNameIsValid
         {
-            get { return OPJNOAMHJPPAJLPBCFKCENBIPIILLHOJPMOA; }
+            get { return _stateFlag4; }
             private set
             {
-                if (!OPJNOAMHJPPAJLPBCFKCENBIPIILLHOJPMOA.Equals(value))
+                if (!_stateFlag4.Equals(value))
                 {
-                    OPJNOAMHJPPAJLPBCFKCENBIPIILLHOJPMOA = value;
+                    _stateFlag4 = value;
                     RaisePropertyChanged(() => NewNameIsValid);
                 }
             }
@@ -184,10 +185,10 @@ namespace Plasma.ViewModels
         /// </summary>
         public String PresetNewName
         {
-            get { return DPIHLDFAHJJHHCKLNJPAMKBHJDLHKGFKIKDO; }
+            get { return _newName; }
             set
             {
-                DPIHLDFAHJJHHCKLNJPAMKBHJDLHKGFKIKDO = value;
+                _newName = value;
                 RaisePropertyChanged(() => PresetNewName);
             }
         }
@@ -207,15 +208,15 @@ namespace Plasma.ViewModels
 
                 if (!UsesDistanceUnits(CuttingParameterType.CuttingFeed))
                 {
-                    return SelectedPreset.CuttingFeedValue;
+                    return SelectedPreset.CuttingFeed;
                 }
 
                 // Conversion goes from the preset's own units to the machine's units. The setter
                 // calls PositionUnitsToDistanceUnits with the two unit arguments swapped, so a
                 // value read and written back unchanged should round-trip.
-                DistanceUnits measureUnits = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ControlSystemData.MeasureUnitsPosition.MillimiterMeasure();
-                DistanceUnits presetUnits = SelectedPreset.MeasureUnits.ToDistanceUnits();
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.PositionUnitsToDistanceUnits(presetUnits, measureUnits, SelectedPreset.CuttingFeedValue, false);
+                DistanceUnits measureUnits = _pmControls.ClientSettings.System.DistanceUnits;
+                DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                return _pmControls.ConvertControlValue(presetUnits, measureUnits, SelectedPreset.CuttingFeed, false);
             }
 
             set
@@ -228,12 +229,12 @@ namespace Plasma.ViewModels
                 double preferredValue;
                 if (UsesDistanceUnits(CuttingParameterType.CuttingFeed))
                 {
-                    DistanceUnits measureUnits = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ControlSystemData.MeasureUnitsPosition.MillimiterMeasure();
-                    DistanceUnits presetUnits = SelectedPreset.MeasureUnits.ToDistanceUnits();
+                    DistanceUnits measureUnits = _pmControls.ClientSettings.System.DistanceUnits;
+                    DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
                     // The operator enters the value in machine units, and it is converted back to
                     // the preset's units before storing. The clamp and the equality check below
                     // both work on the converted value.
-                    preferredValue = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.PositionUnitsToDistanceUnits(measureUnits, presetUnits, value, false);
+                    preferredValue = _pmControls.ConvertControlValue(measureUnits, presetUnits, value, false);
                 }
                 else
                 {
@@ -251,12 +252,12 @@ namespace Plasma.ViewModels
                 // Exact double comparison in preset units. If the clamped and converted value
                 // equals what is stored, no change notification is raised. A repeated negative
                 // entry while the value is already 0 therefore refreshes nothing.
-                if (SelectedPreset.CuttingFeedValue.Equals(preferredValue))
+                if (SelectedPreset.CuttingFeed.Equals(preferredValue))
                 {
                     return;
                 }
 
-                SelectedPreset.CuttingFeedValue = preferredValue;
+                SelectedPreset.CuttingFeed = preferredValue;
                 RaisePropertyChanged(() => CuttingFeed);
             }
         }
@@ -267,7 +268,7 @@ namespace Plasma.ViewModels
         /// </summary>
         public Double CuttingFeedIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingParameterIncrements(CuttingParameterType.CuttingFeed); }
+            get { return _pmControls.GetValue(PMID.PlasmaCuttingFeedIncVal); }
             set { throw new NotSupportedException(); }
         }
 
@@ -287,12 +288,12 @@ namespace Plasma.ViewModels
 
                 if (!UsesDistanceUnits(CuttingParameterType.ProbeStartPosition))
                 {
-                    return SelectedPreset.ProbeStartHeightValue;
+                    return SelectedPreset.ProbeStartHeight;
                 }
 
-                DistanceUnits measureUnits = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ControlSystemData.MeasureUnitsPosition.MillimiterMeasure();
-                DistanceUnits presetUnits = SelectedPreset.MeasureUnits.ToDistanceUnits();
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.PositionUnitsToDistanceUnits(presetUnits, measureUnits, SelectedPreset.ProbeStartHeightValue, false);
+                DistanceUnits measureUnits = _pmControls.ClientSettings.System.DistanceUnits;
+                DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                return _pmControls.ConvertControlValue(presetUnits, measureUnits, SelectedPreset.ProbeStartHeight, false);
             }
 
             set
@@ -305,9 +306,9 @@ namespace Plasma.ViewModels
                 double preferredValue;
                 if (UsesDistanceUnits(CuttingParameterType.ProbeStartPosition))
                 {
-                    DistanceUnits measureUnits = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ControlSystemData.MeasureUnitsPosition.MillimiterMeasure();
-                    DistanceUnits newUnits = SelectedPreset.MeasureUnits.ToDistanceUnits();
-                    preferredValue = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.PositionUnitsToDistanceUnits(measureUnits, newUnits, value, false);
+                    DistanceUnits measureUnits = _pmControls.ClientSettings.System.DistanceUnits;
+                    DistanceUnits newUnits = SelectedPreset.Metadata.DistanceUnits;
+                    preferredValue = _pmControls.ConvertControlValue(measureUnits, newUnits, value, false);
                 }
                 else
                 {
@@ -319,19 +320,19 @@ namespace Plasma.ViewModels
                     preferredValue = 0;
                 }
 
-                if (SelectedPreset.ProbeStartHeightValue.Equals(preferredValue))
+                if (SelectedPreset.ProbeStartHeight.Equals(preferredValue))
                 {
                     return;
                 }
 
-                SelectedPreset.ProbeStartHeightValue = preferredValue;
+                SelectedPreset.ProbeStartHeight = preferredValue;
                 RaisePropertyChanged(() => ProbeStartHeight);
             }
         }
 
         public Double ProbeStartHeightIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingParameterIncrements(CuttingParameterType.ProbeStartPosition); }
+            get { return _pmControls.GetValue(PMID.PlasmaProbeStartHeightIncVal); }
             set { throw new NotSupportedException(); }
         }
 
@@ -346,12 +347,12 @@ namespace Plasma.ViewModels
 
                 if (!UsesDistanceUnits(CuttingParameterType.ProbeFeed))
                 {
-                    return SelectedPreset.ProbeFeedValue;
+                    return SelectedPreset.ProbeFeed;
                 }
 
-                DistanceUnits measureUnits = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ControlSystemData.MeasureUnitsPosition.MillimiterMeasure();
-                DistanceUnits presetUnits = SelectedPreset.MeasureUnits.ToDistanceUnits();
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.PositionUnitsToDistanceUnits(presetUnits, measureUnits, SelectedPreset.ProbeFeedValue, false);
+                DistanceUnits measureUnits = _pmControls.ClientSettings.System.DistanceUnits;
+                DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                return _pmControls.ConvertControlValue(presetUnits, measureUnits, SelectedPreset.ProbeFeed, false);
             }
 
             set
@@ -364,9 +365,9 @@ namespace Plasma.ViewModels
                 double preferredValue;
                 if (UsesDistanceUnits(CuttingParameterType.ProbeFeed))
                 {
-                    DistanceUnits measureUnits = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ControlSystemData.MeasureUnitsPosition.MillimiterMeasure();
-                    DistanceUnits presetUnits = SelectedPreset.MeasureUnits.ToDistanceUnits();
-                    preferredValue = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.PositionUnitsToDistanceUnits(measureUnits, presetUnits, value, false);
+                    DistanceUnits measureUnits = _pmControls.ClientSettings.System.DistanceUnits;
+                    DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                    preferredValue = _pmControls.ConvertControlValue(measureUnits, presetUnits, value, false);
                 }
                 else
                 {
@@ -378,19 +379,19 @@ namespace Plasma.ViewModels
                     preferredValue = 0;
                 }
 
-                if (SelectedPreset.ProbeFeedValue.Equals(preferredValue))
+                if (SelectedPreset.ProbeFeed.Equals(preferredValue))
                 {
                     return;
                 }
 
-                SelectedPreset.ProbeFeedValue = preferredValue;
+                SelectedPreset.ProbeFeed = preferredValue;
                 RaisePropertyChanged(() => ProbeFeed);
             }
         }
 
         public Double ProbeFeedIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingParameterIncrements(CuttingParameterType.ProbeFeed); }
+            get { return _pmControls.GetValue(PMID.PlasmaProbeFeedIncVal); }
             set { throw new NotSupportedException(); }
         }
 

@@ -1,11 +1,11 @@
 using System;
 using GalaSoft.MvvmLight;
-using Plasma.QuaratroResources;
 using Plasma.Models;
+using Plasma.Enumerations;
+using Shared.Models;
+using Common.Helpers.Methods;
 using Common;
 using Common.Collections;
-using Plasma.Models.Constraints;
-using UiContracts.Behaviors;
 using System.Runtime.CompilerServices;
 
 namespace Plasma.ViewModels
@@ -38,14 +38,14 @@ namespace Plasma.ViewModels
                 if (SelectedPreset == null)
                     return;
                 double d;
-                if (PierceHeightLabel.IsDistanceUnit)
+                if (UsesDistanceUnits(CuttingParameterType.PierceHeight))
                 {
-                    var dU = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Options.Units.DistanceUnits;
-                    var pU = SelectedPreset.Units.DistanceUnits;
+                    var dU = _pmControls.ClientSettings.System.DistanceUnits;
+                    var pU = SelectedPreset.Metadata.DistanceUnits;
                     // The argument order is from display units to preset units; the getter uses
                     // the reverse order. Swapping either pair would apply the conversion factor
                     // twice on a round trip.
-                    d = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(dU, pU, value, false);
+                    d = _pmControls.ConvertControlValue(dU, pU, value, false);
                 }
                 else
                     d = value;
@@ -54,9 +54,9 @@ namespace Plasma.ViewModels
                 // The comparison uses MathUtils.AreEqual rather than ==, so a value that only
                 // differs by conversion round-off counts as unchanged. This stops a write-back and
                 // a change notification each time the display reads the value and writes it back.
-                if (MathUtils.AreEqual(SelectedPreset.PierceHeightCm, d))
+                if (SelectedPreset.PierceHeight.IsApproximatelyEqual(d))
                     return;
-                SelectedPreset.PierceHeightCm = d;
+                SelectedPreset.PierceHeight = d;
                 // The property name string must match the property exactly, because bindings
                 // listen for this name. Only this property is announced; the IncValue property is
                 // not raised here.
@@ -67,14 +67,14 @@ namespace Plasma.ViewModels
             {
                 if (SelectedPreset == null)
                     return 0;
-                if (PierceHeightLabel.IsDistanceUnit)
+                if (UsesDistanceUnits(CuttingParameterType.PierceHeight))
                 {
-                    var dU = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Options.Units.DistanceUnits;
-                    var pU = SelectedPreset.Units.DistanceUnits;
-                    return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(pU, dU, SelectedPreset.PierceHeightCm, false);
+                    var dU = _pmControls.ClientSettings.System.DistanceUnits;
+                    var pU = SelectedPreset.Metadata.DistanceUnits;
+                    return _pmControls.ConvertControlValue(pU, dU, SelectedPreset.PierceHeight, false);
                 }
                 else
-                    return SelectedPreset.PierceHeightCm;
+                    return SelectedPreset.PierceHeight;
             }
         }
 
@@ -84,7 +84,7 @@ namespace Plasma.ViewModels
         /// </summary>
         public double PierceHeightIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IncValues(PierceHeightIncLabel); }
+            get { return _pmControls.GetValue(PMID.PlasmaPierceHeightIncVal); }
             set { throw new NotSupportedException(); }
         }
         #endregion Pierce Height
@@ -101,14 +101,14 @@ namespace Plasma.ViewModels
             {
                 if (SelectedPreset == null)
                     return 0;
-                if (PierceDelayLabel.IsDistanceUnit)
+                if (UsesDistanceUnits(CuttingParameterType.PierceDelay))
                 {
-                    var dU = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Options.Units.DistanceUnits;
-                    var pU = SelectedPreset.Units.DistanceUnits;
-                    return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(pU, dU, SelectedPreset.PierceDelaySeconds, false);
+                    var dU = _pmControls.ClientSettings.System.DistanceUnits;
+                    var pU = SelectedPreset.Metadata.DistanceUnits;
+                    return _pmControls.ConvertControlValue(pU, dU, SelectedPreset.PierceDelay, false);
                 }
                 else
-                    return SelectedPreset.PierceDelaySeconds;
+                    return SelectedPreset.PierceDelay;
 
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -119,19 +119,19 @@ namespace Plasma.ViewModels
                 if (SelectedPreset == null)
                     return;
                 double d;
-                if (PierceDelayLabel.IsDistanceUnit)
+                if (UsesDistanceUnits(CuttingParameterType.PierceDelay))
                 {
-                    var dU = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Options.Units.DistanceUnits;
-                    var pU = SelectedPreset.Units.DistanceUnits;
-                    d = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(dU, pU, value, false);
+                    var dU = _pmControls.ClientSettings.System.DistanceUnits;
+                    var pU = SelectedPreset.Metadata.DistanceUnits;
+                    d = _pmControls.ConvertControlValue(dU, pU, value, false);
                 }
                 else
                     d = value;
                 if (d < 0)
                     d = 0;
-                if (MathUtils.AreEqual(SelectedPreset.PierceDelaySeconds, d))
+                if (SelectedPreset.PierceDelay.IsApproximatelyEqual(d))
                     return;
-                SelectedPreset.PierceDelaySeconds = d;
+                SelectedPreset.PierceDelay = d;
                 RaisePropertyChanged("PierceDelay");
             }
         }
@@ -141,7 +141,7 @@ namespace Plasma.ViewModels
         /// </summary>
         public double PierceDelayIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IncValues(PierceDelayIncLabel); }
+            get { return _pmControls.GetValue(PMID.PlasmaPierceDelayIncVal); }
             set { throw new NotSupportedException(); }
         }
         #endregion Pierce Delay
@@ -158,11 +158,11 @@ namespace Plasma.ViewModels
                 if (SelectedPreset == null)
                     return;
                 double d;
-                if (CuttingHeightLabel.IsDistanceUnit)
+                if (UsesDistanceUnits(CuttingParameterType.CuttingHeight))
                 {
-                    var dU = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Options.Units.DistanceUnits;
-                    var pU = SelectedPreset.Units.DistanceUnits;
-                    d = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(dU,
+                    var dU = _pmControls.ClientSettings.System.DistanceUnits;
+                    var pU = SelectedPreset.Metadata.DistanceUnits;
+                    d = _pmControls.ConvertControlValue(dU,
                                                                            pU,
                                                                            value, false);
                 }
@@ -170,9 +170,9 @@ namespace Plasma.ViewModels
                     d = value;
                 if (d < 0)
                     d = 0;
-                if (MathUtils.AreEqual(SelectedPreset.CuttingHeightCm, d))
+                if (SelectedPreset.CuttingHeight.IsApproximatelyEqual(d))
                     return;
-                SelectedPreset.CuttingHeightCm = d;
+                SelectedPreset.CuttingHeight = d;
                 RaisePropertyChanged("CuttingHeight");
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -180,14 +180,14 @@ namespace Plasma.ViewModels
             {
                 if (SelectedPreset == null)
                     return 0;
-                if (CuttingHeightLabel.IsDistanceUnit)
+                if (UsesDistanceUnits(CuttingParameterType.CuttingHeight))
                 {
-                    var dU = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Options.Units.DistanceUnits;
-                    var pU = SelectedPreset.Units.DistanceUnits;
-                    return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(pU, dU, SelectedPreset.CuttingHeightCm, false);
+                    var dU = _pmControls.ClientSettings.System.DistanceUnits;
+                    var pU = SelectedPreset.Metadata.DistanceUnits;
+                    return _pmControls.ConvertControlValue(pU, dU, SelectedPreset.CuttingHeight, false);
                 }
                 else
-                    return SelectedPreset.CuttingHeightCm;
+                    return SelectedPreset.CuttingHeight;
             }
         }
 
@@ -196,7 +196,7 @@ namespace Plasma.ViewModels
         /// </summary>
         public double CuttingHeightIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IncValues(CuttingHeightIncLabel); }
+            get { return _pmControls.GetValue(PMID.PlasmaCuttingHeightIncVal); }
             set { throw new NotSupportedException(); }
         }
         #endregion Cutting Height
@@ -213,14 +213,14 @@ namespace Plasma.ViewModels
             {
                 if (SelectedPreset == null)
                     return 0;
-                if (DurationArcTransferLabel.IsDistanceUnit)
+                if (UsesDistanceUnits(CuttingParameterType.DurationArcTransfer))
                 {
-                    var dU = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Options.Units.DistanceUnits;
-                    var pU = SelectedPreset.Units.DistanceUnits;
-                    return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(pU, dU, SelectedPreset.DurationArcTransferSeconds, false);
+                    var dU = _pmControls.ClientSettings.System.DistanceUnits;
+                    var pU = SelectedPreset.Metadata.DistanceUnits;
+                    return _pmControls.ConvertControlValue(pU, dU, SelectedPreset.DurationArcTransfer, false);
                 }
                 else
-                    return SelectedPreset.DurationArcTransferSeconds;
+                    return SelectedPreset.DurationArcTransfer;
 
             }
             set
@@ -228,19 +228,19 @@ namespace Plasma.ViewModels
                 if (SelectedPreset == null)
                     return;
                 double d;
-                if (DurationArcTransferLabel.IsDistanceUnit)
+                if (UsesDistanceUnits(CuttingParameterType.DurationArcTransfer))
                 {
-                    var dU = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Options.Units.DistanceUnits;
-                    var pU = SelectedPreset.Units.DistanceUnits;
-                    d = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(dU, pU, value, false);
+                    var dU = _pmControls.ClientSettings.System.DistanceUnits;
+                    var pU = SelectedPreset.Metadata.DistanceUnits;
+                    d = _pmControls.ConvertControlValue(dU, pU, value, false);
                 }
                 else
                     d = value;
                 if (d < 0)
                     d = 0;
-                if (MathUtils.AreEqual(SelectedPreset.DurationArcTransferSeconds, d))
+                if (SelectedPreset.DurationArcTransfer.IsApproximatelyEqual(d))
                     return;
-                SelectedPreset.DurationArcTransferSeconds = d;
+                SelectedPreset.DurationArcTransfer = d;
                 RaisePropertyChanged("DurationArcTransfer");
             }
         }
@@ -251,7 +251,7 @@ namespace Plasma.ViewModels
         /// </summary>
         public double DurationArcTransferIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IncValues(DurationArcTransferIncLabel); }
+            get { return _pmControls.GetValue(PMID.PlasmaDurationArcTransferIncVal); }
             set { throw new NotSupportedException(); }
         }
         #endregion Duration Arc Transfer
@@ -266,14 +266,14 @@ namespace Plasma.ViewModels
             {
                 if (SelectedPreset == null)
                     return 0;
-                if (RapidHeightLabel.IsDistanceUnit)
+                if (UsesDistanceUnits(CuttingParameterType.RapidHeight))
                 {
-                    var dU = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Options.Units.DistanceUnits;
-                    var pU = SelectedPreset.Units.DistanceUnits;
-                    return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(pU, dU, SelectedPreset.RapidHeightCm, false);
+                    var dU = _pmControls.ClientSettings.System.DistanceUnits;
+                    var pU = SelectedPreset.Metadata.DistanceUnits;
+                    return _pmControls.ConvertControlValue(pU, dU, SelectedPreset.RapidHeight, false);
                 }
                 else
-                    return SelectedPreset.RapidHeightCm;
+                    return SelectedPreset.RapidHeight;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
@@ -281,19 +281,19 @@ namespace Plasma.ViewModels
                 if (SelectedPreset == null)
                     return;
                 double d;
-                if (RapidHeightLabel.IsDistanceUnit)
+                if (UsesDistanceUnits(CuttingParameterType.RapidHeight))
                 {
-                    var dU = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Options.Units.DistanceUnits;
-                    var pU = SelectedPreset.Units.DistanceUnits;
-                    d = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(dU, pU, value, false);
+                    var dU = _pmControls.ClientSettings.System.DistanceUnits;
+                    var pU = SelectedPreset.Metadata.DistanceUnits;
+                    d = _pmControls.ConvertControlValue(dU, pU, value, false);
                 }
                 else
                     d = value;
                 if (d < 0)
                     d = 0;
-                if (MathUtils.AreEqual(SelectedPreset.RapidHeightCm, d))
+                if (SelectedPreset.RapidHeight.IsApproximatelyEqual(d))
                     return;
-                SelectedPreset.RapidHeightCm = d;
+                SelectedPreset.RapidHeight = d;
                 RaisePropertyChanged("RapidHeight");
             }
         }
@@ -303,7 +303,7 @@ namespace Plasma.ViewModels
         /// </summary>
         public double RapidHeightIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IncValues(RapidHeightIncLabel); }
+            get { return _pmControls.GetValue(PMID.PlasmaRapidHeightIncVal); }
             set { throw new NotSupportedException(); }
         }
         #endregion Rapid Height
@@ -320,33 +320,33 @@ namespace Plasma.ViewModels
             {
                 if (SelectedPreset == null)
                     return 0;
-                if (ProbeRadiusLabel.IsDistanceUnit)
+                if (UsesDistanceUnits(CuttingParameterType.ProbeRadius))
                 {
-                    var dU = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Options.Units.DistanceUnits;
-                    var pU = SelectedPreset.Units.DistanceUnits;
-                    return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(pU, dU, SelectedPreset.ProbeRadiusCm, false);
+                    var dU = _pmControls.ClientSettings.System.DistanceUnits;
+                    var pU = SelectedPreset.Metadata.DistanceUnits;
+                    return _pmControls.ConvertControlValue(pU, dU, SelectedPreset.ProbeRadius, false);
                 }
                 else
-                    return SelectedPreset.ProbeRadiusCm;
+                    return SelectedPreset.ProbeRadius;
             }
             set
             {
                 if (SelectedPreset == null)
                     return;
                 double d;
-                if (ProbeRadiusLabel.IsDistanceUnit)
+                if (UsesDistanceUnits(CuttingParameterType.ProbeRadius))
                 {
-                    var dU = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Options.Units.DistanceUnits;
-                    var pU = SelectedPreset.Units.DistanceUnits;
-                    d = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(dU, pU, value, false);
+                    var dU = _pmControls.ClientSettings.System.DistanceUnits;
+                    var pU = SelectedPreset.Metadata.DistanceUnits;
+                    d = _pmControls.ConvertControlValue(dU, pU, value, false);
                 }
                 else
                     d = value;
                 if (d < 0)
                     d = 0;
-                if (MathUtils.AreEqual(SelectedPreset.ProbeRadiusCm, d))
+                if (SelectedPreset.ProbeRadius.IsApproximatelyEqual(d))
                     return;
-                SelectedPreset.ProbeRadiusCm = d;
+                SelectedPreset.ProbeRadius = d;
                 RaisePropertyChanged("ProbeRadius");
             }
         }
@@ -356,7 +356,7 @@ namespace Plasma.ViewModels
         /// </summary>
         public double ProbeRadiusIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IncValues(ProbeRadiusIncLabel); }
+            get { return _pmControls.GetValue(PMID.PlasmaProbeRadiusIncVal); }
             set { throw new NotSupportedException(); }
         }
         #endregion Probe Radius

@@ -1,6 +1,8 @@
 using Common.Collections;
 using GalaSoft.MvvmLight;
 using Plasma.Models;
+using Plasma.Enumerations;
+using Shared.Models;
 using Ui.Core;
 
 namespace Plasma.ViewModels
@@ -21,15 +23,15 @@ namespace Plasma.ViewModels
                     return 0;
                 // Fields that PresetFields does not mark as distances pass through unconverted in
                 // both the getter and the setter.
-                if (!PresetFields.IsDistance(PresetFields.NozzleHeight))
+                if (!UsesDistanceUnits(CuttingParameterType.NozzleHeight))
                     return SelectedPreset.NozzleHeight;
-                var units = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.UnitsSettings.DistanceUnits;
-                var previewUnits = SelectedPreset.UnitsSettings.DistanceUnits;
+                var units = _pmControls.ClientSettings.System.DistanceUnits;
+                var previewUnits = SelectedPreset.Metadata.DistanceUnits;
 
                 // Converts from the preset's distance units to the current display units, so the
                 // screen shows the value in the units chosen in Settings regardless of the units
                 // the preset was saved with.
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertUnits(previewUnits, units, SelectedPreset.NozzleHeight, false);
+                return _pmControls.ConvertControlValue(previewUnits, units, SelectedPreset.NozzleHeight, false);
             }
             set
             {
@@ -38,14 +40,14 @@ namespace Plasma.ViewModels
                 // Unlike the other values here, nozzle height is stored without a lower clamp, so
                 // a negative entry reaches the preset unchanged.
                 double valueInMm;
-                if (PresetFields.IsDistance(PresetFields.NozzleHeight))
+                if (UsesDistanceUnits(CuttingParameterType.NozzleHeight))
                 {
-                    var units = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.UnitsSettings.DistanceUnits;
-                    var presetUnits = SelectedPreset.UnitsSettings.DistanceUnits;
+                    var units = _pmControls.ClientSettings.System.DistanceUnits;
+                    var presetUnits = SelectedPreset.Metadata.DistanceUnits;
                     // Despite the name valueInMm, the result is in the preset's own distance
                     // units, the reverse of the getter's conversion, so a read-then-write round
                     // trip stores the same number.
-                    valueInMm = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertUnits(units, presetUnits, value, false);
+                    valueInMm = _pmControls.ConvertControlValue(units, presetUnits, value, false);
                 }
                 else
                     valueInMm = value;
@@ -66,7 +68,7 @@ namespace Plasma.ViewModels
         /// </summary>
         public double NozzleHeightIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetIncValue(PresetFields.NozzleHeightInc); }
+            get { return _pmControls.GetValue(PMID.PlasmaNozzleHeightIncVal); }
             // The step is read-only; a binding that writes back here throws, so bind it one-way.
             set { throw new System.NotSupportedException(); }
         }
@@ -77,23 +79,23 @@ namespace Plasma.ViewModels
             {
                 if (SelectedPreset == null)
                     return 0;
-                if (!PresetFields.IsDistance(PresetFields.VoltageDesired))
+                if (!UsesDistanceUnits(CuttingParameterType.VoltageDesired))
                     return SelectedPreset.VoltageDesired;
-                var units = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.UnitsSettings.DistanceUnits;
-                var previewUnits = SelectedPreset.UnitsSettings.DistanceUnits;
+                var units = _pmControls.ClientSettings.System.DistanceUnits;
+                var previewUnits = SelectedPreset.Metadata.DistanceUnits;
 
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertUnits(previewUnits, units, SelectedPreset.VoltageDesired, false);
+                return _pmControls.ConvertControlValue(previewUnits, units, SelectedPreset.VoltageDesired, false);
             }
             set
             {
                 if (SelectedPreset == null)
                     return;
                 double valueInMm;
-                if (PresetFields.IsDistance(PresetFields.VoltageDesired))
+                if (UsesDistanceUnits(CuttingParameterType.VoltageDesired))
                 {
-                    var units = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.UnitsSettings.DistanceUnits;
-                    var presetUnits = SelectedPreset.UnitsSettings.DistanceUnits;
-                    valueInMm = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertUnits(units, presetUnits, value, false);
+                    var units = _pmControls.ClientSettings.System.DistanceUnits;
+                    var presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                    valueInMm = _pmControls.ConvertControlValue(units, presetUnits, value, false);
                 }
                 else
                     valueInMm = value;
@@ -114,7 +116,7 @@ namespace Plasma.ViewModels
 
         public double VoltageDesiredIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetIncValue(PresetFields.VoltageDesiredInc); }
+            get { return _pmControls.GetValue(PMID.PlasmaVoltageDesiredIncVal); }
             // Read-only step; writing throws NotSupportedException.
             set { throw new System.NotSupportedException(); }
         }
@@ -125,23 +127,23 @@ namespace Plasma.ViewModels
             {
                 if (SelectedPreset == null)
                     return 0;
-                if (!PresetFields.IsDistance(PresetFields.VoltageExcess))
+                if (!UsesDistanceUnits(CuttingParameterType.VoltageExcess))
                     return SelectedPreset.VoltageExcess;
-                var units = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.UnitsSettings.DistanceUnits;
-                var previewUnits = SelectedPreset.UnitsSettings.DistanceUnits;
+                var units = _pmControls.ClientSettings.System.DistanceUnits;
+                var previewUnits = SelectedPreset.Metadata.DistanceUnits;
 
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertUnits(previewUnits, units, SelectedPreset.VoltageExcess, false);
+                return _pmControls.ConvertControlValue(previewUnits, units, SelectedPreset.VoltageExcess, false);
             }
             set
             {
                 if (SelectedPreset == null)
                     return;
                 double valueInMm;
-                if (PresetFields.IsDistance(PresetFields.VoltageExcess))
+                if (UsesDistanceUnits(CuttingParameterType.VoltageExcess))
                 {
-                    var units = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.UnitsSettings.DistanceUnits;
-                    var presetUnits = SelectedPreset.UnitsSettings.DistanceUnits;
-                    valueInMm = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertUnits(units, presetUnits, value, false);
+                    var units = _pmControls.ClientSettings.System.DistanceUnits;
+                    var presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                    valueInMm = _pmControls.ConvertControlValue(units, presetUnits, value, false);
                 }
                 else
                     valueInMm = value;
@@ -158,7 +160,7 @@ namespace Plasma.ViewModels
 
         public double VoltageExcessIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetIncValue(PresetFields.VoltageExcessInc); }
+            get { return _pmControls.GetValue(PMID.PlasmaVoltageExcessIncVal); }
             // Read-only step; writing throws NotSupportedException.
             set { throw new System.NotSupportedException(); }
         }
@@ -169,23 +171,23 @@ namespace Plasma.ViewModels
             {
                 if (SelectedPreset == null)
                     return 0;
-                if (!PresetFields.IsDistance(PresetFields.VoltageDivider))
+                if (!UsesDistanceUnits(CuttingParameterType.VoltageDivider))
                     return SelectedPreset.VoltageDivider;
-                var units = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.UnitsSettings.DistanceUnits;
-                var previewUnits = SelectedPreset.UnitsSettings.DistanceUnits;
+                var units = _pmControls.ClientSettings.System.DistanceUnits;
+                var previewUnits = SelectedPreset.Metadata.DistanceUnits;
 
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertUnits(previewUnits, units, SelectedPreset.VoltageDivider, false);
+                return _pmControls.ConvertControlValue(previewUnits, units, SelectedPreset.VoltageDivider, false);
             }
             set
             {
                 if (SelectedPreset == null)
                     return;
                 double valueInMm;
-                if (PresetFields.IsDistance(PresetFields.VoltageDivider))
+                if (UsesDistanceUnits(CuttingParameterType.VoltageDivider))
                 {
-                    var units = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.UnitsSettings.DistanceUnits;
-                    var presetUnits = SelectedPreset.UnitsSettings.DistanceUnits;
-                    valueInMm = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertUnits(units, presetUnits, value, false);
+                    var units = _pmControls.ClientSettings.System.DistanceUnits;
+                    var presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                    valueInMm = _pmControls.ConvertControlValue(units, presetUnits, value, false);
                 }
                 else
                     valueInMm = value;
@@ -202,7 +204,7 @@ namespace Plasma.ViewModels
 
         public double VoltageDividerIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetIncValue(PresetFields.VoltageDividerInc); }
+            get { return _pmControls.GetValue(PMID.PlasmaVoltageDividerIncVal); }
             // Read-only step; writing throws NotSupportedException.
             set { throw new System.NotSupportedException(); }
         }
@@ -213,23 +215,23 @@ namespace Plasma.ViewModels
             {
                 if (SelectedPreset == null)
                     return 0;
-                if (!PresetFields.IsDistance(PresetFields.RegulationDelay))
+                if (!UsesDistanceUnits(CuttingParameterType.RegulationDelay))
                     return SelectedPreset.RegulationDelay;
-                var units = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.UnitsSettings.DistanceUnits;
-                var previewUnits = SelectedPreset.UnitsSettings.DistanceUnits;
+                var units = _pmControls.ClientSettings.System.DistanceUnits;
+                var previewUnits = SelectedPreset.Metadata.DistanceUnits;
 
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertUnits(previewUnits, units, SelectedPreset.RegulationDelay, false);
+                return _pmControls.ConvertControlValue(previewUnits, units, SelectedPreset.RegulationDelay, false);
             }
             set
             {
                 if (SelectedPreset == null)
                     return;
                 double valueInMm;
-                if (PresetFields.IsDistance(PresetFields.RegulationDelay))
+                if (UsesDistanceUnits(CuttingParameterType.RegulationDelay))
                 {
-                    var units = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.UnitsSettings.DistanceUnits;
-                    var presetUnits = SelectedPreset.UnitsSettings.DistanceUnits;
-                    valueInMm = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertUnits(units, presetUnits, value, false);
+                    var units = _pmControls.ClientSettings.System.DistanceUnits;
+                    var presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                    valueInMm = _pmControls.ConvertControlValue(units, presetUnits, value, false);
                 }
                 else
                     valueInMm = value;
@@ -245,7 +247,7 @@ namespace Plasma.ViewModels
 
         public double RegulationDelayIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetIncValue(PresetFields.RegulationDelayInc); }
+            get { return _pmControls.GetValue(PMID.PlasmaRegulationDelayIncVal); }
             // Read-only step; writing throws NotSupportedException.
             set { throw new System.NotSupportedException(); }
         }
@@ -256,23 +258,23 @@ namespace Plasma.ViewModels
             {
                 if (SelectedPreset == null)
                     return 0;
-                if (!PresetFields.IsDistance(PresetFields.SmartBurnHeight))
+                if (!UsesDistanceUnits(CuttingParameterType.SmartBurnHeight))
                     return SelectedPreset.SmartBurnHeight;
-                var units = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.UnitsSettings.DistanceUnits;
-                var previewUnits = SelectedPreset.UnitsSettings.DistanceUnits;
+                var units = _pmControls.ClientSettings.System.DistanceUnits;
+                var previewUnits = SelectedPreset.Metadata.DistanceUnits;
 
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertUnits(previewUnits, units, SelectedPreset.SmartBurnHeight, false);
+                return _pmControls.ConvertControlValue(previewUnits, units, SelectedPreset.SmartBurnHeight, false);
             }
             set
             {
                 if (SelectedPreset == null)
                     return;
                 double valueInMm;
-                if (PresetFields.IsDistance(PresetFields.SmartBurnHeight))
+                if (UsesDistanceUnits(CuttingParameterType.SmartBurnHeight))
                 {
-                    var units = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.UnitsSettings.DistanceUnits;
-                    var presetUnits = SelectedPreset.UnitsSettings.DistanceUnits;
-                    valueInMm = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertUnits(units, presetUnits, value, false);
+                    var units = _pmControls.ClientSettings.System.DistanceUnits;
+                    var presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                    valueInMm = _pmControls.ConvertControlValue(units, presetUnits, value, false);
                 }
                 else
                     valueInMm = value;
@@ -289,7 +291,7 @@ namespace Plasma.ViewModels
 
         public double SmartBurnHeightIncValue
         {
-            get { return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.GetIncValue(PresetFields.SmartBurnHeightInc); }
+            get { return _pmControls.GetValue(PMID.PlasmaSmartBurnHeightIncVal); }
             // Read-only step; writing throws NotSupportedException.
             set { throw new System.NotSupportedException(); }
         }

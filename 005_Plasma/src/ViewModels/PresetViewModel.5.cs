@@ -3,6 +3,8 @@ using Math = System.Math;
 using System;
 using Common.Collections;
 using Plasma.Models;
+using Plasma.Enumerations;
+using Shared.Models;
 using Ui.Core;
 
 namespace Plasma.ViewModels
@@ -25,13 +27,13 @@ namespace Plasma.ViewModels
 
                 // When this value type is not convertible, the stored number is shown as is, in
                 // the preset's own units.
-                if (!ValueConverter.IsConvertible(ValueType.RegulationSpeed))
+                if (!UsesDistanceUnits(CuttingParameterType.RegulationSpeed))
                     return SelectedPreset.RegulationSpeed;
 
                 // The stored value is converted from the preset's distance units into the current
                 // profile's units for display. The setter applies the reverse direction.
-                return ValueConverter.Convert(_controls, SelectedPreset.Settings.DistanceUnits,
-                    _controls.ProfileManager.Model.DistanceUnits, SelectedPreset.RegulationSpeed, false);
+                return _pmControls.ConvertControlValue(SelectedPreset.Metadata.DistanceUnits,
+                    _pmControls.ClientSettings.System.DistanceUnits, SelectedPreset.RegulationSpeed, false);
             }
             set
             {
@@ -40,9 +42,9 @@ namespace Plasma.ViewModels
 
                 // The entered value is converted into the preset's units first, so the clamp and
                 // the 0.01 tolerance below are measured in preset units, not in the user's units.
-                var newValue = ValueConverter.IsConvertible(ValueType.RegulationSpeed)
-                    ? ValueConverter.Convert(_controls, _controls.ProfileManager.Model.DistanceUnits,
-                        SelectedPreset.Settings.DistanceUnits, value, false)
+                var newValue = UsesDistanceUnits(CuttingParameterType.RegulationSpeed)
+                    ? _pmControls.ConvertControlValue(_pmControls.ClientSettings.System.DistanceUnits,
+                        SelectedPreset.Metadata.DistanceUnits, value, false)
                     : value;
 
                 // The value is clamped before the comparison, so a negative entry while the stored
@@ -68,7 +70,7 @@ namespace Plasma.ViewModels
         /// </summary>
         public double RegulationSpeedIncValue
         {
-            get { return ValueConverter.Convert(_controls, ValueType.RegulationSpeedInc); }
+            get { return _pmControls.GetValue(PMID.PlasmaRegulationSpeedIncVal); }
             // These step values are read-only sources for the adjustment buttons. Binding one
             // two-way and writing to it throws NotSupportedException.
             set { throw new NotSupportedException(); }
@@ -85,11 +87,11 @@ namespace Plasma.ViewModels
                 if (SelectedPreset == null)
                     return 0;
 
-                if (!ValueConverter.IsConvertible(ValueType.RegulationSpeedMin))
+                if (!UsesDistanceUnits(CuttingParameterType.RegulationSpeedMin))
                     return SelectedPreset.RegulationSpeedMin;
 
-                return ValueConverter.Convert(_controls, SelectedPreset.Settings.DistanceUnits,
-                    _controls.ProfileManager.Model.DistanceUnits, SelectedPreset.RegulationSpeedMin, false);
+                return _pmControls.ConvertControlValue(SelectedPreset.Metadata.DistanceUnits,
+                    _pmControls.ClientSettings.System.DistanceUnits, SelectedPreset.RegulationSpeedMin, false);
             }
             set
             {
@@ -98,9 +100,9 @@ namespace Plasma.ViewModels
 
                 // This follows the same order as RegulationSpeed: convert to preset units, clamp
                 // at zero, then ignore changes under 0.01.
-                var newValue = ValueConverter.IsConvertible(ValueType.RegulationSpeedMin)
-                    ? ValueConverter.Convert(_controls, _controls.ProfileManager.Model.DistanceUnits,
-                        SelectedPreset.Settings.DistanceUnits, value, false)
+                var newValue = UsesDistanceUnits(CuttingParameterType.RegulationSpeedMin)
+                    ? _pmControls.ConvertControlValue(_pmControls.ClientSettings.System.DistanceUnits,
+                        SelectedPreset.Metadata.DistanceUnits, value, false)
                     : value;
 
                 if (newValue < 0)
@@ -119,7 +121,7 @@ namespace Plasma.ViewModels
         /// </summary>
         public double RegulationSpeedMinIncValue
         {
-            get { return ValueConverter.Convert(_controls, ValueType.RegulationSpeedMinInc); }
+            get { return _pmControls.GetValue(PMID.PlasmaRegulationSpeedMinIncVal); }
             set { throw new NotSupportedException(); }
         }
 
@@ -134,11 +136,11 @@ namespace Plasma.ViewModels
                 if (SelectedPreset == null)
                     return 0;
 
-                if (!ValueConverter.IsConvertible(ValueType.TubeDiameter))
+                if (!UsesDistanceUnits(CuttingParameterType.TubeDiameter))
                     return SelectedPreset.TubeDiameter;
 
-                return ValueConverter.Convert(_controls, SelectedPreset.Settings.DistanceUnits,
-                    _controls.ProfileManager.Model.DistanceUnits, SelectedPreset.TubeDiameter, false);
+                return _pmControls.ConvertControlValue(SelectedPreset.Metadata.DistanceUnits,
+                    _pmControls.ClientSettings.System.DistanceUnits, SelectedPreset.TubeDiameter, false);
             }
             set
             {
@@ -148,9 +150,9 @@ namespace Plasma.ViewModels
                 // This follows the same order as RegulationSpeed. The 0.01 tolerance is in the
                 // preset's units, so its size in the user's units depends on the conversion
                 // factor.
-                var newValue = ValueConverter.IsConvertible(ValueType.TubeDiameter)
-                    ? ValueConverter.Convert(_controls, _controls.ProfileManager.Model.DistanceUnits,
-                        SelectedPreset.Settings.DistanceUnits, value, false)
+                var newValue = UsesDistanceUnits(CuttingParameterType.TubeDiameter)
+                    ? _pmControls.ConvertControlValue(_pmControls.ClientSettings.System.DistanceUnits,
+                        SelectedPreset.Metadata.DistanceUnits, value, false)
                     : value;
 
                 if (newValue < 0)
@@ -169,7 +171,7 @@ namespace Plasma.ViewModels
         /// </summary>
         public double TubeDiameterIncValue
         {
-            get { return ValueConverter.Convert(_controls, ValueType.TubeDiameterInc); }
+            get { return _pmControls.GetValue(PMID.PipeDiameterIncValId); }
             set { throw new NotSupportedException(); }
         }
 
@@ -182,8 +184,8 @@ namespace Plasma.ViewModels
             {
                 // A converted height that is zero or negative is treated as no upper limit, so the
                 // bound becomes double.MaxValue rather than blocking every height.
-                return ValueConverter.Convert(_controls, ValueType.PipeMax) > 0.0
-                    ? ValueConverter.Convert(_controls, ValueType.PipeMax)
+                return _pmControls.GetValue(PMID.PipeMaxValueId) > 0.0
+                    ? _pmControls.GetValue(PMID.PipeMaxValueId)
                     : double.MaxValue;
             }
         }
@@ -199,11 +201,11 @@ namespace Plasma.ViewModels
                 if (SelectedPreset == null)
                     return 0;
 
-                if (!ValueConverter.IsConvertible(ValueType.ArcSlowdownRadius))
+                if (!UsesDistanceUnits(CuttingParameterType.ArcSlowdownRadius))
                     return SelectedPreset.ArcSlowdownRadius;
 
-                return ValueConverter.Convert(_controls, SelectedPreset.Settings.DistanceUnits,
-                    _controls.ProfileManager.Model.DistanceUnits, SelectedPreset.ArcSlowdownRadius, false);
+                return _pmControls.ConvertControlValue(SelectedPreset.Metadata.DistanceUnits,
+                    _pmControls.ClientSettings.System.DistanceUnits, SelectedPreset.ArcSlowdownRadius, false);
             }
             set
             {
@@ -212,9 +214,9 @@ namespace Plasma.ViewModels
 
                 // This follows the same order as RegulationSpeed: convert, clamp at zero, then
                 // ignore changes under 0.01 before writing to the preset.
-                var newValue = ValueConverter.IsConvertible(ValueType.ArcSlowdownRadius)
-                    ? ValueConverter.Convert(_controls, _controls.ProfileManager.Model.DistanceUnits,
-                        SelectedPreset.Settings.DistanceUnits, value, false)
+                var newValue = UsesDistanceUnits(CuttingParameterType.ArcSlowdownRadius)
+                    ? _pmControls.ConvertControlValue(_pmControls.ClientSettings.System.DistanceUnits,
+                        SelectedPreset.Metadata.DistanceUnits, value, false)
                     : value;
 
                 if (newValue < 0)
@@ -233,7 +235,7 @@ namespace Plasma.ViewModels
         /// </summary>
         public double ArcSlowdownRadiusIncValue
         {
-            get { return ValueConverter.Convert(_controls, ValueType.ArcSlowdownRadiusInc); }
+            get { return _pmControls.GetValue(PMID.PlasmaArcSlowdownRadiusIncVal); }
             set { throw new NotSupportedException(); }
         }
 
@@ -248,20 +250,20 @@ namespace Plasma.ViewModels
                 if (SelectedPreset == null)
                     return 0;
 
-                if (!ValueConverter.IsConvertible(ValueType.ArcSlowdownPercent))
+                if (!UsesDistanceUnits(CuttingParameterType.ArcSlowdownPercent))
                     return SelectedPreset.ArcSlowdownPercent;
 
-                return ValueConverter.Convert(_controls, SelectedPreset.Settings.DistanceUnits,
-                    _controls.ProfileManager.Model.DistanceUnits, SelectedPreset.ArcSlowdownPercent, false);
+                return _pmControls.ConvertControlValue(SelectedPreset.Metadata.DistanceUnits,
+                    _pmControls.ClientSettings.System.DistanceUnits, SelectedPreset.ArcSlowdownPercent, false);
             }
             set
             {
                 if (SelectedPreset == null)
                     return;
 
-                var newValue = ValueConverter.IsConvertible(ValueType.ArcSlowdownPercent)
-                    ? ValueConverter.Convert(_controls, _controls.ProfileManager.Model.DistanceUnits,
-                        SelectedPreset.Settings.DistanceUnits, value, false)
+                var newValue = UsesDistanceUnits(CuttingParameterType.ArcSlowdownPercent)
+                    ? _pmControls.ConvertControlValue(_pmControls.ClientSettings.System.DistanceUnits,
+                        SelectedPreset.Metadata.DistanceUnits, value, false)
                     : value;
 
                 // The value is clamped to 0 to 100 after conversion to preset units and before the
@@ -287,7 +289,7 @@ namespace Plasma.ViewModels
         {
             // The converted step is scaled by 100, so a step of 0.05 is shown as 5, matching the 0
             // to 100 range the ArcSlowdownPercent setter enforces.
-            get { return ValueConverter.Convert(_controls, ValueType.ArcSlowdownPercentInc) * 100; }
+            get { return _pmControls.GetValue(PMID.PlasmaArcSlowdownPercentIncVal) * 100; }
             set { throw new NotSupportedException(); }
         }
 
@@ -299,13 +301,13 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _btnCutFeedMinusState;
+                return _parameterFlag01;
             }
             set
             {
                 // Set compares the old and new state and raises PropertyChanged only when the
                 // pressed state actually changes, so repeated identical writes are silent.
-                Set("BtnCutFeedMinusState", ref _btnCutFeedMinusState, value);
+                Set("BtnCutFeedMinusState", ref _parameterFlag01, value);
             }
         }
 
@@ -316,11 +318,11 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _btnCutFeedPlusState;
+                return _parameterFlag02;
             }
             set
             {
-                Set("BtnCutFeedPlusState", ref _btnCutFeedPlusState, value);
+                Set("BtnCutFeedPlusState", ref _parameterFlag02, value);
             }
         }
         /// <summary>
@@ -330,11 +332,11 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _btnProbeStartHeightMinusState;
+                return _parameterFlag03;
             }
             set
             {
-                Set("BtnProbeStartHeightMinusState", ref _btnProbeStartHeightMinusState, value);
+                Set("BtnProbeStartHeightMinusState", ref _parameterFlag03, value);
             }
         }
         /// <summary>
@@ -344,11 +346,11 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _btnProbeStartHeightPlusState;
+                return _parameterFlag04;
             }
             set
             {
-                Set("BtnProbeStartHeightPlusState", ref _btnProbeStartHeightPlusState, value);
+                Set("BtnProbeStartHeightPlusState", ref _parameterFlag04, value);
             }
         }
         /// <summary>
@@ -358,11 +360,11 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _btnProbeFeedMinusState;
+                return _parameterFlag05;
             }
             set
             {
-                Set("BtnProbeFeedMinusState", ref _btnProbeFeedMinusState, value);
+                Set("BtnProbeFeedMinusState", ref _parameterFlag05, value);
             }
         }
         /// <summary>
@@ -372,11 +374,11 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _btnProbeFeedPlusState;
+                return _parameterFlag06;
             }
             set
             {
-                Set("BtnProbeFeedPlusState", ref _btnProbeFeedPlusState, value);
+                Set("BtnProbeFeedPlusState", ref _parameterFlag06, value);
             }
         }
         /// <summary>
@@ -386,11 +388,11 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _btnPierceHeightMinusState;
+                return _parameterFlag07;
             }
             set
             {
-                Set("BtnPierceHeightMinusState", ref _btnPierceHeightMinusState, value);
+                Set("BtnPierceHeightMinusState", ref _parameterFlag07, value);
             }
         }
     }

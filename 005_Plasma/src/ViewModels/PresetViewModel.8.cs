@@ -11,13 +11,13 @@ using Common.Helpers.Methods;
 using Common.Helpers.Methods.OsInterop;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 using Microsoft.Win32;
 using Plasma.Models;
 using Plasma.Views;
 using Plasma.Views.ChildWindow.PresetsLibrary;
-using Shared.Core.Logger;
-using Platform = Common.Helpers.Platform;
+using static Shared.Core.Logger;
+using Shared.Core;
 
 namespace Plasma.ViewModels
 {
@@ -72,7 +72,7 @@ namespace Plasma.ViewModels
             // the list empty rather than restoring the previous presets.
             ClearPresets();
 
-            List<Preset> presets = LAMKKGGGHNHBJEOKFDCMIAFOHHDMHNIIGMMP.LoadPresetFile(ChosenFile);
+            List<Preset> presets = _parameterProvider.LoadPresetFile(ChosenFile);
 
             if (presets == null)
                 return;
@@ -82,13 +82,13 @@ namespace Plasma.ViewModels
 
             foreach (Preset item in presets)
             {
-                AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(item);
+                _presets.Add(item);
             }
 
-            SelectPreset(AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.First());
+            ChangeSelectedPreset(_presets.First());
 
-            if (ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI != null)
-                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI(this, EventArgs.Empty);
+            if (PresetLibraryChanged != null)
+                PresetLibraryChanged(this, EventArgs.Empty);
 
             Logger.Log(string.Format(PresetsImportedMessage, ChosenFile), Level.Info, "");
         }
@@ -114,7 +114,7 @@ namespace Plasma.ViewModels
             {
                 // The export runs through the busy indicator and only after the user confirms a
                 // file name.
-                RunWithBusyIndicator(() => ExportPresets(dlg.FileName), null);
+                HelperMethods.StartNewTask(() => _parameterProvider.ExportLibrary(dlg.FileName), null);
             }
         }
 
@@ -130,8 +130,8 @@ namespace Plasma.ViewModels
             {
                 // A name typed by the user wins. Otherwise the name is the localized base text,
                 // then the separator, then the current time.
-                if (!String.IsNullOrEmpty(DPIHLDFAHJJHHCKLNJPAMKBHJDLHKGFKIKDO))
-                    name = DPIHLDFAHJJHHCKLNJPAMKBHJDLHKGFKIKDO;
+                if (!String.IsNullOrEmpty(_newName))
+                    name = _newName;
                 else
                     name = (Application.Current.TryFindResource(NewPresetNameKey) as string) +
                             NewPresetNameSeparator +
@@ -145,19 +145,19 @@ namespace Plasma.ViewModels
                 name = HelperMethods.GenerateUniqueName(name, PresetNames, StringComparison.OrdinalIgnoreCase);
 
             var metadata = new PresetMetadata(name);
-            metadata.Units = default(DistanceUnits);
+            metadata.DistanceUnits = default(DistanceUnits);
             var preset = new Preset(metadata);
-            AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(preset);
-            SelectPreset(preset);
+            _presets.Add(preset);
+            ChangeSelectedPreset(preset);
             // A new preset is saved immediately, whereas a duplicated preset is only added to the
             // list.
-            LAMKKGGGHNHBJEOKFDCMIAFOHHDMHNIIGMMP.SavePreset(preset);
+            _parameterProvider.SavePreset(preset);
 
             // The name entry is cleared so the next creation does not reuse the same typed name.
             PresetNewName = string.Empty;
 
-            if (ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI != null)
-                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI(this, EventArgs.Empty);
+            if (PresetLibraryChanged != null)
+                PresetLibraryChanged(this, EventArgs.Empty);
         }
 
         #endregion
@@ -169,7 +169,7 @@ namespace Plasma.ViewModels
             Preset currentPreset = SelectedPreset;
             if (currentPreset != null)
             {
-                LAMKKGGGHNHBJEOKFDCMIAFOHHDMHNIIGMMP.SavePreset(currentPreset);
+                _parameterProvider.SavePreset(currentPreset);
             }
         }
 
@@ -189,13 +189,13 @@ namespace Plasma.ViewModels
             string newName = HelperMethods.GenerateUniqueName(currentPreset.Metadata.Name, PresetNames, StringComparison.OrdinalIgnoreCase);
 
             Preset duplicatedPreset = new Preset(currentPreset, newName);
-            AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(duplicatedPreset);
-            SelectPreset(duplicatedPreset);
+            _presets.Add(duplicatedPreset);
+            ChangeSelectedPreset(duplicatedPreset);
 
             RaisePropertyChanged(PresetListPropertyName);
 
-            if (ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI != null)
-                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI(this, EventArgs.Empty);
+            if (PresetLibraryChanged != null)
+                PresetLibraryChanged(this, EventArgs.Empty);
         }
 
         #endregion
@@ -211,21 +211,21 @@ namespace Plasma.ViewModels
 
             // A failed delete in storage is only logged. The preset is still removed from the list
             // below.
-            if (!LAMKKGGGHNHBJEOKFDCMIAFOHHDMHNIIGMMP.DeletePreset(currentPreset))
+            if (!_parameterProvider.DeletePreset(currentPreset))
                 Logger.Log(string.Concat(DeletePresetFailedMessage, currentPreset.Metadata.Name), Level.Error, "");
 
             // The index and the view position are both read before removal, because RemoveAt
             // shifts the items that follow. Selecting the old position afterwards lands on the
             // item that moved up into that slot.
-            int index = AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.IndexOf(currentPreset);
+            int index = _presets.IndexOf(currentPreset);
             int currentPosition = AllPresetsView.CurrentPosition;
 
-            AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.RemoveAt(index);
+            _presets.RemoveAt(index);
 
-            SelectPreset(currentPosition);
+            ChangeSelectedPreset(currentPosition);
 
-            if (ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI != null)
-                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI(this, EventArgs.Empty);
+            if (PresetLibraryChanged != null)
+                PresetLibraryChanged(this, EventArgs.Empty);
         }
 
         #endregion
@@ -234,23 +234,23 @@ namespace Plasma.ViewModels
 
         private void ShowApplyForEachWindow(object parameter)
         {
-            if (ENGAEPAIGBBPHMGKFGECCLMFHGHJHGOKPNOA == null)
-                ENGAEPAIGBBPHMGKFGECCLMFHGHJHGOKPNOA = ((SimpleIoc)ServiceLocator.Current).GetInstance<PresetApplyForEachViewModel>();
+            if (_presetApplyForEachViewModel == null)
+                _presetApplyForEachViewModel = ((SimpleIoc)ServiceLocator.Current).GetInstance<PresetApplyForEachViewModel>();
 
             // The flag is reset because the cached view model keeps its state from the previous
             // time the dialog was shown.
-            ENGAEPAIGBBPHMGKFGECCLMFHGHJHGOKPNOA.HasReplacedParameters = false;
+            _presetApplyForEachViewModel.CloseTrigger = false;
 
             chPresetApplyForEachWindow frm = new chPresetApplyForEachWindow();
 
             Window presetLibraryView = Application.Current.Windows.OfType<PresetsLibraryView>().FirstOrDefault();
             frm.Owner = presetLibraryView;
-            frm.DataContext = ENGAEPAIGBBPHMGKFGECCLMFHGHJHGOKPNOA;
+            frm.DataContext = _presetApplyForEachViewModel;
 
-            WindowInfo info = Platform.GetWindowInfo(presetLibraryView);
+            WindowInfo info = presetLibraryView.GetWindowInfo();
 
-            double widthScale = KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.ScaleX;
-            double heightScale = KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.ScaleY;
+            double widthScale = _clientVisualState.DpiScaleX;
+            double heightScale = _clientVisualState.DpiScaleY;
 
             // The dialog size is a ratio of the library window scaled by the display factor, then
             // capped at the scaled maximum below.
@@ -288,9 +288,9 @@ namespace Plasma.ViewModels
             // The view model is cached in a field and reused for every open. The handler is
             // attached only while the modal dialog runs and detached afterwards, so repeated opens
             // never stack duplicate handlers.
-            ENGAEPAIGBBPHMGKFGECCLMFHGHJHGOKPNOA.OnReplaceParameters += ReplaceParametersHandler;
+            _presetApplyForEachViewModel.OnReplaceParameters += ReplaceParametersHandler;
             frm.ShowDialog();
-            ENGAEPAIGBBPHMGKFGECCLMFHGHJHGOKPNOA.OnReplaceParameters -= ReplaceParametersHandler;
+            _presetApplyForEachViewModel.OnReplaceParameters -= ReplaceParametersHandler;
 
             // The data context and owner are cleared once the dialog closes, so the closed window
             // keeps no references to the view model or the library view.

@@ -1,5 +1,6 @@
 using System.Linq;
 using Plasma.Models;
+using Plasma.Presets;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Threading;
 using System;
@@ -9,7 +10,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using EvlaRix.Model;
-using Shared.Core.Logger;
+using static Shared.Core.Logger;
+using Shared.Core;
 using Ui.Core;
 
 namespace Plasma.ViewModels
@@ -31,17 +33,17 @@ namespace Plasma.ViewModels
             if (!Validation.GetHasError(f))
             {
                 var p = new Preset(SelectedPreset, f.Text);
-                PrepareNewPreset();
+                ResetNewName();
                 // The preset is added to the main list before OnPresetAdded runs, so handlers
                 // already find it in the list.
-                AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(p);
-                OnPresetAdded(p);
-                LAMKKGGGHNHBJEOKFDCMIAFOHHDMHNIIGMMP.Add(p);
+                _presets.Add(p);
+                ChangeSelectedPreset(p);
+                _parameterProvider.Add(p);
                 // The name is cleared only after the preset has been created from f.Text, so the
                 // new preset keeps the typed name.
                 PresetNewName = string.Empty;
-                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI?.Invoke(this, EventArgs.Empty);
-                CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE.Focus();
+                PresetLibraryChanged?.Invoke(this, EventArgs.Empty);
+                _ownerElement.Focus();
             }
             else
             {
@@ -64,7 +66,7 @@ namespace Plasma.ViewModels
                 return;
 
             if (!n.HasError)
-                CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE.Focus();
+                _ownerElement.Focus();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -118,7 +120,7 @@ namespace Plasma.ViewModels
             // Return with an open drop-down and a highlighted item is left to the AutoCompleteBox
             // to pick the suggestion. Otherwise Return commits the typed name.
             if (!e.IsDropDownOpen || e.SelectedItem == null)
-                CommitNewName(e);
+                UpdateNamesHistory(e);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -126,8 +128,8 @@ namespace Plasma.ViewModels
         {
             // Either licence unlocks the library. The flag makes loading and removal run only on a
             // change in state, so repeated licence events do nothing.
-            bool licensed = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.HasLicense(LicenseCode.Professional)
-                || BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.HasLicense(LicenseCode.PresetLibrary);
+            bool licensed = _pmControls.FeatureIsActive(LicenseCode.Professional)
+                || _pmControls.FeatureIsActive(LicenseCode.PresetLibrary);
 
             if (licensed)
             {
@@ -145,12 +147,12 @@ namespace Plasma.ViewModels
         {
             try
             {
-                foreach (var p in PresetStore.Instance.GetPresets())
+                foreach (var p in DefaultPresets.FactoryPresets)
                 {
                     // Entries already in the list are skipped, so loading twice adds no
                     // duplicates.
-                    if (AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Contains(p)) continue;
-                    AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(p);
+                    if (_presets.Contains(p)) continue;
+                    _presets.Add(p);
                 }
 
                 ABKIIJLBIBNAIGAKIAHDGGJFIHFEFHBBNALH = true;
@@ -164,7 +166,7 @@ namespace Plasma.ViewModels
             }
             finally
             {
-                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI?.Invoke(this, EventArgs.Empty);
+                PresetLibraryChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
@@ -178,13 +180,13 @@ namespace Plasma.ViewModels
                 // each preset.
                 var o = new HashSet<Preset>();
 
-                foreach (var p in AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP)
+                foreach (var p in _presets)
                 {
-                    if (!PresetStore.Instance.GetPresets().Contains(p)) continue;
+                    if (!DefaultPresets.FactoryPresets.Contains(p)) continue;
                     o.Add(p);
                 }
 
-                AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.RemoveAll(n => o.Contains(n));
+                _presets.RemoveAll(n => o.Contains(n));
                 ABKIIJLBIBNAIGAKIAHDGGJFIHFEFHBBNALH = false;
             }
             catch (Exception xx)
@@ -196,14 +198,14 @@ namespace Plasma.ViewModels
             }
             finally
             {
-                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI?.Invoke(this, EventArgs.Empty);
+                PresetLibraryChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SortAndRefreshPresets()
         {
-            AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Sort();
+            _presets.Sort();
             // The view refresh is marshalled to the UI thread because this can run from licence
             // events on other threads.
             DispatcherHelper.CheckBeginInvokeOnUI(AllPresetsView.Refresh);

@@ -12,7 +12,6 @@ namespace Plasma.ViewModels
     using Common.EventArgs;
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Command;
-    using Models;
     using Ui.ViewModels;
 
     public partial class PresetViewModel : ViewModelBase
@@ -52,32 +51,32 @@ namespace Plasma.ViewModels
             // Each command is built on first read and then cached, so every binding gets the same
             // instance. If the getter built a new command on each read, several bindings would
             // hold different objects.
-            get { return _presetsWindowLoadedCommand ?? (_presetsWindowLoadedCommand = new RelayCommand<RoutedEventArgs>(OnPresetsWindowLoaded)); }
+            get { return _presetsWindowLoadedCommand ?? (_presetsWindowLoadedCommand = new RelayCommand<RoutedEventArgs>(PresetWindow_Loaded)); }
         }
 
         public ICommand PresetsWindowUnloadedCommand
         {
-            get { return _presetsWindowUnloadedCommand ?? (_presetsWindowUnloadedCommand = new RelayCommand(OnPresetsWindowUnloaded)); }
+            get { return _presetsWindowUnloadedCommand ?? (_presetsWindowUnloadedCommand = new RelayCommand(PresetWindow_Closed)); }
         }
 
         public ICommand PresetSelectCommand
         {
-            get { return _presetSelectCommand ?? (_presetSelectCommand = new RelayCommand<Window>(SelectPreset)); }
+            get { return _presetSelectCommand ?? (_presetSelectCommand = new RelayCommand<Window>(ClosingPresetWindow)); }
         }
 
         public ICommand PresetCancelCommand
         {
-            get { return _presetCancelCommand ?? (_presetCancelCommand = new RelayCommand<Window>(CancelPresetSelection)); }
+            get { return _presetCancelCommand ?? (_presetCancelCommand = new RelayCommand<Window>(CloseWindow)); }
         }
 
         public ICommand PresetImportCommand
         {
-            get { return _presetImportCommand ?? (_presetImportCommand = new RelayCommand(ImportPresets)); }
+            get { return _presetImportCommand ?? (_presetImportCommand = new RelayCommand(OpenPresetFile)); }
         }
 
         public ICommand PresetExportCommand
         {
-            get { return _presetExportCommand ?? (_presetExportCommand = new RelayCommand(ExportPresets)); }
+            get { return _presetExportCommand ?? (_presetExportCommand = new RelayCommand(ExportPresetFile)); }
         }
 
         public ICommand PresetDeleteCommand
@@ -92,72 +91,72 @@ namespace Plasma.ViewModels
 
         public ICommand PresetCreateEmptyCommand
         {
-            get { return _presetCreateEmptyCommand ?? (_presetCreateEmptyCommand = new RelayCommand<string>(CreateEmptyPreset)); }
+            get { return _presetCreateEmptyCommand ?? (_presetCreateEmptyCommand = new RelayCommand<string>(CreateNewPreset)); }
         }
 
         public ICommand PresetCreateCopyCommand
         {
-            get { return _presetCreateCopyCommand ?? (_presetCreateCopyCommand = new RelayCommand(CreateCopyOfPreset)); }
+            get { return _presetCreateCopyCommand ?? (_presetCreateCopyCommand = new RelayCommand(DuplicatePreset)); }
         }
 
         public ICommand PresetApplyForEachActivateCommand
         {
-            get { return _presetApplyForEachActivateCommand ?? (_presetApplyForEachActivateCommand = new RelayCommand<object>(ActivatePresetApplyForEach)); }
+            get { return _presetApplyForEachActivateCommand ?? (_presetApplyForEachActivateCommand = new RelayCommand<object>(ShowApplyForEachWindow)); }
         }
 
         public ICommand PresetNameTextBoxGotFocusCommand
         {
-            get { return _presetNameTextBoxGotFocusCommand ?? (_presetNameTextBoxGotFocusCommand = new RelayCommand<RoutedEventArgs>(OnPresetNameTextBoxGotFocus)); }
+            get { return _presetNameTextBoxGotFocusCommand ?? (_presetNameTextBoxGotFocusCommand = new RelayCommand<RoutedEventArgs>(HandleDropdownEvent)); }
         }
 
         public ICommand PresetNameTextBoxLostFocusCommand
         {
-            get { return _presetNameTextBoxLostFocusCommand ?? (_presetNameTextBoxLostFocusCommand = new RelayCommand<RoutedEventArgs>(OnPresetNameTextBoxLostFocus)); }
+            get { return _presetNameTextBoxLostFocusCommand ?? (_presetNameTextBoxLostFocusCommand = new RelayCommand<RoutedEventArgs>(AddNewPreset)); }
         }
 
         public ICommand PresetTextBoxEditNameValueEnteredCommand
         {
             // The TextBox itself is passed in, so the handler can read the entered name straight
             // from the control.
-            get { return _presetTextBoxEditNameValueEnteredCommand ?? (_presetTextBoxEditNameValueEnteredCommand = new RelayCommand<TextBox>(OnPresetEditNameValueEntered)); }
+            get { return _presetTextBoxEditNameValueEnteredCommand ?? (_presetTextBoxEditNameValueEnteredCommand = new RelayCommand<TextBox>(MoveFocusIfValid)); }
         }
 
         public ICommand PresetNewNameBoxTextChangedCommand
         {
-            get { return _presetNewNameBoxTextChangedCommand ?? (_presetNewNameBoxTextChangedCommand = new RelayCommand<RoutedEventArgs>(OnNewNameBoxTextChanged)); }
+            get { return _presetNewNameBoxTextChangedCommand ?? (_presetNewNameBoxTextChangedCommand = new RelayCommand<RoutedEventArgs>(ValidateNewName)); }
         }
 
         public ICommand PresetNewNameBoxLostFocusCommand
         {
-            get { return _presetNewNameBoxLostFocusCommand ?? (_presetNewNameBoxLostFocusCommand = new RelayCommand<RoutedEventArgs>(OnNewNameBoxLostFocus)); }
+            get { return _presetNewNameBoxLostFocusCommand ?? (_presetNewNameBoxLostFocusCommand = new RelayCommand<RoutedEventArgs>(UpdatePresetNewName)); }
         }
 
         public ICommand PresetNewNameBoxValueEnteredCommand
         {
             // The KeyEventArgs are passed in, so the handler can tell which key ended the entry.
-            get { return _presetNewNameBoxValueEnteredCommand ?? (_presetNewNameBoxValueEnteredCommand = new RelayCommand<KeyEventArgs>(OnNewNameBoxValueEntered)); }
+            get { return _presetNewNameBoxValueEnteredCommand ?? (_presetNewNameBoxValueEnteredCommand = new RelayCommand<KeyEventArgs>(OnNewNameKeyDown)); }
         }
 
         public ICommand PresetLbToFirstLineCommand
         {
             // Each list-move command takes the ListBox as its parameter. The view must pass the
             // control through the command parameter, or the handler receives null.
-            get { return _presetLbToFirstLineCommand ?? (_presetLbToFirstLineCommand = new RelayCommand<ListBox>(MoveToFirstLine)); }
+            get { return _presetLbToFirstLineCommand ?? (_presetLbToFirstLineCommand = new RelayCommand<ListBox>(FirstItem)); }
         }
 
         public ICommand PresetLbLineUpCommand
         {
-            get { return _presetLbLineUpCommand ?? (_presetLbLineUpCommand = new RelayCommand<ListBox>(MoveLineUp)); }
+            get { return _presetLbLineUpCommand ?? (_presetLbLineUpCommand = new RelayCommand<ListBox>(PreviousItem)); }
         }
 
         public ICommand PresetLbLineDownCommand
         {
-            get { return _presetLbLineDownCommand ?? (_presetLbLineDownCommand = new RelayCommand<ListBox>(MoveLineDown)); }
+            get { return _presetLbLineDownCommand ?? (_presetLbLineDownCommand = new RelayCommand<ListBox>(NextItem)); }
         }
 
         public ICommand PresetLbToLastLineCommand
         {
-            get { return _presetLbToLastLineCommand ?? (_presetLbToLastLineCommand = new RelayCommand<ListBox>(MoveToLastLine)); }
+            get { return _presetLbToLastLineCommand ?? (_presetLbToLastLineCommand = new RelayCommand<ListBox>(LastItem)); }
         }
 
         public ICommand ParameterPlusCommand
@@ -165,7 +164,7 @@ namespace Plasma.ViewModels
             // The command runs only while CanIncreaseParameter returns true for the given
             // parameter type. WPF asks again when it requeries commands, so the plus button can
             // turn on or off without this property changing.
-            get { return _parameterPlusCommand ?? (_parameterPlusCommand = new RelayCommand<Enumerations.CuttingParameterType>(IncreaseParameter, CanIncreaseParameter)); }
+            get { return _parameterPlusCommand ?? (_parameterPlusCommand = new RelayCommand<Enumerations.CuttingParameterType>(PublishCuttingFeed, CanCuttingFeedIncrement)); }
         }
 
         /// <summary>
@@ -219,7 +218,7 @@ namespace Plasma.ViewModels
 
         private readonly MoveParamsViewModel _moveParamsViewModel;
         private readonly RegulationParamsViewModel _regulationParamsViewModel;
-        private readonly PBBIBEDGCAHGNGCNOIDMDOPJMEDDDNJEOLHG.OIFGEACCONFNHNBAGBODBJJAMBJPGAMJMMEG _parameterProvider;
+        private readonly PresetStorage.PresetStore _parameterProvider;
         private readonly Ui.Core.PmControls _pmControls;
         private readonly AccessControlViewModel _accessControlViewModel;
         private readonly ConfigurationDataViewModel _configurationDataViewModel;

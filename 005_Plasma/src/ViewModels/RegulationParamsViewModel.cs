@@ -972,6 +972,16 @@ namespace Plasma.ViewModels {
         }
 
         /// <summary>
+        /// The name of the preset whose parameters were applied last.
+        /// </summary>
+        public string PresetName {
+            get { return presetName; }
+            set { Set(nameof(PresetName), ref presetName, value); }
+        }
+
+        private string presetName;
+
+        /// <summary>
         /// The maximum diameter of the pipe
         /// </summary>
         public double PipeMaxValue {

@@ -5,9 +5,7 @@ namespace Plasma.ViewModels
     using System.Linq;
     using System.Windows.Input;
     using Common.EventArgs;
-    using Models;
     using Shared.Models;
-    using Shared.View_Models.Base;
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Command;
     using GalaSoft.MvvmLight.Ioc;
@@ -16,6 +14,7 @@ namespace Plasma.ViewModels
     using Ui.ViewModels;
     using Common.Helpers.Methods;
     using Common.Constants;
+    using ProtectionRuntime;
 
     public class WorkingProcessViewModel : ViewModelBase, IControlActionEventPublisher, IControlsUpdatedEventSubscriber
     {

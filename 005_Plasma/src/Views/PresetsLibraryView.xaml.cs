@@ -1,9 +1,5 @@
-using Plasma.Constants;
-using Plasma.Convertors;
-using Plasma.Helpers;
+using static Plasma.Constants;
 using Plasma.Models;
-using Plasma.Structures.PresetsLibraryStructure;
-using Plasma.UIConstants;
 using Plasma.ViewModels;
 using System.Windows;
 using System.Windows.Controls;

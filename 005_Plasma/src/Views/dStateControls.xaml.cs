@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Ui.Wpf.ExtendedControls.Controls;
 
 namespace Plasma.Views
 {

@@ -1,9 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Plasma.ViewModels;
-using Ui.Wpf.ExtendedControls.Controls;
-using Plasma.ViewModels.Dialogs;
-using Misc;
 
 namespace Plasma.Views
 {

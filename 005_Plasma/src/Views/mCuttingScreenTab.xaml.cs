@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using MVVM.Utils;
 
 namespace Plasma.Views
 {

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using MVVM.Utils;
-using Plasma.Utilities;
 
 namespace Plasma.Views
 {

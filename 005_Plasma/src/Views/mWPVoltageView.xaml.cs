@@ -1,13 +1,6 @@
-using Plasma.Views.Shared;
 using System.Windows;
 using System.Windows.Controls;
 using Plasma.ViewModels;
-using Plasma.Misc.MVVMHacks;
-using PlasmaDataModel.InternalData;
-using Common.VersionTolerantSerialization;
-using Plasma.ViewModels.Dialogs;
-using Plasma.Views.Dialogs;
-using Ui.Wpf.ExtendedControls.Controls;
 
 namespace Plasma.Views
 {

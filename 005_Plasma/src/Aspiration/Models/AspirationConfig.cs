@@ -5,9 +5,7 @@ using System.Xml.Schema;
 using System.Xml.Serialization;
 using System.Runtime.CompilerServices;
 using Common.Cloneable;
-using Common.ControlModels.Residuals;
 using Common.ExtensionMethods;
-using Common.Files.Constants;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight;
 
@@ -134,12 +132,10 @@ namespace Plasma.Aspiration.Models
             // Written order differs from read order; ReadXml looks up elements by name, so order
             // does not matter when reading.
             this.Zones.WriteXml(writer);
-            // Interpolation formats the double with the current culture, so the decimal separator
-            // depends on the machine writing the file.
-            writer.WriteElementString(GeneralConfigConstants.AspirationZoneTurnOffDelay, $"{this.ZoneTurnOffDelay}");
-            writer.WriteElementString(GeneralConfigConstants.AspirationZoneOverlap, $"{this.ZoneOverlap}");
-            writer.WriteElementString(GeneralConfigConstants.AspirationASPTurnOffDelay, $"{this.AspiratorTurnOffDelay}");
-            writer.WriteElementString(GeneralConfigConstants.AspirationASPSlowdownTime, $"{this.AspiratorSlowdownTime}");
+            writer.WriteElementString(GeneralConfigConstants.AspirationZoneTurnOffDelay, FormattableString.Invariant($"{this.ZoneTurnOffDelay}"));
+            writer.WriteElementString(GeneralConfigConstants.AspirationZoneOverlap, FormattableString.Invariant($"{this.ZoneOverlap}"));
+            writer.WriteElementString(GeneralConfigConstants.AspirationASPTurnOffDelay, FormattableString.Invariant($"{this.AspiratorTurnOffDelay}"));
+            writer.WriteElementString(GeneralConfigConstants.AspirationASPSlowdownTime, FormattableString.Invariant($"{this.AspiratorSlowdownTime}"));
         }
     }
 }

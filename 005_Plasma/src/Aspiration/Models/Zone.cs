@@ -205,6 +205,23 @@ namespace Plasma.Aspiration.Models
 			_zoneOutputs = new List<ZoneOutput>();
 		}
 
+		/// <summary>
+		/// A zone with the given id and no size yet.
+		/// </summary>
+		public Zone(int id) : this()
+		{
+			_id = id;
+		}
+
+		/// <summary>
+		/// A zone with the given id and size.
+		/// </summary>
+		public Zone(int id, double width, double height) : this(id)
+		{
+			_width = width;
+			_height = height;
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private Zone(Zone other)
 		{
@@ -280,17 +297,14 @@ namespace Plasma.Aspiration.Models
 		{
 			// The element name is written here, so callers must not open a Zone element
 			// themselves.
-			writer.WriteStartElement("Zone");
-			// Id is written as Index, but ReadXml never reads it back into _id, which is readonly
-			// and only set by the copy constructor.
-			writer.WriteAttributeString("Index", Id.ToString());
+			writer.WriteStartElement("zone");
+			// The id is read back by Zones, which creates the zone with it before ReadXml.
+			writer.WriteAttributeString(ZonesXmlStrings.id, Id.ToString());
 
-			// Values are formatted with the current culture, so a file written under a
-			// comma-decimal culture stores "12,5" rather than "12.5".
-			writer.WriteAttributeString("Xmin", $"{Xmin}");
-			writer.WriteAttributeString("Ymin", $"{Ymin}");
-			writer.WriteAttributeString("Width", $"{Width}");
-			writer.WriteAttributeString("Height", $"{Height}");
+			writer.WriteAttributeString("Xmin", FormattableString.Invariant($"{Xmin}"));
+			writer.WriteAttributeString("Ymin", FormattableString.Invariant($"{Ymin}"));
+			writer.WriteAttributeString("Width", FormattableString.Invariant($"{Width}"));
+			writer.WriteAttributeString("Height", FormattableString.Invariant($"{Height}"));
 			foreach (var zoneOutput in ZoneOutputs)
 				zoneOutput.WriteXml(writer);
 			writer.WriteEndElement();
@@ -342,6 +356,16 @@ namespace Plasma.Aspiration.Models
 			var temp = _width;
 			_width = _height;
 			_height = temp;
+		}
+
+		/// <summary>
+		/// Tells bound views that the size changed; SwapWidthAndHeight and the constructors set the fields without notice.
+		/// </summary>
+		internal void UpdateBounds()
+		{
+			RaisePropertyChanged(nameof(Width));
+			RaisePropertyChanged(nameof(Height));
+			RaisePropertyChanged(nameof(MinSide));
 		}
 
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

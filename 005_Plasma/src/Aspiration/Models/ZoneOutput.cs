@@ -4,8 +4,6 @@ using System.Xml.Serialization;
 using GalaSoft.MvvmLight;
 
 using Common.Cloneable;
-using Common.Comparisons;
-using Common.Xml;
 using Ui;
 
 namespace Plasma.Aspiration.Models
@@ -70,6 +68,8 @@ namespace Plasma.Aspiration.Models
 		/// </summary>
 		public void ReadXml(XmlReader reader)
 		{
+			reader.MoveToContent();
+			Index = Common.Helpers.Methods.HelperMethods.GetInt32(reader.GetAttribute("Index"), -1);
 		}
 		#endregion
 
@@ -79,8 +79,8 @@ namespace Plasma.Aspiration.Models
 		/// </summary>
 		public void WriteXml(XmlWriter writer)
 		{
-			writer.WriteStartElement("this");
-			writer.WriteAttributeString("that", _index.ToString());
+			writer.WriteStartElement("ZoneOutput");
+			writer.WriteAttributeString("Index", _index.ToString());
 			writer.WriteEndElement();
 		}
 		#endregion

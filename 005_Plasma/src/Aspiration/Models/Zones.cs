@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Schema;
 using System.Xml.Serialization;
@@ -151,7 +152,7 @@ namespace Plasma.Aspiration.Models
             {
                 foreach (var z in ZonesCollection)
                 {
-                    z.SwapDimensions();
+                    z.SwapWidthAndHeight();
                 }
             }
 
@@ -166,10 +167,10 @@ namespace Plasma.Aspiration.Models
             writer.WriteAttributeString("count_x", _xCount.ToString());
             writer.WriteAttributeString("count_y", _yCount.ToString());
             // Four decimals, for example 1250.5 is written as "1250.5000".
-            writer.WriteAttributeString("xmin_machine", string.Format("{0:f4}", XminMachine));
-            writer.WriteAttributeString("ymin_machine", string.Format("{0:f4}", YminMachine));
-            writer.WriteAttributeString("dim_along_x", string.Format("{0:f4}", TableDimensionAlongX));
-            writer.WriteAttributeString("dim_along_y", string.Format("{0:f4}", TableDimensionAlongY));
+            writer.WriteAttributeString("xmin_machine", string.Format(CultureInfo.InvariantCulture, "{0:f4}", XminMachine));
+            writer.WriteAttributeString("ymin_machine", string.Format(CultureInfo.InvariantCulture, "{0:f4}", YminMachine));
+            writer.WriteAttributeString("dim_along_x", string.Format(CultureInfo.InvariantCulture, "{0:f4}", TableDimensionAlongX));
+            writer.WriteAttributeString("dim_along_y", string.Format(CultureInfo.InvariantCulture, "{0:f4}", TableDimensionAlongY));
             writer.WriteAttributeString("rotation_angle", RotationAngle.ToString());
             writer.WriteAttributeString("axes_orientation", AxesOrientation.ToString("D"));
 
@@ -177,13 +178,22 @@ namespace Plasma.Aspiration.Models
             {
                 foreach (var zone in ZonesCollection)
                 {
-                    zone.SwapDimensions();
+                    zone.SwapWidthAndHeight();
                 }
             }
 
             foreach (var zone in ZonesCollection)
             {
                 zone.WriteXml(writer);
+            }
+
+            // The swap is for the written copy only: the zones in memory get their dimensions back.
+            if (AxesOrientation == Axis.BackRight)
+            {
+                foreach (var zone in ZonesCollection)
+                {
+                    zone.SwapWidthAndHeight();
+                }
             }
             writer.WriteEndElement();
         }
@@ -205,6 +215,37 @@ namespace Plasma.Aspiration.Models
         }
 
         #region Methods used to calculate the display zone limits
+
+        /// <summary>
+        /// Places the zones on the display grid and in machine coordinates after zones were added, removed or resized.
+        /// </summary>
+        internal void RecalculateZonePositions()
+        {
+            CalculateDisplayLimits();
+            CalculateMachineLimits();
+        }
+
+        /// <summary>
+        /// Tells the table scheme that the zones changed.
+        /// </summary>
+        internal void RefreshZonesView()
+        {
+            foreach (var zone in ZonesCollection)
+            {
+                zone.UpdateBounds();
+            }
+
+            RaisePropertyChanged(nameof(ZonesCollection));
+        }
+
+        /// <summary>
+        /// Brings positions and table dimensions in line with the zones before the configuration is sent.
+        /// </summary>
+        internal void FinalizeZones()
+        {
+            RecalculateZonePositions();
+            CalculateTableDimensions();
+        }
 
         /// <summary>
         /// Zones must be in row-major order, with at least XCount * YCount entries and XCount of at

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -7,7 +8,7 @@ using Common.Collections;
 using Common.ExtensionMethods;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight.Ioc;
-using Plasma.Data.DefaultPresets;
+using Plasma.Presets;
 using Plasma.Enumerations;
 using Plasma.Models;
 using Shared.Core;
@@ -53,7 +54,7 @@ namespace Plasma.Data.FavoritePresetsReader
             // Get the file path.
             myFileAccessLock = new object();
             PmControls controls = SimpleIoc.Default.GetInstance<PmControls>();
-            myLibraryFilePath = Path.Combine(controls.WorkingDirectory, PMConstants.ClientPlasmaPresetLibFileName);
+            myLibraryFilePath = Path.Combine(controls.WorkingDirectory, Path.GetFileName(PMConstants.ClientPlasmaPresetLibFileName));
         }
 
         /// <summary>
@@ -110,15 +111,15 @@ namespace Plasma.Data.FavoritePresetsReader
                         foreach (XElement plasmaPresetElement in plasmaPresetElements)
                         {
                             PresetType presetType;
-                            // A missing or unparsable preset type becomes NotSet, and only NotSet
-                            // presets are kept. Elements carrying any parsed type are skipped.
+                            // A missing or unparsable preset type becomes NotSet. Plasma presets
+                            // (written with the default type) and untyped ones are kept.
                             if (!Enum.TryParse(plasmaPresetElement.AttributeValueOrEmpty(XmlAttribute.PresetType), true, out presetType))
                             {
                                 presetType = PresetType.NotSet;
                             }
 
                             // Only consider plasma presets.
-                            if (presetType == PresetType.NotSet)
+                            if (presetType == PresetType.Plasma || presetType == PresetType.NotSet)
                             {
                                 // Get the preset data.
                                 ConsumablesType consumablesType;
@@ -149,9 +150,8 @@ namespace Plasma.Data.FavoritePresetsReader
                                 bool isDefaultSetup = HelperMethods.StringToBoolean(plasmaPresetElement.AttributeValueOrEmpty(XmlAttribute.IsDefaultSetup));
 
                                 DateTime createdUtc;
-                                // Dates are written with the current culture's ToString and parsed
-                                // back the same way, so a file moved between cultures may fail to
-                                // parse. It then falls back to the current local time.
+                                // Dates are written in the round-trip format, which parses in any
+                                // culture. An unparsable date falls back to the current local time.
                                 if (!DateTime.TryParse(plasmaPresetElement.AttributeValueOrEmpty(XmlAttribute.CreatedUtc), out createdUtc))
                                 {
                                     createdUtc = DateTime.Now;
@@ -267,16 +267,16 @@ namespace Plasma.Data.FavoritePresetsReader
                 XmlTag.PlasmaPreset,
                 new XAttribute(XmlAttribute.Name, preset.Metadata.Name ?? string.Empty),
                 new XAttribute(XmlAttribute.PresetType, preset.Metadata.PresetType.ToString()),
-                new XAttribute(XmlAttribute.Amperage, preset.Metadata.Amperage.ToString()),
+                new XAttribute(XmlAttribute.Amperage, preset.Metadata.Amperage.ToString(CultureInfo.InvariantCulture)),
                 new XAttribute(XmlAttribute.ConsumablesType, preset.Metadata.ConsumablesType.ToString()),
                 new XAttribute(XmlAttribute.CuttingTypeSet, preset.Metadata.CuttingTypeSet.ToString()),
                 new XAttribute(XmlAttribute.DistanceUnits, preset.Metadata.DistanceUnits.ToString()),
                 new XAttribute(XmlAttribute.IsDefaultSetup, preset.Metadata.IsDefaultSetup.ToString()),
-                new XAttribute(XmlAttribute.Thickness, preset.Metadata.Thickness.ToString()),
+                new XAttribute(XmlAttribute.Thickness, preset.Metadata.Thickness.ToString(CultureInfo.InvariantCulture)),
                 new XAttribute(XmlAttribute.Material, preset.Metadata.Material),
                 new XAttribute(XmlAttribute.PlasmaCuttingSystem, preset.Metadata.PlasmaCuttingSystem ?? PlasmaCuttingSystem.Other.ToString()),
-                new XAttribute(XmlAttribute.CreatedUtc, preset.Metadata.Created.ToString()),
-                new XAttribute(XmlAttribute.LastModifiedUtc, preset.Metadata.Modified.ToString()),
+                new XAttribute(XmlAttribute.CreatedUtc, preset.Metadata.Created.ToString("o", CultureInfo.InvariantCulture)),
+                new XAttribute(XmlAttribute.LastModifiedUtc, preset.Metadata.Modified.ToString("o", CultureInfo.InvariantCulture)),
                 new XAttribute(XmlAttribute.CuttingFeed, preset.CuttingFeed),
                 new XAttribute(XmlAttribute.ProbeStartHeight, preset.ProbeStartHeight),
                 new XAttribute(XmlAttribute.ProbeFeed, preset.ProbeFeed),
@@ -312,7 +312,7 @@ namespace Plasma.Data.FavoritePresetsReader
             {
                 // Existing attributes are updated in place, so attributes that are not listed, and
                 // the attribute order, are kept.
-                attribute.Value = value.ToString();
+                attribute.Value = Convert.ToString(value, CultureInfo.InvariantCulture);
             }
             else
             {
@@ -396,7 +396,7 @@ namespace Plasma.Data.FavoritePresetsReader
         /// </summary>
         private void CreateNewLibrary()
         {
-            List<Preset> defaultPresets = DefaultPresetsProvider.GetDefaultPresets();
+            List<Preset> defaultPresets = DefaultPresets.DevelopmentPresets;
             Logger.LogMessage(string.Format("{0} default plasma presets were found.", defaultPresets.Count), Logger.Level.Info, "Plasma Library");
 
             // Create a new file with the default settings.
@@ -448,7 +448,7 @@ namespace Plasma.Data.FavoritePresetsReader
         /// </summary>
         private void AddMissingDefaultPresets()
         {
-            List<Preset> defaultPresets = DefaultPresetsProvider.GetDefaultPresets();
+            List<Preset> defaultPresets = DefaultPresets.DevelopmentPresets;
             Logger.LogMessage(string.Format("{0} default plasma presets will be merged into the library.", defaultPresets.Count), Logger.Level.Info, "Plasma Library");
 
             XDocument plasmaLibraryDoc = LoadFile(myLibraryFilePath);
@@ -586,11 +586,11 @@ namespace Plasma.Data.FavoritePresetsReader
                         // Unlike new elements, a null cutting system is passed through as it is
                         // here, without the Other fallback.
                         SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.PlasmaCuttingSystem, preset.Metadata.PlasmaCuttingSystem);
-                        SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.Amperage, preset.Metadata.Amperage.ToString());
+                        SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.Amperage, preset.Metadata.Amperage.ToString(CultureInfo.InvariantCulture));
                         SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.ConsumablesType, preset.Metadata.ConsumablesType.ToString());
-                        SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.CreatedUtc, preset.Metadata.Created.ToString());
-                        SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.LastModifiedUtc, preset.Metadata.Modified.ToString());
-                        SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.Thickness, preset.Metadata.Thickness.ToString());
+                        SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.CreatedUtc, preset.Metadata.Created.ToString("o", CultureInfo.InvariantCulture));
+                        SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.LastModifiedUtc, preset.Metadata.Modified.ToString("o", CultureInfo.InvariantCulture));
+                        SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.Thickness, preset.Metadata.Thickness.ToString(CultureInfo.InvariantCulture));
                         SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.DistanceUnits, preset.Metadata.DistanceUnits.ToString());
                         SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.IsDefaultSetup, preset.Metadata.IsDefaultSetup.ToString());
                         SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.CuttingTypeSet, preset.Metadata.CuttingTypeSet.ToString());

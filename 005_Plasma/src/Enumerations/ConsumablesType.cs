@@ -1,0 +1,12 @@
+namespace Plasma.Enumerations
+{
+    /// <summary>
+    /// The torch consumables a preset is made for.
+    /// </summary>
+    public enum ConsumablesType
+    {
+        NotSet,
+        Unknown,
+        Shielded
+    }
+}
