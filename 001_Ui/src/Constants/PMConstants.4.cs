@@ -122,6 +122,10 @@ namespace Ui.Constants
 
             /* Keyboard */
             Wow64DisableWow64FsRedirection = new IntPtr(0x0000);
+            // The default shortcuts are the keyboard manager's default gestures, filled here so
+            // that they are in place before the client settings are read.
+            foreach (KeyValuePair<CompositeID, GestureInfo> gesture in Ui.Core.KeyboardManager.CreateDefaultGestures())
+                defaultKeyboardShortcuts.Add(gesture.Key, new KeyboardShortcutInfo(gesture.Value.Gesture, gesture.Value.ModuleRequired));
 
             /* ui dimensions */
             DoubleBorderThickness = 2.0;

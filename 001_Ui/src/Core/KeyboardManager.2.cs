@@ -30,16 +30,10 @@ namespace Ui.Core
         #region Constructor
 
         /// <summary>
-        ///     Initializes a new instance of the <see cref="KeyboardManager"/> class.
+        ///     Creates the default shortcut table; PMConstants.DefaultKeyboardShortcuts is built from it.
         /// </summary>
-        public KeyboardManager()
+        internal static Dictionary<CompositeID, GestureInfo> CreateDefaultGestures()
         {
-            // Shared services are resolved from the MVVM Light container, so ClientVisualState and
-            // PmControls must be registered before this constructor runs. If either is missing,
-            // GetInstance throws and no shortcuts are set up.
-            visualState = SimpleIoc.Default.GetInstance<ClientVisualState>();
-            pmControls = SimpleIoc.Default.GetInstance<PmControls>();
-
             // Default shortcut table keyed by command id; each entry repeats its id inside
             // GestureInfo, so the key and the inner id must match when entries are added or
             // changed. Dictionary keys must be unique, and a duplicate id throws at construction.
@@ -47,7 +41,7 @@ namespace Ui.Core
             // both ToggleRapids2 and ToggleSplit, Control+D to both Disable and JogDown, and
             // Shift+G to both ProbingSlowDown3 and DefaultSlowDown2. Any change to one of these
             // keys should check which command actually wins when the gesture is pressed.
-            defaultGestures = new Dictionary<CompositeID, GestureInfo>
+            return new Dictionary<CompositeID, GestureInfo>
             {
                 { PMConstants.ToggleRapids1, new GestureInfo(PMConstants.ToggleRapids1, new Gesture(Key.D1, ModifierKeys.Alt), ShortcutGroup.RapidRate) },
                 { PMConstants.ToggleRapids2, new GestureInfo(PMConstants.ToggleRapids2, new Gesture(Key.D2, ModifierKeys.Alt), ShortcutGroup.RapidRate) },
@@ -169,6 +163,20 @@ namespace Ui.Core
                 { PMConstants.DefaultSpeedUp2, new GestureInfo(PMConstants.DefaultSpeedUp2, new Gesture(Key.H, ModifierKeys.Shift), ShortcutGroup.Probing) },
                 { PMConstants.DefaultSpeedUp3, new GestureInfo(PMConstants.DefaultSpeedUp3, new Gesture(Key.N, ModifierKeys.Shift), ShortcutGroup.Probing) }
             };
+        }
+
+        /// <summary>
+        ///     Initializes a new instance of the <see cref="KeyboardManager"/> class.
+        /// </summary>
+        public KeyboardManager()
+        {
+            // Shared services are resolved from the MVVM Light container, so ClientVisualState and
+            // PmControls must be registered before this constructor runs. If either is missing,
+            // GetInstance throws and no shortcuts are set up.
+            visualState = SimpleIoc.Default.GetInstance<ClientVisualState>();
+            pmControls = SimpleIoc.Default.GetInstance<PmControls>();
+
+            defaultGestures = CreateDefaultGestures();
 
             // Each default gesture gets a text form made of its modifiers followed by its key,
             // with no separator. For example, Alt with D1 gives "AltD1", Control with F5 gives
