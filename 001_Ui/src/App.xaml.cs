@@ -471,6 +471,9 @@ namespace Ui
             // Assigned before the core starts so code run during startup can find
             // Application.MainWindow.
             base.MainWindow = mainWindow;
+            // The windows closed before this one existed (module selection, messages) would
+            // otherwise have ended the application (App.xaml: OnExplicitShutdown until here).
+            ShutdownMode = ShutdownMode.OnLastWindowClose;
 
             // Registered here rather than at container setup because the view model needs a new
             // DialogService.
