@@ -53,9 +53,11 @@ namespace Ui.Core
         private bool IsModulePartOfSupportedModules(ModuleType supportedControlModules)
         {
             // NONE is excluded explicitly because HasFlag with a zero value always returns true.
-            // Without this check every shortcut would match while no module is loaded.
+            // Without this check every shortcut would match while no module is loaded. ALL passes
+            // for any loaded module (as in MessageCenter_UpdateEnabledState): the module types
+            // carry bits of their own (Plasma = Plasma6Axis + bit 30) that ALL does not hold.
             return visualState.LoadedModule != ModuleType.Unknown &&
-                   supportedControlModules.HasFlag(visualState.LoadedModule);
+                   (supportedControlModules.Equals(ModuleType.All) || supportedControlModules.HasFlag(visualState.LoadedModule));
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
