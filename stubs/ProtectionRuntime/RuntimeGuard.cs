@@ -38,6 +38,14 @@ namespace ProtectionRuntime
         }
 
         /// <summary>
+        /// Registers a view with the guard (the name that 004's views use). Does nothing.
+        /// </summary>
+        /// <param name="control">the view</param>
+        public static void RegisterControl(object control)
+        {
+        }
+
+        /// <summary>
         /// Does nothing.
         /// </summary>
         public void Initialize()
