@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
 using Common.Collections;
 using Common.EventArgs;
 using Common.Helpers.Methods;
@@ -9,11 +11,13 @@ using Ui.Abstract;
 using Ui.Core;
 using Ui.Models;
 using Ui.ViewModels;
+using Common.Models;
 using Common.Resources;
 using Common.Resources.Languages;
 using GalaSoft.MvvmLight.Ioc;
 using Oxyfuel.ViewModels;
 using Oxyfuel.ViewModels.Locator;
+using Oxyfuel.Views.MainWindow;
 
 namespace Oxyfuel {
 	/// <summary>
@@ -26,13 +30,12 @@ namespace Oxyfuel {
 		/// The module type is fixed for the life of the process, and GetModuleType always reports
 		/// this value.
 		/// </summary>
-		private static readonly ModuleType s_module = ModuleType.Shared;
+		private static readonly ModuleType s_module = ModuleType.Oxyfuel;
 		/// <summary>
-		/// The same array instance is returned to every caller of GetSupportedAxes. A caller that
-		/// writes into it changes the axes reported to everyone afterwards. Axis.Unknown is listed
-		/// along with the real axes.
+		/// The axes the module drives. GetSupportedAxes hands out a copy, so a caller that writes
+		/// into it changes nothing for the others.
 		/// </summary>
-		private static readonly Axis[] s_supportedAxes = { Axis.Unknown, Axis.X, Axis.Y, Axis.Z, Axis.A, Axis.B };
+		private static readonly Axis[] s_supportedAxes = { Axis.X, Axis.Y, Axis.Z, Axis.A, Axis.B };
 
 		private void InitSharedControls() {
 			// These are the control IDs this module announces to the core. Because it is a
@@ -501,23 +504,33 @@ namespace Oxyfuel {
 		}
 
 		public void Initialize() {
+			// The locator's static constructor registers the module's view models, which Execute
+			// resolves.
+			new Oxyfuel.ViewModels.Locator.ViewModelLocator();
+
 			// The controls are announced before the image and language dictionaries are merged. A
 			// failure while merging resources therefore happens after the control list has already
 			// been published.
 			InitSharedControls();
 
 			// The images are merged into the application resources under IMAGES_XAML_KEY. The Uri
-			// is relative, so it resolves against the application rather than this file.
+			// names this assembly, so it resolves to the module's own dictionary.
 			var resMgr = SimpleIoc.Default.GetInstance<ResourceManager>();
 			resMgr.MergeToApplicationResources(
-				new Uri("Resources/Images.xaml", UriKind.Relative),
+				new Uri("/Oxyfuel;component/Resources/Images.xaml", UriKind.Relative),
 				ResourceUtils.IMAGES_XAML_KEY);
 
 			// The translations are merged separately through the LocalizationManager, keyed by
 			// LANGUAGES_XAML_KEY.
 			var locMgr = SimpleIoc.Default.GetInstance<LocalizationManager>();
-			locMgr.MergeResources(new Uri("Resources/LanguagesRes.xaml", UriKind.Relative),
+			locMgr.MergeResources(new Uri("/Oxyfuel;component/Resources/LanguagesRes.xaml", UriKind.Relative),
 				ResourceUtils.LANGUAGES_XAML_KEY);
+
+			// The module's locator and its settings page, which its views and the host's settings
+			// window look up by key.
+			resMgr.MergeToApplicationResources(new List<ResourceInfo> {
+				new ResourceInfo(new Uri("/Oxyfuel;component/Resources/ModuleResources.xaml", UriKind.Relative))
+			});
 		}
 
 		/// <summary>
@@ -529,18 +542,17 @@ namespace Oxyfuel {
 			var commonData = SimpleIoc.Default.GetInstance<ConfigurationDataViewModel>();
 			var module = SimpleIoc.Default.GetInstance<OxyConfigurationViewModel>();
 			commonData.SettingsApplying -= module.SettingsApplyingEventHandler;
+			commonData.SettingsApplying -= this.HandleSettingsApplying;
 
 			SimpleIoc.Default.GetInstance<ConfigurationDataViewModel>().SettingsUpdated -=
 				SimpleIoc.Default.GetInstance<OxyConfigurationViewModel>().SettingsUpdatedEventHandler;
 
-			// ResourceManager is removed from the container here. Any later Initialize needs it
-			// registered again before GetInstance is called.
-			SimpleIoc.Default.Unregister<ResourceManager>();
+			// The ResourceManager stays registered: it is the host's, shared with every module.
 			// The handlers must be detached before the locator cleanup. If the order were
 			// reversed, GetInstance could hand back fresh instances, the -= lines would match
 			// nothing, and the old view models would stay subscribed to
 			// ConfigurationDataViewModel.
-			ViewModelLocator.Cleanup();
+			Oxyfuel.ViewModels.Locator.ViewModelLocator.Cleanup();
 		}
 
 		public void Execute(object[] args) {
@@ -553,6 +565,9 @@ namespace Oxyfuel {
 				SimpleIoc.Default.GetInstance<OxyConfigurationViewModel>().SettingsApplyingEventHandler;
 			SimpleIoc.Default.GetInstance<ConfigurationDataViewModel>().SettingsUpdated +=
 				SimpleIoc.Default.GetInstance<OxyConfigurationViewModel>().SettingsUpdatedEventHandler;
+			// Attached after the configuration's handler, so the host hears of the module's
+			// settings once they have been sent.
+			SimpleIoc.Default.GetInstance<ConfigurationDataViewModel>().SettingsApplying += this.HandleSettingsApplying;
 
 			// These view models send control actions to the core. Each type is resolved from
 			// SimpleIoc, so each must already be registered in the container before Execute runs.
@@ -575,12 +590,25 @@ namespace Oxyfuel {
 			mainCore.RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<mSharedLEDsViewModel>());
 			mainCore.RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<ParametersViewModel>());
 			mainCore.RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<OxyConfigurationViewModel>());
+
+			// The host's main window has a slot for the module's main view.
+			var moduleContent = Application.Current.MainWindow?.FindName("ModuleContent") as ContentControl;
+			if (moduleContent != null) {
+				moduleContent.Content = new mwUserControl();
+			}
+		}
+
+		/// <summary>
+		/// Tells the host that the module's settings were applied, so it reads them again.
+		/// </summary>
+		private void HandleSettingsApplying(object sender, EventArgs e) {
+			ModuleSettingsUpdated.Raise(this, new SettingsUpdatedEventArgs(true, false, false));
 		}
 
 		public string GetId() {
 			// This is the constant identifier returned for the module. It never changes between
 			// calls.
-			return "Oxy";
+			return ModuleManager.OxyfuelModuleId;
 		}
 
 		public ModuleType GetModuleType() {
@@ -588,7 +616,7 @@ namespace Oxyfuel {
 		}
 
 		public Axis[] GetSupportedAxes() {
-			return s_supportedAxes;
+			return (Axis[])s_supportedAxes.Clone();
 		}
 
 		public event EventHandler<SettingsUpdatedEventArgs> ModuleSettingsUpdated;

@@ -33,6 +33,12 @@ namespace Oxyfuel.Services
         /// </summary>
         private static readonly object LockObject;
 
+        /// <summary>
+        ///   The name of the oxyfuel presets file in the working directory (the plasma module keeps
+        ///   its presets in another layout, in PMConstants.ClientPlasmaPresetLibFileName).
+        /// </summary>
+        internal const string PresetsFileName = "OxyfuelPresetLib.xml";
+
         #endregion
 
         #region Fields
@@ -66,12 +72,20 @@ namespace Oxyfuel.Services
         /// </summary>
         [DebuggerStepThrough]
         internal PresetsProvider()
+            : this(Path.Combine(SimpleIoc.Default.GetInstance<PmControls>().WorkingDirectory, PresetsFileName))
         {
-            // The file name comes from a shared constant and the directory from the PmControls
+            // The file name is this module's own and the directory comes from the PmControls
             // instance in the IoC container, so that instance must be registered before this
             // provider is created.
-            this._xmlFile = Path.Combine(SimpleIoc.Default.GetInstance<PmControls>().WorkingDirectory,
-                                         PMConstants.ClientPlasmaPresetLibFileName);
+        }
+
+        /// <summary>
+        ///   Initializes a new instance of the <see cref="PresetsProvider" /> class over the given file.
+        /// </summary>
+        /// <param name="xmlFile"> The presets file. </param>
+        internal PresetsProvider(string xmlFile)
+        {
+            this._xmlFile = xmlFile;
         }
 
         #endregion
@@ -316,7 +330,7 @@ namespace Oxyfuel.Services
                                 if (!Enum.TryParse(preset.AttributeValueOrEmpty("DistanceUnits"), true,
                                                    out distanceUnits))
                                 {
-                                    distanceUnits = DistanceUnits.Inch;
+                                    distanceUnits = DistanceUnits.Inches;
                                 }
 
                                 string material = preset.AttributeValueOrEmpty("Material");
@@ -566,6 +580,45 @@ namespace Oxyfuel.Services
             }
 
             return result;
+        }
+
+        /// <summary>
+        ///   Moves the preset with the name of the specified preset to the given position among the presets.
+        /// </summary>
+        /// <param name="preset"> The preset. </param>
+        /// <param name="position"> The new position; a position past the end moves it to the end. </param>
+        internal void MovePreset(OxyPreset preset, int position)
+        {
+            try
+            {
+                XDocument doc = this.Load(this.XmlFile);
+                XElement presets = doc.Element("PmPresets").Element("Presets");
+                XElement presetElement = presets.Elements("Preset").FirstOrDefault(
+                    p => p.AttributeValueOrEmpty("Name").Equals(preset.Metadata.Name));
+
+                if (presetElement != null)
+                {
+                    presetElement.Remove();
+                    List<XElement> others = presets.Elements("Preset").ToList();
+                    if (position >= 0 && position < others.Count)
+                    {
+                        others[position].AddBeforeSelf(presetElement);
+                    }
+                    else
+                    {
+                        presets.Add(presetElement);
+                    }
+                    this.SaveToFile(doc);
+                }
+            }
+            catch (Exception ex)
+            {
+                if (Logger.IsCritical(ex))
+                {
+                    throw;
+                }
+                Logger.Log(ex, Logger.Level.Error);
+            }
         }
 
         /// <summary>

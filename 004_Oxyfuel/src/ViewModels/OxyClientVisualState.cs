@@ -108,7 +108,7 @@ namespace Oxyfuel.ViewModels
             // Little bit manual for now, can assume derived VM if becaomes more generic
             _propertiesByIdToNotify = new Dictionary<CompositeID, string[]>()
             {
-                {Shared.Models.PMID.OxyMode, new[]{ConfigurationDataViewModel.ModeProperty, "CurrentOxyfuelModeString", OxyModeStatusHDWProperty } },
+                {Shared.Models.PMID.OxyMode, new[]{ModeProperty, "CurrentOxyfuelModeString", OxyModeStatusHDWProperty } },
             };
 
           

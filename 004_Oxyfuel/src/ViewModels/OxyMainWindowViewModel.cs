@@ -91,12 +91,12 @@ namespace Oxyfuel.ViewModels
 
             SaveToCurrentPresetCommand = new RelayCommand (() => 
             {
-                m_PresetViewModel?.SavePreset (false);
+                m_PresetViewModel?.ExecuteSavePreset (false);
             }, () => AllPresetsOnMainWindowView.CurrentItem != null);
 
             SaveAsNewPresetCommand = new RelayCommand (() => 
             {
-                m_PresetViewModel?.SavePreset (true);
+                m_PresetViewModel?.ExecuteSavePreset (true);
             });
 
             SetSimulationCommand = new RelayCommand (() =>
@@ -206,15 +206,15 @@ namespace Oxyfuel.ViewModels
             AllPresetsOnMainWindowView = source.View;                                            // If we don't have an extra ICollectionView, the Clearing of the SortDescription, will affect the other Views too.
 
             //sort the Presets on the main-window
-            AllPresetsOnMainWindowView.SortDescriptions.Add (new SortDescription (nameof (OxyPreset.Name), ListSortDirection.Ascending));
+            AllPresetsOnMainWindowView.SortDescriptions.Add (new SortDescription ("Metadata.Name", ListSortDirection.Ascending));
 
             // Prop is attached only after sorting, so setting up the view does not push a
             // selection into the preset view model.
             AllPresetsOnMainWindowView.CurrentChanged += Prop;
 
-            // Initialize runs after PresetSelected and PresetLibraryChanged have handlers, so
+            // SetOxyfuelPreset runs after PresetSelected and PresetLibraryChanged have handlers, so
             // selection or library events it raises reach this view model.
-            m_PresetViewModel.Initialize ();
+            m_PresetViewModel.SetOxyfuelPreset ();
 
             #region CONTROLS/PROPERTY - MAPPING
 

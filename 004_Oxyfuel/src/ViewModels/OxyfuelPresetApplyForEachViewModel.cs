@@ -6,7 +6,6 @@ namespace Oxyfuel.ViewModels
     using System.Collections.Generic;
     using System.Windows.Input;
 
-    using Common.Enumerations;
     using Common.EventArgs;
     using Common.Helpers.Methods;
 
@@ -244,6 +243,17 @@ namespace Oxyfuel.ViewModels
             DeselectAll();
             // Set after the event, so handlers run while the dialog is still open.
             CloseTrigger = true;
+        }
+
+        /// <summary>
+        /// Readies the dialog for another opening: nothing ticked, and the close trigger set to the
+        /// given value.
+        /// </summary>
+        /// <param name="closeTrigger">The close trigger's value; false keeps the dialog open.</param>
+        internal void Initialize(bool closeTrigger)
+        {
+            DeselectAll();
+            CloseTrigger = closeTrigger;
         }
 
         /// <summary>

@@ -5,22 +5,17 @@ namespace Oxyfuel.ViewModels
     using System.Windows.Threading;
     using Common.Collections;
     using Common.EventArgs;
-    using Common.Helpers.EventHandlers;
     using Common.Helpers.Methods;
     using Common.Models;
-    using Controls;
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Command;
     using GalaSoft.MvvmLight.Threading;
     using Models;
     using NullGuard;
-    using Shared.Base;
+    using Shared.Models;
     using Ui.Core;
-    using Ui.Enums;
     using Ui.Helpers;
-    using Ui.Modules.UserManagement.ViewModels;
     using Ui.ViewModels;
-    using UpDownControl;
 
     /// <summary>
     /// This view is responsible for the preset cut logic.
@@ -54,17 +49,13 @@ namespace Oxyfuel.ViewModels
 
                 neededPreset.Metadata.Name = value;
                 this.UpdatePresetNames();
-                // The renamed preset is added to the collection again after renaming; the same
-                // instance may then appear more than once, depending on what this collection does
-                // with duplicates.
-                this.AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(neededPreset);
                 // Reselects the renamed preset so the current item stays on it after the names
                 // list is refreshed.
                 this.SelectPreset(neededPreset);
                 // The first event carries no payload, and the second carries the renamed preset,
                 // in that order.
-                Common.Helpers.Methods.ExtensionMethods.Raise(this.ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI, this);
-                Common.Helpers.Methods.ExtensionMethods.Raise(this.LKAJMCMDMICPHJGLFMJFKBBFADEPBIJFOICI, this, new EventArgs<OxyPreset>(neededPreset));
+                Common.Helpers.Methods.ExtensionMethods.Raise(this.PresetLibraryChanged, this);
+                Common.Helpers.Methods.ExtensionMethods.Raise(this.PresetSelected, this, new EventArgs<OxyPreset>(neededPreset));
             }
         }
 
@@ -108,7 +99,7 @@ namespace Oxyfuel.ViewModels
         /// <summary>
         /// Gets the presets names history for the reject dialog.
         /// </summary>
-        public ObservableCollection<string> PresetsNamesHistory => this.OIBCLMIGOCAJFLGECPBHBBCKOBPMEIGMIPIE;
+        public ObservableCollection<string> PresetsNamesHistory => this.displayedPresetNames;
 
         /// <summary>
         /// Gets a value indicating whether a preset is selected.
@@ -151,7 +142,7 @@ namespace Oxyfuel.ViewModels
         /// <summary>
         /// Gets a value indicating whether it is allowed to select the preset.
         /// </summary>
-        public bool BtnSelectEnabled => this.PresetIsSelected && !this.KHBDBMPECNFMELFBMPIAIHFGGKLBEMFGCMCH.IsAccessAllowed;
+        public bool BtnSelectEnabled => this.PresetIsSelected && !this.accessControlViewModel.ClientReadonly;
 
         /// <summary>
         /// Gets a value indicating whether it is allowed to delete the currently selected preset.
@@ -211,18 +202,18 @@ namespace Oxyfuel.ViewModels
                     return 0;
                 }
 
-                DistanceUnits sourceUnit = this.SelectedPreset.Metadata.Units;
+                DistanceUnits sourceUnit = this.SelectedPreset.Metadata.DistanceUnits;
 
                 // When the screen is not in cm or inch mode, the stored value is shown as is, with
                 // no conversion from the preset's unit.
-                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                if (!PMID.OxyCuttingFeed.UnitConversionNecessary)
                 {
                     return this.SelectedPreset.CuttingFeed;
                 }
 
-                DistanceUnits destinationUnit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+                DistanceUnits destinationUnit = this.parent.ClientSettings.System.DistanceUnits;
                 // Converts from the preset's stored unit into the unit currently shown on screen.
-                return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: sourceUnit, destinationUnit: destinationUnit, this.SelectedPreset.CuttingFeed, false);
+                return this.parent.ConvertControlValue(sourceUnit, destinationUnit, this.SelectedPreset.CuttingFeed, false);
             }
 
             set
@@ -234,14 +225,14 @@ namespace Oxyfuel.ViewModels
                     return;
                 }
 
-                currentMetadataUnits = this.SelectedPreset.Metadata.Units;
-                if (this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                currentMetadataUnits = this.SelectedPreset.Metadata.DistanceUnits;
+                if (PMID.OxyCuttingFeed.UnitConversionNecessary)
                 {
-                    DistanceUnits currentUnits = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+                    DistanceUnits currentUnits = this.parent.ClientSettings.System.DistanceUnits;
 
                     // Converts from the screen's unit back into the preset's stored unit, which is
                     // the reverse of the getter, so the preset always keeps its own unit.
-                    newValue = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: currentUnits, destinationUnit: currentMetadataUnits, value, false);
+                    newValue = this.parent.ConvertControlValue(currentUnits, currentMetadataUnits, value, false);
                 }
 
                 else
@@ -274,17 +265,17 @@ namespace Oxyfuel.ViewModels
                     return 0;
                 }
 
-                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                if (!PMID.OxyProbeStartHeight.UnitConversionNecessary)
                 {
-                    return this.SelectedPreset.ProbeHeight;
+                    return this.SelectedPreset.ProbeStartHeight;
                 }
 
-                DistanceUnits sourceUnit = this.SelectedPreset.Metadata.Units;
-                DistanceUnits destinationUnit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+                DistanceUnits sourceUnit = this.SelectedPreset.Metadata.DistanceUnits;
+                DistanceUnits destinationUnit = this.parent.ClientSettings.System.DistanceUnits;
 
                 // Same direction as the other getters: from the preset's unit to the screen's
                 // unit.
-                return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit, destinationUnit, this.SelectedPreset.ProbeHeight, false);
+                return this.parent.ConvertControlValue(sourceUnit, destinationUnit, this.SelectedPreset.ProbeStartHeight, false);
             }
 
             set
@@ -296,27 +287,27 @@ namespace Oxyfuel.ViewModels
                     return;
                 }
 
-                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                if (!PMID.OxyProbeStartHeight.UnitConversionNecessary)
                 {
                     newValue = value;
                 }
                 else
                 {
-                    var unit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
-                    var metadataUnits = this.SelectedPreset.Metadata.Units;
+                    var unit = this.parent.ClientSettings.System.DistanceUnits;
+                    var metadataUnits = this.SelectedPreset.Metadata.DistanceUnits;
 
                     // Converts from the screen's unit back into the preset's stored unit before
                     // comparing and storing.
-                    newValue = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: unit, destinationUnit: metadataUnits, value, false);
+                    newValue = this.parent.ConvertControlValue(unit, metadataUnits, value, false);
                 }
 
                 // A 1e-8 tolerance keeps round-trip conversion noise from counting as an edit.
-                if (Math.Abs(this.SelectedPreset.ProbeHeight - newValue) < 0.00000001)
+                if (Math.Abs(this.SelectedPreset.ProbeStartHeight - newValue) < 0.00000001)
                 {
                     return;
                 }
 
-                this.SelectedPreset.ProbeHeight = newValue;
+                this.SelectedPreset.ProbeStartHeight = newValue;
                 this.RaisePropertyChanged();
             }
         }
@@ -333,17 +324,17 @@ namespace Oxyfuel.ViewModels
                     return 0;
                 }
 
-                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                if (!PMID.OxyProbeFeed.UnitConversionNecessary)
                 {
                     return this.SelectedPreset.ProbeFeed;
                 }
 
-                DistanceUnits metadataUnits = this.SelectedPreset.Metadata.Units;
+                DistanceUnits metadataUnits = this.SelectedPreset.Metadata.DistanceUnits;
 
-                DistanceUnits toUnit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+                DistanceUnits toUnit = this.parent.ClientSettings.System.DistanceUnits;
 
                 // Converts from the preset's stored unit into the unit currently shown on screen.
-                return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: metadataUnits, destinationUnit: toUnit, this.SelectedPreset.ProbeFeed, false);
+                return this.parent.ConvertControlValue(metadataUnits, toUnit, this.SelectedPreset.ProbeFeed, false);
             }
 
             set
@@ -353,19 +344,19 @@ namespace Oxyfuel.ViewModels
                     return;
                 }
 
-                var metadataUnits = this.SelectedPreset.Metadata.Units;
+                var metadataUnits = this.SelectedPreset.Metadata.DistanceUnits;
 
                 double newValue;
-                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                if (!PMID.OxyProbeFeed.UnitConversionNecessary)
                 {
                     newValue = value;
                 }
                 else
                 {
-                    var unit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+                    var unit = this.parent.ClientSettings.System.DistanceUnits;
 
                     // Converts from the screen's unit back into the preset's stored unit.
-                    newValue = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: unit, destinationUnit: metadataUnits, value, false);
+                    newValue = this.parent.ConvertControlValue(unit, metadataUnits, value, false);
                 }
 
                 // A 1e-8 tolerance keeps round-trip conversion noise from counting as an edit.
@@ -391,16 +382,16 @@ namespace Oxyfuel.ViewModels
                     return 0;
                 }
 
-                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                if (!PMID.OxyCuttingHeight.UnitConversionNecessary)
                 {
                     return this.SelectedPreset.CuttingHeight;
                 }
 
-                DistanceUnits metadataUnits = this.SelectedPreset.Metadata.Units;
-                DistanceUnits fromUnit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+                DistanceUnits metadataUnits = this.SelectedPreset.Metadata.DistanceUnits;
+                DistanceUnits fromUnit = this.parent.ClientSettings.System.DistanceUnits;
                 // The variable called fromUnit is the destination here; the value goes from the
                 // preset's unit to the screen's unit.
-                return this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: metadataUnits, destinationUnit: fromUnit, this.SelectedPreset.CuttingHeight, false);
+                return this.parent.ConvertControlValue(metadataUnits, fromUnit, this.SelectedPreset.CuttingHeight, false);
             }
 
             set
@@ -412,18 +403,18 @@ namespace Oxyfuel.ViewModels
 
                 double newCuttingHeight;
 
-                if (!this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.IsCmOrInch())
+                if (!PMID.OxyCuttingHeight.UnitConversionNecessary)
                 {
                     newCuttingHeight = value;
                 }
                 else
                 {
-                    DistanceUnits metadataUnits = this.SelectedPreset.Metadata.Units;
-                    DistanceUnits fromUnit = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Units.Current.DistanceUnit;
+                    DistanceUnits metadataUnits = this.SelectedPreset.Metadata.DistanceUnits;
+                    DistanceUnits fromUnit = this.parent.ClientSettings.System.DistanceUnits;
 
                     // Here fromUnit is the source: the value goes from the screen's unit to the
                     // preset's unit, the reverse of the getter.
-                    newCuttingHeight = this.BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistanceUnitsScaleToScale(sourceUnit: fromUnit, destinationUnit: metadataUnits, value, false);
+                    newCuttingHeight = this.parent.ConvertControlValue(fromUnit, metadataUnits, value, false);
                 }
 
                 // A 1e-8 tolerance keeps round-trip conversion noise from counting as an edit.

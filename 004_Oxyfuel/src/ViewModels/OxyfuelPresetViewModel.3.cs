@@ -2,8 +2,10 @@
 
 using System;
 using Common.Collections;
+using Common.Constants;
 using GalaSoft.MvvmLight;
 using Oxyfuel.Models;
+using Shared.Models;
 
 #endregion
 
@@ -24,16 +26,16 @@ namespace Oxyfuel.ViewModels {
                 }
                 // The same UnitSettings entry must decide both the getter and the setter. If they
                 // disagree, a value shown converted would be stored unconverted.
-                if (!Misc.UseTableUnits(UnitSettings.RapidHeight)) {
+                if (!PMID.OxyRapidHeight.UnitConversionNecessary) {
                     return SelectedPreset.RapidHeight;
                 }
-                DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
+                DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
                 // Converts the stored value from the preset's OriginalUnits to the table's units
                 // for display. Units are looked up on every read, so the shown value follows the
                 // current CuttingTableUnits and OriginalUnits. It does not reflect the units in
                 // force when the value was saved.
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(presetUnits, tableUnits, SelectedPreset.RapidHeight, false);
+                return parent.ConvertControlValue(presetUnits, tableUnits, SelectedPreset.RapidHeight, false);
             }
             set {
                 // Ignores input while no preset is selected, so nothing is stored and no event is
@@ -42,20 +44,20 @@ namespace Oxyfuel.ViewModels {
                     return;
                 }
                 double converted = value;
-                if (Misc.UseTableUnits(UnitSettings.RapidHeight)) {
-                    DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                    DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
+                if (PMID.OxyRapidHeight.UnitConversionNecessary) {
+                    DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                    DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
                     // Converts in the opposite direction to the getter, from table units to preset
                     // units. The preset therefore always keeps its values in its own
                     // OriginalUnits. Swapping these two arguments would store the displayed value
                     // in the wrong units.
-                    converted = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(tableUnits, presetUnits, value, false);
+                    converted = parent.ConvertControlValue(tableUnits, presetUnits, value, false);
                 }
-                // Compares the stored value with the converted input within Misc.Epsilon. This
+                // Compares the stored value with the converted input within CommonSharedConstants.DoubleValueDifference. This
                 // keeps round-off from the table-to-preset conversion from counting as an edit.
                 // When nothing differs, the preset is left as it is and no change notification is
                 // raised.
-                if (Math.Abs(SelectedPreset.RapidHeight - converted) < Misc.Epsilon) {
+                if (Math.Abs(SelectedPreset.RapidHeight - converted) < CommonSharedConstants.DoubleValueDifference) {
                     return;
                 }
                 SelectedPreset.RapidHeight = converted;
@@ -70,24 +72,24 @@ namespace Oxyfuel.ViewModels {
                 if (SelectedPreset == null) {
                     return 0;
                 }
-                if (!Misc.UseTableUnits(UnitSettings.ProbeRadius)) {
+                if (!PMID.OxyProbeRadius.UnitConversionNecessary) {
                     return SelectedPreset.ProbeRadius;
                 }
-                DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(presetUnits, tableUnits, SelectedPreset.ProbeRadius, false);
+                DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                return parent.ConvertControlValue(presetUnits, tableUnits, SelectedPreset.ProbeRadius, false);
             }
             set {
                 if (SelectedPreset == null) {
                     return;
                 }
                 double converted = value;
-                if (Misc.UseTableUnits(UnitSettings.ProbeRadius)) {
-                    DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                    DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
-                    converted = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(tableUnits, presetUnits, value, false);
+                if (PMID.OxyProbeRadius.UnitConversionNecessary) {
+                    DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                    DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                    converted = parent.ConvertControlValue(tableUnits, presetUnits, value, false);
                 }
-                if (Math.Abs(SelectedPreset.ProbeRadius - converted) < Misc.Epsilon) {
+                if (Math.Abs(SelectedPreset.ProbeRadius - converted) < CommonSharedConstants.DoubleValueDifference) {
                     return;
                 }
                 SelectedPreset.ProbeRadius = converted;
@@ -100,29 +102,29 @@ namespace Oxyfuel.ViewModels {
                 if (SelectedPreset == null) {
                     return 0;
                 }
-                if (!Misc.UseTableUnits(UnitSettings.NozzleHeight)) {
+                if (!PMID.OxyNozzleHeight.UnitConversionNecessary) {
                     // This property is backed by the preset's VnoHeight field, not by a field
                     // named NozzleHeight.
-                    return SelectedPreset.VnoHeight;
+                    return SelectedPreset.NozzleHeight;
                 }
-                DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(presetUnits, tableUnits, SelectedPreset.VnoHeight, false);
+                DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                return parent.ConvertControlValue(presetUnits, tableUnits, SelectedPreset.NozzleHeight, false);
             }
             set {
                 if (SelectedPreset == null) {
                     return;
                 }
                 double converted = value;
-                if (Misc.UseTableUnits(UnitSettings.NozzleHeight)) {
-                    DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                    DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
-                    converted = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(tableUnits, presetUnits, value, false);
+                if (PMID.OxyNozzleHeight.UnitConversionNecessary) {
+                    DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                    DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                    converted = parent.ConvertControlValue(tableUnits, presetUnits, value, false);
                 }
-                if (Math.Abs(SelectedPreset.VnoHeight - converted) < Misc.Epsilon) {
+                if (Math.Abs(SelectedPreset.NozzleHeight - converted) < CommonSharedConstants.DoubleValueDifference) {
                     return;
                 }
-                SelectedPreset.VnoHeight = converted;
+                SelectedPreset.NozzleHeight = converted;
                 // Raises the view model name "NozzleHeight", not the backing field name VnoHeight.
                 RaisePropertyChanged("NozzleHeight");
             }
@@ -133,29 +135,29 @@ namespace Oxyfuel.ViewModels {
                 if (SelectedPreset == null) {
                     return 0;
                 }
-                if (!Misc.UseTableUnits(UnitSettings.RegDelay)) {
+                if (!PMID.OxyRegDelay.UnitConversionNecessary) {
                     // This property is backed by SensorDelay and converted with the same distance
                     // conversion as the lengths.
-                    return SelectedPreset.SensorDelay;
+                    return SelectedPreset.RegDelay;
                 }
-                DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(presetUnits, tableUnits, SelectedPreset.SensorDelay, false);
+                DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                return parent.ConvertControlValue(presetUnits, tableUnits, SelectedPreset.RegDelay, false);
             }
             set {
                 if (SelectedPreset == null) {
                     return;
                 }
                 double converted = value;
-                if (Misc.UseTableUnits(UnitSettings.RegDelay)) {
-                    DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                    DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
-                    converted = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(tableUnits, presetUnits, value, false);
+                if (PMID.OxyRegDelay.UnitConversionNecessary) {
+                    DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                    DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                    converted = parent.ConvertControlValue(tableUnits, presetUnits, value, false);
                 }
-                if (Math.Abs(SelectedPreset.SensorDelay - converted) < Misc.Epsilon) {
+                if (Math.Abs(SelectedPreset.RegDelay - converted) < CommonSharedConstants.DoubleValueDifference) {
                     return;
                 }
-                SelectedPreset.SensorDelay = converted;
+                SelectedPreset.RegDelay = converted;
                 // Raises "RegDelay", which is the property name, not the SensorDelay field name.
                 RaisePropertyChanged("RegDelay");
             }
@@ -166,29 +168,29 @@ namespace Oxyfuel.ViewModels {
                 if (SelectedPreset == null) {
                     return 0;
                 }
-                if (!Misc.UseTableUnits(UnitSettings.RegSpeed)) {
+                if (!PMID.OxyRegSpeed.UnitConversionNecessary) {
                     // This property is backed by SensorSpeed and passes through the same distance
                     // conversion when table units are on.
-                    return SelectedPreset.SensorSpeed;
+                    return SelectedPreset.RegSpeed;
                 }
-                DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(presetUnits, tableUnits, SelectedPreset.SensorSpeed, false);
+                DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                return parent.ConvertControlValue(presetUnits, tableUnits, SelectedPreset.RegSpeed, false);
             }
             set {
                 if (SelectedPreset == null) {
                     return;
                 }
                 double converted = value;
-                if (Misc.UseTableUnits(UnitSettings.RegSpeed)) {
-                    DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                    DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
-                    converted = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(tableUnits, presetUnits, value, false);
+                if (PMID.OxyRegSpeed.UnitConversionNecessary) {
+                    DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                    DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                    converted = parent.ConvertControlValue(tableUnits, presetUnits, value, false);
                 }
-                if (Math.Abs(SelectedPreset.SensorSpeed - converted) < Misc.Epsilon) {
+                if (Math.Abs(SelectedPreset.RegSpeed - converted) < CommonSharedConstants.DoubleValueDifference) {
                     return;
                 }
-                SelectedPreset.SensorSpeed = converted;
+                SelectedPreset.RegSpeed = converted;
                 // Raises "RegSpeed", which is the property name, not the SensorSpeed field name.
                 RaisePropertyChanged("RegSpeed");
             }
@@ -199,24 +201,24 @@ namespace Oxyfuel.ViewModels {
                 if (SelectedPreset == null) {
                     return 0;
                 }
-                if (!Misc.UseTableUnits(UnitSettings.PipeDiameter)) {
+                if (!PMID.PipeDiameterId.UnitConversionNecessary) {
                     return SelectedPreset.PipeDiameter;
                 }
-                DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(presetUnits, tableUnits, SelectedPreset.PipeDiameter, false);
+                DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                return parent.ConvertControlValue(presetUnits, tableUnits, SelectedPreset.PipeDiameter, false);
             }
             set {
                 if (SelectedPreset == null) {
                     return;
                 }
                 double converted = value;
-                if (Misc.UseTableUnits(UnitSettings.PipeDiameter)) {
-                    DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                    DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
-                    converted = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(tableUnits, presetUnits, value, false);
+                if (PMID.PipeDiameterId.UnitConversionNecessary) {
+                    DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                    DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                    converted = parent.ConvertControlValue(tableUnits, presetUnits, value, false);
                 }
-                if (Math.Abs(SelectedPreset.PipeDiameter - converted) < Misc.Epsilon) {
+                if (Math.Abs(SelectedPreset.PipeDiameter - converted) < CommonSharedConstants.DoubleValueDifference) {
                     return;
                 }
                 SelectedPreset.PipeDiameter = converted;
@@ -229,29 +231,29 @@ namespace Oxyfuel.ViewModels {
                 if (SelectedPreset == null) {
                     return 0;
                 }
-                if (!Misc.UseTableUnits(UnitSettings.ArcSlowdownRadius)) {
+                if (!PMID.OxyArcSlowdownRadius.UnitConversionNecessary) {
                     // The backing field is spelled ArcSlowDownRadius, while this property and its
                     // event use ArcSlowdownRadius.
-                    return SelectedPreset.ArcSlowDownRadius;
+                    return SelectedPreset.ArcSlowdownRadius;
                 }
-                DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
-                return BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(presetUnits, tableUnits, SelectedPreset.ArcSlowDownRadius, false);
+                DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                return parent.ConvertControlValue(presetUnits, tableUnits, SelectedPreset.ArcSlowdownRadius, false);
             }
             set {
                 if (SelectedPreset == null) {
                     return;
                 }
                 double converted = value;
-                if (Misc.UseTableUnits(UnitSettings.ArcSlowdownRadius)) {
-                    DistanceUnits tableUnits = UnitConversion.ConvertUnits(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.CuttingTableUnits);
-                    DistanceUnits presetUnits = UnitConversion.ConvertUnits(SelectedPreset.OriginalUnits);
-                    converted = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.ConvertDistance(tableUnits, presetUnits, value, false);
+                if (PMID.OxyArcSlowdownRadius.UnitConversionNecessary) {
+                    DistanceUnits tableUnits = parent.ClientSettings.System.DistanceUnits;
+                    DistanceUnits presetUnits = SelectedPreset.Metadata.DistanceUnits;
+                    converted = parent.ConvertControlValue(tableUnits, presetUnits, value, false);
                 }
-                if (Math.Abs(SelectedPreset.ArcSlowDownRadius - converted) < Misc.Epsilon) {
+                if (Math.Abs(SelectedPreset.ArcSlowdownRadius - converted) < CommonSharedConstants.DoubleValueDifference) {
                     return;
                 }
-                SelectedPreset.ArcSlowDownRadius = converted;
+                SelectedPreset.ArcSlowdownRadius = converted;
                 // Must stay "ArcSlowdownRadius" with a lower-case d to match this property, not
                 // the field.
                 RaisePropertyChanged("ArcSlowdownRadius");

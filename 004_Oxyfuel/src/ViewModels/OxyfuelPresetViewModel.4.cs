@@ -5,15 +5,16 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Data;
 using Common.Collections;
+using Common.Constants;
 using Common.EventArgs;
 using Common.Helpers;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
-using JIEDEMOIOJELDLPBOBDLGGNDFFINBKAEJLNM;
 using Oxyfuel.Models;
+using Oxyfuel.Services;
 using Shared.Core;
+using Shared.Models;
 using Ui.Core;
-using Ui.Managers;
 using Ui.Models;
 using Ui.ViewModels;
 
@@ -34,16 +35,16 @@ namespace Oxyfuel.ViewModels
                 if (null == SelectedPreset)
                     return 0;
 
-                if (!UsesDistanceUnits(PresetParameters.ArcSlowdownPercent))
+                if (!PMID.OxyArcSlowdownPercent.UnitConversionNecessary)
                     return SelectedPreset.ArcSlowdownPercent;
 
-                DistanceUnits displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
-                DistanceUnits preset_unit = SelectedPreset.Units.ToDistanceUnits();
+                DistanceUnits displayUnit = parent.ClientSettings.System.DistanceUnits;
+                DistanceUnits preset_unit = SelectedPreset.Metadata.DistanceUnits;
 
                 // Only parameters that UsesDistanceUnits reports as unit-dependent are converted;
                 // others are shown exactly as stored. The stored value is converted from the
                 // preset's unit to the operator's display unit.
-                return AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, preset_unit, displayUnit, SelectedPreset.ArcSlowdownPercent, false);
+                return parent.ConvertControlValue(preset_unit, displayUnit, SelectedPreset.ArcSlowdownPercent, false);
             }
 
             set
@@ -52,21 +53,21 @@ namespace Oxyfuel.ViewModels
                     return;
 
                 double finalArc_slowdownPercent = value;
-                if (UsesDistanceUnits(PresetParameters.ArcSlowdownPercent))
+                if (PMID.OxyArcSlowdownPercent.UnitConversionNecessary)
                 {
-                    DistanceUnits displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
-                    DistanceUnits preset_unit = SelectedPreset.Units.ToDistanceUnits();
+                    DistanceUnits displayUnit = parent.ClientSettings.System.DistanceUnits;
+                    DistanceUnits preset_unit = SelectedPreset.Metadata.DistanceUnits;
                     // The conversion runs in the opposite direction to the getter, display unit to
                     // preset unit, so the preset always keeps values in its own units whatever the
                     // operator has selected.
-                    finalArc_slowdownPercent = AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, displayUnit, preset_unit, value, false);
+                    finalArc_slowdownPercent = parent.ConvertControlValue(displayUnit, preset_unit, value, false);
                 }
 
                 // Edits whose converted value differs from the stored one by less than
-                // _validationEpsilon are dropped, so the round trip from display units back to
+                // CommonSharedConstants.DoubleValueDifference are dropped, so the round trip from display units back to
                 // preset units does not mark the preset changed or raise a notification for a
                 // rounding difference.
-                if (Math.Abs(SelectedPreset.ArcSlowdownPercent - finalArc_slowdownPercent) < _validationEpsilon)
+                if (Math.Abs(SelectedPreset.ArcSlowdownPercent - finalArc_slowdownPercent) < CommonSharedConstants.DoubleValueDifference)
                     return;
 
                 SelectedPreset.ArcSlowdownPercent = finalArc_slowdownPercent;
@@ -86,13 +87,13 @@ namespace Oxyfuel.ViewModels
                 if (null == SelectedPreset)
                     return 0;
 
-                if (!UsesDistanceUnits(PresetParameters.PreheatDelay))
+                if (!PMID.OxyPreheatDelay.UnitConversionNecessary)
                     return SelectedPreset.PreheatDelay;
 
-                var _displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
-                var _presetUnit = SelectedPreset.Units.ToDistanceUnits();
+                var _displayUnit = parent.ClientSettings.System.DistanceUnits;
+                var _presetUnit = SelectedPreset.Metadata.DistanceUnits;
 
-                return AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, _presetUnit, _displayUnit, SelectedPreset.PreheatDelay, false);
+                return parent.ConvertControlValue(_presetUnit, _displayUnit, SelectedPreset.PreheatDelay, false);
             }
             set
             {
@@ -100,14 +101,14 @@ namespace Oxyfuel.ViewModels
                     return;
 
                 double final_delay = value;
-                if (UsesDistanceUnits(PresetParameters.PreheatDelay))
+                if (PMID.OxyPreheatDelay.UnitConversionNecessary)
                 {
-                    var displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
-                    DistanceUnits preset_unit = SelectedPreset.Units.ToDistanceUnits();
-                    final_delay = AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, displayUnit, preset_unit, value, false);
+                    var displayUnit = parent.ClientSettings.System.DistanceUnits;
+                    DistanceUnits preset_unit = SelectedPreset.Metadata.DistanceUnits;
+                    final_delay = parent.ConvertControlValue(displayUnit, preset_unit, value, false);
                 }
 
-                if (Math.Abs(SelectedPreset.PreheatDelay - final_delay) < _validationEpsilon)
+                if (Math.Abs(SelectedPreset.PreheatDelay - final_delay) < CommonSharedConstants.DoubleValueDifference)
                     return;
 
                 SelectedPreset.PreheatDelay = final_delay;
@@ -126,13 +127,13 @@ namespace Oxyfuel.ViewModels
                 if (null == SelectedPreset)
                     return 0;
 
-                if (!UsesDistanceUnits(PresetParameters.PreheatOffDelay))
+                if (!PMID.OxyPreheatOffDelay.UnitConversionNecessary)
                     return SelectedPreset.PreheatOffDelay;
 
-                var _displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
-                var _presetUnit = SelectedPreset.Units.ToDistanceUnits();
+                var _displayUnit = parent.ClientSettings.System.DistanceUnits;
+                var _presetUnit = SelectedPreset.Metadata.DistanceUnits;
 
-                return AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, _presetUnit, _displayUnit, SelectedPreset.PreheatOffDelay, false);
+                return parent.ConvertControlValue(_presetUnit, _displayUnit, SelectedPreset.PreheatOffDelay, false);
             }
             set
             {
@@ -140,14 +141,14 @@ namespace Oxyfuel.ViewModels
                     return;
 
                 double final_delay = value;
-                if (UsesDistanceUnits(PresetParameters.PreheatOffDelay))
+                if (PMID.OxyPreheatOffDelay.UnitConversionNecessary)
                 {
-                    var displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
-                    DistanceUnits preset_unit = SelectedPreset.Units.ToDistanceUnits();
-                    final_delay = AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, displayUnit, preset_unit, value, false);
+                    var displayUnit = parent.ClientSettings.System.DistanceUnits;
+                    DistanceUnits preset_unit = SelectedPreset.Metadata.DistanceUnits;
+                    final_delay = parent.ConvertControlValue(displayUnit, preset_unit, value, false);
                 }
 
-                if (Math.Abs(SelectedPreset.PreheatOffDelay - final_delay) < _validationEpsilon)
+                if (Math.Abs(SelectedPreset.PreheatOffDelay - final_delay) < CommonSharedConstants.DoubleValueDifference)
                     return;
 
                 SelectedPreset.PreheatOffDelay = final_delay;
@@ -165,13 +166,13 @@ namespace Oxyfuel.ViewModels
                 if (null == SelectedPreset)
                     return 0;
 
-                if (!UsesDistanceUnits(PresetParameters.BurningDelay))
+                if (!PMID.OxyBurningDelay.UnitConversionNecessary)
                     return SelectedPreset.BurningDelay;
 
-                var _displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
-                var _presetUnit = SelectedPreset.Units.ToDistanceUnits();
+                var _displayUnit = parent.ClientSettings.System.DistanceUnits;
+                var _presetUnit = SelectedPreset.Metadata.DistanceUnits;
 
-                return AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, _presetUnit, _displayUnit, SelectedPreset.BurningDelay, false);
+                return parent.ConvertControlValue(_presetUnit, _displayUnit, SelectedPreset.BurningDelay, false);
             }
             set
             {
@@ -179,14 +180,14 @@ namespace Oxyfuel.ViewModels
                     return;
 
                 double final_delay = value;
-                if (UsesDistanceUnits(PresetParameters.BurningDelay))
+                if (PMID.OxyBurningDelay.UnitConversionNecessary)
                 {
-                    var displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
-                    DistanceUnits preset_unit = SelectedPreset.Units.ToDistanceUnits();
-                    final_delay = AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, displayUnit, preset_unit, value, false);
+                    var displayUnit = parent.ClientSettings.System.DistanceUnits;
+                    DistanceUnits preset_unit = SelectedPreset.Metadata.DistanceUnits;
+                    final_delay = parent.ConvertControlValue(displayUnit, preset_unit, value, false);
                 }
 
-                if (Math.Abs(SelectedPreset.BurningDelay - final_delay) < _validationEpsilon)
+                if (Math.Abs(SelectedPreset.BurningDelay - final_delay) < CommonSharedConstants.DoubleValueDifference)
                     return;
 
                 SelectedPreset.BurningDelay = final_delay;
@@ -204,13 +205,13 @@ namespace Oxyfuel.ViewModels
                 if (null == SelectedPreset)
                     return 0;
 
-                if (!UsesDistanceUnits(PresetParameters.CutOffDelay))
+                if (!PMID.OxyCutOffDelay.UnitConversionNecessary)
                     return SelectedPreset.CutOffDelay;
 
-                var _displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
-                var _presetUnit = SelectedPreset.Units.ToDistanceUnits();
+                var _displayUnit = parent.ClientSettings.System.DistanceUnits;
+                var _presetUnit = SelectedPreset.Metadata.DistanceUnits;
 
-                return AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, _presetUnit, _displayUnit, SelectedPreset.CutOffDelay, false);
+                return parent.ConvertControlValue(_presetUnit, _displayUnit, SelectedPreset.CutOffDelay, false);
             }
             set
             {
@@ -218,14 +219,14 @@ namespace Oxyfuel.ViewModels
                     return;
 
                 double final_delay = value;
-                if (UsesDistanceUnits(PresetParameters.CutOffDelay))
+                if (PMID.OxyCutOffDelay.UnitConversionNecessary)
                 {
-                    var displayUnit = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Settings.Units.ToDistanceUnits();
-                    DistanceUnits preset_unit = SelectedPreset.Units.ToDistanceUnits();
-                    final_delay = AccessToml.GetAdjustedSpeedDouble(BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN, displayUnit, preset_unit, value, false);
+                    var displayUnit = parent.ClientSettings.System.DistanceUnits;
+                    DistanceUnits preset_unit = SelectedPreset.Metadata.DistanceUnits;
+                    final_delay = parent.ConvertControlValue(displayUnit, preset_unit, value, false);
                 }
 
-                if (Math.Abs(SelectedPreset.CutOffDelay - final_delay) < _validationEpsilon)
+                if (Math.Abs(SelectedPreset.CutOffDelay - final_delay) < CommonSharedConstants.DoubleValueDifference)
                     return;
 
                 SelectedPreset.CutOffDelay = final_delay;
@@ -239,26 +240,27 @@ namespace Oxyfuel.ViewModels
         /// </summary>
         public OxyfuelPresetViewModel()
         {
-            BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN = SimpleIoc.Default.GetInstance<PmControls>();
-            KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG = SimpleIoc.Default.GetInstance<ClientVisualState>();
-            EDLHADMALKMOFPPGMIHPCIPGAMAHEAJKCEMP = SimpleIoc.Default.GetInstance<Ui.ViewModels.ConfigurationDataViewModel>();
-            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC = SimpleIoc.Default.GetInstance<ParametersViewModel>();
-            CMJBADDLOCKAGJPMFLBAJLAHJNJPOIENNPPH = SimpleIoc.Default.GetInstance<PreheatViewModel>();
-            FBLDMLBPMEOHLHKGMMFLFCMEHEOCFODGKPBL = SimpleIoc.Default.GetInstance<CuttingViewModel>();
-            FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD = new OIFGEACCONFNHNBAGBODBJJAMBJPGAMJMMEG();
-            KHBDBMPECNFMELFBMPIAIHFGGKLBEMFGCMCH = SimpleIoc.Default.GetInstance<AccessControlViewModel>();
-            AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP = new List<OxyPreset>();
-            OIBCLMIGOCAJFLGECPBHBBCKOBPMEIGMIPIE = new ObservableCollection<string>();
+            parent = SimpleIoc.Default.GetInstance<PmControls>();
+            clientVisualState = SimpleIoc.Default.GetInstance<ClientVisualState>();
+            configurationDataViewModel = SimpleIoc.Default.GetInstance<Ui.ViewModels.ConfigurationDataViewModel>();
+            parametersViewModel = SimpleIoc.Default.GetInstance<ParametersViewModel>();
+            preheatViewModel = SimpleIoc.Default.GetInstance<PreheatViewModel>();
+            cuttingViewModel = SimpleIoc.Default.GetInstance<CuttingViewModel>();
+            oxyfuelPresetImportExportService = new OxyfuelPresetService();
+            accessControlViewModel = SimpleIoc.Default.GetInstance<AccessControlViewModel>();
+            presetLibrary = new List<OxyPreset>();
+            displayedPresetNames = new ObservableCollection<string>();
             OEBDECJKLMPOFMLFFIFBLIINHMHKBJEPFHAC = OnSetControlsAccessHandler;
-            DPMJDDMFCONGJGBHNHHECNPJKAFKEDGIABGK = OnSettingsUpdateHandler;
+            settingsUpdatedEventHandler = HandleParameterSettingsUpdated;
+            replaceParametersHandler = HandleCustomParametersChanged;
             // The view wraps the preset list itself, so presets added to that list appear in it;
-            // it is sorted by PresetName ascending.
-            CENBNGLFPJIEIHFLGHDPHINPABNHMHBFGDKG = new CollectionViewSource { Source = AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP }.View;
-            AllPresetsView.SortDescriptions.Add(new SortDescription("PresetName", ListSortDirection.Ascending));
+            // it is sorted by the preset name ascending.
+            allPresetsView = new CollectionViewSource { Source = presetLibrary }.View;
+            AllPresetsView.SortDescriptions.Add(new SortDescription("Metadata.Name", ListSortDirection.Ascending));
 
             // Moving the current item of the sorted view drives preset selection, so the handler
             // is attached only after the view and its sort exist.
-            AllPresetsView.CurrentChanged += OnPresetsCollectionCurrentChanged;
+            AllPresetsView.CurrentChanged += AllPresetsView_CurrentChanged;
         }
 
         /// <summary>

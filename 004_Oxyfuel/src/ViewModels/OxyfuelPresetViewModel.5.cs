@@ -5,7 +5,6 @@ using System.Linq;
 using Common.Collections;
 using Common.Helpers.Methods;
 using Microsoft.Win32;
-using Oxyfuel.Helpers;
 using Shared.Core;
 using Shared.Enumerations;
 using Ui.Models;
@@ -33,12 +32,12 @@ namespace Oxyfuel.ViewModels
       // Falls back to the desktop when the configured folder is missing or does not exist.
       if (string.IsNullOrEmpty(presetFolder))
       {
-        Message("No preset folder is configured", Logger.Level.Debug,
+        Logger.Log("No preset folder is configured", Logger.Level.Debug,
           "OxyfuelPresetViewModel::LoadPreset");
       }
       else if (!Directory.Exists(presetFolder))
       {
-        Message($"Preset folder '{presetFolder}' does not exist", Logger.Level.Debug,
+        Logger.Log($"Preset folder '{presetFolder}' does not exist", Logger.Level.Debug,
           "OxyfuelPresetViewModel::LoadPreset");
       }
       else
@@ -67,7 +66,7 @@ namespace Oxyfuel.ViewModels
     /// </summary>
     private void SavePreset()
     {
-      Message("Exporting presets", Logger.Level.Info, "");
+      Logger.Log("Exporting presets", Logger.Level.Info, "");
       SaveFileDialog dlg = new SaveFileDialog()
       {
         FileName = Localization.OxyfuelResources.STR_dlgPresetExportFileName,
@@ -76,7 +75,7 @@ namespace Oxyfuel.ViewModels
       };
       if (dlg.ShowDialog() == true)
       {
-        RunWithProgress(() => ExportPresets(dlg.FileName), null);
+        HelperMethods.StartNewTask(() => ExportPresets(dlg.FileName), null);
       }
     }
 
@@ -88,7 +87,7 @@ namespace Oxyfuel.ViewModels
     {
       if (SelectedPreset != null)
       {
-        Message($"Selecting preset {SelectedPreset.Metadata.Name}", Logger.Level.Debug,
+        Logger.Log($"Selecting preset {SelectedPreset.Metadata.Name}", Logger.Level.Debug,
           "OxyfuelPresetViewModel::Select");
         // The current settings are saved before the preset is applied, so applying it does not
         // overwrite unsaved edits.
@@ -97,19 +96,19 @@ namespace Oxyfuel.ViewModels
 
         // Both configurations record the preset name for this client type; a configuration without
         // an entry for it is left unchanged.
-        if (BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.Configuration.CurrentModuleSettings.Entities.TryGetValue(
-              KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.ClientType, out ModuleEntity entity))
+        if (parent.ClientSettings.Modules.Entities.TryGetValue(
+              clientVisualState.LoadedModule, out ModuleEntity entity))
         {
-          entity.ModuleData = SelectedPreset.Metadata.Name;
+          entity.LastUsedProcess = SelectedPreset.Metadata.Name;
         }
 
-        if (EDLHADMALKMOFPPGMIHPCIPGAMAHEAJKCEMP.Configuration.CurrentModuleSettings.Entities.TryGetValue(
-              KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.ClientType, out entity))
+        if (configurationDataViewModel.ClientSettingsLocalCopy.Modules.Entities.TryGetValue(
+              clientVisualState.LoadedModule, out entity))
         {
-          entity.ModuleData = SelectedPreset.Metadata.Name;
+          entity.LastUsedProcess = SelectedPreset.Metadata.Name;
         }
 
-        Message($"Selected preset {SelectedPreset.Metadata.Name}", Logger.Level.Debug,
+        Logger.Log($"Selected preset {SelectedPreset.Metadata.Name}", Logger.Level.Debug,
           "OxyfuelPresetViewModel::Select");
       }
 
@@ -119,7 +118,7 @@ namespace Oxyfuel.ViewModels
       }
 
       // Raised even when nothing is selected, in which case the argument carries null.
-      LKAJMCMDMICPHJGLFMJFKBBFADEPBIJFOICI.Raise(this, new EventArgs<OxyPreset>(SelectedPreset));
+      PresetSelected.Raise(this, new EventArgs<OxyPreset>(SelectedPreset));
     }
 
 
@@ -212,9 +211,9 @@ namespace Oxyfuel.ViewModels
       var preset = AllPresetsView.CurrentItem as OxyPreset;
       if (preset != null)
       {
-        if (!FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.Contains(preset))
+        if (!oxyfuelPresetImportExportService.Contains(preset))
         {
-          Message($"Deleting '{preset.Metadata.Name}'", Logger.Level.Warning, "");
+          Logger.Log($"Deleting '{preset.Metadata.Name}'", Logger.Level.Warning, "");
         }
 
         // Captured before removal so the selection can move to whatever item takes the deleted
@@ -223,11 +222,11 @@ namespace Oxyfuel.ViewModels
 
         // Removal goes by the preset's index in the source collection, because the view position
         // may differ from it when the view is sorted or filtered.
-        AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.RemoveAt(AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.IndexOf(preset));
+        presetLibrary.RemoveAt(presetLibrary.IndexOf(preset));
 
         SelectPreset(positionToDelete);
 
-        ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI.Raise(this);
+        PresetLibraryChanged.Raise(this);
       }
     }
 
@@ -249,12 +248,12 @@ namespace Oxyfuel.ViewModels
           : DPIHLDFAHJJHHCKLNJPAMKBHJDLHKGFKIKDO;
       }
 
-      var metadata = new OxyPresetMetadata(PresetType.UserPreset, name) { Unit = DistanceUnits.Millimeters };
+      var metadata = new OxyPresetMetadata(PresetType.UserPreset, name) { DistanceUnits = DistanceUnits.Metric };
       var newPreset = new OxyPreset(metadata);
 
       // A name clash with an existing preset is resolved with a case-insensitive unique name, so
       // "New" and "new" count as the same name.
-      var preset = AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.FirstOrDefault(p => p.Metadata.Name == newPreset.Metadata.Name);
+      var preset = presetLibrary.FirstOrDefault(p => p.Metadata.Name == newPreset.Metadata.Name);
       if (preset != null)
       {
         newPreset.Metadata.Name = HelperMethods.GenerateUniqueName(
@@ -263,16 +262,16 @@ namespace Oxyfuel.ViewModels
 
       // The preset is added and selected before it is saved, so the view shows it even while the
       // save runs.
-      AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(newPreset);
+      presetLibrary.Add(newPreset);
 
       SelectPreset(newPreset);
 
-      FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.Save(newPreset, null, null, null);
+      oxyfuelPresetImportExportService.Save(newPreset, null, null, null);
 
       // Clears the name box so the next create starts from the default name again.
       PresetNewName = string.Empty;
 
-      ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI.Raise(this);
+      PresetLibraryChanged.Raise(this);
     }
 
 
@@ -287,19 +286,19 @@ namespace Oxyfuel.ViewModels
         return;
       }
 
-      var newPreset = (OxyPreset)currentPreset.Clone();
+      var newPreset = currentPreset.DeepClone();
       // The clone keeps the source name, so a unique variant is always generated to avoid a
       // duplicate entry.
       newPreset.Metadata.Name = HelperMethods.GenerateUniqueName(
         newPreset.Metadata.Name, PresetNames, StringComparison.OrdinalIgnoreCase);
 
-      AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(newPreset);
+      presetLibrary.Add(newPreset);
 
       SelectPreset(newPreset);
 
       RaisePropertyChanged(string.Empty);
 
-      ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI.Raise(this);
+      PresetLibraryChanged.Raise(this);
     }
     #endregion //Methods
   }

@@ -23,20 +23,20 @@ namespace Oxyfuel.ViewModels
         {
             // The view model is resolved from the container only once and reused;
             // Initialize(false) still runs on every opening.
-            if (ENGAEPAIGBBPHMGKFGECCLMFHGHJHGOKPNOA == null)
+            if (presetApplyForEachViewModel == null)
             {
-                ENGAEPAIGBBPHMGKFGECCLMFHGHJHGOKPNOA = SimpleIoc.Default.GetInstance<OxyfuelPresetApplyForEachViewModel>();
+                presetApplyForEachViewModel = SimpleIoc.Default.GetInstance<OxyfuelPresetApplyForEachViewModel>();
             }
-            ENGAEPAIGBBPHMGKFGECCLMFHGHJHGOKPNOA.Initialize(false);
+            presetApplyForEachViewModel.Initialize(false);
 
             var tip = new chPresetApplyForEachWindow();
             var blurry = Application.Current.Windows.OfType<PresetLibraryWindow>().FirstOrDefault();
             tip.Owner = blurry;
-            tip.DataContext = ENGAEPAIGBBPHMGKFGECCLMFHGHJHGOKPNOA;
+            tip.DataContext = presetApplyForEachViewModel;
 
-            var info = OsInterop.GetWindowInfo(blurry);
-            var scaleX = KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.ScaleX;
-            var scaleY = KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.ScaleY;
+            var info = blurry.GetWindowInfo();
+            var scaleX = clientVisualState.DpiScaleX;
+            var scaleY = clientVisualState.DpiScaleY;
             // The size is a ratio of the owner's window rectangle, scaled by ScaleX and ScaleY;
             // with an 800x600 owner, a ratio of 0.5 and a scale of 1.25, the height is 600 * 0.5 *
             // 1.25 = 375.
@@ -74,11 +74,11 @@ namespace Oxyfuel.ViewModels
 
             // The handler is attached only while the modal dialog is open and is detached after
             // ShowDialog returns, so repeated openings do not stack subscriptions.
-            ENGAEPAIGBBPHMGKFGECCLMFHGHJHGOKPNOA.OnReplaceParameters += ReplaceParametersHandler;
+            presetApplyForEachViewModel.OnReplaceParameters += ReplaceParametersHandler;
 
             tip.ShowDialog();
 
-            ENGAEPAIGBBPHMGKFGECCLMFHGHJHGOKPNOA.OnReplaceParameters -= ReplaceParametersHandler;
+            presetApplyForEachViewModel.OnReplaceParameters -= ReplaceParametersHandler;
             // Clearing DataContext and Owner releases the shared view model and the library window
             // from this dialog instance.
             tip.DataContext = null;
@@ -105,8 +105,8 @@ namespace Oxyfuel.ViewModels
             // LostFocus as the old name; otherwise the box is reset from its binding.
             if (txb.IsFocused)
             {
-                FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.ReplacePresetName(SelectedPreset, true, FDJOCLMNEDAOCOJNECJEHBFOLDDMAEBKMLGJ, txb.Text);
-                SelectedPreset.Info.Name = txb.Text;
+                oxyfuelPresetImportExportService.ReplacePresetName(SelectedPreset, true, FDJOCLMNEDAOCOJNECJEHBFOLDDMAEBKMLGJ, txb.Text);
+                SelectedPreset.Metadata.Name = txb.Text;
                 CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE.Focus();
             }
             else
@@ -260,9 +260,9 @@ namespace Oxyfuel.ViewModels
                         SavePresetHistory();
                         if (OxyfuelMain.Instance.IsInternetConnected == false)
                         {
-                            name = System.IO.Path.Combine(name, " - (offline version)");
+                            name += " - (offline version)";
                         }
-                        FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.ApplySelectedPreset(preset, new System.Windows.Data.Binding(), new System.Windows.Data.Binding(), name);
+                        oxyfuelPresetImportExportService.ApplySelectedPreset(preset, new System.Windows.Data.Binding(), new System.Windows.Data.Binding(), name);
                         _presetApplied = true;
                     }
                 }
@@ -278,7 +278,7 @@ namespace Oxyfuel.ViewModels
             // A position of -1 is accepted along with zero and above.
             if (position < -1)
                 throw new ArgumentException(nameof(position));
-            DispatcherHelper.CheckBeginInvokeOnUI(() => FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.MovePreset(SelectedPreset, position));
+            DispatcherHelper.CheckBeginInvokeOnUI(() => oxyfuelPresetImportExportService.MovePreset(SelectedPreset, position));
         }
 
         private void ApplyExecute()
@@ -297,7 +297,7 @@ namespace Oxyfuel.ViewModels
                         return;
                     }
 
-                    string target = FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.OutputFilePath;
+                    string target = oxyfuelPresetImportExportService.OutputFilePath;
                     if (!Directory.Exists(Path.GetDirectoryName(target)))
                     {
                         string targetDirectory = Path.GetDirectoryName(target);
@@ -332,7 +332,7 @@ namespace Oxyfuel.ViewModels
             {
                 Logger.Log($"Reading preset library directory:{path}", Logger.Level.Info, nameof(FetchFirstPreset));
 
-                var presets = FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.GetPresetFromLibrary(path);
+                var presets = oxyfuelPresetImportExportService.GetPresetFromLibrary(path);
 
                 // An empty library leaves the current list untouched instead of clearing it.
                 if (presets == null || presets.IsEmpty())
@@ -341,13 +341,13 @@ namespace Oxyfuel.ViewModels
                 ClearListsImg();
                 foreach (var preset in presets)
                 {
-                    AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(preset);
+                    presetLibrary.Add(preset);
                 }
                 // The first loaded preset is applied at once, and listeners are notified only
                 // after the list has been filled.
-                GetPreset(AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.First());
+                GetPreset(presetLibrary.First());
 
-                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI?.Invoke(this, EventArgs.Empty);
+                PresetLibraryChanged?.Invoke(this, EventArgs.Empty);
             }
             catch (Exception ex)
             {

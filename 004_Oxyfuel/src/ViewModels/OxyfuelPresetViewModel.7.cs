@@ -7,7 +7,8 @@ using GalaSoft.MvvmLight;
 using Oxyfuel.Enumerations;
 using Oxyfuel.Models;
 using Oxyfuel.Properties;
-using Shared.Core.Logger;
+using Shared.Core;
+using static Shared.Core.Logger;
 using Ui.XmlConfiguration.Client;
 
 namespace Oxyfuel.ViewModels
@@ -24,13 +25,13 @@ namespace Oxyfuel.ViewModels
             {
                 // Initialisation runs only once, and it must happen before Refresh and
                 // GetAllPresets read from the same object.
-                if (!FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.IsInitialized)
+                if (!oxyfuelPresetImportExportService.IsInitialized)
                 {
                     GetPresetData();
                 }
 
-                FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.Refresh();
-                var newPresetList = FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.GetAllPresets(out var isComplete);
+                oxyfuelPresetImportExportService.Refresh();
+                var newPresetList = oxyfuelPresetImportExportService.GetAllPresets(out var isComplete);
                 // A partial read still goes on with whatever presets were returned. It is only
                 // logged as a warning.
                 if (!isComplete)
@@ -40,38 +41,38 @@ namespace Oxyfuel.ViewModels
 
                 // The presets are appended to what the collection already holds, so the emptiness
                 // check below covers the combined contents.
-                AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.AddRange(newPresetList);
+                presetLibrary.AddRange(newPresetList);
 
                 PresetNewName = string.Empty;
 
                 // With no presets, the method returns before either event is raised, so listeners
                 // are not told about this load.
-                if (AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.IsEmpty())
+                if (presetLibrary.IsEmpty())
                 {
                     return;
                 }
 
                 // Each preset in the collection is written back through UpdatePreset before a
                 // selection is made.
-                foreach (var preset in AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP)
+                foreach (var preset in presetLibrary)
                 {
-                    FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.UpdatePreset(preset);
+                    oxyfuelPresetImportExportService.UpdatePreset(preset);
                 }
-                // The last used preset name is stored per client id. If no entry exists for this
-                // client, nothing is selected here, and the events below fire with whatever
+                // The last used preset name is stored per module. If no entry exists for this
+                // module, nothing is selected here, and the events below fire with whatever
                 // SelectedPreset already holds, which may be null.
-                if (((ModuleSettings)BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN.XmlConfiguration.ModuleSettings).Entities.TryGetValue(KHKKAAAOPPKHDCFBPBLCBNDMNHEGOGFPKICG.ClientId, out var entity))
+                if (parent.ClientSettings.Modules.Entities.TryGetValue(clientVisualState.LoadedModule, out var entity))
                 {
-                    var latestPreset = AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.FirstOrDefault(x => x.Name == entity.Value);
+                    var latestPreset = presetLibrary.FirstOrDefault(x => x.Metadata.Name == entity.LastUsedProcess);
                     // If the stored name no longer matches any preset, the first preset in the
                     // collection is chosen instead.
-                    SelectPreset(latestPreset ?? AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.FirstOrDefault());
+                    SelectPreset(latestPreset ?? presetLibrary.FirstOrDefault());
                 }
                 
                 // The plain event fires first and the preset event second, carrying the selection
                 // made above.
-                ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI?.Invoke(this, System.EventArgs.Empty);
-                LKAJMCMDMICPHJGLFMJFKBBFADEPBIJFOICI.Raise(this, new EventArgs<OxyPreset>(SelectedPreset));
+                PresetLibraryChanged?.Invoke(this, System.EventArgs.Empty);
+                PresetSelected.Raise(this, new EventArgs<OxyPreset>(SelectedPreset));
             }
             catch (Exception exception)
             {
@@ -93,7 +94,7 @@ namespace Oxyfuel.ViewModels
                     return;
                 }
                 //Attempt the update of the preset and keep track of the success
-                var result = FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.UpdatePreset(e);
+                var result = oxyfuelPresetImportExportService.UpdatePreset(e);
 
                 //Log the result
                 Logger.Log($"The active preset was changed the value of the result: {result} and the preset that was selected is {e}", Level.Debug, Resources.LogMessage_CannotChangeOxyPresets);
@@ -105,34 +106,34 @@ namespace Oxyfuel.ViewModels
         }
 
         /// <summary>
-        /// Copies the current values into the sub-screen objects, and the step methods then read
-        /// their step sizes back from those same objects.
+        /// Copies the current values into the sub-screen objects, which send them to the
+        /// controller.
         /// </summary>
         private void LoadPresetList()
         {
-            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.CuttingFeed = CuttingFeed;
-            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ProbeStartHeight = ProbeStartHeight;
-            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ProbeFeed = ProbeFeed;
-            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.CuttingHeight = CuttingHeight;
-            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.RapidHeight = RapidHeight;
+            parametersViewModel.CuttingFeed = CuttingFeed;
+            parametersViewModel.ProbeStartHeight = ProbeStartHeight;
+            parametersViewModel.ProbeFeed = ProbeFeed;
+            parametersViewModel.CuttingHeight = CuttingHeight;
+            parametersViewModel.RapidHeight = RapidHeight;
 
-            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ProbeRadius = ProbeRadius;
-            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.NozzleHeight = NozzleHeight;
-            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.RegDelay = RegDelay;
+            parametersViewModel.ProbeRadius = ProbeRadius;
+            parametersViewModel.NozzleHeight = NozzleHeight;
+            parametersViewModel.RegDelay = RegDelay;
 
-            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ArcSlowdownRadius = ArcSlowdownRadius;
+            parametersViewModel.ArcSlowdownRadius = ArcSlowdownRadius;
             // This value is read from SelectedPreset directly rather than through a property, so
             // SelectedPreset must not be null when this runs.
-            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ArcSlowdownPercent = SelectedPreset.ArcSlowdownPercent;
-            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.RegSpeed = RegSpeed;
-            HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.PipeDiameter = PipeDiameter;
+            parametersViewModel.ArcSlowdownPercent = SelectedPreset.ArcSlowdownPercent;
+            parametersViewModel.RegSpeed = RegSpeed;
+            parametersViewModel.PipeDiameter = PipeDiameter;
 
             // The preheat delays go to one object and the burning and cut-off delays to another,
             // matching where the delay steps read them from.
-            CMJBADDLOCKAGJPMFLBAJLAHJNJPOIENNPPH.PreheatDelay = PreheatDelay;
-            CMJBADDLOCKAGJPMFLBAJLAHJNJPOIENNPPH.PreheatOffDelay = PreheatOffDelay;
-            FBLDMLBPMEOHLHKGMMFLFCMEHEOCFODGKPBL.BurningDelay = BurningDelay;
-            FBLDMLBPMEOHLHKGMMFLFCMEHEOCFODGKPBL.CutOffDelay = CutOffDelay;
+            preheatViewModel.PreheatDelay = PreheatDelay;
+            preheatViewModel.PreheatOffDelay = PreheatOffDelay;
+            cuttingViewModel.BurningDelay = BurningDelay;
+            cuttingViewModel.CutOffDelay = CutOffDelay;
         }
 
         /// <summary>
@@ -151,8 +152,8 @@ namespace Oxyfuel.ViewModels
         }
 
         /// <summary>
-        /// Steps one value up or down by the step size held in the matching field of the sub-screen
-        /// objects. m set means step down. Every result except NozzleHeight is clamped at zero, and
+        /// Steps one value up or down by the step size (IncVal) of the matching value in the
+        /// sub-screen objects. m set means step down. Every result except NozzleHeight is clamped at zero, and
         /// ArcSlowdownPercent is also capped at 100. For example, CuttingFeed 5 with a step of 2
         /// becomes 3 when stepping down, while CuttingFeed 1 with the same step becomes 0, not -1.
         /// </summary>
@@ -166,7 +167,7 @@ namespace Oxyfuel.ViewModels
             {
                 case OxyfuelParameterType.CuttingFeed:
                     {
-                        var myCuttingFeedDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.CuttingFeed;
+                        var myCuttingFeedDouble = parametersViewModel.CuttingFeedIncVal;
                         if (m)
                         {
                             // Negating the step turns the same addition into a decrement, so each
@@ -178,7 +179,7 @@ namespace Oxyfuel.ViewModels
                     break;
                 case OxyfuelParameterType.ProbeStartHeight:
                     {
-                        var myProbeStartHeightDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ProbeStartHeight;
+                        var myProbeStartHeightDouble = parametersViewModel.ProbeStartHeightIncVal;
                         if (m)
                         {
                             myProbeStartHeightDouble = -myProbeStartHeightDouble;
@@ -188,7 +189,7 @@ namespace Oxyfuel.ViewModels
                     break;
                 case OxyfuelParameterType.ProbeFeed:
                     {
-                        var myProbeFeedDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ProbeFeed;
+                        var myProbeFeedDouble = parametersViewModel.ProbeFeedIncVal;
                         if (m)
                         {
                             myProbeFeedDouble = -myProbeFeedDouble;
@@ -198,7 +199,7 @@ namespace Oxyfuel.ViewModels
                     break;
                 case OxyfuelParameterType.CuttingHeight:
                     {
-                        var myCuttingHeightDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.CuttingHeight;
+                        var myCuttingHeightDouble = parametersViewModel.CuttingHeightIncVal;
                         if (m)
                         {
                             myCuttingHeightDouble = -myCuttingHeightDouble;
@@ -208,7 +209,7 @@ namespace Oxyfuel.ViewModels
                     }
                 case OxyfuelParameterType.RapidHeight:
                     {
-                        var myRapidHeightDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.RapidHeight;
+                        var myRapidHeightDouble = parametersViewModel.RapidHeightIncVal;
                         if (m)
                         {
                             myRapidHeightDouble = -myRapidHeightDouble;
@@ -218,7 +219,7 @@ namespace Oxyfuel.ViewModels
                     break;
                 case OxyfuelParameterType.ProbeRadius:
                     {
-                        var myProbeRadiusDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ProbeRadius;
+                        var myProbeRadiusDouble = parametersViewModel.ProbeRadiusIncVal;
                         if (m)
                         {
                             myProbeRadiusDouble = -myProbeRadiusDouble;
@@ -228,7 +229,7 @@ namespace Oxyfuel.ViewModels
                     break;
                 case OxyfuelParameterType.NozzleHeight:
                     {
-                        var myNozzleHeightDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.NozzleHeight;
+                        var myNozzleHeightDouble = parametersViewModel.NozzleHeightIncVal;
                         if (m)
                         {
                             myNozzleHeightDouble = -myNozzleHeightDouble;
@@ -239,7 +240,7 @@ namespace Oxyfuel.ViewModels
                     break;
                 case OxyfuelParameterType.RegDelay:
                     {
-                        var myRegDelayDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.RegDelay;
+                        var myRegDelayDouble = parametersViewModel.RegDelayIncVal;
                         if (m)
                         {
                             myRegDelayDouble = -myRegDelayDouble;
@@ -249,7 +250,7 @@ namespace Oxyfuel.ViewModels
                     break;
                 case OxyfuelParameterType.RegSpeed:
                     {
-                        var myRegSpeedDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.RegSpeed;
+                        var myRegSpeedDouble = parametersViewModel.RegSpeedIncVal;
                         if (m)
                         {
                             myRegSpeedDouble = -myRegSpeedDouble;
@@ -259,7 +260,7 @@ namespace Oxyfuel.ViewModels
                     break;
                 case OxyfuelParameterType.PipeDiameter:
                     {
-                        var myPipeDiameterDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.PipeDiameter;
+                        var myPipeDiameterDouble = parametersViewModel.PipeDiameterIncVal;
                         if (m)
                         {
                             myPipeDiameterDouble = -myPipeDiameterDouble;
@@ -269,7 +270,7 @@ namespace Oxyfuel.ViewModels
                     break;
                 case OxyfuelParameterType.ArcSlowdownRadius:
                     {
-                        var myArcSlowdownRadiusDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ArcSlowdownRadius;
+                        var myArcSlowdownRadiusDouble = parametersViewModel.ArcSlowdownRadiusIncVal;
                         if (m)
                         {
                             myArcSlowdownRadiusDouble = -myArcSlowdownRadiusDouble;
@@ -279,7 +280,7 @@ namespace Oxyfuel.ViewModels
                     break;
                 case OxyfuelParameterType.ArcSlowdownPercent:
                     {
-                        var myArcSlowdownPercentDouble = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC.ArcSlowdownPercent;
+                        var myArcSlowdownPercentDouble = parametersViewModel.ArcSlowdownPercentIncVal;
                         if (m)
                         {
                             myArcSlowdownPercentDouble = -myArcSlowdownPercentDouble;
@@ -310,7 +311,7 @@ namespace Oxyfuel.ViewModels
                         {
                             case OxyfuelDelayType.Preheat:
                                 {
-                                    var myPreheatDelayDouble = CMJBADDLOCKAGJPMFLBAJLAHJNJPOIENNPPH.PreheatDelay;
+                                    var myPreheatDelayDouble = preheatViewModel.PreheatDelayIncVal;
                                     if (m)
                                     {
                                         myPreheatDelayDouble = -myPreheatDelayDouble;
@@ -320,7 +321,7 @@ namespace Oxyfuel.ViewModels
                                 break;
                             case OxyfuelDelayType.PreheatOff:
                                 {
-                                    var myPreheatOffDelayDouble = CMJBADDLOCKAGJPMFLBAJLAHJNJPOIENNPPH.PreheatOffDelay;
+                                    var myPreheatOffDelayDouble = preheatViewModel.PreheatOffDelayIncVal;
                                     if (m)
                                     {
                                         myPreheatOffDelayDouble = -myPreheatOffDelayDouble;
@@ -330,7 +331,7 @@ namespace Oxyfuel.ViewModels
                                 break;
                             case OxyfuelDelayType.Burning:
                                 {
-                                    var myBurningDelayDouble = FBLDMLBPMEOHLHKGMMFLFCMEHEOCFODGKPBL.BurningDelay;
+                                    var myBurningDelayDouble = cuttingViewModel.BurningDelayIncVal;
                                     if (m)
                                     {
                                         myBurningDelayDouble = -myBurningDelayDouble;
@@ -340,7 +341,7 @@ namespace Oxyfuel.ViewModels
                                 break;
                             case OxyfuelDelayType.CutOff:
                                 {
-                                    var myCutOffDelayDouble = FBLDMLBPMEOHLHKGMMFLFCMEHEOCFODGKPBL.CutOffDelay;
+                                    var myCutOffDelayDouble = cuttingViewModel.CutOffDelayIncVal;
                                     if (m)
                                     {
                                         myCutOffDelayDouble = -myCutOffDelayDouble;

@@ -18,9 +18,9 @@ namespace Oxyfuel.ViewModels
         /// <param name="saveAsNew">True to create a new preset from the current values.</param>
         internal void ExecuteSavePreset(bool saveAsNew = false)
         {
-            var parameters = HAAINEPJPJOAEJFMFMEDHHKENBMKDPFCHGFC;
-            var preheat = CMJBADDLOCKAGJPMFLBAJLAHJNJPOIENNPPH;
-            var cutting = FBLDMLBPMEOHLHKGMMFLFCMEHEOCFODGKPBL;
+            var parameters = parametersViewModel;
+            var preheat = preheatViewModel;
+            var cutting = cuttingViewModel;
 
             // Updating in place overwrites every saved feed, height and delay of SelectedPreset.
             // Arc slowdown values are left as they were, since this list does not copy them.
@@ -37,13 +37,13 @@ namespace Oxyfuel.ViewModels
                 SelectedPreset.RegSpeed = parameters.RegSpeed;
                 SelectedPreset.PipeDiameter = parameters.PipeDiameter;
                 SelectedPreset.PreheatDelay = preheat.PreheatDelay;
-                SelectedPreset.PreheatOffDelay = preheat.PreheatShutoffDelay;
+                SelectedPreset.PreheatOffDelay = preheat.PreheatOffDelay;
                 SelectedPreset.BurningDelay = cutting.BurningDelay;
                 SelectedPreset.CutOffDelay = cutting.CutOffDelay;
 
                 // The preset is persisted right after its fields change, then the method returns,
                 // so no new preset is added and the selection stays as it is.
-                FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.BFONFPMLDLINMOHHEALNPDJKICPBKHEAEEOB(SelectedPreset, default(bool?), null, null);
+                oxyfuelPresetImportExportService.Save(SelectedPreset, default(bool?), null, null);
                 return;
             }
 
@@ -53,7 +53,7 @@ namespace Oxyfuel.ViewModels
             // gives null and the name starts with a space.
             var presetName = namePrefix + " " + DateTime.Now.ToString("dd,MM,yyyy H:mm");
 
-            var panel = BIFNGOMIHEDHMEDDDLMAPEHLEJFFGFANIEHN;
+            var panel = parent;
             var clientUnits = panel.ClientSettings.System.DistanceUnits;
 
             var metadata = new OxyPresetMetadata(Shared.Enumerations.PresetType.UserDefaults, presetName)
@@ -76,18 +76,18 @@ namespace Oxyfuel.ViewModels
                 NozzleHeight = PMID.OxyNozzleHeight.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.NozzleHeight, false) : parameters.NozzleHeight,
                 RegDelay = PMID.OxyRegDelay.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.RegDelay, false) : parameters.RegDelay,
                 RegSpeed = PMID.OxyRegSpeed.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.RegSpeed, false) : parameters.RegSpeed,
-                PipeDiameter = PMID.OxyPipeDiameter.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.PipeDiameter, false) : parameters.PipeDiameter,
+                PipeDiameter = PMID.PipeDiameterId.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.PipeDiameter, false) : parameters.PipeDiameter,
                 PreheatDelay = PMID.OxyPreheatDelay.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, preheat.PreheatDelay, false) : preheat.PreheatDelay,
-                PreheatOffDelay = PMID.OxyPreheatOffDelay.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, preheat.PreheatShutoffDelay, false) : preheat.PreheatShutoffDelay,
+                PreheatOffDelay = PMID.OxyPreheatOffDelay.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, preheat.PreheatOffDelay, false) : preheat.PreheatOffDelay,
                 BurningDelay = PMID.OxyBurningDelay.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, cutting.BurningDelay, false) : cutting.BurningDelay,
                 CutOffDelay = PMID.OxyCutOffDelay.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, cutting.CutOffDelay, false) : cutting.CutOffDelay,
             };
 
             // The order is: add to the collection, run the handler for the new preset, raise the
             // change event, then clear the selection.
-            AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Add(presetQ);
-            HFNPJOABPGDOAAFDJMPGPOBHNKLOKMCJMOHI(presetQ);
-            ONGOBPOPMCFJLFGOPONDHDFCDKGNPPMFFOBI.Raise(this);
+            presetLibrary.Add(presetQ);
+            PresetSelectionChanged(presetQ);
+            PresetLibraryChanged.Raise(this);
             Select(null);
         }
 
@@ -105,11 +105,11 @@ namespace Oxyfuel.ViewModels
                 // A null or empty list ends the handler early, with nothing logged or saved.
                 if (args?.Data == null || args.Data.Count <= 0)
                     return;
-                Logger.LogMessage($"Updating all presets using {args.Data.Count} custom parameters.");
+                Logger.LogMessage($"Updating all presets using {args.Data.Count} custom parameters.", Logger.Level.Info);
 
                 // Values are taken from SelectedPreset, so the selected preset is also rewritten
                 // with its own values. Every stored preset ends up sharing the listed parameters.
-                foreach (var preset in AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP)
+                foreach (var preset in presetLibrary)
                 {
                     // The flag is set for any non-empty parameter list, including enums that match
                     // neither switch. So every preset is saved again whenever any parameter is
@@ -155,13 +155,13 @@ namespace Oxyfuel.ViewModels
                     {
                         // Each changed preset is saved one by one. A failure partway through stops
                         // the loop, so earlier presets stay saved and later ones are not updated.
-                        FCPKCFMACEIGCGKBNAIIEENBBLLIFKKECJPD.BFONFPMLDLINMOHHEALNPDJKICPBKHEAEEOB(preset, default(bool?), null, null);
+                        oxyfuelPresetImportExportService.Save(preset, default(bool?), null, null);
                     }
                 }
 
                 // The first count is the number of changed parameters and the second is the number
                 // of stored presets.
-                Logger.LogMessage($"Updated {args.Data.Count} custom presets for {AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP.Count} presets.");
+                Logger.LogMessage($"Updated {args.Data.Count} custom presets for {presetLibrary.Count} presets.", Logger.Level.Info);
             }
             catch (Exception ex)
             {
@@ -180,17 +180,17 @@ namespace Oxyfuel.ViewModels
         /// </summary>
         private void RefreshAllPresetsView()
         {
-            aih(AEOBKNIMNJKJAMFKMADEHKOFLDALFNDMLPOP);
+            presetLibrary.Sort();
             // The refresh is pushed to the UI thread because the collection view has to be
             // refreshed there.
-            DispatcherMethodWrapper.Instance.PushToUiThread(AllPresetsView.Refresh);
+            HelperMethods.RunInDispatcherThread(AllPresetsView.Refresh);
         }
 
         #region Helper Methods
 
         private void ApplySelectedPreset()
         {
-            FCJGFDPBPCLFOPPFNPNHAPHBJMBPPKKGHABN(SelectedPreset);
+            ApplyPreset(SelectedPreset);
         }
 
         /// <summary>

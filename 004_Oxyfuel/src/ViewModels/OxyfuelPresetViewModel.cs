@@ -16,6 +16,7 @@ using Ui.Core;
 using Ui.ViewModels;
 
 using Oxyfuel.Models;
+using Oxyfuel.Services;
 
 namespace Oxyfuel.ViewModels
 {
@@ -168,7 +169,7 @@ namespace Oxyfuel.ViewModels
                 // instance. The Loaded event's RoutedEventArgs is passed through as the command
                 // parameter.
                 return loadedLibraryWindowCommand ??
-                    (loadedLibraryWindowCommand = new RelayCommand<RoutedEventArgs>(LoadedLibraryWindow));
+                    (loadedLibraryWindowCommand = new RelayCommand<RoutedEventArgs>(OnWindowLoaded));
             }
         }
         /// <summary>
@@ -182,7 +183,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                 return unloadedLibraryWindowCommand ??
-                    (unloadedLibraryWindowCommand = new RelayCommand(UnloadedLibraryWindow));
+                    (unloadedLibraryWindowCommand = new RelayCommand(OnWindowClosed));
             }
         }
 
@@ -197,7 +198,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                 return importCommand ??
-                    (importCommand = new RelayCommand(ImportPresets));
+                    (importCommand = new RelayCommand(LoadPreset));
             }
         }
 
@@ -212,7 +213,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                 return exportCommand ??
-                    (exportCommand = new RelayCommand(ExportPresets));
+                    (exportCommand = new RelayCommand(SavePreset));
             }
         }
         #endregion
@@ -284,7 +285,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                 return presetLbToFirstLineCommand ??
-                    (presetLbToFirstLineCommand = new RelayCommand<ListBox>(PresetLbToFirstLine));
+                    (presetLbToFirstLineCommand = new RelayCommand<object>(MoveCurrentToFirst));
             }
         }
         /// <summary>
@@ -298,7 +299,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                 return presetLbLineUpCommand ??
-                    (presetLbLineUpCommand = new RelayCommand<ListBox>(PresetLbLineUp));
+                    (presetLbLineUpCommand = new RelayCommand<object>(MoveCurrentToPrevious));
             }
         }
         /// <summary>
@@ -312,7 +313,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                 return presetLbLineDownCommand ??
-                    (presetLbLineDownCommand = new RelayCommand<ListBox>(PresetLbLineDown));
+                    (presetLbLineDownCommand = new RelayCommand<object>(MoveCurrentToNext));
             }
         }
         /// <summary>
@@ -326,7 +327,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return presetLbToLastLineCommand ??
-                (presetLbToLastLineCommand = new RelayCommand<ListBox>(PresetLbToLastLine));
+                (presetLbToLastLineCommand = new RelayCommand<object>(MoveCurrentToLast));
             }
         }
         #endregion
@@ -363,7 +364,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                 return presetDeleteCommand ??
-                    (presetDeleteCommand = new RelayCommand(PresetDelete));
+                    (presetDeleteCommand = new RelayCommand(DeletePreset));
             }
         }
         /// <summary>
@@ -377,7 +378,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return presetSaveCommand ??
-                (presetSaveCommand = new RelayCommand(PresetSave));
+                (presetSaveCommand = new RelayCommand(SaveCurrentSettings));
             }
         }
         /// <summary>
@@ -391,7 +392,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return presetCreateEmptyCommand ??
-                (presetCreateEmptyCommand = new RelayCommand<string>(PresetCreateEmpty));
+                (presetCreateEmptyCommand = new RelayCommand<string>(CreatePreset));
             }
         }
         /// <summary>
@@ -405,7 +406,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return presetCreateCopyCommand ??
-                (presetCreateCopyCommand = new RelayCommand(PresetCreateCopy));
+                (presetCreateCopyCommand = new RelayCommand(DuplicatePreset));
             }
         }
         /// <summary>
@@ -419,7 +420,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return showPresetApplyForEachWindowCommand ??
-                (showPresetApplyForEachWindowCommand = new RelayCommand(ShowPresetApplyForEachWindow));
+                (showPresetApplyForEachWindowCommand = new RelayCommand(ApplyToEachBtnClick));
             }
         }
         #endregion
@@ -460,7 +461,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return presetNameTextBoxGotFocusCommand ??
-                (presetNameTextBoxGotFocusCommand = new RelayCommand<RoutedEventArgs>(PresetNameTextBoxGotFocus));
+                (presetNameTextBoxGotFocusCommand = new RelayCommand<RoutedEventArgs>(TxbReplace_LostFocus));
             }
         }
         /// <summary>
@@ -474,7 +475,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return presetNameTextBoxLostFocusCommand ??
-                (presetNameTextBoxLostFocusCommand = new RelayCommand<RoutedEventArgs>(PresetNameTextBoxLostFocus));
+                (presetNameTextBoxLostFocusCommand = new RelayCommand<RoutedEventArgs>(TxbReplace_TextChanged));
             }
         }
         /// <summary>
@@ -502,7 +503,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return presetNewNameBoxTextChangedCommand ??
-                (presetNewNameBoxTextChangedCommand = new RelayCommand<RoutedEventArgs>(PresetNewNameBoxTextChanged));
+                (presetNewNameBoxTextChangedCommand = new RelayCommand<RoutedEventArgs>(CbbNewName_TextChanged));
             }
         }
         /// <summary>
@@ -516,7 +517,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return presetNewNameBoxLostFocusCommand ??
-                (presetNewNameBoxLostFocusCommand = new RelayCommand<RoutedEventArgs>(PresetNewNameBoxLostFocus));
+                (presetNewNameBoxLostFocusCommand = new RelayCommand<RoutedEventArgs>(CbbNewName_LostFocus));
             }
         }
         /// <summary>
@@ -530,7 +531,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return presetNewNameBoxValueEnteredCommand ??
-                (presetNewNameBoxValueEnteredCommand = new RelayCommand<KeyEventArgs>(PresetNewNameBoxValueEntered));
+                (presetNewNameBoxValueEnteredCommand = new RelayCommand<KeyEventArgs>(CbbNewName_KeyDown));
             }
         }
         #endregion
@@ -555,7 +556,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return plusCommand ??
-                (plusCommand = new RelayCommand<Enum>(Plus, CanPlus));
+                (plusCommand = new RelayCommand<Enum>(e => LoadStartupPresetList(e, false), CanApplyParameter));
             }
         }
         /// <summary>
@@ -569,7 +570,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return minusCommand ??
-                (minusCommand = new RelayCommand<Enum>(Minus, CanMinus));
+                (minusCommand = new RelayCommand<Enum>(e => LoadStartupPresetList(e, true), CanRestoreParameter));
             }
         }
         #endregion
@@ -591,7 +592,7 @@ namespace Oxyfuel.ViewModels
         {
             // Builds a new list on every read, in library order, with duplicates kept. Changing
             // the returned list never alters the library. An empty library gives an empty list.
-            get { return presetLibrary.Select(preset => preset.Name).ToList(); }
+            get { return presetLibrary.Select(preset => preset.Metadata.Name).ToList(); }
         }
         #endregion
     }

@@ -7,6 +7,7 @@ using Common.EventArgs;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Ioc;
+using Oxyfuel.Signals;
 using Shared.Models;
 using Ui.Abstract;
 using Ui.Core;
@@ -49,12 +50,12 @@ namespace Oxyfuel.ViewModels
         /// <summary>
         /// This getter returns gas valve commuted state.
         /// </summary>
-        public bool GasValveState => _controls?.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == PMID.OxyLedIgniterChg)?.IsActive ?? false;
+        public bool GasValveState => _controls?.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == OxySignalKeys.OutFiringGasSignalKey)?.IsActive ?? false;
 
         /// <summary>
         /// This getter returns spark switch signal commuted state.
         /// </summary>
-        public bool SparkOutputState => _controls?.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == PMID.OxyLEDSparkTransfo)?.IsActive ?? false;
+        public bool SparkOutputState => _controls?.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == OxySignalKeys.OutFiringSparkSignalKey)?.IsActive ?? false;
 
 
         public bool BtnLedSetIgniterChg

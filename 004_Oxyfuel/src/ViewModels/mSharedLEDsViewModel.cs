@@ -12,9 +12,11 @@ namespace Oxyfuel.ViewModels
     using GalaSoft.MvvmLight;
     using GalaSoft.MvvmLight.Command;
     using GalaSoft.MvvmLight.Ioc;
+    using Oxyfuel.Signals;
     using Shared.Models;
     using Timer = System.Timers.Timer;
     using Ui.Core;
+    using Ui.IO;
     using Ui.Abstract;
     using Ui.Models;
 
@@ -73,12 +75,12 @@ namespace Oxyfuel.ViewModels
         /// missing, the lamp shows false instead of throwing. Scans the input pins on every read,
         /// so the 100 ms timer repeats this lookup.
         /// </summary>
-        public bool CollisionInputSignalState { get { return pmControls?.PinState?.InputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == PMID.OxyInCollision)?.IsActive ?? false; } }
+        public bool CollisionInputSignalState { get { return pmControls?.PinState?.InputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == SignalConstants.InpStopSignalKey)?.IsActive ?? false; } }
         /// <summary>
         /// Same lookup over the output pins; false when no pin has this config name.
         /// </summary>
-        public bool UpOutputSignalState { get { return pmControls?.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == PMID.OxyBtnUpOutput)?.IsActive ?? false; } }
-        public bool DownOutputSignalState { get { return pmControls?.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == PMID.OxyBtnDownOutput)?.IsActive ?? false; } }
+        public bool UpOutputSignalState { get { return pmControls?.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == OxySignalKeys.OutOxyRegUpSignalKey)?.IsActive ?? false; } }
+        public bool DownOutputSignalState { get { return pmControls?.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == OxySignalKeys.OutOxyRegDownSignalKey)?.IsActive ?? false; } }
 
         /// <summary>
         /// Button Up Enabled property

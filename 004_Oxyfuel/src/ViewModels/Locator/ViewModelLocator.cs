@@ -1,5 +1,5 @@
 using GalaSoft.MvvmLight.Ioc;
-using Microsoft.Practices.ServiceLocation;
+using CommonServiceLocator;
 
 using Wpf.DialogService.Services;
 using Oxyfuel.ViewModels.Child;

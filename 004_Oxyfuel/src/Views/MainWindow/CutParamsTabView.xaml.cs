@@ -7,15 +7,10 @@ namespace Oxyfuel.Views.MainWindow
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Markup;
+    using ProtectionRuntime;
 
     public partial class CutParamsTabView : UserControl, IComponentConnector
     {
-        internal Grid GdCutParamsTab;
-        internal GroupBox GbCutParams;
-        internal ContentControl RegParamsControl;
-        internal GroupBox GbPresetControl;
-        private bool _contentLoaded;
-
         static CutParamsTabView()
         {
             InitializeModule();
@@ -28,45 +23,14 @@ namespace Oxyfuel.Views.MainWindow
             this.InitializeComponent();
         }
 
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0"), DebuggerNonUserCode]
-        public void InitializeComponent()
-        {
-            if (this._contentLoaded)
-            {
-                return;
-            }
-            this._contentLoaded = true;
-            Uri resourceLocator = new Uri(GetString(1490), UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocator);
-        }
-
-        [EditorBrowsable(EditorBrowsableState.Never), DebuggerNonUserCode, GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        void IComponentConnector.Connect(int connectionId, object target)
-        {
-            switch (connectionId)
-            {
-                case 1:
-                    this.GdCutParamsTab = (Grid) target;
-                    return;
-
-                case 2:
-                    this.GbCutParams = (GroupBox) target;
-                    return;
-
-                case 3:
-                    this.RegParamsControl = (ContentControl) target;
-                    return;
-
-                case 4:
-                    this.GbPresetControl = (GroupBox) target;
-                    return;
-            }
-            this._contentLoaded = true;
-        }
-
         internal static void VerifyRuntime()
         {
             RuntimeGuard.Current.Verify();
+        }
+
+        internal static void VerifyRuntime(object component)
+        {
+            RuntimeGuard.RegisterComponent(component);
         }
 
         internal static string GetString(int id)

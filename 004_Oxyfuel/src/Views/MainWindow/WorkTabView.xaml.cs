@@ -7,7 +7,6 @@ using System.Diagnostics.Contracts;
 using Ui;
 using Shared;
 using Common;
-using ViewModel;
 
 using Oxyfuel.ViewModel.MainWindow;
 

@@ -1,5 +1,3 @@
-using Oxyfuel.Views.Common;
-using Oxyfuel.Views.Controls;
 using Oxyfuel.ViewModels;
 using System.Windows.Controls;
 

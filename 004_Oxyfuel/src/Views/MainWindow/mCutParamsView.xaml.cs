@@ -1,4 +1,3 @@
-using Oxyfuel.VMs.MachineVM;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,6 +1,3 @@
-using Oxyfuel.Views.Common;
-using Oxyfuel.Views.Controls;
-using Oxyfuel.Views.Customization;
 using System.Windows.Controls;
 
 namespace Oxyfuel.Views.MainWindow

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Common.Views;
-using Common.Views.SettingsWindow;
 
 namespace Oxyfuel.Views.SettingsWindow {
     /// <summary>

@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using static ProtectionRuntime.RuntimeGuard;
 
 namespace Oxyfuel.Views.SettingsWindow
 {

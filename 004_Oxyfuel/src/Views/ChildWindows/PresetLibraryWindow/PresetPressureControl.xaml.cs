@@ -2,9 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 
-using Oxyfuel.Common.MVVM;
-using Oxyfuel.Services.Data;
-using Oxyfuel.Shared.Data;
 
 namespace Oxyfuel.Views.ChildWindows.PresetLibraryWindow
 {
