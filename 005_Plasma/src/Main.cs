@@ -1,6 +1,7 @@
 using GalaSoft.MvvmLight.Ioc;
 using Plasma.ViewModels;
 using Plasma.ViewModels.Settings;
+using Plasma.Views;
 using Shared.Models;
 using Ui.Abstract;
 using Ui.Core;
@@ -11,6 +12,8 @@ namespace Plasma
 {
     using System;
     using System.Collections.Generic;
+    using System.Windows;
+    using System.Windows.Controls;
     using Common;
     using Common.Collections;
     using Common.EventArgs;
@@ -46,6 +49,10 @@ namespace Plasma
         ///</summary>
         public void Initialize()
         {
+            // The locator's static constructor registers the module's view models, which Execute
+            // resolves.
+            new PlasmaViewModelLocator();
+
             // IDs are registered first, before any resources are merged. Listeners on
             // PmControlsReady then receive the control set before the language, theme and string
             // resources are in place, and must not rely on those resources inside their handler.
@@ -105,6 +112,16 @@ namespace Plasma
             core.RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<RegulationParamsViewModel>());
             core.RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<WorkingProcessViewModel>());
             core.RegisterControlsUpdatedEventSubscriber(plasmaSettingsVM);
+
+            // The host is told of the module's settings once they are applied.
+            configurationVM.SettingsApplying += this.HandleSettingsApplying;
+
+            // The host's main window has a slot for the module's main view.
+            var moduleContent = Application.Current.MainWindow?.FindName("ModuleContent") as ContentControl;
+            if (moduleContent != null)
+            {
+                moduleContent.Content = new mwUserControl();
+            }
         }
 
         /// <summary>
@@ -151,6 +168,8 @@ namespace Plasma
             core.UnregisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<RegulationParamsViewModel>());
             core.UnregisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<WorkingProcessViewModel>());
             core.UnregisterControlsUpdatedEventSubscriber(plasmaSettingsVM);
+
+            configurationVM.SettingsApplying -= this.HandleSettingsApplying;
 
             // Runs last, after every unregister call has resolved its view models through the
             // container. If it ran earlier, the GetInstance calls above could resolve fresh
@@ -662,6 +681,14 @@ namespace Plasma
             // With no subscribers the null-conditional makes this a no-op. The request is then
             // silently dropped, and no exception is thrown.
             ModuleSettingsUpdated?.Invoke(this, e);
+        }
+
+        /// <summary>
+        /// Tells the host that the settings were applied, so it reads the module's settings again.
+        /// </summary>
+        private void HandleSettingsApplying(object sender, EventArgs e)
+        {
+            SendModuleSettingsUpdated(new SettingsUpdatedEventArgs(true, false, false));
         }
     }
 }

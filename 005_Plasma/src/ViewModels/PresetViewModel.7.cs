@@ -8,7 +8,6 @@ using Common;
 using Common.EventArgs;
 using Common.Helpers;
 using Common.Helpers.Methods;
-using Common.Collections;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
 using Plasma;
@@ -130,7 +129,7 @@ namespace Plasma.ViewModels
                 }
                 else
                 {
-                    HelperMethods.ShowMessageDialog(Properties.Resources.ResourceManager.GetString("PresetLicenseMissing"), (string)Application.Current.TryFindResource("Title"), MessageButtons.Ok, MessageBoxImage.Warning);
+                    SimpleIoc.Default.GetInstance<MainWindowViewModel>().ShowClientError(Properties.Resources.ResourceManager.GetString("PresetLicenseMissing"));
 
                     Logger.Log(string.Format("Preset {0} was not applied: {1}", SelectedPreset.Metadata.Name, Properties.Resources.ResourceManager.GetString("PresetLicenseMissing")),
                         Level.Warning,
