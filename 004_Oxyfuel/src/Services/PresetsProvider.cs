@@ -119,7 +119,7 @@ namespace Oxyfuel.Services
                 new XAttribute("PresetType", preset.Metadata.PresetType.ToString()),
                 new XAttribute("DistanceUnits", preset.Metadata.DistanceUnits.ToString()),
                 new XAttribute("IsDefaultSetup", preset.Metadata.IsDefaultSetup.ToString()),
-                new XAttribute("Thickness", preset.Metadata.Thickness.ToString()),
+                new XAttribute("Thickness", preset.Metadata.Thickness.ToString(CultureInfo.InvariantCulture)),
                 new XAttribute("Material", preset.Metadata.Material),
                 new XAttribute("Created", preset.Metadata.Created.ToString()),
                 new XAttribute("Modified", preset.Metadata.Modified.ToString()),
@@ -199,7 +199,7 @@ namespace Oxyfuel.Services
                                 new XAttribute("PresetType", preset.Metadata.PresetType.ToString()),
                                 new XAttribute("DistanceUnits", preset.Metadata.DistanceUnits.ToString()),
                                 new XAttribute("IsDefaultSetup", preset.Metadata.IsDefaultSetup.ToString()),
-                                new XAttribute("Thickness", preset.Metadata.Thickness.ToString()),
+                                new XAttribute("Thickness", preset.Metadata.Thickness.ToString(CultureInfo.InvariantCulture)),
                                 new XAttribute("Material", preset.Metadata.Material),
                                 new XAttribute("Created", preset.Metadata.Created.ToString()),
                                 new XAttribute("Modified", preset.Metadata.Modified.ToString()),
@@ -317,11 +317,13 @@ namespace Oxyfuel.Services
                         {
                             PresetType presetType;
 
-                            // Presets of any other type, or with a PresetType that does not parse,
-                            // are skipped without a log entry. Parsing ignores case.
+                            // Oxyfuel presets and the user presets the preset view model creates
+                            // are read; presets of any other type, or with a PresetType that does
+                            // not parse, are skipped without a log entry. Parsing ignores case.
                             if (Enum.TryParse(
                                 preset.AttributeValueOrEmpty("PresetType"), true, out presetType)
-                                && presetType == PresetType.Oxyfuel)
+                                && (presetType == PresetType.Oxyfuel || presetType == PresetType.UserPreset
+                                    || presetType == PresetType.UserDefaults))
                             {
                                 string name = preset.AttributeValueOrEmpty("Name");
 
@@ -756,11 +758,11 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("Thickness") != null)
                         {
-                            presetsElement.Attribute("Thickness").Value = preset.Metadata.Thickness.ToString();
+                            presetsElement.Attribute("Thickness").Value = preset.Metadata.Thickness.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
-                            presetsElement.Add(new XAttribute("Thickness", preset.Metadata.Thickness.ToString()));
+                            presetsElement.Add(new XAttribute("Thickness", preset.Metadata.Thickness.ToString(CultureInfo.InvariantCulture)));
                         }
                         if (presetsElement.Attribute("DistanceUnits") != null)
                         {
@@ -784,7 +786,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("CuttingFeed") != null)
                         {
-                            presetsElement.Attribute("CuttingFeed").Value = preset.CuttingFeed.ToString();
+                            presetsElement.Attribute("CuttingFeed").Value = preset.CuttingFeed.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -792,7 +794,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("ProbeStartHeight") != null)
                         {
-                            presetsElement.Attribute("ProbeStartHeight").Value = preset.ProbeStartHeight.ToString();
+                            presetsElement.Attribute("ProbeStartHeight").Value = preset.ProbeStartHeight.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -800,7 +802,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("ProbeFeed") != null)
                         {
-                            presetsElement.Attribute("ProbeFeed").Value = preset.ProbeFeed.ToString();
+                            presetsElement.Attribute("ProbeFeed").Value = preset.ProbeFeed.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -808,7 +810,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("CuttingHeight") != null)
                         {
-                            presetsElement.Attribute("CuttingHeight").Value = preset.CuttingHeight.ToString();
+                            presetsElement.Attribute("CuttingHeight").Value = preset.CuttingHeight.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -816,7 +818,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("RapidHeight") != null)
                         {
-                            presetsElement.Attribute("RapidHeight").Value = preset.RapidHeight.ToString();
+                            presetsElement.Attribute("RapidHeight").Value = preset.RapidHeight.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -824,7 +826,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("ProbeRadius") != null)
                         {
-                            presetsElement.Attribute("ProbeRadius").Value = preset.ProbeRadius.ToString();
+                            presetsElement.Attribute("ProbeRadius").Value = preset.ProbeRadius.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -832,7 +834,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("NozzleHeight") != null)
                         {
-                            presetsElement.Attribute("NozzleHeight").Value = preset.NozzleHeight.ToString();
+                            presetsElement.Attribute("NozzleHeight").Value = preset.NozzleHeight.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -840,7 +842,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("RegDelay") != null)
                         {
-                            presetsElement.Attribute("RegDelay").Value = preset.RegDelay.ToString();
+                            presetsElement.Attribute("RegDelay").Value = preset.RegDelay.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -848,7 +850,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("RegSpeed") != null)
                         {
-                            presetsElement.Attribute("RegSpeed").Value = preset.RegSpeed.ToString();
+                            presetsElement.Attribute("RegSpeed").Value = preset.RegSpeed.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -856,7 +858,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("PipeDiameter") != null)
                         {
-                            presetsElement.Attribute("PipeDiameter").Value = preset.PipeDiameter.ToString();
+                            presetsElement.Attribute("PipeDiameter").Value = preset.PipeDiameter.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -864,8 +866,6 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("ArcSlowdownRadius") != null)
                         {
-                            // These two values are written in the invariant culture, while the
-                            // other values here use the current culture through ToString.
                             presetsElement.Attribute("ArcSlowdownRadius").Value =
                                 preset.ArcSlowdownRadius.ToString(CultureInfo.InvariantCulture);
                         }
@@ -884,7 +884,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("PreheatDelay") != null)
                         {
-                            presetsElement.Attribute("PreheatDelay").Value = preset.PreheatDelay.ToString();
+                            presetsElement.Attribute("PreheatDelay").Value = preset.PreheatDelay.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -892,7 +892,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("BurningDelay") != null)
                         {
-                            presetsElement.Attribute("BurningDelay").Value = preset.BurningDelay.ToString();
+                            presetsElement.Attribute("BurningDelay").Value = preset.BurningDelay.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -900,7 +900,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("CutOffDelay") != null)
                         {
-                            presetsElement.Attribute("CutOffDelay").Value = preset.CutOffDelay.ToString();
+                            presetsElement.Attribute("CutOffDelay").Value = preset.CutOffDelay.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
@@ -908,7 +908,7 @@ namespace Oxyfuel.Services
                         }
                         if (presetsElement.Attribute("PreheatOffDelay") != null)
                         {
-                            presetsElement.Attribute("PreheatOffDelay").Value = preset.PreheatOffDelay.ToString();
+                            presetsElement.Attribute("PreheatOffDelay").Value = preset.PreheatOffDelay.ToString(CultureInfo.InvariantCulture);
                         }
                         else
                         {
