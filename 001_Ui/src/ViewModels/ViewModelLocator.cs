@@ -726,8 +726,8 @@ public class ViewModelLocator {
         SimpleIoc.Default.Register<KeyboardManager>();
 
         // ResourceManager has no property here; it is only resolved by other code through the
-        // container.
-        SimpleIoc.Default.Register<ResourceManager>();
+        // container, which hands out its single instance (it has no public constructor).
+        SimpleIoc.Default.Register(() => ResourceManager.Instance);
 
         SimpleIoc.Default.Register<mTubeDiamControlViewModel>();
         SimpleIoc.Default.Register<UserMacroControlViewModel>();
