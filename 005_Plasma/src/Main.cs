@@ -1,6 +1,7 @@
 using GalaSoft.MvvmLight.Ioc;
 using Plasma.ViewModels;
 using Plasma.ViewModels.Settings;
+using Plasma.Views;
 using Shared.Models;
 using Ui.Abstract;
 using Ui.Core;
@@ -11,6 +12,8 @@ namespace Plasma
 {
     using System;
     using System.Collections.Generic;
+    using System.Windows;
+    using System.Windows.Controls;
     using Common;
     using Common.Collections;
     using Common.EventArgs;
@@ -46,23 +49,26 @@ namespace Plasma
         ///</summary>
         public void Initialize()
         {
+            // The locator's static constructor registers the module's view models, which Execute
+            // resolves.
+            new PlasmaViewModelLocator();
+
             // IDs are registered first, before any resources are merged. Listeners on
             // PmControlsReady then receive the control set before the language, theme and string
             // resources are in place, and must not rely on those resources inside their handler.
             RegisterPlasmaIDs();
 
-            // Merges this module's language resources into the host's localization manager.
-            // Culture() is applied to the module resource, so which resources get merged depends
-            // on what that call returns at startup.
-            SimpleIoc.Default.GetInstance<LocalizationManager>().MergeResources(ExternalResources.Languages.Culture());
+            // Merges this module's language resources into the host's localization manager, which
+            // loads them for the current culture.
+            SimpleIoc.Default.GetInstance<LocalizationManager>().MergeResources(LanguageData.LanguageTemplatesList);
 
             // Same pattern for theme resources, through the host's ThemeManager taken from the
             // container.
-            SimpleIoc.Default.GetInstance<ThemeManager>().MergeResources(ExternalResources.Themes.Culture());
+            SimpleIoc.Default.GetInstance<ThemeManager>().MergeResources(ThemeData.AvailableThemesList);
 
-            // String resources go straight into the application-wide resources. After this call
+            // Style resources go straight into the application-wide resources. After this call
             // they can be looked up anywhere in the application, not only in this module.
-            ResourceManager.Instance.MergeToApplicationResources(ExternalResources.Namespace.Strings.Culture());
+            ResourceManager.Instance.MergeToApplicationResources(ResourceData.FileResourcesList);
         }
 
         ///<summary>
@@ -88,7 +94,7 @@ namespace Plasma
             // global controls data source
             configurationVM.SettingsUpdated += plasmaSettingsVM.SettingsUpdatedEventHandler;
             configurationVM.SettingsUpdated += ohmicSensorSettingsVM.SettingsUpdatedEventHandler;
-            mainWindowVM.ChildModuleWindowRequested += plasmaMainWindowVM.OnChildModuleWindowRequestedEventHandler;
+            mainWindowVM.ChildModuleWindowRequested += plasmaMainWindowVM.DoCloseChildModulRequestedEventHandler;
 
             // control layer
             core.RegisterControlActionEventPublisher(plasmaMainWindowVM);
@@ -106,6 +112,16 @@ namespace Plasma
             core.RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<RegulationParamsViewModel>());
             core.RegisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<WorkingProcessViewModel>());
             core.RegisterControlsUpdatedEventSubscriber(plasmaSettingsVM);
+
+            // The host is told of the module's settings once they are applied.
+            configurationVM.SettingsApplying += this.HandleSettingsApplying;
+
+            // The host's main window has a slot for the module's main view.
+            var moduleContent = Application.Current.MainWindow?.FindName("ModuleContent") as ContentControl;
+            if (moduleContent != null)
+            {
+                moduleContent.Content = new mwUserControl();
+            }
         }
 
         /// <summary>
@@ -134,7 +150,7 @@ namespace Plasma
             // global controls data source
             configurationVM.SettingsUpdated -= plasmaSettingsVM.SettingsUpdatedEventHandler;
             configurationVM.SettingsUpdated -= ohmicSensorSettingsVM.SettingsUpdatedEventHandler;
-            mainWindowVM.ChildModuleWindowRequested -= plasmaMainWindowVM.OnChildModuleWindowRequestedEventHandler;
+            mainWindowVM.ChildModuleWindowRequested -= plasmaMainWindowVM.DoCloseChildModulRequestedEventHandler;
 
             #endregion
 
@@ -153,6 +169,8 @@ namespace Plasma
             core.UnregisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<WorkingProcessViewModel>());
             core.UnregisterControlsUpdatedEventSubscriber(plasmaSettingsVM);
 
+            configurationVM.SettingsApplying -= this.HandleSettingsApplying;
+
             // Runs last, after every unregister call has resolved its view models through the
             // container. If it ran earlier, the GetInstance calls above could resolve fresh
             // objects that were never registered, so the real ones would stay hooked to the core.
@@ -167,9 +185,8 @@ namespace Plasma
 
         public string GetId()
         {
-            // The module's ID comes from a localized resource entry, not from a constant. It is
-            // read through Culture() each time this is called.
-            return ExternalResources.Namespace.PluginName.Culture();
+            // The id the host's module table knows this module by.
+            return ModuleManager.PlasmaModuleId;
         }
 
         public Axis[] GetSupportedAxes()
@@ -664,6 +681,14 @@ namespace Plasma
             // With no subscribers the null-conditional makes this a no-op. The request is then
             // silently dropped, and no exception is thrown.
             ModuleSettingsUpdated?.Invoke(this, e);
+        }
+
+        /// <summary>
+        /// Tells the host that the settings were applied, so it reads the module's settings again.
+        /// </summary>
+        private void HandleSettingsApplying(object sender, EventArgs e)
+        {
+            SendModuleSettingsUpdated(new SettingsUpdatedEventArgs(true, false, false));
         }
     }
 }

@@ -727,7 +727,7 @@ public class ViewModelLocator {
 
         // ResourceManager has no property here; it is only resolved by other code through the
         // container, which hands out its single instance (it has no public constructor).
-        SimpleIoc.Default.Register(() => ResourceManager.Instance);
+        SimpleIoc.Default.Register<ResourceManager>(() => ResourceManager.Instance);
 
         SimpleIoc.Default.Register<mTubeDiamControlViewModel>();
         SimpleIoc.Default.Register<UserMacroControlViewModel>();
