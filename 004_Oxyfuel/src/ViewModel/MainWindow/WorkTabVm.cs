@@ -8,7 +8,8 @@ using Oxyfuel.Views.MainWindow;
 namespace Oxyfuel.ViewModel.MainWindow
 {
     /// <summary>
-    /// Fills the work tab's group boxes with the module's panels.
+    /// Fills the work tab's group boxes with the module's panels: cutting, preheat and the manual
+    /// torch control.
     /// </summary>
     public class WorkTabVm : ViewModelBase
     {
@@ -21,12 +22,12 @@ namespace Oxyfuel.ViewModel.MainWindow
         /// <param name="axis">The box of the axis panel.</param>
         /// <param name="preview">The box of the preview.</param>
         /// <param name="preheat">The box of the preheat panel.</param>
-        /// <param name="manualControl">The box of the manual control panel.</param>
+        /// <param name="manualControl">The box of the manual torch control.</param>
         public WorkTabVm(GroupBox cutControl, Grid mainWorkflow, GroupBox gCode, GroupBox axis, GroupBox preview, GroupBox preheat, GroupBox manualControl)
         {
             cutControl.Content = new mCutControlView { DataContext = SimpleIoc.Default.GetInstance<CuttingViewModel>() };
             preheat.Content = new mPreheatView { DataContext = SimpleIoc.Default.GetInstance<PreheatViewModel>() };
-            manualControl.Content = new mManualControlPanelView { DataContext = SimpleIoc.Default.GetInstance<mSharedLEDsViewModel>() };
+            manualControl.Content = new mSharedLEDsView { DataContext = SimpleIoc.Default.GetInstance<mSharedLEDsViewModel>() };
 
             // The G-code, axis and preview panels are the host's; its main window shows them, and
             // the grid gives their room to the module's panels.
