@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -6,6 +7,8 @@ using Common.Configurations;
 using Plasma.Aspiration.Models;
 using Plasma.Enumerations;
 using Plasma.Models;
+using Shared.Enumerations;
+using Ui.Core;
 using Xunit;
 
 namespace Plasma.Tests
@@ -26,6 +29,17 @@ namespace Plasma.Tests
             zones.ZonesCollection[1].ZoneOutputs.Add(new ZoneOutput(5));
             zones.FinalizeZones();
             return config;
+        }
+
+        [Fact]
+        public void Module_IsKnownToTheHostAsPlasma()
+        {
+            var module = new Main();
+
+            Assert.True(Guid.TryParse(module.GetId(), out Guid id) && id != Guid.Empty);
+            Assert.Equal(ModuleManager.PlasmaModuleId, module.GetId());
+            Assert.Equal(ModuleType.Plasma, module.GetModuleType());
+            Assert.DoesNotContain(Axis.Unknown, module.GetSupportedAxes());
         }
 
         [Fact]
