@@ -223,6 +223,7 @@ namespace Oxyfuel.ViewModels
         // Removal goes by the preset's index in the source collection, because the view position
         // may differ from it when the view is sorted or filtered.
         presetLibrary.RemoveAt(presetLibrary.IndexOf(preset));
+        oxyfuelPresetImportExportService.Delete(preset);
 
         SelectPreset(positionToDelete);
 
