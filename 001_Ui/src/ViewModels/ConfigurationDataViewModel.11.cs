@@ -196,7 +196,7 @@ namespace Ui.ViewModels
                                 // Radio options in the same Group are kept mutually exclusive.
                                 // Every other member gets the opposite of the selected one's
                                 // IsDefined value.
-                                if (button.Group == selectedParam.Group && !button.Equals(selectedParam))
+                                if (button.Group == selectedParam.Group && !ReferenceEquals(button, selectedParam))
                                 {
                                     button.IsDefined = !selectedParam.IsDefined;
                                 }
