@@ -128,7 +128,7 @@ namespace Ui.XmlConfiguration
                                     new XAttribute("Id", s.Key.ID),
                                     new XAttribute("ModuleType", s.Value.ModuleRequired),
                                     new XAttribute("Key", s.Value.Gesture.Key),
-                                    new XAttribute("Modifier", s.Value.Gesture.Modifiers)))),
+                                    new XAttribute("Modifier", m_keyModifierConverter.ConvertToString(s.Value.Gesture.Modifiers))))),
                         new XElement(
                             "Macros",
                             new XAttribute("ShowUserMacros", config.Macros.ShowUserMacros),
