@@ -186,7 +186,7 @@ namespace Ui.ViewModels
 
             // Only the text before the first " (" is compared with UniqueID. For example, "Alpha
             // (2)" is matched as "Alpha".
-            var moduleNameWithoutId = defaultModule.Split(new[] { " (" }, StringSplitOptions.RemoveEmptyEntries)[0];
+            var moduleNameWithoutId = defaultModule.Split(new[] { " (" }, StringSplitOptions.RemoveEmptyEntries).FirstOrDefault();
 
             // A remembered default that is found wins over a running module, and it sets
             // IsDefaultModuleFound.
