@@ -13,13 +13,12 @@ namespace Ui.Models
     public partial class MacrosManager: ObservableObject, IXmlSerializable
     {
         /// <summary>
-        /// The list fields start unassigned, so ReadXml's Add calls need MacrosList and BrainsList
-        /// to be set before it runs.
+        /// The lists start empty; ReadXml adds the macros and background operations it reads.
         /// </summary>
-        private List<MacroModel> _macrosList = default!;
+        private List<MacroModel> _macrosList = new List<MacroModel>();
         private MacroModel _modifiedMacro = default!;
 
-        private List<BgndOperationModel> _brainsList = default!;
+        private List<BgndOperationModel> _brainsList = new List<BgndOperationModel>();
 
         /// <summary>
         /// Element of one macro or background operation definition, attribute of its class type
