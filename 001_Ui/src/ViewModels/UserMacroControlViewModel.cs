@@ -51,8 +51,18 @@ namespace Ui.ViewModels
 
         public ICollectionView WrapperList { get; private set; }
 
-        public UserMacroControlViewModel()
+        /// <summary>
+        /// Takes the shared controls, keyboard manager, visual state, access control and the
+        /// settings view models whose macro lists it follows.
+        /// </summary>
+        public UserMacroControlViewModel(PmControls pmControls, KeyboardManager keyboardManager, ClientVisualState clientVisualState, AccessControlViewModel accessControlViewModel, ConfigurationDataViewModel configurationDataViewModel, MacrosSettingsViewModel macrosSettingsViewModel)
         {
+            _pmControls = pmControls;
+            _keyboardManager = keyboardManager;
+            _clientVisualState = clientVisualState;
+            _accessControlViewModel = accessControlViewModel;
+            _configurationDataViewModel = configurationDataViewModel;
+            _macrosSettingsViewModel = macrosSettingsViewModel;
             Initialize();
         }
 
@@ -62,6 +72,13 @@ namespace Ui.ViewModels
             // Commands come from lazy getters, so asking for them here builds the twenty execute
             // commands before they are registered.
             ControlsUpdatedEventHandler = OnControlsUpdated;
+
+            // The edited list follows the settings' local copy, now and whenever it is reloaded;
+            // the macro names for the autocomplete follow the controller's macro list.
+            UserMacroList = new RangeEnabledObservableCollection<UserMacro>();
+            _configurationDataViewModel.MacrosUpdated += _configurationDataViewModel_GettingClientSettings;
+            _macrosSettingsViewModel.UpdateMacroList += _macroSettingsViewModel_MacrosCollected;
+            ApplyClientConfigToViewModel(_configurationDataViewModel.ClientSettingsLocalCopy);
         }
 
         private void AddKeyboardCommands()
