@@ -9,7 +9,7 @@ namespace Ui.Models
     {
         private RecentFileModel newFile;
         private RecentFileModel existingFile;
-        private LinkedList<RecentFileModel> recentFileModelList;
+        private LinkedList<RecentFileModel> recentFileModelList = new LinkedList<RecentFileModel>();
         public LinkedList<RecentFileModel> RecentFileModelList { get => recentFileModelList; private set => recentFileModelList = value; }
         /// <summary>
         /// Keeps the list most-recent-first: a known file moves to the front, an unknown one is
