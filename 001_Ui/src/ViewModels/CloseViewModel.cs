@@ -10,7 +10,7 @@ namespace Ui.ViewModels
     {
         public List<CloseVariant> CloseVariants { get; private set; }
 
-        public bool CloseAllAlways
+        public bool CloseServerOnly
         {
 			get => CloseVariants.Count <= 1;
 		}

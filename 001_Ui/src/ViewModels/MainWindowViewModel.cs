@@ -48,7 +48,7 @@ namespace Ui.ViewModels
 
         readonly IDialogService _dialogService;
         readonly PmControls _pmControls;
-        private readonly XmlConfig _xmlConfig = new XmlConfig();
+        private readonly XmlConfig _xmlConfig = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<XmlConfig>();
         readonly ClientVisualState _visualState;
         readonly KeyboardManager _keyboardManager;
         readonly PluginManager _pluginManager;
