@@ -21,6 +21,12 @@ namespace Ui.Views
             InitializeComponent();
         }
         #endregion // Constructor
+
+        private void OkButtonEvent(object sender, RoutedEventArgs e)
+        {
+            // The caller applies the plug-in choices when the dialog ends with true.
+            DialogResult = true;
+        }
     }
     #endregion // PluginControlView
 }
