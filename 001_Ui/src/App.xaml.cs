@@ -501,15 +501,15 @@ namespace Ui
             Logger.LogMessage("Core started.", Logger.Level.Info);
             Logger.LogMessage("Looking for plugins.", Logger.Level.Info);
 
-            // Plugin discovery runs in the background; its state change handler is attached right
-            // after, so early events may be raised before it is attached.
+            // The state change handler is attached before plugin discovery runs in the background,
+            // so the list of plugins found reaches the main window.
+            _pluginManager.PluginManagerStateChanged += mainWindowViewModel.PluginManagerEventsHandler;
+            Logger.LogMessage("Plugin events registered.", Logger.Level.Info);
+
             HelperMethods.StartNewTask(() =>
             {
                 _pluginManager.LookForPlugins();
             }, null);
-
-            _pluginManager.PluginManagerStateChanged += mainWindowViewModel.PluginManagerEventsHandler;
-            Logger.LogMessage("Plugin events registered.", Logger.Level.Info);
 
             mainWindow.DataContext = mainWindowViewModel;
 

@@ -632,7 +632,8 @@ namespace Ui.Core
                 this.StopIsPluginAliveTimer(this.isPluginAliveTimer);
             }
 
-            this.SendVisualState(pluginContext, HostParameter.PluginStateChanged);
+            // The new plug-in gets every host parameter it follows: font size, culture, module, theme.
+            this.SendVisualState(pluginContext, HostParameter.FontSize | HostParameter.CurrentCulture | HostParameter.LoadedModule | HostParameter.CurrentTheme);
             this.OnPluginManagerStateChanged(new PluginManagerEventContext(PluginManagerEventType.PluginStateChanged, pluginContext, PluginActualState.Activated));
             Logger.LogInfo(string.Format(CultureInfo.InvariantCulture, Messages.InfoManagerPipeRegistered, pluginContext.Name), Constants.PMConstants.PluginManagerLabel);
 
@@ -876,11 +877,11 @@ namespace Ui.Core
                             Logger.LogMessage(Messages.InfoPluginActivationRequested, Level.Debug, Constants.PMConstants.PluginManagerLabel);
                             PluginStateData pluginState;
 
-                            if (this.PluginsAvailable.TryGetValue(plugin, out pluginState))
+                            if (this.PluginsAvailable.TryGetValue(plugin, out pluginState) && pluginState.StarterProcess == null)
                             {
-                                // Activation starts the starter process and the alive timer. The
-                                // plugin counts as Activated only once it sends its Activity
-                                // event.
+                                // Activation starts the starter process and the alive timer, unless
+                                // one already runs. The plugin counts as Activated only once it
+                                // sends its Activity event.
                                 pluginState.StarterProcess = this.InitiatePluginProcess(plugin);
                             }
                         }

@@ -324,6 +324,7 @@ namespace Ui.XmlConfiguration
 
                     foreach (var plugEl in plugins) {   
                         IPluginContext plug = new PluginContext();
+                        plug.UniqueID = plugEl.AttributeValueOrEmpty(PMConstants.XmlIdTag);
                         var plugName = plugEl.AttributeValueOrEmpty(PMConstants.XmlNameTag);
                         plug.Name = plugName;
                         // The Guid attribute holds a version string. The deduplication step below

@@ -143,6 +143,7 @@ namespace Ui.XmlConfiguration
                             config.Plugins.PluginsActivity.Select(
                                 p => new XElement(
                                     "Plugin",
+                                    new XAttribute("Id", p.Key.UniqueID),
                                     new XAttribute("Name", p.Key.Name),
                                     new XAttribute("Version", p.Key.Version),
                                     new XAttribute("IsEnabled", p.Value)))),

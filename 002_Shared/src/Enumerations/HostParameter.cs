@@ -5,7 +5,7 @@ namespace Shared.Enumerations
 
     /// <summary>
     /// Flags stating which host parameters are involved. For example, FontSize | CurrentTheme = 9.
-    /// Bits 5 to 7 of the byte are still free.
+    /// Bits 4 to 7 of the byte are still free.
     /// </summary>
     [Flags, DataContract]
     public enum HostParameter : byte
@@ -20,7 +20,5 @@ namespace Shared.Enumerations
         LoadedModule         = 1 << 2,
         [EnumMember]
         CurrentTheme         = 1 << 3,
-        [EnumMember]
-        PluginStateChanged   = 1 << 4,
     }
 }
