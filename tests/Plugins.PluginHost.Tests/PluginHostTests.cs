@@ -2,8 +2,11 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.ServiceModel.Channels;
 using System.Text;
 using System.Threading;
+using Common.Collections;
 using Common.Constants;
 using Common.Helpers.Methods;
 using Plugins.PluginHost.Core;
@@ -81,6 +84,36 @@ namespace Plugins.PluginHost.Tests
                 Assert.Equal(new[] { "Execute", "UpdateHostInfo", "Deactivate" }, plugin.Calls);
                 Assert.Same(args, plugin.ExecuteArgs);
                 Assert.Same(controls, plugin.HostInfo);
+            }
+        }
+
+        [Fact]
+        public void TheHostsPipeTakesTheUisListOfAllControlActions()
+        {
+            // The Ui answers a request for all actions with one package of about 82 KB.
+            var actions = Enumerable.Range(0, 350)
+                .Select(i => new ControlActionData("Action" + i, "Runs the controller's action number " + i, ControlActionFilter.AvailableToPlugins, ModuleType.All, ShortcutActionType.PressAndRelease) { ID = new CompositeID(PMControlType.Button, i) })
+                .ToArray();
+            var binding = PluginStarterCore.CreateBinding();
+            var encoder = binding.CreateBindingElements().Find<MessageEncodingBindingElement>().CreateMessageEncoderFactory().Encoder;
+            var serializer = new DataContractSerializer(typeof(HostInfoContext));
+            var message = Message.CreateMessage(binding.MessageVersion, "UpdateHostInfo", new HostInfoContext(HostInfoType.ControlActionsAvailable, new ControlActionsPackage(actions)), serializer);
+            HostInfoContext received;
+            using (var stream = new MemoryStream())
+            {
+                encoder.WriteMessage(message, stream);
+                // The receiving end of the pipe refuses a message larger than these.
+                Assert.InRange(stream.Length, 64 * 1024 + 1, Math.Min(binding.MaxReceivedMessageSize, binding.MaxBufferSize));
+                stream.Position = 0;
+                received = encoder.ReadMessage(stream, int.MaxValue).GetBody<HostInfoContext>(serializer);
+            }
+
+            var host = new LoopbackHost();
+            using (Start(host, out var plugin))
+            {
+                host.Callback.UpdateHostInfo(received);
+
+                Assert.Equal(actions.Select(a => a.Name), ((ControlActionsPackage)plugin.HostInfo.Payload).Data.Select(a => a.Name));
             }
         }
 

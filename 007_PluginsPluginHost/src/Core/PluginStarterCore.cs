@@ -1,5 +1,6 @@
 using System;
 using System.ServiceModel;
+using System.Xml;
 using System.Reflection;
 using System.Timers;
 using System.Diagnostics;
@@ -40,7 +41,21 @@ namespace Plugins.PluginHost.Core
         /// channel, which is also an IClientChannel.
         /// </summary>
         internal Func<PluginManagerCallback, string, IPluginService> CreateChannel { get; set; } = (callback, endpointString) =>
-            new DuplexChannelFactory<IPluginService>(callback, new NetNamedPipeBinding(), new EndpointAddress(endpointString)).CreateChannel();
+            new DuplexChannelFactory<IPluginService>(callback, CreateBinding(), new EndpointAddress(endpointString)).CreateChannel();
+
+        /// <summary>
+        /// The host's side of the pipe. The Ui's answers, such as the list of all its control
+        /// actions, are larger than the default 64 KB, and the link stays open while the Ui has
+        /// nothing to say, as on the Ui's side.
+        /// </summary>
+        internal static NetNamedPipeBinding CreateBinding() => new NetNamedPipeBinding
+        {
+            MaxReceivedMessageSize = int.MaxValue,
+            MaxBufferSize = int.MaxValue,
+            ReaderQuotas = XmlDictionaryReaderQuotas.Max,
+            ReceiveTimeout = TimeSpan.MaxValue
+        };
+
         /// <summary>
         /// The two locks are independent: _hostLock serializes timer polls, which
         /// System.Timers.Timer can raise on overlapping pool threads, and _pluginLock serializes
