@@ -952,12 +952,12 @@ namespace Plugins.Pendant.Core
                 // controls before the window opens
                 if(!_mainViewShown)
                 {
-                    _mainViewShown = true;
                     var vm = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PendantMainViewModel>();
                     var wnd = new PendantMainWindow {WindowStartupLocation = WindowStartupLocation.CenterScreen, DataContext = vm};
                     Application.Current.MainWindow = wnd;
                     wnd.Closing += MainWindowClosing;
                     wnd.Show();
+                    _mainViewShown = true;
                     _visualState.UpdateWindowVisualState(wnd);
                     wnd.Activate();
                 }
