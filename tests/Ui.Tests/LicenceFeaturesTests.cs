@@ -27,5 +27,19 @@ namespace Ui.Tests
             Assert.True(controls.FeatureIsActive(LicenseCode.LicFeatureModbus));
             Assert.Equal(2, changes);
         }
+
+        [Fact]
+        public void LosingTheControllerClearsTheFeaturesAndTellsTheViewModels()
+        {
+            var controls = new PmControls();
+            controls.ResolveMenuButtons(new HashSet<LicenseCode> { LicenseCode.LicFeatureMacros });
+            var changes = 0;
+            controls.ActiveFeaturesChanged += (sender, e) => changes++;
+
+            controls.ResetControls(false);
+
+            Assert.False(controls.FeatureIsActive(LicenseCode.LicFeatureMacros));
+            Assert.Equal(1, changes);
+        }
     }
 }

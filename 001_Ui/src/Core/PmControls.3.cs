@@ -232,20 +232,20 @@ namespace Ui.Core
             try
             {
                 _activeFeatures.Clear();
-                // A null set clears all licences. The early return still releases the lock through
-                // finally, but it skips both the log line and UpdateBindings.
-                if (licenses == null)
-                    return;
-                foreach (var license in licenses)
-                    _activeFeatures.Add(license);
-                Logger.LogInfo("[PmConrols] Licenses are enabled: " + string.Join(", ", _activeFeatures.Select(l => l.ToString())));
+                // A null set clears all licences and skips the log line.
+                if (licenses != null)
+                {
+                    foreach (var license in licenses)
+                        _activeFeatures.Add(license);
+                    Logger.LogInfo("[PmConrols] Licenses are enabled: " + string.Join(", ", _activeFeatures.Select(l => l.ToString())));
+                }
             }
             finally
             {
                 ActiveFeaturesLock.ExitWriteLock();
             }
-            // Bindings are refreshed only after the licence lock is released, and only when a
-            // non-null set was given.
+            // Bindings are refreshed after the licence lock is released, also when the licences
+            // were cleared.
             OnActiveFeaturesChanged();
         }
 

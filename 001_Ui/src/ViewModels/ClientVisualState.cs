@@ -84,9 +84,8 @@ namespace Ui.ViewModels
             m_BusyIndicationCancellationList = new Dictionary<CompositeID, CancellationTokenSource>();
             m_ModuleTypeLicenseCodeMapping = new Dictionary<ModuleType, LicenseCode>
             {
-                { ModuleType.Plasma6Axis, LicenseCode.Plasma },
-                { ModuleType.Oxyfuel6Axis, LicenseCode.LicFeatureOxy },
-                { ModuleType.Oxyfuel6AxisDortezo, LicenseCode.LicFeatureOxy }
+                { ModuleType.Plasma, LicenseCode.Plasma },
+                { ModuleType.Oxyfuel, LicenseCode.LicFeatureOxy }
             };
             m_LedPropertyNamesDictionary = InitLedPropertyNamesDictionary();
             m_LedActionsDictionary = InitLedActionsDictionary();
@@ -896,13 +895,14 @@ namespace Ui.ViewModels
         {
             get
             {
-                // A module with no license mapping is treated as licensed. A service license
+                // The licence is looked up by the module's family, so every variant needs it. A
+                // module with no license mapping is treated as licensed. A service license
                 // unlocks every mapped module.
-                if (!m_ModuleTypeLicenseCodeMapping.ContainsKey(m_CurrentModuleType))
+                if (!m_ModuleTypeLicenseCodeMapping.TryGetValue(LoadedModuleGeneric, out var licenseCode))
                     return true;
 
                 return m_PmControls.FeatureIsActive(LicenseCode.LicFeatureService)
-                       || m_PmControls.FeatureIsActive(m_ModuleTypeLicenseCodeMapping[m_CurrentModuleType]);
+                       || m_PmControls.FeatureIsActive(licenseCode);
             }
         }
 

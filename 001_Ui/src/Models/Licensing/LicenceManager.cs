@@ -156,6 +156,7 @@ namespace Ui.Models.Licensing
 			}
 			// The joined list fills the first placeholder of the localized resource text.
 			LicenceManagerLongFeaturesMessage = string.Format((string)Application.Current.TryFindResource("XID_LicenceManagerLongFeaturesMessage:Text"), output);
+			ShowExpiryWarning(LicenceManagerLongFeaturesMessage);
 		}
 		
 		public void ExpiringFeaturesShortChanged(List<string> expiringFeaturesList)
@@ -181,6 +182,7 @@ namespace Ui.Models.Licensing
 				}
 			}
 			LicenceManagerShortFeaturesMessage = string.Format((string)Application.Current.TryFindResource("XID_LicenceManagerShortFeaturesMessage:Text"), output);
+			ShowExpiryWarning(LicenceManagerShortFeaturesMessage);
 		}
 		
 		public void ExpiringTrialsChanged(List<string> expiringFeaturesList)
@@ -206,7 +208,13 @@ namespace Ui.Models.Licensing
 				}
 			}
 			LicenceManagerTrialsMessage = string.Format((string)Application.Current.TryFindResource("XID_LicenceManagerTrialsMessage:Text"), output);
+			ShowExpiryWarning(LicenceManagerTrialsMessage);
 		}
+
+		/// <summary>
+		/// An expiry warning is shown among the main window's notifications.
+		/// </summary>
+		private static void ShowExpiryWarning(string message) => SimpleIoc.Default.GetInstance<MainWindowViewModel>().ShowClientWarning(message);
 
 		#endregion
         
