@@ -222,7 +222,9 @@ namespace Ui.ViewModels
     private void ShowPasswordWindowImpl()
     {
       // The view is registered only for the life of this dialog and unregistered once ShowDialog
-      // returns, so each call registers again.
+      // returns, so each call registers again; a mapping left by a showing that threw is cleared
+      // first.
+      _dialogService.Unregister<AccessPasswordRequestViewModel>();
       _dialogService.Register<AccessPasswordRequestViewModel, AccessPasswordRequestWindow>();
       AccessPasswordRequestViewModel accessPasswordRequestViewModel = SimpleIoc.Default.GetInstance<AccessPasswordRequestViewModel>();
       _dialogService.ShowDialog<AccessPasswordRequestViewModel>(accessPasswordRequestViewModel, Application.Current.MainWindow);

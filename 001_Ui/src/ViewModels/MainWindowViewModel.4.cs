@@ -45,6 +45,9 @@ namespace Ui.ViewModels
 
         private void ShowModbusWindow()
         {
+            // Cleared first, as for the password dialog, so a showing that threw does not leave a
+            // mapping behind that the registration below would clash with.
+            _dialogService.Unregister<ModbusViewModel>();
             if (_visualState.IsVerticalWindow)
                 _dialogService.Register<ModbusViewModel, VerticalModbusWindow>();
             else
@@ -215,6 +218,7 @@ namespace Ui.ViewModels
 
         private void ShowToolTable()
         {
+            _dialogService.Unregister<ToolTableViewModel>();
             if (_visualState.IsVerticalWindow)
                 _dialogService.Register<ToolTableViewModel, ToolTableVerticalWindow>();
             else

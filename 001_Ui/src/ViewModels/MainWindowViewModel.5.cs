@@ -43,6 +43,7 @@ namespace Ui.ViewModels
         /// </summary>
         private void ShowAccessControlWindow()
         {
+            _dialogService.Unregister<AccessControlViewModel>();
             if (_visualState.IsVerticalWindow)
             {
                 _dialogService.Register<AccessControlViewModel, AccessControlVerticalWindow>();
