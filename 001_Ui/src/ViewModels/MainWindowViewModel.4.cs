@@ -181,6 +181,9 @@ namespace Ui.ViewModels
         {
             var password = SimpleIoc.Default.GetInstance<PasswordViewModel>();
 
+            // The restriction follows the password hash the controller holds.
+            password.RestrictAccess = !password.PasswordNotSet;
+
             // Without restricted access the settings open directly and no password is asked.
             if (!password.RestrictAccess)
             {

@@ -76,7 +76,7 @@ namespace Ui.ViewModels
             set
             {
                 Set(nameof(OldPassword), ref _oldPassword, value);
-                RaisePropertyChanged("NewPasswordUser");
+                RaisePropertyChanged(nameof(BtnSetPasswordEnabled));
             }
         }
 
@@ -86,7 +86,7 @@ namespace Ui.ViewModels
             set
             {
                 Set(nameof(NewPassword), ref _newPassword, value);
-                RaisePropertyChanged("NewPasswordUser");
+                RaisePropertyChanged(nameof(BtnSetPasswordEnabled));
             }
         }
 
@@ -96,7 +96,7 @@ namespace Ui.ViewModels
             set
             {
                 Set(nameof(RepeatPassword), ref _repeatPassword, value);
-                RaisePropertyChanged("NewPasswordUser");
+                RaisePropertyChanged(nameof(BtnSetPasswordEnabled));
             }
         }
 
