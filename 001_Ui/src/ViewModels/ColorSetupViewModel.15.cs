@@ -141,7 +141,7 @@ namespace Ui.ViewModels
                     sw.WriteLine($@"<Color name=""MenuItemMouseOver"">{MenuItemMouseOverColorHex}</Color>");
                     sw.WriteLine($@"<Color name=""DiagnosticScrollViewer"">{DiagnosticScrollViewerColorHex}</Color>");
                     sw.WriteLine($@"<Color name=""SelectedListItem"">{SelectedListItemColorHex}</Color>");
-                    sw.WriteLine($@"<Color name=""MenuItemMouseOver"">{MenuItemMouseOverColorHex}</Color>");
+                    sw.WriteLine($@"<Color name=""SubMenuItemMouseOver"">{SubMenuItemMouseOverColorHex}</Color>");
                 }
 
                 // This success entry is reached only after the writer has been disposed, so it is

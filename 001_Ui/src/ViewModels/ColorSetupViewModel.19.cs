@@ -3,6 +3,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
+using System.Text;
+using System.Xml.Linq;
 using GalaSoft.MvvmLight;
 using Shared.Core;
 using Ui.Constants;
@@ -24,7 +26,10 @@ namespace Ui.ViewModels
 			try
 			{
 				Logger.LogMessage(LogMessages.DeserializeColorsStart.FormatWith(filename), Logger.Level.Debug);
-				using (StreamReader reader = new StreamReader(filename))
+				// Saving writes each colour as one Color element per line; the reads below take the
+				// element's text, line by line.
+				string colors = string.Join(Environment.NewLine, File.ReadLines(filename).Select(line => XElement.Parse(line).Value));
+				using (StreamReader reader = new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(colors))))
 				{
 					//
 					//  main background colors
