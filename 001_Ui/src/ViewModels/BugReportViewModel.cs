@@ -205,11 +205,11 @@ namespace Ui.ViewModels
         }
 
         /// <summary>
-        ///     The parent folder of the working directory
+        ///     The working directory, which holds the program's own files (settings, logs, presets)
         /// </summary>
         internal string ApplicationDirectory
         {
-            get { return Directory.GetParent(_pmControls.WorkingDirectory).FullName; }
+            get { return _pmControls.WorkingDirectory; }
         }
 
         /// <summary>
