@@ -9,7 +9,7 @@ using Common.Configurations;
 using Common.EventArgs;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Messaging;
 using EvlaRix.Model;
 using Shared.Core;
@@ -87,14 +87,14 @@ namespace Ui.ViewModels
         public ICollectionView BrainsCollectionView
         {
             get => brainsCollectionView;
-            private set => brainsCollectionView = value;
+            private set => Set(nameof(BrainsCollectionView), ref brainsCollectionView, value);
         }
 
         private ICollectionView macrosCollectionView = null!;
         public ICollectionView MacrosCollectionView
         {
             get => macrosCollectionView;
-            private set => macrosCollectionView = value;
+            private set => Set(nameof(MacrosCollectionView), ref macrosCollectionView, value);
         }
         
         private ICollectionView macrosTemplateCollectionView = null!;
@@ -208,7 +208,7 @@ namespace Ui.ViewModels
             if (pmControls.FeatureIsActive(LicenseCode.LicFeatureMacros) || pmControls.FeatureIsActive(LicenseCode.LicFeatureService))
             {
                 RenameFieldValue = string.Empty;
-                var win = new CreateMacroWindow { Owner = Application.Current.MainWindow };
+                var win = new CreateMacroWindow { Owner = Application.Current.MainWindow, DataContext = this };
                 if (win.ShowDialog() != true) return;
 
                 // Names are compared with ordinal, case-sensitive equality.
@@ -327,7 +327,7 @@ namespace Ui.ViewModels
             if (pmControls.FeatureIsActive(LicenseCode.LicFeatureBrains) || pmControls.FeatureIsActive(LicenseCode.LicFeatureService))
             {
                 RenameFieldValue = null;
-                var win = new CreateMacroWindow { Owner = App.Current.MainWindow };
+                var win = new CreateMacroWindow { Owner = App.Current.MainWindow, DataContext = this };
                 if (win.ShowDialog() != true) return;
 
                 if (manager.BrainsList.Find(brain => brain.Name.Equals(RenameFieldValue)) != null)
