@@ -183,6 +183,7 @@ namespace Ui.ViewModels
             // main window's own view model as its data context.
             _dialogService.Register<MainWindowViewModel, ServerLogsWindow>();
             _dialogService.Register<CncStatisticViewModel, CncStatisticWindow>();
+            _dialogService.Register<MacroDialogViewModel, MacroDialogWindow>();
         }
         #endregion
 
