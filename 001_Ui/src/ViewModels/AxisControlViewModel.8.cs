@@ -174,15 +174,18 @@ namespace Ui.ViewModels
         }
 
         /// <summary>
-        /// Creates the window at most once. While the field is non-null, later calls return without
-        /// creating another or rebinding the dead zone. The window is created here but not shown.
+        /// Creates the window at most once. While the field is non-null, later calls show it again
+        /// (Escape only collapses it) without creating another or rebinding the dead zone.
         /// </summary>
         private void CalibrationSheetTest(FrameworkElement deadZone)
         {
             if (sheetAlignmentWindow != null)
+            {
+                sheetAlignmentWindow.Show();
                 return;
+            }
 
-            sheetAlignmentWindow = new SheetAlignmentWindow {DataContext = this};
+            sheetAlignmentWindow = new SheetAlignmentWindow {DataContext = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<SheetAlignmentViewModel>()};
             // Shown over the main window; once it is closed it can be opened again.
             sheetAlignmentWindow.Owner = Application.Current.MainWindow;
             sheetAlignmentWindow.Closed += (sender, args) => sheetAlignmentWindow = null;

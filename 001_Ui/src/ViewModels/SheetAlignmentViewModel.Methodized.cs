@@ -454,6 +454,8 @@ namespace Ui.ViewModels
 			Window window = Window.GetWindow(deadZone);
 
 			_helpWindow = new SheetAlignmentHelpWindow(window);
+			_helpWindow.Closed += (sender, args) => _helpWindow = null;
+			_helpWindow.Show();
 
 			// The behaviors are optional on the help window. If one is not attached, its setup is
 			// skipped and no error occurs.
