@@ -6,6 +6,7 @@ using System;
 using System.Windows;
 using Ui.Abstract;
 using Ui.Calibration.ViewModels;
+using Ui.Calibration.Views;
 using Ui.Core;
 using Ui.Enumerations;
 using Ui.Modbus.ViewModels;
@@ -37,6 +38,13 @@ namespace Ui.ViewModels
                 SimpleIoc.Default.Register<StepsPerCalibrationViewModel>();
             if (!SimpleIoc.Default.IsRegistered<GantryAlignmentViewModel>())
                 SimpleIoc.Default.Register<GantryAlignmentViewModel>();
+
+            // The window follows the current orientation, as the tool table's does.
+            _dialogService.Unregister<CalibrationWizardViewModel>();
+            if (_visualState.IsVerticalWindow)
+                _dialogService.Register<CalibrationWizardViewModel, CalibrationWizardVerticalWindow>();
+            else
+                _dialogService.Register<CalibrationWizardViewModel, CalibrationWizardWindow>();
 
             var calibrationWizard = SimpleIoc.Default.GetInstance<CalibrationWizardViewModel>();
             ((IModelessDialogService)_dialogService).Show<CalibrationWizardViewModel>(calibrationWizard, MainWindow, OnCalibrationWizardClosed);
