@@ -58,5 +58,36 @@ namespace Ui.Tests
             client.Close();
             listener.Stop();
         }
+
+        [Fact]
+        public void AControllerThatClosesAfterItsLastFrameIsNoticed()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var client = new SimpleTcpClient(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port, 100);
+            var statuses = new BlockingCollection<ConnectionStatus>();
+            var closed = new ManualResetEventSlim();
+            // The client starts reading once Connected is handled, so its first read sees the
+            // controller's last frame and its close together.
+            client.OnConnectionStatusChanged += (sender, e) =>
+            {
+                statuses.Add(e.Status);
+                closed.Wait(5000);
+            };
+
+            client.Connect();
+            using (var device = listener.AcceptTcpClient())
+            {
+                device.Client.Send(new byte[] { 8, 0, 13, 0, 0, 0, 0, 0 });
+                device.Client.Shutdown(SocketShutdown.Both);
+                closed.Set();
+            }
+
+            Assert.True(statuses.TryTake(out var connected, 5000));
+            Assert.Equal(ConnectionStatus.Connected, connected);
+            Assert.True(statuses.TryTake(out var lost, 5000));
+            Assert.Equal(ConnectionStatus.Disconnected, lost);
+            listener.Stop();
+        }
     }
 }

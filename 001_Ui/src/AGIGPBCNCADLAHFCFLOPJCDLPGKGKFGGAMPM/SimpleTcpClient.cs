@@ -349,6 +349,11 @@ namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
                             {
                                 socket.BeginReceive(state.Buffer, 0, state.Buffer.Length, SocketFlags.None, new AsyncCallback(this.ReceiveCallback), state);
                             }
+                            else
+                            {
+                                // The peer has closed: Close raises Disconnected, so the link is set up again.
+                                this.Close();
+                            }
                             return;
                         }
                     }
@@ -390,6 +395,11 @@ namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
                             {
                                 socket.BeginReceive(state.Buffer, 0, state.Buffer.Length, SocketFlags.None, new AsyncCallback(this.ReceiveCallback), state);
                             }
+                            else
+                            {
+                                // The peer has closed: Close raises Disconnected, so the link is set up again.
+                                this.Close();
+                            }
                             return;
                         }
                     }
@@ -401,6 +411,10 @@ namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
                         if (this.Connected)
                         {
                             socket.BeginReceive(state.Buffer, 0, state.Buffer.Length, SocketFlags.None, new AsyncCallback(this.ReceiveCallback), state);
+                        }
+                        else
+                        {
+                            this.Close();
                         }
                         received = 0;
                     }
