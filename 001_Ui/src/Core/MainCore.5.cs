@@ -54,6 +54,7 @@ namespace Ui.Core
             else
             {
                 _Controls.Available = false;
+                WindowManager.Instance.ShowConnectionError();
 
                 // On disconnect, the used controls are pushed as updated so the UI reflects the
                 // unavailable state.

@@ -389,6 +389,7 @@ namespace Ui.ViewModels
                 }
                 );
                 RaisePropertyChanged(nameof(SettingsAreOpen));
+                RaisePropertyChanged(nameof(IsMainWindowShaded));
             }
         }
 
@@ -539,6 +540,7 @@ namespace Ui.ViewModels
                 RaisePropertyChanged(nameof(DeviceChangeForbidden));
                 RaisePropertyChanged(nameof(HotKeysAvailable));
                 RaisePropertyChanged(nameof(VisualIsAvailable));
+                RaisePropertyChanged(nameof(IsMainWindowShaded));
                 DumpState();
             }
         }

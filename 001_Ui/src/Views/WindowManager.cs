@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Windows;
 using GalaSoft.MvvmLight.Messaging;
 using CommonServiceLocator;
@@ -34,6 +35,7 @@ namespace Ui.Views
 
       public readonly Guid Token;
       private readonly List<Window> _windows;
+      private CancellationTokenSource _connectionError;
 
       private WindowManager()
       {
@@ -112,11 +114,26 @@ namespace Ui.Views
       }
 
       /// <summary>
-      /// Called when the connection to the controller is back. No window of this manager shows a
-      /// connection error, so there is none to close.
+      /// Shows that the connection to the controller is lost, in a busy window of this manager,
+      /// until <see cref="HideConnectionError"/> closes it. A second call while it is shown does nothing.
+      /// </summary>
+      public void ShowConnectionError()
+      {
+         var connectionError = new CancellationTokenSource();
+         if (Interlocked.CompareExchange(ref _connectionError, connectionError, null) != null)
+            return;
+
+         // Sent from the dispatcher, so the link's thread that reports the loss does not wait for the window.
+         Application.Current?.Dispatcher.BeginInvoke(new Action(() =>
+            Messenger.Default.Send(new BusyMessage("ControllerConnectionLost", "ControllerNotConnected", null, connectionError.Token), Token)));
+      }
+
+      /// <summary>
+      /// Called when the connection to the controller is back: closes the connection error, if shown.
       /// </summary>
       public void HideConnectionError()
       {
+         Interlocked.Exchange(ref _connectionError, null)?.Cancel();
       }
 
       public void CloseAll()
