@@ -49,6 +49,32 @@ namespace Ui.ViewModels
             _controlsUpdatedEventHandler = ControlsUpdatedEvent;
             _closeCommand = new GalaSoft.MvvmLight.Command.RelayCommand(OnClose);
             _exportStatisticCommand = new GalaSoft.MvvmLight.Command.RelayCommand(ExportStatistic);
+
+            // Each statistic's id, the property that shows it and the module it belongs to.
+            _parentMenuItemIdPropertyNameDict = new Dictionary<CompositeID, string[]>();
+            _modulePropertyNameDict = new Dictionary<CompositeID, ModuleType>();
+            AddStatistic(PMID.DistanceMotor0, nameof(DistMotor0), ModuleType.All);
+            AddStatistic(PMID.DistanceMotor1, nameof(DistMotor1), ModuleType.All);
+            AddStatistic(PMID.DistanceMotor2, nameof(DistMotor2), ModuleType.All);
+            AddStatistic(PMID.DistanceMotor3, nameof(DistMotor3), ModuleType.All);
+            AddStatistic(PMID.DistanceMotor4, nameof(DistMotor4), ModuleType.All);
+            AddStatistic(PMID.DistanceMotor5, nameof(DistMotor5), ModuleType.All);
+            AddStatistic(PMID.DistanceXY, nameof(DistXY), ModuleType.All);
+            AddStatistic(PMID.DistancePlasmaOnXY, nameof(DistPlasmaOnXY), ModuleType.Plasma);
+            AddStatistic(PMID.DistanceXYOxyCutting, nameof(DistXYOxyCutting), ModuleType.Oxyfuel);
+            AddStatistic(PMID.CountPierce, nameof(PlasmaPierceCount), ModuleType.Plasma);
+            AddStatistic(PMID.CountOxyPierce, nameof(OxyPierceCount), ModuleType.Oxyfuel);
+            AddStatistic(PMID.TimeOxyCutting, nameof(TimeOxyCutting), ModuleType.Oxyfuel);
+            AddStatistic(PMID.TimePlasmaOn, nameof(TimePlasmaCutting), ModuleType.Plasma);
+            AddStatistic(PMID.TimeGCode, nameof(TimeOfGCode), ModuleType.All);
+            AddStatistic(PMID.TimeIdle, nameof(TimeOfIdle), ModuleType.All);
+            AddStatistic(PMID.TimePwr, nameof(TimePower), ModuleType.All);
+        }
+
+        private void AddStatistic(CompositeID id, string propertyName, ModuleType module)
+        {
+            _parentMenuItemIdPropertyNameDict.Add(id, new[] { propertyName });
+            _modulePropertyNameDict.Add(id, module);
         }
 
         public EventHandler<Common.EventArgs.EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler
