@@ -44,6 +44,30 @@ namespace Oxyfuel {
 			// a view model still uses it.
 			var commonControls = new HashSet<CompositeID>
 			{
+				 // The values the Ui's own panels show (spindle and coolant, tool, feed sync) and the periph
+				 // configuration that the pin states are read with.
+				 PMID.SpCurPercent,
+				 PMID.SpCurMinuteId,
+				 PMID.SpLowId,
+				 PMID.SpNormalId,
+				 PMID.SpHighId,
+				 PMID.SpindleSpeedFromGcodeId,
+				 PMID.LedSpindleChangingId,
+				 PMID.BtnSpPlusId,
+				 PMID.BtnSpMinusId,
+				 PMID.BtnSpCWId,
+				 PMID.BtnSpCCWId,
+				 PMID.BtnSpNormalId,
+				 PMID.BtnSpToggleId,
+				 PMID.BtnFloodToggleId,
+				 PMID.BtnMistToggleId,
+				 PMID.ToolNumberId,
+				 PMID.ToolNumberNextId,
+				 PMID.ToolHeightId,
+				 PMID.ToolDiamId,
+				 PMID.LedToolChangeId,
+				 PMID.BtnLockFroSroId,
+				 PMID.Periphs,
 				 PMID.BtnGcodeRewindId,
 				 PMID.TokenPinStatesId,
 				 PMID.TimeElapsedId,
