@@ -388,6 +388,7 @@ namespace Ui.ViewModels
                 }
                 );
                 RaisePropertyChanged(nameof(SettingsAreOpen));
+                RaisePropertyChanged(nameof(IsMainWindowShaded));
             }
         }
 
@@ -538,6 +539,7 @@ namespace Ui.ViewModels
                 RaisePropertyChanged(nameof(DeviceChangeForbidden));
                 RaisePropertyChanged(nameof(HotKeysAvailable));
                 RaisePropertyChanged(nameof(VisualIsAvailable));
+                RaisePropertyChanged(nameof(IsMainWindowShaded));
                 DumpState();
             }
         }
