@@ -164,7 +164,7 @@ namespace Ui.ViewModels
             {
                 // IsEnabled() and IsActive() are separate states of the same component id; the
                 // button can be enabled while unchecked and the reverse.
-                return "AxisX".AsCompId().IsEnabled();
+                return controls.IsEnabled(PMID.BtnSoftLimitsX);
             }
         }
 
@@ -172,7 +172,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisY".AsCompId().IsEnabled();
+                return controls.IsEnabled(PMID.BtnSoftLimitsY);
             }
         }
 
@@ -180,7 +180,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisZ".AsCompId().IsEnabled();
+                return controls.IsEnabled(PMID.BtnSoftLimitsZ);
             }
         }
 
@@ -188,7 +188,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisA".AsCompId().IsEnabled();
+                return controls.IsEnabled(PMID.BtnSoftLimitsA);
             }
         }
 
@@ -196,7 +196,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisB".AsCompId().IsEnabled();
+                return controls.IsEnabled(PMID.BtnSoftLimitsB);
             }
         }
 
@@ -204,7 +204,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisC".AsCompId().IsEnabled();
+                return controls.IsEnabled(PMID.BtnSoftLimitsC);
             }
         }
 
@@ -212,7 +212,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisU".AsCompId().IsEnabled();
+                return controls.IsEnabled(PMID.BtnSoftLimitsU);
             }
         }
 
@@ -220,7 +220,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisV".AsCompId().IsEnabled();
+                return controls.IsEnabled(PMID.BtnSoftLimitsV);
             }
         }
 
@@ -228,7 +228,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisW".AsCompId().IsEnabled();
+                return controls.IsEnabled(PMID.BtnSoftLimitsW);
             }
         }
 
@@ -236,7 +236,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisX".AsCompId().IsActive();
+                return controls.IsActive(PMID.BtnSoftLimitsX);
             }
         }
 
@@ -244,7 +244,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisY".AsCompId().IsActive();
+                return controls.IsActive(PMID.BtnSoftLimitsY);
             }
         }
 
@@ -252,7 +252,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisZ".AsCompId().IsActive();
+                return controls.IsActive(PMID.BtnSoftLimitsZ);
             }
         }
 
@@ -260,7 +260,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisA".AsCompId().IsActive();
+                return controls.IsActive(PMID.BtnSoftLimitsA);
             }
         }
 
@@ -268,7 +268,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisB".AsCompId().IsActive();
+                return controls.IsActive(PMID.BtnSoftLimitsB);
             }
         }
 
@@ -276,7 +276,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisC".AsCompId().IsActive();
+                return controls.IsActive(PMID.BtnSoftLimitsC);
             }
         }
 
@@ -284,7 +284,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisU".AsCompId().IsActive();
+                return controls.IsActive(PMID.BtnSoftLimitsU);
             }
         }
 
@@ -292,7 +292,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisV".AsCompId().IsActive();
+                return controls.IsActive(PMID.BtnSoftLimitsV);
             }
         }
 
@@ -300,7 +300,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisW".AsCompId().IsActive();
+                return controls.IsActive(PMID.BtnSoftLimitsW);
             }
         }
 
@@ -344,9 +344,8 @@ namespace Ui.ViewModels
         {
             get
             {
-                // This reads the same IsActive() state as BtnSoftLimitsXIsChecked, so an axis
-                // counts as configured exactly when its soft-limit button shows as checked.
-                return "AxisX".AsCompId().IsActive();
+                // The controller lights one LED per configured axis.
+                return controls.IsActive(PMID.LedAxisXConfigured);
             }
         }
 
@@ -354,7 +353,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisY".AsCompId().IsActive();
+                return controls.IsActive(PMID.LedAxisYConfigured);
             }
         }
 
@@ -362,7 +361,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisZ".AsCompId().IsActive();
+                return controls.IsActive(PMID.LedAxisZConfigured);
             }
         }
 
@@ -370,7 +369,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisA".AsCompId().IsActive();
+                return controls.IsActive(PMID.LedAxisAConfigured);
             }
         }
 
@@ -378,7 +377,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisB".AsCompId().IsActive();
+                return controls.IsActive(PMID.LedAxisBConfigured);
             }
         }
 
@@ -386,7 +385,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisC".AsCompId().IsActive();
+                return controls.IsActive(PMID.LedAxisCConfigured);
             }
         }
 
@@ -394,7 +393,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisU".AsCompId().IsActive();
+                return controls.IsActive(PMID.LedAxisUConfigured);
             }
         }
 
@@ -402,7 +401,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisV".AsCompId().IsActive();
+                return controls.IsActive(PMID.LedAxisVConfigured);
             }
         }
 
@@ -410,7 +409,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return "AxisW".AsCompId().IsActive();
+                return controls.IsActive(PMID.LedAxisWConfigured);
             }
         }
 
@@ -453,7 +452,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                return controls.GetValue("AxisXMachineCoord".AsCompId());
+                return controls.GetValue(PMID.AxisMCoordXId);
             }
 
             set
@@ -461,7 +460,7 @@ namespace Ui.ViewModels
                 // A value within CommonSharedConstants.DoubleValueDifference of the current one is
                 // dropped, so echoes from two-way binding or formatting round-off send no action
                 // to the machine. The tolerance is absolute, in whatever unit the axis uses.
-                if (Math.Abs(controls.GetValue("AxisXMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisMCoordXId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
@@ -469,7 +468,7 @@ namespace Ui.ViewModels
                 // The setter never stores the value; the getter keeps returning the value held in
                 // controls until it changes there, so the displayed number only moves once the new
                 // value is reflected back.
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisXMachineCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.AxisMCoordXId, value)));
             }
         }
 
@@ -477,19 +476,19 @@ namespace Ui.ViewModels
         {
             get
             {
-                return controls.GetValue("AxisXWorkingCoord".AsCompId());
+                return controls.GetValue(PMID.AxisXCoordId);
             }
 
             set
             {
                 // Working coordinates use the same tolerance check as machine coordinates; with a
                 // tolerance of 0.001, setting 10.0005 while 10.0 is held sends nothing.
-                if (Math.Abs(controls.GetValue("AxisXWorkingCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisXCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisXWorkingCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.AxisXCoordId, value)));
             }
         }
 
@@ -497,17 +496,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return controls.GetValue("AxisYMachineCoord".AsCompId());
+                return controls.GetValue(PMID.AxisMCoordYId);
             }
 
             set
             {
-                if (Math.Abs(controls.GetValue("AxisYMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisMCoordYId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisYMachineCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.AxisMCoordYId, value)));
             }
         }
 
@@ -515,17 +514,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return controls.GetValue("AxisYWorkingCoord".AsCompId());
+                return controls.GetValue(PMID.AxisYCoordId);
             }
 
             set
             {
-                if (Math.Abs(controls.GetValue("AxisYWorkingCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisYCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisYWorkingCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.AxisYCoordId, value)));
             }
         }
 
@@ -533,17 +532,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return controls.GetValue("AxisZMachineCoord".AsCompId());
+                return controls.GetValue(PMID.AxisMCoordZId);
             }
 
             set
             {
-                if (Math.Abs(controls.GetValue("AxisZMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisMCoordZId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisZMachineCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.AxisMCoordZId, value)));
             }
         }
 
@@ -551,17 +550,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return controls.GetValue("AxisZWorkingCoord".AsCompId());
+                return controls.GetValue(PMID.AxisZCoordId);
             }
 
             set
             {
-                if (Math.Abs(controls.GetValue("AxisZWorkingCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisZCoordId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisZWorkingCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.AxisZCoordId, value)));
             }
         }
 
@@ -573,17 +572,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return controls.GetValue("AxisAMachineCoord".AsCompId());
+                return controls.GetValue(PMID.AxisMCoordAId);
             }
 
             set
             {
-                if (Math.Abs(controls.GetValue("AxisAMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisMCoordAId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisAMachineCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.AxisMCoordAId, value)));
             }
         }
 
@@ -591,17 +590,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return controls.GetValue("AxisAWorkingCoord".AsCompId());
+                return controls.GetValue(PMID.AxisACoordId);
             }
 
             set
             {
-                if (Math.Abs(controls.GetValue("AxisAWorkingCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisACoordId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisAWorkingCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.AxisACoordId, value)));
             }
         }
 
@@ -609,17 +608,17 @@ namespace Ui.ViewModels
         {
             get
             {
-                return controls.GetValue("AxisBMachineCoord".AsCompId());
+                return controls.GetValue(PMID.AxisMCoordBId);
             }
 
             set
             {
-                if (Math.Abs(controls.GetValue("AxisBMachineCoord".AsCompId()) - value) < CommonSharedConstants.DoubleValueDifference)
+                if (Math.Abs(controls.GetValue(PMID.AxisMCoordBId) - value) < CommonSharedConstants.DoubleValueDifference)
                 {
                     return;
                 }
 
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("AxisBMachineCoord".AsCompId(), value)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.AxisMCoordBId, value)));
             }
         }
 

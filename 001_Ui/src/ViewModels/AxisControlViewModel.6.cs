@@ -19,13 +19,13 @@ namespace Ui.ViewModels
 
         private void SetBtnSoftLimits(CompositeID id)
         {
-            // Enabled controls are written locally, while disabled ones only raise the action
-            // event for other listeners, so the local value then stays unchanged.
+            // An enabled control is written locally and sent; a disabled one is left alone.
             if (controls.IsEnabled(id))
+            {
                 controls.SetValue(id, 1); //assumes id is >=1  This code depends on it staying that way.
-                                             //Raise event so that Data Access Layer picks it up
-            else
+                //Raise event so that Data Access Layer picks it up
                 ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(id, 1)));
+            }
 
             // Only one axis matches any id, so each branch returns after notifying its checkbox;
             // an id outside this list changes state but raises no property change, so its button
@@ -160,35 +160,35 @@ namespace Ui.ViewModels
             {
                 // Setting the value can change the enabled state, so the flag is re-notified
                 // before the action event goes out.
-                controls.SetValue(new CompositeID(1065), 1);
+                controls.SetValue(PMID.BtnZeroXId, 1);
                 ((ObservableObject)this).RaisePropertyChanged("BtnZeroXIsEnabled");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(1065), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnZeroXId, 1)));
             }
         }
 
         /// <summary>
-        /// Same order as the X offset, using id 1066.
+        /// Same order as the X offset, for Y.
         /// </summary>
         private void FunctionZeroYOffset()
         {
             if (BtnZeroYIsEnabled)
             {
-                controls.SetValue(new CompositeID(1066), 1);
+                controls.SetValue(PMID.BtnZeroYId, 1);
                 ((ObservableObject)this).RaisePropertyChanged("BtnZeroYIsEnabled");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(1066), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnZeroYId, 1)));
             }
         }
 
         /// <summary>
-        /// Same order as the X offset, using id 1067.
+        /// Same order as the X offset, for Z.
         /// </summary>
         private void FunctionZeroZOffset()
         {
             if (BtnZeroZIsEnabled)
             {
-                controls.SetValue(new CompositeID(1067), 1);
+                controls.SetValue(PMID.BtnZeroZId, 1);
                 ((ObservableObject)this).RaisePropertyChanged("BtnZeroZIsEnabled");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(new CompositeID(1067), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnZeroZId, 1)));
             }
         }
 

@@ -28,12 +28,10 @@ namespace Ui.ViewModels
             // raised and no event is published.
             if (BtnHomeXIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/x/x_hco/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnHomeXId, 1);
                 RaisePropertyChanged("Initialized");
-                // The event repeats the exact control id and value that were just written. When
-                // adding an axis, keep the two strings identical, or listeners will report a
-                // control that was never set.
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/x/x_hco/null".AsCompId(), 1)));
+                // The event repeats the exact control id and value that were just written.
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnHomeXId, 1)));
             }
         }
 
@@ -41,9 +39,9 @@ namespace Ui.ViewModels
         {
             if (BtnHomeYIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/y/y_hco/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnHomeYId, 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/y/y_hco/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnHomeYId, 1)));
             }
         }
 
@@ -51,9 +49,9 @@ namespace Ui.ViewModels
         {
             if (BtnHomeZIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/z/z_hco/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnHomeZId, 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/z/z_hco/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnHomeZId, 1)));
             }
         }
 
@@ -61,9 +59,9 @@ namespace Ui.ViewModels
         {
             if (BtnHomeAIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/a/a_hco/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnHomeAId, 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/a/a_hco/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnHomeAId, 1)));
             }
         }
 
@@ -71,9 +69,9 @@ namespace Ui.ViewModels
         {
             if (BtnHomeBIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/b/b_hco/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnHomeBId, 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/b/b_hco/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnHomeBId, 1)));
             }
         }
 
@@ -81,9 +79,9 @@ namespace Ui.ViewModels
         {
             if (BtnHomeCIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/c/c_hco/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnHomeCId, 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/c/c_hco/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnHomeCId, 1)));
             }
         }
 
@@ -91,9 +89,9 @@ namespace Ui.ViewModels
         {
             if (BtnHomeUIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/u/u_hco/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnHomeUId, 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/u/u_hco/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnHomeUId, 1)));
             }
         }
 
@@ -101,30 +99,30 @@ namespace Ui.ViewModels
         {
             if (BtnHomeVIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/v/v_hco/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnHomeVId, 1);
                 RaisePropertyChanged("Initialized");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/v/v_hco/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnHomeVId, 1)));
             }
         }
 
         /// <summary>
-        /// This writes a single combined control on the shared xyzuvw node instead of writing each
-        /// axis control in turn. It raises "Initialized" just like the single-axis homing buttons.
+        /// This writes the single combined homing-and-zero button instead of each axis control in
+        /// turn. It raises "Initialized" just like the single-axis homing buttons.
         /// </summary>
         private void btnHomingAndZero()
         {
             if (BtnHomingAndZeroIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/xyzuvw/hzo/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnHomingAndZeroId, 1);
                 // This refreshes the same "Initialized" property as single-axis homing, so the
                 // screen treats a combined run as a homing action.
                 RaisePropertyChanged("Initialized");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/xyzuvw/hzo/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnHomingAndZeroId, 1)));
             }         
         }
 
         /// <summary>
-        /// Zero buttons write the per-axis cbo control and raise "Zero" instead of "Initialized".
+        /// Zero buttons write the per-axis zero button and raise "Zero" instead of "Initialized".
         /// There are handlers for A, B, C, U, V and W only, while homing covers X, Y, Z, A, B, C, U
         /// and V.
         /// </summary>
@@ -132,11 +130,11 @@ namespace Ui.ViewModels
         {
             if (BtnZeroAIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/a/a_cbo/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnZeroAId, 1);
                 // Bindings that depend on zero state rely on this name, so it must match the
                 // property the view binds to.
                 RaisePropertyChanged("Zero");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/a/a_cbo/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnZeroAId, 1)));
             }     
         }
 
@@ -144,9 +142,9 @@ namespace Ui.ViewModels
         {
             if (BtnZeroBIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/b/b_cbo/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnZeroBId, 1);
                 RaisePropertyChanged("Zero");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/b/b_cbo/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnZeroBId, 1)));
             }    
         }
 
@@ -154,9 +152,9 @@ namespace Ui.ViewModels
         {
             if (BtnZeroCIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/c/c_cbo/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnZeroCId, 1);
                 RaisePropertyChanged("Zero");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/c/c_cbo/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnZeroCId, 1)));
             }    
         }
 
@@ -166,9 +164,9 @@ namespace Ui.ViewModels
         {
             if (BtnZeroUIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/u/u_cbo/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnZeroUId, 1);
                 RaisePropertyChanged("Zero");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/u/u_cbo/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnZeroUId, 1)));
             }  
         }
 
@@ -176,9 +174,9 @@ namespace Ui.ViewModels
         {
             if (BtnZeroVIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/v/v_cbo/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnZeroVId, 1);
                 RaisePropertyChanged("Zero");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/v/v_cbo/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnZeroVId, 1)));
             }  
         }
 
@@ -186,9 +184,9 @@ namespace Ui.ViewModels
         {
             if (BtnZeroWIsEnabled)
             {
-                controls.SetValue("d0/xyzuvw/w/w_cbo/null".AsCompId(), 1);
+                controls.SetValue(PMID.BtnZeroWId, 1);
                 RaisePropertyChanged("Zero");
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction("d0/xyzuvw/w/w_cbo/null".AsCompId(), 1)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnZeroWId, 1)));
             }  
         }
 

@@ -220,19 +220,21 @@ namespace Ui.ViewModels
 
         #region Public
         /// <summary>
-        /// Handles a batch of changed controller ids. An empty set raises nothing.
+        /// Handles a batch of changed controller ids. A batch without a mapped id raises nothing;
+        /// otherwise the properties are raised once for the whole batch.
         /// </summary>
         private void PmControlsOnControlsUpdatedEvent(object sender, EventArgs<HashSet<CompositeID>> e)
         {
-            foreach (var property in e.Data)
+            if (e.Data.Any(axisKeys.ContainsKey))
             {
-                UpdateCanExecute(property);
+                RaisePropertyChanged(string.Empty);
             }
         }
 
         /// <summary>
-        /// Ids without an entry in the map are ignored. Each property name mapped to the id is
-        /// raised in array order, so every bound button re-evaluates its state.
+        /// Ids without an entry in the map are ignored. The names the map holds are hidden
+        /// strings that match no property, so the view model's properties are raised as a whole
+        /// and every bound button re-evaluates its state.
         /// </summary>
         private void UpdateCanExecute(CompositeID data)
         {
@@ -240,10 +242,7 @@ namespace Ui.ViewModels
             {
                 return;
             }
-            for (var i = 0; i < axisKeys[data].Length; i++)
-            {
-                RaisePropertyChanged(axisKeys[data][i]);
-            }
+            RaisePropertyChanged(string.Empty);
         }
 
         /// <summary>
