@@ -118,8 +118,8 @@ namespace Ui.ViewModels
             _holdRunReversePress = new RelayCommand(HoldRunReversePress);
             _holdRunReverseR = new RelayCommand(HoldRunReverseRelease);
 
-            // A change to one of these IDs re-runs its command. Each command checks its Enabled
-            // state itself before raising an action.
+            // The buttons' commands by control id. Each command checks its Enabled state itself
+            // before raising an action.
             _viewModelIDCommands = new Dictionary<CompositeID, ICommand>
             {
                 {PMID.BtnMachineStartId, _machineStart},
@@ -387,10 +387,9 @@ namespace Ui.ViewModels
         }
 
         /// <summary>
-        /// First this raises change notifications for the Enabled and Checked properties of every
-        /// changed ID listed in _viewModelProperties. Then it executes the command mapped to each
-        /// changed ID. For the start ID that mapping runs Start directly on the calling thread,
-        /// skipping the flag and lock used in StartConfirmation.
+        /// Raises change notifications for the Enabled and Checked properties of every changed ID
+        /// listed in _viewModelProperties. A reported state only updates the display; it presses
+        /// no button.
         /// </summary>
         private void ControlsUpdatedEventHandlerMethod(object sender, EventArgs<HashSet<CompositeID>> e)
         {
@@ -401,14 +400,6 @@ namespace Ui.ViewModels
                 if (!e.Data.Contains(element)) continue;
                 for (var i = 0; i < _viewModelProperties[element].Length; i++)
                     RaisePropertyChanged(_viewModelProperties[element][i]);
-            }
-
-            foreach (var element in _viewModelIDCommands.Keys)
-            {
-                if (!e.Data.Contains(element)) continue;
-                // The ID is passed as the command parameter, but the parameterless RelayCommands
-                // ignore it.
-                _viewModelIDCommands[element].Execute(element);
             }
         }
 
