@@ -915,7 +915,7 @@ namespace Ui.ViewModels
                             { PMID.AxisToolOffsetUId, new[] { "AxisUToolOffset" } },
                             { PMID.AxisToolOffsetVId, new[] { "AxisVToolOffset" } },
                             { PMID.AxisToolOffsetWId, new[] { "AxisWToolOffset" } },
-                            { PMID.BtnMachineEnableId, new[] { "BtnMachineEnableIsChecked" } },
+                            { PMID.BtnMachineEnableId, new[] { "OutputControlIsEnabled" } },
                             { PMID.BtnSelectG54Id, new[] { "BtnSelectG54IsChecked", "BtnSelectG54IsEnabled" } },
                             { PMID.BtnSelectG55Id, new[] { "BtnSelectG55IsChecked", "BtnSelectG55IsEnabled" } },
                             { PMID.BtnSelectG56Id, new[] { "BtnSelectG56IsChecked", "BtnSelectG56IsEnabled" } },
