@@ -67,6 +67,10 @@ namespace Ui.Core
             // we need to start reading status while no file is loaded
             if (_Controls.Available && !_FileOperations.FileLoaded)
                 HandleRenderingData();
+            // A file loaded while the link was down (such as -load-file at start) is announced
+            // once the link is up.
+            else if (_Controls.Available)
+                FileOperations_GCodeSentBlock(this, new FileParameters { SendRequested = true });
         }
 
         /// <summary>

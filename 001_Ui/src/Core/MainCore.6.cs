@@ -199,8 +199,10 @@ namespace Ui.Core
             if (e.Success)
             {
                 // The controller is told of the loaded file (FileReady); it asks for the content
-                // by its hash (FileNeeded).
-                FileOperations_GCodeSentBlock(this, new FileParameters { SendRequested = true });
+                // by its hash (FileNeeded). While the link is down, ConnectionStatus_Changed tells
+                // it once connected.
+                if (_Controls.Available)
+                    FileOperations_GCodeSentBlock(this, new FileParameters { SendRequested = true });
                 // Only a successful load goes into the recent list and resets the line cursor. The
                 // visualization is refreshed either way.
                 AddFileToRecentFiles(_Controls.GetStringValue(PMID.FilePathId));

@@ -3,6 +3,7 @@ using Ui.Models;
 using Ui.Persistence;
 using Ui.Enumerations;
 using Ui.Network;
+using Shared.Models;
 
 namespace Ui.Core
 {
@@ -129,8 +130,14 @@ namespace Ui.Core
             if (fileName != null)
             {
                 // A null name is ignored; loading runs in the background and returns at once.
-                new Thread(() => { FileOperations.Instance.ReadFile(fileName, false); })
-                    .Start();
+                // Reopening without the cache presses the controller's button for it before the
+                // file is announced again.
+                new Thread(() =>
+                {
+                    if (ignoreCache)
+                        NotifyServer(new ControlAction(PMID.BtnReopenWithoutCache, 1d));
+                    FileOperations.Instance.ReadFile(fileName, false);
+                }).Start();
             }
         }
     }

@@ -9,14 +9,14 @@ namespace Ui.Core
         private static class Notification
         {
             /// <summary>
-            /// The G-code panel asks for its file in the external editor.
+            /// The G-code panel asks for a new G-code: the external editor, started with no file.
             /// </summary>
-            internal const string Minimize = "EditGCode";
+            internal const string Minimize = "CreateNewGCode";
 
             /// <summary>
-            /// The G-code panel asks for a new G-code in the editor, shown again once saved.
+            /// The G-code panel asks for its loaded file in the editor, shown again once saved.
             /// </summary>
-            internal const string Maximize = "CreateNewGCode";
+            internal const string Maximize = "EditGCode";
 
             /// <summary>
             /// The G-code panel asks for a file to open.
