@@ -21,7 +21,7 @@ namespace Ui.Models
         /// <summary>
         /// Lines of the program.
         /// </summary>
-        public List<GCodeString> Lines { get; set; }
+        public List<GCodeString> Lines { get; set; } = new List<GCodeString>();
 
         public int LinesCount { get; set; }
 

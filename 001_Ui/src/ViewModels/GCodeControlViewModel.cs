@@ -199,7 +199,7 @@ namespace Ui.ViewModels
             {
 
                 return toFirstLineCommand ??
-                       (toFirstLineCommand = new GalaSoft.MvvmLight.Command.RelayCommand(ToFirstLineProc,
+                       (toFirstLineCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand(ToFirstLineProc,
                            ToFirstLineCanExecute));
 
             }
@@ -211,7 +211,7 @@ namespace Ui.ViewModels
             {
 
                 return toM3UpCommand ??
-                       (toM3UpCommand = new GalaSoft.MvvmLight.Command.RelayCommand(ToM3UpProc,
+                       (toM3UpCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand(ToM3UpProc,
                                                                                   ToM3UpCanExecute));
             }
         }
@@ -222,7 +222,7 @@ namespace Ui.ViewModels
             {
 
                 return fastLineUpCommand ??
-                       (fastLineUpCommand = new GalaSoft.MvvmLight.Command.RelayCommand(FastLineUpProc,
+                       (fastLineUpCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand(FastLineUpProc,
                                                                                     FastLineUpCanExecute));
             }
         }
@@ -233,7 +233,7 @@ namespace Ui.ViewModels
             {
 
                 return oneLineUpCommand ??
-                       (oneLineUpCommand = new GalaSoft.MvvmLight.Command.RelayCommand(OneLineUpProc,
+                       (oneLineUpCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand(OneLineUpProc,
                                                                                   OneLineUpCanExecute));
             }
         }
@@ -244,7 +244,7 @@ namespace Ui.ViewModels
             {
 
                 return oneLineDownCommand ??
-                       (oneLineDownCommand = new GalaSoft.MvvmLight.Command.RelayCommand(OneLineDownProc,
+                       (oneLineDownCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand(OneLineDownProc,
                                                                                     OneLineDownCanExecute));
             }
         }
@@ -255,7 +255,7 @@ namespace Ui.ViewModels
             {
 
                 return fastLineDownCommand ??
-                       (fastLineDownCommand = new GalaSoft.MvvmLight.Command.RelayCommand(FastLineDownProc,
+                       (fastLineDownCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand(FastLineDownProc,
                                                                                       FastLineDownCanExecute));
 
             }
@@ -267,7 +267,7 @@ namespace Ui.ViewModels
             {
 
                 return toM3DownCommand ??
-                       (toM3DownCommand = new GalaSoft.MvvmLight.Command.RelayCommand(ToM3DownProc,
+                       (toM3DownCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand(ToM3DownProc,
                                                                                     ToM3DownCanExecute));
             }
         }
@@ -281,7 +281,7 @@ namespace Ui.ViewModels
             {
 
                 return toLastLineCommand ??
-                       (toLastLineCommand = new GalaSoft.MvvmLight.Command.RelayCommand(ToLastLineProc,
+                       (toLastLineCommand = new GalaSoft.MvvmLight.CommandWpf.RelayCommand(ToLastLineProc,
                                                                                     ToLastLineCanExecute));
             }
         }
@@ -1087,6 +1087,7 @@ namespace Ui.ViewModels
                                         {PMID.BtnClientNewGcode, CreateGCodeCommand},
                                         {PMID.BtnCloseGCodeId, CloseGCodeCommand},
                                         {PMID.BtnLoadGCodeId, LoadGCodeCommand},
+                                        {PMConstants.OpenFile, LoadGCodeCommand},
                                         {PMID.BtnLoadRecentGCodeId, LoadGCodeRecentCommand},
                                         {PMID.BtnMdiEnterId, GoToMdiCommand},
                                         {PMID.BtnGCodeExecuteLineId, GCodeExecuteLineCommand},
