@@ -40,6 +40,12 @@ namespace Ui.Core
                 {
                     DataContext = recentFilesViewModel
                 };
+                // The view model's result closes the window with it.
+                recentFilesViewModel.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == nameof(RecentFilesViewModel.DialogResult))
+                        recentFilesView.DialogResult = recentFilesViewModel.DialogResult;
+                };
                 recentFilesView.Owner = Application.Current.MainWindow;
                 recentFilesView.ShowInTaskbar = false;
                 recentFilesView.ShowDialog();
@@ -61,6 +67,11 @@ namespace Ui.Core
                 var recentFilesView = new RecentFilesView
                 {
                     DataContext = recentFilesViewModel
+                };
+                recentFilesViewModel.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == nameof(RecentFilesViewModel.DialogResult))
+                        recentFilesView.DialogResult = recentFilesViewModel.DialogResult;
                 };
                 recentFilesView.Owner = Application.Current.MainWindow;
                 recentFilesView.ShowInTaskbar = false;
