@@ -22,6 +22,11 @@ namespace Ui.Core
 {
     public partial class MainCore
     {
+        /// <summary>
+        /// 1 while a start of the 3-D model reception waits for its port and the preview.
+        /// </summary>
+        private int _Waiting3DModel;
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void StartReceiving3DFile()
         {
@@ -38,6 +43,10 @@ namespace Ui.Core
                 Log("Visualization control is not available", Shared.Core.Logger.Level.Debug);
                 return;
             }
+            // Connecting and the preview's "ready" notification both start the reception; a start
+            // that comes while another one waits here is dropped, so one connection is opened.
+            if (Interlocked.Exchange(ref _Waiting3DModel, 1) == 1)
+                return;
             // Blocks the calling thread, polling every 500 ms with no timeout, until both a
             // positive 3D port is known and visualization is initialized. It is started on a
             // separate task from line 143, so the UI thread is not held here.
@@ -45,6 +54,7 @@ namespace Ui.Core
             {
                 Thread.Sleep(500);
             }
+            Interlocked.Exchange(ref _Waiting3DModel, 0);
             Log("Listening 3D receiving notifications", Shared.Core.Logger.Level.Debug);
             if (_TertiaryClient != null)
             {

@@ -73,6 +73,7 @@ namespace Ui.ViewModels
                     }
                 }
 #endif
+                { PMID.CurModalStateId, new[] { "CurrentModalState" } },
             };
 
         #endregion
