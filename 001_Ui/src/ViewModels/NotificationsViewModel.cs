@@ -117,6 +117,7 @@ namespace Ui.ViewModels
                 _notificationsView = new NotificationsView();
                 _notificationsView.Owner = Application.Current.MainWindow;
                 _notificationsView.DataContext = this;
+                _notificationsView.Show();
             }
         }
 
@@ -170,7 +171,7 @@ namespace Ui.ViewModels
             // Raises the button's own Click before the log window is opened.
             a.RaiseEvent(new RoutedEventArgs(ButtonBase.ClickEvent));
             // Open notification log window
-            SimpleIoc.Default.GetInstance<MainWindowViewModel>().IsLogsWindowOpen = true;
+            SimpleIoc.Default.GetInstance<MainWindowViewModel>().OpenServerLogWindowCommand.Execute(Application.Current.MainWindow);
         }
         #endregion
     }
