@@ -28,6 +28,7 @@ namespace Ui.ViewModels
             _keyboardManager = SimpleIoc.Default.GetInstance<KeyboardManager>();
             _pluginManager = SimpleIoc.Default.GetInstance<PluginManager>();
             _pluginInfo = new ObservableCollection<PluginInfo>();
+            ServerLogs = new System.Collections.Generic.LinkedList<ServerLogItem>();
             _resizeTimer = new DispatcherTimer();
 
             _controlsUpdatedEventHandler = OnControlsUpdated;

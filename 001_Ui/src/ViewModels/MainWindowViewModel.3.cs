@@ -239,6 +239,8 @@ namespace Ui.ViewModels
                 ServerLogsAnchorState = false;
             }
             IsLogsWindowOpen = false;
+            // The dialog service closes the logs window, the one window of this view model.
+            OnCloseRequested(null);
         }
     }
 }

@@ -64,17 +64,17 @@ namespace Ui.ViewModels
         }
 
         /// <summary>
-        /// Shows the window modelessly at most once; the flag is set after Show and is never
-        /// cleared here, so later calls do nothing.
+        /// Shows the window modelessly at most once at a time; the flag is set after Show and is
+        /// cleared when the window closes, however it is closed.
         /// </summary>
         private void ShowWindow(FrameworkElement viewModel)
         {
             // If modeless window has already been displayed, do nothing.
             if (_isLogsWindowOpen) return;
             
-            _dialogService.Show(this, viewModel, null);
+            _dialogService.Show(this, viewModel, CloseLogsWindow);
 
-            _isLogsWindowOpen = true;
+            IsLogsWindowOpen = true;
         }
 
         private void ShowUi()

@@ -16,7 +16,7 @@ namespace Ui.Views
         public ServerLogsWindow()
         {
             InitializeComponent();
-            // Escape hides the logs from either window; OnClosed removes both handlers.
+            // Escape closes the logs from either window; OnClosed removes both handlers.
             PreviewKeyDown += WindowKeyDown;
             Application.Current.MainWindow.PreviewKeyDown += WindowKeyDown;
         }
@@ -24,7 +24,7 @@ namespace Ui.Views
         private void WindowKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Escape)
-                Visibility = Visibility.Hidden;
+                Close();
         }
 
         protected override void OnClosed(EventArgs e)
