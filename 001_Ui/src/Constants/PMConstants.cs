@@ -121,7 +121,7 @@ namespace Ui.Constants {
 
         public static string StartArg => "Start";
 
-        public static string FeedArg => "\"Feed\":{0}";
+        public static string FeedArg => "\"Feed\":\"{0}\"";
 
         /// <summary>
         /// This list is built once, when the class is initialized. It captures the SharedModuleName

@@ -47,7 +47,7 @@ namespace Ui.ViewModels
 
         public ICommand ShowBugReportViewCommand => _showBugReportViewCommand ?? (_showBugReportViewCommand = new RelayCommand(DisplayBugReportWindowIfUnexpectedExceptionOccured));
 
-        public ICommand RequestUpdateCommand => _requestUpdateCommand ?? (_requestUpdateCommand = new RelayCommand(() => OnUpdateRequested(true)));
+        public ICommand RequestUpdateCommand => _requestUpdateCommand ?? (_requestUpdateCommand = new RelayCommand(() => { IsUpdateRequested = true; OnUpdateRequested(true); }));
 
         public ICommand ShowPluginsCommand => _showPluginsCommand ?? (_showPluginsCommand = new RelayCommand(OpenPluginControlWindow));
 

@@ -383,13 +383,13 @@ namespace Ui.ViewModels
         {
             if (e.Data != null)
             {
-                // An update to the client software itself always asks for a restart, whether or
-                // not the user requested the check.
+                // A newer version of the client software itself is offered for installing, whether
+                // or not the user requested the check, unless the user asked to be reminded later.
                 if (string.Equals(e.Data.Name, SharedConstants.SoftwareName, StringComparison.OrdinalIgnoreCase))
                 {
                     // Software updated
                     Logger.LogMessage(@"Software updated...", Logger.Level.Info);
-                    HelperMethods.RunInDispatcherThreadAsync(ShowUpdateRestartMessage);
+                    PromptForUpdateIfRequired();
                 }
                 else
                 {
