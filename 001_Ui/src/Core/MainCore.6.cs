@@ -40,6 +40,12 @@ namespace Ui.Core
                 {
                     DataContext = recentFilesViewModel
                 };
+                // The view model's result closes the window with it.
+                recentFilesViewModel.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == nameof(RecentFilesViewModel.DialogResult))
+                        recentFilesView.DialogResult = recentFilesViewModel.DialogResult;
+                };
                 recentFilesView.Owner = Application.Current.MainWindow;
                 recentFilesView.ShowInTaskbar = false;
                 recentFilesView.ShowDialog();
@@ -61,6 +67,11 @@ namespace Ui.Core
                 var recentFilesView = new RecentFilesView
                 {
                     DataContext = recentFilesViewModel
+                };
+                recentFilesViewModel.PropertyChanged += (sender, e) =>
+                {
+                    if (e.PropertyName == nameof(RecentFilesViewModel.DialogResult))
+                        recentFilesView.DialogResult = recentFilesViewModel.DialogResult;
                 };
                 recentFilesView.Owner = Application.Current.MainWindow;
                 recentFilesView.ShowInTaskbar = false;
@@ -199,8 +210,10 @@ namespace Ui.Core
             if (e.Success)
             {
                 // The controller is told of the loaded file (FileReady); it asks for the content
-                // by its hash (FileNeeded).
-                FileOperations_GCodeSentBlock(this, new FileParameters { SendRequested = true });
+                // by its hash (FileNeeded). While the link is down, ConnectionStatus_Changed tells
+                // it once connected.
+                if (_Controls.Available)
+                    FileOperations_GCodeSentBlock(this, new FileParameters { SendRequested = true });
                 // Only a successful load goes into the recent list and resets the line cursor. The
                 // visualization is refreshed either way.
                 AddFileToRecentFiles(_Controls.GetStringValue(PMID.FilePathId));
