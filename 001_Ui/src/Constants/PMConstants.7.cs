@@ -85,7 +85,7 @@ namespace Ui.Constants
         private static readonly Uri vendorWebSiteRuUri = new Uri(VendorWebSiteRu);
         private static readonly string officialProductWebSiteRu = "https://www.product.example/ru";
         private static readonly TimeSpan timeoutModifyToolPath = TimeSpan.FromSeconds(2);
-        private static readonly int motorTabIndex = 0;
+        private static readonly int motorTabIndex = 2;
 
         #endregion
 

@@ -108,9 +108,9 @@ namespace Ui.Helpers
                 result = calculation.ToString();
             }
 
-            // Only a language code other than "de" turns points into commas, so German keeps a
-            // point and every other language gets a comma.
-            if (!_language.Equals("de"))
+            // Points turn into commas for a language that writes decimals with a comma, so the
+            // binding reads the text back in the view's language.
+            if (System.Globalization.CultureInfo.GetCultureInfo(_language).NumberFormat.NumberDecimalSeparator == ",")
             {
                 // Replace the decimal point with a comma
                 result = result.Replace('.', ',');

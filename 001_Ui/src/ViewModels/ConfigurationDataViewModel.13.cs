@@ -299,6 +299,8 @@ namespace Ui.ViewModels
 
             this.RaisePropertyChanged("AxisToMove");
             this.RaisePropertyChanged("MoveAxis1");
+            this.RaisePropertyChanged(nameof(AxisOrderCanMoveUp));
+            this.RaisePropertyChanged(nameof(AxisOrderCanMoveDown));
         }
 
         /// <summary>

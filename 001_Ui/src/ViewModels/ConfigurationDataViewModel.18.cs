@@ -65,6 +65,7 @@ namespace Ui.ViewModels
             _spindleModeNames = new ObservableCollection<SpindleModeName>();
             _selectedCulture = _pmControls.ClientSettings?.System.DefaultLanguage ?? System.Globalization.CultureInfo.CurrentUICulture;
             _axisOrderArray = new Axis[0];
+            PopulateHardwarePins();
 
             // Controller values shown on the settings pages, by the properties that read them.
             _controlValueCache = new Dictionary<CompositeID, string[]>
@@ -139,6 +140,8 @@ namespace Ui.ViewModels
             if (ServerSettingsLocalCopy != null)
             {
                 CreateHardwarePinViewsAndPinout();
+                // The pin selectors bind to the views made just now.
+                RaisePropertyChanged(string.Empty);
             }
 
             IsChanged = false;

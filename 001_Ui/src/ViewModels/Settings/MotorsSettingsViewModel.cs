@@ -82,6 +82,7 @@ namespace Ui.ViewModels.Settings
       _motorSignalsView = new CollectionViewEntity(new CollectionViewSource { Source = _configurationData.HardwarePins }, _configurationData.OutputHardwarePinsFilter);
 
       _axisNames = new ObservableCollection<AxisName>();
+      _motorsView = new ListCollectionView(_configurationData.ServerSettingsLocalCopy.Device.Motors);
 
       _addPropertyToMotorCommand = new RelayCommand<string>(AddPropertyToMotor);
       _deleteSignalFromMotorCommand = new RelayCommand<string>(DeleteSignalFromMotor);
