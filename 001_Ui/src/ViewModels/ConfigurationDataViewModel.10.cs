@@ -79,6 +79,10 @@ namespace Ui.ViewModels
                 ClientSettingsLocalCopy.Visual.Dirty = false;
             }
 
+            // The font size previewed on the visual page is committed with the other settings.
+            var commonVisualState = SimpleIoc.Default.GetInstance<CommonVisualState>();
+            commonVisualState.SetUserFontSizeValue(commonVisualState.DefaultFontSize);
+
             var usermacroviewModel = SimpleIoc.Default.GetInstance<UserMacroControlViewModel>();
             // Macros are always copied from the macro view, dirty or not; Clear first so entries
             // are not duplicated.

@@ -86,9 +86,9 @@ namespace Ui.ViewModels
                 ServerSettingsLocalCopy.Server.SafeZHeight = this._pmControls.ConvertControlValue(this._previousDistanceUnit, this._distanceUnit, ServerSettingsLocalCopy.Server.SafeZHeight, false);
             }
 
-            // The local copy must be stored before the config string is built, because line 79
-            // reads from ServerSettings, not from the local copy.
-            _pmControls.ServerSettings = ServerSettingsLocalCopy;
+            // A copy of the local copy is stored, so later edits and a cancel don't reach the applied
+            // settings; it is stored before the config string is built, which reads ServerSettings.
+            _pmControls.ServerSettings = ServerSettingsLocalCopy.DeepClone();
             string serverCommand = this._xmlConfig.CreateServerConfigString(this._pmControls.ServerSettings);
             // The config write is sent last, after every motor, axis and probing value has been
             // rewritten.

@@ -109,8 +109,10 @@ namespace Ui.XmlConfiguration
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74306)), a.Server.InputStartDelay), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74344)), a.Server.IsFixedMotors), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74372)), a.Server.UseGeneralProbePos), 
+                                                            // The sensor type is written as its number, like the other enums here and as
+                                                            // the reader takes it; its format string is hidden and no enum format.
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74418)), 
-                                                            a.Server.ProbeSensorType.ToString((string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(68096))), 
+                                                            (int)a.Server.ProbeSensorType), 
                                                             new XElement(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(74444)), new object[]
                                                                         {
                                                                             new XAttribute(cum(AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(68210)), a.Server.GeneralProbePos.X), 

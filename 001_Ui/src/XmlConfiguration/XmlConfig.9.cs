@@ -8,6 +8,7 @@ using Common.Constants;
 using Shared.Constants;
 using Ui.Constants;
 using Ui.XmlConfiguration.Models;
+using static ProtectionRuntime.HiddenStrings;
 
 namespace Ui.XmlConfiguration
 {
@@ -26,6 +27,13 @@ namespace Ui.XmlConfiguration
             internal DistanceUnits cdu;
 
             /// <summary>
+            /// The names of these elements and attributes are hidden strings that the source holds
+            /// as empty literals, which XML can't take. Each gets a placeholder made from its place
+            /// in its element, in the form the protection-runtime stand-in gives hidden names.
+            /// </summary>
+            private static XName Hidden(int place) => cum("str#" + place);
+
+            /// <summary>
             /// Builds one motor's XML element. Steps-per-unit and the roller base values go through
             /// the same converter from the display units to the machine units; the flag differs per
             /// value (true for both steps-per-unit values, false for the diameter), so it is kept
@@ -37,46 +45,46 @@ namespace Ui.XmlConfiguration
                 // elements each carry the peripheral's config name, the index and the inversion
                 // flag. Every signal and its PeriphInfo must be non-null here, or building the
                 // element throws.
-                return new XElement("",
-                    new XAttribute("", motor.MotorId),
-                    new XAttribute("", motor.MotorName),
-                    new XAttribute("", motor.MappedToAxis),
-                    new XAttribute("", motor.HomingCorrection),
-                    new XAttribute("", motor.DirSwitchDelayUs),
-                    new XAttribute("", hv.m_pmControls.ConvertControlValue(cdu, StoredDistanceUnits, motor.Spu, true)),
-                    new XAttribute("", hv.m_pmControls.ConvertControlValue(cdu, StoredDistanceUnits, motor.RollgangDiamBase, false)),
-                    new XAttribute("", hv.m_pmControls.ConvertControlValue(cdu, StoredDistanceUnits, motor.RollgangSpuBase, true)),
-                    new XAttribute("", motor.LimitLowGraceful),
-                    new XAttribute("", motor.LimitHighGraceful),
-                    new XAttribute("", motor.LimitMidGraceful),
-                    new XElement("",
-                        new XAttribute("", motor.DirSignal.PeriphInfo.ConfigName),
-                        new XAttribute("", motor.DirSignal.Index),
-                        new XAttribute("", motor.DirSignal.Inverted)),
-                    new XElement("",
-                        new XAttribute("", motor.StepSignal.PeriphInfo.ConfigName),
-                        new XAttribute("", motor.StepSignal.Index),
-                        new XAttribute("", motor.StepSignal.Inverted)),
-                    new XElement("",
-                        new XAttribute("", motor.EnableSignal.PeriphInfo.ConfigName),
-                        new XAttribute("", motor.EnableSignal.Index),
-                        new XAttribute("", motor.EnableSignal.Inverted)),
-                    new XElement("",
-                        new XAttribute("", motor.HomeSignal.PeriphInfo.ConfigName),
-                        new XAttribute("", motor.HomeSignal.Index),
-                        new XAttribute("", motor.HomeSignal.Inverted)),
-                    new XElement("",
-                        new XAttribute("", motor.LimitLowSignal.PeriphInfo.ConfigName),
-                        new XAttribute("", motor.LimitLowSignal.Index),
-                        new XAttribute("", motor.LimitLowSignal.Inverted)),
-                    new XElement("",
-                        new XAttribute("", motor.LimitMiddleSignal.PeriphInfo.ConfigName),
-                        new XAttribute("", motor.LimitMiddleSignal.Index),
-                        new XAttribute("", motor.LimitMiddleSignal.Inverted)),
-                    new XElement("",
-                        new XAttribute("", motor.LimitHighSignal.PeriphInfo.ConfigName),
-                        new XAttribute("", motor.LimitHighSignal.Index),
-                        new XAttribute("", motor.LimitHighSignal.Inverted)));
+                return new XElement(Hidden(0),
+                    new XAttribute(Hidden(1), motor.MotorId),
+                    new XAttribute(Hidden(2), motor.MotorName),
+                    new XAttribute(Hidden(3), motor.MappedToAxis),
+                    new XAttribute(Hidden(4), motor.HomingCorrection),
+                    new XAttribute(Hidden(5), motor.DirSwitchDelayUs),
+                    new XAttribute(Hidden(6), hv.m_pmControls.ConvertControlValue(cdu, StoredDistanceUnits, motor.Spu, true)),
+                    new XAttribute(Hidden(7), hv.m_pmControls.ConvertControlValue(cdu, StoredDistanceUnits, motor.RollgangDiamBase, false)),
+                    new XAttribute(Hidden(8), hv.m_pmControls.ConvertControlValue(cdu, StoredDistanceUnits, motor.RollgangSpuBase, true)),
+                    new XAttribute(Hidden(9), motor.LimitLowGraceful),
+                    new XAttribute(Hidden(10), motor.LimitHighGraceful),
+                    new XAttribute(Hidden(11), motor.LimitMidGraceful),
+                    new XElement(Hidden(0),
+                        new XAttribute(Hidden(1), motor.DirSignal.PeriphInfo.ConfigName),
+                        new XAttribute(Hidden(2), motor.DirSignal.Index),
+                        new XAttribute(Hidden(3), motor.DirSignal.Inverted)),
+                    new XElement(Hidden(0),
+                        new XAttribute(Hidden(1), motor.StepSignal.PeriphInfo.ConfigName),
+                        new XAttribute(Hidden(2), motor.StepSignal.Index),
+                        new XAttribute(Hidden(3), motor.StepSignal.Inverted)),
+                    new XElement(Hidden(0),
+                        new XAttribute(Hidden(1), motor.EnableSignal.PeriphInfo.ConfigName),
+                        new XAttribute(Hidden(2), motor.EnableSignal.Index),
+                        new XAttribute(Hidden(3), motor.EnableSignal.Inverted)),
+                    new XElement(Hidden(0),
+                        new XAttribute(Hidden(1), motor.HomeSignal.PeriphInfo.ConfigName),
+                        new XAttribute(Hidden(2), motor.HomeSignal.Index),
+                        new XAttribute(Hidden(3), motor.HomeSignal.Inverted)),
+                    new XElement(Hidden(0),
+                        new XAttribute(Hidden(1), motor.LimitLowSignal.PeriphInfo.ConfigName),
+                        new XAttribute(Hidden(2), motor.LimitLowSignal.Index),
+                        new XAttribute(Hidden(3), motor.LimitLowSignal.Inverted)),
+                    new XElement(Hidden(0),
+                        new XAttribute(Hidden(1), motor.LimitMiddleSignal.PeriphInfo.ConfigName),
+                        new XAttribute(Hidden(2), motor.LimitMiddleSignal.Index),
+                        new XAttribute(Hidden(3), motor.LimitMiddleSignal.Inverted)),
+                    new XElement(Hidden(0),
+                        new XAttribute(Hidden(1), motor.LimitHighSignal.PeriphInfo.ConfigName),
+                        new XAttribute(Hidden(2), motor.LimitHighSignal.Index),
+                        new XAttribute(Hidden(3), motor.LimitHighSignal.Inverted)));
             }
 
             /// <summary>
@@ -97,22 +105,22 @@ namespace Ui.XmlConfiguration
                     homeVelocityForward = -homeVelocityForward;
                 }
 
-                return new XElement("",
-                    new XAttribute("", axis.Id),
-                    new XAttribute("", axis.IsEnabled),
-                    new XAttribute("", axis.AxisName),
-                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.Acceleration, axis.IsRotaryAxis, false)),
-                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.Velocity / 60d, axis.IsRotaryAxis, false)),
-                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.StepsPerUnit, axis.IsRotaryAxis, true)),
-                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.SoftLimitLow, axis.IsRotaryAxis, false)),
-                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.SoftLimitHigh, axis.IsRotaryAxis, false)),
-                    new XAttribute("", axis.SoftLimitsEnabled),
-                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomePosition, axis.IsRotaryAxis, false)),
-                    new XAttribute("", homeVelocityForward),
-                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomeVelocityBackward / 60d, axis.IsRotaryAxis, false)),
-                    new XAttribute("", hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomingMoveAwayDist, axis.IsRotaryAxis, false)),
-                    new XAttribute("", axis.HomingRequiredForJogs),
-                    new XAttribute("", axis.InverseJogs));
+                return new XElement(Hidden(0),
+                    new XAttribute(Hidden(1), axis.Id),
+                    new XAttribute(Hidden(2), axis.IsEnabled),
+                    new XAttribute(Hidden(3), axis.AxisName),
+                    new XAttribute(Hidden(4), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.Acceleration, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(5), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.Velocity / 60d, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(6), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.StepsPerUnit, axis.IsRotaryAxis, true)),
+                    new XAttribute(Hidden(7), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.SoftLimitLow, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(8), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.SoftLimitHigh, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(9), axis.SoftLimitsEnabled),
+                    new XAttribute(Hidden(10), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomePosition, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(11), homeVelocityForward),
+                    new XAttribute(Hidden(12), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomeVelocityBackward / 60d, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(13), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomingMoveAwayDist, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(14), axis.HomingRequiredForJogs),
+                    new XAttribute(Hidden(15), axis.InverseJogs));
             }
         }
 

@@ -423,6 +423,7 @@ namespace Ui.XmlConfiguration.Models
             _velocity = other._velocity;
             _acceleration = other._acceleration;
             _inverseJogs = other._inverseJogs;
+            StepsPerUnit = other.StepsPerUnit;
         }
 
         public ConfigAxis DeepClone()
