@@ -63,6 +63,7 @@ namespace Ui.ViewModels
             _controllerVariants = new List<List<CollectionViewEntity>> { new List<CollectionViewEntity>(), new List<CollectionViewEntity>() };
             _axes = new ObservableCollection<AxisInfo>();
             _spindleModeNames = new ObservableCollection<SpindleModeName>();
+            _addServerTimerState = new AddServerTimerState(false);
             _selectedCulture = _pmControls.ClientSettings?.System.DefaultLanguage ?? System.Globalization.CultureInfo.CurrentUICulture;
             _axisOrderArray = new Axis[0];
             PopulateHardwarePins();

@@ -196,7 +196,7 @@ namespace Ui.ViewModels
 
 		#region Add Server Functionality
 
-		private void OnFindDevice(object sender, EventArgs<bool> errorArg)
+		internal void OnFindDevice(object sender, EventArgs<bool> errorArg)
 		{
 			// The searched address and port are stored first so that both outcomes below see the
 			// values that were looked up.

@@ -107,6 +107,7 @@ namespace Ui.ViewModels
                     Core.MainCore.Instance.RegisterControlActionEventPublisher(sv);
 
                     cwvm.ServerAddressEntered += Core.MainCore.Instance.ServerAddressEnteredEventHandler;
+                    Core.MainCore.Instance.ServerConnected += cwvm.OnFindDevice;
                     cwvm.SettingsUpdated += sv.SettingsUpdatedEventHandler;
                     cwvm.ServerSettingsLocalCopyUpdated += sv.ServerSettingsLocalCopyUdaptedHandler;
                     cwvm.DeviceConnectionStateChanged += sv.DeviceConnectionStateChangedEventHandler;
@@ -149,6 +150,7 @@ namespace Ui.ViewModels
                     // throws, so the shared ConfigurationDataViewModel and module keep no
                     // reference to a disposed settings view model.
                     cwvm.ServerAddressEntered -= Core.MainCore.Instance.ServerAddressEnteredEventHandler;
+                    Core.MainCore.Instance.ServerConnected -= cwvm.OnFindDevice;
                     cwvm.SettingsUpdated -= sv.SettingsUpdatedEventHandler;
                     cwvm.ServerSettingsLocalCopyUpdated -= sv.ServerSettingsLocalCopyUdaptedHandler;
                     cwvm.DeviceConnectionStateChanged -= sv.DeviceConnectionStateChangedEventHandler;
