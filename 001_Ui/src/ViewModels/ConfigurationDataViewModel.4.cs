@@ -245,6 +245,8 @@ namespace Ui.ViewModels
                     // Broadcasts under SelectedDeviceProperty with fixed old and new values of
                     // false and true, not the previous and new device.
                     Messenger.Default.Send(new PropertyChangedMessage<bool>(false, true, SelectedDeviceProperty));
+                    // The licence window's request and apply buttons follow the selected device.
+                    Models.Licensing.LicenceManager.Current.RaiseDeviceChanged();
                 }
             }
         }

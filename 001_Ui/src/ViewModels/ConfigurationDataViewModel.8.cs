@@ -46,6 +46,8 @@ namespace Ui.ViewModels
                 _selectedDevice = _devices[0];
             }
 
+            Models.Licensing.LicenceManager.Current.RaiseDeviceChanged();
+
             // Settings are loaded only when both a device record and a local server settings copy
             // exist. Otherwise the device's IpIsDynamic flag is left untouched.
             if (_selectedDevice == null || ServerSettingsLocalCopy == null)
