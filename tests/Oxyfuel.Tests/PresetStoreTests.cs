@@ -15,7 +15,8 @@ namespace Oxyfuel.Tests
     /// <summary>
     /// The preset store the preset view model reads and writes (through OxyfuelPresetService,
     /// whose WPF-typed members Mono cannot load): the presets XML file of PresetsProvider, in a
-    /// folder of its own per test.
+    /// folder of its own per test. The preset view model (and so its selection) cannot be loaded
+    /// under Mono either: it holds a FrameworkElement field.
     /// </summary>
     public class PresetStoreTests : IDisposable
     {
@@ -59,6 +60,27 @@ namespace Oxyfuel.Tests
             Assert.Equal(420.5, read.CuttingFeed);
             Assert.Equal(7.25, read.PreheatDelay);
             Assert.Equal(12.5, read.Metadata.Thickness);
+        }
+
+        [Fact]
+        public void PresetSavedAsNewIsStoredOnceBesideTheOneSelectedBefore()
+        {
+            var store = this.NewStore();
+            store.SetPresets(Preset("Old", 300));
+            var saved = new OxyPreset(new OxyPresetMetadata(PresetType.UserDefaults, "New preset 07,03,2024 9:05") { DistanceUnits = DistanceUnits.Metric })
+            {
+                CuttingFeed = 420.5
+            };
+
+            // Stored when the new preset is taken up, then again when it is selected and applied.
+            store.SetPresets(saved);
+            store.SetPresets(saved, null, null, null);
+            var presets = this.NewStore().GetPresets(out _);
+
+            Assert.Equal(new[] { "Old", saved.Metadata.Name }, presets.Select(p => p.Metadata.Name));
+            Assert.Equal(300, presets[0].CuttingFeed);
+            Assert.Equal(420.5, presets[1].CuttingFeed);
+            Assert.Equal(PresetType.UserDefaults, presets[1].Metadata.PresetType);
         }
 
         [Fact]

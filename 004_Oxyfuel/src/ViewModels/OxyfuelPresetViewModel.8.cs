@@ -84,10 +84,11 @@ namespace Oxyfuel.ViewModels
             };
 
             // The order is: add to the collection, run the handler for the new preset, raise the
-            // change event, then clear the selection.
+            // change event, select the new preset, then apply and record it as the Select command does.
             presetLibrary.Add(presetQ);
             PresetSelectionChanged(presetQ);
             PresetLibraryChanged.Raise(this);
+            SelectPreset(presetQ);
             Select(null);
         }
 
