@@ -7,6 +7,7 @@ using Common.EventArgs;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
+using Oxyfuel.Signals;
 using Shared.Models;
 using Ui.Abstract;
 using Ui.Core;
@@ -78,9 +79,9 @@ namespace Oxyfuel.ViewModels
             {
                 if (_controlStateCollection == null) return false;
 
-                // The gas valve is found by its configured pin name. If the name is missing or the
-                // pin state is not yet known, the valve reads as closed.
-                if (_controlStateCollection.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == "V8002") is OutputSignalState pinState)
+                // The gas valve is found by the pin name the settings page maps it under. If the
+                // name is missing or the pin state is not yet known, the valve reads as closed.
+                if (_controlStateCollection.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == OxySignalKeys.OutPreheatGasSignalKey) is OutputSignalState pinState)
                 {
                     return pinState.IsActive;
                 }
@@ -95,7 +96,7 @@ namespace Oxyfuel.ViewModels
             {
                 // Same lookup for the oxygen valve. A null collection, null pin state or missing
                 // pin all give false.
-                var pinState = _controlStateCollection?.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == "V8001");
+                var pinState = _controlStateCollection?.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == OxySignalKeys.OutPreheatOxySignalKey);
 
                 return pinState?.IsActive ?? false;
             }
@@ -295,8 +296,8 @@ namespace Oxyfuel.ViewModels
             _pinPropertyMap = BuildPinPropertyMap();
 
             // The timer fires every 100 ms on a thread-pool thread and re-reads both countdown
-            // strings, so the running time advances on screen even when no control update for
-            // those values arrives.
+            // strings and both valve lamps, so the running time advances on screen even when no
+            // control update for those values arrives, and the lamps follow their output pins.
             _secTimer = new Timer(100);
             _secTimer.Elapsed += OnElapsedTimeEvent;
             _secTimer.Start();
@@ -329,7 +330,7 @@ namespace Oxyfuel.ViewModels
             // The press is written into the local control state before it is published, so the
             // state and enabled getters already reflect it before the machine answers.
             _controlStateCollection.SetValue(PMID.OxyBtnSetPreheat, 1d);
-            RaisePropertyChanged("BtnLedSetPreheatState");
+            RaisePropertyChanged(nameof(BtnSetPreheatState));
             ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBtnSetPreheat, 1d)));
         }
 
@@ -418,14 +419,14 @@ namespace Oxyfuel.ViewModels
             map.Add(PMID.OxyPreheatTimeToComplete, new[] { "PreheatTimeToComplete" });
             map.Add(PMID.OxyPreheatTimeElapsed, new[] { "PreheatTimeElapsed" });
 
-            // Each button ID refreshes its own state property and the delay it affects, so a press
-            // reported by the machine updates both.
-            map.Add(PMID.OxyBtnSetPreheat, new[] { "BtnLedSetPreheatState", "PreheatDelay" });
-            map.Add(PMID.OxyBtnAbortPreheatWithTraining, new[] { "BtnAbortPreheatWithTrainingState", "PreheatOffDelay" });
-            map.Add(PMID.OxyBtnAbortPreheat, new[] { "BtnAbortPreheatState", "PreheatOffDelay" });
-            map.Add(PMID.OxyBtnSetKeepPreheat, new[] { "BtnSetKeepPreheatState", "PreheatDelay" });
-            map.Add(PMID.OxyBtnSetManualPreheatMode, new[] { "BtnSetManualPreheatModeState", "PreheatOffDelay" });
-            map.Add(PMID.OxyBtnIncreasePreheatTime, new[] { "BtnIncreasePreheatTimeState", "PreheatDelay" });
+            // Each button ID refreshes its own enabled and state properties and the delay it
+            // affects, so a press or a lock reported by the machine updates all of them.
+            map.Add(PMID.OxyBtnSetPreheat, new[] { "BtnSetPreheatEnabled", "BtnSetPreheatState", "PreheatDelay" });
+            map.Add(PMID.OxyBtnAbortPreheatWithTraining, new[] { "BtnAbortPreheatWithTrainingEnabled", "BtnAbortPreheatWithTrainingState", "PreheatOffDelay" });
+            map.Add(PMID.OxyBtnAbortPreheat, new[] { "BtnAbortPreheatEnabled", "BtnAbortPreheatState", "PreheatOffDelay" });
+            map.Add(PMID.OxyBtnSetKeepPreheat, new[] { "BtnSetKeepPreheatEnabled", "BtnSetKeepPreheatState", "PreheatDelay" });
+            map.Add(PMID.OxyBtnSetManualPreheatMode, new[] { "BtnSetManualPreheatModeEnabled", "BtnSetManualPreheatModeState", "PreheatOffDelay" });
+            map.Add(PMID.OxyBtnIncreasePreheatTime, new[] { "BtnIncreasePreheatTimeEnabled", "BtnIncreasePreheatTimeState", "PreheatDelay" });
 
 
             return map;
@@ -475,6 +476,8 @@ namespace Oxyfuel.ViewModels
         {
             RaisePropertyChanged("PreheatTimeToComplete");
             RaisePropertyChanged("PreheatTimeElapsed");
+            RaisePropertyChanged(nameof(GasValveState));
+            RaisePropertyChanged(nameof(OxyValveState));
         }
     }
 }
