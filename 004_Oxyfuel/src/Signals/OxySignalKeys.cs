@@ -20,16 +20,17 @@ namespace Oxyfuel.Signals
         }
 
         /// <summary>
-        /// Output keys are prefixed "output_oxy_" and input keys "input_thc_". Callers match
-        /// signals by these exact strings, so renaming one breaks the link to its signal.
+        /// The outputs the lamps show are read under the pin names the settings page maps them to
+        /// (REG_2U32_OutputN), so the pin chosen there is the one shown. Callers match signals by
+        /// these exact strings, so renaming one breaks the link to its signal.
         /// </summary>
-        public const string OutCuttingOxySignalKey = "output_oxy_cutting_oxy"; // Send signal to cut
-        public const string OutOxyRegUpSignalKey = "output_oxy_reg_up_output"; // Send signal to regulate up
-        public const string OutOxyRegDownSignalKey = "output_oxy_reg_down_output"; // Send signal to regulate down
-        public const string OutFiringGasSignalKey = "output_oxy_firing_gas"; // Enable the firing gas
-        public const string OutFiringSparkSignalKey = "output_oxy_firing_spark"; // Ignite firing gas
-        public const string OutPreheatGasSignalKey = "output_oxy_preheat_gas"; // Enable preheat gas
-        public const string OutPreheatOxySignalKey = "output_oxy_preheat_oxy"; // Enable preheat oxygen
+        public const string OutCuttingOxySignalKey = "REG_2U32_Output5"; // Send signal to cut
+        public const string OutOxyRegUpSignalKey = "REG_2U32_Output6"; // Send signal to regulate up
+        public const string OutOxyRegDownSignalKey = "REG_2U32_Output7"; // Send signal to regulate down
+        public const string OutFiringGasSignalKey = "REG_2U32_Output0"; // Enable the firing gas
+        public const string OutFiringSparkSignalKey = "REG_2U32_Output1"; // Ignite firing gas
+        public const string OutPreheatGasSignalKey = "REG_2U32_Output2"; // Enable preheat gas
+        public const string OutPreheatOxySignalKey = "REG_2U32_Output4"; // Enable preheat oxygen
         public const string OutOxyActiveSignalKey = "output_oxy_active_output"; // Send signal when oxy is active
 
         /// <summary>

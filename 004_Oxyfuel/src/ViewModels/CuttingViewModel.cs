@@ -17,6 +17,7 @@ using Ui.ViewModels;
 using Ui.XmlConfiguration.Models;
 using Timer = System.Timers.Timer;
 using Common.Constants;
+using Oxyfuel.Signals;
 
 namespace Oxyfuel.ViewModels {
 
@@ -457,10 +458,10 @@ namespace Oxyfuel.ViewModels {
         }
 
         /// <summary>
-        /// ValveActiveGl
+        /// The cutting oxygen valve, under the pin name the settings page maps it to.
         /// </summary>
         public Boolean OxyValveState =>
-            _controls?.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == "ValveActiveGl")?.IsActive ?? false;
+            _controls?.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == OxySignalKeys.OutCuttingOxySignalKey)?.IsActive ?? false;
 
         /// <summary>
         /// OnEvent_BtnResetGasDelayCommand
