@@ -13,6 +13,11 @@ using Xunit;
 
 namespace Plasma.Tests
 {
+    /// <summary>
+    /// The preset library jobs are not tested here: the preset view model holds WPF-typed fields,
+    /// and its store (PresetStore) reads PMConstants in its constructor, whose WPF-typed static
+    /// fields Mono cannot load.
+    /// </summary>
     public class PlasmaTests
     {
         private static AspirationConfig TwoZoneConfig(Axis orientation)

@@ -44,6 +44,7 @@ namespace Plasma.ViewModels
             // linger.
             foreach (var preset in presets)
                 _presets.Add(preset);
+            AllPresetsView.Refresh();
 
             PresetNewName = string.Empty;
 

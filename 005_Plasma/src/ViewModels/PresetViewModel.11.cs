@@ -21,7 +21,7 @@ namespace Plasma.ViewModels
         /// <summary>
         /// Writes the current settings either into the selected preset or into a new preset. With
         /// asNewPreset false, the existing preset is overwritten and saved in place. With true, a
-        /// metric preset is added and selected, and nothing is saved here.
+        /// metric preset is added, selected and saved to the library.
         /// </summary>
         internal void StorePreset(bool asNewPreset = false)
         {
@@ -139,10 +139,11 @@ namespace Plasma.ViewModels
                 : _regulationParamsViewModel.ArcSlowdownPercent;
 
             // The order here matters. The preset is added first so that SelectPreset can find it
-            // in the collection. The notification is raised once selection has changed, and the
-            // list is refreshed last.
+            // in the collection. The notification is raised once selection has changed and the
+            // preset is saved, and the list is refreshed last.
             _presets.Add(newPreset);
             ChangeSelectedPreset(newPreset);
+            _parameterProvider.SavePreset(newPreset);
             PresetLibraryChanged.Raise(this);
             SortAndRefreshPresets();
         }

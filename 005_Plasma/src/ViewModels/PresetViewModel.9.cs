@@ -54,7 +54,7 @@ namespace Plasma.ViewModels
                     e.UpdateSource();
             }
 
-            RaisePropertyChanged(GetString(10732));
+            RaisePropertyChanged(string.Empty);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -104,7 +104,7 @@ namespace Plasma.ViewModels
             // An invalid name is stored as empty rather than as the rejected text. NewNameIsValid
             // is then reset to true, so the next check starts without an error.
             PresetNewName = n.HasError ? string.Empty : e.Text;
-            RaisePropertyChanged(GetString(10732));
+            RaisePropertyChanged(string.Empty);
             NewNameIsValid = true;
         }
 
@@ -166,6 +166,7 @@ namespace Plasma.ViewModels
             }
             finally
             {
+                SortAndRefreshPresets();
                 PresetLibraryChanged?.Invoke(this, EventArgs.Empty);
             }
         }
@@ -198,6 +199,7 @@ namespace Plasma.ViewModels
             }
             finally
             {
+                SortAndRefreshPresets();
                 PresetLibraryChanged?.Invoke(this, EventArgs.Empty);
             }
         }
@@ -218,28 +220,7 @@ namespace Plasma.ViewModels
             // selection, then command states are updated.
             this.PresetIsSelected = this.AllPresetsView.CurrentItem != null;
 
-            RaisePropertyChanged(GetString(10758));
-            RaisePropertyChanged(GetString(10790));
-            RaisePropertyChanged(GetString(5804));
-            RaisePropertyChanged(GetString(5830));
-            RaisePropertyChanged(GetString(5866));
-            RaisePropertyChanged(GetString(5888));
-            RaisePropertyChanged(GetString(5916));
-            RaisePropertyChanged(GetString(5942));
-            RaisePropertyChanged(GetString(5972));
-            RaisePropertyChanged(GetString(6014));
-            RaisePropertyChanged(GetString(6040));
-            RaisePropertyChanged(GetString(6066));
-            RaisePropertyChanged(GetString(6094));
-            RaisePropertyChanged(GetString(6126));
-            RaisePropertyChanged(GetString(6156));
-            RaisePropertyChanged(GetString(6188));
-            RaisePropertyChanged(GetString(6222));
-            RaisePropertyChanged(GetString(6256));
-            RaisePropertyChanged(GetString(6290));
-            RaisePropertyChanged(GetString(6330));
-            RaisePropertyChanged(GetString(6358));
-            RaisePropertyChanged(GetString(6396));
+            RefreshCuttingParameters();
 
             UpdateCommands();
         }

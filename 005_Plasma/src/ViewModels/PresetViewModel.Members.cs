@@ -79,20 +79,14 @@ namespace Plasma.ViewModels
         }
 
         /// <summary>
-        /// Moves the current item of the preset list to a preset; null clears it.
+        /// Moves the current item of the preset list to a preset; null clears it. The view is
+        /// refreshed first, so a preset just added to the list is in it.
         /// </summary>
         /// <param name="preset">The preset, or null.</param>
         internal void SetCurrentPreset(Preset preset)
         {
+            AllPresetsView.Refresh();
             AllPresetsView.MoveCurrentTo(preset);
-        }
-
-        /// <summary>
-        /// Forwards to the protection-runtime stand-in's string lookup, which returns a placeholder.
-        /// </summary>
-        private static string GetString(int id)
-        {
-            return MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL.OBFMIKMJHHLBMPKGNFOFNCICLKNEKPMBHPBE.DNAHBJHLODABAAGAOBNAGFHGEJPDNLFCAIFG(id);
         }
 
         private static string GetName(Preset preset)
@@ -119,6 +113,7 @@ namespace Plasma.ViewModels
 
         private void ChangeSelectedPreset(int position, bool notify)
         {
+            AllPresetsView.Refresh();
             AllPresetsView.MoveCurrentToPosition(position);
             if (notify)
             {
