@@ -532,6 +532,7 @@ namespace Plasma
                     PMID.BtnJogPendIncrBPlusId,
                     PMID.BtnJogPendIncrCPlusId,
                     PMID.AspirationConfig,
+                    PMID.Periphs,
                     PMID.ModbusConfig,
                     PMID.CurrentJogModeId,
                     PMID.BtnJogModeMpgId,

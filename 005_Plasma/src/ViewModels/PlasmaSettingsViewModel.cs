@@ -152,6 +152,7 @@ namespace Plasma.ViewModels
             set
             {
                 this.ipAddress = value;
+                RaisePropertyChanged(() => IpAddress);
             }
         }
 
@@ -164,6 +165,7 @@ namespace Plasma.ViewModels
             set
             {
                 this.ipMask = value;
+                RaisePropertyChanged(() => IpMask);
             }
         }
 

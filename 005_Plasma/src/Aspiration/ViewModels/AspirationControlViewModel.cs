@@ -647,7 +647,7 @@ namespace Plasma.Aspiration.ViewModels
             string title = (string)Application.Current.TryFindResource("Title");
             string msg = (string)Application.Current.TryFindResource("PlasmaFeatureNotActive81");
 
-            HelperMethods.ShowMessageDialog(title, msg, MessageButtons.OK, MessageBoxImage.Exclamation, default(CancellationToken), default(CancellationToken));
+            HelperMethods.ShowMessageDialog(msg, title, MessageButtons.OK, MessageBoxImage.Exclamation, default(CancellationToken), default(CancellationToken));
 
             EditableAspirationConfig.IsEnabled = false;
         }
