@@ -95,6 +95,12 @@ namespace Ui.ViewModels
                 { PMID.BtnInvertedAnalogJogV, new[] { nameof(CanInvertAnalogJogV), nameof(InvertedAnalogJogV) } },
                 { PMID.BtnInvertedAnalogJogW, new[] { nameof(CanInvertAnalogJogW), nameof(InvertedAnalogJogW) } }
             };
+            // The jog rate buttons answer the keyboard shortcuts under their ids, as a click does.
+            GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<KeyboardManager>().RegisterAllCommands(new Dictionary<CompositeID, ICommand>
+            {
+                { PMID.BtnJrPlusId, JogRatePlusCommand },
+                { PMID.BtnJrMinusId, JogRateMinusCommand }
+            });
         }
 
         public event EventHandler<EventArgs<ControlAction>> ControlActionDone;

@@ -135,6 +135,9 @@ namespace Ui.ViewModels
             // instance.
             _controlsHashTable = SimpleIoc.Default.GetInstance<PmControls>();
             _preview = SimpleIoc.Default.GetInstance<PreviewControlViewModel>();
+
+            // The cycle-start shortcut starts as the start button does, through its confirmation.
+            SimpleIoc.Default.GetInstance<KeyboardManager>().RegisterAllCommands(new Dictionary<CompositeID, ICommand> { { PMID.BtnMachineStartId, _machineStartConfirmation } });
         }
 
         #region Underlying functions
