@@ -60,6 +60,9 @@ namespace Ui.ViewModels
         private readonly Dictionary<CompositeID, string[]> _propertiesByComposite = new Dictionary
             <CompositeID, string[]>
             {
+                { PMID.TimeToCompleteId, new[] { nameof(TimeToComplete) } },
+                { PMID.TimeElapsedId, new[] { nameof(TimeElapsed) } },
+                { PMID.BtnCalculateTimeId, new[] { nameof(BtnCalculateTimeState), nameof(BtnCalculateTimeEnabled) } },
                 // Another design's dosing system: no such control id or properties here.
 #if FOREIGN_DESIGN
                 {
