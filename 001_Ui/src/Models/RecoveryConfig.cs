@@ -127,7 +127,6 @@ namespace Ui.Models
             {
                 Shared.Core.Logger.LogWarn(exception.Message);
                 this.lastModified = DateTime.Today;
-                throw;
             }
 
             return this;

@@ -68,18 +68,16 @@ namespace Ui.ViewModels
         {
             RecoveryConfigViewModel recoveryConfigViewModel;
             // The factory is registered only once; SimpleIoc then returns the same cached instance
-            // on every later call.
+            // on every later call. A restore unregisters it, so the next one is wired to the core
+            // again.
             if (!SimpleIoc.Default.IsRegistered<RecoveryConfigViewModel>())
             {
-                SimpleIoc.Default.Register(() =>
-                {
-                    var viewModel = new RecoveryConfigViewModel(new DialogService(this._dialogService));
-
-                    return viewModel;
-                });
+                SimpleIoc.Default.Register<RecoveryConfigViewModel>(createRecoveryConfigViewModel);
             }
 
             recoveryConfigViewModel = SimpleIoc.Default.GetInstance<RecoveryConfigViewModel>();
+            // The list the controller reported is shown as the window opens.
+            recoveryConfigViewModel.SeparateServerString();
             this._dialogService.ShowDialog(recoveryConfigViewModel, this.MainWindow);
         }
 
