@@ -341,7 +341,7 @@ namespace Ui.Constants
         public static CompositeID ToggleTouch5 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 8);
         public static CompositeID ToggleTouch6 { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 9);
         public static CompositeID NewFile { get; } = PMID.BtnClientNewGcode;
-        public static CompositeID OpenFile { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 10);
+        public static CompositeID OpenFile { get; } = PMID.BtnLoadGCodeId;
         public static CompositeID SaveFile { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 11);
         public static CompositeID FeedHoldRequest { get; } = new CompositeID(PMControlType.Button, ShortcutCommandIdBase + 12);
         public static CompositeID CancelRequest { get; } = PMID.BtnCancelId;

@@ -1087,7 +1087,6 @@ namespace Ui.ViewModels
                                         {PMID.BtnClientNewGcode, CreateGCodeCommand},
                                         {PMID.BtnCloseGCodeId, CloseGCodeCommand},
                                         {PMID.BtnLoadGCodeId, LoadGCodeCommand},
-                                        {PMConstants.OpenFile, LoadGCodeCommand},
                                         {PMID.BtnLoadRecentGCodeId, LoadGCodeRecentCommand},
                                         {PMID.BtnMdiEnterId, GoToMdiCommand},
                                         {PMID.BtnGCodeExecuteLineId, GCodeExecuteLineCommand},
