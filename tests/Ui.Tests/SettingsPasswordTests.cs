@@ -4,6 +4,10 @@ using Ui.Core;
 using Ui.ViewModels;
 using Xunit;
 
+// The view models under test find their services in SimpleIoc.Default, which every test class of
+// this assembly shares, so the classes run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Ui.Tests
 {
     /// <summary>
@@ -17,6 +21,7 @@ namespace Ui.Tests
         public void SetButtonFollowsTheEntriesAndTheStoredHash()
         {
             var controls = new PmControls();
+            if (SimpleIoc.Default.IsRegistered<PmControls>()) SimpleIoc.Default.Unregister<PmControls>();
             SimpleIoc.Default.Register(() => controls);
             try
             {
