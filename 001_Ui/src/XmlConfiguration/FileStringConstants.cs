@@ -3,8 +3,9 @@ namespace Ui.XmlConfiguration
     using Ui.IO;
 
     /// <summary>
-    /// Element and attribute names of the motor, axis and signal entries of a settings file.
-    /// Signals carry the same attributes as a pin of the server configuration.
+    /// Element and attribute names of the motor, axis and signal entries of the server
+    /// configuration. Signals are pins with the attributes a pin writes (SignalDescriptor.WriteXml);
+    /// a motor signal is picked by its periph's name, which is also the signal's name.
     /// </summary>
     internal static class FileStringConstants
     {
@@ -14,8 +15,8 @@ namespace Ui.XmlConfiguration
         internal const string MotorElementHighGraceful = "highGraceful";
         internal const string MotorElementLowGraceful = "lowGraceful";
         internal const string MotorElementMidGraceful = "midGraceful";
-        internal const string MotorElementSignalNameAttribute = "name";
-        internal const string MotorSignalElement = "signal";
+        internal const string MotorElementSignalNameAttribute = SignalPeriphAttribute;
+        internal const string MotorSignalElement = "pin";
         internal const string SettingAxisInverseJogs = "inverseJogs";
         internal const string SettingMotorAccelerationAttribute = "acceleration";
         internal const string SettingMotorDirSwitchDelayAttribute = "dirSwitchDelay";
@@ -43,7 +44,7 @@ namespace Ui.XmlConfiguration
         internal const string SignalLowLimitName = SignalConstants.MotorLimLowSignalKey;
         internal const string SignalMiddleLimitName = SignalConstants.MotorLimMidSignalKey;
         internal const string SignalNarrowDiag = "hideInDiagnosticsTab";
-        internal const string SignalPeriphAttribute = "periph";
+        internal const string SignalPeriphAttribute = "signal";
         internal const string SignalStepName = SignalConstants.MotorStepSignalKey;
     }
 }

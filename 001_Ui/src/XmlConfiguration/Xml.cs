@@ -3,8 +3,9 @@ namespace Ui.XmlConfiguration
     using Ui.XmlConfiguration.Models;
 
     /// <summary>
-    /// Element and attribute names of the server configuration the controller sends. Pins, motors,
-    /// axes and the spindle are read by the XML serializer, so their names are those of their classes.
+    /// Element and attribute names of the server configuration the controller sends. Pins, motors
+    /// and axes carry the attributes of FileStringConstants; the spindle is read by the XML
+    /// serializer under its class's root name.
     /// </summary>
     internal static class Xml
     {

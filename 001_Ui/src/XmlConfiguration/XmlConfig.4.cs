@@ -11,8 +11,6 @@ using Ui.Enumerations;
 using Ui.Helpers;
 using Ui.IO;
 using Ui.XmlConfiguration.Models;
-using Motor = Ui.XmlConfiguration.Models.ConfigMotor;
-using Axis = Ui.XmlConfiguration.Models.ConfigAxis;
 using Common.Configurations;
 
 
@@ -107,8 +105,8 @@ namespace Ui.XmlConfiguration {
 			var outputsList = deviceNode.Elements(Xml.Pin).ToList();
 			var pinCount = outputsList.Count;
 			for (var i = 0; i < pinCount; i++) {
-				// A pin that fails to deserialize is skipped, and the other pins are still read.
-				var signalDescriptor = SerializationOperations<SignalDescriptor>.DeserializeFromXElement(outputsList[i]);
+				// A pin whose periph is unknown is skipped, and the other pins are still read.
+				var signalDescriptor = GetSignal(outputsList[i]);
 				if (signalDescriptor == null) {
 					continue;
 				}
@@ -143,13 +141,13 @@ namespace Ui.XmlConfiguration {
 			// the file, in document order, with no preset defaults left in.
 			result.Device.Motors.Clear();
 			foreach (var motor in motorNodes) {
-				result.Device.Motors.Add(SerializationOperations<Motor>.DeserializeFromXElement(motor));
+				result.Device.Motors.Add(GetMotor(motor));
 			}
 
 			var axisNodes = xmlParse.Descendants(Xml.Axis).ToList();
 			result.Device.Axes.Clear();
 			foreach (var axis in axisNodes) {
-				result.Device.Axes.Add(SerializationOperations<Axis>.DeserializeFromXElement(axis));
+				result.Device.Axes.Add(GetAxis(axis));
 			}
 			#endregion Device   MotorData : axes
 
