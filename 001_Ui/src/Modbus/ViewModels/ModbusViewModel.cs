@@ -84,7 +84,10 @@ namespace Ui.Modbus.ViewModels
             {
                 // The IoC registration and the dialog registration are both undone in the close
                 // callback, so the same type can be registered again the next time the dialog
-                // opens.
+                // opens; they are cleared first too, so a showing that threw or a dialog still open
+                // leaves no registration behind that the ones below would clash with.
+                SimpleIoc.Default.Unregister<EditRegisterNameViewModel>();
+                _dialogService.Unregister<EditRegisterNameViewModel>();
                 SimpleIoc.Default.Register(() => new EditRegisterNameViewModel(originalName, RegisterNames));
                 _dialogService.Register<EditRegisterNameViewModel, EditNameWindow>();
                 var vm = SimpleIoc.Default.GetInstance<EditRegisterNameViewModel>();
@@ -450,6 +453,9 @@ namespace Ui.Modbus.ViewModels
             ChildModbusWindowOpened = true;
             MastersView.MoveCurrentTo(m);
             var modbusMasterViewModel = new ModbusMasterViewModel(m, UsedPorts, _availablePorts);
+            // Cleared first, as for the rename dialog.
+            SimpleIoc.Default.Unregister<ModbusMasterViewModel>();
+            _dialogService.Unregister<ModbusMasterViewModel>();
             SimpleIoc.Default.Register(() => modbusMasterViewModel);
             _dialogService.Register<ModbusMasterViewModel, ModbusMasterWindow>();
             var modbusMasterVM = SimpleIoc.Default.GetInstance<ModbusMasterViewModel>();
