@@ -7,8 +7,7 @@ namespace Ui.Views {
     /// </summary>
     public partial class mProgramControlView : UserControl {
         public mProgramControlView() {
-            // InitializeComponent loads the markup, which holds no elements, so this view stays
-            // empty.
+            // InitializeComponent loads the markup: the start, stop, hold/run and enable buttons.
             InitializeComponent();
         }
     }
