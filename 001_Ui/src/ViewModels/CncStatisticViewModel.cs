@@ -234,9 +234,10 @@ namespace Ui.ViewModels
             SaveFileDialog saveFileDialog = new SaveFileDialog()
             {
                 FileName = serialNum,
-                DefaultExt = "Filter_Statistic",
+                DefaultExt = ".txt",
                 RestoreDirectory = true,
-                Filter = "Statistic_Export_Filter_String"
+                // A text file, as the macro files are saved (an invalid filter throws).
+                Filter = "Text Files (.txt)|*.txt|Normal Files(*.*)|*.*"
             };
             // ShowDialog returns bool?, so both false and null count as cancel and nothing is
             // written.
