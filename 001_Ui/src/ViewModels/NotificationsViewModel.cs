@@ -117,6 +117,16 @@ namespace Ui.ViewModels
                 _notificationsView = new NotificationsView();
                 _notificationsView.Owner = Application.Current.MainWindow;
                 _notificationsView.DataContext = this;
+                // A window the user closes takes its notifications with it, so the next
+                // notification shows the window again (CloseNotificationsWindow clears IsVisible
+                // before it closes the window).
+                _notificationsView.Closed += (sender, e) =>
+                {
+                    if (!IsVisible) return;
+                    IsVisible = false;
+                    Notifications.Clear();
+                    _notificationsView = null;
+                };
                 _notificationsView.Show();
             }
         }
