@@ -103,8 +103,8 @@ namespace Ui.Core
                 if (!parser.TryParseVersionJson(
                     (string) args.Data.Content, out softwareInfos))
                 {
-                    // A null argument tells listeners that no update is offered, whether because
-                    // parsing failed or because the app is current.
+                    // A null argument tells listeners that the check failed: the answer could not
+                    // be read.
                     OnUpdateAvailable(null);
                     return;
                 }
@@ -122,8 +122,8 @@ namespace Ui.Core
                             Version assemblyVersion = Assembly.GetExecutingAssembly().GetName().Version;
                             if (Version.Parse(softwareInfo.Version) <= assemblyVersion)
                             {
-                                //the app is up to date or newer
-                                OnUpdateAvailable(null);
+                                //the app is up to date or newer: an info without a name means no update
+                                OnUpdateAvailable(new SoftwareInfo());
                                 break;
                             }
 
