@@ -162,7 +162,9 @@ namespace Ui.Core
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessPressAndReleaseShortcut(CompositeID compositeId, AnyKeyGesture gesture)
         {
-            if (pmControls.IsEnabled(compositeId))
+            // Only a control the module uses takes its key: the jog keys of axes no module uses
+            // (U, V, W) would otherwise take the keys of other shortcuts (Ctrl+W, Alt+F).
+            if (pmControls.IsEnabled(compositeId) && pmControls.ControlsUsed.Contains(compositeId))
             {
                 // When two controls share a key, the first one registered keeps it.
                 if (keyCommandIds.ContainsKey(gesture.Key))

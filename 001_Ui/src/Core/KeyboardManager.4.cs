@@ -198,6 +198,8 @@ namespace Ui.Core {
 							command.Execute(null);
 						} else {
 							Logger.Log($"No command registered for gesture {pressedGesture} ({shortcut.Key})", Logger.Level.Warn, "");
+							// Another shortcut of the same gesture may have one (Alt+P: jog feed max, preheat).
+							continue;
 						}
 						break;
 					}
