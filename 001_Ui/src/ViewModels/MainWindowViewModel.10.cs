@@ -49,6 +49,8 @@ namespace Ui.ViewModels
             DeclareWindowsRegistration();
 
             SimpleIoc.Default.GetInstance<LocalizationManager>().LanguageChanged += OnSessionLanguageChanged;
+            // Calculate time (menu and module button) follows the licence features the controller reports.
+            _pmControls.ActiveFeaturesChanged += (sender, e) => RaisePropertyChanged(nameof(BtnCalculateTimeEnabled));
 
             var window = MainWindow;
             if (window != null)
