@@ -22,7 +22,7 @@ namespace Ui.Constants {
 
         private static readonly int startupValue;
         private static readonly string defaultSupportText;
-        private static readonly string clientTempFileName;
+        private static readonly string clientTempFileName = "RecoveryImport.xml";
         private static readonly string clientTempFileExtension;
         private static readonly int clientTempFileLimit;
 
