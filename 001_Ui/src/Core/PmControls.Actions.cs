@@ -32,7 +32,8 @@ namespace Ui.Core
         /// <summary>
         /// Fills the available actions: every button control of this program, for keyboard
         /// shortcuts and plug-ins alike, pressed and released like the Ui's own buttons. The
-        /// oxy-fuel and plasma buttons belong to their module, the others to all modules.
+        /// oxy-fuel and plasma buttons belong to their module; the others name no module, which
+        /// every module's request (<see cref="GetControlsAvailableData"/>, a plug-in's filter) takes.
         /// </summary>
         public void FillControlsAvailable()
         {
@@ -120,7 +121,7 @@ namespace Ui.Core
         }
 
         /// <summary>
-        /// Gets the module a control belongs to, by the prefix of its name.
+        /// Gets the module a control belongs to, by the prefix of its name; none for the others.
         /// </summary>
         private static ModuleType GetModuleOf(string controlName)
         {
@@ -134,7 +135,7 @@ namespace Ui.Core
                 return ModuleType.Plasma;
             }
 
-            return ModuleType.All;
+            return ModuleType.Unknown;
         }
     }
 }
