@@ -10,7 +10,9 @@ namespace Ui.Tests
     /// The actions the Ui offers its plug-ins (PluginManager answers RequestAvailableControls with
     /// PmControls.GetControlsAvailableData). A plug-in keeps those of the loaded module: the
     /// pendant takes an action that names no module or whose module holds the loaded one.
-    /// (PluginManager and ClientVisualState hold WPF-typed fields and do not load under Mono.)
+    /// (PluginManager, ClientVisualState, with the visual state sent on activation and the loaded
+    /// module's licence check, and XmlConfig, which keeps the chosen plug-ins in ClientConfig.xml
+    /// under PMConstants' names, reach WPF types and do not load under Mono.)
     /// </summary>
     public class PluginActionsTests
     {
