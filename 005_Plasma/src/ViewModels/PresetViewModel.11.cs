@@ -140,12 +140,14 @@ namespace Plasma.ViewModels
 
             // The order here matters. The preset is added first so that SelectPreset can find it
             // in the collection. The notification is raised once selection has changed and the
-            // preset is saved, and the list is refreshed last.
+            // preset is saved, and the list is refreshed before the new preset is selected as the
+            // select command does, so the main window follows it and it is the last used.
             _presets.Add(newPreset);
             ChangeSelectedPreset(newPreset);
             _parameterProvider.SavePreset(newPreset);
             PresetLibraryChanged.Raise(this);
             SortAndRefreshPresets();
+            ClosingPresetWindow(null);
         }
 
         /// <summary>
