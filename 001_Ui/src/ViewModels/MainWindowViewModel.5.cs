@@ -448,6 +448,9 @@ namespace Ui.ViewModels
         private void OnCalibrationWizardClosed()
         {
             _isCalibrationWizardOpen = false;
+            // The closed wizard lets go of its pages, which ShowCalibrationWizard registers anew
+            // for the next opening; a calculation of this session is not offered there again.
+            SimpleIoc.Default.GetInstance<Calibration.ViewModels.CalibrationWizardViewModel>().Cleanup();
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Input;
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.Ioc;
 using Common.Constants;
 using Common.Collections;
 using Common.EventArgs;
@@ -18,6 +19,7 @@ using Ui.Enumerations;
 using Ui.ExtensionMethods;
 using Ui.Helpers;
 using Ui.Models;
+using Ui.XmlConfiguration;
 
 namespace Ui.Calibration.ViewModels
 {
@@ -508,9 +510,26 @@ namespace Ui.Calibration.ViewModels
 
         private void UpdateGantry()
         {
-            var allMotors = _pmControls.ServerSettings.DeepClone().Device.Motors;
+            // Only a successful calculation is applied; the view keeps the button disabled until
+            // then, and the command is guarded here as well.
+            if (CalcResult == null || !CalcResult.Result) return;
+
+            var serverSettings = _pmControls.ServerSettings.DeepClone();
+            var allMotors = serverSettings.Device.Motors;
 
             var motorsOnOtherAxis = allMotors.Where(motor => motor.MappedToAxis == (int)SelectedAxis);
+
+            // The first motor of the axis is the reference; the other side is homed further by the
+            // delta, signed by PositiveSide. The diagonals were measured with the current
+            // correction in place, so the delta is added to it.
+            double delta = CalcResult.Delta.GetValueOrDefault();
+            foreach (var motor in motorsOnOtherAxis.Skip(1))
+                motor.HomingCorrection += CalcResult.PositiveSide ? delta : -delta;
+
+            // Sent as the steps-per-unit page sends its new configuration; the live settings stay
+            // as they are until the controller accepts the dump.
+            string configString = SimpleIoc.Default.GetInstance<XmlConfig>().CreateServerConfigString(serverSettings);
+            OnControlActionDone(new ControlAction(PMID.ConfigDumpForced, configString));
         }
 
         private void doWork()
