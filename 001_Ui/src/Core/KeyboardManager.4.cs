@@ -182,6 +182,7 @@ namespace Ui.Core {
 				// Normal gestures fire once per physical press because auto-repeat events are
 				// ignored. HoldToRepeat gestures also run on every repeat.
 				if (pressedGesture.Type == ShortcutActionType.Normal && !args.IsRepeat) {
+					CompositeID buttonToPress = null;
 					foreach (KeyValuePair<CompositeID, KeyboardShortcutInfo> shortcut in keyboardShortcuts) {
 						if (!shortcut.Value.Gesture.Equals(pressedGesture)) {
 							continue;
@@ -196,12 +197,18 @@ namespace Ui.Core {
 						if (RegisteredCommands.TryGetValue(shortcut.Key, out command) && command != null) {
 							Logger.Log($"Gesture {pressedGesture} identified as {shortcut.Key}", Logger.Level.Debug, "");
 							command.Execute(null);
+							buttonToPress = null;
 						} else {
 							Logger.Log($"No command registered for gesture {pressedGesture} ({shortcut.Key})", Logger.Level.Warn, "");
-							// Another shortcut of the same gesture may have one (Alt+P: jog feed max, preheat).
+							// Another shortcut of the same gesture may have one (Alt+P: jog feed max, preheat);
+							// if none has, a button no panel shows is pressed as a panel button would.
+							buttonToPress = buttonToPress ?? (ButtonShortcuts.Contains(shortcut.Key) ? shortcut.Key : null);
 							continue;
 						}
 						break;
+					}
+					if (buttonToPress != null) {
+						OnControlActionDone(new ControlAction(buttonToPress, 1));
 					}
 					// Only the first matching pressed gesture is processed.
 					break;
@@ -244,6 +251,11 @@ namespace Ui.Core {
 
 		private void DetectKeyGesture(AnyKeyGesture gesture) {
 			lock (syncRoot) {
+				// A disabled shortcut leaves a gesture an enabled one uses (Alt+2: rapid rate minus and
+				// the split toggle, Alt+X: cancel and plasma Z up).
+				if (keyboardShortcuts.Any(shortcut => gesture.Equals(shortcut.Value.Gesture) && pmControls.IsEnabled(shortcut.Key))) {
+					return;
+				}
 				if (anyKeyGestures.Contains(gesture)) {
 					anyKeyGestures.Remove(gesture);
 				}

@@ -82,6 +82,12 @@ namespace Ui.Core
         /// Dictionary grouping an ID with its corresponding ICommand.
         /// </summary>
         private readonly Dictionary<CompositeID, ICommand> registeredCommands;
+
+        /// <summary>
+        /// The buttons of default shortcuts that no panel shows, so no command is registered for
+        /// them: the shortcut presses the button as a panel button would.
+        /// </summary>
+        private static readonly HashSet<CompositeID> ButtonShortcuts = new HashSet<CompositeID> { PMID.BtnCancelId, PMID.BtnJogModeToggleId, PMID.BtnSetJogSpeedMaxId };
         #endregion  //Fields
 
         #region Events

@@ -161,8 +161,11 @@ namespace Ui.ViewModels
 
 		#region Constructor
 
-		public mTubeDiamControlViewModel()
+		public mTubeDiamControlViewModel(PmControls controls)
 		{
+			TubeDiamControl = controls;
+			InitializeProprToPropMatrix();
+			ControlsUpdatedEventHandler = ControlsUpdatedHandler;
 		}
 
 		#endregion

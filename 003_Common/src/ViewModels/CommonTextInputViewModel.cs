@@ -154,15 +154,9 @@ namespace Common.ViewModels
                 // input.
                 if (!UpdateTextBox(txtBox))
                 {
-                    var expression = txtBox.GetBindingExpression(TextBox.TextProperty);
-                    if (expression == null)
-                    {
-                        // Returning here skips UserInputStateChanged(false), so listeners keep the
-                        // true state raised on focus.
-                        return;
-                    }
-
-                    expression.UpdateTarget();
+                    // A box with no Text binding has nothing to reload; UserInputStateChanged(false)
+                    // below is raised for it all the same.
+                    txtBox.GetBindingExpression(TextBox.TextProperty)?.UpdateTarget();
                 }
             }
             else
@@ -170,19 +164,13 @@ namespace Common.ViewModels
                 var passwordBox = e.Source as PasswordBox;
                 if (passwordBox != null && !UpdateTextBox(passwordBox))
                 {
-                    var expression = passwordBox.GetBindingExpression(PasswordHelper.PasswordProperty);
-                    if (expression == null)
-                    {
-                        // Returning here also skips UserInputStateChanged(false) for a PasswordBox
-                        // without a binding.
-                        return;
-                    }
-
-                    expression.UpdateTarget();
+                    // Likewise for a PasswordBox without a binding.
+                    passwordBox.GetBindingExpression(PasswordHelper.PasswordProperty)?.UpdateTarget();
                 }
             }
 
-            // This is also raised when the source is neither a TextBox nor a PasswordBox.
+            // Raised however the box was left, also when the source is neither a TextBox nor a
+            // PasswordBox.
             OnUserInputStateChanged(false);
         }
 
