@@ -32,8 +32,13 @@ namespace Ui.Tests
         }
 
         [Fact]
-        public void OnlyOneDefinitionIsWrittenAndOnlyCustomMacrosCarryTheirText()
+        public void OnlyOneDefinitionIsWrittenAndCustomMacrosAndUpdatesCarryTheirText()
         {
+            // An update is an imported file's text or a chosen template's hash (ImportMacro, ChangeMacro).
+            var update = Written(new MacrosManager
+            {
+                ModifiedMacro = new MacroModel("Probe") { Command = "update", Content = "9F2C" }
+            }).Elements("Macro").Single();
             var custom = Written(new MacrosManager
             {
                 ModifiedMacro = new MacroModel("Park") { Command = "Custom", Content = "4731" },
@@ -46,6 +51,7 @@ namespace Ui.Tests
 
             Assert.Equal("Park", (string)custom.Attribute("Name"));
             Assert.Equal("4731", (string)custom.Element("Content"));
+            Assert.Equal("9F2C", (string)update.Element("Content"));
             Assert.Equal(new[] { "BgndOperationModel", "update", "Cooling", "4D38" },
                 new[] { (string)operation.Attribute("Type"), (string)operation.Attribute("Command"), (string)operation.Attribute("Name"), (string)operation.Element("Content") });
         }

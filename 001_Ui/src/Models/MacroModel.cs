@@ -198,7 +198,8 @@ namespace Ui.Models
                 return;
             }
 
-            Process.Start(macroFilePath, existingMacroFilePath);
+            // Quoted, so a macros folder with spaces reaches the editor as one argument.
+            Process.Start(macroFilePath, "\"" + existingMacroFilePath + "\"");
             Logger.LogInfo(string.Format("See macro {0}", Name));
         }
 
@@ -266,9 +267,9 @@ namespace Ui.Models
             writer.WriteAttributeString("Command", Command);
             writer.WriteAttributeString("Name", Name);
 
-            // Only custom macros carry their Content in the XML. Every other command writes just
-            // its attributes.
-            if (Command.Equals("Custom"))
+            // Custom macros and updates (an imported file's text, a chosen template's hash) carry
+            // their Content in the XML. Every other command writes just its attributes.
+            if (Command.Equals("Custom") || Command.Equals("update"))
                 writer.WriteElementString("Content", Content);
 
             writer.WriteEndElement();

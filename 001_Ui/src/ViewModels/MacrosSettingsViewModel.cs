@@ -101,7 +101,7 @@ namespace Ui.ViewModels
         public ICollectionView MacrosTemplateCollectionView
         {
             get => macrosTemplateCollectionView;
-            private set => macrosTemplateCollectionView = value;
+            private set => Set(nameof(MacrosTemplateCollectionView), ref macrosTemplateCollectionView, value);
         }
 
         private MacroModel? selectMacroListItem;
