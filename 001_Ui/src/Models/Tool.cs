@@ -19,7 +19,15 @@ namespace Ui.Models
         /// Gets or sets the Tool Number
         /// </summary>
         [XmlAttribute(AttributeName = "number")]
-        public int ToolNumber { get; set; }
+        public int ToolNumber
+        {
+            get { return this.toolNumber; }
+            // The table's sorted list re-sorts a tool on this notice; a row's tool number is set
+            // on the tool itself.
+            set { this.toolNumber = value; this.OnPropertyChanged(nameof(this.ToolNumber)); }
+        }
+
+        private int toolNumber;
 
         /// <summary>
         /// Gets or sets the Pocket number
