@@ -1,4 +1,5 @@
 using System.Linq;
+using Common.Collections;
 using Shared.Enumerations;
 using Shared.Models;
 using Ui.Core;
@@ -28,6 +29,27 @@ namespace Ui.Tests
             Assert.Contains(PMID.BtnMachineStartId, ids);
             Assert.Contains(PMID.PlasmaBtnMoveTorchUp, ids);
             Assert.DoesNotContain(PMID.OxyBtnSetPreheat, ids);
+        }
+
+        [Fact]
+        public void OnlyTheHeldButtonsAreOfferedPressedAndReleased()
+        {
+            // The pendant sends the release of a press-and-release action too (PendantCore.ProcessButton),
+            // which would run a spindle toggle, a ± step or a zero a second time.
+            var controls = new PmControls();
+            controls.FillControlsAvailable();
+
+            var pressAndRelease = controls.GetControlsAvailableData(ControlActionFilter.AvailableToPlugins, PMControlType.Button)
+                .Where(a => a.ActionType == ShortcutActionType.PressAndRelease).Select(a => a.ID).ToList();
+
+            Assert.Contains(PMID.BtnJogXPlusId, pressAndRelease);
+            Assert.Contains(PMID.BtnHoldRunForward, pressAndRelease);
+            Assert.Contains(PMID.PlasmaBtnMoveTorchUp, pressAndRelease);
+            Assert.Contains(PMID.OxyBtnRegUpManual, pressAndRelease);
+            Assert.DoesNotContain(PMID.BtnSpToggleId, pressAndRelease);
+            Assert.DoesNotContain(PMID.BtnSpPlusId, pressAndRelease);
+            Assert.DoesNotContain(PMID.BtnZeroAllAxes, pressAndRelease);
+            Assert.DoesNotContain(PMID.BtnHomeXId, pressAndRelease);
         }
     }
 }

@@ -394,11 +394,15 @@ namespace Ui.Core
         {
             ICommand command;
 
-            // Controls bound to a registered keyboard command run that command. All others are
-            // published through ControlActionDone for subscribers to carry out.
+            // Controls bound to a registered keyboard command run that command once, on the press;
+            // their release (0) runs nothing. All others are published through ControlActionDone
+            // for subscribers to carry out.
             if (this.keyboardManager.RegisteredCommands.TryGetValue(controlAction.ControlID, out command))
             {
-                command.Execute(null);
+                if (controlAction.ControlValue > 0)
+                {
+                    command.Execute(null);
+                }
             }
             else
             {

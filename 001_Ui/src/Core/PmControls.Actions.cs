@@ -30,8 +30,23 @@ namespace Ui.Core
         private ClientState.StateFlags _machineFlags;
 
         /// <summary>
+        /// The buttons the Ui's own panels send pressed (1) and released (0): the controller moves
+        /// while they are held (jog, hold run, torch and regulator up/down).
+        /// </summary>
+        private static readonly HashSet<CompositeID> HoldButtons = new HashSet<CompositeID>
+        {
+            PMID.BtnJogXMinusId, PMID.BtnJogXPlusId, PMID.BtnJogYMinusId, PMID.BtnJogYPlusId, PMID.BtnJogZMinusId, PMID.BtnJogZPlusId,
+            PMID.BtnJogAMinusId, PMID.BtnJogAPlusId, PMID.BtnJogBMinusId, PMID.BtnJogBPlusId, PMID.BtnJogCMinusId, PMID.BtnJogCPlusId,
+            PMID.BtnJogUMinusId, PMID.BtnJogUPlusId, PMID.BtnJogVMinusId, PMID.BtnJogVPlusId, PMID.BtnJogWMinusId, PMID.BtnJogWPlusId,
+            PMID.BtnHoldRunForward, PMID.BtnHoldRunReverse, PMID.PlasmaBtnMoveTorchUp, PMID.PlasmaBtnMoveTorchDown,
+            PMID.OxyBtnUpOutput, PMID.OxyBtnDownOutput, PMID.OxyBtnRegUpManual, PMID.OxyBtnRegDownManual
+        };
+
+        /// <summary>
         /// Fills the available actions: every button control of this program, for keyboard
-        /// shortcuts and plug-ins alike, pressed and released like the Ui's own buttons. The
+        /// shortcuts and plug-ins alike: the held buttons (<see cref="HoldButtons"/>) pressed and
+        /// released like the Ui's own buttons, the others pressed only (a release would run them
+        /// again: spindle on then off, two steps, zero twice). The
         /// oxy-fuel and plasma buttons belong to their module; the others name no module, which
         /// every module's request (<see cref="GetControlsAvailableData"/>, a plug-in's filter) takes.
         /// </summary>
@@ -48,7 +63,7 @@ namespace Ui.Core
                         continue;
                     }
 
-                    this.ControlActionData.Add(control.Value, this.GetControlActionMetadata(control.Key, ControlActionFilter.All, GetModuleOf(control.Key), ShortcutActionType.PressAndRelease));
+                    this.ControlActionData.Add(control.Value, this.GetControlActionMetadata(control.Key, ControlActionFilter.All, GetModuleOf(control.Key), HoldButtons.Contains(control.Value) ? ShortcutActionType.PressAndRelease : ShortcutActionType.Press));
                 }
             }
             finally
