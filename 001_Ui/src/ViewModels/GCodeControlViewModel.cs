@@ -872,7 +872,7 @@ namespace Ui.ViewModels
 
         private bool ToFirstLineCanExecute()
         {
-            return CurStringNumber > 0;
+            return TotalStringsCount > 0 && CurStringNumber > 0;
         }
 
         /// <summary>
@@ -899,12 +899,12 @@ namespace Ui.ViewModels
         /// </summary>
         private bool FastLineUpCanExecute()
         {
-            return CurStringNumber > 10;
+            return TotalStringsCount > 0 && CurStringNumber > 10;
         }
 
         private bool OneLineUpCanExecute()
         {
-            return CurStringNumber > 0;
+            return TotalStringsCount > 0 && CurStringNumber > 0;
         }
 
         private bool OneLineDownCanExecute()
@@ -1551,8 +1551,7 @@ namespace Ui.ViewModels
         }
 
         /// <summary>
-        /// Runs on the dispatcher because the selection drives list bindings. It throws if no lines
-        /// are loaded, since the can-execute check only looks at CurStringNumber.
+        /// Runs on the dispatcher because the selection drives list bindings.
         /// </summary>
         private void ToFirstLineProc()
         {

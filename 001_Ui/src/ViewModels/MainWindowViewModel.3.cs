@@ -184,6 +184,7 @@ namespace Ui.ViewModels
             _dialogService.Register<MainWindowViewModel, ServerLogsWindow>();
             _dialogService.Register<CncStatisticViewModel, CncStatisticWindow>();
             _dialogService.Register<MacroDialogViewModel, MacroDialogWindow>();
+            _dialogService.Register<UpdatePromtViewModel, UpdatePromtWindow>();
         }
         #endregion
 

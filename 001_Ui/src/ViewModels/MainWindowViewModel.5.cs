@@ -178,7 +178,7 @@ namespace Ui.ViewModels
 
                 Logger.LogMessage(string.Format("Update prompt was scheduled for {0}.", nextUpdatePrompt), Level.Warning);
 
-                HelperMethods.RunInDispatcherThreadAsync(checkForUpdates);
+                HelperMethods.RunInDispatcherThreadAsync(ShowUpdateWindow);
                 return;
             }
 
@@ -192,6 +192,18 @@ namespace Ui.ViewModels
                 // Thread.Abort raises ThreadAbortException inside checkForUpdates at whatever
                 // point it has reached.
                 updateThread.Abort();
+            }
+        }
+
+        /// <summary>
+        /// Shows the update reminder: "check for updates" goes on to the check, "remind me later"
+        /// reschedules the reminder (UpdatePromtViewModel).
+        /// </summary>
+        private void ShowUpdateWindow()
+        {
+            if (_dialogService.ShowDialog(new UpdatePromtViewModel(), MainWindow) == true)
+            {
+                checkForUpdates();
             }
         }
         
