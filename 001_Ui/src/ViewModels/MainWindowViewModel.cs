@@ -63,6 +63,8 @@ namespace Ui.ViewModels
                 { PMID.TimeToCompleteId, new[] { nameof(TimeToComplete) } },
                 { PMID.TimeElapsedId, new[] { nameof(TimeElapsed) } },
                 { PMID.BtnCalculateTimeId, new[] { nameof(BtnCalculateTimeState), nameof(BtnCalculateTimeEnabled) } },
+                { PMID.CurrentModuleTypeId, new[] { nameof(CurrentServerMode) } },
+                { PMID.CurDeviceId, new[] { nameof(CurDeviceInfo) } },
                 // Another design's dosing system: no such control id or properties here.
 #if FOREIGN_DESIGN
                 {
