@@ -97,7 +97,7 @@ namespace Plasma.ViewModels
                 // Ids not in the map raise no property notifications.
                 if (!this.observedControlIds.ContainsKey(cid))
                 {
-                    return;
+                    continue;
                 }
 
                 for (int i = 0; i < this.observedControlIds[cid].Length; i++)
