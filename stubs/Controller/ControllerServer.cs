@@ -1,7 +1,7 @@
 // Stand-in for the CNC controller that the Ui connects to (the controller is not part of this
 // project), written from what the Ui's link sends and reads (SimpleTcpClient, UiHandlerPeriph,
 // ControlBaseController, Network/TCPClient): the command port with its frames, the table of control
-// values, the buttons, the access control, the licence report and the file ports.
+// values, the buttons, the pin report, the access control, the licence report and the file ports.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -12,6 +12,7 @@ using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Xml.Linq;
 using Shared.Enumerations;
 using Shared.Models;
 
@@ -38,13 +39,6 @@ namespace Controller
         private const int ReadOnlyFlag = 4;
 
         /// <summary>
-        /// The pin states in the layout StateDataParser reads: byte 0 the size in 4-byte words, 1 the
-        /// motor bit arrays, 2 their size, 3 the digital inputs, 4 the analog inputs, then from byte
-        /// 8 the analog values, the input bits and the motor bits. Here 32 inputs, all inactive.
-        /// </summary>
-        private static readonly byte[] PinStates = { 3, 0, 0, 32, 0, 0, 0, 0, 0, 0, 0, 0 };
-
-        /// <summary>
         /// The licence report: generation 2 in the first word, then the feature bits, none set.
         /// </summary>
         private static readonly byte[] LicenseData = new byte[HeaderSize + 16];
@@ -62,6 +56,11 @@ namespace Controller
         private bool _readOnly;
         private byte[] _program = new byte[0];
 
+        /// <summary>
+        /// The state of each input and output of the periph configuration, at its periph's id.
+        /// </summary>
+        private readonly bool[] _signals;
+
         static ControllerServer()
         {
             LicenseData[0] = 2;
@@ -73,6 +72,9 @@ namespace Controller
         {
             _values = ControlValues.Load(valuesPath);
             _requestedPort = port;
+            var signalIds = XElement.Parse(_values.GetText(PMID.Periphs) ?? "<periph_config/>").Descendants("periph")
+                .Where(periph => periph.Attribute("direction") != null).Select(periph => (int)periph.Attribute("id"));
+            _signals = new bool[signalIds.DefaultIfEmpty(-1).Max() + 1];
         }
 
         /// <summary>
@@ -156,9 +158,32 @@ namespace Controller
             stream.CopyTo(upload);
             if (upload.Length >= HashSize)
             {
-                _program = upload.ToArray().Skip(HashSize).ToArray();
-                Console.WriteLine("Program received: {0} bytes.", _program.Length);
+                lock (_sync)
+                {
+                    SetProgram(upload.ToArray().Skip(HashSize).ToArray());
+                }
+
+                Console.WriteLine("Program received: {0} bytes.", upload.Length - HashSize);
             }
+        }
+
+        /// <summary>
+        /// Keeps the program and reports its line count, counted as the Ui counts its lines.
+        /// </summary>
+        private void SetProgram(byte[] program)
+        {
+            _program = program;
+            var lines = 0;
+            using (var reader = new StreamReader(new MemoryStream(program), Encoding.UTF8))
+            {
+                while (reader.ReadLine() != null)
+                {
+                    lines++;
+                }
+            }
+
+            _values.SetNumber(PMID.TotalStringsCountId, lines);
+            Notify(PMID.TotalStringsCountId);
         }
 
         private void Accept(TcpListener listener)
@@ -224,12 +249,36 @@ namespace Controller
                     break;
                 case PMCommand.ChangeNumVal:
                     var numberId = ReadId(payload, 0);
-                    _values.SetNumber(numberId, BitConverter.ToDouble(payload, IdSize));
+                    var number = BitConverter.ToDouble(payload, IdSize);
+                    _values.SetNumber(numberId, number);
                     Notify(numberId);
+                    if ((numberId.Equals(PMID.ActivateOutputId) || numberId.Equals(PMID.DeactivateOutputId)) && number >= 0 && number < _signals.Length)
+                    {
+                        // The diagnostics panel sets an output by its periph's id.
+                        _signals[(int)number] = numberId.Equals(PMID.ActivateOutputId);
+                        _sessions.ForEach(SendPinStates);
+                    }
+
                     break;
                 case PMCommand.ChangeStrVal:
                     var textId = ReadId(payload, 0);
-                    _values.SetText(textId, Encoding.UTF8.GetString(payload, IdSize, payload.Length - IdSize));
+                    var text = Encoding.UTF8.GetString(payload, IdSize, payload.Length - IdSize);
+                    if (textId.Equals(PMID.SrvConfigId) || textId.Equals(PMID.ConfigDumpForced))
+                    {
+                        // The Ui writes its configuration with the hidden placeholder names, which
+                        // it reads back as an empty one: the controller keeps its own.
+                        Console.WriteLine("Configuration received: {0} characters; the controller keeps its own.", text.Length);
+                        break;
+                    }
+
+                    if (textId.Equals(PMID.StrSelectedBackupConfig) && (_values.GetText(PMID.StrListBackupConfig) ?? string.Empty).Split('|').Contains(text))
+                    {
+                        // A chosen backup is answered with its name and its text: the backups are
+                        // of the controller's own configuration.
+                        text += "|" + _values.GetText(PMID.SrvConfigId);
+                    }
+
+                    _values.SetText(textId, text);
                     Notify(textId);
                     break;
                 case PMCommand.ButtonPressed:
@@ -279,9 +328,9 @@ namespace Controller
 
             session.Subscribed.UnionWith(ids);
             SendValues(session, ids);
-            if (ids.Contains(PMID.SrvConfigId) && _values.GetText(PMID.SrvConfigId) != null)
+            if (ids.Contains(PMID.SrvConfigId))
             {
-                Send(session, PMCommand.PinStateChanged, PinStates);
+                SendPinStates(session);
             }
 
             Send(session, PMCommand.LicenseData, LicenseData);
@@ -313,7 +362,7 @@ namespace Controller
             }
             else if (id.Equals(PMID.BtnCloseGCodeId))
             {
-                _program = new byte[0];
+                SetProgram(new byte[0]);
                 _sessions.ForEach(session => Send(session, PMCommand.CloseFile, new byte[HashSize]));
             }
             else
@@ -346,6 +395,32 @@ namespace Controller
             _values.SetNumber(axis.Work, _values.GetNumber(axis.Work) + distance);
             _values.SetNumber(axis.Machine, _values.GetNumber(axis.Machine) + distance);
             Notify(axis.Work, axis.Machine);
+        }
+
+        /// <summary>
+        /// Once the configuration has gone out, the pin states in the layout StateDataParser reads:
+        /// byte 0 the size in 4-byte words, 1 the motor bit arrays, 2 their size, 3 the digital
+        /// signals, 4 the analog inputs, then from byte 8 the analog values, the signal bits and
+        /// the motor bits. The signals are the inputs and outputs, each at its periph's id (where
+        /// the Ui reads both); no motor bits, as the Ui reads each motor function's id as -1.
+        /// </summary>
+        private void SendPinStates(Session session)
+        {
+            if (!session.Subscribed.Contains(PMID.SrvConfigId) || _values.GetText(PMID.SrvConfigId) == null)
+            {
+                return;
+            }
+
+            var words = (_signals.Length + 31) / 32;
+            var states = new byte[8 + words * 4];
+            states[0] = (byte)(words + 2);
+            states[3] = (byte)_signals.Length;
+            for (var i = 0; i < _signals.Length; i++)
+            {
+                states[8 + i / 8] |= (byte)(_signals[i] ? 1 << i % 8 : 0);
+            }
+
+            Send(session, PMCommand.PinStateChanged, states);
         }
 
         private bool PasswordMatches(byte[] hash)

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM;
+using Common.Configurations;
 using Controller;
 using GalaSoft.MvvmLight.Ioc;
 using Shared.Enumerations;
@@ -12,7 +13,10 @@ using Shared.Models;
 using Ui.Constants;
 using Ui.Controllers.PM;
 using Ui.Core;
+using Ui.IO;
+using Ui.IO.Models;
 using Ui.Models;
+using Ui.XmlConfiguration.Models;
 using Xunit;
 
 namespace Ui.Tests
@@ -73,6 +77,29 @@ namespace Ui.Tests
             _sender.PrepareNumValChange(new ControlAction(PMID.BtnFloodToggleId, 1));
 
             Assert.Equal(1, NextValues(PMID.BtnFloodToggleId)[PMID.BtnFloodToggleId]);
+        }
+
+        [Fact]
+        public void AnOutputTheDiagnosticsSetComesBackSetInTheNextPinReport()
+        {
+            Connect();
+            Subscribe(PMID.Periphs);
+            var periphs = Next(PMCommand.ChangeStrVal, data => ((StrValAction)data.Content).ControlInfo.IndexNumber == PMID.Periphs.IndexNumber);
+            // The periphs as MainCore.UpdateGlobalPeriphs reads them; the configuration's output pin
+            // is built by hand, as XmlConfig (WPF-typed fields) does not load under Mono.
+            var controls = SimpleIoc.Default.GetInstance<PmControls>();
+            controls.SetPeriphConfig(SerializationOperations<PeriphConfig>.DeserializeFromXMLString(((StrValAction)periphs.Content).Value));
+            var output = new SignalDescriptor(controls.PeriphConfig.Periphs[SignalConstants.UserOutput0SignalKey]);
+            controls.ServerSettings = new ServerConfig();
+            controls.ServerSettings.Device.OutputPins.Add(output.PeriphInfo.ConfigName, output);
+            Subscribe(PMID.SrvConfigId);
+            Assert.False(((PinStates)Next(PMCommand.PinStateChanged, data => true).Content).OutputPins.Single().IsActive);
+
+            // The diagnostics panel sets an output by its periph's id (DiagnosticViewModel.OnSetOutputsBtnState),
+            // a number as NotifyServer sends it.
+            _sender.PrepareNumValSendDouble(new ControlAction(PMID.ActivateOutputId, output.PeriphInfo.Id));
+
+            Assert.True(((PinStates)Next(PMCommand.PinStateChanged, data => true).Content).OutputPins.Single().IsActive);
         }
 
         [Fact]
