@@ -199,8 +199,8 @@ namespace Plasma
         private void RegisterPlasmaIDs()
         {
             // Every control ID this module reads or drives must be in this set. An ID left out is
-            // not part of what PmControlsReady hands to the host. Order in the initializer carries
-            // no meaning.
+            // not part of what PmControlsReady hands to the host. The subscription asks for the
+            // values in this order, so the periphs come before the configuration read with them.
             var pmControlCi = new HashSet<CompositeID>
                 {
                     // The values the Ui's own panels show (spindle and coolant, tool, feed sync, rapid).
@@ -369,6 +369,7 @@ namespace Plasma
                     PMID.SrvErrorId,
                     PMID.SrvWarningId,
                     PMID.SrvVersionId,
+                    PMID.Periphs,
                     PMID.SrvConfigId,
                     PMID.DevNetworkSettingsId,
                     PMID.SrvNameId,
@@ -563,7 +564,6 @@ namespace Plasma
                     PMID.BtnJogPendIncrBPlusId,
                     PMID.BtnJogPendIncrCPlusId,
                     PMID.AspirationConfig,
-                    PMID.Periphs,
                     PMID.ModbusConfig,
                     PMID.CurrentJogModeId,
                     PMID.BtnJogModeMpgId,

@@ -80,28 +80,26 @@ namespace Ui.ViewModels
 
                 #region Serversettings
 
-                // Each signal keeps only the id of its stored pin and is re-pointed at the
-                // matching pin object; with no match, FirstOrDefault yields null and the signal
-                // becomes unmapped.
+                // Each signal is pointed at the pin object whose id is its stored Index (the reader
+                // sets no pin object); with no match, FirstOrDefault yields null and the signal
+                // has no pin object, its Index staying as read.
                 foreach (var sig in ServerSettingsLocalCopy.Device.OutputPins)
-                    sig.Value.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(sig.Value.MappedPin.Id));
+                    sig.Value.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(sig.Value.Index));
 
                 foreach (var sig in ServerSettingsLocalCopy.Device.InputPins)
-                    sig.Value.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(sig.Value.MappedPin.Id));
+                    sig.Value.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(sig.Value.Index));
 
                 #region Motors
 
                 foreach (var motor in ServerSettingsLocalCopy.Device.Motors)
                 {
-                    // An already unmapped motor signal has a null MappedPin, so reading its Id
-                    // here would throw on the next load.
-                    motor.StepSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.StepSignal.MappedPin.Id));
-                    motor.DirSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.DirSignal.MappedPin.Id));
-                    motor.EnableSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.EnableSignal.MappedPin.Id));
-                    motor.HomeSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.HomeSignal.MappedPin.Id));
-                    motor.LimitLowSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.LimitLowSignal.MappedPin.Id));
-                    motor.LimitMiddleSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.LimitMiddleSignal.MappedPin.Id));
-                    motor.LimitHighSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.LimitHighSignal.MappedPin.Id));
+                    motor.StepSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.StepSignal.Index));
+                    motor.DirSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.DirSignal.Index));
+                    motor.EnableSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.EnableSignal.Index));
+                    motor.HomeSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.HomeSignal.Index));
+                    motor.LimitLowSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.LimitLowSignal.Index));
+                    motor.LimitMiddleSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.LimitMiddleSignal.Index));
+                    motor.LimitHighSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(motor.LimitHighSignal.Index));
 
                     // Copies the motor name, including any default given above, onto every
                     // pin-state entry with the same motor id, so those entries show the current
@@ -116,14 +114,20 @@ namespace Ui.ViewModels
 
                 #endregion
 
-                // Spindle signals are matched on their Index property rather than on the id of
-                // their current MappedPin.
-                ServerSettingsLocalCopy.Spindle.DiscreteSettings.CcwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.DiscreteSettings.CcwSignal.Index));
-                ServerSettingsLocalCopy.Spindle.DiscreteSettings.CwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.DiscreteSettings.CwSignal.Index));
-                ServerSettingsLocalCopy.Spindle.PwmSettings.CcwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.CcwSignal.Index));
-                ServerSettingsLocalCopy.Spindle.PwmSettings.CwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.CwSignal.Index));
-                ServerSettingsLocalCopy.Spindle.PwmSettings.DirSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.DirSignal.Index));
-                ServerSettingsLocalCopy.Spindle.PwmSettings.PwmSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.PwmSignal.Index));
+                // Spindle signals are matched on their Index property too; a signal the
+                // configuration lacks is read as null and is skipped.
+                if (ServerSettingsLocalCopy.Spindle.DiscreteSettings.CcwSignal != null)
+                    ServerSettingsLocalCopy.Spindle.DiscreteSettings.CcwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.DiscreteSettings.CcwSignal.Index));
+                if (ServerSettingsLocalCopy.Spindle.DiscreteSettings.CwSignal != null)
+                    ServerSettingsLocalCopy.Spindle.DiscreteSettings.CwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.DiscreteSettings.CwSignal.Index));
+                if (ServerSettingsLocalCopy.Spindle.PwmSettings.CcwSignal != null)
+                    ServerSettingsLocalCopy.Spindle.PwmSettings.CcwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.CcwSignal.Index));
+                if (ServerSettingsLocalCopy.Spindle.PwmSettings.CwSignal != null)
+                    ServerSettingsLocalCopy.Spindle.PwmSettings.CwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.CwSignal.Index));
+                if (ServerSettingsLocalCopy.Spindle.PwmSettings.DirSignal != null)
+                    ServerSettingsLocalCopy.Spindle.PwmSettings.DirSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.DirSignal.Index));
+                if (ServerSettingsLocalCopy.Spindle.PwmSettings.PwmSignal != null)
+                    ServerSettingsLocalCopy.Spindle.PwmSettings.PwmSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.PwmSignal.Index));
 
                 #endregion
             }

@@ -86,6 +86,9 @@ namespace Ui.XmlConfiguration.Models
                     // Same as for Index: IsConfigured also reads MappedPin, so it must be
                     // refreshed when the pin changes.
                     RaisePropertyChanged( () => IsConfigured );
+                    // The configuration is written with Index, so a chosen pin's id goes there.
+                    if ( value != null )
+                        Index = value.Id;
                 }
             }
         }

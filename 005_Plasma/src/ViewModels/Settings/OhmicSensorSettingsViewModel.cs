@@ -291,11 +291,13 @@ namespace Plasma.ViewModels.Settings
                                     Device?.
                                     InputPins;
 
-                // When settings, device or the pin entry are missing, a fresh descriptor named
-                // after the signal is returned so bindings never see null; it is a new instance on
-                // each read and is not stored.
-                if (outputs == null || !outputs.TryGetValue("ProbingMainSignal", out signal) || signal == null)
+                // When settings or device are missing, a fresh descriptor named after the signal is
+                // returned so bindings never see null. A missing pin entry is added, so a pin picked
+                // on it is in the settings that are applied.
+                if (outputs == null)
                     return new SignalDescriptor(new Periph("ProbingMainSignal"));
+                if (!outputs.TryGetValue("ProbingMainSignal", out signal) || signal == null)
+                    outputs["ProbingMainSignal"] = signal = new SignalDescriptor(new Periph("ProbingMainSignal"));
 
                 return signal;
             }
@@ -306,8 +308,7 @@ namespace Plasma.ViewModels.Settings
                 // assignment, so the edit is dropped.
                 if (_configurationDataVm.ServerSettingsLocalCopy == null) return;
 
-                // Writing by key adds the entry when it was absent, so a placeholder descriptor
-                // returned by the getter becomes a stored assignment once the user picks a pin.
+                // Writing by key adds the entry when it was absent.
                 _configurationDataVm.ServerSettingsLocalCopy.Device.InputPins["ProbingMainSignal"] = value;
             }
         }
@@ -321,8 +322,10 @@ namespace Plasma.ViewModels.Settings
                 // Reads the input pin table; the setter below writes into the same table.
                 var outputs = _configurationDataVm.ServerSettingsLocalCopy?.Device?.InputPins;
 
-                if (outputs == null || !outputs.TryGetValue("ProbingAdditionalSignal", out signal) || signal == null)
+                if (outputs == null)
                     return new SignalDescriptor(new Periph("ProbingAdditionalSignal"));
+                if (!outputs.TryGetValue("ProbingAdditionalSignal", out signal) || signal == null)
+                    outputs["ProbingAdditionalSignal"] = signal = new SignalDescriptor(new Periph("ProbingAdditionalSignal"));
 
                 return signal;
             }
@@ -343,8 +346,10 @@ namespace Plasma.ViewModels.Settings
                 // matching the output pin filter used for its list.
                 var outputs = _configurationDataVm.ServerSettingsLocalCopy?.Device?.OutputPins;
 
-                if (outputs == null || !outputs.TryGetValue("OhmicSensorEnableSignal", out signal) || signal == null)
+                if (outputs == null)
                     return new SignalDescriptor(new Periph("OhmicSensorEnableSignal"));
+                if (!outputs.TryGetValue("OhmicSensorEnableSignal", out signal) || signal == null)
+                    outputs["OhmicSensorEnableSignal"] = signal = new SignalDescriptor(new Periph("OhmicSensorEnableSignal"));
 
                 return signal;
             }
@@ -364,8 +369,10 @@ namespace Plasma.ViewModels.Settings
                 // Torch detachment is read from the input pins, like the probing signals.
                 var outputs = _configurationDataVm.ServerSettingsLocalCopy?.Device?.InputPins;
 
-                if (outputs == null || !outputs.TryGetValue("TorchDetachmentSignal", out signal) || signal == null)
+                if (outputs == null)
                     return new SignalDescriptor(new Periph("TorchDetachmentSignal"));
+                if (!outputs.TryGetValue("TorchDetachmentSignal", out signal) || signal == null)
+                    outputs["TorchDetachmentSignal"] = signal = new SignalDescriptor(new Periph("TorchDetachmentSignal"));
 
                 return signal;
             }
