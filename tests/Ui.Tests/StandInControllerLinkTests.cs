@@ -92,8 +92,12 @@ namespace Ui.Tests
             var output = new SignalDescriptor(controls.PeriphConfig.Periphs[SignalConstants.UserOutput0SignalKey]);
             controls.ServerSettings = new ServerConfig();
             controls.ServerSettings.Device.OutputPins.Add(output.PeriphInfo.ConfigName, output);
+            controls.ServerSettings.Device.Motors.Add(new ConfigMotor(0) { MotorName = "Motor X", MappedToAxis = 0 });
             Subscribe(PMID.SrvConfigId);
-            Assert.False(((PinStates)Next(PMCommand.PinStateChanged, data => true).Content).OutputPins.Single().IsActive);
+            var report = (PinStates)Next(PMCommand.PinStateChanged, data => true).Content;
+            Assert.False(report.OutputPins.Single().IsActive);
+            // The motor is listed, its functions looked up in the stand-in's motor periphs.
+            Assert.Equal("Motor X", report.MotorPins.Single().MotorName);
 
             // The diagnostics panel sets an output by its periph's id (DiagnosticViewModel.OnSetOutputsBtnState),
             // a number as NotifyServer sends it.

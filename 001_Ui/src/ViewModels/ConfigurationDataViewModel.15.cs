@@ -114,20 +114,14 @@ namespace Ui.ViewModels
 
                 #endregion
 
-                // Spindle signals are matched on their Index property too; a signal the
-                // configuration lacks is read as null and is skipped.
-                if (ServerSettingsLocalCopy.Spindle.DiscreteSettings.CcwSignal != null)
-                    ServerSettingsLocalCopy.Spindle.DiscreteSettings.CcwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.DiscreteSettings.CcwSignal.Index));
-                if (ServerSettingsLocalCopy.Spindle.DiscreteSettings.CwSignal != null)
-                    ServerSettingsLocalCopy.Spindle.DiscreteSettings.CwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.DiscreteSettings.CwSignal.Index));
-                if (ServerSettingsLocalCopy.Spindle.PwmSettings.CcwSignal != null)
-                    ServerSettingsLocalCopy.Spindle.PwmSettings.CcwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.CcwSignal.Index));
-                if (ServerSettingsLocalCopy.Spindle.PwmSettings.CwSignal != null)
-                    ServerSettingsLocalCopy.Spindle.PwmSettings.CwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.CwSignal.Index));
-                if (ServerSettingsLocalCopy.Spindle.PwmSettings.DirSignal != null)
-                    ServerSettingsLocalCopy.Spindle.PwmSettings.DirSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.DirSignal.Index));
-                if (ServerSettingsLocalCopy.Spindle.PwmSettings.PwmSignal != null)
-                    ServerSettingsLocalCopy.Spindle.PwmSettings.PwmSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.PwmSignal.Index));
+                // Spindle signals are matched on their Index property rather than on the id of
+                // their current MappedPin.
+                ServerSettingsLocalCopy.Spindle.DiscreteSettings.CcwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.DiscreteSettings.CcwSignal.Index));
+                ServerSettingsLocalCopy.Spindle.DiscreteSettings.CwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.DiscreteSettings.CwSignal.Index));
+                ServerSettingsLocalCopy.Spindle.PwmSettings.CcwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.CcwSignal.Index));
+                ServerSettingsLocalCopy.Spindle.PwmSettings.CwSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.CwSignal.Index));
+                ServerSettingsLocalCopy.Spindle.PwmSettings.DirSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.DirSignal.Index));
+                ServerSettingsLocalCopy.Spindle.PwmSettings.PwmSignal.MappedPin = HardwarePins.FirstOrDefault(a => a.Id.Equals(ServerSettingsLocalCopy.Spindle.PwmSettings.PwmSignal.Index));
 
                 #endregion
             }

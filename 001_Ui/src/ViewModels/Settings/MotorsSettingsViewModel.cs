@@ -706,13 +706,13 @@ namespace Ui.ViewModels.Settings
       }
 
      // Unbinding resets the pin id to -1 and the index to -1, and clears inversion, but keeps the
-     // pin type so the signal still has the same direction. The signal then goes back to the
-     // unconfigured list.
+     // pin type so the signal still has the same direction (none for a signal added and removed
+     // before a pin was bound). The signal then goes back to the unconfigured list.
      _configuredSigListInternal.Remove(signalToRemove);
 
       if (signalToRemove != null)
       {
-        signalToRemove.MappedPin = new HardwarePin(-1, signalToRemove.MappedPin.PType, "");
+        signalToRemove.MappedPin = new HardwarePin(-1, signalToRemove.MappedPin?.PType ?? HardwarePin.PinType.None, "");
         signalToRemove.Inverted = false;
         signalToRemove.Index = -1;
       }
