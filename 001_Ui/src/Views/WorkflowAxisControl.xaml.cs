@@ -205,7 +205,8 @@ namespace Ui.Views
 
         /// <summary>
         /// Every binding in the view names this control through ElementName, so the control never
-        /// sets its own DataContext and a host can still bind these properties to its view model.
+        /// sets its own DataContext and a host can still bind these properties to its view model;
+        /// only the Z correction box reads the host's view model (ZAxisCorrectionValue) itself.
         /// </summary>
         public WorkflowAxisControl()
         {
