@@ -128,6 +128,9 @@ namespace Ui.ViewModels
                 UpdatePropChange(propId);
             }
 
+            // The navigation commands' rules read the line count; WPF re-queries them on input only.
+            if (e.Data.Contains(PMID.TotalStringsCountId)) HelperMethods.RunInDispatcherThreadAsync(CommandManager.InvalidateRequerySuggested);
+
             // Enabled states depend on client state as well as the controls in e.Data, so they are
             // re-raised on every update whatever ids arrived.
             RaisePropertyChanged("GCodeFileName");
