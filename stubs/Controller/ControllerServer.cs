@@ -268,6 +268,14 @@ namespace Controller
                         // The Ui writes its configuration with the hidden placeholder names, which
                         // it reads back as an empty one: the controller keeps its own.
                         Console.WriteLine("Configuration received: {0} characters; the controller keeps its own.", text.Length);
+                        if (textId.Equals(PMID.ConfigDumpForced))
+                        {
+                            // A forced dump (the calibration pages' Apply) is answered in their
+                            // OperationResult form: not applied, as the controller kept its own.
+                            _values.SetText(PMID.OperationResult, "<operation_result><operation_type>ConfigDumpForced</operation_type><result>false</result></operation_result>");
+                            Notify(PMID.OperationResult);
+                        }
+
                         break;
                     }
 
