@@ -32,6 +32,7 @@ namespace Oxyfuel.Signals
         public const string OutPreheatGasSignalKey = "REG_2U32_Output2"; // Enable preheat gas
         public const string OutPreheatOxySignalKey = "REG_2U32_Output4"; // Enable preheat oxygen
         public const string OutOxyActiveSignalKey = "output_oxy_active_output"; // Send signal when oxy is active
+        public const string InpCollisionSignalKey = "REG_2U32_Input3"; // The torch collision input, as the settings page maps it
 
         /// <summary>
         /// Height-control inputs, read by the torch rather than sent to it.

@@ -211,6 +211,8 @@ namespace Oxyfuel.ViewModels
             // Prop is attached only after sorting, so setting up the view does not push a
             // selection into the preset view model.
             AllPresetsOnMainWindowView.CurrentChanged += Prop;
+            // Save is re-queried whenever the current preset changes (the command does not follow the CommandManager).
+            AllPresetsOnMainWindowView.CurrentChanged += (s, e) => ((RelayCommand)SaveToCurrentPresetCommand).RaiseCanExecuteChanged ();
 
             // SetOxyfuelPreset runs after PresetSelected and PresetLibraryChanged have handlers, so
             // selection or library events it raises reach this view model.

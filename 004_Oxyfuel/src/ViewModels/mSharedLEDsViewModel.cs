@@ -75,7 +75,7 @@ namespace Oxyfuel.ViewModels
         /// missing, the lamp shows false instead of throwing. Scans the input pins on every read,
         /// so the 100 ms timer repeats this lookup.
         /// </summary>
-        public bool CollisionInputSignalState { get { return pmControls?.PinState?.InputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == SignalConstants.InpStopSignalKey)?.IsActive ?? false; } }
+        public bool CollisionInputSignalState { get { return pmControls?.PinState?.InputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == OxySignalKeys.InpCollisionSignalKey)?.IsActive ?? false; } }
         /// <summary>
         /// Same lookup over the output pins; false when no pin has this config name.
         /// </summary>
