@@ -7,7 +7,7 @@ using System.Windows.Input;
 using Common.EventArgs;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight;
-using GalaSoft.MvvmLight.Command;
+using GalaSoft.MvvmLight.CommandWpf;
 using GalaSoft.MvvmLight.Ioc;
 using Plasma.Aspiration.ViewModels;
 using Plasma.Aspiration.Views;

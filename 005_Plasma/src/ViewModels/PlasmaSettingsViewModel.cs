@@ -556,7 +556,7 @@ namespace Plasma.ViewModels
                 }
                 else
                 {
-                    return;
+                    continue;
                 }
             }
         }

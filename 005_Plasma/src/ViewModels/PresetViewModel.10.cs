@@ -260,6 +260,7 @@ namespace Plasma.ViewModels
             _regulationParamsViewModel.SmartBurnHeight = SmartBurnHeight;
             _regulationParamsViewModel.TubeDiameter = TubeDiameter;
             _regulationParamsViewModel.ArcSlowdownRadius = ArcSlowdownRadius;
+            _regulationParamsViewModel.ArcSlowdownPercent = ArcSlowdownPercent;
             _regulationParamsViewModel.PresetName = SelectedPreset.Metadata.Name;
         }
 

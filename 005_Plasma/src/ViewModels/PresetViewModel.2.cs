@@ -4,7 +4,7 @@ namespace Plasma.ViewModels
     using Common.EventArgs;
     using Common.Helpers.Methods;
     using GalaSoft.MvvmLight;
-    using GalaSoft.MvvmLight.Command;
+    using GalaSoft.MvvmLight.CommandWpf;
     using Plasma.Enumerations;
     using Plasma.Models;
     using Shared.Models;

@@ -11,7 +11,7 @@ namespace Plasma.ViewModels
     using Common;
     using Common.EventArgs;
     using GalaSoft.MvvmLight;
-    using GalaSoft.MvvmLight.Command;
+    using GalaSoft.MvvmLight.CommandWpf;
     using Ui.ViewModels;
 
     public partial class PresetViewModel : ViewModelBase
