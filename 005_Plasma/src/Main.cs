@@ -362,6 +362,7 @@ namespace Plasma
                     PMID.FileGCodeInPortId,
                     PMID.File3DPortId,
                     PMID.LedFileLoadingId,
+                    PMID.LedFileProcessingId,
                     PMID.LedGCodeRunningId,
                     PMID.LedMdiRunningId,
                     PMID.CurrentStatusId,

@@ -48,6 +48,19 @@ namespace Plasma.Tests
         }
 
         [Fact]
+        public void ControlSet_CarriesTheFileProcessingLed_TheGCodePanelAndProgressRead()
+        {
+            var module = new Main();
+            System.Collections.Generic.HashSet<Shared.Models.CompositeID> controls = null;
+            module.PmControlsReady += (sender, e) => controls = e.Data;
+
+            typeof(Main).GetMethod("RegisterPlasmaIDs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(module, null);
+
+            Assert.Contains(Shared.Models.PMID.LedFileLoadingId, controls);
+            Assert.Contains(Shared.Models.PMID.LedFileProcessingId, controls);
+        }
+
+        [Fact]
         public void AspirationConfig_XmlRoundTrip_UnderACommaCulture()
         {
             var saved = Thread.CurrentThread.CurrentCulture;
