@@ -251,19 +251,12 @@ namespace Ui.Constants
             }
             for (Key key = Key.D0; key <= Key.D9; key++)
             {
-                keys.Add(key, ((int)(key - Key.D0)).ToString());
+                keys.Add(key, key.ToString());
             }
-            keys.Add(Key.OemSemicolon, ";");
-            keys.Add(Key.OemQuotes, "'");
-            keys.Add(Key.OemComma, ",");
-            keys.Add(Key.OemPeriod, ".");
-            keys.Add(Key.OemQuestion, "/");
-            keys.Add(Key.OemOpenBrackets, "[");
-            keys.Add(Key.OemCloseBrackets, "]");
-            keys.Add(Key.OemBackslash, "\\");
-            keys.Add(Key.OemTilde, "`");
-            keys.Add(Key.OemMinus, "-");
-            keys.Add(Key.OemPlus, "=");
+            foreach (Key key in new[] { Key.OemSemicolon, Key.OemQuotes, Key.OemComma, Key.OemPeriod, Key.OemQuestion, Key.OemOpenBrackets, Key.OemCloseBrackets, Key.OemBackslash, Key.OemTilde, Key.OemMinus, Key.OemPlus })
+            {
+                keys.Add(key, key.ToString());
+            }
             return keys;
         }
 

@@ -85,6 +85,7 @@ namespace Ui.Core
             UnregisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<MacrosSettingsViewModel>());
             UnregisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<Modbus.ViewModels.ModbusViewModel>());
             UnregisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<MacroDialogViewModel>());
+            UnregisterControlsUpdatedEventSubscriber(SimpleIoc.Default.GetInstance<ProbingViewModel>());
         }
 
         /// <summary>
@@ -116,6 +117,7 @@ namespace Ui.Core
             UnregisterControlActionEventPublisher(SimpleIoc.Default.GetInstance<MacrosSettingsViewModel>());
             UnregisterControlActionEventPublisher(SimpleIoc.Default.GetInstance<Modbus.ViewModels.ModbusViewModel>());
             UnregisterControlActionEventPublisher(SimpleIoc.Default.GetInstance<MacroDialogViewModel>());
+            UnregisterControlActionEventPublisher(SimpleIoc.Default.GetInstance<ProbingViewModel>());
         }
 
         /// <summary>
