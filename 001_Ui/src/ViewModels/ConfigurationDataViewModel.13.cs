@@ -227,11 +227,12 @@ namespace Ui.ViewModels
         {
             foreach (GestureInfo gestureSetting in gesturesToChange)
             {
-                // For an existing entry only the gesture is replaced, so its other settings stay.
+                // For an existing entry only the gesture is replaced, so its other settings stay;
+                // the entry is a new one, as the live settings share the copy's entries until OK.
                 // A new entry takes ModuleRequired from the gesture.
                 if (this.ClientSettingsLocalCopy.Input.Shortcuts.ContainsKey(gestureSetting.ID))
                 {
-                    this.ClientSettingsLocalCopy.Input.Shortcuts[gestureSetting.ID].Gesture = gestureSetting.Gesture;
+                    this.ClientSettingsLocalCopy.Input.Shortcuts[gestureSetting.ID] = new KeyboardShortcutInfo(gestureSetting.Gesture, this.ClientSettingsLocalCopy.Input.Shortcuts[gestureSetting.ID].ModuleRequired);
                 }
                 else
                 {
