@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
+using Shared.Models;
 using Common.Collections;
 using Shared.Enumerations;
 using Ui.Core;
@@ -30,6 +33,18 @@ namespace Oxyfuel.Tests
 
             Assert.DoesNotContain(Axis.Unknown, module.GetSupportedAxes());
             Assert.Equal(Axis.X, module.GetSupportedAxes()[0]);
+        }
+
+        [Fact]
+        public void TheToolTableAndTheProbingResultsAreSubscribed()
+        {
+            var module = new Main();
+            HashSet<CompositeID> announced = null;
+            module.PmControlsReady += (sender, e) => announced = e.Data;
+            typeof(Main).GetMethod("InitSharedControls", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(module, null);
+
+            Assert.Contains(PMID.ToolTableConfigId, announced);
+            Assert.Contains(PMID.CenterXRoundHole, announced);
         }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -8,6 +10,7 @@ using Plasma.Aspiration.Models;
 using Plasma.Enumerations;
 using Plasma.Models;
 using Shared.Enumerations;
+using Shared.Models;
 using Ui.Core;
 using Xunit;
 
@@ -45,6 +48,18 @@ namespace Plasma.Tests
             Assert.Equal(ModuleManager.PlasmaModuleId, module.GetId());
             Assert.Equal(ModuleType.Plasma, module.GetModuleType());
             Assert.DoesNotContain(Axis.Unknown, module.GetSupportedAxes());
+        }
+
+        [Fact]
+        public void Module_SubscribesTheToolTableAndTheProbingResults()
+        {
+            var module = new Main();
+            HashSet<CompositeID> announced = null;
+            module.PmControlsReady += (sender, e) => announced = e.Data;
+            typeof(Main).GetMethod("RegisterPlasmaIDs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(module, null);
+
+            Assert.Contains(PMID.ToolTableConfigId, announced);
+            Assert.Contains(PMID.CenterXRoundHole, announced);
         }
 
         [Fact]
