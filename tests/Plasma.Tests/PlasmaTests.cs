@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -8,6 +10,7 @@ using Plasma.Aspiration.Models;
 using Plasma.Enumerations;
 using Plasma.Models;
 using Shared.Enumerations;
+using Shared.Models;
 using Ui.Core;
 using Xunit;
 
@@ -48,16 +51,17 @@ namespace Plasma.Tests
         }
 
         [Fact]
-        public void ControlSet_CarriesTheFileProcessingLed_TheGCodePanelAndProgressRead()
+        public void Module_SubscribesTheIdsTheHostPanelsRead()
         {
             var module = new Main();
-            System.Collections.Generic.HashSet<Shared.Models.CompositeID> controls = null;
-            module.PmControlsReady += (sender, e) => controls = e.Data;
+            HashSet<CompositeID> announced = null;
+            module.PmControlsReady += (sender, e) => announced = e.Data;
+            typeof(Main).GetMethod("RegisterPlasmaIDs", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(module, null);
 
-            typeof(Main).GetMethod("RegisterPlasmaIDs", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(module, null);
-
-            Assert.Contains(Shared.Models.PMID.LedFileLoadingId, controls);
-            Assert.Contains(Shared.Models.PMID.LedFileProcessingId, controls);
+            // The G-code panel and progress window, the tool table, the probing panel.
+            Assert.Contains(PMID.LedFileProcessingId, announced);
+            Assert.Contains(PMID.ToolTableConfigId, announced);
+            Assert.Contains(PMID.CenterXRoundHole, announced);
         }
 
         [Fact]
