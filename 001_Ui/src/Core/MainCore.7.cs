@@ -42,6 +42,8 @@ namespace Ui.Core
         public void CloseCurrentFile()
         {
             _FileOperations.ClearCurrentFileInfo();
+            // The file name went with it (the main window's title shows it).
+            OnControlsUpdated(new HashSet<CompositeID> { PMID.FilePathId });
 
             if (_VisualizationControl != null)
             {

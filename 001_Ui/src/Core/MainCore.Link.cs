@@ -83,13 +83,13 @@ namespace Ui.Core
         }
 
         /// <summary>
-        /// Sets the line counters of the file back to zero.
+        /// Sets the line counters of the file back to zero and reports them with the new file name.
         /// </summary>
         private void ResetFileControls()
         {
             _Controls.SetValue(PMID.CurStringNumberId, 0);
             _Controls.SetValue(PMID.TotalStringsCountId, 0);
-            OnControlsUpdated(new HashSet<CompositeID> { PMID.CurStringNumberId, PMID.TotalStringsCountId });
+            OnControlsUpdated(new HashSet<CompositeID> { PMID.CurStringNumberId, PMID.TotalStringsCountId, PMID.FilePathId });
         }
 
         /// <summary>

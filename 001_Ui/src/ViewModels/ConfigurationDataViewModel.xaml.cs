@@ -259,8 +259,10 @@ namespace Ui.ViewModels
         private void RefreshServerSettings()
         {
             if (ServerSettingsLocalCopy == null) return;
-            // Applying the copy touches bound properties, so it is marshalled to the UI thread.
-            HelperMethods.RunInDispatcherThread(new Action(LoadSettings), null);
+            // Applying the copy touches bound properties, so it is marshalled to the UI thread. The
+            // pin selectors' views are made over the pins it reads, so a copy that first arrives
+            // while the window is open (connected from the General page) fills them too.
+            HelperMethods.RunInDispatcherThread(() => { LoadSettings(); CreateHardwarePinViewsAndPinout(); }, null);
         }
 
         /// <summary>

@@ -65,6 +65,7 @@ namespace Ui.ViewModels
                 { PMID.BtnCalculateTimeId, new[] { nameof(BtnCalculateTimeState), nameof(BtnCalculateTimeEnabled) } },
                 { PMID.CurrentModuleTypeId, new[] { nameof(CurrentServerMode) } },
                 { PMID.CurDeviceId, new[] { nameof(CurDeviceInfo) } },
+                { PMID.FilePathId, new[] { nameof(MainWindowTitle) } },
                 // Another design's dosing system: no such control id or properties here.
 #if FOREIGN_DESIGN
                 {

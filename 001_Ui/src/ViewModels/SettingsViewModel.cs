@@ -387,10 +387,11 @@ namespace Ui.ViewModels
         /// </summary>
         private void SettingsWindowLoaded(RoutedEventArgs args)
         {
-            // Network parameters are read in auto mode before the rest of the window data is
-            // loaded.
-            _configDataViewModel.AddToEthConnectionList(true);
+            // The server search (auto mode) starts after the window data is loaded: it holds the
+            // server list lock while it waits for this thread, and the load adds the configured
+            // server to that list under the same lock.
             _configDataViewModel.SettingsWindowLoaded();
+            _configDataViewModel.AddToEthConnectionList(true);
 
             // The control to focus is set on the window as an attached property; a source that is
             // not a Window leaves it unchanged.

@@ -82,7 +82,7 @@ namespace Ui.ViewModels.Settings
       _motorSignalsView = new CollectionViewEntity(new CollectionViewSource { Source = _configurationData.HardwarePins }, _configurationData.OutputHardwarePinsFilter);
 
       _axisNames = new ObservableCollection<AxisName>();
-      _motorsView = new ListCollectionView(_configurationData.ServerSettingsLocalCopy.Device.Motors);
+      _motorsView = new ListCollectionView(_configurationData.ServerSettingsLocalCopy?.Device.Motors ?? new ObservableCollection<ConfigMotor>());
 
       _addPropertyToMotorCommand = new RelayCommand<string>(AddPropertyToMotor);
       _deleteSignalFromMotorCommand = new RelayCommand<string>(DeleteSignalFromMotor);
@@ -172,7 +172,8 @@ namespace Ui.ViewModels.Settings
     {
       get
       {        
-        return _configurationData.ServerSettingsLocalCopy.Device.CanAddMotor;
+        // No motor can be added before the controller's settings arrive.
+        return _configurationData.ServerSettingsLocalCopy?.Device.CanAddMotor == true;
       }
     }
 
@@ -391,9 +392,9 @@ namespace Ui.ViewModels.Settings
       MotorsStepSignalsDictionary = new Dictionary<int, CollectionViewEntity>();
       MotorsDirSignalsDictionary = new Dictionary<int, CollectionViewEntity>();
 
-      // With no device in the settings, both dictionaries are left empty, which MotorAdd then
-      // reads as zero motors.
-      if (_configurationData.ServerSettingsLocalCopy.Device == null)
+      // With no settings from the controller yet, or no device in them, both dictionaries are
+      // left empty, which MotorAdd then reads as zero motors.
+      if (_configurationData.ServerSettingsLocalCopy?.Device == null)
         return;
 
       foreach (ConfigMotor motor in _configurationData.ServerSettingsLocalCopy.Device.Motors)
@@ -413,8 +414,8 @@ namespace Ui.ViewModels.Settings
       var pinCollection = _configurationData.HardwarePins;
 
       // With no pin list there is nothing to check against, so existing indices are left
-      // unchanged.
-      if (pinCollection == null)
+      // unchanged; with no settings from the controller yet there is nothing to check.
+      if (pinCollection == null || _configurationData.ServerSettingsLocalCopy == null)
         return;
 
       foreach (var motor in _configurationData.ServerSettingsLocalCopy.Device.Motors)
