@@ -1,3 +1,5 @@
+using System.IO;
+using GalaSoft.MvvmLight.Ioc;
 using Shared.Enumerations;
 using Ui.Core;
 using Xunit;
@@ -17,6 +19,21 @@ namespace Ui.Tests
 
             Assert.Equal((ModuleType.Oxyfuel, ModuleType.Plasma), (oxyfuel, plasma));
             Assert.False(ModuleManager.TryGetModuleType("Oxy", out _));
+        }
+
+        [Fact]
+        public void ALibraryThatDoesNotLoadIsSkippedNotTheWholeSearch()
+        {
+            if (!SimpleIoc.Default.IsRegistered<PmControls>()) SimpleIoc.Default.Register<PmControls>();
+            var manager = new ModuleManager();
+            Directory.CreateDirectory(manager.GetModulesDir());
+            var broken = Path.Combine(manager.GetModulesDir(), "Plasma.dll");
+            // A library still held open by its writer cannot be read.
+            using (new FileStream(broken, FileMode.Create, FileAccess.Write, FileShare.None))
+            {
+                Assert.Empty(manager.FindModules());
+            }
+            File.Delete(broken);
         }
     }
 }

@@ -323,7 +323,18 @@ namespace Ui.Core
                 IsValid = false,
             });
             Logger.LogMessage("Trying to execute logic in separate AppDomain to load assembly: " + filePath, Logger.Level.Debug);
-            newDomain.DoCallBack(LoadLogicAndProperties);
+            try
+            {
+                newDomain.DoCallBack(LoadLogicAndProperties);
+            }
+            catch (Exception ex)
+            {
+                AppDomain.Unload(newDomain);
+                if (Logger.IsCritical(ex)) throw;
+                Logger.Log(ex, Logger.Level.Error);
+                context = null;
+                return false;
+            }
             Logger.LogMessage("Trying to extract data from separate AppDomain: " + filePath, Logger.Level.Debug);
             // The child domain writes back its own copy of the context; the instance passed to
             // SetData is not updated, so the result must be read back with GetData.
