@@ -3,7 +3,7 @@ using System;
 namespace Ui.Enumerations
 {
 	/// <summary>
-	/// All and None both equal 0, so a HasFlag(All) check is true for every value.
+	/// All sets every pin group flag, so a HasFlag check for any group is true for All.
 	/// </summary>
 	[Flags]
 	public enum PinStateUpdated : byte
@@ -12,6 +12,6 @@ namespace Ui.Enumerations
 		InputPins = 1,
 		OutputPins = 2,
 		MotorPins = 4,
-		All = 0
+		All = InputPins | OutputPins | MotorPins
 	}
 }

@@ -149,7 +149,7 @@ namespace Ui.ViewModels
                 OnUpdateRequested(false);
             }
 
-            loadPinStates(PinStateUpdated.None);
+            loadPinStates(PinStateUpdated.All);
 
             Logger.LogMessage("MainWindowViewModel/OnWindowLoaded finished", Level.Error, "");
         }
