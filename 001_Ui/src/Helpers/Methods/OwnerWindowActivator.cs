@@ -53,6 +53,7 @@ namespace Ui.Helpers.Methods
             if (IsRunning) return;
             SetPauseTime(pauseTime);
             _stopRequested = false;
+            _isRunning = true;
             var thread = new Thread(Run) { Name = GetString(89324), IsBackground = true };
             _thread = thread;
             ((Thread)_thread).Start();
@@ -95,19 +96,20 @@ namespace Ui.Helpers.Methods
         public void Stop()
         {
             if (!_isRunning) return;
-            // Stop runs StopWatcher as a task so the caller, possibly the UI thread, does not
+            _isRunning = false;
+            _stopRequested = true;
+            var thread = (Thread)_thread;
+            _thread = null;
+            // Stop joins the old thread in a task so the caller, possibly the UI thread, does not
             // block on Join while the loop waits on the dispatcher.
-            HelperMethods.StartNewTask(StopWatcher, null);
+            HelperMethods.StartNewTask(() => thread.Join(), null);
         }
         private void Run()
         {
             try
             {
-                while (!_stopRequested)
+                while (!_stopRequested && ReferenceEquals(_thread, Thread.CurrentThread))
                 {
-                    // Set inside the loop, so IsRunning stays false until the thread has actually
-                    // begun polling.
-                    _isRunning = true;
                     // CheckWindows touches Application.Current.Windows and Window events, which
                     // belong to the dispatcher thread.
                     UtilityMethods.RunInDispatcherThread(CheckWindows);
@@ -116,9 +118,9 @@ namespace Ui.Helpers.Methods
             }
             catch (Exception exception)
             {
-                // Stop only queues StopWatcher, so it does not Join this same thread from within
+                // Stop only queues the Join, so it does not Join this same thread from within
                 // itself.
-                Stop();
+                if (ReferenceEquals(_thread, Thread.CurrentThread)) Stop();
                 Console.Error.WriteLine(exception);
             }
         }
@@ -138,21 +140,6 @@ namespace Ui.Helpers.Methods
             {
                 if (owner != null) owner.Activate();
             });
-        }
-        private void StopWatcher()
-        {
-            // The loop sees this flag only after its current sleep, so stopping can take up to one
-            // pause interval.
-            _stopRequested = true;
-            try
-            {
-                ((Thread)_thread).Join();
-                _isRunning = false;
-            }
-            finally
-            {
-                _thread = null;
-            }
         }
         private void CheckWindows()
         {
