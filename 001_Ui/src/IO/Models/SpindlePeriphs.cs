@@ -77,10 +77,9 @@ namespace Ui.IO.Models
                 var periph = new SpindlePeriph(key);
                 periph.ReadXml(pinElem.CreateReader());
 
-                // Dictionary.Add throws ArgumentException when the id already exists, so a pin
-                // element reusing one of the default ids Pin1 to Pin8 fails instead of replacing
-                // that default.
-                Pins.Add(key, periph);
+                // A pin element reusing one of the default ids Pin1 to Pin8 replaces that
+                // default.
+                Pins[key] = periph;
             }
         }
 
