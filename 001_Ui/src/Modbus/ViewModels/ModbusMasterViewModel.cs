@@ -121,8 +121,12 @@ namespace Ui.Modbus.ViewModels
 
         private void AddExecute()
         {
-            // Needs a selected port; SelectedPort can be null after a refresh, and then this
-            // throws.
+            // Needs a selected port; SelectedPort can be null after a refresh, and then nothing
+            // is added.
+            if (SelectedPort == null)
+            {
+                return;
+            }
             ModbusMaster addedMaster = new ModbusMaster(SelectedPort.Name)
             {
                 Baudrate = Baudrate,
