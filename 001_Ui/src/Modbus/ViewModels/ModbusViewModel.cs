@@ -140,6 +140,7 @@ namespace Ui.Modbus.ViewModels
             ModbusConfig.Settings.Masters.AddRange(_modbuses);
             ModbusConfig.Settings.Registers.AddRange(_modbusRegisters);
             var config = SerializationOperations<ModbusConfig>.SerializeToXMLString(ModbusConfig, false);
+            ModbusConfig = ModbusConfig.DeepClone();
             OnControlActionDone(new ControlAction(PMID.ModbusConfig, config));
         });
         private void Cancel()
@@ -329,12 +330,12 @@ namespace Ui.Modbus.ViewModels
             lock (_lock)
             {
                 _availablePorts.Clear();
-                if (string.IsNullOrWhiteSpace(comPorts))
-                {
-                    return;
-                }
                 try
                 {
+                    if (string.IsNullOrWhiteSpace(comPorts))
+                    {
+                        return;
+                    }
                     var ports = SerializationOperations<ComPortsConfig>.DeserializeFromXMLString(comPorts);
                     _availablePorts.AddRange(ports.Ports);
                 }
@@ -368,8 +369,11 @@ namespace Ui.Modbus.ViewModels
         {
             _modbuses.Clear();
             _modbusRegisters.Clear();
-            _modbuses.AddRange(ModbusConfig.Settings.Masters);
-            _modbusRegisters.AddRange(ModbusConfig.Settings.Registers);
+            var config = ModbusConfig.DeepClone();
+            _modbuses.AddRange(config.Settings.Masters);
+            _modbusRegisters.AddRange(config.Settings.Registers);
+            ApplyMastersStatus();
+            ApplyRegistersStatus();
             UpdateMastersView();
             UpdateRegistersView();
         }
