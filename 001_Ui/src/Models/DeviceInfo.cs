@@ -128,7 +128,7 @@ namespace Ui.Models {
 				if (value == serverIpMask)
 					return;
 				serverIpMask = value;
-				PropertyChanged.Raise(this, "SubnetMask");
+				PropertyChanged.Raise(this, "ServerIpMask");
 			}
 		}
 
@@ -187,7 +187,7 @@ namespace Ui.Models {
 					return;
 				connectionType = value;
 				PropertyChanged.Raise(this, "ConnectionType");
-				PropertyChanged.Raise(this, "DisplayName");
+				PropertyChanged.Raise(this, "DisplayNameFull");
 			}
 		}
 
