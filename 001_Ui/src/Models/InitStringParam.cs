@@ -145,10 +145,10 @@ namespace Ui.Models
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override int GetHashCode()
         {
-            // Hashes the whole code while Equals compares only two fields, so equal instances
-            // whose codes differ in other text can get different hashes and be missed by
-            // dictionaries and sets.
-            return StringComparer.OrdinalIgnoreCase.GetHashCode(this.Code);
+            // Hashes only the name field that Equals compares case-insensitively; the tolerant
+            // numeric field cannot take part in the hash. Codes too short for Equals hash whole.
+            string[] strArrays = Regex.Split(this.Code, "; ");
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(strArrays.Length > 2 ? strArrays[1] : this.Code);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
