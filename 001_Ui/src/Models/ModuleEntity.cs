@@ -44,9 +44,8 @@ namespace Ui.Models
             }
             set
             {
-                // Calls Equals on the current field, so the field needs an instance; the
-                // constructors give it one.
-                if (!(_LastUsedProcess.Equals(value)))
+                // Compares with the static string.Equals, so a null field or value is handled.
+                if (!(string.Equals(_LastUsedProcess, value)))
                 {
                     _LastUsedProcess = value;
                     NotifyPropertyChanged("LastUsedProcess");
@@ -59,8 +58,7 @@ namespace Ui.Models
         public ModuleEntity()
         {
             this._ExpandedParts = UserControlVisibility.None;
-            // Starts as empty rather than null so the setter's comparison has an object to call
-            // on.
+            // Starts as empty rather than null.
             this._LastUsedProcess = string.Empty;
         }
         /// <summary>
