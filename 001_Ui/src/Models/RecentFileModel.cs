@@ -113,6 +113,11 @@ namespace Ui.Models
 
                 countStrings = this.CountStringsOfGCode;
                 this.IsEmpty = tr.ReadLine() == null;
+                if (!this.IsEmpty)
+                {
+                    countStrings++;
+                }
+
                 while (tr.ReadLine() != null)
                 {
                     countStrings++;
