@@ -186,11 +186,11 @@ namespace Ui.Persistence
                             if (bytesRead == 0)
                                 break;
 
-                            // A short read of 3 bytes or fewer only moves the offset on. The probe
-                            // buffer is inspected once, and only after a single Read call returned
-                            // all 4 bytes. If that never happens, preamble detection is skipped
-                            // and fileBytes stays at its first 4 bytes.
-                            if (preambleChecked || bytesRead <= 3)
+                            // A read that does not fill the probe buffer only moves the offset on.
+                            // The probe buffer is inspected once, as soon as all 4 bytes are in.
+                            // If that never happens, preamble detection is skipped and fileBytes
+                            // is trimmed to the bytes read.
+                            if (preambleChecked || bytesRead < bytesToRead)
                             {
                                 offset += bytesRead;
                                 bytesToRead -= bytesRead;
@@ -223,12 +223,15 @@ namespace Ui.Persistence
                             {
                                 //resize the buffer to hold the whole file
                                 Array.Resize(ref fileBytes, (int)contentsFileStream.Length);
-                                bytesToRead = (int)contentsFileStream.Length - bytesRead;
+                                bytesToRead = (int)contentsFileStream.Length - offset - bytesRead;
                                 offset += bytesRead;
                             }
 
                             preambleChecked = true;
                         }
+
+                        if (!preambleChecked)
+                            Array.Resize(ref fileBytes, offset);
 
                         Logger.LogMessage("File reading complete. Maximum file size for heuristic encoding detection in megabytes: " + HelperMethods.BytesToMegabytes(Pm.ClientSettings.File.MaxGcodeSizeForHeuristic), Logger.Level.Info);
 
@@ -258,7 +261,7 @@ namespace Ui.Persistence
                         {
                             //Convert the bytes to UTF8 for consumption by the library, this will ensure proper
                             //string representation
-                            Encoding sourceEncoding = heuristicEncoding.Equals(encoding) ? Encoding.Default : heuristicEncoding;
+                            Encoding sourceEncoding = encoding.Equals(Encoding.Default) ? heuristicEncoding : encoding;
                             Logger.LogMessage("File conversion with encoding " + sourceEncoding + ", begining " + Encoding.UTF8 + " conversion" + HelperMethods.GetMemoryConsumption(), Logger.Level.Info);
                             Pm.CurrentFile.FileBytes = Encoding.Convert(sourceEncoding, Encoding.UTF8, fileBytes);
                         }
