@@ -41,7 +41,7 @@ namespace Ui.Validation
 
         public override ValidationResult Validate(object value, CultureInfo cultureInfo)
         {
-            var textString = value as string;
+            var textString = value as string ?? string.Empty;
             double number;
 
             // Letter and divide-by-zero checks run before the empty check, so they apply to any
