@@ -87,7 +87,7 @@ namespace Ui.Validation
                 {
                     // Skips the command being edited so its current shortcut does not conflict
                     // with itself.
-                    if (Wrapper.Gesture.ID.Equals(shortcutInfo.ID))
+                    if (Wrapper.Gesture != null && Wrapper.Gesture.ID.Equals(shortcutInfo.ID))
                     {
                         continue;
                     }
@@ -105,7 +105,7 @@ namespace Ui.Validation
                     // Only compares against commands that can be active together: either side is
                     // shared across all modules, or the other command's module equals or includes
                     // the loaded one.
-                    if (!Wrapper.Gesture.ModuleRequired.Equals(ModuleType.All)
+                    if ((Wrapper.Gesture == null || !Wrapper.Gesture.ModuleRequired.Equals(ModuleType.All))
                         && !shortcutInfo.ModuleRequired.Equals(ModuleType.All)
                         && !shortcutInfo.ModuleRequired.Equals(_loadedModule)
                         && !shortcutInfo.ModuleRequired.HasFlag(_loadedModule))
