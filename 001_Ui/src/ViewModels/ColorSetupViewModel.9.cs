@@ -28,8 +28,8 @@ namespace Ui.ViewModels
                 // differs from what was typed, it replaces the typed text in the field.
                 if (TryParseColor(value, out color))
                     BtnOnOffPressedDisabledBackgroundColor = color;
-                // This notifies under the colour property's name.
-                RaisePropertyChanged(() => BtnOnOffPressedDisabledBackgroundColor);
+                // This notifies under the text property's own name.
+                RaisePropertyChanged(() => BtnOnOffPressedDisabledBackgroundColorHex);
             }
         }
         /// <summary>
@@ -71,7 +71,7 @@ namespace Ui.ViewModels
                 Color color = new Color();
                 if (TryParseColor(value, out color))
                     BtnOnOffPressedDisabledBorderColor = color;
-                RaisePropertyChanged(() => BtnOnOffPressedDisabledBorderColor);
+                RaisePropertyChanged(() => BtnOnOffPressedDisabledBorderColorHex);
             }
         }
         public Color BtnOnOffPressedDisabledBorderColor
@@ -98,7 +98,7 @@ namespace Ui.ViewModels
                 Color color = new Color();
                 if (TryParseColor(value, out color))
                     BtnOnOffReleasedDisabledBackgroundColor = color;
-                RaisePropertyChanged(() => BtnOnOffReleasedDisabledBackgroundColor);
+                RaisePropertyChanged(() => BtnOnOffReleasedDisabledBackgroundColorHex);
             }
         }
         public Color BtnOnOffReleasedDisabledBackgroundColor
@@ -125,7 +125,7 @@ namespace Ui.ViewModels
                 Color color = new Color();
                 if (TryParseColor(value, out color))
                     BtnOnOffReleasedDisabledBorderColor = color;
-                RaisePropertyChanged(() => BtnOnOffReleasedDisabledBorderColor);
+                RaisePropertyChanged(() => BtnOnOffReleasedDisabledBorderColorHex);
             }
         }
         public Color BtnOnOffReleasedDisabledBorderColor
@@ -152,7 +152,7 @@ namespace Ui.ViewModels
                 Color color = new Color();
                 if (TryParseColor(value, out color))
                     BtnOnOffIconOffColor = color;
-                RaisePropertyChanged(() => BtnOnOffIconOffColor);
+                RaisePropertyChanged(() => BtnOnOffIconOffColorHex);
             }
         }
         public Color BtnOnOffIconOffColor
@@ -179,7 +179,7 @@ namespace Ui.ViewModels
                 Color color = new Color();
                 if (TryParseColor(value, out color))
                     BtnOnOffIconOnColor = color;
-                RaisePropertyChanged(() => BtnOnOffIconOnColor);
+                RaisePropertyChanged(() => BtnOnOffIconOnColorHex);
             }
         }
         public Color BtnOnOffIconOnColor
