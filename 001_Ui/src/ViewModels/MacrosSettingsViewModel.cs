@@ -179,12 +179,12 @@ namespace Ui.ViewModels
             startEmptyMacroCommand = new RelayCommand(StartMacro, CanStartMacro);
             addMacroCommand = new RelayCommand(ImportMacro);
             createMacroCommand = new RelayCommand(CreateMacro);
-            deleteMacroCommand = new RelayCommand(DoDeleteMacro, CanDeleteMacro);
+            deleteMacroCommand = new RelayCommand(() => DeleteMacro(null!), CanDeleteMacro);
             resetAllCommand = new RelayCommand(ResetAll);
 
             addBrainCommand = new RelayCommand(ImportBrain);
             createBrainCommand = new RelayCommand(CreateBrain);
-            deleteBrainCommand = new RelayCommand(DoDeleteBrain, CanDeleteBrain);
+            deleteBrainCommand = new RelayCommand(() => DeleteBrain(null!), CanDeleteBrain);
 
             closeWindowCommand = new RelayCommand(CloseWindow);
             ControlsUpdatedEventHandler = ControlsUpdated;
@@ -282,8 +282,7 @@ namespace Ui.ViewModels
                 var result = HelperMethods.ShowMessageDialog(App.Current.TryFindResource(ApplicationResourceStringNames.MsgBoxTextDeletePermanently) as string,
                             App.Current.TryFindResource(ApplicationResourceStringNames.MsgBoxCaptionDelete) as string, MessageButtons.YesNo, MessageBoxImage.Question);
                 if (!result) return;
-                // A ModifiedMacro left from an earlier action takes precedence over the current
-                // selection.
+                // The macro handed to DeleteMacro is deleted; without one, the current selection.
                 if (manager.ModifiedMacro == null)
                     manager.ModifiedMacro = MacrosCollectionView.CurrentItem as MacroModel;
                 if (manager.ModifiedMacro == null) return;
@@ -309,6 +308,7 @@ namespace Ui.ViewModels
 
         private void DoChangeMacro(MacroTemplateModel? element)
         {
+            if (manager.ModifiedMacro == null || element == null) return;
             manager.ModifiedMacro.Command = "update";
             manager.ModifiedMacro.Content = element.Hash;
 
