@@ -78,11 +78,9 @@ namespace Ui.ViewModels
 
             // A physical device keeps the model name it reports; only a virtual device gets the
             // localized name from resources.
-            if (_pmControls.CurrentDevice.IsPhysicalDevice)
-                return;
-
             // Show virtual device name in client's title bar
-            _pmControls.CurrentDevice.ModelName = (string)Application.Current.FindResource(UiStrings.VirtualDeviceModelName);
+            if (!_pmControls.CurrentDevice.IsPhysicalDevice)
+                _pmControls.CurrentDevice.ModelName = (string)Application.Current.FindResource(UiStrings.VirtualDeviceModelName);
 
             // Force the properties to be reevaluated
 #pragma warning disable 618
