@@ -56,5 +56,24 @@ namespace Ui.Tests
                 SimpleIoc.Default.Unregister<PmControls>();
             }
         }
+
+        [Fact]
+        public void ANewPasswordNotRepeatedCannotBeSent()
+        {
+            var controls = new PmControls();
+            if (SimpleIoc.Default.IsRegistered<PmControls>()) SimpleIoc.Default.Unregister<PmControls>();
+            SimpleIoc.Default.Register(() => controls);
+            try
+            {
+                controls.SetStringValue(PMID.ConfigurationPasswordHash, "5ebe2294ecd0e0f08eab7690d2a6ee69");
+                var password = new PasswordViewModel(null) { OldPassword = "old", NewPassword = "new" };
+
+                Assert.False(password.BtnSetPasswordEnabled);
+            }
+            finally
+            {
+                SimpleIoc.Default.Unregister<PmControls>();
+            }
+        }
     }
 }

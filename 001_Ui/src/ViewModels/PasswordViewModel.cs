@@ -115,7 +115,7 @@ namespace Ui.ViewModels
                     default:
                     {
                         if (String.IsNullOrEmpty(NewPassword) || String.IsNullOrEmpty(RepeatPassword))
-                            return !String.IsNullOrEmpty(OldPassword);
+                            return !String.IsNullOrEmpty(OldPassword) && String.IsNullOrEmpty(NewPassword) && String.IsNullOrEmpty(RepeatPassword);
 
                         return !String.IsNullOrEmpty(OldPassword) && string.Equals(NewPassword, RepeatPassword);
                     }
