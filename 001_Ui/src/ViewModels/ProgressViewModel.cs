@@ -300,7 +300,7 @@ namespace Ui.ViewModels
             {
                 return;
             }
-            this._cancel = false;
+            this._cancel = true;
             // Raised on the thread that runs the command, so handlers that touch the UI run on
             // that thread.
             OnProcessCancelled();
