@@ -134,10 +134,13 @@ namespace Ui.ViewModels
         {
             if (e.Data.Contains(PMID.StrListBackupConfig))
             {
-                // Parsing runs on a separate task, away from the caller's thread.
-                HelperMethods.StartNewTask(SeparateServerString);
-                // An empty property name tells bindings that every property may have changed.
-                RaisePropertyChanged("");
+                // Parsing runs on the dispatcher thread, and bindings are notified once it is done.
+                HelperMethods.RunInDispatcherThread(new Action(() =>
+                {
+                    SeparateServerString();
+                    // An empty property name tells bindings that every property may have changed.
+                    RaisePropertyChanged("");
+                }));
             }
             if (e.Data.Contains(PMID.StrSelectedBackupConfig))
             {
