@@ -295,12 +295,12 @@ namespace Ui.ViewModels.Settings
         public ICommand HideAllOutputsCommand => _hideAllOutputsCommand;
 
         /// <summary>
-        /// The collections are rebuilt before the dispatcher call, so the property refresh that
-        /// follows reads the new settings.
+        /// The collections are rebuilt on the dispatcher before the property refresh is queued, so
+        /// the property refresh that follows reads the new settings.
         /// </summary>
         private void ConfigurationDataViewModelOnSettingsUpdatedEventHandler(object sender, EventArgs e)
         {
-            UpdateCollections();
+            HelperMethods.RunInDispatcherThread(UpdateCollections);
             // The pin views and the property notifications are queued to the UI thread because the
             // event can arrive from another thread.
             HelperMethods.RunInDispatcherThread(OnPropertyChanged);
@@ -566,7 +566,7 @@ namespace Ui.ViewModels.Settings
         /// </summary>
         private void ConfigurationDataViewModelOnServerSettingsChangedEventHandler(object sender, SettingsUpdatedEventArgs e)
         {
-            UpdateCollections();
+            HelperMethods.RunInDispatcherThread(UpdateCollections);
             HelperMethods.RunInDispatcherThread(BackgroundUpdateOnUiThread);
         }
 
