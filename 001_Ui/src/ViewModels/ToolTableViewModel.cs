@@ -722,7 +722,8 @@ namespace Ui.ViewModels
 			if (backupConfig != null)
 			{
 				// If a file was imported, its config replaces the current one before serializing,
-				// so its general change position and flag are sent.
+				// so its general change position is sent with the flag as shown in the view.
+				backupConfig.UseGenToolChangePos = UseGeneralToolChangePos;
 				config = backupConfig;
 				backupConfig = null;
 			}
@@ -741,8 +742,9 @@ namespace Ui.ViewModels
 		    backupConfig = null;
 		    // The grid is rebuilt from config. This drops unconfirmed edits and any imported
 		    // tools.
-		    Tools = new ObservableSortedList<Tool>(config.Tools);
+		    Tools = new ObservableSortedList<Tool>(CopyConfig(config).Tools);
 		    GenToolChangePos = config.GenToolChangePos;
+		    SetAllTNumbersInUse();
 		    RaisePropertyChanged(nameof(UseGeneralToolChangePos));
 		}
 
@@ -833,7 +835,7 @@ namespace Ui.ViewModels
 			// The backing fields are set directly, so no change notification is raised here.
 			// ControlsUpdated raises "Tools", "GenToolChangePos" and "UseGeneralToolChangePos"
 			// after this returns.
-			tools = new ObservableSortedList<Tool>(config.Tools);
+			tools = new ObservableSortedList<Tool>(CopyConfig(config).Tools);
             genToolChangePos = config.GenToolChangePos;
 
 			SetAllTNumbersInUse();
@@ -878,20 +880,26 @@ namespace Ui.ViewModels
 			{
 				// The config sent to the controller always takes its tools from the grid.
 				// GenToolChangePos and UseGenToolChangePos come from config itself.
-				config.Tools = Tools.ToArray();
+				config.Tools = CopyConfig(new ToolTableConfig { Tools = Tools.ToArray() }).Tools;
 
-                // The array built above holds the same Tool objects the grid shows, so this
-                // in-place conversion also changes the values in the displayed rows, not only the
-                // ones being serialized.
-                ConvertToolsMeasures(config, controls.ClientSettings.System.DistanceUnits, physicalSizeUnit);
+                // The conversion works on a separate copy, so the displayed rows and config keep
+                // their values in client units.
+                var sentConfig = CopyConfig(config);
+                ConvertToolsMeasures(sentConfig, controls.ClientSettings.System.DistanceUnits, physicalSizeUnit);
 
-				data = SerializationOperations<ToolTableConfig>.SerializeToXMLString(config, false);
+				data = SerializationOperations<ToolTableConfig>.SerializeToXMLString(sentConfig, false);
 			}
 			catch (Exception e)
 			{
 				Logger.Log(e, Logger.Level.Error, "");
 			}
 			return data;
+		}
+
+		private static ToolTableConfig CopyConfig(ToolTableConfig source)
+		{
+			return SerializationOperations<ToolTableConfig>.DeserializeFromXMLString(
+				SerializationOperations<ToolTableConfig>.SerializeToXMLString(source, false));
 		}
 
 		private void SetToolNumbersDictionaryNames()
