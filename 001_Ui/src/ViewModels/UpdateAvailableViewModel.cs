@@ -56,17 +56,17 @@ namespace Ui.ViewModels
         public bool FullNotesAvailable { get { return (!String.IsNullOrEmpty(_controls.UpdateInfo?.NotesPath)); } }
 
         /// <summary>
-        /// Reads and writes AutoUpdateOff as it stands; change notification fires only when the
+        /// Reads and writes the inverse of AutoUpdateOff; change notification fires only when the
         /// value actually changes.
         /// </summary>
         public bool UpdateAtStartup
         {
-            get { return _controls.ClientSettings.System.AutoUpdateOff; }
+            get { return !_controls.ClientSettings.System.AutoUpdateOff; }
             set
             {
-                if (_controls.ClientSettings.System.AutoUpdateOff == value)
+                if (_controls.ClientSettings.System.AutoUpdateOff == !value)
                     return;
-                _controls.ClientSettings.System.AutoUpdateOff = value;
+                _controls.ClientSettings.System.AutoUpdateOff = !value;
                 RaisePropertyChanged("UpdateAtStartup");
             }
         }
