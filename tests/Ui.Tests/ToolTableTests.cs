@@ -1,7 +1,12 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using Common.Configurations;
+using Common.EventArgs;
+using Shared.Models;
+using Ui.Core;
 using Ui.Models;
+using Ui.ViewModels;
 using Xunit;
 
 namespace Ui.Tests
@@ -34,6 +39,18 @@ namespace Ui.Tests
             Assert.Equal("true", (string)root.Element("use_general_toolchange_pos"));
             Assert.Equal(new[] { "10", "-5.5", "2" },
                 new[] { "X", "Z", "W" }.Select(name => (string)root.Element("general_toolchange_pos").Attribute(name)));
+        }
+
+        [Fact]
+        public void TheToolInfoPanelShowsANewNextToolNumber()
+        {
+            var toolInfo = new mToolInfoControlViewModel(new PmControls());
+            var raised = new List<string>();
+            toolInfo.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+
+            toolInfo.ControlsUpdatedEventHandler(this, new EventArgs<HashSet<CompositeID>>(new HashSet<CompositeID> { PMID.ToolNumberNextId }));
+
+            Assert.Contains(nameof(mToolInfoControlViewModel.NextToolNumber), raised);
         }
     }
 }

@@ -29,6 +29,7 @@ namespace Ui.ViewModels
         void InitModelProperties()
         {
             _modelProperties.Add(PMID.ToolNumberId, new string[] { "ToolNumber" });
+            _modelProperties.Add(PMID.ToolNumberNextId, new string[] { "NextToolNumber" });
             _modelProperties.Add(PMID.ToolHeightId, new string[] { "ToolHeight" });
             _modelProperties.Add(PMID.ToolDiamId, new string[] { "ToolDiam" });
             _modelProperties.Add(PMID.LedToolChangeId, new string[] { "LedToolChange" });
