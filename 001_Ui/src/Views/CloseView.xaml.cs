@@ -98,7 +98,7 @@ namespace Ui.Views
         {
             // The item is the bound CloseServerOnly value; a non-bool item throws an invalid cast.
             // False selects the client-and-server text.
-            if (!(bool)item)
+            if ((bool)item)
             {
                 return DefaultTemplate;
             }
