@@ -38,7 +38,7 @@ namespace Ui.Views
 		/// Defines the <see cref="FixturesOrientationProperty"/> dependency property.
 		/// </summary>
 		public static readonly DependencyProperty FixturesOrientationProperty =
-			 DependencyProperty.Register("FixturesOrientationProperty", typeof(Orientation), typeof(DiagControlFixtures), new PropertyMetadata(Orientation.Horizontal));
+			 DependencyProperty.Register("FixturesOrientation", typeof(Orientation), typeof(DiagControlFixtures), new PropertyMetadata(Orientation.Horizontal));
 
 		#endregion
 
