@@ -39,7 +39,7 @@ namespace Ui.Views
 		/// Defines the <see cref="GroupsOrientationProperty"/> dependency property.
 		/// </summary>
 		public static readonly DependencyProperty GroupsOrientationProperty =
-			 DependencyProperty.Register("GroupsOrientationProperty", typeof(Orientation), typeof(DiagMultiplexerInputsControl), new PropertyMetadata(Orientation.Horizontal));
+			 DependencyProperty.Register("GroupsOrientation", typeof(Orientation), typeof(DiagMultiplexerInputsControl), new PropertyMetadata(Orientation.Horizontal));
 
 		#endregion
 	}
