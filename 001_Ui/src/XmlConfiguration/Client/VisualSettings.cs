@@ -149,9 +149,9 @@ namespace Ui.XmlConfiguration.Client
             set
             {
                 // The expression form of Set takes the property name from the lambda, so the
-                // PropertyChanged name follows the property if it is renamed. This one differs
-                // from the others by ignoring Set's return value.
-                this.Set(() => this.ForcedRetainedMode, ref this.forcedRetainedMode, value);
+                // PropertyChanged name follows the property if it is renamed. Like the others,
+                // it ORs Set's return value into Dirty.
+                this.Dirty |= this.Set(() => this.ForcedRetainedMode, ref this.forcedRetainedMode, value);
             }
         }
 
