@@ -45,5 +45,18 @@ namespace Ui.Tests
             Assert.Null(read.PwmSettings.CwSignal);
             Assert.Null(read.PwmSettings.PwmSignal);
         }
+
+        [Fact]
+        public void ASignalHiddenInTheDiagnosticsTabStaysHidden()
+        {
+            var spindle = new SpindleSettings();
+            spindle.PwmSettings.DefineSpindleSignal("pwm_cw", 5, false);
+            spindle.PwmSettings.CwSignal.HideInDiagnosticsTab = true;
+
+            var read = SerializationOperations<SpindleSettings>.DeserializeFromXElement(
+                SerializationOperations<SpindleSettings>.SerializeToXElement(spindle));
+
+            Assert.True(read.PwmSettings.CwSignal.HideInDiagnosticsTab);
+        }
     }
 }

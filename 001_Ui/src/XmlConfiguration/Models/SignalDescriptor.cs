@@ -301,7 +301,8 @@ namespace Ui.XmlConfiguration.Models
             // user's culture.
             writer.WriteAttributeString( "idx", Index.ToInvariantString() );
             writer.WriteAttributeString( "invert", Inverted.ToLower() );
-            // HideInDiagnosticsTab is read on load but not written here.
+            // HideInDiagnosticsTab is read on load and written here.
+            writer.WriteAttributeString( "hideInDiagnosticsTab", HideInDiagnosticsTab.ToLower() );
             writer.WriteAttributeString( "description", Description.ToEmptyIfNull() );
             writer.WriteEndElement();
         }
