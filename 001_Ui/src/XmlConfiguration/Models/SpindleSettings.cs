@@ -147,7 +147,9 @@ namespace Ui.XmlConfiguration.Models
         {
             // The element is loaded from a subtree reader so parsing stays inside the spindle
             // element and the outer reader ends positioned after it.
-            var root = XElement.Load(reader.ReadSubtree());
+            XElement root;
+            using (var subtree = reader.ReadSubtree()) root = XElement.Load(subtree);
+            reader.Read();
             SpindleMode mode;
             // TryParse accepts any integer text, so IsDefined rejects numbers with no named
             // SpindleMode; a missing or invalid type keeps the current ControlType.
