@@ -125,6 +125,7 @@ namespace Ui.XmlConfiguration.Models
                 reader.MoveToContent();
                 
                 var el = XElement.Load(reader);
+                el = el.Element("stepdir") ?? el;
 
                 double? dbl;
                 // Numbers are parsed in any culture so that files written with either decimal
