@@ -50,7 +50,7 @@ namespace Ui.XmlConfiguration.Parsers
     {
       // The named groups take numbers in order: Tag is group 1 and Key is group 2. For example,
       // "Found ModelName [X100]" gives Tag "ModelName" and Key "X100".
-      m_headerParser = new Regex(@"Found\s+(?<Tag>\w+)\s+\[(?<Key>\w+)\]", RegexOptions.Compiled);
+      m_headerParser = new Regex(@"Found\s+(?<Tag>\w+)\s+\[(?<Key>[^\]\r\n]+)\]", RegexOptions.Compiled);
       m_nameValueParse = new Regex(@"\s*(?<Name>.+):\s+(?<Value>.+)", RegexOptions.Compiled);
     }
 
