@@ -41,17 +41,17 @@ namespace Ui.XmlConfiguration
                 {
                     // An attribute whose value is empty is handled the same as a missing one. Ip,
                     // Mask and Gate always end up holding the current device values.
-                    if (deviceDoc.AttributeValueOrEmpty(Resources.Strings.XmlAttrkey_Ip) == string.Empty)
+                    if (deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Ip) == null)
                         deviceDoc.Add(new XAttribute(Resources.Strings.XmlAttrkey_Ip, m_pmControls.ServerSettings.Device.CurDeviceIp));
                     else
                         deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Ip).SetValue(m_pmControls.ServerSettings.Device.CurDeviceIp);
 
-                    if (deviceDoc.AttributeValueOrEmpty(Resources.Strings.XmlAttrkey_Mask) == string.Empty)
+                    if (deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Mask) == null)
                         deviceDoc.Add(new XAttribute(Resources.Strings.XmlAttrkey_Mask, m_pmControls.ServerSettings.Device.CurDeviceMask));
                     else
                         deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Mask).SetValue(m_pmControls.ServerSettings.Device.CurDeviceMask);
 
-                    if (deviceDoc.AttributeValueOrEmpty(Resources.Strings.XmlAttrkey_Gate) == string.Empty)
+                    if (deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Gate) == null)
                         deviceDoc.Add(new XAttribute(Resources.Strings.XmlAttrkey_Gate, m_pmControls.ServerSettings.Device.CurDeviceGate));
                     else
                         deviceDoc.Attribute(Resources.Strings.XmlAttrkey_Gate).SetValue(m_pmControls.ServerSettings.Device.CurDeviceGate);
