@@ -118,7 +118,7 @@ namespace Ui.XmlConfiguration
       var stringWriter = new StringWriter();
       doc.Save(stringWriter);
       var result = new MemoryStream();
-      var sw = new StreamWriter(result);
+      var sw = new StreamWriter(result, System.Text.Encoding.Unicode);
       sw.Write(stringWriter.ToString());
       sw.Flush();
       // Rewind so the caller reads the XML from the start. The caller owns the returned stream; it
@@ -287,7 +287,7 @@ namespace Ui.XmlConfiguration
 
       //reads motor configuration
       var motorConfigurations = config.Element("MotorConfigurations");
-      var distanceUnitsAttribute = motorConfigurations.Attribute("DistanceUnits");
+      var distanceUnitsAttribute = motorConfigurations != null ? motorConfigurations.Attribute("DistanceUnits") : null;
       if(distanceUnitsAttribute != null)
       {
         du = (distanceUnitsAttribute as XAttribute).Value.Equals("Millimeters") ? DistanceUnits.Metric : DistanceUnits.Inches;
@@ -337,7 +337,9 @@ namespace Ui.XmlConfiguration
         Collection<ConfigMotor> configMotorOld = new Collection<ConfigMotor>();
         // This branch runs only for files with no MotorConfigurations element and reads them with
         // the legacy reader.
-        ReadConfiguration0(xmlConfiguration, recentFiles, configMotor, out configMotorOld);
+        var legacyConfiguration = new MemoryStream();
+        doc.Save(legacyConfiguration);
+        ReadConfiguration0(legacyConfiguration, recentFiles, configMotor, out configMotorOld);
         if (configMotorOld != null && configMotorOld.Count > 0)
         {
           AxesConfigCreator axesCfCreator = new AxesConfigCreator();
