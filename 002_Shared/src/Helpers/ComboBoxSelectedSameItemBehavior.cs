@@ -56,9 +56,11 @@ namespace Shared.Helpers
                 ComboBoxItem selectItem = cb.ItemContainerGenerator.ContainerFromItem(cb.SelectedItem) as ComboBoxItem;
                 if (selectItem != null && selectItem.IsHighlighted && selectItem.IsMouseOver)
                 {
-                   // Reassigning the same item keeps the binding path active; the dropdown then
-                   // closes as for any other pick.
-                   cb.SelectedItem = cb.SelectedItem;
+                   // Clearing and reassigning the same item sends a selection update to the binding;
+                   // the dropdown then closes as for any other pick.
+                   object sameItem = cb.SelectedItem;
+                   cb.SelectedItem = null;
+                   cb.SelectedItem = sameItem;
                 }
             }
         }
