@@ -114,5 +114,18 @@ namespace Shared.Tests
             Assert.True(known.ContainsKey(new PluginContext { UniqueID = "PENDANT", Version = "1.0.a", Name = "other" }));
             Assert.False(known.ContainsKey(new PluginContext { UniqueID = "Pendant", Version = "1.1" }));
         }
+
+        [Fact]
+        public void RangeChangesTellBindingsTheNewCount()
+        {
+            var list = new RangeEnabledObservableCollection<int>();
+            var changed = new List<string>();
+            ((System.ComponentModel.INotifyPropertyChanged)list).PropertyChanged += (sender, e) => changed.Add(e.PropertyName);
+
+            list.AddRange(new[] { 1, 2, 3 });
+            list.RemoveRange(new[] { 2 });
+
+            Assert.Equal(new[] { "Count", "Item[]", "Count", "Item[]" }, changed);
+        }
     }
 }
