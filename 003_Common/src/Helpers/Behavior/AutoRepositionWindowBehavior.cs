@@ -39,10 +39,10 @@ namespace Common.Helpers.Behavior {
                      typeof (AutoRepositionWindowBehavior),new PropertyMetadata(null));
 
         public static readonly DependencyProperty AnchorPointOnElementProperty = DependencyProperty.RegisterAttached(
-            "AnchorPointOnElement", typeof (AnchorPoint), typeof (AutoRepositionWindowBehavior), new PropertyMetadata(null));
+            "AnchorPointOnElement", typeof (AnchorPoint), typeof (AutoRepositionWindowBehavior), new PropertyMetadata(AnchorPoint.Unset));
 
         public static readonly DependencyProperty AnchorPointForWindowProperty = DependencyProperty.RegisterAttached(
-            "AnchorPointForWindow", typeof (AnchorPoint), typeof (AutoRepositionWindowBehavior), new PropertyMetadata(null));
+            "AnchorPointForWindow", typeof (AnchorPoint), typeof (AutoRepositionWindowBehavior), new PropertyMetadata(AnchorPoint.Unset));
 
         public static readonly DependencyProperty AnchorPointWithMarginProperty = DependencyProperty.RegisterAttached(
             "AnchorPointWithMargin", typeof (int), typeof (AutoRepositionWindowBehavior), new PropertyMetadata(0), AnchorPointWithMarginValidateValue);
@@ -245,12 +245,12 @@ namespace Common.Helpers.Behavior {
                 this.AssociatedObject.Top =Math.Round(windowInfo.rcClient.Top*_scale.ScaleY+this.CustomLeftTopPosition.Value.Y*_scale.ScaleY);
             }
             else {
-                // Centres on the client area using Width and Height rather than the actual size.
-                // Client left 100, client width 800, scale 1 and Width 200 give Left = 400.
+                // Centres on the client area using the actual size of the window.
+                // Client left 100, client width 800, scale 1 and ActualWidth 200 give Left = 400.
                 this.AssociatedObject.Left=Math.Round(windowInfo.rcClient.Left*_scale.ScaleX+
-                                                      ((windowInfo.rcClient.Width*_scale.ScaleX)-this.AssociatedObject.Width)/2);
+                                                      ((windowInfo.rcClient.Width*_scale.ScaleX)-this.AssociatedObject.ActualWidth)/2);
                 this.AssociatedObject.Top =Math.Round(windowInfo.rcClient.Top*_scale.ScaleY+
-                                                      ((windowInfo.rcClient.Height*_scale.ScaleY)-this.AssociatedObject.Height)/2);
+                                                      ((windowInfo.rcClient.Height*_scale.ScaleY)-this.AssociatedObject.ActualHeight)/2);
             }
         }
     }
