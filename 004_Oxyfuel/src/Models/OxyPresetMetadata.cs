@@ -321,8 +321,8 @@ namespace Oxyfuel.Models
                 return true;
 
             // Only the name decides equality. Presets made with the material-based constructor
-            // have a null name, so any two of them compare equal.
-            return string.Equals(name, other.name, StringComparison.OrdinalIgnoreCase);
+            // have a null stored name, so they compare by their captured default name.
+            return string.Equals(Name, other.Name, StringComparison.OrdinalIgnoreCase);
         }
         #endregion Equals(OxyPresetMetadata other)
 
@@ -361,7 +361,7 @@ namespace Oxyfuel.Models
         {
             // The hash ignores case in the same way as Equals, so names differing only in case
             // land in the same bucket, as equal objects must. A null name hashes to 0.
-            return name == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(name); 
+            return Name == null ? 0 : StringComparer.OrdinalIgnoreCase.GetHashCode(Name); 
         }
 
         #endregion Hash Code
