@@ -333,6 +333,7 @@ namespace Oxyfuel.ViewModels
             HelperMethods.RunInDispatcherThread(delegate
             {
                 this.CreateSignalCollectionViews();
+                this.RaisePropertyChanged("OxySignalsCollectionViewDictionary");
                 this.RefreshSignalCollectionViews();
             }, null);
         }
