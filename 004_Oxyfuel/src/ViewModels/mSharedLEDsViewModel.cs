@@ -357,8 +357,8 @@ namespace Oxyfuel.ViewModels
         }
 
         /// <summary>
-        /// Pressed sends 1.0 and released sends 0.0. Both are skipped while the button is disabled,
-        /// so a release after the button becomes disabled sends nothing.
+        /// Pressed sends 1.0 and released sends 0.0. A press is skipped while the button is disabled;
+        /// a release is still sent while the output is active.
         /// </summary>
         private void DoTorchUpPressedCommand()
         {
@@ -369,12 +369,12 @@ namespace Oxyfuel.ViewModels
         }
 
         /// <summary>
-        /// If the button is disabled between press and release, no 0.0 action is raised for this
-        /// ID.
+        /// If the button is disabled between press and release, the 0.0 action is still raised
+        /// while the output is active.
         /// </summary>
         private void DoTorchUpReleasedCommand()
         {
-            if (BtnUpEnabled)
+            if (BtnUpEnabled || BtnUpState)
             {
                 OnControlActionDone(new ControlAction(PMID.OxyBtnUpOutput, 0.0D));
             }
@@ -390,7 +390,7 @@ namespace Oxyfuel.ViewModels
 
         private void DoTorchDownReleasedCommand()
         {
-            if (BtnDownEnabled)
+            if (BtnDownEnabled || BtnDownState)
             {
                 OnControlActionDone(new ControlAction(PMID.OxyBtnDownOutput, 0.0D));
             }
@@ -398,7 +398,7 @@ namespace Oxyfuel.ViewModels
 
         /// <summary>
         /// The regulator buttons follow the same press 1.0 / release 0.0 rule, gated by their own
-        /// enabled flag.
+        /// enabled and state flags.
         /// </summary>
         private void DoRegUpManualPressedCommand()
         {
@@ -410,7 +410,7 @@ namespace Oxyfuel.ViewModels
 
         private void DoRegUpManualReleasedCommand()
         {
-            if (BtnRegUpManualEnabled)
+            if (BtnRegUpManualEnabled || BtnRegUpManualState)
             {
                 OnControlActionDone(new ControlAction(PMID.OxyBtnRegUpManual, 0.0D));
             }
@@ -426,7 +426,7 @@ namespace Oxyfuel.ViewModels
 
         private void DoRegDownManualReleasedCommand()
         {
-            if (BtnRegDownManualEnabled)
+            if (BtnRegDownManualEnabled || BtnRegDownManualState)
             {
                 OnControlActionDone(new ControlAction(PMID.OxyBtnRegDownManual, 0.0D));
             }

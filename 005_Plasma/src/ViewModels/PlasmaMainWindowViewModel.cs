@@ -581,8 +581,8 @@ namespace Plasma.ViewModels
         }
 
         /// <summary>
-        /// Press sends 1 and release sends 0. Both are skipped while the button is disabled, so a
-        /// release that arrives after the button was disabled sends no 0.
+        /// Press sends 1 and release sends 0. A press is skipped while the button is disabled; a
+        /// release is still sent while the output is active.
         /// </summary>
         private void TorchUpPressed()
         {
@@ -595,7 +595,7 @@ namespace Plasma.ViewModels
 
         private void TorchUpReleased()
         {
-            if (BtnTorchUpEnabled)
+            if (BtnTorchUpEnabled || BtnTorchUpState)
             {
                 ControlActionDone.Raise(this, new EventArgs<ControlAction>(
                     new ControlAction(PMID.PlasmaBtnMoveTorchUp, 0)));
@@ -613,7 +613,7 @@ namespace Plasma.ViewModels
 
         private void TorchDownReleased()
         {
-            if (BtnTorchDownEnabled)
+            if (BtnTorchDownEnabled || BtnTorchDownState)
             {
                 ControlActionDone.Raise(this, new EventArgs<ControlAction>(
                     new ControlAction(PMID.PlasmaBtnMoveTorchDown, 0)));
