@@ -2,8 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Xml.Serialization;
 using Common.Collections;
 using Common.Configurations;
 using Plasma.Aspiration.Models;
@@ -141,6 +143,17 @@ namespace Plasma.Tests
             zone.ZoneOutputs.Add(new ZoneOutput());
             zone.UpdateIsEnabled();
             Assert.False(zone.IsEnabled);
+        }
+
+        [Fact]
+        public void Zones_InAListAreEachReadFromTheirOwnElement()
+        {
+            var xml = "<ArrayOfZone><Zone Width=\"1\" Height=\"2\"><ZoneOutput Index=\"3\"/></Zone><Zone Width=\"4\" Height=\"5\"/></ArrayOfZone>";
+
+            var zones = (List<Zone>)new XmlSerializer(typeof(List<Zone>)).Deserialize(new StringReader(xml));
+
+            Assert.Equal(new[] { 1.0, 4 }, zones.Select(z => z.Width));
+            Assert.Equal(new[] { 2.0, 5 }, zones.Select(z => z.Height));
         }
 
         [Fact]

@@ -264,7 +264,10 @@ namespace Plasma.Aspiration.Models
 			reader.MoveToContent();
 			// Reading through a subtree leaves the outer reader positioned after this element, so
 			// a caller reading a list of zones can continue with the next sibling.
-			var element = XElement.Load(reader.ReadSubtree());
+			XElement element;
+			using (var subtree = reader.ReadSubtree())
+				element = XElement.Load(subtree);
+			reader.Read();
 
 			// Only size and position are read; Id, display position, selection and overlap state
 			// are not restored from XML and keep their current values.
