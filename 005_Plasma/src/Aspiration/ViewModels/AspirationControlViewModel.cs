@@ -243,7 +243,8 @@ namespace Plasma.Aspiration.ViewModels
                 }
             }
 
-            // A change to the config on the controller reloads the config on a background task.
+            // A change to the config on the controller fetches the config on a background task and
+            // reloads it on the dispatcher thread.
             // This replaces any unapplied edits in the dialog.
             if (e.Data.Contains(PMID.AspirationConfig)) HelperMethods.StartNewTask(LoadConfigFromServer, null);
         }
@@ -283,7 +284,8 @@ namespace Plasma.Aspiration.ViewModels
 
                     // The file is read as UTF-8 and passed through the same LoadConfig path as the
                     // config from the controller. Any failure is logged as a warning.
-                    LoadConfig(File.ReadAllText(fileName, Encoding.UTF8));
+                    var configText = File.ReadAllText(fileName, Encoding.UTF8);
+                    UtilityMethods.RunInDispatcherThread(() => LoadConfig(configText));
                     Logger.LogInfo($"{nameof(EditableAspirationConfig) + "s"} file at {fileName} imported", nameof(AspirationControlViewModel));
                 }
                 catch (Exception e)
@@ -917,7 +919,7 @@ namespace Plasma.Aspiration.ViewModels
         private void LoadConfigFromServer()
         {
             var aspirationConfig = (string)_client.GetStringValue(PMID.AspirationConfig);
-            LoadConfig(aspirationConfig);
+            UtilityMethods.RunInDispatcherThread(() => LoadConfig(aspirationConfig));
         }
         private void LoadZoneOutputs()
         {
