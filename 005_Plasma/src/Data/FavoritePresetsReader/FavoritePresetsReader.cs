@@ -583,9 +583,8 @@ namespace Plasma.Data.FavoritePresetsReader
                     {
                         SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.PresetType, preset.Metadata.PresetType.ToString());
                         SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.Material, preset.Metadata.Material);
-                        // Unlike new elements, a null cutting system is passed through as it is
-                        // here, without the Other fallback.
-                        SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.PlasmaCuttingSystem, preset.Metadata.PlasmaCuttingSystem);
+                        // As for new elements, a null cutting system falls back to Other.
+                        SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.PlasmaCuttingSystem, preset.Metadata.PlasmaCuttingSystem ?? PlasmaCuttingSystem.Other.ToString());
                         SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.Amperage, preset.Metadata.Amperage.ToString(CultureInfo.InvariantCulture));
                         SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.ConsumablesType, preset.Metadata.ConsumablesType.ToString());
                         SetOrAddAttribute(orginalPlasmaPreset, XmlAttribute.CreatedUtc, preset.Metadata.Created.ToString("o", CultureInfo.InvariantCulture));
