@@ -124,6 +124,8 @@ namespace Plasma.ViewModels.Settings
                                                     // keep filtering the previous one.
                                                     CreateCollectionViewSourcesForList();
 
+                                                    RaisePropertyChanged("PlasmaSignalsCollectionViewDictionary");
+
                                                     UpdateHighlightedPlasmaSignalsAndTorch();
                                                 }, null);
         }
