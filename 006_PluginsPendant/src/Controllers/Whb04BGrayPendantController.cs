@@ -269,6 +269,14 @@ namespace Plugins.Pendant.Controllers
             }
             else
             {
+                // Fn is no longer held, so an active shortcut releases Fn with 0.
+                if (shortcutIsActive)
+                {
+                    shortcutIsActive = false;
+                    PendantControl fnControl;
+                    if (PluginConstants.Whb04BPendantButtonMappings.TryGetValue(WHB04BPendantControl.Function, out fnControl))
+                        controlsChanged[fnControl] = 0.0f;
+                }
                 // Plain buttons report only transitions. Moving from A to B reports A as 0 and B
                 // as 1. Releasing B (first button zero) reports B as 0 only.
                 if (lastMeaningfulButtonPressed == firstButton)

@@ -462,6 +462,14 @@ namespace Plugins.Pendant.Controllers.XHC
             }
             else
             {
+                // Function is no longer held, so an active chord releases Function with 0.
+                if (_shortcutIsActive)
+                {
+                    _shortcutIsActive = false;
+                    if (PluginConstants.Whb04BOrangePendantButtonMappings.TryGetValue(Whb04BOrangePendantButton.Function, out var fnControl))
+                        _controlsChanged[fnControl] = 0f;
+                }
+
                 // A plain button is reported only when it differs from the last one. Releasing it
                 // arrives as None.
                 if (_lastMeaningfulButtonPressed == firstButton)
@@ -531,7 +539,7 @@ namespace Plugins.Pendant.Controllers.XHC
         private bool _stateUpdated;
 
         /// <summary>
-        /// True from a Function chord press until Function is held alone again.
+        /// True from a Function chord press until Function is held alone again or released.
         /// </summary>
         private bool _shortcutIsActive;
 
