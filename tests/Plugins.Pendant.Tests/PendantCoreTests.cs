@@ -62,5 +62,51 @@ namespace Plugins.Pendant.Tests
             Assert.Equal(-0.5, action.ControlValue);
             core.Shutdown();
         }
+
+        [Fact]
+        public void WheelAfterAJogModeWithoutThatAxisSendsNothing()
+        {
+            var workDir = TestSetup.CreateWorkingDirectory();
+            var profile = new Whb04BPendantProfile(1, ModuleType.Milling, PendantInputType.Whb04BGray);
+            profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgYId, PendantControl.Axis1));
+            var config = new PendantConfig();
+            config.Input.Profiles.Add(profile);
+            config.System.LastUsedProfiles[ModuleType.Milling] = 1;
+            config.System.LastKnownDevice = new PendantDevice(GrayPath, PendantInputType.Whb04BGray, "WHB04B", new DeviceId(0x10CE, 0xEB93), null);
+            var xmlConfig = new XMLConfig();
+            xmlConfig.Init(workDir);
+            xmlConfig.SaveConfig(config);
+
+            var shuttle = new FakeShuttle(new ShuttleInfo(0x10CE, 0xEB93, GrayPath));
+            TestSetup.RegisterCoreServices(shuttle);
+            SimpleIoc.Default.Register<IPendantController>(() => new FakeController(), PendantInputType.PlPendant.ToString());
+            SimpleIoc.Default.Register<IPendantController>(() => new FakeController(config.System.LastKnownDevice), PendantInputType.GenericHid.ToString());
+            SimpleIoc.Default.GetInstance<PendantVisualState>().LoadedModule = ModuleType.Mill9Axis;
+            var actions = new List<ControlAction>();
+            var plugin = new PluginMain();
+            plugin.PluginStateChanged += (s, e) => { if (e.Data.Payload is ControlAction a) actions.Add(a); };
+            var core = SimpleIoc.Default.GetInstance<PendantCore>();
+            var coreEvents = new List<CoreEventType>();
+            core.CoreEventFired += (s, e) => { lock (coreEvents) coreEvents.Add(e.Data.EventType); };
+            core.Start(plugin, workDir);
+            var updates = 0;
+            foreach (var mode in new[] { PendantJogMode.Mpg, PendantJogMode.Continuous })
+            {
+                updates++;
+                core.HandleHostInfoUpdates(new HostInfoContext(HostInfoType.ControlsState,
+                    new ControlStatePackage(new[] { new ControlState(PMID.CurrentJogModeId, (int)mode) }, null)));
+                Assert.True(SpinWait.SpinUntil(() =>
+                {
+                    lock (coreEvents) return coreEvents.Contains(CoreEventType.SupportedDevices) && coreEvents.Count(x => x == CoreEventType.SubscribedControlsUpdated) == updates;
+                }, 5000));
+                if (mode == PendantJogMode.Mpg) shuttle.Send(new Whb04BGrayStatePacket(axisSwitchPosition: WHB04BSwitchControl.Y));
+            }
+
+            // The profile has no continuous mapping for Y, so the turn finds no function.
+            shuttle.Send(new Whb04BGrayStatePacket(axisSwitchPosition: WHB04BSwitchControl.Y, encoderVelocity: -10));
+
+            Assert.Empty(actions);
+            core.Shutdown();
+        }
     }
 }

@@ -641,10 +641,12 @@ namespace Plugins.Pendant.Core
 
             // Encoders are continuous devices and will trigger shortcut in any case
             // without the state checking
-            var action = (_firstSwitchMode == FirstSwitchMode.Jog
-                             ? _jogCurrentMapping[_currentFunctionForFirstSwitch.Control]
-                             : _analogAxisMapping[_currentFunctionForFirstSwitch.Control]).
-                CreateAction(value);
+            PendantFunction function = null;
+            if(_firstSwitchMode == FirstSwitchMode.Jog)
+                _jogCurrentMapping?.TryGetValue(_currentFunctionForFirstSwitch.Control, out function);
+            else
+                _analogAxisMapping.TryGetValue(_currentFunctionForFirstSwitch.Control, out function);
+            var action = function?.CreateAction(value);
             if(action == null) return;
             // Recorded before sending so StopAllActionInProgress can later send zero for it.
             UpdateActionInProgress(action);
@@ -1013,7 +1015,7 @@ namespace Plugins.Pendant.Core
                 Logger.LogMessage("Unable to update current device controller. Pendant manager is null",
                     Logger.Level.Warn);
             }
-            UpdateCurrentProfileData(profile);
+            lock(ShortcutLock) UpdateCurrentProfileData(profile);
         }
 
         /// <summary>
