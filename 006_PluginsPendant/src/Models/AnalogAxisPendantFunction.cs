@@ -50,6 +50,7 @@ namespace Plugins.Pendant.Models
             Func = other.Func;
             Control = other.Control;
             ValueChange = other.ValueChange;
+            Inverse = other.Inverse;
         }
 
         public virtual bool Equals(AnalogAxisPendantFunction other)

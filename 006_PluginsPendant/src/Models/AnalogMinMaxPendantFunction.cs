@@ -26,7 +26,7 @@ namespace Plugins.Pendant.Models
 
         public override AnalogAxisPendantFunction DeepClone()
         {
-            return new AnalogMinMaxPendantFunction(Func, Control, MinValue, MaxValue) { ValueChange = ValueChange };
+            return new AnalogMinMaxPendantFunction(Func, Control, MinValue, MaxValue) { ValueChange = ValueChange, Inverse = Inverse };
         }
     }
 }
