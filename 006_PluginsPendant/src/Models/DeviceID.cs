@@ -54,8 +54,8 @@ namespace Plugins.Pendant.Models
 
         public bool Equals(DeviceId device)
         {
-            // Two IDs are equal when their combined hash codes match.
-            return GetHashCode().Equals(device.GetHashCode());
+            // Two IDs are equal when both their vendor and product IDs match.
+            return Vid == device.Vid && Pid == device.Pid;
         }
         #endregion
     }
