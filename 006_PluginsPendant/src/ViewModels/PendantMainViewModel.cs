@@ -487,10 +487,10 @@ namespace Plugins.Pendant.ViewModels
 
         private void SettingsApply()
         {
-            // The local copy object itself is handed over, not a clone, so later edits in this
-            // view change the applied settings.
+            // A clone of the local copy is handed over, so later edits in this view do not
+            // change the applied settings.
             if (PendantSettingsLocalCopy != null)
-                _controls.PendantSettings = PendantSettingsLocalCopy;
+                _controls.PendantSettings = PendantSettingsLocalCopy.DeepClone();
             UserEventFired.Raise(this,
                 new EventArgs<UserEventContext>(new UserEventContext(UserEventType.ApplyPluginSettings)));
             IsChanged = false;
@@ -1013,8 +1013,8 @@ namespace Plugins.Pendant.ViewModels
         {
             var wantedModule = PendantHelpers.GetGeneralModuleType(_visualState.LoadedModule);
             // New ids are one above the current maximum, for example ids 0, 3, 7 give 8. Max
-            // throws on an empty profile list, and a null PendantSettingsLocalCopy throws here.
-            var newId = PendantSettingsLocalCopy.Input.Profiles.Max(x => x.Id) + 1;
+            // An empty profile list gives 0, and a null PendantSettingsLocalCopy throws here.
+            var newId = PendantSettingsLocalCopy.Input.Profiles.Select(x => x.Id).DefaultIfEmpty(-1).Max() + 1;
             var newProfile = profileToCopy != null ?
                 profileToCopy.DeepCloneWithNewId(newId) : 
                 _profileFactory.CreateProfile(sourceDevice.Type, wantedModule, newId);
