@@ -131,7 +131,8 @@ namespace Plugins.Pendant.ViewModels
             UseDynamicIp = !isStatic;
             // The edited copy is kept in step with the radio choice so GetSettingsToApply sees the
             // new mode.
-            _settingsToApply.Static = !UseDynamicIp;
+            if (_settingsToApply != null)
+                _settingsToApply.Static = !UseDynamicIp;
 
             RaisePropertyChanged(() => UseDynamicIp);
             RaisePropertyChanged(() => UseStaticIp);
@@ -145,11 +146,12 @@ namespace Plugins.Pendant.ViewModels
         {
             // Anything other than an IPDevDescr is ignored and the previous state is left in
             // place.
-            _deviceSettings = settings as IPDevDescr;
-            if (_deviceSettings == null)
+            var deviceSettings = settings as IPDevDescr;
+            if (deviceSettings == null)
             {
                 return;
             }
+            _deviceSettings = deviceSettings;
 
             _settingsToApply = new IPData
             {
@@ -160,9 +162,11 @@ namespace Plugins.Pendant.ViewModels
             // The edited copy must exist before these setters run, because they write into it.
             IpAddress = _deviceSettings.Address.ToString();
             IpMask = _deviceSettings.DevSubnetMask.ToString();
-            // Set directly without notification; Static was already taken from DHCP when the
-            // edited copy was built.
+            // Static was already taken from DHCP when the edited copy was built; both mode
+            // properties are notified so the view follows.
             UseDynamicIp = _deviceSettings.DHCP;
+            RaisePropertyChanged(() => UseDynamicIp);
+            RaisePropertyChanged(() => UseStaticIp);
         }
 
 
