@@ -394,9 +394,9 @@ namespace Plugins.Pendant.ViewModels
                 {
                     if (_pendantAxisShortcutEntities[i].Shortcut.Control.Equals( newShortcuts[j].Control))
                     {
-                        // Only Func is copied; the entity keeps its own Shortcut object, so
-                        // min/max values on it are not replaced from the new profile.
-                        _pendantAxisShortcutEntities[i].Shortcut.Func = newShortcuts[j].Func;
+                        // The entity takes the new profile's Shortcut object, so edits and
+                        // min/max values follow the new profile.
+                        _pendantAxisShortcutEntities[i].Shortcut = newShortcuts[j];
                         break;
                     }
                 }
