@@ -583,10 +583,10 @@ namespace Plugins.Pendant.ViewModels
             // profile and set IsChanged.
             updatingProfile = true;
             // The slider shows the inverse of the stored value. Load maps a stored value s to 40 -
-            // s - 1, so s = 10 shows as 29. Save in DragCompleted maps a slider value v to 40 - v
-            // + 1, so v = 29 stores 12, not 10. The two directions differ by 2, so keep them in
+            // s + 1, so s = 10 shows as 31. Save in DragCompleted maps a slider value v to 40 - v
+            // + 1, so v = 31 stores 10 again. Keep the two directions in
             // step if either one changes.
-            EncoderFullSpeedValue = 40 - _currentProfile.EncoderFullSpeedValue - 1;
+            EncoderFullSpeedValue = 40 - _currentProfile.EncoderFullSpeedValue + 1;
             // Entities are created on the first load and only updated in place after that. This
             // keeps the collection views bound in XAML.
             FillPendantButtonShortcutEntitities(_currentProfile);
