@@ -235,20 +235,26 @@ namespace Plugins.Pendant.ViewModels
         private void FillPendantButtonShortcutEntitities(PlcmR1PendantProfile profile)
         {
             lockerButtonShortcuts.EnterWriteLock();
-            // The first profile creates the entities; later profiles only refresh the ones already
-            // there, matched by control.
-            if (_pendantButtonShortcutEntities.Count == 0)
+            try
             {
-                for (int i = 0, count = profile.ButtonShortcuts.Count; i < count; i++)
+                // The first profile creates the entities; later profiles only refresh the ones already
+                // there, matched by control.
+                if (_pendantButtonShortcutEntities.Count == 0)
                 {
-                    AddButtonShortcutEntity(profile.ButtonShortcuts[i], i);
+                    for (int i = 0, count = profile.ButtonShortcuts.Count; i < count; i++)
+                    {
+                        AddButtonShortcutEntity(profile.ButtonShortcuts[i], i);
+                    }
+                }
+                else
+                {
+                    UpdateButtonShortcutEntities(profile.ButtonShortcuts);
                 }
             }
-            else
+            finally
             {
-                UpdateButtonShortcutEntities(profile.ButtonShortcuts);
+                lockerButtonShortcuts.ExitWriteLock();
             }
-            lockerButtonShortcuts.ExitWriteLock();
         }
 
         private void UpdateButtonShortcutEntities(List<ButtonFunction> newShortcuts)
@@ -370,18 +376,24 @@ namespace Plugins.Pendant.ViewModels
         private void FillPendantAxisShortcutEntities(PlcmR1PendantProfile profile)
         {
             lockerAxisShortcuts.EnterWriteLock();
-            if (_pendantAxisShortcutEntities.Count == 0)
+            try
             {
-                for (int i = 0, count = profile.AnalogAxisMappings.Count; i < count; i++)
+                if (_pendantAxisShortcutEntities.Count == 0)
                 {
-                    AddAxisShortcutEntity(profile.AnalogAxisMappings[i], i);
+                    for (int i = 0, count = profile.AnalogAxisMappings.Count; i < count; i++)
+                    {
+                        AddAxisShortcutEntity(profile.AnalogAxisMappings[i], i);
+                    }
+                }
+                else
+                {
+                    UpdateAxisShortcutEntities(profile.AnalogAxisMappings);
                 }
             }
-            else
+            finally
             {
-                UpdateAxisShortcutEntities(profile.AnalogAxisMappings);
+                lockerAxisShortcuts.ExitWriteLock();
             }
-            lockerAxisShortcuts.ExitWriteLock();
         }
 
         private void UpdateAxisShortcutEntities(List<AnalogAxisPendantFunction> newShortcuts)

@@ -393,22 +393,27 @@ namespace Plugins.Pendant.ViewModels
         /// <param name="profile">Profile Settings</param>
         private void FillPendantButtonShortcutEntitities(Whb04BPendantProfile profile)
         {
-            // This is released without try/finally. An exception inside leaves the static write
-            // lock held, and every instance then blocks. The lock is static, so it is shared by
-            // all instances of this view model.
+            // The lock is static, so it is shared by all instances of this view model. It is
+            // released in finally, so an exception inside does not leave it held.
             lockerButtonShortcuts.EnterWriteLock();
-            //plugin first starts. We need to add entities to the list of shortcuts
-            if (_pendantButtonShortcutEntities.Count == 0)
+            try
             {
-                for (int i = 0, count = profile.ButtonShortcuts.Count; i < count; i++)
-                    AddButtonShortcutEntity(profile.ButtonShortcuts[i], i);
+                //plugin first starts. We need to add entities to the list of shortcuts
+                if (_pendantButtonShortcutEntities.Count == 0)
+                {
+                    for (int i = 0, count = profile.ButtonShortcuts.Count; i < count; i++)
+                        AddButtonShortcutEntity(profile.ButtonShortcuts[i], i);
+                }
+                //plugin started and ShortcutEntites is already filled with objects
+                else
+                {
+                    UpdateButtonShortcutEntities(profile.ButtonShortcuts);
+                }
             }
-            //plugin started and ShortcutEntites is already filled with objects
-            else
+            finally
             {
-                UpdateButtonShortcutEntities(profile.ButtonShortcuts);
+                lockerButtonShortcuts.ExitWriteLock();
             }
-            lockerButtonShortcuts.ExitWriteLock();
         }
 
         /// <summary>

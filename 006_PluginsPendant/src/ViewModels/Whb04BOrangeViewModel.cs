@@ -200,8 +200,8 @@ namespace Plugins.Pendant.ViewModels
         private void DragCompleted(DragCompletedEventArgs obj)
         {
             // Converts the UI value back to profile scale, for example UI 10 gives 40 - 10 + 1 =
-            // 31. It is saved only when dragging ends, not on every tick. This is not the exact
-            // inverse of UpdateEncoderSettings, which subtracts 1: profile 31 loads as 8, not 10.
+            // 31. It is saved only when dragging ends, not on every tick. This is the exact
+            // inverse of UpdateEncoderSettings: profile 31 loads as 10.
             _currentProfile.EncoderFullSpeedValue = 40 - _encoderFullSpeedValue + 1;
             _mainViewModel.IsChanged = true;
         }
@@ -587,30 +587,36 @@ namespace Plugins.Pendant.ViewModels
 
         private void UpdateEncoderSettings()
         {
-            // Reverses the stored value for the slider, for example profile 31 gives 40 - 31 - 1 =
-            // 8.
-            EncoderFullSpeedValue = (40 - _currentProfile.EncoderFullSpeedValue) - 1;
+            // Reverses the stored value for the slider, for example profile 31 gives 40 - 31 + 1 =
+            // 10.
+            EncoderFullSpeedValue = (40 - _currentProfile.EncoderFullSpeedValue) + 1;
         }
 
         private void FillPendantButtonShortcutEntitities()
         {
             Console.WriteLine("DELETE_AFTER_CHECK: lockerButtonShortcuts.EnterWriteLock() is really needed???");
             LockerButtonShortcuts.EnterWriteLock();
-            // Entities are built once, from the first profile; later profiles only update them in
-            // place, so the entity count stays fixed at the first profile's size.
-            if (BtnShortcutEntities.Count == 0)
+            try
             {
-                for (int i = 0; i < _currentProfile.ButtonShortcuts.Count; i++)
+                // Entities are built once, from the first profile; later profiles only update them in
+                // place, so the entity count stays fixed at the first profile's size.
+                if (BtnShortcutEntities.Count == 0)
                 {
-                    AddButtonShortcutEntity(_currentProfile.ButtonShortcuts[i], i);
+                    for (int i = 0; i < _currentProfile.ButtonShortcuts.Count; i++)
+                    {
+                        AddButtonShortcutEntity(_currentProfile.ButtonShortcuts[i], i);
+                    }
+                }
+                else
+                {
+                    UpdateButtonShortcutEntities(_currentProfile.ButtonShortcuts);
                 }
             }
-            else
+            finally
             {
-                UpdateButtonShortcutEntities(_currentProfile.ButtonShortcuts);
+                Console.WriteLine("DELETE_AFTER_CHECK: lockerButtonShortcuts.ExitWriteLock() is really needed???");
+                LockerButtonShortcuts.ExitWriteLock();
             }
-            Console.WriteLine("DELETE_AFTER_CHECK: lockerButtonShortcuts.ExitWriteLock() is really needed???");
-            LockerButtonShortcuts.ExitWriteLock();
         }
 
         private void AddButtonShortcutEntity(ButtonFunction function, int number)

@@ -526,29 +526,33 @@ namespace Plugins.Pendant.ViewModels
             // The lock is static, so every instance of this view model shares it. The list is
             // built or refreshed only while the write lock is held.
             lockerButtonShortcuts.EnterWriteLock();
-
-            // The entities are created only the first time. Later profiles reuse them and swap in
-            // new functions, which keeps the existing ActionView bindings. Each entity keeps its
-            // creation index as ID, and that ID is its slot in the profile's ButtonShortcuts.
-            if (_pendantButtonShortcutEntities.Count == 0)
+            try
             {
-                // first time... create them
-                for (int i = 0, cnt = profile.ButtonShortcuts.Count; i < cnt; i++)
+                // The entities are created only the first time. Later profiles reuse them and swap in
+                // new functions, which keeps the existing ActionView bindings. Each entity keeps its
+                // creation index as ID, and that ID is its slot in the profile's ButtonShortcuts.
+                if (_pendantButtonShortcutEntities.Count == 0)
                 {
-                    // The index i becomes the entity ID. UpdateButtonShortcutInProfile later
-                    // writes back to that same position, so profiles must keep the same button
-                    // order.
-                    this.AddButtonShortcutEntity(profile.ButtonShortcuts[i], i);
+                    // first time... create them
+                    for (int i = 0, cnt = profile.ButtonShortcuts.Count; i < cnt; i++)
+                    {
+                        // The index i becomes the entity ID. UpdateButtonShortcutInProfile later
+                        // writes back to that same position, so profiles must keep the same button
+                        // order.
+                        this.AddButtonShortcutEntity(profile.ButtonShortcuts[i], i);
+                    }
+                }
+                else
+                {
+                    PMID.BtnSpToggleId.ToString();
+                    // update them
+                    this.UpdateButtonShortcutEntities(profile.ButtonShortcuts);
                 }
             }
-            else
+            finally
             {
-                PMID.BtnSpToggleId.ToString();
-                // update them
-                this.UpdateButtonShortcutEntities(profile.ButtonShortcuts);
+                lockerButtonShortcuts.ExitWriteLock();
             }
-
-            lockerButtonShortcuts.ExitWriteLock();
 
         }
 

@@ -523,11 +523,17 @@ namespace Plugins.Pendant.ViewModels
             // Entity IDs equal the profile indexes at load time. UpdateButtonShortcutInProfile
             // uses the ID as the index when writing back.
             int num = CurrentProfile.ButtonShortcuts.Count;
-            for (int i = 0; i < num; i++)
+            try
             {
-                AddNewButtonShortcutEntity(CurrentProfile.ButtonShortcuts[i], i);
+                for (int i = 0; i < num; i++)
+                {
+                    AddNewButtonShortcutEntity(CurrentProfile.ButtonShortcuts[i], i);
+                }
             }
-            lockerButtonShortcuts.ExitWriteLock();
+            finally
+            {
+                lockerButtonShortcuts.ExitWriteLock();
+            }
         }
         private void AddNewButtonShortcutEntity(ButtonFunction function, int number)
         {
@@ -790,11 +796,17 @@ namespace Plugins.Pendant.ViewModels
             }
             _axisShortcutEntities.Clear();
             int num = CurrentProfile.AxisShortcuts.Count;
-            for (int i = 0; i < num; i++)
+            try
             {
-                AddNewAxisShortcutEntity(CurrentProfile.AxisShortcuts[i], i);
+                for (int i = 0; i < num; i++)
+                {
+                    AddNewAxisShortcutEntity(CurrentProfile.AxisShortcuts[i], i);
+                }
             }
-            lockerAxisShortcuts.ExitWriteLock();
+            finally
+            {
+                lockerAxisShortcuts.ExitWriteLock();
+            }
         }
         private void AddNewAxisShortcutEntity(AxisShortcutRates shortcut, int number)
         {
