@@ -486,8 +486,8 @@ namespace Plugins.Pendant.ViewModels
             this.FillPendantButtonShortcutEntitities(profile);
             // The profile stores the value the controller uses, and the slider shows its mirror
             // image against 40, so a higher slider value means a lower stored value. For example,
-            // a stored value of 31 puts the slider at 40 - 31 - 1 = 8.
-            this.EncoderFullSpeedValue = 40 - profile.EncoderFullSpeedValue - 1;
+            // a stored value of 31 puts the slider at 40 - 31 + 1 = 10.
+            this.EncoderFullSpeedValue = 40 - profile.EncoderFullSpeedValue + 1;
 
             // The flag is cleared only on normal return. If the fill throws, later user selections
             // stay ignored.
