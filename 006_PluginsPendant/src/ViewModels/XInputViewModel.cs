@@ -521,7 +521,7 @@ namespace Plugins.Pendant.ViewModels
             // to this view model through events.
             _buttonShortcutEntities.Clear();
             // Entity IDs equal the profile indexes at load time. UpdateButtonShortcutInProfile
-            // uses the ID as the index when writing back.
+            // uses the row's position in the list as the index when writing back.
             int num = CurrentProfile.ButtonShortcuts.Count;
             try
             {
@@ -590,8 +590,8 @@ namespace Plugins.Pendant.ViewModels
             // Rows and profile entries are removed by the same index, which relies on both lists
             // having the same order. After a removal, the IDs of later rows are left unchanged, so
             // they no longer match their profile positions. Writes through
-            // UpdateButtonShortcutInProfile then either land on a shifted index or are skipped
-            // when the ID is past the end.
+            // UpdateButtonShortcutInProfile use the row's position instead, so they still land on
+            // the matching profile entry.
             int index = ButtonShortcutEntities.IndexOf(entityToRemove);
             if (CurrentProfile != null && index > -1)
             {
@@ -617,7 +617,7 @@ namespace Plugins.Pendant.ViewModels
             ButtonFunction shortcut = new ButtonFunction();
             CurrentProfile.ButtonShortcuts.Add(shortcut);
             // The ID is the largest existing ID plus one, not Count. After removals this can be
-            // greater than the profile index, in which case profile write-backs are skipped.
+            // greater than the profile index; profile write-backs use the row's position instead.
             int nextID = ButtonShortcutEntities.Count > 0 ? ButtonShortcutEntities.Max(buttonEntity => buttonEntity.ID) + 1 : 0;
             AddNewButtonShortcutEntity(shortcut, nextID);
             SelectedButtonShortcutEntity = ButtonShortcutEntities[ButtonShortcutEntities.Count - 1];
@@ -659,6 +659,7 @@ namespace Plugins.Pendant.ViewModels
             int shortcutModIndex = 2;
             for (int j = shortcutModIndex; j < shortcutEntity.CollectionViews.Count; j++)
             {
+                shortcutEntity.CollectionViews[j].View.CurrentChanged -= ButtonShortcutModifierChanged;
                 // Every slot is reset first, so slots that are not filled below show position 0.
                 shortcutEntity.CollectionViews[j].View.MoveCurrentToPosition(0);
             }
@@ -692,16 +693,24 @@ namespace Plugins.Pendant.ViewModels
                     }
                 }                
             }            
+            if (shortcutEntity == _selectedButtonShortcutEntity)
+            {
+                for (int j = 2; j < shortcutEntity.CollectionViews.Count; j++)
+                {
+                    shortcutEntity.CollectionViews[j].View.CurrentChanged += ButtonShortcutModifierChanged;
+                }
+            }
         }
         private void UpdateButtonShortcutInProfile(XInputButtonShortcutEntity shortcutToUpdate)
         {
             if (CurrentProfile != null)
             {
-                // Indexes beyond the end of the profile list are skipped, so no exception is
-                // thrown for IDs that went stale after removals.
-                if (CurrentProfile.ButtonShortcuts.Count > shortcutToUpdate.ID)
+                // The row's position is used, because IDs can go stale after removals. Rows that
+                // are not in the list, or indexes beyond the end of the profile list, are skipped.
+                int index = ButtonShortcutEntities.IndexOf(shortcutToUpdate);
+                if (index > -1 && CurrentProfile.ButtonShortcuts.Count > index)
                 {
-                    CurrentProfile.ButtonShortcuts[shortcutToUpdate.ID] = shortcutToUpdate.Function;
+                    CurrentProfile.ButtonShortcuts[index] = shortcutToUpdate.Function;
                 }
             }
         }
@@ -882,9 +891,10 @@ namespace Plugins.Pendant.ViewModels
         {
             if (CurrentProfile != null)
             {
-                if (CurrentProfile.AxisShortcuts.Count > shortcutToUpdate.Id)
+                int index = AxisShortcutEntities.IndexOf(shortcutToUpdate);
+                if (index > -1 && CurrentProfile.AxisShortcuts.Count > index)
                 {
-                    CurrentProfile.AxisShortcuts[shortcutToUpdate.Id] = shortcutToUpdate.Shortcut;
+                    CurrentProfile.AxisShortcuts[index] = shortcutToUpdate.Shortcut;
                 }
             }
         }
