@@ -26,6 +26,8 @@ namespace Plugins.PluginHost.Tests
 
         public bool Closed { get; private set; }
 
+        public bool Aborted { get; private set; }
+
         /// <summary>
         /// Once set, every call fails as a call to a vanished pipe does.
         /// </summary>
@@ -44,8 +46,11 @@ namespace Plugins.PluginHost.Tests
         public override IMessage Invoke(IMessage msg)
         {
             var call = (IMethodCallMessage)msg;
-            if (Gone)
-                return new ReturnMessage(new CommunicationObjectFaultedException(), call);
+            // Abort never fails, as on a real channel.
+            if (call.MethodName == nameof(IClientChannel.Abort))
+                Aborted = true;
+            else if (Gone)
+                return new ReturnMessage(new EndpointNotFoundException(), call);
 
             lock (Events)
             {

@@ -134,6 +134,21 @@ namespace Plugins.PluginHost.Tests
         }
 
         [Fact]
+        public void PipeLostWhileSendingDeactivatedAbortsTheChannel()
+        {
+            var host = new LoopbackHost();
+            using (Start(host, out var plugin))
+            {
+                host.Gone = true;
+                // The shutdown request that follows needs WPF, which Mono lacks.
+                Record.Exception(() => plugin.Raise(PluginEventType.Deactivated));
+
+                Assert.True(host.Aborted);
+                Assert.DoesNotContain("Deactivate", plugin.Calls);
+            }
+        }
+
+        [Fact]
         public void FailedHeartbeatDeactivatesThePlugin()
         {
             var host = new LoopbackHost();

@@ -148,10 +148,17 @@ namespace Plugins.PluginHost.Core
                 }
                 catch(EndpointNotFoundException)
                 {
-                    // The host's pipe is gone; the add-in's own Deactivated event then drives the
-                    // shutdown branch.
+                    // The host's pipe is gone; unless teardown has already begun, the add-in's own
+                    // Deactivated event then drives the shutdown branch.
                     Logger.LogMessage("Lost connection to plugin server", Logger.Level.Error, PluginStarterConstants.PluginStarterLabel);
-                    _pluginEntryPoint.Deactivate();
+                    if (!_pluginDeactivated)
+                        _pluginEntryPoint.Deactivate();
+                    else
+                    {
+                        (_pluginService as IClientChannel)?.Abort();
+                        _pluginService = null;
+                        HelperMethods.RunInDispatcherThread(AppShutdown.Start);
+                    }
                 }
                 catch(Exception exception)
                 {
