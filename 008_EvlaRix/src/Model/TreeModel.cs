@@ -17,9 +17,19 @@ namespace EvlaRix.Model
         {
             get { return _children; }
             // Replacing Children copies the sequence into a new collection, raises no
-            // notification, and does not set the children's Parent, so ExpandParentNodes stops at
-            // them.
-            set { _children = new ObservableCollection<TreeModel<T>>(value); }
+            // notification, and sets each child's Parent to this node.
+            set
+            {
+                _children = new ObservableCollection<TreeModel<T>>(value);
+                // The hierarchy readers keep null entries for unknown elements.
+                foreach (TreeModel<T> child in _children)
+                {
+                    if (child != null)
+                    {
+                        child.Parent = this;
+                    }
+                }
+            }
         }
 
         private T _content;
@@ -109,7 +119,7 @@ namespace EvlaRix.Model
         }
 
         /// <summary>
-        /// The only path that links a child back to its parent.
+        /// Creates a child for the given content and links it back to this node.
         /// </summary>
         public TreeModel<T> AddChild(T child)
         {
