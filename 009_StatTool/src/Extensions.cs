@@ -23,10 +23,10 @@ namespace StatTool
 
         public static uint ToUnixTime(this DateTime dateTime)
         {
-            // This reference has Kind Unspecified, so a local DateTime is measured as if it were
-            // UTC; the cast truncates fractions and wraps for dates outside the uint range.
+            // A local DateTime is converted to UTC before it is measured against this reference;
+            // the cast truncates fractions and wraps for dates outside the uint range.
             DateTime utcReference = new DateTime(1970, 1, 1);
-            TimeSpan utcSpan = dateTime - utcReference;
+            TimeSpan utcSpan = (dateTime.Kind == DateTimeKind.Local ? dateTime.ToUniversalTime() : dateTime) - utcReference;
             return (uint)utcSpan.TotalSeconds;
         }
 

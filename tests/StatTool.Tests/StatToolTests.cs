@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using Xunit;
 
@@ -16,6 +17,8 @@ namespace StatTool.Tests
             "Distance counters: d0=1500, d1=-40, d2=+9;\nTimers: T0=7200, T1=250;\n";
 
         private readonly string _root = Path.Combine(Path.GetTempPath(), "stattool-" + Guid.NewGuid().ToString("N"));
+
+        private string _timeZone;
 
         public StatToolTests()
         {
@@ -38,6 +41,8 @@ namespace StatTool.Tests
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
             };
+            if (_timeZone != null)
+                info.EnvironmentVariables["TZ"] = _timeZone;
             using (Process p = Process.Start(info))
             {
                 string stdout = p.StandardOutput.ReadToEnd();
@@ -66,6 +71,18 @@ namespace StatTool.Tests
 
             Assert.Equal(0, code);
             Assert.EndsWith(",unknown,unknown,20,10,30,\n", stdout);
+        }
+
+        [Fact]
+        public void InstallTimeUnixCountsUtcSeconds()
+        {
+            // UTC+3 (the Etc names have the sign reversed).
+            _timeZone = "Etc/GMT-3";
+
+            string[] row = Run("-wdir", "logs").stdout.Split(',');
+
+            DateTime local = DateTime.ParseExact(row[0], "MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
+            Assert.Equal((long)(local.AddHours(-3) - new DateTime(1970, 1, 1)).TotalSeconds, long.Parse(row[1]));
         }
 
         [Fact]
