@@ -173,6 +173,13 @@ namespace StatTool
                         }
                     }
 
+                    if (!includeHeader && CmdArgs[ArgKeyInpFile].Passed && File.Exists(CmdArgs[ArgKeyInpFile].Value))
+                    {
+                        string existingContent = File.ReadAllText(CmdArgs[ArgKeyInpFile].Value);
+                        if (existingContent.Length > 0)
+                            Console.WriteLine(existingContent);
+                    }
+
                     // если задан хидер (по каким бы критериям мы в свое время его ни решили вклюячть),
                     // то выведем таковой
                     if (includeHeader)

@@ -98,6 +98,19 @@ namespace StatTool.Tests
             Assert.EndsWith(",unknown,3.2.1.452,+9,-40,1500,250,7200,", lines[2]);
         }
 
+        [Fact]
+        public void ExistingCsvRowsAreKeptWithoutTheHeaderSwitch()
+        {
+            File.WriteAllText(Path.Combine(_root, "stats.csv"), "old,row,");
+
+            var (code, stdout, _) = Run("-wdir", "logs", "-inpfile", "stats.csv");
+
+            Assert.Equal(0, code);
+            string[] lines = stdout.Split('\n');
+            Assert.Equal("old,row,", lines[0]);
+            Assert.EndsWith(",unknown,3.2.1.452,+9,-40,1500,250,7200,", lines[1]);
+        }
+
         [Theory]
         [InlineData(3, "-wdir", "nosuchdir")]
         [InlineData(4, "-wdir", "logs", "-oformat", "txt")]
