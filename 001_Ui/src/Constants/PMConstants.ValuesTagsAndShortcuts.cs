@@ -12,7 +12,7 @@ namespace Ui.Constants
 {
     public static partial class PMConstants
     {
-        #region Backing values of the properties in PMConstants.2 and PMConstants.3
+        #region Backing values of the properties in PMConstants.ProtocolAndUi and PMConstants.ClientDefaults
 
         private static readonly string vendorWebSite = "https://www.vendor.example";
         private static readonly string vendorWebSiteRu = "https://www.vendor.example/ru";
