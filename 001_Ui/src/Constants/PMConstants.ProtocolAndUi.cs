@@ -71,8 +71,10 @@ namespace Ui.Constants
         public static byte ControlFlagsOffset { get { return 2; } }
         public static byte ControlTypeOffset { get { return 3; } }
         /// <summary>
-        /// ControlValueOffset equals ControlIDOffset plus ControlIDSize (0 + 4 = 4), which keeps
-        /// the value right after the ID block.
+        /// ControlValueOffset is the value's place inside a control record: right after the ID
+        /// block, which starts at 0 in an incoming record, so 0 + ControlIDSize = 4. ControlIDOffset
+        /// (4) is the ID block's place in an outgoing packet, after the 4-byte header; there the
+        /// value lies at ControlIDOffset + ControlValueOffset.
         /// </summary>
         public static byte ControlValueOffset { get { return 4; } }
         public static byte ControlValueSize { get { return 8; } }
