@@ -301,14 +301,14 @@ namespace Ui.Core
         private static double Convert(double value)
         {
             double rounded = Math.Round(value, CommonSharedConstants.RoundToNumber);
-            // The same constant is used as the tolerance here and as the digit count below. The
-            // value is kept as is when it is not within that tolerance of its rounding to
-            // RoundToNumber digits.
+            // DoubleRoundFractionalDigits (4) is a digit count, used here as the tolerance too. A
+            // value differs from its rounding to RoundToNumber (3) digits by 0.0005 at most, so
+            // every finite value passes this check; only NaN and infinities are kept as they are.
             if (!(Math.Abs(value - rounded) < CommonSharedConstants.DoubleRoundFractionalDigits))
                 return value;
 
-            // Only values already close to a RoundToNumber-digit result are rounded, so small
-            // noise left by the unit factor is dropped.
+            // Every finite value is rounded to DoubleRoundFractionalDigits digits, which drops
+            // the small noise left by the unit factor.
             return Math.Round(value, CommonSharedConstants.DoubleRoundFractionalDigits);
         }
 
