@@ -397,7 +397,7 @@ namespace Ui.Core
                 return null;
             }
 
-            // The lock is released before GetStringValue is called, so the read itself happens
+            // The lock is released before ControlStrValue is read, so the read itself happens
             // outside the lock.
             ControlsLock.ExitReadLock();
             return (string)control.ControlStrValue;

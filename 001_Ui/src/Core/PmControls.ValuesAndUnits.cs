@@ -158,7 +158,7 @@ namespace Ui.Core
             }
             finally
             {
-                // The lock is released in finally, so an exception thrown by DoubleValue cannot
+                // The lock is released in finally, so an exception thrown by ControlValue cannot
                 // leave it held.
                 ControlsLock.ExitReadLock();
             }
