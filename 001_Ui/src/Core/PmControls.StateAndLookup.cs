@@ -362,7 +362,7 @@ namespace Ui.Core
             string controlName = null;
             // An unknown id returns null.
             if (IControls.TryGetValue(id, out var found))
-                controlName = (string)found.ControlName;
+                controlName = found.ControlName;
             return controlName;
         }
 
@@ -400,7 +400,7 @@ namespace Ui.Core
             // The lock is released before ControlStrValue is read, so the read itself happens
             // outside the lock.
             ControlsLock.ExitReadLock();
-            return (string)control.ControlStrValue;
+            return control.ControlStrValue;
         }
 
         /// <summary>
