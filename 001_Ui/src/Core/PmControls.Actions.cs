@@ -87,7 +87,7 @@ namespace Ui.Core
         /// </summary>
         public EventHandler<EventArgs<string>> GetThemeChangedHandler()
         {
-            return this.TabTextChangedHandler;
+            return this.ThemeChangedHandler;
         }
 
         /// <summary>

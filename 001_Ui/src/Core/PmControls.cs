@@ -65,11 +65,11 @@ namespace Ui.Core
         /// </summary>
         public HashSet<CompositeID> ControlsUsed { get; set; }
 
-        private readonly EventHandler<EventArgs<string>> TabTextChangedEventHandler;
+        private readonly EventHandler<EventArgs<string>> ThemeChangedEventHandler;
 
-        internal EventHandler<EventArgs<string>> TabTextChangedHandler
+        internal EventHandler<EventArgs<string>> ThemeChangedHandler
         {
-            get { return this.TabTextChangedEventHandler; }
+            get { return this.ThemeChangedEventHandler; }
         }
 
         public EventHandler<EventArgs<HashSet<CompositeID>>> PmControlsReadyEventHandler
@@ -212,7 +212,7 @@ namespace Ui.Core
         {
             // The handler delegates are created once and kept, so subscribers can detach with the
             // same instance they attached.
-            this.TabTextChangedEventHandler = new EventHandler<EventArgs<string>>(this.ColorSettingChanged);
+            this.ThemeChangedEventHandler = new EventHandler<EventArgs<string>>(this.ColorSettingChanged);
             this.IControls = new Dictionary<CompositeID, IControl>();
             this.ControlActionData = new Dictionary<CompositeID, ControlActionData>();
             this._activeFeatures = new HashSet<LicenseCode>();
