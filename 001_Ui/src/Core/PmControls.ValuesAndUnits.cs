@@ -117,12 +117,12 @@ namespace Ui.Core
         #region Methods
 
         /// <summary>
-        /// Handles the color setting changed.
+        /// Takes a theme the theme manager applied into the settings.
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The <see cref="Common.EventArgs.EventArgs{T}" />Instance containing the event data.</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ColorSettingChanged(object sender, EventArgs<string> e)
+        private void ThemeSettingChanged(object sender, EventArgs<string> e)
         {
             // The theme is set on the instance visual when there is one, and always on the shared
             // ClientVisualState.

@@ -212,7 +212,7 @@ namespace Ui.Core
         {
             // The handler delegates are created once and kept, so subscribers can detach with the
             // same instance they attached.
-            this.ThemeChangedEventHandler = new EventHandler<EventArgs<string>>(this.ColorSettingChanged);
+            this.ThemeChangedEventHandler = new EventHandler<EventArgs<string>>(this.ThemeSettingChanged);
             this.IControls = new Dictionary<CompositeID, IControl>();
             this.ControlActionData = new Dictionary<CompositeID, ControlActionData>();
             this._activeFeatures = new HashSet<LicenseCode>();
