@@ -110,7 +110,7 @@ namespace Ui.Core
         /// <summary>
         /// Registers every control of this program, under its <see cref="PMID"/> name.
         /// </summary>
-        private void StartMessengerSubscriptions()
+        private void RegisterControls()
         {
             foreach (var control in GetCatalogue())
             {

@@ -224,9 +224,9 @@ namespace Ui.Core
             this.PinState = new PinStates();
             this.CurrentFile = new GCodeFile();
             this.PmControlsReady = new EventHandler<EventArgs<HashSet<CompositeID>>>(this.ControlIdAvailable);
-            // Subscriptions are made before AllControls is captured, so any control registered by
-            // a subscription while it is being set up is still included.
-            this.StartMessengerSubscriptions();
+            // The controls are registered before AllControls is captured, so it includes every
+            // one of them.
+            this.RegisterControls();
             // AllControls is a snapshot of IControls' keys taken here; controls added to IControls
             // later do not appear in it, so this line must stay after everything that fills
             // IControls.
