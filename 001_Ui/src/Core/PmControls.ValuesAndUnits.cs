@@ -38,7 +38,7 @@ namespace Ui.Core
             this.ControlsUsed = e.Data;
             // The sets are filled before ResetControls, so the reset can take demo mode and homing
             // into account.
-            this.PopulateDemoIndependentControlLists();
+            this.PopulateDemoAndHomingControlLists();
             this._visualState = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<ClientVisualState>();
             // The reset runs only after ControlsUsed and the control sets are updated. The event
             // is raised last, so handlers see the reconfigured state.
@@ -50,7 +50,7 @@ namespace Ui.Core
         /// Fills the set of controls that are accessible in the demo mode and the set of controls
         /// whose value is only available if the machine is homed.
         /// </summary>
-        private void PopulateDemoIndependentControlLists()
+        private void PopulateDemoAndHomingControlLists()
         {
             // Add in demo mode accessible controls
             #region Add controls to be accessible in the demo mode
