@@ -466,7 +466,7 @@ namespace Ui.Constants
         /// Milliseconds a plugin host may stay silent before it counts as dead (PluginManager
         /// uses it as the alive-check period and compares it with elapsed milliseconds).
         /// </summary>
-        public static int PluginCySecondsCheckForAlive()
+        public static int PluginAliveCheckPeriodMs()
         {
             return 20000;
         }

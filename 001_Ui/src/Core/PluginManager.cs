@@ -732,7 +732,7 @@ namespace Ui.Core
                         var sele = timeSpanSinceLastAlive.TotalMilliseconds;
 
                         Logger.LogTrace(string.Format(Messages.InfoPluginCommSuccessfuled, sele), Constants.PMConstants.PluginManagerLabel);
-                        if (sele < Constants.PMConstants.PluginCySecondsCheckForAlive())
+                        if (sele < Constants.PMConstants.PluginAliveCheckPeriodMs())
                         {
                             continue;
                         }
@@ -834,9 +834,9 @@ namespace Ui.Core
             // Delay before the first alive check grows with the restart count, so a plugin that
             // keeps failing gets more time to come up. With 0 attempts the first check runs after
             // 20000 ms; after 2 attempts, after 60000 ms. Checks then repeat every
-            // PluginCySecondsCheckForAlive() ms.
+            // PluginAliveCheckPeriodMs() ms.
             var dueTime = 20000 * (pluginState.RestartAttempts + 1);
-            var period = Constants.PMConstants.PluginCySecondsCheckForAlive();
+            var period = Constants.PMConstants.PluginAliveCheckPeriodMs();
             this.isPluginAliveTimer = new Timer(new TimerCallback(this.IsPluginAliveTimerEventHandler), null, dueTime, period);
             Logger.LogInfo(string.Format(Messages.InfoCb2CbRestartRestartScheduled, DateTime.Now, dueTime, period), Constants.PMConstants.PluginManagerLabel);
         }
@@ -850,7 +850,7 @@ namespace Ui.Core
                 // This does not stop the timer. It makes the alive check run at once and then
                 // keeps it on its normal period, so the plugin that just registered is checked
                 // again right away.
-                timer.Change(0, Constants.PMConstants.PluginCySecondsCheckForAlive());
+                timer.Change(0, Constants.PMConstants.PluginAliveCheckPeriodMs());
             }
 
             Logger.LogInfo(Messages.InfoStopCheckPluginAliveTimer, Constants.PMConstants.PluginManagerLabel);
