@@ -432,7 +432,7 @@ namespace Ui.Constants
 
         public static string LogFilenameTemp => "Temp";
 
-        public static string CannotAdhereToTheRequestFor => "Starting the plugin host for a plugin request.";
+        public static string StartingPluginHostMessage => "Starting the plugin host for a plugin request.";
 
         public static string BeginEndPlugins => "Ending the plugin hosts that are still running.";
 

@@ -923,7 +923,7 @@ namespace Ui.Core
         {
             var arguments = new StringBuilder();
 
-            Logger.LogInfo(Constants.PMConstants.CannotAdhereToTheRequestFor, Constants.PMConstants.PluginManagerLabel);
+            Logger.LogInfo(Constants.PMConstants.StartingPluginHostMessage, Constants.PMConstants.PluginManagerLabel);
 
             // A plugin whose file is gone is not launched and gets no Activating notification. The
             // caller stores null as its process.
