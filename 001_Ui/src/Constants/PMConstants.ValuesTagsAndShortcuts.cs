@@ -434,7 +434,7 @@ namespace Ui.Constants
 
         public static string StartingPluginHostMessage => "Starting the plugin host for a plugin request.";
 
-        public static string BeginEndPlugins => "Ending the plugin hosts that are still running.";
+        public static string EndingPluginHostsMessage => "Ending the plugin hosts that are still running.";
 
         /// <summary>
         /// Cultures (two-letter names) that the release notes of an update are given in.

@@ -1161,7 +1161,7 @@ namespace Ui.Core
 
         internal void EndDetectedPluginHandles()
         {
-            Logger.LogDebug(PMConstants.BeginEndPlugins, PMConstants.PluginManagerLabel);
+            Logger.LogDebug(PMConstants.EndingPluginHostsMessage, PMConstants.PluginManagerLabel);
 
             try
             {
