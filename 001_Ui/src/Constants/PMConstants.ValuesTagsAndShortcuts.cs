@@ -428,9 +428,9 @@ namespace Ui.Constants
         /// Folders under the working directory whose files a bug report checks: the logs and the
         /// temporary files.
         /// </summary>
-        public static string LogFilenameMain => "Logs";
+        public static string LogsFolderName => "Logs";
 
-        public static string LogFilenameTemp => "Temp";
+        public static string TempFolderName => "Temp";
 
         public static string StartingPluginHostMessage => "Starting the plugin host for a plugin request.";
 

@@ -651,8 +651,8 @@ namespace Ui.ViewModels
             try
             {
                 // Check the post-mortem folders for outdated files
-                CheckPostMortemFolder(Path.Combine(_pmControls.WorkingDirectory, PMConstants.LogFilenameMain));
-                CheckPostMortemFolder(Path.Combine(_pmControls.WorkingDirectory, PMConstants.LogFilenameTemp));
+                CheckPostMortemFolder(Path.Combine(_pmControls.WorkingDirectory, PMConstants.LogsFolderName));
+                CheckPostMortemFolder(Path.Combine(_pmControls.WorkingDirectory, PMConstants.TempFolderName));
             }
             catch (Exception ex)
             {
