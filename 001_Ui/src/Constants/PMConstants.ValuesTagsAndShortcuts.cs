@@ -183,7 +183,7 @@ namespace Ui.Constants
         public static string XmlVisibleTag => "ShowUserMacros";
         public static string XmlNameTag => "Name";
         public static string XmlCommandTag => "MacroHexCode";
-        public static string XmlGuidTag => "Version";
+        public static string XmlVersionTag => "Version";
         public static string XmlIsActiveTag => "IsEnabled";
         public static string XmlProcessNameTag => "ProcessName";
         public static string XmlIndex => "Index";

@@ -327,9 +327,9 @@ namespace Ui.XmlConfiguration
                         plug.UniqueID = plugEl.AttributeValueOrEmpty(PMConstants.XmlIdTag);
                         var plugName = plugEl.AttributeValueOrEmpty(PMConstants.XmlNameTag);
                         plug.Name = plugName;
-                        // The Guid attribute holds a version string. The deduplication step below
+                        // The Version attribute holds a version string. The deduplication step below
                         // parses it with System.Version, for example "1.2.10" > "1.2.9".
-                        plugName = plugEl.AttributeValueOrEmpty(PMConstants.XmlGuidTag);
+                        plugName = plugEl.AttributeValueOrEmpty(PMConstants.XmlVersionTag);
                         plug.Version = plugName;
                         var plugAct = HelperMethods.StringToBoolean(plugEl.AttributeValueOrEmpty(PMConstants.XmlIsActiveTag));
                         // Duplicates are found by the PluginContext keys; the first entry in the
@@ -342,7 +342,7 @@ namespace Ui.XmlConfiguration
 
                     foreach (var plugin in cc.Plugins.PluginsActivity) {
                         if (mostRecentPlugins.ContainsKey(plugin.Key.Name)) {
-                            // This compares versions numerically, not as text. A Guid that is not
+                            // This compares versions numerically, not as text. A Version that is not
                             // a valid version string makes the Version constructor throw, and this
                             // method does not catch that exception.
                             if (new Version(plugin.Key.Version).CompareTo(new Version(mostRecentPlugins[plugin.Key.Name])) > 0) mostRecentPlugins[plugin.Key.Name] = plugin.Key.Version; 
