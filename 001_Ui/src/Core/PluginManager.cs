@@ -667,7 +667,7 @@ namespace Ui.Core
 
             //Sending notofications about manager status
             this.OnPluginManagerStateChanged(new PluginManagerEventContext(PluginManagerEventType.PluginStateChanged, pluginContext, PluginActualState.Executed));
-            Logger.LogInfo(string.Format(CultureInfo.InvariantCulture, Messages.InfoPluginNotionciationExecuted, pluginContext.Name), Constants.PMConstants.PluginManagerLabel);
+            Logger.LogInfo(string.Format(CultureInfo.InvariantCulture, Messages.InfoPluginExecuted, pluginContext.Name), Constants.PMConstants.PluginManagerLabel);
 
             return true;
         }
