@@ -731,7 +731,7 @@ namespace Ui.Core
                         var timeSpanSinceLastAlive = DateTime.Now.Subtract(elem.Value.LastCheckInTime.Value);
                         var sele = timeSpanSinceLastAlive.TotalMilliseconds;
 
-                        Logger.LogTrace(string.Format(Messages.InfoPluginCommSuccessfuled, sele), Constants.PMConstants.PluginManagerLabel);
+                        Logger.LogTrace(string.Format(Messages.InfoPluginLastCheckIn, sele), Constants.PMConstants.PluginManagerLabel);
                         if (sele < Constants.PMConstants.PluginCySecondsCheckForAlive())
                         {
                             continue;

@@ -10,7 +10,7 @@ namespace Shared.Constants
         public const string InfoManagerPipeRegistered = "Plug-in '{0}' registered its pipe";
         public const string InfoManagerPipeDisconnected = "Plug-in '{0}' disconnected its pipe";
         public const string InfoPluginExecuted = "Plug-in '{0}' executed";
-        public const string InfoPluginCommSuccessfuled = "Last plug-in check-in {0} ms ago";
+        public const string InfoPluginLastCheckIn = "Last plug-in check-in {0} ms ago";
         public const string InfoPluginAttemptingToRestareted = "Attempting to restart plug-in {0}";
         public const string InfoDisposingPluginAliveTimer = "Disposing the plug-in alive timer";
         public const string InfoPluginAliveTimerDisposed = "Plug-in alive timer disposed";
