@@ -774,7 +774,7 @@ namespace Ui.Core
                         continue;
                     }
 
-                    Logger.LogMessage(string.Format(Messages.InfoPluginAttemptingToRestareted, elem.Key.UniqueID), Level.Warn, Constants.PMConstants.PluginManagerLabel);
+                    Logger.LogMessage(string.Format(Messages.InfoPluginAttemptingToRestart, elem.Key.UniqueID), Level.Warn, Constants.PMConstants.PluginManagerLabel);
                     // The counter is raised before the launch because InitiatePluginProcess
                     // restarts the timer with a due time based on RestartAttempts. For example,
                     // the second restart waits 60000 ms before its first check.

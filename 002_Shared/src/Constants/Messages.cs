@@ -11,7 +11,7 @@ namespace Shared.Constants
         public const string InfoManagerPipeDisconnected = "Plug-in '{0}' disconnected its pipe";
         public const string InfoPluginExecuted = "Plug-in '{0}' executed";
         public const string InfoPluginLastCheckIn = "Last plug-in check-in {0} ms ago";
-        public const string InfoPluginAttemptingToRestareted = "Attempting to restart plug-in {0}";
+        public const string InfoPluginAttemptingToRestart = "Attempting to restart plug-in {0}";
         public const string InfoDisposingPluginAliveTimer = "Disposing the plug-in alive timer";
         public const string InfoPluginAliveTimerDisposed = "Plug-in alive timer disposed";
         public const string InfoCb2CbRestartRestartScheduled = "{0}: plug-in alive check scheduled in {1} ms, every {2} ms";
