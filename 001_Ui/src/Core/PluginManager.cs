@@ -838,7 +838,7 @@ namespace Ui.Core
             var dueTime = 20000 * (pluginState.RestartAttempts + 1);
             var period = Constants.PMConstants.PluginCySecondsCheckForAlive();
             this.isPluginAliveTimer = new Timer(new TimerCallback(this.IsPluginAliveTimerEventHandler), null, dueTime, period);
-            Logger.LogInfo(string.Format(Messages.InfoCb2CbRestartRestartScheduled, DateTime.Now, dueTime, period), Constants.PMConstants.PluginManagerLabel);
+            Logger.LogInfo(string.Format(Messages.InfoPluginAliveCheckScheduled, DateTime.Now, dueTime, period), Constants.PMConstants.PluginManagerLabel);
         }
 
         private void StopIsPluginAliveTimer(Timer timer)
