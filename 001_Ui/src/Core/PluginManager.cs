@@ -843,7 +843,7 @@ namespace Ui.Core
 
         private void StopIsPluginAliveTimer(Timer timer)
         {
-            Logger.LogDebug(Messages.InfoClientParallelProcessStop, Constants.PMConstants.PluginManagerLabel);
+            Logger.LogDebug(Messages.InfoStoppingPluginAliveCheck, Constants.PMConstants.PluginManagerLabel);
 
             if (timer != null)
             {

@@ -15,7 +15,7 @@ namespace Shared.Constants
         public const string InfoDisposingPluginAliveTimer = "Disposing the plug-in alive timer";
         public const string InfoPluginAliveTimerDisposed = "Plug-in alive timer disposed";
         public const string InfoPluginAliveCheckScheduled = "{0}: plug-in alive check scheduled in {1} ms, every {2} ms";
-        public const string InfoClientParallelProcessStop = "Stopping the plug-in alive check";
+        public const string InfoStoppingPluginAliveCheck = "Stopping the plug-in alive check";
         public const string InfoStopCheckPluginAliveTimer = "Plug-in alive check stopped";
         public const string InfoCbpPluginStateChanged = "Plug-in state change requested";
         public const string InfoPluginIdentifierFound = "Plug-in identifier found";
