@@ -858,7 +858,7 @@ namespace Ui.Core
 
         public void ChangePluginState(PluginInfo plugInfo)
         {
-            Logger.LogMessage(Messages.InfoCbpPluginStateChanged, Level.Debug, Constants.PMConstants.PluginManagerLabel);
+            Logger.LogMessage(Messages.InfoPluginStateChangeRequested, Level.Debug, Constants.PMConstants.PluginManagerLabel);
 
             if (plugInfo == null)
             {

@@ -17,7 +17,7 @@ namespace Shared.Constants
         public const string InfoPluginAliveCheckScheduled = "{0}: plug-in alive check scheduled in {1} ms, every {2} ms";
         public const string InfoStoppingPluginAliveCheck = "Stopping the plug-in alive check";
         public const string InfoStopCheckPluginAliveTimer = "Plug-in alive check stopped";
-        public const string InfoCbpPluginStateChanged = "Plug-in state change requested";
+        public const string InfoPluginStateChangeRequested = "Plug-in state change requested";
         public const string InfoPluginIdentifierFound = "Plug-in identifier found";
         public const string InfoPluginActivationRequested = "Plug-in activation requested";
         public const string InfoPluginDeactivationRequested = "Plug-in deactivation requested";
