@@ -897,7 +897,7 @@ namespace Ui.Core
                             // the plugin.
                             if (this.PluginsAvailable[plugin].StarterProcess != null)
                             {
-                                Logger.LogMessage(Messages.InfoCbpPluginInstanceRunning, Level.Debug, Constants.PMConstants.PluginManagerLabel);
+                                Logger.LogMessage(Messages.InfoPluginInstanceRunning, Level.Debug, Constants.PMConstants.PluginManagerLabel);
                                 this.DeactivatePlugin(plugin);
                             }
                         }

@@ -21,7 +21,7 @@ namespace Shared.Constants
         public const string InfoPluginIdentifierFound = "Plug-in identifier found";
         public const string InfoPluginActivationRequested = "Plug-in activation requested";
         public const string InfoPluginDeactivationRequested = "Plug-in deactivation requested";
-        public const string InfoCbpPluginInstanceRunning = "Plug-in instance already running";
+        public const string InfoPluginInstanceRunning = "Plug-in instance already running";
         public const string InfoPluginStarterProcess = "Starting the plug-in host with arguments: {0}";
         public const string InfoPsProcessIdSpecified = "Plug-in host process id: {0}";
         public const string InfoPluginDeactivationIntiated = "Plug-in deactivation started";
