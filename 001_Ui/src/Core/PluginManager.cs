@@ -958,7 +958,7 @@ namespace Ui.Core
 
                 if (pluginStarterProcess != null)
                 {
-                    Logger.LogDebug(string.Format(Messages.InfoPsProcessIdSpecified, pluginStarterProcess.Id), Constants.PMConstants.PluginManagerLabel);
+                    Logger.LogDebug(string.Format(Messages.InfoPluginHostProcessId, pluginStarterProcess.Id), Constants.PMConstants.PluginManagerLabel);
                 }
 
                 // Every launch, including restarts, reschedules the shared alive timer using this
