@@ -982,7 +982,7 @@ namespace Ui.Core
 
         private bool DeactivatePlugin(IPluginContext plugin)
         {
-            Logger.LogMessage(Messages.InfoPluginDeactivationIntiated, Level.Info, Constants.PMConstants.PluginManagerLabel);
+            Logger.LogMessage(Messages.InfoPluginDeactivationInitiated, Level.Info, Constants.PMConstants.PluginManagerLabel);
 
             try
             {

@@ -24,7 +24,7 @@ namespace Shared.Constants
         public const string InfoPluginInstanceRunning = "Plug-in instance already running";
         public const string InfoPluginStarterProcess = "Starting the plug-in host with arguments: {0}";
         public const string InfoPluginHostProcessId = "Plug-in host process id: {0}";
-        public const string InfoPluginDeactivationIntiated = "Plug-in deactivation started";
+        public const string InfoPluginDeactivationInitiated = "Plug-in deactivation started";
         public const string InfoPluginExecutionIntiated = "Plug-in execution started";
         public const string InfoKillPluginMessage = "Killing plug-in host process {0}";
         public const string WarnPluginNeverCheckedIn = "Plug-in never checked in";
