@@ -1021,7 +1021,7 @@ namespace Ui.Core
 
         public void ExecutePlugin(PluginInfo plugInfo)
         {
-            Logger.LogMessage(Messages.InfoPluginExecutionIntiated, Level.Info, Constants.PMConstants.PluginManagerLabel);
+            Logger.LogMessage(Messages.InfoPluginExecutionInitiated, Level.Info, Constants.PMConstants.PluginManagerLabel);
 
             if (plugInfo == null)
             {

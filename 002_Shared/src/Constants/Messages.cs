@@ -25,7 +25,7 @@ namespace Shared.Constants
         public const string InfoPluginStarterProcess = "Starting the plug-in host with arguments: {0}";
         public const string InfoPluginHostProcessId = "Plug-in host process id: {0}";
         public const string InfoPluginDeactivationInitiated = "Plug-in deactivation started";
-        public const string InfoPluginExecutionIntiated = "Plug-in execution started";
+        public const string InfoPluginExecutionInitiated = "Plug-in execution started";
         public const string InfoKillPluginMessage = "Killing plug-in host process {0}";
         public const string WarnPluginNeverCheckedIn = "Plug-in never checked in";
         public const string ErrorPluginIsNotRunning = "Plug-in is not running";
