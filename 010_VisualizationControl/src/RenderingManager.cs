@@ -141,7 +141,7 @@ namespace VisualizationControl
                 SoftLimits limits;
                 lock (_lock_CurrentLimits)
                     limits = CurrentLimits;
-                softLimitsExceeded = currentLimitsExist && vd.itemsLoaded > 0 && limits.AreExceededBy(vd.data.modelInfoFromServer);
+                softLimitsExceeded = currentLimitsExist && LoadedModel.itemsLoaded > 0 && limits.AreExceededBy(LoadedModel.data.modelInfoFromServer);
 
                 // A GL renderer would set its viewport, rebuild the cone list and draw a frame here.
                 needResize = false;
@@ -158,11 +158,11 @@ namespace VisualizationControl
             try
             {
                 bool loaded = Deserializer.Load(stream, () => IsLoadingCanceled || needDispose);
-                LogManager.GetCurrentClassLogger().Info((loaded ? "Model loaded, items: " : "Model loading canceled, items: ") + vd.itemsLoaded);
+                LogManager.GetCurrentClassLogger().Info((loaded ? "Model loaded, items: " : "Model loading canceled, items: ") + LoadedModel.itemsLoaded);
             }
             catch (OutOfMemoryException)
             {
-                vd.data = new VisualizationData();
+                LoadedModel.data = new VisualizationData();
                 OutofMemoryRaised?.Invoke();
             }
             catch (Exception ex)

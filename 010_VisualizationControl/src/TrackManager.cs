@@ -20,7 +20,7 @@ namespace VisualizationControl
 		/// </summary>
 		public void PrecalcThresholds(IEnumerable<CmdTrajectory> list, System.Threading.CancellationToken cancellationToken)
 		{
-			int itemsCount = Visualization.Deserialization.Structures.vd.itemsLoaded;
+			int itemsCount = Visualization.Deserialization.Structures.LoadedModel.itemsLoaded;
 			int[] ids = new int[itemsCount];
 			numsArray = new int[itemsCount];
 			for (int num = 0; num < itemsCount; num++)

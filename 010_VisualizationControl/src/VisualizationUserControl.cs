@@ -513,7 +513,7 @@ namespace VisualizationControl
 
 		public int CountItemsLoaded()
 		{
-			return vd.itemsLoaded;
+			return LoadedModel.itemsLoaded;
 		}
 
 		public int GetCellSize()

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace VisualizationControl.Tests
 {
-    /// <summary>The model is one shared vd, so these tests run one after another.</summary>
+    /// <summary>The model is one shared LoadedModel, so these tests run one after another.</summary>
     public class VisualizationTests
     {
         /// <summary>Model info flagging both bounds, then the records in the CmdTrajectory layout.</summary>
@@ -66,9 +66,9 @@ namespace VisualizationControl.Tests
 
             Assert.True(result);
             Assert.Same(stream, loaded);
-            Assert.Equal(3, vd.itemsLoaded);
-            Assert.Equal(30, vd.data.modelInfoFromServer.maxZ);
-            Assert.Equal(5, vd.data.modelInfoFromServer.noTr_maxZ);
+            Assert.Equal(3, LoadedModel.itemsLoaded);
+            Assert.Equal(30, LoadedModel.data.modelInfoFromServer.maxZ);
+            Assert.Equal(5, LoadedModel.data.modelInfoFromServer.noTr_maxZ);
             var line = new CmdTrajectory(0);
             Assert.Equal(InterpType.INTERP_TYPE_TRAVERSE, line.interpType);
             Assert.Equal(7u, line.ID);
@@ -99,7 +99,7 @@ namespace VisualizationControl.Tests
             Deserializer.Load(Model(20000, (w, i) =>
                 Record(w, CurveBaseTypeID.ITEM_SPLINE, InterpType.INTERP_TYPE_FEED, (uint)i, i, 0, 0, i + 1, 0, 0, i, 1, 0, i, 2, 0)), () => false);
 
-            Assert.Equal(20000, vd.itemsLoaded);
+            Assert.Equal(20000, LoadedModel.itemsLoaded);
             Assert.All(Enumerable.Range(0, 20000).Where(i => i % 1170 == 0), i =>
             {
                 var item = new CmdTrajectory(i);
@@ -120,7 +120,7 @@ namespace VisualizationControl.Tests
 
             Assert.False(result);
             Assert.False(raised);
-            Assert.Equal(0, vd.itemsLoaded);
+            Assert.Equal(0, LoadedModel.itemsLoaded);
         }
 
         [Fact]

@@ -22,14 +22,14 @@ namespace Visualization.Deserialization
         public static event Action<Stream> DataLoaded;
 
         /// <summary>
-        /// Reads the stream into a new VisualizationData, which vd fronts from the start, so the
-        /// records count up in vd.itemsLoaded as they arrive. When isCanceled turns true the load
+        /// Reads the stream into a new VisualizationData, which LoadedModel fronts from the start, so the
+        /// records count up in LoadedModel.itemsLoaded as they arrive. When isCanceled turns true the load
         /// stops, the model read so far is dropped and false is returned.
         /// </summary>
         internal static bool Load(Stream stream, Func<bool> isCanceled)
         {
             VisualizationData data = new VisualizationData();
-            vd.data = data;
+            LoadedModel.data = data;
 
             byte[] modelInfo = new byte[ModelInfoSize];
             int infoRead = 0;
@@ -48,7 +48,7 @@ namespace Visualization.Deserialization
 
             if (isCanceled())
             {
-                vd.data = new VisualizationData();
+                LoadedModel.data = new VisualizationData();
                 return false;
             }
             DataLoaded?.Invoke(stream);

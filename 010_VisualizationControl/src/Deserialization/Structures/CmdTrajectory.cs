@@ -19,8 +19,8 @@ namespace Visualization.Deserialization.Structures
     }
 
     /// <summary>
-    /// One motion record of the loaded model, read in place from vd.dataArray at
-    /// vd.offsetsCmdTraj[num]. Only num is stored, so changing num moves to another record.
+    /// One motion record of the loaded model, read in place from LoadedModel.dataArray at
+    /// LoadedModel.offsetsCmdTraj[num]. Only num is stored, so changing num moves to another record.
     /// Record layout, little-endian, the same for the server that sends it:
     ///   0  ushort    Size, the whole record in bytes
     ///   2  byte      CurveBaseTypeID
@@ -104,7 +104,7 @@ namespace Visualization.Deserialization.Structures
 
         private byte[] Read(int offset, int count)
         {
-            return vd.dataArray.GetBytes(vd.offsetsCmdTraj[num] + offset, count);
+            return LoadedModel.dataArray.GetBytes(LoadedModel.offsetsCmdTraj[num] + offset, count);
         }
 
         private Vector3 ReadVector(int offset)

@@ -6,7 +6,7 @@ namespace Visualization.Deserialization.Structures
     /// Fronts the one VisualizationData that holds the loaded model. CmdTrajectory reads its records
     /// through here; the Deserializer puts a new VisualizationData here for each model.
     /// </summary>
-    internal static class vd
+    internal static class LoadedModel
     {
         internal static volatile VisualizationData data = new VisualizationData();
 
