@@ -79,8 +79,8 @@ namespace VisualizationControl
 								// previous end or by the firstCmd branch.
 								for (int i = 0; i < iterations; i++)
 								{
-									float dx = (float)i / (float)iterations;
-									float ddx = 1.0f / (float)iterations;
+									float dx = (float)i / iterations;
+									float ddx = 1.0f / iterations;
 									var vec = dr.Point(dx + ddx);
 									CheckPointFirstIter(modelInfo, vec);
 								}
@@ -99,7 +99,7 @@ namespace VisualizationControl
 					modelInfo.orientation = StructuresSurface.Orientation.Vertical;
 				// Under 4% of points changing on the pass axis counts as a surface. For example,
 				// 1000 points with 30 changes gives 0.03.
-				if ((float)minValue / (float)modelInfo.totalPoints < 0.04f)
+				if ((float)minValue / modelInfo.totalPoints < 0.04f)
 				{
 					modelInfo.IsSurface = true;
 				}
@@ -153,8 +153,8 @@ namespace VisualizationControl
 								}
 								for (int i = 0; i < iterations; i++)
 								{
-									float dx = (float)i / (float)iterations;
-									float ddx = 1.0f / (float)iterations;
+									float dx = (float)i / iterations;
+									float ddx = 1.0f / iterations;
 									var vec = dr.Point(dx + ddx);
 									CheckPointSecondIter(modelInfo, vec);
 								}

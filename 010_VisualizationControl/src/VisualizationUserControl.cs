@@ -651,7 +651,7 @@ namespace VisualizationControl
 		/// </summary>
 		private void OptimizedControl_MouseWheel(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			int delta = (int)e.Delta;
+			int delta = e.Delta;
 			float speed = 0.005f;
 			float prev_zoom = RenderingManager.ScaleToZoom();
 			Zoom(speed * delta);

@@ -25,7 +25,7 @@ namespace Common.Validation
             
             // int.MinValue is the failure sentinel, so text that GetInt32 turns into int.MinValue
             // also reports a conversion error.
-            if (((double)HelperMethods.GetInt32(text, int.MinValue)).Equals((double)int.MinValue))
+            if (HelperMethods.GetInt32(text, int.MinValue).Equals(int.MinValue))
                 return new ValidationResult(false, Application.Current.TryFindResource("ErrUnableToConvert"));
 
             return new ValidationResult(true, null);
