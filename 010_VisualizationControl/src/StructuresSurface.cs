@@ -55,22 +55,18 @@ namespace VisualizationControl
 								{
 									if (firstCmd)
 									{
-										Vector3 p3 = cmdTraj.Start;
-										CheckPointFirstIter(modelInfo, p3);
+										CheckPointFirstIter(modelInfo, cmdTraj.Start);
 
 										firstCmd = false;
 									}
-									Vector3 p4 = cmdTraj.End;
-									CheckPointFirstIter(modelInfo, p4);
+									CheckPointFirstIter(modelInfo, cmdTraj.End);
 								}
 								break;
 							case CurveBaseTypeID.ITEM_CIRCLE:
 							case CurveBaseTypeID.ITEM_SPLINE:
-								CmdTrajectory dr = cmdTraj;
 								if (firstCmd)
 								{
-									Vector3 p5 = dr.Point(0);
-									CheckPointFirstIter(modelInfo, p5);
+									CheckPointFirstIter(modelInfo, cmdTraj.Point(0));
 
 									firstCmd = false;
 								}
@@ -81,7 +77,7 @@ namespace VisualizationControl
 								{
 									float dx = (float)i / iterations;
 									float ddx = 1.0f / iterations;
-									var vec = dr.Point(dx + ddx);
+									var vec = cmdTraj.Point(dx + ddx);
 									CheckPointFirstIter(modelInfo, vec);
 								}
 								break;
@@ -131,31 +127,27 @@ namespace VisualizationControl
 								{
 									if (firstCmd)
 									{
-										Vector3 p6 = cmdTraj.Start;
-										CheckPointSecondIter(modelInfo, p6);
+										CheckPointSecondIter(modelInfo, cmdTraj.Start);
 
 										firstCmd = false;
 									}
 
-									Vector3 p7 = cmdTraj.End;
-									CheckPointSecondIter(modelInfo, p7);
+									CheckPointSecondIter(modelInfo, cmdTraj.End);
 								}
 								break;
 							case CurveBaseTypeID.ITEM_CIRCLE:
 							case CurveBaseTypeID.ITEM_SPLINE:
-								CmdTrajectory dr = cmdTraj;
 								// firstCmd is never cleared in this pass, so every arc or spline
 								// also feeds its start point.
 								if (firstCmd)
 								{
-									Vector3 p8 = dr.Point(0);
-									CheckPointSecondIter(modelInfo, p8);
+									CheckPointSecondIter(modelInfo, cmdTraj.Point(0));
 								}
 								for (int i = 0; i < iterations; i++)
 								{
 									float dx = (float)i / iterations;
 									float ddx = 1.0f / iterations;
-									var vec = dr.Point(dx + ddx);
+									var vec = cmdTraj.Point(dx + ddx);
 									CheckPointSecondIter(modelInfo, vec);
 								}
 								break;
