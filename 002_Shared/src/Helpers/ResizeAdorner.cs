@@ -15,23 +15,23 @@ namespace Shared.Helpers
     public class ResizeAdorner : Adorner
     {
         public FrameworkElement adornedElement;
-        public Window window_;
-        public double maxHeightRR;
-        public double maxWidthRR;
+        public Window window;
+        public double maxHeight;
+        public double maxWidth;
         public Canvas parentCanvas = new Canvas();
         VisualCollection visualChildren;
         public Thumb bottomRight = new Thumb();
 
-        public ResizeAdorner(FrameworkElement _adornedElement, double maxHeight_, double maxWidth_) : base(_adornedElement)
+        public ResizeAdorner(FrameworkElement element, double maxHeight, double maxWidth) : base(element)
         {
             // Before the element is loaded nothing is set up, visualChildren stays null, and the
             // layout overrides below would fail.
-            if (!_adornedElement.IsLoaded) return;
+            if (!element.IsLoaded) return;
             visualChildren = new VisualCollection(this);
-            adornedElement = _adornedElement;
-            maxHeightRR = maxHeight_;
-            maxWidthRR = maxWidth_;
-            window_ = Window.GetWindow(adornedElement);
+            adornedElement = element;
+            this.maxHeight = maxHeight;
+            this.maxWidth = maxWidth;
+            window = Window.GetWindow(adornedElement);
             parentCanvas.Height = adornedElement.RenderSize.Height;
             parentCanvas.Width = adornedElement.RenderSize.Width;
             DependencyObject previousParent = VisualTreeHelper.GetParent(adornedElement);
@@ -72,8 +72,8 @@ namespace Shared.Helpers
             double width = Math.Max(adornedElement.RenderSize.Width + args.HorizontalChange, hitThumb.RenderSize.Width);
             // The maximums are applied after the minimum, so a maximum smaller than the thumb
             // wins.
-            adornedElement.Height = Math.Min(height, maxHeightRR);
-            adornedElement.Width = Math.Min(width, maxWidthRR);
+            adornedElement.Height = Math.Min(height, maxHeight);
+            adornedElement.Width = Math.Min(width, maxWidth);
 
 
             // The extra 100 gives the element room to grow on the next drag before the canvas is
