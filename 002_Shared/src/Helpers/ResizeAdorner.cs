@@ -99,8 +99,7 @@ namespace Shared.Helpers
 
         public void BuildAdornerCorner()
         {
-            // Throws at cast time if the resource key is missing? No: a missing key gives null and
-            // the default thumb style.
+            // A missing resource key gives null and the default thumb style.
             bottomRight.Style = (Style)System.Windows.Application.Current.Resources["ResizeAdornerThumbStyle"];
             bottomRight.Cursor = System.Windows.Input.Cursors.SizeNWSE;
             bottomRight.Height = 14;
