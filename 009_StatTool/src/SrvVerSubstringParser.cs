@@ -39,14 +39,14 @@ namespace StatTool
             // Split on either newline character so the parser handles both LF and CRLF files.
             var lines = input.Split(new[] { '\n', '\r' }, StringSplitOptions.RemoveEmptyEntries);
             // Scans from the end so the latest server start wins.
-            foreach (var iterator in lines.Reverse())
+            foreach (var line in lines.Reverse())
             {
-                if (iterator.Contains(_stringForParse))
+                if (line.Contains(_stringForParse))
                 {
                     // If the version itself contains ": ", only the text after its last occurrence
                     // is returned.
-                    int lastColonIndex = iterator.LastIndexOf(": ");
-                    return new SrvVersion(iterator.Substring(lastColonIndex + 2));
+                    int lastColonIndex = line.LastIndexOf(": ");
+                    return new SrvVersion(line.Substring(lastColonIndex + 2));
                 }
             }
 

@@ -108,16 +108,16 @@ namespace Shared.Core
                                     {
                                         // Needs a public parameterless constructor; a failure is
                                         // logged and the scan continues with the next file.
-                                        IPlugin DLLController = Activator.CreateInstance(pluginType) as IPlugin;
+                                        IPlugin plugin = Activator.CreateInstance(pluginType) as IPlugin;
 
-                                        if (DLLController != null)
+                                        if (plugin != null)
                                         {
                                             proxyAssemblyContext.FilePath = dll_file_path;
-                                            proxyAssemblyContext.Name = DLLController.GetName();
-                                            proxyAssemblyContext.IsExecutable = DLLController.GetIsExecutable();
-                                            proxyAssemblyContext.Description = DLLController.GetDescription();
-                                            proxyAssemblyContext.Version = DLLController.GetPluginVersion();
-                                            proxyAssemblyContext.UniqueID = DLLController.GetPluginID();
+                                            proxyAssemblyContext.Name = plugin.GetName();
+                                            proxyAssemblyContext.IsExecutable = plugin.GetIsExecutable();
+                                            proxyAssemblyContext.Description = plugin.GetDescription();
+                                            proxyAssemblyContext.Version = plugin.GetPluginVersion();
+                                            proxyAssemblyContext.UniqueID = plugin.GetPluginID();
 
                                             // Whether duplicates are found depends on
                                             // PluginContext's equality.
@@ -228,9 +228,9 @@ namespace Shared.Core
                             {
                                 if (item.IsClass && typeof(IPlugin).IsAssignableFrom(item))
                                 {
-                                    IPlugin DLLController = Activator.CreateInstance(item) as IPlugin;
+                                    IPlugin plugin = Activator.CreateInstance(item) as IPlugin;
 
-                                    if (DLLController == null)
+                                    if (plugin == null)
                                     {
                                         // If an instance can't be made, the search stops and the
                                         // list stays empty.
@@ -238,11 +238,11 @@ namespace Shared.Core
                                     }
 
                                     proxyAssemblyContext.FilePath = dll_file_path;
-                                    proxyAssemblyContext.Name = DLLController.GetName();
-                                    proxyAssemblyContext.IsExecutable = DLLController.GetIsExecutable();
-                                    proxyAssemblyContext.Description = DLLController.GetDescription();
-                                    proxyAssemblyContext.Version = DLLController.GetPluginVersion();
-                                    proxyAssemblyContext.UniqueID = DLLController.GetPluginID();
+                                    proxyAssemblyContext.Name = plugin.GetName();
+                                    proxyAssemblyContext.IsExecutable = plugin.GetIsExecutable();
+                                    proxyAssemblyContext.Description = plugin.GetDescription();
+                                    proxyAssemblyContext.Version = plugin.GetPluginVersion();
+                                    proxyAssemblyContext.UniqueID = plugin.GetPluginID();
 
                                     if (context.PluginsFound.Contains(proxyAssemblyContext))
                                     {
