@@ -32,9 +32,8 @@ namespace StatTool
             string currSwitch = null;
             for (int i = 0; i < args.Count; ++i)
             {
-                // With a limit of 3 parts, "-a" splits into "" and "a", and "-a-b" gives "", "a"
-                // and "-b" would not happen since the pattern is anchored; a plain value gives one
-                // part.
+                // With a limit of 3 parts, "-a" splits into "" and "a", and "-a-b" into "" and
+                // "a-b", since the pattern is anchored; a plain value gives one part.
                 string[] parts = _splitter.Split(args[i], 3);
                 switch (parts.Length)
                 {
