@@ -13,7 +13,7 @@ namespace StatTool
         /// section is optional, so a match may have no timers.
         /// </summary>
         private const string Pattern = @"Device's memory usage:.*(?:Distance counters:\s*(?:(d\d+=[-|+]?\d+),*\s*)*;*)\s*(?:Timers:\s*(?:(T\d+=[-|+]?\d+)[,*\s*]*)*;*)?\s*";
-        private const int GroupIdxDictCount = 1;
+        private const int GroupIdxDistCounters = 1;
         private const int GroupIdxTimers = 2;
         /// <summary>
         /// RightToLeft makes the match start from the end of the text, so the last statistics block
@@ -58,7 +58,7 @@ namespace StatTool
 
             DevStatModel model = new DevStatModel();
 
-            CaptureCollection cpDistCounters = match.Groups[GroupIdxDictCount].Captures;
+            CaptureCollection cpDistCounters = match.Groups[GroupIdxDistCounters].Captures;
             foreach (Capture cpDistCounter in cpDistCounters)
             {
                 // A captured value such as "d3=-12" splits into "d3" and "-12"; pairs that do not
