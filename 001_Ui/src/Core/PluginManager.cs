@@ -667,7 +667,7 @@ namespace Ui.Core
 
             //Sending notofications about manager status
             this.OnPluginManagerStateChanged(new PluginManagerEventContext(PluginManagerEventType.PluginStateChanged, pluginContext, PluginActualState.Executed));
-            Logger.LogInfo(string.Format(CultureInfo.InvariantCulture, Messages.InfoPluginNotionciationExecuted, pluginContext.Name), Constants.PMConstants.PluginManagerLabel);
+            Logger.LogInfo(string.Format(CultureInfo.InvariantCulture, Messages.InfoPluginExecuted, pluginContext.Name), Constants.PMConstants.PluginManagerLabel);
 
             return true;
         }
@@ -731,7 +731,7 @@ namespace Ui.Core
                         var timeSpanSinceLastAlive = DateTime.Now.Subtract(elem.Value.LastCheckInTime.Value);
                         var sele = timeSpanSinceLastAlive.TotalMilliseconds;
 
-                        Logger.LogTrace(string.Format(Messages.InfoPluginCommSuccessfuled, sele), Constants.PMConstants.PluginManagerLabel);
+                        Logger.LogTrace(string.Format(Messages.InfoPluginLastCheckIn, sele), Constants.PMConstants.PluginManagerLabel);
                         if (sele < Constants.PMConstants.PluginAliveCheckPeriodMs())
                         {
                             continue;
@@ -774,7 +774,7 @@ namespace Ui.Core
                         continue;
                     }
 
-                    Logger.LogMessage(string.Format(Messages.InfoPluginAttemptingToRestareted, elem.Key.UniqueID), Level.Warn, Constants.PMConstants.PluginManagerLabel);
+                    Logger.LogMessage(string.Format(Messages.InfoPluginAttemptingToRestart, elem.Key.UniqueID), Level.Warn, Constants.PMConstants.PluginManagerLabel);
                     // The counter is raised before the launch because InitiatePluginProcess
                     // restarts the timer with a due time based on RestartAttempts. For example,
                     // the second restart waits 60000 ms before its first check.
@@ -838,12 +838,12 @@ namespace Ui.Core
             var dueTime = 20000 * (pluginState.RestartAttempts + 1);
             var period = Constants.PMConstants.PluginAliveCheckPeriodMs();
             this.isPluginAliveTimer = new Timer(new TimerCallback(this.IsPluginAliveTimerEventHandler), null, dueTime, period);
-            Logger.LogInfo(string.Format(Messages.InfoCb2CbRestartRestartScheduled, DateTime.Now, dueTime, period), Constants.PMConstants.PluginManagerLabel);
+            Logger.LogInfo(string.Format(Messages.InfoPluginAliveCheckScheduled, DateTime.Now, dueTime, period), Constants.PMConstants.PluginManagerLabel);
         }
 
         private void StopIsPluginAliveTimer(Timer timer)
         {
-            Logger.LogDebug(Messages.InfoClientParallelProcessStop, Constants.PMConstants.PluginManagerLabel);
+            Logger.LogDebug(Messages.InfoStoppingPluginAliveCheck, Constants.PMConstants.PluginManagerLabel);
 
             if (timer != null)
             {
@@ -858,7 +858,7 @@ namespace Ui.Core
 
         public void ChangePluginState(PluginInfo plugInfo)
         {
-            Logger.LogMessage(Messages.InfoCbpPluginStateChanged, Level.Debug, Constants.PMConstants.PluginManagerLabel);
+            Logger.LogMessage(Messages.InfoPluginStateChangeRequested, Level.Debug, Constants.PMConstants.PluginManagerLabel);
 
             if (plugInfo == null)
             {
@@ -897,7 +897,7 @@ namespace Ui.Core
                             // the plugin.
                             if (this.PluginsAvailable[plugin].StarterProcess != null)
                             {
-                                Logger.LogMessage(Messages.InfoCbpPluginInstanceRunning, Level.Debug, Constants.PMConstants.PluginManagerLabel);
+                                Logger.LogMessage(Messages.InfoPluginInstanceRunning, Level.Debug, Constants.PMConstants.PluginManagerLabel);
                                 this.DeactivatePlugin(plugin);
                             }
                         }
@@ -958,7 +958,7 @@ namespace Ui.Core
 
                 if (pluginStarterProcess != null)
                 {
-                    Logger.LogDebug(string.Format(Messages.InfoPsProcessIdSpecified, pluginStarterProcess.Id), Constants.PMConstants.PluginManagerLabel);
+                    Logger.LogDebug(string.Format(Messages.InfoPluginHostProcessId, pluginStarterProcess.Id), Constants.PMConstants.PluginManagerLabel);
                 }
 
                 // Every launch, including restarts, reschedules the shared alive timer using this
@@ -982,7 +982,7 @@ namespace Ui.Core
 
         private bool DeactivatePlugin(IPluginContext plugin)
         {
-            Logger.LogMessage(Messages.InfoPluginDeactivationIntiated, Level.Info, Constants.PMConstants.PluginManagerLabel);
+            Logger.LogMessage(Messages.InfoPluginDeactivationInitiated, Level.Info, Constants.PMConstants.PluginManagerLabel);
 
             try
             {
@@ -1021,7 +1021,7 @@ namespace Ui.Core
 
         public void ExecutePlugin(PluginInfo plugInfo)
         {
-            Logger.LogMessage(Messages.InfoPluginExecutionIntiated, Level.Info, Constants.PMConstants.PluginManagerLabel);
+            Logger.LogMessage(Messages.InfoPluginExecutionInitiated, Level.Info, Constants.PMConstants.PluginManagerLabel);
 
             if (plugInfo == null)
             {
