@@ -176,7 +176,7 @@ namespace Ui.ViewModels
         private void DeclareWindowsRegistration()
         {
             _dialogService.Register<MacrosSettingsViewModel, MacroSettingsWindow>();
-            _dialogService.Register<RecoveryConfigViewModel, RecoveryСonfigWindow>();
+            _dialogService.Register<RecoveryConfigViewModel, RecoveryConfigWindow>();
             _dialogService.Register<LicManagerViewModel, EvlaRix.View.LicManagerWnd>();
             _dialogService.Register<CalibrationWizardViewModel, CalibrationWizardWindow>();
             // The server logs window is bound to this view model type, so it is shown with the

@@ -3,12 +3,12 @@ using Wpf.DialogService.Abstract;
 
 namespace Ui.Views.ChildWindows
 {
-	public partial class RecoveryСonfigWindow : Window, IDialog, IModelessDialog
+	public partial class RecoveryConfigWindow : Window, IDialog, IModelessDialog
 	{
 		/// <summary>
 		/// Code-behind only builds the XAML-defined table; setup lives in markup.
 		/// </summary>
-		public RecoveryСonfigWindow()
+		public RecoveryConfigWindow()
 		{
 			InitializeComponent();
 		}
