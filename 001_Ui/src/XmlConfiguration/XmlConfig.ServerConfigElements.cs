@@ -14,17 +14,17 @@ namespace Ui.XmlConfiguration
 {
     public partial class XmlConfig
     {
-        private sealed partial class ak
+        private sealed partial class MotorAxisElementBuilder
         {
             /// <summary>
             /// The configuration that builds the document.
             /// </summary>
-            internal XmlConfig hv;
+            internal XmlConfig Config;
 
             /// <summary>
             /// The distance units the user edits in.
             /// </summary>
-            internal DistanceUnits cdu;
+            internal DistanceUnits UserDistanceUnits;
 
             /// <summary>
             /// The names of these elements and attributes are hidden strings that the source holds
@@ -51,9 +51,9 @@ namespace Ui.XmlConfiguration
                     new XAttribute(Hidden(3), motor.MappedToAxis),
                     new XAttribute(Hidden(4), motor.HomingCorrection),
                     new XAttribute(Hidden(5), motor.DirSwitchDelayUs),
-                    new XAttribute(Hidden(6), hv.m_pmControls.ConvertControlValue(cdu, StoredDistanceUnits, motor.Spu, true)),
-                    new XAttribute(Hidden(7), hv.m_pmControls.ConvertControlValue(cdu, StoredDistanceUnits, motor.RollgangDiamBase, false)),
-                    new XAttribute(Hidden(8), hv.m_pmControls.ConvertControlValue(cdu, StoredDistanceUnits, motor.RollgangSpuBase, true)),
+                    new XAttribute(Hidden(6), Config.m_pmControls.ConvertControlValue(UserDistanceUnits, StoredDistanceUnits, motor.Spu, true)),
+                    new XAttribute(Hidden(7), Config.m_pmControls.ConvertControlValue(UserDistanceUnits, StoredDistanceUnits, motor.RollgangDiamBase, false)),
+                    new XAttribute(Hidden(8), Config.m_pmControls.ConvertControlValue(UserDistanceUnits, StoredDistanceUnits, motor.RollgangSpuBase, true)),
                     new XAttribute(Hidden(9), motor.LimitLowGraceful),
                     new XAttribute(Hidden(10), motor.LimitHighGraceful),
                     new XAttribute(Hidden(11), motor.LimitMidGraceful),
@@ -95,7 +95,7 @@ namespace Ui.XmlConfiguration
             {
                 // The forward homing velocity is converted first so its sign can still be adjusted
                 // before it is written.
-                double homeVelocityForward = hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomeVelocityForward / 60d, axis.IsRotaryAxis, false);
+                double homeVelocityForward = Config.m_pmControls.ConvertAxisValue(UserDistanceUnits, StoredDistanceUnits, axis.HomeVelocityForward / 60d, axis.IsRotaryAxis, false);
 
                 // The sign is flipped only for negative axes and only when the stored value
                 // differs from zero by more than the tolerance, so a zero or near-zero speed is
@@ -109,16 +109,16 @@ namespace Ui.XmlConfiguration
                     new XAttribute(Hidden(1), axis.Id),
                     new XAttribute(Hidden(2), axis.IsEnabled),
                     new XAttribute(Hidden(3), axis.AxisName),
-                    new XAttribute(Hidden(4), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.Acceleration, axis.IsRotaryAxis, false)),
-                    new XAttribute(Hidden(5), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.Velocity / 60d, axis.IsRotaryAxis, false)),
-                    new XAttribute(Hidden(6), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.StepsPerUnit, axis.IsRotaryAxis, true)),
-                    new XAttribute(Hidden(7), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.SoftLimitLow, axis.IsRotaryAxis, false)),
-                    new XAttribute(Hidden(8), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.SoftLimitHigh, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(4), Config.m_pmControls.ConvertAxisValue(UserDistanceUnits, StoredDistanceUnits, axis.Acceleration, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(5), Config.m_pmControls.ConvertAxisValue(UserDistanceUnits, StoredDistanceUnits, axis.Velocity / 60d, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(6), Config.m_pmControls.ConvertAxisValue(UserDistanceUnits, StoredDistanceUnits, axis.StepsPerUnit, axis.IsRotaryAxis, true)),
+                    new XAttribute(Hidden(7), Config.m_pmControls.ConvertAxisValue(UserDistanceUnits, StoredDistanceUnits, axis.SoftLimitLow, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(8), Config.m_pmControls.ConvertAxisValue(UserDistanceUnits, StoredDistanceUnits, axis.SoftLimitHigh, axis.IsRotaryAxis, false)),
                     new XAttribute(Hidden(9), axis.SoftLimitsEnabled),
-                    new XAttribute(Hidden(10), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomePosition, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(10), Config.m_pmControls.ConvertAxisValue(UserDistanceUnits, StoredDistanceUnits, axis.HomePosition, axis.IsRotaryAxis, false)),
                     new XAttribute(Hidden(11), homeVelocityForward),
-                    new XAttribute(Hidden(12), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomeVelocityBackward / 60d, axis.IsRotaryAxis, false)),
-                    new XAttribute(Hidden(13), hv.m_pmControls.ConvertAxisValue(cdu, StoredDistanceUnits, axis.HomingMoveAwayDist, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(12), Config.m_pmControls.ConvertAxisValue(UserDistanceUnits, StoredDistanceUnits, axis.HomeVelocityBackward / 60d, axis.IsRotaryAxis, false)),
+                    new XAttribute(Hidden(13), Config.m_pmControls.ConvertAxisValue(UserDistanceUnits, StoredDistanceUnits, axis.HomingMoveAwayDist, axis.IsRotaryAxis, false)),
                     new XAttribute(Hidden(14), axis.HomingRequiredForJogs),
                     new XAttribute(Hidden(15), axis.InverseJogs));
             }
@@ -128,18 +128,18 @@ namespace Ui.XmlConfiguration
         /// Builds the pin elements of the server configuration document, with its delegates
         /// cached once.
         /// </summary>
-        private sealed class aj
+        private sealed class PinElementBuilder
         {
-            internal static readonly aj gn = new aj();
+            internal static readonly PinElementBuilder Instance = new PinElementBuilder();
 
-            internal static Func<KeyValuePair<string, SignalDescriptor>, XElement> hc;
+            internal static Func<KeyValuePair<string, SignalDescriptor>, XElement> InputPinSelector;
 
-            internal static Func<KeyValuePair<string, SignalDescriptor>, XElement> hd;
+            internal static Func<KeyValuePair<string, SignalDescriptor>, XElement> OutputPinSelector;
 
             /// <summary>
             /// The element of an input pin.
             /// </summary>
-            internal XElement ht(KeyValuePair<string, SignalDescriptor> pin)
+            internal XElement CreateInputPinElement(KeyValuePair<string, SignalDescriptor> pin)
             {
                 return CreatePinElement(pin.Value);
             }
@@ -147,7 +147,7 @@ namespace Ui.XmlConfiguration
             /// <summary>
             /// The element of an output pin.
             /// </summary>
-            internal XElement hu(KeyValuePair<string, SignalDescriptor> pin)
+            internal XElement CreateOutputPinElement(KeyValuePair<string, SignalDescriptor> pin)
             {
                 return CreatePinElement(pin.Value);
             }
