@@ -325,12 +325,10 @@ namespace Ui.XmlConfiguration
                     foreach (var plugEl in plugins) {   
                         IPluginContext plug = new PluginContext();
                         plug.UniqueID = plugEl.AttributeValueOrEmpty(PMConstants.XmlIdTag);
-                        var plugName = plugEl.AttributeValueOrEmpty(PMConstants.XmlNameTag);
-                        plug.Name = plugName;
+                        plug.Name = plugEl.AttributeValueOrEmpty(PMConstants.XmlNameTag);
                         // The Guid attribute holds a version string. The deduplication step below
                         // parses it with System.Version, for example "1.2.10" > "1.2.9".
-                        plugName = plugEl.AttributeValueOrEmpty(PMConstants.XmlGuidTag);
-                        plug.Version = plugName;
+                        plug.Version = plugEl.AttributeValueOrEmpty(PMConstants.XmlGuidTag);
                         var plugAct = HelperMethods.StringToBoolean(plugEl.AttributeValueOrEmpty(PMConstants.XmlIsActiveTag));
                         // Duplicates are found by the PluginContext keys; the first entry in the
                         // file keeps its activity flag.

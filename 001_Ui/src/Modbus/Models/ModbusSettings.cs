@@ -122,8 +122,7 @@ namespace Ui.Modbus.Models
             {
                 try
                 {
-                    string text = registerElement.AttributeValueOrEmpty("name");
-                    ModbusRegister register = new ModbusRegister(text);
+                    ModbusRegister register = new ModbusRegister(registerElement.AttributeValueOrEmpty("name"));
                     register.ReadXml(registerElement.CreateReader());
                     // Swaps the register's own master object for the matching instance in the
                     // masters list, so they share one object. If no master matches, Master becomes
