@@ -48,12 +48,11 @@ namespace Ui.Modbus.Models
         }
         
         /// <summary>
-        /// Takes object and casts to string, so passing a non-string throws InvalidCastException
-        /// instead of ArgumentException.
+        /// Throws ArgumentException for a null, empty or whitespace port name.
         /// </summary>
-        private static void ValidateNotNullOrWhiteSpace(object value)
+        private static void ValidateNotNullOrWhiteSpace(string value)
         {
-            if (string.IsNullOrWhiteSpace((string)value))
+            if (string.IsNullOrWhiteSpace(value))
             {
                 throw new ArgumentException(nameof(Name), nameof(value));
             }
