@@ -42,8 +42,8 @@ namespace Ui.XmlConfiguration
             // When the document cannot be loaded, an unchanged default ClientConfig is returned
             // and the failure is only logged at Info level; callers never receive null from this
             // path.
-            XDocument doc = LoadClientConfiguration(out LoadConfigStatus l);
-            if (doc == null || l != LoadConfigStatus.Ok) {
+            XDocument doc = LoadClientConfiguration(out LoadConfigStatus status);
+            if (doc == null || status != LoadConfigStatus.Ok) {
                 Logger.Log(m_localizationManager.GetString("XmlConfigInfoReadingError"), Logger.Level.Info, m_localizationManager.GetString("ErrorReadingXmlConfigFile"));
                 return cc;
             }
@@ -363,9 +363,9 @@ namespace Ui.XmlConfiguration
                 // default state.
                 if (!loadedModules.IsNotNull()) return cc;
 
-                var _modules = loadedModules.Descendants(PMConstants.XmlModuleTag).ToList();
+                var moduleElements = loadedModules.Descendants(PMConstants.XmlModuleTag).ToList();
 
-                foreach (var modElement in _modules) {
+                foreach (var modElement in moduleElements) {
                     // Module names that do not map to a known process type are ignored, as are
                     // types with no entity in the configuration.
                     if (!Enum.TryParse(modElement.AttributeValueOrEmpty(PMConstants.XmlNameTag), out Shared.Enumerations.ModuleType modProcessType)) continue;

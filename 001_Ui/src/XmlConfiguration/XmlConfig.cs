@@ -215,7 +215,7 @@ namespace Ui.XmlConfiguration
 						{
 							// The namespace check runs before saving so the file is written with
 							// the schema namespace.
-							DocumentNamespaceCheckerNamespaceManager(xmlDoc, PMConstants.SchemaNameSpace);
+							PutIntoSchemaNamespace(xmlDoc, PMConstants.SchemaNameSpace);
 							xmlDoc.Save(writer);
 							Logger.Log(string.Format(
 								Common.Resources.Languages.Localization.LoggerConstants.XmlStreamCreated,
@@ -277,7 +277,7 @@ namespace Ui.XmlConfiguration
 		/// Puts the elements that carry no namespace into the schema namespace; an empty schema
 		/// namespace leaves the document as it is.
 		/// </summary>
-		private static void DocumentNamespaceCheckerNamespaceManager(XDocument xmlDoc, string schemaNamespace)
+		private static void PutIntoSchemaNamespace(XDocument xmlDoc, string schemaNamespace)
 		{
 			if (string.IsNullOrEmpty(schemaNamespace))
 			{
