@@ -532,7 +532,7 @@ namespace Ui.Calibration.ViewModels
             OnControlActionDone(new ControlAction(PMID.ConfigDumpForced, configString));
         }
 
-        private void doWork()
+        private void ReadOperationResult()
         {
             var operationResult = _pmControls.GetStringValue(PMID.OperationResult).DeserializeOperationResult();
             
@@ -569,7 +569,7 @@ namespace Ui.Calibration.ViewModels
                     // The operation result is deserialized on a separate task, so the update loop
                     // does not wait for it. MoveResult and CalcResult are therefore assigned off
                     // the calling thread.
-                    HelperMethods.StartNewTask(new Action(doWork), null);
+                    HelperMethods.StartNewTask(new Action(ReadOperationResult), null);
                 }
 
                 if (!_pmIdToPropertyNamesMap.ContainsKey(id))
