@@ -318,8 +318,8 @@ namespace Ui.ViewModels
             // The generic RelayCommand receives the RoutedEventArgs that the view binding passes
             // in.
             WindowLoadedCommand = new RelayCommand<RoutedEventArgs>(PerformWindowLoaded);
-            SaveColorsToFileCommand = new RelayCommand(ForegroundSave);
-            LoadColorsFromFileCommand = new RelayCommand(ForegroundLoad);
+            SaveColorsToFileCommand = new RelayCommand(SaveColorsToFile);
+            LoadColorsFromFileCommand = new RelayCommand(LoadColorsFromFile);
             WindowClosingCommand = new RelayCommand(PerformWindowClosing);
         }
 

@@ -22,7 +22,7 @@ namespace Ui.ViewModels
         /// Writes all colors of the current theme to a time-stamped backup file in the theme's folder.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ForegroundSave()
+        private void SaveColorsToFile()
         {
             // Any failure here, including a missing theme, a path error or an I/O error, is only
             // logged at Error level and never rethrown. The caller gets no signal, and a partly
@@ -160,7 +160,7 @@ namespace Ui.ViewModels
         /// Lets the user pick a color file and loads its colors.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ForegroundLoad()
+        private void LoadColorsFromFile()
         {
             // This holds the nullable dialog result. It is read only once the dialog returns.
             bool? result;
