@@ -21,16 +21,16 @@ namespace Ui.ViewModels
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             get
             {
-                return this.disabledPrimaryBackgroundColor1;
+                return this.disabledPrimaryBackgroundColor;
             }
             [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
             {
-                if ((this.disabledPrimaryBackgroundColor1 == value))
+                if ((this.disabledPrimaryBackgroundColor == value))
                 {
                     return;
                 }
-                this.disabledPrimaryBackgroundColor1 = value;
+                this.disabledPrimaryBackgroundColor = value;
                 // The converter's text for this colour is pushed into the hex property so the text
                 // box follows the picker. Its setter parses the text back, finds the same colour
                 // already stored and stops there without raising a second colour change.

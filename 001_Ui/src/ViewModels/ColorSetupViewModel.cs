@@ -33,7 +33,7 @@ namespace Ui.ViewModels
 
         private string disabledPrimaryBackgroundColorHex;
 
-        private Color disabledPrimaryBackgroundColor1;
+        private Color disabledPrimaryBackgroundColor;
 
         private string disabledSecondaryBackgroundColorHex;
 
@@ -209,7 +209,7 @@ namespace Ui.ViewModels
 
         private string minLineColorHex;
 
-        private Color minLineColor1;
+        private Color minLineColor;
 
         private string panColorHex;
 
@@ -225,7 +225,7 @@ namespace Ui.ViewModels
 
         private string sourceLineColorHex;
 
-        private Color sourceLineColor1;
+        private Color sourceLineColor;
 
         private string vehicleLineColorHex;
 
@@ -329,7 +329,7 @@ namespace Ui.ViewModels
 
         private string menuBackgroundColorHex;
 
-        private Color menuBackgroundColor1;
+        private Color menuBackgroundColor;
 
         private string menuFlyoutBackgroundColorHex;
 
