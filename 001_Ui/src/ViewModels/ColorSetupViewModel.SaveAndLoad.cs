@@ -30,21 +30,21 @@ namespace Ui.ViewModels
             try
             {
                 // Make sure the folder of the current theme exists
-                var filename = Path.Combine(pmControls.WorkingDirectory, PMConstants.ThemesDirectory, themeManager.CurrentTheme.ThemeId);
+                var themeFolder = Path.Combine(pmControls.WorkingDirectory, PMConstants.ThemesDirectory, themeManager.CurrentTheme.ThemeId);
 
                 // The path checked here is the theme folder built just above from the working
                 // directory, the themes directory and the theme id.
-                if (!File.Exists(filename))
+                if (!File.Exists(themeFolder))
                 {
                     // Directory.CreateDirectory also creates any missing parent folders, such as
                     // the themes folder under the working directory. It does nothing when the
                     // folder already exists.
-                    Directory.CreateDirectory(filename);
+                    Directory.CreateDirectory(themeFolder);
                 }
                 // The name is the local time formatted as yyyyMMdd-hhmmss plus ".xml", placed in
                 // the theme folder. Two saves that give the same formatted name write to the same
                 // file, and the later one replaces the earlier.
-                string backupFile = Path.Combine(filename, string.Concat(DateTime.Now.ToString("yyyyMMdd-hhmmss"), ".xml"));
+                string backupFile = Path.Combine(themeFolder, string.Concat(DateTime.Now.ToString("yyyyMMdd-hhmmss"), ".xml"));
                 // The full target path is logged at Debug level before writing starts, so it is on
                 // record even if the write then fails.
                 Logger.Log(string.Concat("Backup File: ", backupFile), Logger.Level.Debug);
@@ -165,15 +165,15 @@ namespace Ui.ViewModels
             // This holds the nullable dialog result. It is read only once the dialog returns.
             bool? result;
             // Make sure the folder of the current theme exists
-            string filename = Path.Combine(pmControls.WorkingDirectory, PMConstants.ThemesDirectory, themeManager.CurrentTheme.ThemeId);
+            string themeFolder = Path.Combine(pmControls.WorkingDirectory, PMConstants.ThemesDirectory, themeManager.CurrentTheme.ThemeId);
 
             // This builds the same path as saving: the working directory, then the themes
             // directory, then the current theme id.
-            if (!File.Exists(filename))
+            if (!File.Exists(themeFolder))
             {
                 // This creates the same theme folder as saving does, using the same rules, before
                 // the dialog is shown.
-                Directory.CreateDirectory(filename);
+                Directory.CreateDirectory(themeFolder);
             }
 
             // Only .xml files are offered. RestoreDirectory makes the dialog put the process
