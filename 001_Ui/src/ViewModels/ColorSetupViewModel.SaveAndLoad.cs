@@ -191,11 +191,10 @@ namespace Ui.ViewModels
             if (result != null && result.Value)
             {
                 // Open document 
-                string filename2 = dlg.FileName;
                 // There is no try/catch in this method, so an exception thrown while loading the
                 // chosen file reaches the caller. Saving, by contrast, catches and logs
                 // everything.
-                DeserializeColorFile(filename2);
+                DeserializeColorFile(dlg.FileName);
             }
         }
         #endregion //Methods
