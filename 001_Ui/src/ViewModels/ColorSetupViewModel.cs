@@ -789,7 +789,7 @@ namespace Ui.ViewModels
                 this.primaryBackgroundColor = value;
                 // ConvertToString writes the full ARGB form, for example Colors.Red gives
                 // "#FFFF0000", so the alpha channel is always included in the text.
-                this.PrimaryBackgroundColorHex = (string)this.colorConverter.ConvertToString(value);
+                this.PrimaryBackgroundColorHex = this.colorConverter.ConvertToString(value);
                 this.RaisePropertyChanged("PrimaryBackgroundColor");
                 this.RaisePropertyChanged("PrimaryBackgroundColor");
             }
@@ -844,7 +844,7 @@ namespace Ui.ViewModels
                 // The field is assigned before the hex is rewritten, so that the nested
                 // parse-and-set returns early.
                 this.secondaryBackgroundColor = value;
-                this.SecondaryBackgroundHex = (string)this.colorConverter.ConvertToString(value);
+                this.SecondaryBackgroundHex = this.colorConverter.ConvertToString(value);
                 this.RaisePropertyChanged("SecondaryBackgroundColor");
                 this.RaisePropertyChanged("SecondaryBackgroundColor");
             }
