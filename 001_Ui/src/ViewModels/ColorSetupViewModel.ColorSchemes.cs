@@ -27,8 +27,8 @@ namespace Ui.ViewModels
             // the method can run more than once without rebuilding it. The collection initializer
             // calls Dictionary.Add for each entry, so a main key listed twice throws
             // ArgumentException here. Any new main key must be unique across the whole list.
-            if (null == sgThemesDictionary)
-                sgThemesDictionary = new AllColorSchemesDic()
+            if (null == colorSchemes)
+                colorSchemes = new AllColorSchemesDic()
                     {
                       { AppColorsName.Signed_Curve.ToString(), new[] { AppColorsName.Signed_Mark.ToString(), 
                             AppColorsName.Signed_Dat_Item.ToString(), 
@@ -329,7 +329,7 @@ namespace Ui.ViewModels
 
         /// <summary>
         /// Pushes the current colour for strColorName into every merged application dictionary that
-        /// defines that key. If the key has an entry in sgThemesDictionary, each listed dependent key
+        /// defines that key. If the key has an entry in colorSchemes, each listed dependent key
         /// is then set to a brush of the same colour. Only the top-level MergedDictionaries of
         /// Application.Current.Resources are searched. Keys defined directly in
         /// Application.Resources, or in dictionaries merged inside a merged dictionary, are not
@@ -359,9 +359,9 @@ namespace Ui.ViewModels
                 // loop then overwrites this value with a brush, so the final type stored under the
                 // main key depends on whether it is in its own list.
                 mergedDictInResource[strColorName] = GetColorByName(strColorName);
-                // sgThemesDictionary must already be built by InitColorSchemes before any colour
+                // colorSchemes must already be built by InitColorSchemes before any colour
                 // change arrives; otherwise this line dereferences null.
-                if (sgThemesDictionary.ContainsKey(strColorName))
+                if (colorSchemes.ContainsKey(strColorName))
                 {
                     // The cascade is one level deep. If a dependent key is also a main key in the
                     // map, such as AppBackgroundColor under BackgroundColor, its own dependent
@@ -370,7 +370,7 @@ namespace Ui.ViewModels
                     // each dependent is rewritten three times with the same colour. A key listed
                     // twice in one array, such as OperationDescriptionFont under
                     // GeneratorNameFont, is simply written twice.
-                    foreach (var item in sgThemesDictionary[strColorName])
+                    foreach (var item in colorSchemes[strColorName])
                     {
                         // Dependents are searched in all merged dictionaries, not only in the one
                         // that held the main key, so a dependent may live in a different

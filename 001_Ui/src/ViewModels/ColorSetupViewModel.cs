@@ -689,7 +689,7 @@ namespace Ui.ViewModels
 
         private readonly ColorConverter colorConverter = new ColorConverter();
 
-        private Dictionary<string, string[]> sgThemesDictionary;
+        private Dictionary<string, string[]> colorSchemes;
 
         private readonly ClientVisualState clientVisualState;
 
