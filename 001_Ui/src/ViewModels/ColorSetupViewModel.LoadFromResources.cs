@@ -21,7 +21,7 @@ namespace Ui.ViewModels
             // between dictionaries, as described above.
             foreach (var dictionary in Application.Current.Resources.MergedDictionaries)
             {
-                // Dictionaries that fail IsColorDictionary are not read at all, even if they hold
+                // Dictionaries that fail IsCurrentTheme are not read at all, even if they hold
                 // a key with the same name. That keeps non-color entries out of the Color casts
                 // below.
                 if (!IsCurrentTheme(dictionary))

@@ -39,7 +39,7 @@ namespace Ui.ViewModels
                         if (motorInfo.ID == configMotor.MotorId)
                         {
                             // Converts the motor's stored values into the target unit only when
-                            // this flag is set. It reads configMotor before lines 47-49 overwrite
+                            // this flag is set. It reads configMotor before the writes below overwrite
                             // it, so these conversions must stay ahead of those writes.
                             if (_distanceUnitChanged)
                             {
@@ -138,7 +138,7 @@ namespace Ui.ViewModels
             if (e.AddedItems.Count == 0)
                 return;
             // Only the first added item is used. If it is not a ServerInfo, null is passed on to
-            // HandleAddedServer.
+            // AddServerToList.
             ServerInfo addedServer = e.AddedItems[0] as ServerInfo;
             // Server handling runs as a new task, off the calling thread.
             HelperMethods.StartNewTask(() => AddServerToList(addedServer), null);
