@@ -23,7 +23,7 @@ using Ui.XmlConfiguration.Models;
 namespace Ui.ViewModels
 {
     /// <summary>
-    /// The constructor and the members that the other pieces call and that no piece declares.
+    /// The constructor, the handlers of control and server updates, and the settings-page helpers.
     /// </summary>
     public partial class ConfigurationDataViewModel : ViewModelBase, IControlActionEventPublisher, IControlsUpdatedEventSubscriber
     {
