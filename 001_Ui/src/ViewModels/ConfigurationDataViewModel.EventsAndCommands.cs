@@ -82,14 +82,14 @@ namespace Ui.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                EventHandler current = this._settingsAppliedHandler;
+                EventHandler current = this._settingsApplyingHandler;
                 EventHandler previous;
 
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref this._settingsAppliedHandler, combined, previous);
+                    current = Interlocked.CompareExchange(ref this._settingsApplyingHandler, combined, previous);
                 }
                 while (current != previous);
             }
@@ -97,14 +97,14 @@ namespace Ui.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                EventHandler current = this._settingsAppliedHandler;
+                EventHandler current = this._settingsApplyingHandler;
                 EventHandler previous;
 
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref this._settingsAppliedHandler, reduced, previous);
+                    current = Interlocked.CompareExchange(ref this._settingsApplyingHandler, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -115,7 +115,7 @@ namespace Ui.ViewModels
         {
             // The field is copied to a local so that an unsubscribe on another thread between the
             // null check and the call cannot leave a null to invoke.
-            EventHandler settingsApplyingCopy = this._settingsAppliedHandler;
+            EventHandler settingsApplyingCopy = this._settingsApplyingHandler;
 
             if (settingsApplyingCopy == null)
             {

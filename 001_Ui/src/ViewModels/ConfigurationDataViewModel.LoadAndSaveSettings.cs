@@ -219,7 +219,7 @@ namespace Ui.ViewModels
         internal void SaveSettings()
         {
             // Listeners are notified first, and then the two follow-up steps run.
-            _settingsAppliedHandler.Raise(this);
+            _settingsApplyingHandler.Raise(this);
             ApplyClientSettings();
             ApplyHandler();
         }

@@ -28,7 +28,7 @@ namespace Ui.ViewModels
     {
         #region Fields
 
-        private EventHandler _settingsAppliedHandler;
+        private EventHandler _settingsApplyingHandler;
         private EventHandler _settingsRestoredHandler;
 
         /// <summary>
