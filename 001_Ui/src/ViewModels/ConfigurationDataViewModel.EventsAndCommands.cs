@@ -164,8 +164,8 @@ namespace Ui.ViewModels
             {
                 // Each command is created on first read and cached, so bindings always get the
                 // same instance.
-                return this._restoreDefaultsCommand ??
-                (this._restoreDefaultsCommand = new RelayCommand(this.ResetDeviceToFactorySettings));
+                return this._deviceFactoryResetCommand ??
+                (this._deviceFactoryResetCommand = new RelayCommand(this.ResetDeviceToFactorySettings));
             }
         }
 

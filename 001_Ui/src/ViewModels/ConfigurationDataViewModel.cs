@@ -118,7 +118,7 @@ namespace Ui.ViewModels
         private ICommand _saveAllCommand;
         private ICommand _loadConfigFileCommand;
         private ICommand _saveConfigFileCommand;
-        private ICommand _restoreDefaultsCommand;
+        private ICommand _deviceFactoryResetCommand;
         private ICommand _applyResetCommand;
         private ICommand _undoChangesCommand;
         private ICommand _beginAddNewServerCommand;
