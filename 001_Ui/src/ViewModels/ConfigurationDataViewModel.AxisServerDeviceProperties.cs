@@ -179,8 +179,8 @@ namespace Ui.ViewModels
         }
         public string ServerCheckResult
         {
-            get { return _statusMessage; }
-            set { _statusMessage = value;
+            get { return _serverCheckResult; }
+            set { _serverCheckResult = value;
 
             if (_clientVisualState.SettingsAreOpen)
                 RaisePropertyChanged(() => ServerCheckResult);

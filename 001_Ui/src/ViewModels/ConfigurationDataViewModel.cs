@@ -71,7 +71,7 @@ namespace Ui.ViewModels
         /// thread.
         /// </summary>
         private System.Threading.Timer _addServerTimer;
-        private string _statusMessage;
+        private string _serverCheckResult;
         /// <summary>
         /// The field is readonly but the dictionary is not. Its entries can still be added or
         /// removed after construction, and concurrent access from timer callbacks needs one of the
