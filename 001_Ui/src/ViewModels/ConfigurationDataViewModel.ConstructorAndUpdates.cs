@@ -69,7 +69,7 @@ namespace Ui.ViewModels
             PopulateHardwarePins();
 
             // Controller values shown on the settings pages, by the properties that read them.
-            _controlValueCache = new Dictionary<CompositeID, string[]>
+            _controlPropertyNames = new Dictionary<CompositeID, string[]>
             {
                 { PMID.CVToleranceId, new[] { nameof(CVTolerance) } },
                 { PMID.FeedrateInitId, new[] { nameof(FeedrateInit) } },
@@ -99,7 +99,7 @@ namespace Ui.ViewModels
         {
             foreach (var id in e.Data)
             {
-                if (_controlValueCache.TryGetValue(id, out var propertyNames))
+                if (_controlPropertyNames.TryGetValue(id, out var propertyNames))
                 {
                     foreach (var propertyName in propertyNames)
                     {
@@ -186,7 +186,7 @@ namespace Ui.ViewModels
         /// </summary>
         private void RefreshPmControls()
         {
-            foreach (var propertyNames in _controlValueCache.Values)
+            foreach (var propertyNames in _controlPropertyNames.Values)
             {
                 foreach (var propertyName in propertyNames)
                 {

@@ -77,7 +77,7 @@ namespace Ui.ViewModels
         /// removed after construction, and concurrent access from timer callbacks needs one of the
         /// locks above.
         /// </summary>
-        private readonly Dictionary<CompositeID, string[]> _controlValueCache;
+        private readonly Dictionary<CompositeID, string[]> _controlPropertyNames;
         private ObservableCollection<InitStringParam> _initStringParams;
         private string _initString;
         private int _serverPort;
