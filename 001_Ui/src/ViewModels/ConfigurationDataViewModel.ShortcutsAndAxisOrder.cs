@@ -96,7 +96,7 @@ namespace Ui.ViewModels
 
             // After a gesture has been completed, a new non-modifier key pressed with no modifiers
             // replaces the shown text with just that key's name.
-            if (_isRecordingShortcut && keyPressed != _lastKey && Keyboard.Modifiers == ModifierKeys.None)
+            if (_isShortcutCompleted && keyPressed != _lastKey && Keyboard.Modifiers == ModifierKeys.None)
             {
                 _shortcutText = keyPressed.ToString();
             }
@@ -107,12 +107,12 @@ namespace Ui.ViewModels
                 // gesture.
                 _lastKey = keyPressed;
             }
-            else if (_isRecordingShortcut)
+            else if (_isShortcutCompleted)
             {
                 // A modifier pressed after completion starts a new gesture. The remembered key is
                 // dropped unless it is still held, so holding it and then adding a modifier still
                 // forms one combination.
-                _isRecordingShortcut = false;
+                _isShortcutCompleted = false;
 
                 if (!Keyboard.IsKeyDown(_lastKey))
                 {
@@ -133,7 +133,7 @@ namespace Ui.ViewModels
             }
 
             // Changes the actual gesture setting text box to the keys pressed
-            SelectedGesture.GestureToEdit = _isRecordingShortcut ? _shortcutText : _shortcutBuilder.ToString();
+            SelectedGesture.GestureToEdit = _isShortcutCompleted ? _shortcutText : _shortcutBuilder.ToString();
 
             // Marking the event handled keeps the TextBox from typing the key itself.
             e.Handled = true;
@@ -163,13 +163,13 @@ namespace Ui.ViewModels
             // frozen, and later releases of modifiers no longer change it.
             if (keyReleased == _lastKey)
             {
-                _isRecordingShortcut = true;
+                _isShortcutCompleted = true;
                 _shortcutText = _shortcutBuilder.ToString();
             }
 
             // While the gesture is not yet completed, releasing a modifier rebuilds the text from
             // the modifiers that are still held.
-            if (!_isRecordingShortcut)
+            if (!_isShortcutCompleted)
             {
                 _shortcutBuilder.Clear();
 
@@ -184,7 +184,7 @@ namespace Ui.ViewModels
                 }
             }
 
-            SelectedGesture.GestureToEdit = _isRecordingShortcut ? _shortcutText : _shortcutBuilder.ToString();
+            SelectedGesture.GestureToEdit = _isShortcutCompleted ? _shortcutText : _shortcutBuilder.ToString();
 
             e.Handled = true;
         }

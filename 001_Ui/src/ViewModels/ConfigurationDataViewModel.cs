@@ -98,7 +98,7 @@ namespace Ui.ViewModels
         private int _selectedAxisOrderIndex;
         private readonly RangeEnabledObservableCollection<JogStep> _jogSteps;
         private JogStep _jogStep;
-        private bool _isRecordingShortcut;
+        private bool _isShortcutCompleted;
         private StringBuilder _shortcutBuilder;
         private string _shortcutText;
         private Key _lastKey;
