@@ -48,7 +48,7 @@ namespace Ui.ViewModels
             _gesturesView = CollectionViewSource.GetDefaultView(_gestures);
             _selectedGesture = new GestureInfo();
             _probeSensorTypes = new ObservableCollection<ProbeSensorTypeInfo>();
-            _shortcutKeyGroupIndex = new Dictionary<ShortcutGroup, string>();
+            _shortcutGroupNames = new Dictionary<ShortcutGroup, string>();
             // The languages the client is translated to, and the distance units under their enum
             // names (the form the settings show when no other name is configured).
             _availableCultures = PMConstants.SupportedCultures()

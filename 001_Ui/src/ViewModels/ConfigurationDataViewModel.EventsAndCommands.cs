@@ -506,7 +506,7 @@ namespace Ui.ViewModels
         public Dictionary<ShortcutGroup, string> ShortcutGroupNames
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this._shortcutKeyGroupIndex; }
+            get { return this._shortcutGroupNames; }
         }
     }
 }

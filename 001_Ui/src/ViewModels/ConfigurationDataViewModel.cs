@@ -131,7 +131,7 @@ namespace Ui.ViewModels
         /// collections.
         /// </summary>
         private readonly ObservableCollection<ProbeSensorTypeInfo> _probeSensorTypes;
-        private readonly Dictionary<ShortcutGroup, string> _shortcutKeyGroupIndex;
+        private readonly Dictionary<ShortcutGroup, string> _shortcutGroupNames;
         private readonly RangeEnabledObservableCollection<GestureInfo> _gestures;
         /// <summary>
         /// Also readonly, so the view is fixed to one source for the lifetime of the instance and
