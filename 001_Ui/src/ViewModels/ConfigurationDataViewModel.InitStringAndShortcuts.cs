@@ -166,7 +166,7 @@ namespace Ui.ViewModels
         /// entries, under _settingsLock. Shortcuts whose key has no default gesture are ignored;
         /// with no client settings or no shortcuts nothing changes.
         /// </summary>
-        private void UpdateMacro()
+        private void UpdateShortcuts()
         {
             lock (_settingsLock)
             {

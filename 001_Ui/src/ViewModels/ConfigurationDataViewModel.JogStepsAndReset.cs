@@ -295,7 +295,7 @@ namespace Ui.ViewModels
 		private void ResetClientConfiguration()
 		{
 			this.UpdateMacroData();
-			this.UpdateMacro();
+			this.UpdateShortcuts();
 			this.OnMacrosUpdated();
 		}
 
