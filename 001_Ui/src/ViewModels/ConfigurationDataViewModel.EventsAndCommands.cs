@@ -388,7 +388,7 @@ namespace Ui.ViewModels
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool CheckSteppingOnlyFilter(object a)
+        private bool LoadedModuleGestureFilter(object a)
         {
             // A direct cast, so an item that is not a GestureInfo throws here instead of being
             // filtered out.

@@ -128,7 +128,7 @@ namespace Ui.ViewModels
         private void LoadGestureList()
         {
             Gestures.AddRange(_keyboardManager.DefaultGestures.Values);
-            GesturesView.Filter = CheckSteppingOnlyFilter;
+            GesturesView.Filter = LoadedModuleGestureFilter;
             GesturesView.GroupDescriptions.Add(new PropertyGroupDescription("Type"));
             // Another design's sort key: no such value key here.
 #if FOREIGN_DESIGN
