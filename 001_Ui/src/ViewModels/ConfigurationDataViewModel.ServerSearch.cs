@@ -16,7 +16,7 @@ namespace Ui.ViewModels
 {
     public partial class ConfigurationDataViewModel : ViewModelBase, IControlActionEventPublisher, IControlsUpdatedEventSubscriber
     {
-        #region Public bree
+        #region Server Search
 
         /// <summary>
         /// Select the device info that matches the equipment serial number
@@ -355,7 +355,7 @@ namespace Ui.ViewModels
 
         #endregion
 
-        #region Private bree
+        #region Found Server
 
         /// <summary>
         /// Create the server info of the found server
