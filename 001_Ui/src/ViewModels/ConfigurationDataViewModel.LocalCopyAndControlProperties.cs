@@ -274,11 +274,11 @@ namespace Ui.ViewModels
         {
             get
             {
-                int? _Axis = null;
-                if (this.SelectedAxis != null) _Axis = this.SelectedAxis.Axis.Id;
-                if (_Axis != null)
+                int? axisId = null;
+                if (this.SelectedAxis != null) axisId = this.SelectedAxis.Axis.Id;
+                if (axisId != null)
                 {
-                    switch (_Axis)
+                    switch (axisId)
                     {
                         case 0:
                             return this.ClientSettingsLocalCopy.Visual.AllowForcedHomingAxisX;
