@@ -211,10 +211,10 @@ namespace Ui.ViewModels
         }
 
 
-        internal void AddToEthConnectionList(bool pValue)
+        internal void AddToEthConnectionList(bool scanKnownServers)
         {
 
-            if (pValue)
+            if (scanKnownServers)
             {
                 // True starts a fresh scan of known servers, and false looks up the address the
                 // user entered.
