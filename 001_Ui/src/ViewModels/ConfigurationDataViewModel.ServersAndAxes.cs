@@ -92,9 +92,9 @@ namespace Ui.ViewModels
         {
             bool result = false;
 
-            var tempNames = new Dictionary<int, string>();
+            var axisNames = new Dictionary<int, string>();
             foreach (Axis axis in ServerSettingsLocalCopy.Device.Axes)
-                tempNames.Add(axis.Id, axis.AxisName);
+                axisNames.Add(axis.Id, axis.AxisName);
 
             result = true;
 
@@ -110,8 +110,8 @@ namespace Ui.ViewModels
 
                 // An id is accepted only if it is non-negative and names a configured axis; -1 or
                 // an unknown id marks the whole order invalid.
-                if(axisId > -1 && tempNames.ContainsKey(axisId))
-                    AxisMoveOrder.Add(new AxisOrderItem(axisId, tempNames[axisId]));
+                if(axisId > -1 && axisNames.ContainsKey(axisId))
+                    AxisMoveOrder.Add(new AxisOrderItem(axisId, axisNames[axisId]));
                 else
                     result = false;
             }
