@@ -74,8 +74,7 @@ namespace Ui.ViewModels
                 SimpleIoc.Default.GetInstance<PasswordViewModel>().RestrictAccess =
                     _pmControls.GetStringValue(PMID.ConfigurationPasswordHash) != string.Empty;
                 previewViewModel.ApplyVisualSettings(ClientSettingsLocalCopy.Visual);
-                var theme = ClientSettingsLocalCopy.Visual.CurrentTheme;
-                _themeManager.ApplyTheme(theme);
+                _themeManager.ApplyTheme(ClientSettingsLocalCopy.Visual.CurrentTheme);
                 ClientSettingsLocalCopy.Visual.Dirty = false;
             }
 
@@ -157,8 +156,7 @@ namespace Ui.ViewModels
 
             // Units changed: set the matching param and clear the other so the init string never
             // carries both.
-            var distanceUnits = _distanceUnit;
-            if (distanceUnits == DistanceUnits.Metric)
+            if (_distanceUnit == DistanceUnits.Metric)
             {
                 GCodeInitStringParams[6].IsDefined = true;
                 GCodeInitStringParams[5].IsDefined = false;
@@ -168,7 +166,7 @@ namespace Ui.ViewModels
                     new EventArgs<ControlAction>(new ControlAction(CompositeID.GCodeInitString, "")));
 #endif
             }
-            else if (distanceUnits == DistanceUnits.Inches)
+            else if (_distanceUnit == DistanceUnits.Inches)
             {
                 GCodeInitStringParams[5].IsDefined = true;
                 GCodeInitStringParams[6].IsDefined = false;

@@ -28,8 +28,6 @@ namespace Ui.ViewModels
         /// </summary>
         private void LoadSettings()
         {
-            int motorInfoIndex;
-
             #region Motor names
             foreach (var motor in ServerSettingsLocalCopy.Device.Motors)
             {
@@ -106,8 +104,7 @@ namespace Ui.ViewModels
                     // name.
                     foreach (var motorState in _pmControls.PinState.MotorPins)
                     {
-                        motorInfoIndex = motorState.MotorId;
-                        if (!motorInfoIndex.Equals(motor.MotorId)) continue;
+                        if (!motorState.MotorId.Equals(motor.MotorId)) continue;
                         motorState.MotorName = motor.MotorName;
                     }
                 }

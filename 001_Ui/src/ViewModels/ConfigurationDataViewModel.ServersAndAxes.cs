@@ -123,8 +123,7 @@ namespace Ui.ViewModels
         {
             AxesInfo.Clear();
 
-            var axesToUse = _axisOrderArray;
-            foreach (var axis in axesToUse)
+            foreach (var axis in _axisOrderArray)
             {
                 var motors = new RangeEnabledObservableCollection<MotorInfo>();
                 motors.AddRange(ServerSettingsLocalCopy.Device.Motors.Select(configMotor => new MotorInfo

@@ -210,12 +210,10 @@ namespace Ui.ViewModels
                 }
             }
 
-            var inputPinCount = ServerSettingsLocalCopy.Device.InputPins.Count;
             // Index 0 of the pinout views holds the input pins and index 1 the output pins; each
             // gets as many views as the device has pins of that kind.
-            CreatePinCollectionViews(HardwarePinsPinoutViews[0], inputPinCount, InputHardwarePinsFilter);
-            var outputPinCount = ServerSettingsLocalCopy.Device.OutputPins.Count;
-            CreatePinCollectionViews(HardwarePinsPinoutViews[1], outputPinCount, OutputHardwarePinsFilter);
+            CreatePinCollectionViews(HardwarePinsPinoutViews[0], ServerSettingsLocalCopy.Device.InputPins.Count, InputHardwarePinsFilter);
+            CreatePinCollectionViews(HardwarePinsPinoutViews[1], ServerSettingsLocalCopy.Device.OutputPins.Count, OutputHardwarePinsFilter);
         }
 
         #endregion
