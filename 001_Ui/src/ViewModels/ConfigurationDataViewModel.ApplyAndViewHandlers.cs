@@ -25,7 +25,7 @@ namespace Ui.ViewModels
             // The language action is raised before any conversion, so it goes out even if a later
             // step throws.
             string twoLetterISOLanguageName = HelperMethods.CultureToTwoLetterString(_pmControls.ClientSettings.System.DefaultLanguage);
-            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(PMID.ServerLocaleId, twoLetterISOLanguageName)));
+            this.ControlActionDone.Raise<EventArgs<ControlAction>>(this, new EventArgs<ControlAction>(new ControlAction(PMID.ServerLocaleId, twoLetterISOLanguageName)));
 
             foreach (AxisInfo axisInfo in this.AxesInfo)
             {
@@ -92,7 +92,7 @@ namespace Ui.ViewModels
             string serverCommand = this._xmlConfig.CreateServerConfigString(this._pmControls.ServerSettings);
             // The config write is sent last, after every motor, axis and probing value has been
             // rewritten.
-            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(PMID.SrvConfigId, serverCommand)));
+            this.ControlActionDone.Raise<EventArgs<ControlAction>>(this, new EventArgs<ControlAction>(new ControlAction(PMID.SrvConfigId, serverCommand)));
         }
 
         internal void OnDeviceChanged(object sender, System.EventArgs e)
@@ -120,7 +120,7 @@ namespace Ui.ViewModels
             // (case-insensitive), nothing is sent, so the active device is not switched to again.
             if (_pmControls.GetStringValue(PMID.CurDeviceId).IndexOf(SelectedDevice.SerialNumber, StringComparison.OrdinalIgnoreCase) != -1)
                 return;
-            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(PMID.CurDeviceId, SelectedDevice.OriginalDescriptor)));
+            this.ControlActionDone.Raise<EventArgs<ControlAction>>(this, new EventArgs<ControlAction>(new ControlAction(PMID.CurDeviceId, SelectedDevice.OriginalDescriptor)));
         }
 
         /// <summary>
