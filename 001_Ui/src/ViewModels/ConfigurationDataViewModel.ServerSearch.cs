@@ -312,7 +312,7 @@ namespace Ui.ViewModels
                 {
                     // 11001 is the Winsock "host not found" code. Other socket errors fall through
                     // and detection continues with the unresolved values.
-                    if (e.ErrorCode == 11001)
+                    if (e.ErrorCode == (int)SocketError.HostNotFound)
                     {
                         _clientVisualState.IsDetectingServer = false;
                         Application.Current.Dispatcher.Invoke(new Action(ErrorResolvingBox));
