@@ -96,7 +96,7 @@ namespace Ui.ViewModels.Settings
 
       _configurationData.ServerSettingsLocalCopyUpdated += ConfigurationDataOnServerSettingsLocalCopyUpdated;
 
-      InitializeAxisList();
+      RefreshSignalViewsOnUiThread();
     }
 
     #region Properties
@@ -576,7 +576,7 @@ namespace Ui.ViewModels.Settings
 
       if (SelectedMotor == null)
       {
-        InitializeAxisList();
+        RefreshSignalViewsOnUiThread();
         return;
       }
 
@@ -627,7 +627,7 @@ namespace Ui.ViewModels.Settings
         _unconfiguredSigListInternal.Add(SelectedMotor.LimitHighSignal);
       }
 
-      InitializeAxisList();
+      RefreshSignalViewsOnUiThread();
     }
 
     /// <summary>
@@ -635,12 +635,12 @@ namespace Ui.ViewModels.Settings
     /// internal lists are plain List objects with no change notification, so the views only show
     /// edits after this refresh.
     /// </summary>
-    private void InitializeAxisList()
+    private void RefreshSignalViewsOnUiThread()
     {
-      UtilityMethods.RunInDispatcherThread(UiAxisList);
+      UtilityMethods.RunInDispatcherThread(RefreshSignalViews);
     }
 
-    private void UiAxisList()
+    private void RefreshSignalViews()
     {
       _configuredSignals.Refresh();
       _unconfiguredSignals.Refresh();
@@ -667,7 +667,7 @@ namespace Ui.ViewModels.Settings
       _unconfiguredSigListInternal.Remove(signalToAdd);
       _configuredSigListInternal.Add(signalToAdd);
 
-      InitializeAxisList();
+      RefreshSignalViewsOnUiThread();
 
       // When the configured view has no current item, the new signal is not selected and no change
       // notifications are raised.
@@ -720,7 +720,7 @@ namespace Ui.ViewModels.Settings
 
       _unconfiguredSigListInternal.Add(signalToRemove);
 
-      InitializeAxisList();
+      RefreshSignalViewsOnUiThread();
     }
 
     /// <summary>
