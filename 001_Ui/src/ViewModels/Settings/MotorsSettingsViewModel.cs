@@ -91,7 +91,7 @@ namespace Ui.ViewModels.Settings
       _bindPinToSignalCommand = new RelayCommand(BindPinToSignal);
       
       PopulateMotorSignalDictionaries();
-      PopulateMotorList();
+      PopulateAxisNames();
       PopulateHardwarePinsDescription();
 
       _configurationData.ServerSettingsLocalCopyUpdated += ConfigurationDataOnServerSettingsLocalCopyUpdated;
@@ -468,7 +468,7 @@ namespace Ui.ViewModels.Settings
       }
     }
 
-    private void PopulateMotorList()
+    private void PopulateAxisNames()
     {
       _axisNames.Clear();
       // The first entry uses id -1 to stand for a motor not assigned to any axis, ahead of the
@@ -544,7 +544,7 @@ namespace Ui.ViewModels.Settings
         }
       }
 
-      PopulateMotorList();
+      PopulateAxisNames();
 
       RaisePropertyChanged(() => SelectedMotor);
       RaisePropertyChanged(() => SelectedSignal);
