@@ -38,7 +38,7 @@ namespace Ui.ViewModels.Settings
         public MultiplexerSettingsViewModel(ConfigurationDataViewModel configurationDataViewModel)
         {
             _configurationDataViewModel = configurationDataViewModel;
-            _settingsUpdatedEventHandler = ConfigurationDataViewModelOnServerSettingsChangedEventHandler;
+            _settingsUpdatedEventHandler = ConfigurationDataViewModelOnSettingsUpdated;
             _showAllInputsCommand = new RelayCommand(DoShowAllInputs);
             _hideAllInputsCommand = new RelayCommand(DoHideAllInputs);
             _showAllOutputsCommand = new RelayCommand(DoShowAllOutputs);
@@ -48,7 +48,7 @@ namespace Ui.ViewModels.Settings
             UpdateCollections();
 
             _configurationDataViewModel.SettingsUpdated += _settingsUpdatedEventHandler;
-            _configurationDataViewModel.ServerSettingsLocalCopyUpdated += ConfigurationDataViewModelOnSettingsUpdatedEventHandler;
+            _configurationDataViewModel.ServerSettingsLocalCopyUpdated += ConfigurationDataViewModelOnServerSettingsLocalCopyUpdated;
         }
 
         /// <summary>
@@ -298,7 +298,7 @@ namespace Ui.ViewModels.Settings
         /// The collections are rebuilt on the dispatcher before the property refresh is queued, so
         /// the property refresh that follows reads the new settings.
         /// </summary>
-        private void ConfigurationDataViewModelOnSettingsUpdatedEventHandler(object sender, EventArgs e)
+        private void ConfigurationDataViewModelOnServerSettingsLocalCopyUpdated(object sender, EventArgs e)
         {
             HelperMethods.RunInDispatcherThread(UpdateCollections);
             // The pin views and the property notifications are queued to the UI thread because the
@@ -561,10 +561,10 @@ namespace Ui.ViewModels.Settings
         }
 
         /// <summary>
-        /// Does the same work as the settings-updated handler. Both paths rebuild the collections
+        /// Does the same work as the local-copy handler. Both paths rebuild the collections
         /// and then notify every signal property on the UI thread.
         /// </summary>
-        private void ConfigurationDataViewModelOnServerSettingsChangedEventHandler(object sender, SettingsUpdatedEventArgs e)
+        private void ConfigurationDataViewModelOnSettingsUpdated(object sender, SettingsUpdatedEventArgs e)
         {
             HelperMethods.RunInDispatcherThread(UpdateCollections);
             HelperMethods.RunInDispatcherThread(BackgroundUpdateOnUiThread);
