@@ -323,7 +323,7 @@ namespace Ui.ViewModels.Settings
 
             // The view holds every input descriptor. The filter leaves only those whose ConfigName
             // is in DemuxInputs, and the output view does the same with DemuxOutputs.
-            DemultiplexedInputsCollection.Filter = SignalFilter;
+            DemultiplexedInputsCollection.Filter = InputSignalFilter;
 
             DemultiplexedOutputsCollection.Filter = OutputSignalFilter;
 
@@ -546,7 +546,7 @@ namespace Ui.ViewModels.Settings
         /// Static, because it depends only on the item. The cast throws if the view source ever
         /// holds anything other than SignalDescriptor. A null PeriphInfo would also throw here.
         /// </summary>
-        private static bool SignalFilter(object item)
+        private static bool InputSignalFilter(object item)
         {
             var signal = (SignalDescriptor) item;
 
