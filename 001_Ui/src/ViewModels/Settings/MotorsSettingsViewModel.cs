@@ -30,7 +30,7 @@ namespace Ui.ViewModels.Settings
   {
     #region Fields
     private readonly ConfigurationDataViewModel _configurationData;
-    private readonly PmControls _pmControls;
+    private readonly PmControls _license;
     private ICollectionView _motorsView;
     private readonly ICollectionView _configuredSignals;
     private readonly ICollectionView _unconfiguredSignals;
@@ -67,7 +67,7 @@ namespace Ui.ViewModels.Settings
     public MotorsSettingsViewModel(ConfigurationDataViewModel configurationData)
     {
       _configurationData = configurationData;
-      _pmControls = SimpleIoc.Default.GetInstance<PmControls>();
+      _license = SimpleIoc.Default.GetInstance<PmControls>();
 
       _unconfiguredSignals = new ListCollectionView(_unconfiguredSigListInternal = new List<SignalDescriptor>());
 
@@ -736,13 +736,13 @@ namespace Ui.ViewModels.Settings
       // unless the additional or unlimited motor feature is active. Four or more motors blocks
       // adding unless the unlimited feature is active. So the additional feature allows one motor
       // beyond three.
-      if (!_pmControls.FeatureIsActive(LicenseCode.LicFeatureService))
+      if (!_license.FeatureIsActive(LicenseCode.LicFeatureService))
       {
         // The motor count is taken from the step signal dictionary, not from the settings list.
         // This relies on the two being kept in step by add, remove and repopulate.
         if (MotorsStepSignalsDictionary.Count == 3
-            && !_pmControls.FeatureIsActive(LicenseCode.LicFeatureMotorAdditional)
-            && !_pmControls.FeatureIsActive(LicenseCode.LicFeatureMotorsUnlim))
+            && !_license.FeatureIsActive(LicenseCode.LicFeatureMotorAdditional)
+            && !_license.FeatureIsActive(LicenseCode.LicFeatureMotorsUnlim))
         {
           maxAvailableCaption = Application.Current.TryFindResource(ResourceIDs.MaxMotorsReachedErrorTitle) as
             string;
@@ -755,7 +755,7 @@ namespace Ui.ViewModels.Settings
         }
 
         if (MotorsStepSignalsDictionary.Count >= 4
-            && !_pmControls.FeatureIsActive(LicenseCode.LicFeatureMotorsUnlim))
+            && !_license.FeatureIsActive(LicenseCode.LicFeatureMotorsUnlim))
         {
           maxAvailableCaption = Application.Current.TryFindResource(ResourceIDs.MaxMotorsReachedErrorTitle) as
             string;
@@ -783,7 +783,7 @@ namespace Ui.ViewModels.Settings
         maxMotorId = 0;
       }
 
-      var newMotor = new ConfigMotor(maxMotorId, _pmControls.PeriphConfig)
+      var newMotor = new ConfigMotor(maxMotorId, _license.PeriphConfig)
       {
         MotorName = $"{Application.Current.FindResource(ResourceIDs.MotorText)} {maxMotorId + 1}"
       };
