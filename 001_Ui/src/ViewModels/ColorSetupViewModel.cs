@@ -33,7 +33,7 @@ namespace Ui.ViewModels
 
         private string disabledPrimaryBackgroundColorHex;
 
-        private Color disabledPrimaryBackgroundColor1;
+        private Color disabledPrimaryBackgroundColor;
 
         private string disabledSecondaryBackgroundColorHex;
 
@@ -209,7 +209,7 @@ namespace Ui.ViewModels
 
         private string minLineColorHex;
 
-        private Color minLineColor1;
+        private Color minLineColor;
 
         private string panColorHex;
 
@@ -225,7 +225,7 @@ namespace Ui.ViewModels
 
         private string sourceLineColorHex;
 
-        private Color sourceLineColor1;
+        private Color sourceLineColor;
 
         private string vehicleLineColorHex;
 
@@ -329,7 +329,7 @@ namespace Ui.ViewModels
 
         private string menuBackgroundColorHex;
 
-        private Color menuBackgroundColor1;
+        private Color menuBackgroundColor;
 
         private string menuFlyoutBackgroundColorHex;
 
@@ -689,7 +689,7 @@ namespace Ui.ViewModels
 
         private readonly ColorConverter colorConverter = new ColorConverter();
 
-        private Dictionary<string, string[]> sgThemesDictionary;
+        private Dictionary<string, string[]> colorSchemes;
 
         private readonly ClientVisualState clientVisualState;
 
@@ -789,7 +789,7 @@ namespace Ui.ViewModels
                 this.primaryBackgroundColor = value;
                 // ConvertToString writes the full ARGB form, for example Colors.Red gives
                 // "#FFFF0000", so the alpha channel is always included in the text.
-                this.PrimaryBackgroundColorHex = (string)this.colorConverter.ConvertToString(value);
+                this.PrimaryBackgroundColorHex = this.colorConverter.ConvertToString(value);
                 this.RaisePropertyChanged("PrimaryBackgroundColor");
                 this.RaisePropertyChanged("PrimaryBackgroundColor");
             }
@@ -844,7 +844,7 @@ namespace Ui.ViewModels
                 // The field is assigned before the hex is rewritten, so that the nested
                 // parse-and-set returns early.
                 this.secondaryBackgroundColor = value;
-                this.SecondaryBackgroundHex = (string)this.colorConverter.ConvertToString(value);
+                this.SecondaryBackgroundHex = this.colorConverter.ConvertToString(value);
                 this.RaisePropertyChanged("SecondaryBackgroundColor");
                 this.RaisePropertyChanged("SecondaryBackgroundColor");
             }

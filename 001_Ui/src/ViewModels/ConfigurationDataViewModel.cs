@@ -28,7 +28,7 @@ namespace Ui.ViewModels
     {
         #region Fields
 
-        private EventHandler _settingsAppliedHandler;
+        private EventHandler _settingsApplyingHandler;
         private EventHandler _settingsRestoredHandler;
 
         /// <summary>
@@ -71,13 +71,13 @@ namespace Ui.ViewModels
         /// thread.
         /// </summary>
         private System.Threading.Timer _addServerTimer;
-        private string _statusMessage;
+        private string _serverCheckResult;
         /// <summary>
         /// The field is readonly but the dictionary is not. Its entries can still be added or
         /// removed after construction, and concurrent access from timer callbacks needs one of the
         /// locks above.
         /// </summary>
-        private readonly Dictionary<CompositeID, string[]> _controlValueCache;
+        private readonly Dictionary<CompositeID, string[]> _controlPropertyNames;
         private ObservableCollection<InitStringParam> _initStringParams;
         private string _initString;
         private int _serverPort;
@@ -98,7 +98,7 @@ namespace Ui.ViewModels
         private int _selectedAxisOrderIndex;
         private readonly RangeEnabledObservableCollection<JogStep> _jogSteps;
         private JogStep _jogStep;
-        private bool _isRecordingShortcut;
+        private bool _isShortcutCompleted;
         private StringBuilder _shortcutBuilder;
         private string _shortcutText;
         private Key _lastKey;
@@ -118,7 +118,7 @@ namespace Ui.ViewModels
         private ICommand _saveAllCommand;
         private ICommand _loadConfigFileCommand;
         private ICommand _saveConfigFileCommand;
-        private ICommand _restoreDefaultsCommand;
+        private ICommand _deviceFactoryResetCommand;
         private ICommand _applyResetCommand;
         private ICommand _undoChangesCommand;
         private ICommand _beginAddNewServerCommand;
@@ -131,7 +131,7 @@ namespace Ui.ViewModels
         /// collections.
         /// </summary>
         private readonly ObservableCollection<ProbeSensorTypeInfo> _probeSensorTypes;
-        private readonly Dictionary<ShortcutGroup, string> _shortcutKeyGroupIndex;
+        private readonly Dictionary<ShortcutGroup, string> _shortcutGroupNames;
         private readonly RangeEnabledObservableCollection<GestureInfo> _gestures;
         /// <summary>
         /// Also readonly, so the view is fixed to one source for the lifetime of the instance and

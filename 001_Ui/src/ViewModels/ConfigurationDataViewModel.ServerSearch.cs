@@ -16,7 +16,7 @@ namespace Ui.ViewModels
 {
     public partial class ConfigurationDataViewModel : ViewModelBase, IControlActionEventPublisher, IControlsUpdatedEventSubscriber
     {
-        #region Public bree
+        #region Server Search
 
         /// <summary>
         /// Select the device info that matches the equipment serial number
@@ -211,10 +211,10 @@ namespace Ui.ViewModels
         }
 
 
-        internal void AddToEthConnectionList(bool pValue)
+        internal void AddToEthConnectionList(bool scanKnownServers)
         {
 
-            if (pValue)
+            if (scanKnownServers)
             {
                 // True starts a fresh scan of known servers, and false looks up the address the
                 // user entered.
@@ -312,7 +312,7 @@ namespace Ui.ViewModels
                 {
                     // 11001 is the Winsock "host not found" code. Other socket errors fall through
                     // and detection continues with the unresolved values.
-                    if (e.ErrorCode == 11001)
+                    if (e.ErrorCode == (int)SocketError.HostNotFound)
                     {
                         _clientVisualState.IsDetectingServer = false;
                         Application.Current.Dispatcher.Invoke(new Action(ErrorResolvingBox));
@@ -355,7 +355,7 @@ namespace Ui.ViewModels
 
         #endregion
 
-        #region Private bree
+        #region Found Server
 
         /// <summary>
         /// Create the server info of the found server

@@ -23,7 +23,7 @@ using Ui.XmlConfiguration.Models;
 namespace Ui.ViewModels
 {
     /// <summary>
-    /// The constructor and the members that the other pieces call and that no piece declares.
+    /// The constructor, the handlers of control and server updates, and the settings-page helpers.
     /// </summary>
     public partial class ConfigurationDataViewModel : ViewModelBase, IControlActionEventPublisher, IControlsUpdatedEventSubscriber
     {
@@ -48,7 +48,7 @@ namespace Ui.ViewModels
             _gesturesView = CollectionViewSource.GetDefaultView(_gestures);
             _selectedGesture = new GestureInfo();
             _probeSensorTypes = new ObservableCollection<ProbeSensorTypeInfo>();
-            _shortcutKeyGroupIndex = new Dictionary<ShortcutGroup, string>();
+            _shortcutGroupNames = new Dictionary<ShortcutGroup, string>();
             // The languages the client is translated to, and the distance units under their enum
             // names (the form the settings show when no other name is configured).
             _availableCultures = PMConstants.SupportedCultures()
@@ -69,7 +69,7 @@ namespace Ui.ViewModels
             PopulateHardwarePins();
 
             // Controller values shown on the settings pages, by the properties that read them.
-            _controlValueCache = new Dictionary<CompositeID, string[]>
+            _controlPropertyNames = new Dictionary<CompositeID, string[]>
             {
                 { PMID.CVToleranceId, new[] { nameof(CVTolerance) } },
                 { PMID.FeedrateInitId, new[] { nameof(FeedrateInit) } },
@@ -99,7 +99,7 @@ namespace Ui.ViewModels
         {
             foreach (var id in e.Data)
             {
-                if (_controlValueCache.TryGetValue(id, out var propertyNames))
+                if (_controlPropertyNames.TryGetValue(id, out var propertyNames))
                 {
                     foreach (var propertyName in propertyNames)
                     {
@@ -186,7 +186,7 @@ namespace Ui.ViewModels
         /// </summary>
         private void RefreshPmControls()
         {
-            foreach (var propertyNames in _controlValueCache.Values)
+            foreach (var propertyNames in _controlPropertyNames.Values)
             {
                 foreach (var propertyName in propertyNames)
                 {

@@ -25,7 +25,7 @@ namespace Ui.ViewModels
             // The language action is raised before any conversion, so it goes out even if a later
             // step throws.
             string twoLetterISOLanguageName = HelperMethods.CultureToTwoLetterString(_pmControls.ClientSettings.System.DefaultLanguage);
-            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(PMID.ServerLocaleId, twoLetterISOLanguageName)));
+            this.ControlActionDone.Raise<EventArgs<ControlAction>>(this, new EventArgs<ControlAction>(new ControlAction(PMID.ServerLocaleId, twoLetterISOLanguageName)));
 
             foreach (AxisInfo axisInfo in this.AxesInfo)
             {
@@ -39,7 +39,7 @@ namespace Ui.ViewModels
                         if (motorInfo.ID == configMotor.MotorId)
                         {
                             // Converts the motor's stored values into the target unit only when
-                            // this flag is set. It reads configMotor before lines 47-49 overwrite
+                            // this flag is set. It reads configMotor before the writes below overwrite
                             // it, so these conversions must stay ahead of those writes.
                             if (_distanceUnitChanged)
                             {
@@ -92,7 +92,7 @@ namespace Ui.ViewModels
             string serverCommand = this._xmlConfig.CreateServerConfigString(this._pmControls.ServerSettings);
             // The config write is sent last, after every motor, axis and probing value has been
             // rewritten.
-            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(PMID.SrvConfigId, serverCommand)));
+            this.ControlActionDone.Raise<EventArgs<ControlAction>>(this, new EventArgs<ControlAction>(new ControlAction(PMID.SrvConfigId, serverCommand)));
         }
 
         internal void OnDeviceChanged(object sender, System.EventArgs e)
@@ -120,7 +120,7 @@ namespace Ui.ViewModels
             // (case-insensitive), nothing is sent, so the active device is not switched to again.
             if (_pmControls.GetStringValue(PMID.CurDeviceId).IndexOf(SelectedDevice.SerialNumber, StringComparison.OrdinalIgnoreCase) != -1)
                 return;
-            this.ControlActionDone.Raise<EventArgs<ControlAction>>((object)this, new EventArgs<ControlAction>(new ControlAction(PMID.CurDeviceId, SelectedDevice.OriginalDescriptor)));
+            this.ControlActionDone.Raise<EventArgs<ControlAction>>(this, new EventArgs<ControlAction>(new ControlAction(PMID.CurDeviceId, SelectedDevice.OriginalDescriptor)));
         }
 
         /// <summary>
@@ -138,7 +138,7 @@ namespace Ui.ViewModels
             if (e.AddedItems.Count == 0)
                 return;
             // Only the first added item is used. If it is not a ServerInfo, null is passed on to
-            // HandleAddedServer.
+            // AddServerToList.
             ServerInfo addedServer = e.AddedItems[0] as ServerInfo;
             // Server handling runs as a new task, off the calling thread.
             HelperMethods.StartNewTask(() => AddServerToList(addedServer), null);

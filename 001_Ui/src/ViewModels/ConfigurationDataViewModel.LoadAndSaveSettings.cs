@@ -28,8 +28,6 @@ namespace Ui.ViewModels
         /// </summary>
         private void LoadSettings()
         {
-            int motorInfoIndex;
-
             #region Motor names
             foreach (var motor in ServerSettingsLocalCopy.Device.Motors)
             {
@@ -106,8 +104,7 @@ namespace Ui.ViewModels
                     // name.
                     foreach (var motorState in _pmControls.PinState.MotorPins)
                     {
-                        motorInfoIndex = motorState.MotorId;
-                        if (!motorInfoIndex.Equals(motor.MotorId)) continue;
+                        if (!motorState.MotorId.Equals(motor.MotorId)) continue;
                         motorState.MotorName = motor.MotorName;
                     }
                 }
@@ -219,7 +216,7 @@ namespace Ui.ViewModels
         internal void SaveSettings()
         {
             // Listeners are notified first, and then the two follow-up steps run.
-            _settingsAppliedHandler.Raise(this);
+            _settingsApplyingHandler.Raise(this);
             ApplyClientSettings();
             ApplyHandler();
         }

@@ -82,14 +82,14 @@ namespace Ui.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             add
             {
-                EventHandler current = this._settingsAppliedHandler;
+                EventHandler current = this._settingsApplyingHandler;
                 EventHandler previous;
 
                 do
                 {
                     previous = current;
                     EventHandler combined = (EventHandler)Delegate.Combine(previous, value);
-                    current = Interlocked.CompareExchange(ref this._settingsAppliedHandler, combined, previous);
+                    current = Interlocked.CompareExchange(ref this._settingsApplyingHandler, combined, previous);
                 }
                 while (current != previous);
             }
@@ -97,14 +97,14 @@ namespace Ui.ViewModels
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove
             {
-                EventHandler current = this._settingsAppliedHandler;
+                EventHandler current = this._settingsApplyingHandler;
                 EventHandler previous;
 
                 do
                 {
                     previous = current;
                     EventHandler reduced = (EventHandler)Delegate.Remove(previous, value);
-                    current = Interlocked.CompareExchange(ref this._settingsAppliedHandler, reduced, previous);
+                    current = Interlocked.CompareExchange(ref this._settingsApplyingHandler, reduced, previous);
                 }
                 while (current != previous);
             }
@@ -115,7 +115,7 @@ namespace Ui.ViewModels
         {
             // The field is copied to a local so that an unsubscribe on another thread between the
             // null check and the call cannot leave a null to invoke.
-            EventHandler settingsApplyingCopy = this._settingsAppliedHandler;
+            EventHandler settingsApplyingCopy = this._settingsApplyingHandler;
 
             if (settingsApplyingCopy == null)
             {
@@ -164,8 +164,8 @@ namespace Ui.ViewModels
             {
                 // Each command is created on first read and cached, so bindings always get the
                 // same instance.
-                return this._restoreDefaultsCommand ??
-                (this._restoreDefaultsCommand = new RelayCommand(this.ResetDeviceToFactorySettings));
+                return this._deviceFactoryResetCommand ??
+                (this._deviceFactoryResetCommand = new RelayCommand(this.ResetDeviceToFactorySettings));
             }
         }
 
@@ -388,7 +388,7 @@ namespace Ui.ViewModels
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool CheckSteppingOnlyFilter(object a)
+        private bool LoadedModuleGestureFilter(object a)
         {
             // A direct cast, so an item that is not a GestureInfo throws here instead of being
             // filtered out.
@@ -506,7 +506,7 @@ namespace Ui.ViewModels
         public Dictionary<ShortcutGroup, string> ShortcutGroupNames
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get { return this._shortcutKeyGroupIndex; }
+            get { return this._shortcutGroupNames; }
         }
     }
 }
