@@ -250,7 +250,7 @@ namespace Oxyfuel.ViewModels
             accessControlViewModel = SimpleIoc.Default.GetInstance<AccessControlViewModel>();
             presetLibrary = new List<OxyPreset>();
             displayedPresetNames = new ObservableCollection<string>();
-            OEBDECJKLMPOFMLFFIFBLIINHMHKBJEPFHAC = OnSetControlsAccessHandler;
+            setControlsAccessHandler = OnSetControlsAccessHandler;
             settingsUpdatedEventHandler = HandleParameterSettingsUpdated;
             replaceParametersHandler = HandleCustomParametersChanged;
             // The view wraps the preset list itself, so presets added to that list appear in it;
@@ -270,8 +270,8 @@ namespace Oxyfuel.ViewModels
         private void OnWindowLoaded(RoutedEventArgs e)
         {
             PresetWindowOpened = true;
-            CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE = ((Window)e.Source).GetValue(AttachedProperties.DefaultFocusedElementProperty) as FrameworkElement;
-            if (CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE == null)
+            defaultFocusedElement = ((Window)e.Source).GetValue(AttachedProperties.DefaultFocusedElementProperty) as FrameworkElement;
+            if (defaultFocusedElement == null)
             {
                 // A missing default focus target is logged rather than thrown, so the window still
                 // opens.
@@ -279,7 +279,7 @@ namespace Oxyfuel.ViewModels
             }
             else
             {
-                CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE.Focus();
+                defaultFocusedElement.Focus();
             }
             // Refreshes the selection flag from the current preset, since a preset may have been
             // chosen before the window loaded.

@@ -24,38 +24,38 @@ namespace Oxyfuel.ViewModels
         /// <summary>
         /// Backs <see cref="PresetIsSelected"/>.
         /// </summary>
-        private bool POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC;
+        private bool presetIsSelected;
 
         /// <summary>
         /// Backs <see cref="PresetNewName"/>.
         /// </summary>
-        private string DPIHLDFAHJJHHCKLNJPAMKBHJDLHKGFKIKDO;
+        private string presetNewName;
 
         /// <summary>
         /// Backs <see cref="NewNameIsValid"/>.
         /// </summary>
-        private bool OPJNOAMHJPPAJLPBCFKCENBIPIILLHOJPMOA;
+        private bool newNameIsValid;
 
         /// <summary>
         /// Backs <see cref="BtnApplyForEachState"/>.
         /// </summary>
-        private bool JELGOKFONCENGGKOAJNHKEJAMKGBLANCBLAA;
+        private bool btnApplyForEachState;
 
         /// <summary>
         /// The element of the library window that takes the focus when the window is loaded and
         /// after a name is entered.
         /// </summary>
-        private FrameworkElement CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE;
+        private FrameworkElement defaultFocusedElement;
 
         /// <summary>
         /// The handler of a change of the client's access rights.
         /// </summary>
-        private EventHandler OEBDECJKLMPOFMLFFIFBLIINHMHKBJEPFHAC;
+        private EventHandler setControlsAccessHandler;
 
         /// <summary>
         /// The name of the selected preset when its name box took the focus.
         /// </summary>
-        private string FDJOCLMNEDAOCOJNECJEHBFOLDDMAEBKMLGJ;
+        private string presetNameBeforeEdit;
 
         /// <summary>
         /// Set once a preset was stored under a new name.
@@ -158,7 +158,7 @@ namespace Oxyfuel.ViewModels
         /// </summary>
         private void FocusElement()
         {
-            this.CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE?.Focus();
+            this.defaultFocusedElement?.Focus();
         }
 
         /// <summary>
@@ -303,12 +303,12 @@ namespace Oxyfuel.ViewModels
                 return;
             }
 
-            string oldName = this.FDJOCLMNEDAOCOJNECJEHBFOLDDMAEBKMLGJ ?? preset.Metadata.Name;
+            string oldName = this.presetNameBeforeEdit ?? preset.Metadata.Name;
             // The binding writes the name into the preset only when it passes validation.
             if (SwitchNames_ForValidFile(textBox))
             {
                 this.oxyfuelPresetImportExportService.ReplacePresetName(preset, true, oldName, preset.Metadata.Name);
-                this.FDJOCLMNEDAOCOJNECJEHBFOLDDMAEBKMLGJ = preset.Metadata.Name;
+                this.presetNameBeforeEdit = preset.Metadata.Name;
                 this.txbNewName_LostFocus(textBox);
             }
         }

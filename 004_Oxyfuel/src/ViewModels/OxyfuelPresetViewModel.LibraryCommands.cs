@@ -244,9 +244,9 @@ namespace Oxyfuel.ViewModels
         // Without an explicit name the typed name is used, or else a timestamped default such as
         // "New preset - 20240101-031500-42"; the hour format is 12-hour, so morning and evening
         // times can collide, which the uniqueness step below covers.
-        name = string.IsNullOrEmpty(DPIHLDFAHJJHHCKLNJPAMKBHJDLHKGFKIKDO)
+        name = string.IsNullOrEmpty(presetNewName)
           ? $"{Localization.OxyfuelResources.STR_newPresetName} - {DateTime.Now:yyyyMMdd-hhmmss-ff}"
-          : DPIHLDFAHJJHHCKLNJPAMKBHJDLHKGFKIKDO;
+          : presetNewName;
       }
 
       var metadata = new OxyPresetMetadata(PresetType.UserPreset, name) { DistanceUnits = DistanceUnits.Metric };

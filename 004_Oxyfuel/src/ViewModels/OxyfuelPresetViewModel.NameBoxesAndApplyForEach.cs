@@ -92,7 +92,7 @@ namespace Oxyfuel.ViewModels
             if (txb == null)
                 return;
 
-            FDJOCLMNEDAOCOJNECJEHBFOLDDMAEBKMLGJ = txb.Text;
+            presetNameBeforeEdit = txb.Text;
         }
 
         void TxbReplace_TextChanged(RoutedEventArgs e)
@@ -105,9 +105,9 @@ namespace Oxyfuel.ViewModels
             // LostFocus as the old name; otherwise the box is reset from its binding.
             if (txb.IsFocused)
             {
-                oxyfuelPresetImportExportService.ReplacePresetName(SelectedPreset, true, FDJOCLMNEDAOCOJNECJEHBFOLDDMAEBKMLGJ, txb.Text);
+                oxyfuelPresetImportExportService.ReplacePresetName(SelectedPreset, true, presetNameBeforeEdit, txb.Text);
                 SelectedPreset.Metadata.Name = txb.Text;
-                CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE.Focus();
+                defaultFocusedElement.Focus();
             }
             else
             {
@@ -145,7 +145,7 @@ namespace Oxyfuel.ViewModels
                 return;
             if (!bindingExpression.HasError)
             {
-                CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE.Focus();
+                defaultFocusedElement.Focus();
             }
         }
 
@@ -226,7 +226,7 @@ namespace Oxyfuel.ViewModels
             PresetsNamesHistory.Add(e.Text);
             SwitchNames(e.Text);
             RaisePropertyChanged(() => PresetNewName);
-            CIEDNGCNJJMIOFHFCPEONLMHBMFPAPBPKECE.UpdateLayout();
+            defaultFocusedElement.UpdateLayout();
         }
 
         #region EnumFilter

@@ -195,17 +195,17 @@ namespace Oxyfuel.ViewModels
         }
 
         /// <summary>
-        /// The answer depends only on POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC, never on which
+        /// The answer depends only on presetIsSelected, never on which
         /// parameter is passed.
         /// </summary>
         private bool CanApplyParameter(Enum parameter)
         {
-            return POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC;
+            return presetIsSelected;
         }
 
         private bool CanRestoreParameter(Enum parameter)
         {
-            return POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC;
+            return presetIsSelected;
         }
 
         #endregion

@@ -66,19 +66,19 @@ namespace Oxyfuel.ViewModels
         {
             get
             {
-                return this.OPJNOAMHJPPAJLPBCFKCENBIPIILLHOJPMOA;
+                return this.newNameIsValid;
             }
 
             private set
             {
                 // Returns early on an unchanged value so PropertyChanged is raised only on a real
                 // change.
-                if (this.OPJNOAMHJPPAJLPBCFKCENBIPIILLHOJPMOA.Equals(value))
+                if (this.newNameIsValid.Equals(value))
                 {
                     return;
                 }
 
-                this.OPJNOAMHJPPAJLPBCFKCENBIPIILLHOJPMOA = value;
+                this.newNameIsValid = value;
                 this.RaisePropertyChanged();
             }
         }
@@ -108,19 +108,19 @@ namespace Oxyfuel.ViewModels
         {
             get
             {
-                return this.POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC;
+                return this.presetIsSelected;
             }
 
             private set
             {
                 // Returns early on an unchanged value so PropertyChanged is raised only on a real
                 // change.
-                if (this.POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC == value)
+                if (this.presetIsSelected == value)
                 {
                     return;
                 }
 
-                this.POPNEHCFDJGJJMPHOLFEDENAGJDEAKJFFPDC = value;
+                this.presetIsSelected = value;
                 this.RaisePropertyChanged();
             }
         }
@@ -130,11 +130,11 @@ namespace Oxyfuel.ViewModels
         /// </summary>
         public string PresetNewName
         {
-            get => this.DPIHLDFAHJJHHCKLNJPAMKBHJDLHKGFKIKDO;
+            get => this.presetNewName;
             set
             {
                 // Raises PropertyChanged on every assignment, even when the value is unchanged.
-                this.DPIHLDFAHJJHHCKLNJPAMKBHJDLHKGFKIKDO = value;
+                this.presetNewName = value;
                 this.RaisePropertyChanged();
             }
         }
@@ -172,13 +172,13 @@ namespace Oxyfuel.ViewModels
         {
             get
             {
-                return this.JELGOKFONCENGGKOAJNHKEJAMKGBLANCBLAA;
+                return this.btnApplyForEachState;
             }
 
             set
             {
                 // Raises PropertyChanged on every assignment, even when the value is unchanged.
-                this.JELGOKFONCENGGKOAJNHKEJAMKGBLANCBLAA = value;
+                this.btnApplyForEachState = value;
                 this.RaisePropertyChanged();
             }
         }
