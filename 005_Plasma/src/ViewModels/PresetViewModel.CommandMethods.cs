@@ -362,7 +362,7 @@ namespace Plasma.ViewModels
             {
                 tb = (TextBox)obj.OriginalSource;
 
-                FDJOCLMNEDAOCOJNECJEHBFOLDDMAEBKMLGJ = tb.Text;
+                _presetNameBeforeEdit = tb.Text;
             }
         }
         #endregion

@@ -68,7 +68,7 @@ namespace Plasma.ViewModels
         };
 
         private bool ABKIIJLBIBNAIGAKIAHDGGJFIHFEFHBBNALH;
-        private string FDJOCLMNEDAOCOJNECJEHBFOLDDMAEBKMLGJ;
+        private string _presetNameBeforeEdit;
 
         /// <summary>
         /// Gets the folder the preset file dialogs start in: that of the library file.

@@ -162,11 +162,11 @@ namespace Plasma.ViewModels
             // The event source is cast to Window, so this handler must only be wired to a Window's
             // Loaded event; any other source throws here. The focus target comes from the
             // DefaultFocusedElement attached property and may be absent.
-            _ownerElement = ((Window)routedEventArgs.Source).GetValue(AttachedProperties.DefaultFocusedElementProperty) as FrameworkElement;
+            _focusElement = ((Window)routedEventArgs.Source).GetValue(AttachedProperties.DefaultFocusedElementProperty) as FrameworkElement;
 
             // A window with no default focused element is allowed; the case is only traced, not
             // treated as an error.
-            if (_ownerElement == null)
+            if (_focusElement == null)
             {
                 Logger.Log("_focusElement is null",
                     Level.Trace,
@@ -174,7 +174,7 @@ namespace Plasma.ViewModels
             }
             else
             {
-                _ownerElement.Focus();
+                _focusElement.Focus();
             }
 
             // Set on load so the view reflects a preset selected before the window opened.

@@ -223,7 +223,7 @@ namespace Plasma.ViewModels
             CreateNewPreset(c.Text);
             RaisePropertyChanged("PropertyName7");
 
-            _ownerElement.InvalidateVisual();
+            _focusElement.InvalidateVisual();
         }
 
         private void ApplyPresetParameters()

@@ -43,7 +43,7 @@ namespace Plasma.ViewModels
                 // new preset keeps the typed name.
                 PresetNewName = string.Empty;
                 PresetLibraryChanged?.Invoke(this, EventArgs.Empty);
-                _ownerElement.Focus();
+                _focusElement.Focus();
             }
             else
             {
@@ -66,7 +66,7 @@ namespace Plasma.ViewModels
                 return;
 
             if (!n.HasError)
-                _ownerElement.Focus();
+                _focusElement.Focus();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -301,13 +301,13 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _parameterFlag01;
+                return _btnCutFeedMinusState;
             }
             set
             {
                 // Set compares the old and new state and raises PropertyChanged only when the
                 // pressed state actually changes, so repeated identical writes are silent.
-                Set("BtnCutFeedMinusState", ref _parameterFlag01, value);
+                Set("BtnCutFeedMinusState", ref _btnCutFeedMinusState, value);
             }
         }
 
@@ -318,11 +318,11 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _parameterFlag02;
+                return _btnCutFeedPlusState;
             }
             set
             {
-                Set("BtnCutFeedPlusState", ref _parameterFlag02, value);
+                Set("BtnCutFeedPlusState", ref _btnCutFeedPlusState, value);
             }
         }
         /// <summary>
@@ -332,11 +332,11 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _parameterFlag03;
+                return _btnProbeStartHeightMinusState;
             }
             set
             {
-                Set("BtnProbeStartHeightMinusState", ref _parameterFlag03, value);
+                Set("BtnProbeStartHeightMinusState", ref _btnProbeStartHeightMinusState, value);
             }
         }
         /// <summary>
@@ -346,11 +346,11 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _parameterFlag04;
+                return _btnProbeStartHeightPlusState;
             }
             set
             {
-                Set("BtnProbeStartHeightPlusState", ref _parameterFlag04, value);
+                Set("BtnProbeStartHeightPlusState", ref _btnProbeStartHeightPlusState, value);
             }
         }
         /// <summary>
@@ -360,11 +360,11 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _parameterFlag05;
+                return _btnProbeFeedMinusState;
             }
             set
             {
-                Set("BtnProbeFeedMinusState", ref _parameterFlag05, value);
+                Set("BtnProbeFeedMinusState", ref _btnProbeFeedMinusState, value);
             }
         }
         /// <summary>
@@ -374,11 +374,11 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _parameterFlag06;
+                return _btnProbeFeedPlusState;
             }
             set
             {
-                Set("BtnProbeFeedPlusState", ref _parameterFlag06, value);
+                Set("BtnProbeFeedPlusState", ref _btnProbeFeedPlusState, value);
             }
         }
         /// <summary>
@@ -388,11 +388,11 @@ namespace Plasma.ViewModels
         {
             get
             {
-                return _parameterFlag07;
+                return _btnPierceHeightMinusState;
             }
             set
             {
-                Set("BtnPierceHeightMinusState", ref _parameterFlag07, value);
+                Set("BtnPierceHeightMinusState", ref _btnPierceHeightMinusState, value);
             }
         }
     }

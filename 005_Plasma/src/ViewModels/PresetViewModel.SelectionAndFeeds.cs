@@ -29,12 +29,12 @@ namespace Plasma.ViewModels
         {
             get
             {
-                if (_extraCommand == null)
+                if (_parameterMinusCommand == null)
                 {
-                    _extraCommand = new RelayCommand<CuttingParameterType>(DecrementCuttingFeed, CanCuttingFeedDecrement);
+                    _parameterMinusCommand = new RelayCommand<CuttingParameterType>(DecrementCuttingFeed, CanCuttingFeedDecrement);
                 }
 
-                return _extraCommand;
+                return _parameterMinusCommand;
             }
         }
 
@@ -44,14 +44,14 @@ namespace Plasma.ViewModels
 
         public bool PresetWindowOpened
         {
-            get { return _stateFlag2; }
-            set { Set("PresetWindowOpened", ref _stateFlag2, value); }
+            get { return _presetWindowOpened; }
+            set { Set("PresetWindowOpened", ref _presetWindowOpened, value); }
         }
 
 
         public Boolean ShowIncrementBlock
         {
-            get { return _fixedOption; }
+            get { return _showIncrementBlock; }
         }
 
         #endregion
@@ -119,14 +119,14 @@ namespace Plasma.ViewModels
 
         public Boolean PresetIsSelected
         {
-            get { return _stateFlag1; }
+            get { return _presetIsSelected; }
             // Change notification is raised only when the value actually differs, so setting the
             // same state again does not re-trigger bindings.
             private set
             {
-                if (_stateFlag1 != value)
+                if (_presetIsSelected != value)
                 {
-                    _stateFlag1 = value;
+                    _presetIsSelected = value;
                     RaisePropertyChanged(() => PresetIsSelected);
                 }
             }
@@ -158,22 +158,22 @@ namespace Plasma.ViewModels
         /// </summary>
         public Boolean BtnApplyForEachState
         {
-            get { return _stateFlag3; }
+            get { return _btnApplyForEachState; }
             set
             {
-                _stateFlag3 = value;
+                _btnApplyForEachState = value;
                 RaisePropertyChanged(() => BtnApplyForEachState);
             }
         }
 
         public Boolean NewNameIsValid
         {
-            get { return _stateFlag4; }
+            get { return _newNameIsValid; }
             private set
             {
-                if (!_stateFlag4.Equals(value))
+                if (!_newNameIsValid.Equals(value))
                 {
-                    _stateFlag4 = value;
+                    _newNameIsValid = value;
                     RaisePropertyChanged(() => NewNameIsValid);
                 }
             }

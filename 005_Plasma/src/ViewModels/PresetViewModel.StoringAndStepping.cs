@@ -277,7 +277,7 @@ namespace Plasma.ViewModels
         /// </summary>
         private bool CanCuttingFeedIncrement(CuttingParameterType arg)
         {
-            return _stateFlag1;
+            return _presetIsSelected;
         }
 
         /// <summary>
@@ -290,7 +290,7 @@ namespace Plasma.ViewModels
 
         private bool CanCuttingFeedDecrement(CuttingParameterType arg)
         {
-            return _stateFlag1;
+            return _presetIsSelected;
         }
 
         #endregion

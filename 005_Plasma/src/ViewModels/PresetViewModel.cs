@@ -170,7 +170,7 @@ namespace Plasma.ViewModels
         /// <summary>
         /// This is fixed at construction. It cannot change for the lifetime of the view model.
         /// </summary>
-        private readonly bool _fixedOption;
+        private readonly bool _showIncrementBlock;
         /// <summary>
         /// This is the view the preset list binds to. Sorting, filtering and the current item go
         /// through this view, not through the raw list.
@@ -189,7 +189,7 @@ namespace Plasma.ViewModels
         /// This is not readonly, unlike the other collaborators, so it may be set after
         /// construction.
         /// </summary>
-        private System.Windows.FrameworkElement _ownerElement;
+        private System.Windows.FrameworkElement _focusElement;
         private readonly ClientVisualState _clientVisualState;
 
         private ICommand _presetsWindowLoadedCommand;
@@ -214,7 +214,7 @@ namespace Plasma.ViewModels
         private ICommand _presetLbLineDownCommand;
         private ICommand _presetLbToLastLineCommand;
         private ICommand _parameterPlusCommand;
-        private ICommand _extraCommand;
+        private ICommand _parameterMinusCommand;
 
         private readonly MoveParamsViewModel _moveParamsViewModel;
         private readonly RegulationParamsViewModel _regulationParamsViewModel;
@@ -240,10 +240,10 @@ namespace Plasma.ViewModels
         /// </summary>
         private string _newName;
 
-        private bool _stateFlag1;
-        private bool _stateFlag2;
-        private bool _stateFlag3;
-        private bool _stateFlag4;
+        private bool _presetIsSelected;
+        private bool _presetWindowOpened;
+        private bool _btnApplyForEachState;
+        private bool _newNameIsValid;
         /// <summary>
         /// This is the backing list of presets. The list reference is readonly and fixed at
         /// construction, but its contents can still change, so callers should not cache a copy.
@@ -255,13 +255,13 @@ namespace Plasma.ViewModels
         /// this dictionary cannot be handled by lookups against it.
         /// </summary>
         private readonly Dictionary<Enumerations.CuttingParameterType, Tuple<PropertyInfo, PropertyInfo, PropertyInfo, PropertyInfo>> _parameterProperties;
-        private bool _parameterFlag01;
-        private bool _parameterFlag02;
-        private bool _parameterFlag03;
-        private bool _parameterFlag04;
-        private bool _parameterFlag05;
-        private bool _parameterFlag06;
-        private bool _parameterFlag07;
+        private bool _btnCutFeedMinusState;
+        private bool _btnCutFeedPlusState;
+        private bool _btnProbeStartHeightMinusState;
+        private bool _btnProbeStartHeightPlusState;
+        private bool _btnProbeFeedMinusState;
+        private bool _btnProbeFeedPlusState;
+        private bool _btnPierceHeightMinusState;
         private bool _parameterFlag08;
         private bool _parameterFlag09;
         private bool _parameterFlag10;
