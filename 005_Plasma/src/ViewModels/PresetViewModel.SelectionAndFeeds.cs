@@ -31,7 +31,7 @@ namespace Plasma.ViewModels
             {
                 if (_parameterMinusCommand == null)
                 {
-                    _parameterMinusCommand = new RelayCommand<CuttingParameterType>(DecrementCuttingFeed, CanCuttingFeedDecrement);
+                    _parameterMinusCommand = new RelayCommand<CuttingParameterType>(DecreaseParameter, CanDecreaseParameter);
                 }
 
                 return _parameterMinusCommand;

@@ -266,7 +266,7 @@ namespace Plasma.ViewModels
         /// <summary>
         /// Handles the increment command by publishing a step of +1 for the given parameter.
         /// </summary>
-        private void PublishCuttingFeed(CuttingParameterType cuttingParameterType)
+        private void IncreaseParameter(CuttingParameterType cuttingParameterType)
         {
             StepParameter(cuttingParameterType, 1);
         }
@@ -275,7 +275,7 @@ namespace Plasma.ViewModels
         /// Both the increment and decrement guards return the same flag, so the two commands are
         /// always enabled or disabled together. The parameter argument is not used.
         /// </summary>
-        private bool CanCuttingFeedIncrement(CuttingParameterType arg)
+        private bool CanIncreaseParameter(CuttingParameterType arg)
         {
             return _presetIsSelected;
         }
@@ -283,12 +283,12 @@ namespace Plasma.ViewModels
         /// <summary>
         /// Handles the decrement command by publishing a step of -1 for the given parameter.
         /// </summary>
-        private void DecrementCuttingFeed(CuttingParameterType cuttingParameterType)
+        private void DecreaseParameter(CuttingParameterType cuttingParameterType)
         {
             StepParameter(cuttingParameterType, -1);
         }
 
-        private bool CanCuttingFeedDecrement(CuttingParameterType arg)
+        private bool CanDecreaseParameter(CuttingParameterType arg)
         {
             return _presetIsSelected;
         }

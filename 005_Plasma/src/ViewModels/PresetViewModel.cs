@@ -164,7 +164,7 @@ namespace Plasma.ViewModels
             // The command runs only while CanIncreaseParameter returns true for the given
             // parameter type. WPF asks again when it requeries commands, so the plus button can
             // turn on or off without this property changing.
-            get { return _parameterPlusCommand ?? (_parameterPlusCommand = new RelayCommand<Enumerations.CuttingParameterType>(PublishCuttingFeed, CanCuttingFeedIncrement)); }
+            get { return _parameterPlusCommand ?? (_parameterPlusCommand = new RelayCommand<Enumerations.CuttingParameterType>(IncreaseParameter, CanIncreaseParameter)); }
         }
 
         /// <summary>
