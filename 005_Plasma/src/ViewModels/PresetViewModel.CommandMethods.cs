@@ -350,9 +350,9 @@ namespace Plasma.ViewModels
         }
         #endregion
 
-        #region HandleDropdownEventMethod
+        #region OnPresetNameGotFocusMethod
 
-        private void HandleDropdownEvent(RoutedEventArgs obj)
+        private void OnPresetNameGotFocus(RoutedEventArgs obj)
         {
             TextBox tb;
 

@@ -106,7 +106,7 @@ namespace Plasma.ViewModels
 
         public ICommand PresetNameTextBoxGotFocusCommand
         {
-            get { return _presetNameTextBoxGotFocusCommand ?? (_presetNameTextBoxGotFocusCommand = new RelayCommand<RoutedEventArgs>(HandleDropdownEvent)); }
+            get { return _presetNameTextBoxGotFocusCommand ?? (_presetNameTextBoxGotFocusCommand = new RelayCommand<RoutedEventArgs>(OnPresetNameGotFocus)); }
         }
 
         public ICommand PresetNameTextBoxLostFocusCommand
