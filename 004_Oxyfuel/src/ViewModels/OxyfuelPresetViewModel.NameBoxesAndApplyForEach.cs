@@ -86,7 +86,7 @@ namespace Oxyfuel.ViewModels
             BtnApplyForEachState = false;
         }
 
-        void TxbReplace_LostFocus(RoutedEventArgs e)
+        void PresetNameTextBox_GotFocus(RoutedEventArgs e)
         {
             var txb = e.Source as TextBox;
             if (txb == null)
@@ -95,14 +95,14 @@ namespace Oxyfuel.ViewModels
             presetNameBeforeEdit = txb.Text;
         }
 
-        void TxbReplace_TextChanged(RoutedEventArgs e)
+        void PresetNameTextBox_LostFocus(RoutedEventArgs e)
         {
             var txb = e.Source as TextBox;
             if (txb == null)
                 return;
 
             // Only typing in the focused box renames the preset, using the name stored on
-            // LostFocus as the old name; otherwise the box is reset from its binding.
+            // GotFocus as the old name; otherwise the box is reset from its binding.
             if (txb.IsFocused)
             {
                 oxyfuelPresetImportExportService.ReplacePresetName(SelectedPreset, true, presetNameBeforeEdit, txb.Text);

@@ -461,7 +461,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return presetNameTextBoxGotFocusCommand ??
-                (presetNameTextBoxGotFocusCommand = new RelayCommand<RoutedEventArgs>(TxbReplace_LostFocus));
+                (presetNameTextBoxGotFocusCommand = new RelayCommand<RoutedEventArgs>(PresetNameTextBox_GotFocus));
             }
         }
         /// <summary>
@@ -475,7 +475,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return presetNameTextBoxLostFocusCommand ??
-                (presetNameTextBoxLostFocusCommand = new RelayCommand<RoutedEventArgs>(TxbReplace_TextChanged));
+                (presetNameTextBoxLostFocusCommand = new RelayCommand<RoutedEventArgs>(PresetNameTextBox_LostFocus));
             }
         }
         /// <summary>
