@@ -153,11 +153,11 @@ namespace Oxyfuel.ViewModels
 
         /// <summary>
         /// Steps one value up or down by the step size (IncVal) of the matching value in the
-        /// sub-screen objects. m set means step down. Every result except NozzleHeight is clamped at zero, and
+        /// sub-screen objects. stepDown set means step down. Every result except NozzleHeight is clamped at zero, and
         /// ArcSlowdownPercent is also capped at 100. For example, CuttingFeed 5 with a step of 2
         /// becomes 3 when stepping down, while CuttingFeed 1 with the same step becomes 0, not -1.
         /// </summary>
-        private void LoadStartupPresetList(Enum e, Boolean m)
+        private void StepParameter(Enum e, Boolean stepDown)
         {
             // Case order matters. The constant OxyfuelParameterType cases must come before the
             // type pattern "case OxyfuelParameterType parameterType", which catches every member
@@ -168,7 +168,7 @@ namespace Oxyfuel.ViewModels
                 case OxyfuelParameterType.CuttingFeed:
                     {
                         var myCuttingFeedDouble = parametersViewModel.CuttingFeedIncVal;
-                        if (m)
+                        if (stepDown)
                         {
                             // Negating the step turns the same addition into a decrement, so each
                             // case needs only one clamp expression.
@@ -180,7 +180,7 @@ namespace Oxyfuel.ViewModels
                 case OxyfuelParameterType.ProbeStartHeight:
                     {
                         var myProbeStartHeightDouble = parametersViewModel.ProbeStartHeightIncVal;
-                        if (m)
+                        if (stepDown)
                         {
                             myProbeStartHeightDouble = -myProbeStartHeightDouble;
                         }
@@ -190,7 +190,7 @@ namespace Oxyfuel.ViewModels
                 case OxyfuelParameterType.ProbeFeed:
                     {
                         var myProbeFeedDouble = parametersViewModel.ProbeFeedIncVal;
-                        if (m)
+                        if (stepDown)
                         {
                             myProbeFeedDouble = -myProbeFeedDouble;
                         }
@@ -200,7 +200,7 @@ namespace Oxyfuel.ViewModels
                 case OxyfuelParameterType.CuttingHeight:
                     {
                         var myCuttingHeightDouble = parametersViewModel.CuttingHeightIncVal;
-                        if (m)
+                        if (stepDown)
                         {
                             myCuttingHeightDouble = -myCuttingHeightDouble;
                         }
@@ -210,7 +210,7 @@ namespace Oxyfuel.ViewModels
                 case OxyfuelParameterType.RapidHeight:
                     {
                         var myRapidHeightDouble = parametersViewModel.RapidHeightIncVal;
-                        if (m)
+                        if (stepDown)
                         {
                             myRapidHeightDouble = -myRapidHeightDouble;
                         }
@@ -220,7 +220,7 @@ namespace Oxyfuel.ViewModels
                 case OxyfuelParameterType.ProbeRadius:
                     {
                         var myProbeRadiusDouble = parametersViewModel.ProbeRadiusIncVal;
-                        if (m)
+                        if (stepDown)
                         {
                             myProbeRadiusDouble = -myProbeRadiusDouble;
                         }
@@ -230,7 +230,7 @@ namespace Oxyfuel.ViewModels
                 case OxyfuelParameterType.NozzleHeight:
                     {
                         var myNozzleHeightDouble = parametersViewModel.NozzleHeightIncVal;
-                        if (m)
+                        if (stepDown)
                         {
                             myNozzleHeightDouble = -myNozzleHeightDouble;
                         }
@@ -241,7 +241,7 @@ namespace Oxyfuel.ViewModels
                 case OxyfuelParameterType.RegDelay:
                     {
                         var myRegDelayDouble = parametersViewModel.RegDelayIncVal;
-                        if (m)
+                        if (stepDown)
                         {
                             myRegDelayDouble = -myRegDelayDouble;
                         }
@@ -251,7 +251,7 @@ namespace Oxyfuel.ViewModels
                 case OxyfuelParameterType.RegSpeed:
                     {
                         var myRegSpeedDouble = parametersViewModel.RegSpeedIncVal;
-                        if (m)
+                        if (stepDown)
                         {
                             myRegSpeedDouble = -myRegSpeedDouble;
                         }
@@ -261,7 +261,7 @@ namespace Oxyfuel.ViewModels
                 case OxyfuelParameterType.PipeDiameter:
                     {
                         var myPipeDiameterDouble = parametersViewModel.PipeDiameterIncVal;
-                        if (m)
+                        if (stepDown)
                         {
                             myPipeDiameterDouble = -myPipeDiameterDouble;
                         }
@@ -271,7 +271,7 @@ namespace Oxyfuel.ViewModels
                 case OxyfuelParameterType.ArcSlowdownRadius:
                     {
                         var myArcSlowdownRadiusDouble = parametersViewModel.ArcSlowdownRadiusIncVal;
-                        if (m)
+                        if (stepDown)
                         {
                             myArcSlowdownRadiusDouble = -myArcSlowdownRadiusDouble;
                         }
@@ -281,7 +281,7 @@ namespace Oxyfuel.ViewModels
                 case OxyfuelParameterType.ArcSlowdownPercent:
                     {
                         var myArcSlowdownPercentDouble = parametersViewModel.ArcSlowdownPercentIncVal;
-                        if (m)
+                        if (stepDown)
                         {
                             myArcSlowdownPercentDouble = -myArcSlowdownPercentDouble;
                         }
@@ -312,7 +312,7 @@ namespace Oxyfuel.ViewModels
                             case OxyfuelDelayType.Preheat:
                                 {
                                     var myPreheatDelayDouble = preheatViewModel.PreheatDelayIncVal;
-                                    if (m)
+                                    if (stepDown)
                                     {
                                         myPreheatDelayDouble = -myPreheatDelayDouble;
                                     }
@@ -322,7 +322,7 @@ namespace Oxyfuel.ViewModels
                             case OxyfuelDelayType.PreheatOff:
                                 {
                                     var myPreheatOffDelayDouble = preheatViewModel.PreheatOffDelayIncVal;
-                                    if (m)
+                                    if (stepDown)
                                     {
                                         myPreheatOffDelayDouble = -myPreheatOffDelayDouble;
                                     }
@@ -332,7 +332,7 @@ namespace Oxyfuel.ViewModels
                             case OxyfuelDelayType.Burning:
                                 {
                                     var myBurningDelayDouble = cuttingViewModel.BurningDelayIncVal;
-                                    if (m)
+                                    if (stepDown)
                                     {
                                         myBurningDelayDouble = -myBurningDelayDouble;
                                     }
@@ -342,7 +342,7 @@ namespace Oxyfuel.ViewModels
                             case OxyfuelDelayType.CutOff:
                                 {
                                     var myCutOffDelayDouble = cuttingViewModel.CutOffDelayIncVal;
-                                    if (m)
+                                    if (stepDown)
                                     {
                                         myCutOffDelayDouble = -myCutOffDelayDouble;
                                     }

@@ -198,12 +198,12 @@ namespace Oxyfuel.ViewModels
         /// The answer depends only on presetIsSelected, never on which
         /// parameter is passed.
         /// </summary>
-        private bool CanApplyParameter(Enum parameter)
+        private bool CanIncreaseParameter(Enum parameter)
         {
             return presetIsSelected;
         }
 
-        private bool CanRestoreParameter(Enum parameter)
+        private bool CanDecreaseParameter(Enum parameter)
         {
             return presetIsSelected;
         }

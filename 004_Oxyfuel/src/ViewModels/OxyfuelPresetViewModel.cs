@@ -556,7 +556,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return plusCommand ??
-                (plusCommand = new RelayCommand<Enum>(e => LoadStartupPresetList(e, false), CanApplyParameter));
+                (plusCommand = new RelayCommand<Enum>(e => StepParameter(e, false), CanIncreaseParameter));
             }
         }
         /// <summary>
@@ -570,7 +570,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return minusCommand ??
-                (minusCommand = new RelayCommand<Enum>(e => LoadStartupPresetList(e, true), CanRestoreParameter));
+                (minusCommand = new RelayCommand<Enum>(e => StepParameter(e, true), CanDecreaseParameter));
             }
         }
         #endregion
