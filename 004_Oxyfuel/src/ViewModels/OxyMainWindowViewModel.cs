@@ -214,9 +214,9 @@ namespace Oxyfuel.ViewModels
             // Save is re-queried whenever the current preset changes (the command does not follow the CommandManager).
             AllPresetsOnMainWindowView.CurrentChanged += (s, e) => ((RelayCommand)SaveToCurrentPresetCommand).RaiseCanExecuteChanged ();
 
-            // SetOxyfuelPreset runs after PresetSelected and PresetLibraryChanged have handlers, so
+            // LoadPresets runs after PresetSelected and PresetLibraryChanged have handlers, so
             // selection or library events it raises reach this view model.
-            m_PresetViewModel.SetOxyfuelPreset ();
+            m_PresetViewModel.LoadPresets ();
 
             #region CONTROLS/PROPERTY - MAPPING
 

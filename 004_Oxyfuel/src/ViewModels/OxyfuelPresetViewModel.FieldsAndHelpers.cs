@@ -227,7 +227,7 @@ namespace Oxyfuel.ViewModels
                 this.SelectPreset(preset);
             }
 
-            this.LoadPresetList();
+            this.ApplyPresetParameters();
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ namespace Oxyfuel.ViewModels
         /// Loads the stored presets, restores the last used one and notifies listeners. Any
         /// exception is logged and swallowed, so callers never see a failure from here.
         /// </summary>
-        internal void SetOxyfuelPreset()
+        internal void LoadPresets()
         {
             try
             {
@@ -109,7 +109,7 @@ namespace Oxyfuel.ViewModels
         /// Copies the current values into the sub-screen objects, which send them to the
         /// controller.
         /// </summary>
-        private void LoadPresetList()
+        private void ApplyPresetParameters()
         {
             parametersViewModel.CuttingFeed = CuttingFeed;
             parametersViewModel.ProbeStartHeight = ProbeStartHeight;
