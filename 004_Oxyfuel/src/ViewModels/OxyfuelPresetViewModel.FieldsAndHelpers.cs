@@ -69,7 +69,7 @@ namespace Oxyfuel.ViewModels
         /// <summary>
         /// The number of names the new-name box remembers.
         /// </summary>
-        private const int maxHistoryTextLenght = 10;
+        private const int HistoryMaxCount = 10;
 
         /// <summary>
         /// Height of the apply-for-each dialog as a part of the library window's height.
@@ -248,7 +248,7 @@ namespace Oxyfuel.ViewModels
                 return;
             }
 
-            if (this.PresetsNamesHistory.Count >= maxHistoryTextLenght)
+            if (this.PresetsNamesHistory.Count >= HistoryMaxCount)
             {
                 this.PresetsNamesHistory.RemoveAt(0);
             }
@@ -259,7 +259,7 @@ namespace Oxyfuel.ViewModels
         /// <summary>
         /// Empties the preset list.
         /// </summary>
-        private void ClearListsImg()
+        private void ClearPresets()
         {
             this.presetLibrary.Clear();
         }
@@ -268,7 +268,7 @@ namespace Oxyfuel.ViewModels
         /// Creates a preset with the name entered in the new-name box.
         /// </summary>
         /// <param name="name">The name.</param>
-        private void SwitchNames(string name)
+        private void CreateNamedPreset(string name)
         {
             this.CreatePreset(name);
         }
@@ -305,11 +305,11 @@ namespace Oxyfuel.ViewModels
 
             string oldName = this.presetNameBeforeEdit ?? preset.Metadata.Name;
             // The binding writes the name into the preset only when it passes validation.
-            if (SwitchNames_ForValidFile(textBox))
+            if (UpdateIfValid(textBox))
             {
                 this.oxyfuelPresetImportExportService.ReplacePresetName(preset, true, oldName, preset.Metadata.Name);
                 this.presetNameBeforeEdit = preset.Metadata.Name;
-                this.txbNewName_LostFocus(textBox);
+                this.MoveFocusIfValid(textBox);
             }
         }
 

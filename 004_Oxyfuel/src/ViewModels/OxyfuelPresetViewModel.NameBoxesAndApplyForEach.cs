@@ -120,7 +120,7 @@ namespace Oxyfuel.ViewModels
             RaisePropertyChanged(() => PresetNewName);
         }
 
-        private static bool SwitchNames_ForValidFile(object txb)
+        private static bool UpdateIfValid(object txb)
         {
             var bindingExpression = ((TextBox)txb).GetBindingExpression(TextBox.TextProperty);
             if (bindingExpression == null)
@@ -138,7 +138,7 @@ namespace Oxyfuel.ViewModels
             return true;
         }
 
-        void txbNewName_LostFocus(TextBox txb)
+        void MoveFocusIfValid(TextBox txb)
         {
             var bindingExpression = txb != null ? txb.GetBindingExpression(TextBox.TextProperty) : null;
             if (bindingExpression == null)
@@ -219,12 +219,12 @@ namespace Oxyfuel.ViewModels
             {
                 PresetsNamesHistory.Remove(e.Text);
             }
-            else if (PresetsNamesHistory.Count >= maxHistoryTextLenght)
+            else if (PresetsNamesHistory.Count >= HistoryMaxCount)
             {
                 PresetsNamesHistory.RemoveAt(0);
             }
             PresetsNamesHistory.Add(e.Text);
-            SwitchNames(e.Text);
+            CreateNamedPreset(e.Text);
             RaisePropertyChanged(() => PresetNewName);
             defaultFocusedElement.UpdateLayout();
         }
@@ -338,7 +338,7 @@ namespace Oxyfuel.ViewModels
                 if (presets == null || presets.IsEmpty())
                     return;
 
-                ClearListsImg();
+                ClearPresets();
                 foreach (var preset in presets)
                 {
                     presetLibrary.Add(preset);
