@@ -25,7 +25,7 @@ namespace Oxyfuel.ViewModels
     /// <summary>
     /// Brings up a <see cref="OpenFileDialog" /> dialog to load a file, and imports the presets of the chosen file.
     /// </summary>
-    private void LoadPreset()
+    private void ImportPresetFile()
     {
       var presetFolder = Settings.ExternalPackageFolder;
       var initialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
@@ -33,12 +33,12 @@ namespace Oxyfuel.ViewModels
       if (string.IsNullOrEmpty(presetFolder))
       {
         Logger.Log("No preset folder is configured", Logger.Level.Debug,
-          "OxyfuelPresetViewModel::LoadPreset");
+          "OxyfuelPresetViewModel::ImportPresetFile");
       }
       else if (!Directory.Exists(presetFolder))
       {
         Logger.Log($"Preset folder '{presetFolder}' does not exist", Logger.Level.Debug,
-          "OxyfuelPresetViewModel::LoadPreset");
+          "OxyfuelPresetViewModel::ImportPresetFile");
       }
       else
       {
@@ -64,7 +64,7 @@ namespace Oxyfuel.ViewModels
     /// <summary>
     /// Brings up a <see cref="SaveFileDialog" /> dialog to save a file, and exports the presets to the chosen file.
     /// </summary>
-    private void SavePreset()
+    private void ExportPresetFile()
     {
       Logger.Log("Exporting presets", Logger.Level.Info, "");
       SaveFileDialog dlg = new SaveFileDialog()

@@ -198,7 +198,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                 return importCommand ??
-                    (importCommand = new RelayCommand(LoadPreset));
+                    (importCommand = new RelayCommand(ImportPresetFile));
             }
         }
 
@@ -213,7 +213,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                 return exportCommand ??
-                    (exportCommand = new RelayCommand(SavePreset));
+                    (exportCommand = new RelayCommand(ExportPresetFile));
             }
         }
         #endregion
