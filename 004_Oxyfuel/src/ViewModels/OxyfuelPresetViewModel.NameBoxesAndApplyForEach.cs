@@ -29,12 +29,12 @@ namespace Oxyfuel.ViewModels
             }
             presetApplyForEachViewModel.Initialize(false);
 
-            var tip = new chPresetApplyForEachWindow();
-            var blurry = Application.Current.Windows.OfType<PresetLibraryWindow>().FirstOrDefault();
-            tip.Owner = blurry;
-            tip.DataContext = presetApplyForEachViewModel;
+            var dialog = new chPresetApplyForEachWindow();
+            var libraryWindow = Application.Current.Windows.OfType<PresetLibraryWindow>().FirstOrDefault();
+            dialog.Owner = libraryWindow;
+            dialog.DataContext = presetApplyForEachViewModel;
 
-            var info = blurry.GetWindowInfo();
+            var info = libraryWindow.GetWindowInfo();
             var scaleX = clientVisualState.DpiScaleX;
             var scaleY = clientVisualState.DpiScaleY;
             // The size is a ratio of the owner's window rectangle, scaled by ScaleX and ScaleY;
@@ -47,42 +47,42 @@ namespace Oxyfuel.ViewModels
             // Height so the dialog cannot be resized beyond the chosen value.
             if (height > ApplyForEachMaxHeight * scaleY)
             {
-                tip.MaxHeight = ApplyForEachMaxHeight * scaleY;
-                tip.Height = ApplyForEachMaxHeight * scaleY;
+                dialog.MaxHeight = ApplyForEachMaxHeight * scaleY;
+                dialog.Height = ApplyForEachMaxHeight * scaleY;
             }
             else
             {
-                tip.MaxHeight = height;
-                tip.Height = height;
+                dialog.MaxHeight = height;
+                dialog.Height = height;
             }
 
             if (width > ApplyForEachMaxWidth * scaleX)
             {
-                tip.MaxWidth = ApplyForEachMaxWidth * scaleX;
-                tip.Width = ApplyForEachMaxWidth * scaleX;
+                dialog.MaxWidth = ApplyForEachMaxWidth * scaleX;
+                dialog.Width = ApplyForEachMaxWidth * scaleX;
             }
             else
             {
-                tip.MaxWidth = width;
-                tip.Width = width;
+                dialog.MaxWidth = width;
+                dialog.Width = width;
             }
 
-            tip.Left = info.rcWindow.Left + (info.rcWindow.Width * scaleX - tip.ActualWidth) / 2;
+            dialog.Left = info.rcWindow.Left + (info.rcWindow.Width * scaleX - dialog.ActualWidth) / 2;
             // The vertical offset divides the free space by 1.4 rather than 2, so the dialog sits
             // below the owner's vertical centre.
-            tip.Top = info.rcWindow.Top + (info.rcWindow.Height * scaleY - tip.ActualHeight) / 1.4;
+            dialog.Top = info.rcWindow.Top + (info.rcWindow.Height * scaleY - dialog.ActualHeight) / 1.4;
 
             // The handler is attached only while the modal dialog is open and is detached after
             // ShowDialog returns, so repeated openings do not stack subscriptions.
             presetApplyForEachViewModel.OnReplaceParameters += ReplaceParametersHandler;
 
-            tip.ShowDialog();
+            dialog.ShowDialog();
 
             presetApplyForEachViewModel.OnReplaceParameters -= ReplaceParametersHandler;
             // Clearing DataContext and Owner releases the shared view model and the library window
             // from this dialog instance.
-            tip.DataContext = null;
-            tip.Owner = null;
+            dialog.DataContext = null;
+            dialog.Owner = null;
             BtnApplyForEachState = false;
         }
 
