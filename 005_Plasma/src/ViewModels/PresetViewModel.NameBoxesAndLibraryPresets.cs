@@ -24,22 +24,22 @@ namespace Plasma.ViewModels
         /// stays visible.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void AddNewPreset(RoutedEventArgs d)
+        private void AddNewPreset(RoutedEventArgs args)
         {
-            var f = d.Source as TextBox;
-            if (f == null)
+            var textBox = args.Source as TextBox;
+            if (textBox == null)
                 return;
 
-            if (!Validation.GetHasError(f))
+            if (!Validation.GetHasError(textBox))
             {
-                var p = new Preset(SelectedPreset, f.Text);
+                var preset = new Preset(SelectedPreset, textBox.Text);
                 ResetNewName();
                 // The preset is added to the main list before OnPresetAdded runs, so handlers
                 // already find it in the list.
-                _presets.Add(p);
-                ChangeSelectedPreset(p);
-                _parameterProvider.Add(p);
-                // The name is cleared only after the preset has been created from f.Text, so the
+                _presets.Add(preset);
+                ChangeSelectedPreset(preset);
+                _parameterProvider.Add(preset);
+                // The name is cleared only after the preset has been created from textBox.Text, so the
                 // new preset keeps the typed name.
                 PresetNewName = string.Empty;
                 PresetLibraryChanged?.Invoke(this, EventArgs.Empty);
@@ -49,78 +49,78 @@ namespace Plasma.ViewModels
             {
                 // A failed validation leaves the bound name out of date, so the source is updated
                 // again to show the current error.
-                var e = f.GetBindingExpression(TextBox.TextProperty);
-                if (e != null)
-                    e.UpdateSource();
+                var binding = textBox.GetBindingExpression(TextBox.TextProperty);
+                if (binding != null)
+                    binding.UpdateSource();
             }
 
             RaisePropertyChanged(string.Empty);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void MoveFocusIfValid(TextBox d)
+        private void MoveFocusIfValid(TextBox textBox)
         {
             // A null argument or a missing binding is ignored, and focus stays where it is.
-            var n = d?.GetBindingExpression(TextBox.TextProperty);
-            if (n == null)
+            var binding = textBox?.GetBindingExpression(TextBox.TextProperty);
+            if (binding == null)
                 return;
 
-            if (!n.HasError)
+            if (!binding.HasError)
                 _focusElement.Focus();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ValidateNewName(RoutedEventArgs d)
+        private void ValidateNewName(RoutedEventArgs args)
         {
             // A plain TextBox only has its binding pushed. The AutoCompleteBox path also records
             // whether the name is valid in NewNameIsValid.
-            var e = d.Source as AutoCompleteBox;
-            if (e == null)
+            var autoCompleteBox = args.Source as AutoCompleteBox;
+            if (autoCompleteBox == null)
             {
-                var f = d.Source as TextBox;
-                if (f == null) return;
+                var textBox = args.Source as TextBox;
+                if (textBox == null) return;
 
-                var l = f.GetBindingExpression(TextBox.TextProperty);
-                if (l != null)
-                    l.UpdateSource();
+                var textBinding = textBox.GetBindingExpression(TextBox.TextProperty);
+                if (textBinding != null)
+                    textBinding.UpdateSource();
                 return;
             }
 
-            var n = e.GetBindingExpression(AutoCompleteBox.TextProperty);
-            if (n == null) return;
+            var binding = autoCompleteBox.GetBindingExpression(AutoCompleteBox.TextProperty);
+            if (binding == null) return;
 
-            n.UpdateSource();
-            NewNameIsValid = !n.HasError;
+            binding.UpdateSource();
+            NewNameIsValid = !binding.HasError;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void UpdatePresetNewName(RoutedEventArgs d)
+        private void UpdatePresetNewName(RoutedEventArgs args)
         {
-            var e = d.Source as AutoCompleteBox;
+            var autoCompleteBox = args.Source as AutoCompleteBox;
 
-            var n = e?.GetBindingExpression(AutoCompleteBox.TextProperty);
-            if (n == null) return;
+            var binding = autoCompleteBox?.GetBindingExpression(AutoCompleteBox.TextProperty);
+            if (binding == null) return;
 
             // An invalid name is stored as empty rather than as the rejected text. NewNameIsValid
             // is then reset to true, so the next check starts without an error.
-            PresetNewName = n.HasError ? string.Empty : e.Text;
+            PresetNewName = binding.HasError ? string.Empty : autoCompleteBox.Text;
             RaisePropertyChanged(string.Empty);
             NewNameIsValid = true;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnNewNameKeyDown(KeyEventArgs d)
+        private void OnNewNameKeyDown(KeyEventArgs args)
         {
-            if (d.Key != Key.Return)
+            if (args.Key != Key.Return)
                 return;
 
-            var e = d.Source as AutoCompleteBox;
-            if (e == null) return;
+            var autoCompleteBox = args.Source as AutoCompleteBox;
+            if (autoCompleteBox == null) return;
 
             // Return with an open drop-down and a highlighted item is left to the AutoCompleteBox
             // to pick the suggestion. Otherwise Return commits the typed name.
-            if (!e.IsDropDownOpen || e.SelectedItem == null)
-                UpdateNamesHistory(e);
+            if (!autoCompleteBox.IsDropDownOpen || autoCompleteBox.SelectedItem == null)
+                UpdateNamesHistory(autoCompleteBox);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -214,7 +214,7 @@ namespace Plasma.ViewModels
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void OnCurrentPresetChanged(object d, EventArgs e)
+        private void OnCurrentPresetChanged(object sender, EventArgs e)
         {
             // Every dependent property is raised at once so that all bound fields show the new
             // selection, then command states are updated.
