@@ -181,8 +181,8 @@ namespace Plasma.ViewModels
 
         private static bool UpdateIfValid(object sender)
         {
-            var ns = ((TextBox)sender);
-            var be = ns.GetBindingExpression(TextBox.TextProperty);
+            var textBox = (TextBox)sender;
+            var be = textBox.GetBindingExpression(TextBox.TextProperty);
 
             if (be == null)
                 throw new InvalidOperationException(@"O valor tem de ter BindingSource ligado.");
