@@ -235,7 +235,7 @@ namespace Plasma.ViewModels
         private void ShowApplyForEachWindow(object parameter)
         {
             if (_presetApplyForEachViewModel == null)
-                _presetApplyForEachViewModel = ((SimpleIoc)ServiceLocator.Current).GetInstance<PresetApplyForEachViewModel>();
+                _presetApplyForEachViewModel = ServiceLocator.Current.GetInstance<PresetApplyForEachViewModel>();
 
             // The flag is reset because the cached view model keeps its state from the previous
             // time the dialog was shown.

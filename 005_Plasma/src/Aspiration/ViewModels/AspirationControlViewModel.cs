@@ -101,7 +101,7 @@ namespace Plasma.Aspiration.ViewModels
         {
             // The controller client is taken from the SimpleIoc container, and LoadConfig below
             // depends on it.
-            _client = ((SimpleIoc)SimpleIoc.Default).GetInstance<PmControls>();
+            _client = SimpleIoc.Default.GetInstance<PmControls>();
             _zoneOutputs = new List<ZoneOutput>();
             _ClientControlsUpdated_EventHandler = OnClientControlsUpdated;
 
@@ -718,7 +718,7 @@ namespace Plasma.Aspiration.ViewModels
                 // An empty or whitespace config falls back to the reset defaults. Otherwise the
                 // XML is deserialized, and the editable copy is a deep clone of it.
                 bool configIsEmpty = string.IsNullOrWhiteSpace(config);
-                ((SimpleIoc)SimpleIoc.Default).GetInstance<ClientVisualState>();
+                SimpleIoc.Default.GetInstance<ClientVisualState>();
 
                 if (configIsEmpty)
                 {
@@ -901,7 +901,7 @@ namespace Plasma.Aspiration.ViewModels
             // FindResource throws when the resource is missing, unlike the TryFindResource calls
             // elsewhere in this class.
             var title = (string)Application.Current.FindResource("Title");
-            ((SimpleIoc)SimpleIoc.Default).GetInstance<MainWindowViewModel>().ShowClientError(title, MessageBoxImage.Exclamation);
+            SimpleIoc.Default.GetInstance<MainWindowViewModel>().ShowClientError(title, MessageBoxImage.Exclamation);
         }
         private static string GetFileFilter()
         {
