@@ -53,7 +53,7 @@ namespace Oxyfuel.ViewModels {
             _timer.Start();
             // Stored so the publisher can subscribe it through ControlsUpdatedEventHandler. Until
             // it is subscribed, only the timer refreshes the view.
-            OnEvent_ControlsUpdated = OnControlsUpdated;
+            _controlsUpdatedEventHandler = OnControlsUpdated;
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace Oxyfuel.ViewModels {
             // at once. The machine is told through the event below.
             _controls.SetValue(PMID.OxyBtnTurnAllGasOutputs, 1d);
             RaisePropertyChanged(nameof(BtnTurnAllGasOutputsState));
-            OnEvent_ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBtnTurnAllGasOutputs, 1d)));
+            _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBtnTurnAllGasOutputs, 1d)));
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace Oxyfuel.ViewModels {
 
             _controls.SetValue(PMID.OxyBtnSetTorch, 1d);
             RaisePropertyChanged(nameof(BtnSetTorchState));
-            OnEvent_ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBtnSetTorch, 1d)));
+            _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBtnSetTorch, 1d)));
         }
 
         /// <summary>
@@ -99,7 +99,7 @@ namespace Oxyfuel.ViewModels {
 
             _controls.SetValue(PMID.OxyBtnSetRegUsed, 1d);
             RaisePropertyChanged(nameof(BtnSetRegulationUsedState));
-            OnEvent_ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBtnSetRegUsed, 1d)));
+            _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBtnSetRegUsed, 1d)));
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace Oxyfuel.ViewModels {
 
             _controls.SetValue(PMID.OxyBtnCuttingFeedMinus, 1d);
             RaisePropertyChanged(nameof(BtnFeedRateDesiredMinusState));
-            OnEvent_ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBtnCuttingFeedMinus, 1d)));
+            _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBtnCuttingFeedMinus, 1d)));
         }
 
         /// <summary>
@@ -127,7 +127,7 @@ namespace Oxyfuel.ViewModels {
 
             _controls.SetValue(PMID.OxyBtnCuttingFeedPlus, 1d);
             RaisePropertyChanged(nameof(BtnFeedRateDesiredPlusState));
-            OnEvent_ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBtnCuttingFeedPlus, 1d)));
+            _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBtnCuttingFeedPlus, 1d)));
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace Oxyfuel.ViewModels {
 
             _controls.SetValue(PMID.OxyBtnActiveOutput, 1d);
             RaisePropertyChanged(nameof(BtnSetActiveOutputState));
-            OnEvent_ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBtnActiveOutput, 1d)));
+            _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBtnActiveOutput, 1d)));
         }
 
         /// <summary>
@@ -272,7 +272,7 @@ namespace Oxyfuel.ViewModels {
                 if (num < num2) {
                     return;
                 }
-                OnEvent_ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBurningDelay, value)));
+                _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBurningDelay, value)));
             }
         }
 
@@ -291,7 +291,7 @@ namespace Oxyfuel.ViewModels {
                 if (num < num2) {
                     return;
                 }
-                OnEvent_ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyCuttingPrepDelayIncVal, value)));
+                _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyCuttingPrepDelayIncVal, value)));
             }
         }
 
@@ -309,7 +309,7 @@ namespace Oxyfuel.ViewModels {
                 if (Math.Abs(a) < b) {
                     return;
                 }
-                OnEvent_ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyCutOffDelay, value)));
+                _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyCutOffDelay, value)));
             }
         }
 
@@ -327,7 +327,7 @@ namespace Oxyfuel.ViewModels {
                 if (Math.Abs(a) < b) {
                     return;
                 }
-                OnEvent_ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyCutOffDelayIncVal, value)));
+                _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyCutOffDelayIncVal, value)));
             }
         }
 
@@ -345,7 +345,7 @@ namespace Oxyfuel.ViewModels {
                 if (num < num2) {
                     return;
                 }
-                OnEvent_ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyCuttingFeed, value)));
+                _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyCuttingFeed, value)));
             }
         }
 
@@ -464,39 +464,39 @@ namespace Oxyfuel.ViewModels {
             _controls?.PinState?.OutputPins.FirstOrDefault(s => s.Descriptor.PeriphInfo.ConfigName == OxySignalKeys.OutCuttingOxySignalKey)?.IsActive ?? false;
 
         /// <summary>
-        /// OnEvent_BtnResetGasDelayCommand
+        /// _turnAllGasOutputsCommand
         /// </summary>
-        public ICommand TurnAllGasOutputsCommand => _OnEvent_BtnResetGasDelayCommand ?? (_OnEvent_BtnResetGasDelayCommand = new RelayCommand(RaiseCommand_TurnAllGasOutputs));
+        public ICommand TurnAllGasOutputsCommand => _turnAllGasOutputsCommand ?? (_turnAllGasOutputsCommand = new RelayCommand(RaiseCommand_TurnAllGasOutputs));
 
         /// <summary>
-        /// OnEvent_TchButtonCommand
+        /// _setTorchCommand
         /// </summary>
-        public ICommand SetTorchCommand => _OnEvent_TchButtonCommand ?? (_OnEvent_TchButtonCommand = new RelayCommand(RaiseCommand_SetTorch));
+        public ICommand SetTorchCommand => _setTorchCommand ?? (_setTorchCommand = new RelayCommand(RaiseCommand_SetTorch));
 
         /// <summary>
-        /// OnEvent_BtnOutModeCommand
+        /// _setRegulationUsedCommand
         /// </summary>
-        public ICommand SetRegulationUsedCommand => _OnEvent_BtnOutModeCommand ?? (_OnEvent_BtnOutModeCommand = new RelayCommand(RaiseCommand_SetRegulationUsed));
+        public ICommand SetRegulationUsedCommand => _setRegulationUsedCommand ?? (_setRegulationUsedCommand = new RelayCommand(RaiseCommand_SetRegulationUsed));
 
         /// <summary>
-        /// OnEvent_BtnCutSpeedMinusCommand
+        /// _feedRateDesiredMinusCommand
         /// </summary>
-        public ICommand FeedRateDesiredMinusCommand => _OnEvent_BtnCutSpeedMinusCommand ?? (_OnEvent_BtnCutSpeedMinusCommand = new RelayCommand(RaiseCommand_FeedRateDesiredMinus));
+        public ICommand FeedRateDesiredMinusCommand => _feedRateDesiredMinusCommand ?? (_feedRateDesiredMinusCommand = new RelayCommand(RaiseCommand_FeedRateDesiredMinus));
 
         /// <summary>
-        /// OnEvent_BtnCutSpeedPlusCommand
+        /// _feedRateDesiredPlusCommand
         /// </summary>
-        public ICommand FeedRateDesiredPlusCommand => _OnEvent_BtnCutSpeedPlusCommand ?? (_OnEvent_BtnCutSpeedPlusCommand = new RelayCommand(RaiseCommand_FeedRateDesiredPlus));
+        public ICommand FeedRateDesiredPlusCommand => _feedRateDesiredPlusCommand ?? (_feedRateDesiredPlusCommand = new RelayCommand(RaiseCommand_FeedRateDesiredPlus));
 
         /// <summary>
-        /// OnEvent_CutSpeedEditLostFocusCommand
+        /// _copyDesiredFeedToJoggingFeedCommand
         /// </summary>
-        public ICommand CopyDesiredFeedToJoggingFeedCommand => _OnEvent_CutSpeedEditLostFocusCommand ?? (_OnEvent_CutSpeedEditLostFocusCommand = new RelayCommand(RaiseCommand_CopyDesiredFeedToJoggingFeed));
+        public ICommand CopyDesiredFeedToJoggingFeedCommand => _copyDesiredFeedToJoggingFeedCommand ?? (_copyDesiredFeedToJoggingFeedCommand = new RelayCommand(RaiseCommand_CopyDesiredFeedToJoggingFeed));
 
         /// <summary>
-        /// OnEvent_BtnGasPressureModeCommand
+        /// _setActiveOutputCommand
         /// </summary>
-        public ICommand SetActiveOutputCommand => _OnEvent_BtnGasPressureModeCommand ?? (_OnEvent_BtnGasPressureModeCommand = new RelayCommand(RaiseCommand_SetActiveOutput));
+        public ICommand SetActiveOutputCommand => _setActiveOutputCommand ?? (_setActiveOutputCommand = new RelayCommand(RaiseCommand_SetActiveOutput));
 
         #endregion // Public data
 
@@ -505,47 +505,47 @@ namespace Oxyfuel.ViewModels {
         private readonly PmControls _controls;
         private readonly Dictionary<CompositeID, String[]> ControlIds;
         private readonly Timer _timer;
-        private EventHandler<EventArgs<ControlAction>> OnEvent_ControlActionDone;
+        private EventHandler<EventArgs<ControlAction>> _controlActionDone;
         public event EventHandler<EventArgs<ControlAction>> ControlActionDone {
             [MethodImpl(MethodImplOptions.NoInlining)]
             add {
                 // Lock-free subscribe. It combines with a snapshot and stores the result only if
                 // the field still holds that snapshot. Otherwise it retries with the newer value,
                 // so concurrent subscribers are not lost.
-                var handler = OnEvent_ControlActionDone;
+                var handler = _controlActionDone;
                 EventHandler<EventArgs<ControlAction>> previous;
                 do {
                     previous = handler;
                     var combined = (EventHandler<EventArgs<ControlAction>>)Delegate.Combine(previous, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref OnEvent_ControlActionDone, combined, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref _controlActionDone, combined, previous);
                 } while (handler != previous);
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             remove {
                 // Same compare-and-swap loop for unsubscribe. Removing a handler that is not
                 // subscribed leaves the list unchanged, and the loop ends on the first pass.
-                var handler = OnEvent_ControlActionDone;
+                var handler = _controlActionDone;
                 EventHandler<EventArgs<ControlAction>> previous;
                 do {
                     previous = handler;
                     var reduced = (EventHandler<EventArgs<ControlAction>>)Delegate.Remove(previous, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref OnEvent_ControlActionDone, reduced, previous);
+                    handler = System.Threading.Interlocked.CompareExchange(ref _controlActionDone, reduced, previous);
                 } while (handler != previous);
             }
         }
-        private readonly EventHandler<EventArgs<HashSet<CompositeID>>> OnEvent_ControlsUpdated;
-        private ICommand _OnEvent_BtnCutSpeedMinusCommand;
-        private ICommand _OnEvent_BtnCutSpeedPlusCommand;
-        private ICommand _OnEvent_BtnGasPressureModeCommand;
-        private ICommand _OnEvent_BtnOutModeCommand;
-        private ICommand _OnEvent_BtnResetGasDelayCommand;
-        private ICommand _OnEvent_CutSpeedEditLostFocusCommand;
-        private ICommand _OnEvent_TchButtonCommand;
+        private readonly EventHandler<EventArgs<HashSet<CompositeID>>> _controlsUpdatedEventHandler;
+        private ICommand _feedRateDesiredMinusCommand;
+        private ICommand _feedRateDesiredPlusCommand;
+        private ICommand _setActiveOutputCommand;
+        private ICommand _setRegulationUsedCommand;
+        private ICommand _turnAllGasOutputsCommand;
+        private ICommand _copyDesiredFeedToJoggingFeedCommand;
+        private ICommand _setTorchCommand;
         public EventHandler<EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler {
             // Returns the handler stored in the constructor. The same instance must be used to
             // unsubscribe.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            get => OnEvent_ControlsUpdated;
+            get => _controlsUpdatedEventHandler;
         }
             #endregion // Data
         }
