@@ -267,9 +267,7 @@ namespace Oxyfuel.ViewModels {
                 // display updates once the machine reports it back. Differences below
                 // DoubleValueDifference are dropped, so a binding writing back the value it just
                 // read sends nothing. For example, stored 2.0 and written 2.0 raises no event.
-                var num = (Math.Abs(_controls.GetValue(PMID.OxyBurningDelay) - value));
-                var num2 = CommonSharedConstants.DoubleValueDifference;
-                if (num < num2) {
+                if (Math.Abs(_controls.GetValue(PMID.OxyBurningDelay) - value) < CommonSharedConstants.DoubleValueDifference) {
                     return;
                 }
                 _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyBurningDelay, value)));
@@ -286,9 +284,7 @@ namespace Oxyfuel.ViewModels {
             set {
                 // Same rule as BurningDelay: only a real change is published, and the stored value
                 // is left to the machine.
-                var num = (Math.Abs(_controls.GetValue(PMID.OxyCuttingPrepDelayIncVal) - value));
-                var num2 = CommonSharedConstants.DoubleValueDifference;
-                if (num < num2) {
+                if (Math.Abs(_controls.GetValue(PMID.OxyCuttingPrepDelayIncVal) - value) < CommonSharedConstants.DoubleValueDifference) {
                     return;
                 }
                 _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyCuttingPrepDelayIncVal, value)));
@@ -340,9 +336,7 @@ namespace Oxyfuel.ViewModels {
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 // Same rule. This is also the value the copy command puts into the jog rate.
-                var num = (Math.Abs(_controls.GetValue(PMID.OxyCuttingFeed) - value));
-                var num2 = CommonSharedConstants.DoubleValueDifference;
-                if (num < num2) {
+                if (Math.Abs(_controls.GetValue(PMID.OxyCuttingFeed) - value) < CommonSharedConstants.DoubleValueDifference) {
                     return;
                 }
                 _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyCuttingFeed, value)));
