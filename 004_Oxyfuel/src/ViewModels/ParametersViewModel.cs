@@ -810,11 +810,11 @@ namespace Oxyfuel.ViewModels
                 // The entry is converted to a fraction before comparing. The threshold is
                 // therefore applied on the fraction scale, so a shown change must be at least 100
                 // times DoubleValueDifference to be sent.
-                double num = value / 100.0;
-                if (Math.Abs(pmControls.GetValue(PMID.OxyArcSlowdownPercent) - num) >= CommonSharedConstants.DoubleValueDifference)
+                double fraction = value / 100.0;
+                if (Math.Abs(pmControls.GetValue(PMID.OxyArcSlowdownPercent) - fraction) >= CommonSharedConstants.DoubleValueDifference)
                 {
                     // The action carries the fraction, not the percent the user typed.
-                    ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyArcSlowdownPercent, num)));
+                    ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyArcSlowdownPercent, fraction)));
                     RaisePropertyChanged("ArcSlowdownPercent");
                 }
             }
@@ -834,10 +834,10 @@ namespace Oxyfuel.ViewModels
             {
                 // Converted to a fraction first, so that the comparison and the published action
                 // both match what the controls store.
-                double num = value / 100.0;
-                if (Math.Abs(pmControls.GetValue(PMID.OxyArcSlowdownPercentIncVal) - num) >= CommonSharedConstants.DoubleValueDifference)
+                double fraction = value / 100.0;
+                if (Math.Abs(pmControls.GetValue(PMID.OxyArcSlowdownPercentIncVal) - fraction) >= CommonSharedConstants.DoubleValueDifference)
                 {
-                    ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyArcSlowdownPercentIncVal, num)));
+                    ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyArcSlowdownPercentIncVal, fraction)));
                     RaisePropertyChanged("ArcSlowdownPercentIncVal");
                 }
             }
