@@ -300,9 +300,7 @@ namespace Oxyfuel.ViewModels {
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 // Same rule: a write within DoubleValueDifference of the current value is ignored.
-                var a = _controls.GetValue(PMID.OxyCutOffDelay) - value;
-                var b = CommonSharedConstants.DoubleValueDifference;
-                if (Math.Abs(a) < b) {
+                if (Math.Abs(_controls.GetValue(PMID.OxyCutOffDelay) - value) < CommonSharedConstants.DoubleValueDifference) {
                     return;
                 }
                 _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyCutOffDelay, value)));
@@ -318,9 +316,7 @@ namespace Oxyfuel.ViewModels {
             [MethodImpl(MethodImplOptions.NoInlining)]
             set {
                 // Same rule: a write within DoubleValueDifference of the current value is ignored.
-                var a = _controls.GetValue(PMID.OxyCutOffDelayIncVal) - value;
-                var b = CommonSharedConstants.DoubleValueDifference;
-                if (Math.Abs(a) < b) {
+                if (Math.Abs(_controls.GetValue(PMID.OxyCutOffDelayIncVal) - value) < CommonSharedConstants.DoubleValueDifference) {
                     return;
                 }
                 _controlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.OxyCutOffDelayIncVal, value)));

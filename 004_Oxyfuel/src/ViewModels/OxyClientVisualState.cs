@@ -47,8 +47,7 @@ namespace Oxyfuel.ViewModels
                 // The stored value is cast to int before the enum cast, so a value that names no
                 // OxyfuelMode member still yields an OxyfuelMode and falls to the default branch
                 // below.
-                var x = (OxyfuelMode)(int)this._manager.GetValue(Shared.Models.PMID.OxyMode);
-                return x;
+                return (OxyfuelMode)(int)this._manager.GetValue(Shared.Models.PMID.OxyMode);
             }
         }
 

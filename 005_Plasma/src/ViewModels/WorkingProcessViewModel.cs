@@ -707,8 +707,7 @@ namespace Plasma.ViewModels
                 // still sends its names once per batch.
                 if (e.Data.Contains(id))
                 {
-                    var k = id;
-                    var data = this._idsVsProperties[k];
+                    var data = this._idsVsProperties[id];
                     // Each id can stand for more than one property. A button id updates both its
                     // active state and its enabled flag, so the view refreshes both from one
                     // hardware change.
