@@ -292,9 +292,9 @@ namespace Plasma.ViewModels
             };
             this.thcDevices = new List<DeviceInfo>();
             this.pmControls = SimpleIoc.Default.GetInstance<PmControls>();
-            this.IpAddress = (string)Constants.DefaultIpAddress;
-            this.ipMask = (string)Constants.DefaultIpAddress;
-            this.ipGate = (string)Constants.DefaultIpAddress;
+            this.IpAddress = Constants.DefaultIpAddress;
+            this.ipMask = Constants.DefaultIpAddress;
+            this.ipGate = Constants.DefaultIpAddress;
             this.xmlConfig = SimpleIoc.Default.GetInstance<XmlConfig>();
             this.clientVisualState = SimpleIoc.Default.GetInstance<ClientVisualState>();
             this.plasmaClientVisualState = SimpleIoc.Default.GetInstance<PlasmaClientVisualState>();

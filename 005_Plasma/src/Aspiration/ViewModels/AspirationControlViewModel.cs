@@ -123,7 +123,7 @@ namespace Plasma.Aspiration.ViewModels
 
             // Loads the config from the controller before the output mapping is built. This is the
             // first call of LoadConfig.
-            LoadConfig((string)_client.GetStringValue(PMID.AspirationConfig));
+            LoadConfig(_client.GetStringValue(PMID.AspirationConfig));
 
             var periphs = _client.PeriphConfig.Periphs;
             // The keys are the display names of the peripheral states, each mapped to a fixed
@@ -918,7 +918,7 @@ namespace Plasma.Aspiration.ViewModels
         }
         private void LoadConfigFromServer()
         {
-            var aspirationConfig = (string)_client.GetStringValue(PMID.AspirationConfig);
+            var aspirationConfig = _client.GetStringValue(PMID.AspirationConfig);
             UtilityMethods.RunInDispatcherThread(() => LoadConfig(aspirationConfig));
         }
         private void LoadZoneOutputs()
