@@ -204,7 +204,7 @@ namespace Plasma.Aspiration.Models
             {
                 // A zone without a readable id gets id 0.
                 var z = new Zone(Common.Helpers.Methods.HelperMethods.GetInt32(zoneEl.AttributeValueOrEmpty(ZonesXmlStrings.id), 0));
-                ((IXmlSerializable)z).ReadXml(zoneEl.CreateReader());
+                z.ReadXml(zoneEl.CreateReader());
                 ZonesCollection.Add(z);
             }
         }
