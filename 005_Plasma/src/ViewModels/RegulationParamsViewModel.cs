@@ -26,7 +26,7 @@ namespace Plasma.ViewModels {
         /// <summary>
         /// Имена свойств, которые нужно обновить при изменении соответствующего элемента управления
         /// </summary>
-        private readonly Dictionary<CompositeID, string[]> _ctrlProperylesDictionary;
+        private readonly Dictionary<CompositeID, string[]> _ctrlPropertiesDictionary;
 
         #region Commands
 
@@ -72,12 +72,12 @@ namespace Plasma.ViewModels {
         /// the map are ignored. An empty set raises nothing.
         /// </summary>
         private void ControlsUpdatedEventHandlerMethod(object sender, EventArgs<HashSet<CompositeID>> e) {
-            foreach (CompositeID compositeId in _ctrlProperylesDictionary.Keys) {
+            foreach (CompositeID compositeId in _ctrlPropertiesDictionary.Keys) {
                 // One id may refresh several properties. The pipe diameter id, for example,
                 // refreshes both the value and the zero flag.
                 if (e.Data.Contains(compositeId)) {
-                    for (int i = 0; i < _ctrlProperylesDictionary[compositeId].Length; i++) {
-                        RaisePropertyChanged(_ctrlProperylesDictionary[compositeId][i]);
+                    for (int i = 0; i < _ctrlPropertiesDictionary[compositeId].Length; i++) {
+                        RaisePropertyChanged(_ctrlPropertiesDictionary[compositeId][i]);
                     }
                 }
             }
@@ -100,7 +100,7 @@ namespace Plasma.ViewModels {
             // Maps each controller id to the bound properties that must be refreshed when that id
             // changes. Any new bound property that reads a controller id needs an entry here, or
             // the screen will not follow controller updates for it.
-            _ctrlProperylesDictionary = new Dictionary<CompositeID, string[]> {
+            _ctrlPropertiesDictionary = new Dictionary<CompositeID, string[]> {
                 { PMID.PlasmaVoltageDesired, new[] { nameof(VoltageDesired) } },
                 { PMID.PlasmaVoltageDesiredIncVal, new[] { nameof(VoltageDesiredIncValue) } },
                 { PMID.PlasmaVoltageExcess, new[] { nameof(VoltageExcess) } },
