@@ -134,8 +134,8 @@ namespace Oxyfuel.ViewModels
 
         public bool FiringSparkDelayIsChecked
         {
-            get { return _checkFiringSparkChecked; }
-            set { _checkFiringSparkChecked = value; }
+            get { return _checkFiringSparkDelay; }
+            set { _checkFiringSparkDelay = value; }
         }
 
         public bool PreheatDelayIsChecked
@@ -146,8 +146,8 @@ namespace Oxyfuel.ViewModels
 
         public bool BurningDelayIsChecked
         {
-            get { return _checkIgBurningParam; }
-            set { _checkIgBurningParam = value; }
+            get { return _checkBurningDelay; }
+            set { _checkBurningDelay = value; }
         }
 
         public bool CutOffDelayIsChecked
@@ -299,9 +299,9 @@ namespace Oxyfuel.ViewModels
         private bool _checkCutOffDelay;
         private bool _checkCuttingFeed;
         private bool _checkCuttingHeight;
-        private bool _checkFiringSparkChecked;
+        private bool _checkFiringSparkDelay;
         private bool _checkFiringSparkPrepDelay;
-        private bool _checkIgBurningParam;
+        private bool _checkBurningDelay;
         private bool _checkNozzleHeightParam;
         private bool _checkPipeDiameter;
         private bool _checkPreheatDelay;
