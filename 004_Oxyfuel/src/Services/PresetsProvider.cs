@@ -291,15 +291,15 @@ namespace Oxyfuel.Services
         /// <summary>
         ///   Returns the oxyfuel presets read from the XML file.
         /// </summary>
-        /// <param name="withLaserPresetIf"> The value indicating whether the presets were read. </param>
+        /// <param name="isComplete"> The value indicating whether the presets were read. </param>
         /// <returns> The presets. </returns>
-        internal List<OxyPreset> GetPresets(out bool withLaserPresetIf)
+        internal List<OxyPreset> GetPresets(out bool isComplete)
         {
             // An empty list is returned when the root is missing or reading fails; the out value
             // tells that case apart from a file with no oxyfuel presets.
             var presets = new List<OxyPreset>();
 
-            withLaserPresetIf = true;
+            isComplete = true;
 
             try
             {
@@ -409,7 +409,7 @@ namespace Oxyfuel.Services
                 {
                     // A loaded document without a PmPresets root counts as not read, even though
                     // no exception occurred.
-                    withLaserPresetIf = false;
+                    isComplete = false;
                     Logger.LogMessage(
                         "Expected a PmPresets element under the base XML document but it was not found.",
                         Logger.Level.Trace,
@@ -420,7 +420,7 @@ namespace Oxyfuel.Services
             {
                 // The flag is cleared before a critical exception is rethrown, so a caller that
                 // catches it still sees false.
-                withLaserPresetIf = false;
+                isComplete = false;
                 if (Logger.IsCritical(ex))
                 {
                     throw;
@@ -500,10 +500,10 @@ namespace Oxyfuel.Services
                 // The imported document replaces the working file as a whole; presets in the
                 // working file that are not in the import are lost.
                 this.SaveToFile(imported);
-                bool withLaserPresetIf;
+                bool isComplete;
                 // The returned list holds only the oxyfuel presets from the file just written,
                 // read back with the same defaults as at startup.
-                return this.GetPresets(out withLaserPresetIf);
+                return this.GetPresets(out isComplete);
             }
             catch (Exception ex)
             {
