@@ -198,7 +198,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                 return importCommand ??
-                    (importCommand = new RelayCommand(LoadPreset));
+                    (importCommand = new RelayCommand(ImportPresetFile));
             }
         }
 
@@ -213,7 +213,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                 return exportCommand ??
-                    (exportCommand = new RelayCommand(SavePreset));
+                    (exportCommand = new RelayCommand(ExportPresetFile));
             }
         }
         #endregion
@@ -461,7 +461,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return presetNameTextBoxGotFocusCommand ??
-                (presetNameTextBoxGotFocusCommand = new RelayCommand<RoutedEventArgs>(TxbReplace_LostFocus));
+                (presetNameTextBoxGotFocusCommand = new RelayCommand<RoutedEventArgs>(PresetNameTextBox_GotFocus));
             }
         }
         /// <summary>
@@ -475,7 +475,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return presetNameTextBoxLostFocusCommand ??
-                (presetNameTextBoxLostFocusCommand = new RelayCommand<RoutedEventArgs>(TxbReplace_TextChanged));
+                (presetNameTextBoxLostFocusCommand = new RelayCommand<RoutedEventArgs>(PresetNameTextBox_LostFocus));
             }
         }
         /// <summary>
@@ -556,7 +556,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return plusCommand ??
-                (plusCommand = new RelayCommand<Enum>(e => LoadStartupPresetList(e, false), CanApplyParameter));
+                (plusCommand = new RelayCommand<Enum>(e => StepParameter(e, false), CanIncreaseParameter));
             }
         }
         /// <summary>
@@ -570,7 +570,7 @@ namespace Oxyfuel.ViewModels
             get
             {
                return minusCommand ??
-                (minusCommand = new RelayCommand<Enum>(e => LoadStartupPresetList(e, true), CanRestoreParameter));
+                (minusCommand = new RelayCommand<Enum>(e => StepParameter(e, true), CanDecreaseParameter));
             }
         }
         #endregion

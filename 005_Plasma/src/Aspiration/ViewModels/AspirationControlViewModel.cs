@@ -101,7 +101,7 @@ namespace Plasma.Aspiration.ViewModels
         {
             // The controller client is taken from the SimpleIoc container, and LoadConfig below
             // depends on it.
-            _client = ((SimpleIoc)SimpleIoc.Default).GetInstance<PmControls>();
+            _client = SimpleIoc.Default.GetInstance<PmControls>();
             _zoneOutputs = new List<ZoneOutput>();
             _ClientControlsUpdated_EventHandler = OnClientControlsUpdated;
 
@@ -123,7 +123,7 @@ namespace Plasma.Aspiration.ViewModels
 
             // Loads the config from the controller before the output mapping is built. This is the
             // first call of LoadConfig.
-            LoadConfig((string)_client.GetStringValue(PMID.AspirationConfig));
+            LoadConfig(_client.GetStringValue(PMID.AspirationConfig));
 
             var periphs = _client.PeriphConfig.Periphs;
             // The keys are the display names of the peripheral states, each mapped to a fixed
@@ -718,7 +718,7 @@ namespace Plasma.Aspiration.ViewModels
                 // An empty or whitespace config falls back to the reset defaults. Otherwise the
                 // XML is deserialized, and the editable copy is a deep clone of it.
                 bool configIsEmpty = string.IsNullOrWhiteSpace(config);
-                ((SimpleIoc)SimpleIoc.Default).GetInstance<ClientVisualState>();
+                SimpleIoc.Default.GetInstance<ClientVisualState>();
 
                 if (configIsEmpty)
                 {
@@ -901,7 +901,7 @@ namespace Plasma.Aspiration.ViewModels
             // FindResource throws when the resource is missing, unlike the TryFindResource calls
             // elsewhere in this class.
             var title = (string)Application.Current.FindResource("Title");
-            ((SimpleIoc)SimpleIoc.Default).GetInstance<MainWindowViewModel>().ShowClientError(title, MessageBoxImage.Exclamation);
+            SimpleIoc.Default.GetInstance<MainWindowViewModel>().ShowClientError(title, MessageBoxImage.Exclamation);
         }
         private static string GetFileFilter()
         {
@@ -918,7 +918,7 @@ namespace Plasma.Aspiration.ViewModels
         }
         private void LoadConfigFromServer()
         {
-            var aspirationConfig = (string)_client.GetStringValue(PMID.AspirationConfig);
+            var aspirationConfig = _client.GetStringValue(PMID.AspirationConfig);
             UtilityMethods.RunInDispatcherThread(() => LoadConfig(aspirationConfig));
         }
         private void LoadZoneOutputs()

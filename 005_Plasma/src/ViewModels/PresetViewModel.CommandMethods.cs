@@ -235,7 +235,7 @@ namespace Plasma.ViewModels
         private void ShowApplyForEachWindow(object parameter)
         {
             if (_presetApplyForEachViewModel == null)
-                _presetApplyForEachViewModel = ((SimpleIoc)ServiceLocator.Current).GetInstance<PresetApplyForEachViewModel>();
+                _presetApplyForEachViewModel = ServiceLocator.Current.GetInstance<PresetApplyForEachViewModel>();
 
             // The flag is reset because the cached view model keeps its state from the previous
             // time the dialog was shown.
@@ -350,9 +350,9 @@ namespace Plasma.ViewModels
         }
         #endregion
 
-        #region HandleDropdownEventMethod
+        #region OnPresetNameGotFocusMethod
 
-        private void HandleDropdownEvent(RoutedEventArgs obj)
+        private void OnPresetNameGotFocus(RoutedEventArgs obj)
         {
             TextBox tb;
 
@@ -362,7 +362,7 @@ namespace Plasma.ViewModels
             {
                 tb = (TextBox)obj.OriginalSource;
 
-                FDJOCLMNEDAOCOJNECJEHBFOLDDMAEBKMLGJ = tb.Text;
+                _presetNameBeforeEdit = tb.Text;
             }
         }
         #endregion
