@@ -30,17 +30,17 @@ namespace Ui.ViewModels
             // Only one axis matches any id, so each branch returns after notifying its checkbox;
             // an id outside this list changes state but raises no property change, so its button
             // stays stale.
-            if (id.Equals(new CompositeID(1006))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsXIsChecked"); return; }
-            if (id.Equals(new CompositeID(1007))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsYIsChecked"); return; }
-            if (id.Equals(new CompositeID(1008))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsZIsChecked"); return; }
-            if (id.Equals(new CompositeID(1001))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsAIsChecked"); return; }
-            if (id.Equals(new CompositeID(1002))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsBIsChecked"); return; }
-            if (id.Equals(new CompositeID(1003))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsCIsChecked"); return; }
+            if (id.Equals(new CompositeID(1006))) { RaisePropertyChanged("BtnSoftLimitsXIsChecked"); return; }
+            if (id.Equals(new CompositeID(1007))) { RaisePropertyChanged("BtnSoftLimitsYIsChecked"); return; }
+            if (id.Equals(new CompositeID(1008))) { RaisePropertyChanged("BtnSoftLimitsZIsChecked"); return; }
+            if (id.Equals(new CompositeID(1001))) { RaisePropertyChanged("BtnSoftLimitsAIsChecked"); return; }
+            if (id.Equals(new CompositeID(1002))) { RaisePropertyChanged("BtnSoftLimitsBIsChecked"); return; }
+            if (id.Equals(new CompositeID(1003))) { RaisePropertyChanged("BtnSoftLimitsCIsChecked"); return; }
 
             // Ids 1009 and 1004 to 1005 are skipped here; U, V and W take 1010 to 1012.
-            if (id.Equals(new CompositeID(1010))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsUIsChecked"); return; }
-            if (id.Equals(new CompositeID(1011))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsVIsChecked"); return; }
-            if (id.Equals(new CompositeID(1012))) { ((ObservableObject)this).RaisePropertyChanged("BtnSoftLimitsWIsChecked"); return; }
+            if (id.Equals(new CompositeID(1010))) { RaisePropertyChanged("BtnSoftLimitsUIsChecked"); return; }
+            if (id.Equals(new CompositeID(1011))) { RaisePropertyChanged("BtnSoftLimitsVIsChecked"); return; }
+            if (id.Equals(new CompositeID(1012))) { RaisePropertyChanged("BtnSoftLimitsWIsChecked"); return; }
             
         }
 
@@ -161,7 +161,7 @@ namespace Ui.ViewModels
                 // Setting the value can change the enabled state, so the flag is re-notified
                 // before the action event goes out.
                 controls.SetValue(PMID.BtnZeroXId, 1);
-                ((ObservableObject)this).RaisePropertyChanged("BtnZeroXIsEnabled");
+                RaisePropertyChanged("BtnZeroXIsEnabled");
                 ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnZeroXId, 1)));
             }
         }
@@ -174,7 +174,7 @@ namespace Ui.ViewModels
             if (BtnZeroYIsEnabled)
             {
                 controls.SetValue(PMID.BtnZeroYId, 1);
-                ((ObservableObject)this).RaisePropertyChanged("BtnZeroYIsEnabled");
+                RaisePropertyChanged("BtnZeroYIsEnabled");
                 ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnZeroYId, 1)));
             }
         }
@@ -187,7 +187,7 @@ namespace Ui.ViewModels
             if (BtnZeroZIsEnabled)
             {
                 controls.SetValue(PMID.BtnZeroZId, 1);
-                ((ObservableObject)this).RaisePropertyChanged("BtnZeroZIsEnabled");
+                RaisePropertyChanged("BtnZeroZIsEnabled");
                 ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.BtnZeroZId, 1)));
             }
         }

@@ -183,7 +183,7 @@ namespace Ui.ViewModels
             {
                 // Disposal runs last, after the handlers are detached and the instance is
                 // unregistered, so no event reaches the view model once it is disposed.
-                if (null != sv) (sv as IDisposable).Dispose();
+                if (null != sv) sv.Dispose();
             }
         }
 

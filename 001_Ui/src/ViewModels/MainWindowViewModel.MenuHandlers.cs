@@ -221,7 +221,7 @@ namespace Ui.ViewModels
         {
             // One-shot: the timer stops itself and the next resize starts it again.
             ResizeTimer.IsEnabled = false;
-            _visualState.UpdateWindowVisualState((Window)Application.Current.MainWindow);
+            _visualState.UpdateWindowVisualState(Application.Current.MainWindow);
         }
 
         private void HandleLogsServerLogsUpdated(object sender, EventArgs<StrValAction> e)

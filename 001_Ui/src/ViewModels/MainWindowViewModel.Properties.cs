@@ -187,7 +187,7 @@ namespace Ui.ViewModels
                             if (!curModuleType.HasFlag(ModuleType.Idle) &&
                                 !curModuleType.HasFlag(ModuleType.Setup))
                                 return Application.Current.TryFindResource("strAppModuleOperating") + "...";
-                            return (string)Application.Current.TryFindResource("strAppModuleStandby") + "...";
+                            return Application.Current.TryFindResource("strAppModuleStandby") + "...";
                         }
                     }
                 }
