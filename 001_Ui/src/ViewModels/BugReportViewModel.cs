@@ -331,15 +331,14 @@ namespace Ui.ViewModels
             BugReportStatus = string.Empty;
 
             WPFFolderBrowserDialog dialog = new WPFFolderBrowserDialog();
-            // A null dialog result is treated like a cancel.
-            bool dummy = false;
 
             CreateDebugInformationFolderIfNotExisting(BugReportPath);
             dialog.InitialDirectory = BugReportPath;
             dialog.ShowHiddenItems = true;
 
             bool? result = dialog.ShowDialog();
-            if (result ?? dummy)
+            // A null dialog result is treated like a cancel.
+            if (result ?? false)
             {
                 BugReportPath = dialog.FileName;
             }

@@ -714,8 +714,7 @@ namespace Ui.ViewModels
         {
             get
             {
-                var testValue = PMConstants.DefaultServerIp.ToString();
-                return m_PmControls.ClientSettings.Network.SrvAddress.Equals(testValue);
+                return m_PmControls.ClientSettings.Network.SrvAddress.Equals(PMConstants.DefaultServerIp.ToString());
             }
         }
 
@@ -1020,7 +1019,7 @@ namespace Ui.ViewModels
 
             // Maps each server control id to the properties that depend on it. An id missing from
             // this table causes no refresh when it changes.
-            var d = new Dictionary<CompositeID, string[]>
+            return new Dictionary<CompositeID, string[]>
             {
                 {
                     PMID.LedFileLoadingId,
@@ -1080,7 +1079,6 @@ namespace Ui.ViewModels
                     }
                 },
             };
-            return d;
         }
 
         private void RaiseWindowOrientationChanged()

@@ -216,8 +216,7 @@ namespace Ui.ViewModels
                 return false;
             }
 
-            var result = Ui.IO.SignalConstants.DemuxInputs.Contains(inputSignal.Descriptor.PeriphInfo.ConfigName);
-            return result;
+            return Ui.IO.SignalConstants.DemuxInputs.Contains(inputSignal.Descriptor.PeriphInfo.ConfigName);
         }
 
         /// <summary>

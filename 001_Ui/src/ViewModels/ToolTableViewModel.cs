@@ -459,12 +459,10 @@ namespace Ui.ViewModels
 				throw new InvalidOperationException(string.Format("{0} already exists", GetType().Name));
 			}
 
-			var dependantIdDictionary = new Dictionary<CompositeID, string[]>
+			return new Dictionary<CompositeID, string[]>
 			{
 				{PMID.ToolTableConfigId, new[] {"Tools"}}
 			};
-
-			return dependantIdDictionary;
 		}
 
 		private void DataGridTargetUpdated(DataTransferEventArgs args)
