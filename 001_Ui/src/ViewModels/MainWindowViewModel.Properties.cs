@@ -67,7 +67,7 @@ namespace Ui.ViewModels
         /// <summary>
         ///     Main application window
         /// </summary>
-        public Window MainWindow => (Application.Current as App)?.MainWindow ?? null;
+        public Window MainWindow => (Application.Current as App)?.MainWindow;
 
         /// <summary>
         ///     Collection of plugins
