@@ -456,7 +456,7 @@ namespace Ui.ViewModels
             reportCompilation.Start();
             // The wait is at most 10 seconds. On a timeout the process is still running and null
             // is returned, so the caller will not try to delete a file still in use.
-            if (!reportCompilation.WaitForExit(10000))
+            if (!reportCompilation.WaitForExit(PMConstants.Timeout10Sec))
             {
                 return null;
             }
