@@ -331,14 +331,14 @@ namespace Ui.ViewModels
         {
             // Guards against re-entry while a style change is in progress, for example from window
             // events raised by the property changes below.
-            if (_secondSyncFlag)
+            if (_changingWindowStyle)
             {
                 return;
             }
 
-            lock (_secondSyncRoot)
+            lock (_windowStyleSyncRoot)
             {
-                _secondSyncFlag = true;
+                _changingWindowStyle = true;
 
                 try
                 {
@@ -400,7 +400,7 @@ namespace Ui.ViewModels
                 }
                 finally
                 {
-                    _secondSyncFlag = false;
+                    _changingWindowStyle = false;
                 }
             }
         }

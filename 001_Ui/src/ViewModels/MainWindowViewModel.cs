@@ -103,8 +103,8 @@ namespace Ui.ViewModels
         /// <summary>
         /// Also static, so it is shared by every instance, separate from _syncRoot.
         /// </summary>
-        private static readonly object _secondSyncRoot = new object();
-        private static bool _secondSyncFlag;
+        private static readonly object _windowStyleSyncRoot = new object();
+        private static bool _changingWindowStyle;
         private bool _isCalibrationWizardOpen;
 
         #endregion
