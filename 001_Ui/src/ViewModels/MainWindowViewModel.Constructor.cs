@@ -65,7 +65,7 @@ namespace Ui.ViewModels
         /// Hands the active mark of every listed plug-in to the plug-in manager, which starts or
         /// stops the plug-in accordingly.
         /// </summary>
-        private void resetUserInterface()
+        private void changePluginStates()
         {
             foreach (var plugin in _pluginInfo.ToList())
             {

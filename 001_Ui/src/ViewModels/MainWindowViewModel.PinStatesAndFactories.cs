@@ -47,9 +47,9 @@ namespace Ui.ViewModels
         /// </summary>
         public void ApplyPluginsState()
         {
-            // The reset runs on a separate task, so this call returns before the interface is
-            // rebuilt.
-            HelperMethods.StartNewTask(this.resetUserInterface);
+            // The states are changed on a separate task, so this call returns before the plug-ins
+            // are started or stopped.
+            HelperMethods.StartNewTask(this.changePluginStates);
         }
 
         /// <summary>
