@@ -28,7 +28,7 @@ namespace Ui.ViewModels
         handler(this, new DialogCloseRequestedEventArgs(diagResult));
     }
 
-    private PmControls _accLevel;
+    private PmControls _pmControls;
     private string _currentPwd;
     private string _oldPwd;
     private string _newPwd;
@@ -98,7 +98,7 @@ namespace Ui.ViewModels
       {
         // Reads the license status on each get, so the value follows changes only when a property
         // change is raised.
-        return _accLevel.GetMachineFlags().HasFlag(ClientState.StateFlags.ReadOnly);
+        return _pmControls.GetMachineFlags().HasFlag(ClientState.StateFlags.ReadOnly);
       }
     }
 
@@ -106,7 +106,7 @@ namespace Ui.ViewModels
     {
       get
       {
-        return _accLevel.GetMachineFlags().HasFlag(ClientState.StateFlags.PassRequired);
+        return _pmControls.GetMachineFlags().HasFlag(ClientState.StateFlags.PassRequired);
       }
     }
 
@@ -130,7 +130,7 @@ namespace Ui.ViewModels
     public AccessControlViewModel(IDialogService dialogService)
     {
       _dialogService = dialogService;
-      _accLevel = SimpleIoc.Default.GetInstance<PmControls>();
+      _pmControls = SimpleIoc.Default.GetInstance<PmControls>();
       // Empty rather than null, so the equality checks and clearing start from the same value.
       _currentPwd = string.Empty;
       _oldPwd = string.Empty;
