@@ -33,8 +33,8 @@ namespace Ui.ViewModels
         readonly EventHandler<Common.EventArgs.EventArgs<HashSet<CompositeID>>> _controlsUpdatedEventHandler;
         readonly PmControls _pMControls;
         readonly ClientVisualState _clientVisualState;
-        Dictionary<CompositeID, string[]> _parentMenuItemIdPropertyNameDict;
-        Dictionary<CompositeID, ModuleType> _modulePropertyNameDict;
+        Dictionary<CompositeID, string[]> _statisticPropertyNames;
+        Dictionary<CompositeID, ModuleType> _statisticModules;
         readonly ICommand _closeCommand;
         readonly ICommand _exportStatisticCommand;
 
@@ -51,8 +51,8 @@ namespace Ui.ViewModels
             _exportStatisticCommand = new GalaSoft.MvvmLight.Command.RelayCommand(ExportStatistic);
 
             // Each statistic's id, the property that shows it and the module it belongs to.
-            _parentMenuItemIdPropertyNameDict = new Dictionary<CompositeID, string[]>();
-            _modulePropertyNameDict = new Dictionary<CompositeID, ModuleType>();
+            _statisticPropertyNames = new Dictionary<CompositeID, string[]>();
+            _statisticModules = new Dictionary<CompositeID, ModuleType>();
             AddStatistic(PMID.DistanceMotor0, nameof(DistMotor0), ModuleType.All);
             AddStatistic(PMID.DistanceMotor1, nameof(DistMotor1), ModuleType.All);
             AddStatistic(PMID.DistanceMotor2, nameof(DistMotor2), ModuleType.All);
@@ -73,8 +73,8 @@ namespace Ui.ViewModels
 
         private void AddStatistic(CompositeID id, string propertyName, ModuleType module)
         {
-            _parentMenuItemIdPropertyNameDict.Add(id, new[] { propertyName });
-            _modulePropertyNameDict.Add(id, module);
+            _statisticPropertyNames.Add(id, new[] { propertyName });
+            _statisticModules.Add(id, module);
         }
 
         public EventHandler<Common.EventArgs.EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler
@@ -87,18 +87,18 @@ namespace Ui.ViewModels
             // An empty set raises nothing.
             foreach (var item in e.Data)
             {
-                OnParentMenuItemIdChanged(item);
+                RaiseStatisticChanged(item);
             }
         }
 
         /// <summary>
         /// Ids with no mapping are ignored. One id can refresh several bound properties.
         /// </summary>
-        private void OnParentMenuItemIdChanged(CompositeID id)
+        private void RaiseStatisticChanged(CompositeID id)
         {
-            if (_parentMenuItemIdPropertyNameDict.ContainsKey(id))
+            if (_statisticPropertyNames.ContainsKey(id))
             {
-                foreach (var item in _parentMenuItemIdPropertyNameDict[id])
+                foreach (var item in _statisticPropertyNames[id])
                 {
                     RaisePropertyChanged(item);
                 }
@@ -255,14 +255,14 @@ namespace Ui.ViewModels
             using (StreamWriter writer = new StreamWriter(fileName))
             {
                 // Writes one row per entry, in the dictionary's enumeration order.
-                foreach (var item in _modulePropertyNameDict)
+                foreach (var item in _statisticModules)
                 {
                     string name;
                     string unit;
                     // The label's resource key is the first property name mapped to the same id,
-                    // so every key here must also be in the parent dictionary or the indexer
+                    // so every key here must also be in _statisticPropertyNames or the indexer
                     // throws KeyNotFoundException. A missing resource gives a null label.
-                    name = (string)Application.Current.TryFindResource(string.Format("{0}", _parentMenuItemIdPropertyNameDict[item.Key].First()));
+                    name = (string)Application.Current.TryFindResource(string.Format("{0}", _statisticPropertyNames[item.Key].First()));
                     // The unit resource key is the name of the current distance unit, so every row
                     // gets the same unit regardless of its id.
                     unit = Application.Current.TryFindResource(string.Format("{0}", distanceUnits)) as string;
