@@ -197,21 +197,21 @@ namespace Ui.ViewModels
 
             // The window may lack either behavior. Each one is configured only if present, and
             // only the first of each type is used.
-            var feClosePopupWhenMouseMove = Interaction.GetBehaviors(sheetAlignmentWindow)
+            var autoRepositionBehavior = Interaction.GetBehaviors(sheetAlignmentWindow)
                 .OfType<AutoRepositionWindowBehavior>()
                 .FirstOrDefault();
-            if (feClosePopupWhenMouseMove != null)
+            if (autoRepositionBehavior != null)
             {
-                feClosePopupWhenMouseMove.TargetElement = deadZone;
+                autoRepositionBehavior.TargetElement = deadZone;
             }
 
-            var cwwcob = Interaction.GetBehaviors(sheetAlignmentWindow)
+            var closeWhenClickOutsideBehavior = Interaction.GetBehaviors(sheetAlignmentWindow)
                 .OfType<CloseWindowWhenClickOutsideRenderingBehavior>()
                 .FirstOrDefault();
 
-            if (cwwcob != null)
+            if (closeWhenClickOutsideBehavior != null)
             {
-                cwwcob.DeadZone = deadZone;
+                closeWhenClickOutsideBehavior.DeadZone = deadZone;
             }
         }
 

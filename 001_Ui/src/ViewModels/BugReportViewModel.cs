@@ -442,15 +442,15 @@ namespace Ui.ViewModels
             // The tool is looked up beside the parent of the assembly folder. Its log is then
             // expected in ApplicationDirectory, because that is the working directory the tool is
             // started with.
-            string reportPath = Path.Combine(Directory.GetParent(assemblyDirectory).FullName, PMConstants.SysInfoToolName);
+            string toolPath = Path.Combine(Directory.GetParent(assemblyDirectory).FullName, PMConstants.SysInfoToolName);
 
-            if (!File.Exists(reportPath))
+            if (!File.Exists(toolPath))
             {
                 return null;
             }
 
             Process reportCompilation = new Process();
-            reportCompilation.StartInfo.FileName = reportPath;
+            reportCompilation.StartInfo.FileName = toolPath;
             reportCompilation.StartInfo.WorkingDirectory = ApplicationDirectory;
             reportCompilation.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             reportCompilation.Start();
@@ -544,13 +544,13 @@ namespace Ui.ViewModels
             #region Archive Creation
             using (ZipFile ZipThemAll = new ZipFile { CompressionLevel = Ionic.Zlib.CompressionLevel.BestCompression })
             {
-                foreach (string fileList in InfoFileLocations)
+                foreach (string filePath in InfoFileLocations)
                 {
-                    string directoryName = Path.GetDirectoryName(fileList);
+                    string directoryName = Path.GetDirectoryName(filePath);
                     // The entry folder inside the archive is the file's folder with the
                     // application folder removed. For example, C:\App\logs\a.log under C:\App is
                     // stored under \logs.
-                    ZipThemAll.AddFile(fileList, directoryName == null ? null : directoryName.Replace(codeBaseFolder, string.Empty));
+                    ZipThemAll.AddFile(filePath, directoryName == null ? null : directoryName.Replace(codeBaseFolder, string.Empty));
                 }
 
                 // Display the number of entries to be saved
@@ -602,10 +602,10 @@ namespace Ui.ViewModels
         /// <summary>
         ///     Shows a failure message and resets the step controls
         /// </summary>
-        private void ShowReportFailure(string archiveFileName)
+        private void ShowReportFailure(string message)
         {
             // The argument is shown as the status text as it is.
-            BugReportStatus = archiveFileName;
+            BugReportStatus = message;
 
             // Enable controls - the step one in ui only
             StepOneControlsEnabled = true;
@@ -645,7 +645,7 @@ namespace Ui.ViewModels
 
         private void CollectDebugInfoTask()
         {
-            string localeTemp = null;
+            string sysInfoLogPath = null;
 
             try
             {
@@ -665,7 +665,7 @@ namespace Ui.ViewModels
             // Info file
             try
             {
-                localeTemp = RunSysInfoTool();
+                sysInfoLogPath = RunSysInfoTool();
             }
             catch (Exception ex)
             {
@@ -691,11 +691,11 @@ namespace Ui.ViewModels
             {
                 // Removing the system info log after archiving keeps it out of the application
                 // folder, so a later report does not pick up a stale copy.
-                if (!string.IsNullOrEmpty(localeTemp))
+                if (!string.IsNullOrEmpty(sysInfoLogPath))
                 {
-                    if (File.Exists(localeTemp))
+                    if (File.Exists(sysInfoLogPath))
                     {
-                        File.Delete(localeTemp);
+                        File.Delete(sysInfoLogPath);
                     }
                 }
 

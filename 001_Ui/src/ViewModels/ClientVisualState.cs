@@ -1119,18 +1119,18 @@ namespace Ui.ViewModels
         [SuppressMessage("ReSharper", "UnusedParameter.Local")]
         private double CalculateFontSize(double pWidth, double pHeight)
         {
-            double aValue;
-            double myAspectRatio;
+            double dimension;
+            double dpiScale;
 
             if (IsVerticalWindow)
             {
-                aValue = pHeight;
-                myAspectRatio = DpiScaleX;
+                dimension = pHeight;
+                dpiScale = DpiScaleX;
             }
             else
             {
-                aValue = pWidth;
-                myAspectRatio = DpiScaleY;
+                dimension = pWidth;
+                dpiScale = DpiScaleY;
             }
 
             var fontSize = CommonSharedConstants.MaxFontSize;
@@ -1139,7 +1139,7 @@ namespace Ui.ViewModels
             // wins.
             foreach (var pair in CommonSharedConstants.MediaQueries)
             {
-                if (aValue > pair.Key * myAspectRatio)
+                if (dimension > pair.Key * dpiScale)
                     continue;
                 fontSize = pair.Value;
                 break;

@@ -111,9 +111,9 @@ namespace Ui.ViewModels
         /// <summary>
         /// With no subscriber, the null-conditional call does nothing.
         /// </summary>
-        private void OnDialogRequestClose(bool? isdChoose)
+        private void OnDialogRequestClose(bool? dialogResult)
         {
-            CloseRequested?.Invoke(this, new DialogCloseRequestedEventArgs(isdChoose));
+            CloseRequested?.Invoke(this, new DialogCloseRequestedEventArgs(dialogResult));
         }
         #endregion
 

@@ -57,10 +57,10 @@ public class MacroDialogViewModel : ViewModelBase, IControlsUpdatedEventSubscrib
     public EventHandler<Common.EventArgs.EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler =>
         ControlsOnControlsUpdated;
 
-    private void ControlsOnControlsUpdated(object o, Common.EventArgs.EventArgs<HashSet<CompositeID>> supportedChannelsEventArgs)
+    private void ControlsOnControlsUpdated(object o, Common.EventArgs.EventArgs<HashSet<CompositeID>> e)
     {
         // Reacts only when the dialog request control is among the updated ids.
-        if (!supportedChannelsEventArgs.Data.Contains(PMID.MacrosDialogRequest))
+        if (!e.Data.Contains(PMID.MacrosDialogRequest))
             return;
 
         LoadXml();
@@ -176,9 +176,9 @@ public class MacroDialogViewModel : ViewModelBase, IControlsUpdatedEventSubscrib
             // straight back without opening the dialog.
             if (childTextBox.Count == 0)
             {
-                var result = (string)Application.Current.TryFindResource(PMConstants.UserMessageGeneralInfo);
+                var caption = (string)Application.Current.TryFindResource(PMConstants.UserMessageGeneralInfo);
 
-                var answer = HelperMethods.ShowMessageDialog(LabelText, result, MessageButtons.YesNo, MessageBoxImage.Question,
+                var answer = HelperMethods.ShowMessageDialog(LabelText, caption, MessageButtons.YesNo, MessageBoxImage.Question,
                     default(CancellationToken), default(CancellationToken));
                 CloseMacroDialog(answer);
             }

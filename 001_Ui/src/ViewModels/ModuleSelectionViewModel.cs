@@ -190,12 +190,12 @@ namespace Ui.ViewModels
 
             // A remembered default that is found wins over a running module, and it sets
             // IsDefaultModuleFound.
-            foreach (var module1 in _moduleList)
+            foreach (var listedModule in _moduleList)
             {
-                if (module1.UniqueID.Equals(moduleNameWithoutId))
+                if (listedModule.UniqueID.Equals(moduleNameWithoutId))
                 {
                     IsDefaultModuleFound = true;
-                    return module1;
+                    return listedModule;
                 }
             }
             return module;
