@@ -94,7 +94,7 @@ namespace Ui.ViewModels
             var localizationManager = SimpleIoc.Default.GetInstance<Common.Resources.Languages.LocalizationManager>();
             m_CurrentCulture = localizationManager.CurrentCulture ?? CultureInfo.CurrentUICulture;
             localizationManager.LanguageChanged += OnCultureChanged;
-            m_CommonVisualState.FontSizeChanged += RaiseProportionsIssue;
+            m_CommonVisualState.FontSizeChanged += OnFontSizeChanged;
             HelperMethods.StartNewTask(SubscribeToUserInputStateChanges, null);
         }
 
@@ -349,7 +349,7 @@ namespace Ui.ViewModels
                 if (value)
                     RaisePropertyChanged(nameof(SettingsAreBusy));
                 else
-                    Helpers.UtilityMethods.RunInDispatcherThread(AdvanceTimer);
+                    Helpers.UtilityMethods.RunInDispatcherThread(RestartTimer);
             }
         }
 
@@ -959,7 +959,7 @@ namespace Ui.ViewModels
         }
 
         [SuppressMessage("ReSharper", "UnusedParameter.Local")]
-        private void RaiseProportionsIssue(object sender_, EventArgs<double> e_)
+        private void OnFontSizeChanged(object sender_, EventArgs<double> e_)
         {
             RaisePropertyChanged(nameof(FontSize));
             RaiseVisualStateChangeRequests(HostParameter.FontSize);
@@ -1181,7 +1181,7 @@ namespace Ui.ViewModels
 
         /// <summary>
         /// Must run on the dispatcher thread that owns the timer. It drops the handler and the
-        /// reference, so the next AdvanceTimer builds a fresh timer.
+        /// reference, so the next RestartTimer builds a fresh timer.
         /// </summary>
         private void EliminateTimer()
         {
@@ -1195,7 +1195,7 @@ namespace Ui.ViewModels
         /// Debounces the end of busy work. Every call restarts a one-second timer, so
         /// SettingsAreBusy is re-raised only after a second with no further busy-off transitions.
         /// </summary>
-        private void AdvanceTimer()
+        private void RestartTimer()
         {
             if (m_Timer == null)
             {
@@ -1249,7 +1249,7 @@ namespace Ui.ViewModels
         /// Does nothing when no window is given, and m_IsMainWindowSizeSet stays false, so the
         /// probe is tried again on the next call.
         /// </summary>
-        private void RaiseSizeProbeRequest(Window window)
+        private void ProbeDpiScale(Window window)
         {
             if (window == null)
                 return;
@@ -1264,7 +1264,7 @@ namespace Ui.ViewModels
             // DPI scale is probed only once, the first time a window is laid out. A later change
             // of monitor or DPI does not update DpiScaleX or DpiScaleY here.
             if (!m_IsMainWindowSizeSet)
-                RaiseSizeProbeRequest(window);
+                ProbeDpiScale(window);
             // A zero client height gives an infinite or NaN ratio. Neither passes the tolerance
             // test in a way that sets a meaningful wide flag.
             var windowInfo = window.GetWindowInfo();
