@@ -67,7 +67,7 @@ namespace Ui.ViewModels
         public ICommand HoldRunForwardPressCommand => _holdRunForwardPress;
         public ICommand HoldRunForwardReleaseCommand => _holdRunForwardRelease;
         public ICommand HoldRunReversePressCommand => _holdRunReversePress;
-        public ICommand HoldRunReverseReleaseCommand => _holdRunReverseR;
+        public ICommand HoldRunReverseReleaseCommand => _holdRunReverseRelease;
 
         #endregion
 
@@ -91,7 +91,7 @@ namespace Ui.ViewModels
         private readonly ICommand _holdRunForwardPress;
         private readonly ICommand _holdRunForwardRelease;
         private readonly ICommand _holdRunReversePress;
-        private readonly ICommand _holdRunReverseR;
+        private readonly ICommand _holdRunReverseRelease;
         #endregion
 
         public ProgramControlViewModel()
@@ -116,7 +116,7 @@ namespace Ui.ViewModels
             _holdRunForwardPress = new RelayCommand(HoldRunForwardPress);
             _holdRunForwardRelease = new RelayCommand(HoldRunForwardRelease);
             _holdRunReversePress = new RelayCommand(HoldRunReversePress);
-            _holdRunReverseR = new RelayCommand(HoldRunReverseRelease);
+            _holdRunReverseRelease = new RelayCommand(HoldRunReverseRelease);
 
             // The buttons' commands by control id. Each command checks its Enabled state itself
             // before raising an action.
