@@ -47,7 +47,7 @@ namespace Ui.ViewModels
             _dlgService = dialogService;
             _pmControlsConf = GalaSoft.MvvmLight.Ioc.SimpleIoc.Default.GetInstance<PmControls>();
             _sendNewPasswordCommand = new RelayCommand(SetPassword);
-            _passwordWindowOkCommand = new RelayCommand(ShowUserPasswordWindow);
+            _passwordWindowOkCommand = new RelayCommand(CheckEnteredPassword);
             _openSettingsReadOnlyCommand = new RelayCommand(ShowReadOnlySettingsWindow);
             _passwordWindowCloseCommand = new RelayCommand(ClosePasswordWindow);
         }
@@ -190,7 +190,7 @@ namespace Ui.ViewModels
             OnCloseRequested(true);
         }
 
-        private void ShowUserPasswordWindow()
+        private void CheckEnteredPassword()
         {
             switch (string.Equals(Helpers.UtilityMethods.GetStringMd5Hash(EnteredPassword), _pmControlsConf.GetStringValue(PMID.ConfigurationPasswordHash)))
             {
