@@ -979,9 +979,9 @@ namespace Ui.ViewModels
             if (!BtnSetOutputsIsChecked) return;
             Logger.LogInfo(string.Format("Device:{0} {1}", state.Descriptor.Name, (!state.IsActive)));
             if (state.IsActive)
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.ActivateOutputId, (double)state.Descriptor.PeriphInfo.Id)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.ActivateOutputId, state.Descriptor.PeriphInfo.Id)));
             else
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.DeactivateOutputId, (double)state.Descriptor.PeriphInfo.Id)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.DeactivateOutputId, state.Descriptor.PeriphInfo.Id)));
         }
 
         /// <summary>
@@ -993,9 +993,9 @@ namespace Ui.ViewModels
             if (!_btnSetMuxOutputsIsChecked) return;
             Logger.LogInfo(string.Format("Device:{0} {1}", state.Descriptor.Name, (!state.IsActive)));
             if (state.IsActive)
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.ActivateOutputId, (double)state.Descriptor.PeriphInfo.Id)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.ActivateOutputId, state.Descriptor.PeriphInfo.Id)));
             else
-                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.DeactivateOutputId, (double)state.Descriptor.PeriphInfo.Id)));
+                ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.DeactivateOutputId, state.Descriptor.PeriphInfo.Id)));
         }
         #endregion
     }

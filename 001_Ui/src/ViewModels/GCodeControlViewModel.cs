@@ -1461,7 +1461,7 @@ namespace Ui.ViewModels
                 return;
             }
 
-            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.CurStringNumberId, (double)CurStringNumber)));
+            ControlActionDone.Raise(this, new EventArgs<ControlAction>(new ControlAction(PMID.CurStringNumberId, CurStringNumber)));
         }
 
         private void GCodeControlViewModel_GCodeReverseRunBtnExecute()
