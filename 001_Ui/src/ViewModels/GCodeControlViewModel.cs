@@ -826,7 +826,7 @@ namespace Ui.ViewModels
                     : (clientVisualState.ServerIsBusy
                         ? false
                         : ((GCodeArray != null) && (GCodeArray.Count > 0) ? clientVisualState.ServerAvailable : false)))
-                    ? (!accessCtlViewModel.ClientReadonly ? true : false)
+                    ? !accessCtlViewModel.ClientReadonly
                     : false;
             }
         }
@@ -840,7 +840,7 @@ namespace Ui.ViewModels
                     : clientVisualState.ServerIsBusy
                         ? false
                         : ((GCodeArray != null) && (GCodeArray.Count > 0) ? clientVisualState.ServerAvailable : false)
-                        ? (!accessCtlViewModel.ClientReadonly ? true : false)
+                        ? !accessCtlViewModel.ClientReadonly
                         : false;
             }
         }
@@ -854,7 +854,7 @@ namespace Ui.ViewModels
                     : (clientVisualState.ServerIsBusy
                         ? false
                         : ((GCodeArray != null) && (GCodeArray.Count > 0) ? clientVisualState.ServerAvailable : false)
-                        ? (!accessCtlViewModel.ClientReadonly ? true : false)
+                        ? !accessCtlViewModel.ClientReadonly
                         : false);
             }
         }
@@ -868,7 +868,7 @@ namespace Ui.ViewModels
                     : clientVisualState.ServerIsBusy
                         ? false
                         : ((GCodeArray != null) && (GCodeArray.Count > 0) ? clientVisualState.ServerAvailable : false)
-                        ? (!accessCtlViewModel.ClientReadonly ? true : false)
+                        ? !accessCtlViewModel.ClientReadonly
                         : false;
             }
         }
