@@ -47,9 +47,9 @@ namespace Ui.ViewModels
         /// </summary>
         public void ApplyPluginsState()
         {
-            // The reset runs on a separate task, so this call returns before the interface is
-            // rebuilt.
-            HelperMethods.StartNewTask(this.resetUserInterface);
+            // The states are changed on a separate task, so this call returns before the plug-ins
+            // are started or stopped.
+            HelperMethods.StartNewTask(this.changePluginStates);
         }
 
         /// <summary>
@@ -216,8 +216,7 @@ namespace Ui.ViewModels
                 return false;
             }
 
-            var result = Ui.IO.SignalConstants.DemuxInputs.Contains(inputSignal.Descriptor.PeriphInfo.ConfigName);
-            return result;
+            return Ui.IO.SignalConstants.DemuxInputs.Contains(inputSignal.Descriptor.PeriphInfo.ConfigName);
         }
 
         /// <summary>

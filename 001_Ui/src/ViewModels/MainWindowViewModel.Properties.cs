@@ -67,7 +67,7 @@ namespace Ui.ViewModels
         /// <summary>
         ///     Main application window
         /// </summary>
-        public Window MainWindow => (Application.Current as App)?.MainWindow ?? null;
+        public Window MainWindow => (Application.Current as App)?.MainWindow;
 
         /// <summary>
         ///     Collection of plugins
@@ -187,7 +187,7 @@ namespace Ui.ViewModels
                             if (!curModuleType.HasFlag(ModuleType.Idle) &&
                                 !curModuleType.HasFlag(ModuleType.Setup))
                                 return Application.Current.TryFindResource("strAppModuleOperating") + "...";
-                            return (string)Application.Current.TryFindResource("strAppModuleStandby") + "...";
+                            return Application.Current.TryFindResource("strAppModuleStandby") + "...";
                         }
                     }
                 }
