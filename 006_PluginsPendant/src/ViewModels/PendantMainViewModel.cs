@@ -677,7 +677,6 @@ namespace Plugins.Pendant.ViewModels
                 if (SelectedDevice.Type.Equals(PendantInputType.Whb04BPendant))
                 {
                     // B port devices do not have profiles to chose
-                    Console.WriteLine("Whb04B profile was selected an automatically");
                     // Position 1 is the first real profile after the "no profile" stub at position
                     // 0. If no matching profile was added, this moves past the end and CurrentItem
                     // becomes null.

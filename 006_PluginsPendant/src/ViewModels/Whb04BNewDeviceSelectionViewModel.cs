@@ -4,7 +4,6 @@ using GalaSoft.MvvmLight.Ioc;
 using Plugins.Pendant.Models;
 using System.Windows;
 using System.Windows.Input;
-using System;
 
 namespace Plugins.Pendant.ViewModels
 {
@@ -40,7 +39,6 @@ namespace Plugins.Pendant.ViewModels
         private void ClickToDevice(PendantInputType obj)
         {
             SelectedWhb = obj;
-            Console.WriteLine(string.Format("{0} selected", obj.ToString()));
             _mainViewModel.RequestChangeDeviceType(SelectedWhb);
         }
 

@@ -547,7 +547,6 @@ namespace Plugins.Pendant.ViewModels
 
         private void UpdateAvailableActionsInPendantButtonShortcutEntities()
         {
-            Console.WriteLine("DELETE_AFTER_CHECK: lockerButtonShortcuts.EnterWriteLock() is really needed???");
             LockerButtonShortcuts.EnterWriteLock();
             foreach (PendantButtonShortcutEntity shortcut in BtnShortcutEntities)
             {
@@ -562,13 +561,11 @@ namespace Plugins.Pendant.ViewModels
                     }
                 }
             }
-            Console.WriteLine("DELETE_AFTER_CHECK: lockerButtonShortcuts.ExitWriteLock() is really needed???");
             LockerButtonShortcuts.ExitWriteLock();
         }
 
         private void UpdateAvailableActionsInPendantAxisShortcutEntities()
         {
-            Console.WriteLine("DELETE_AFTER_CHECK: lockerAxisShortcuts.EnterWriteLock() is really needed???");
             LockerAxisShortcuts.EnterWriteLock();
             foreach (PendantAxisShortcutEntity axis in PendantAxisShortcutEntities)
             {
@@ -581,7 +578,6 @@ namespace Plugins.Pendant.ViewModels
                     }
                 }
             }
-            Console.WriteLine("DELETE_AFTER_CHECK: lockerAxisShortcuts.ExitWriteLock() is really needed???");
             LockerAxisShortcuts.ExitWriteLock();
         }
 
@@ -594,7 +590,6 @@ namespace Plugins.Pendant.ViewModels
 
         private void FillPendantButtonShortcutEntitities()
         {
-            Console.WriteLine("DELETE_AFTER_CHECK: lockerButtonShortcuts.EnterWriteLock() is really needed???");
             LockerButtonShortcuts.EnterWriteLock();
             try
             {
@@ -614,7 +609,6 @@ namespace Plugins.Pendant.ViewModels
             }
             finally
             {
-                Console.WriteLine("DELETE_AFTER_CHECK: lockerButtonShortcuts.ExitWriteLock() is really needed???");
                 LockerButtonShortcuts.ExitWriteLock();
             }
         }
@@ -629,7 +623,6 @@ namespace Plugins.Pendant.ViewModels
 
             var viewSource = new CollectionViewSource() { Source = _mainViewModel.AvailableActions };
             var actionEntity = new CollectionViewEntity(viewSource, ShortcutButtonActionFilter);
-            Console.WriteLine("DELETE_AFTER_CHECK: actionEntity.View.Refresh() is really needed???");
             actionEntity.View.Refresh();
 
             // Unassigned buttons take the first item of the filtered list, so the profile holds a
