@@ -16,7 +16,7 @@ namespace Plugins.Pendant.Persistence
             switch (deviceType)
             {
                 case PendantInputType.XInput:
-                    builder = new XInpitProfileBuilder();
+                    builder = new XInputProfileBuilder();
                     break;
                 case PendantInputType.PlPendant:
                     builder = new PlcmR1ProfileBuilder();

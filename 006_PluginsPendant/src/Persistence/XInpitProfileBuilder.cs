@@ -11,10 +11,10 @@ using Shared.Models;
 namespace Plugins.Pendant.Persistence
 {
     /// <summary>
-    /// Class <c>XInpitProfileBuilder</c> implements building a default XInput profile.
+    /// Class <c>XInputProfileBuilder</c> implements building a default XInput profile.
     /// </summary>
     /// <seealso cref="Plugins.Pendant.Abstract.IProfileBuilder"/>
-    class XInpitProfileBuilder : IProfileBuilder
+    class XInputProfileBuilder : IProfileBuilder
     {
         /// <summary>
         /// Every profile built here is given this list as its supported devices. Each entry is a
