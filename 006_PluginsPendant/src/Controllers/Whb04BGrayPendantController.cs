@@ -111,7 +111,7 @@ namespace Plugins.Pendant.Controllers
             registeredDevice = device as ShuttleInfo;
             if (registeredDevice == null)
                 return;
-            registeredDevice.Modification = WhbO4BModification.Gray;
+            registeredDevice.Modification = Whb04BModification.Gray;
         }
         
         public object GetRegisteredDeviceSettings()

@@ -16,7 +16,7 @@ namespace Plugins.Pendant.XHCModule
         /// Set by the controller that takes the pendant, since gray and orange WHB04B pendants
         /// report the same ids.
         /// </summary>
-        public WhbO4BModification Modification { get; set; }
+        public Whb04BModification Modification { get; set; }
 
         public ShuttleInfo(int vendorId, int productId, string interfacePath)
         {

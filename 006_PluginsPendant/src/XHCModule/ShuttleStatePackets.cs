@@ -100,7 +100,7 @@ namespace Plugins.Pendant.XHCModule
     public class Whb04BGrayStatePacket : ShuttleStatePacket, System.IEquatable<Whb04BGrayStatePacket>
     {
 
-        public WhbO4BModification Modification { get; }
+        public Whb04BModification Modification { get; }
         public WHB04BPendantControl FirstButton { get; }
         public WHB04BPendantControl SecondButton { get; }
         public sbyte EncoderVelocity { get; }
@@ -117,7 +117,7 @@ namespace Plugins.Pendant.XHCModule
             , WHB04BSwitchControl axisSwitchPosition = WHB04BSwitchControl.Unknown,
             sbyte encoderVelocity = 0)
         {
-            this.Modification = WhbO4BModification.Gray;
+            this.Modification = Whb04BModification.Gray;
             this.FirstButton = firstButton;
             this.SecondButton = secondButton;
 
@@ -174,7 +174,7 @@ namespace Plugins.Pendant.XHCModule
     public class Whb04BOrangeStatePacket : ShuttleStatePacket, System.IEquatable<Whb04BOrangeStatePacket>
     {
 
-        public WhbO4BModification Modification { get; }
+        public Whb04BModification Modification { get; }
         public Whb04BOrangePendantButton FirstButton { get; }
         public Whb04BOrangePendantButton SecondButton { get; }
         public sbyte EncoderVelocity { get; }
@@ -190,7 +190,7 @@ namespace Plugins.Pendant.XHCModule
             , Whb04BOrangeAxisSwitch axisSwitchPosition = Whb04BOrangeAxisSwitch.Unknown,
             sbyte encoderVelocity = 0)
         {
-            this.Modification = WhbO4BModification.Orange;
+            this.Modification = Whb04BModification.Orange;
             this.FirstButton = firstButton;
             this.SecondButton = secondButton;
 

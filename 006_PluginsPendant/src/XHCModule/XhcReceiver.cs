@@ -94,7 +94,7 @@ namespace Plugins.Pendant.XHCModule
         /// <summary>
         /// Decodes one input report; a report that is too short gives null.
         /// </summary>
-        internal static ShuttleStatePacket Decode(byte[] report, int length, XhcDevice model, WhbO4BModification modification)
+        internal static ShuttleStatePacket Decode(byte[] report, int length, XhcDevice model, Whb04BModification modification)
         {
             if (model == XhcDevice.Whb04L && length >= 6)
             {
@@ -107,7 +107,7 @@ namespace Plugins.Pendant.XHCModule
                 return null;
             }
 
-            if (modification == WhbO4BModification.Orange)
+            if (modification == Whb04BModification.Orange)
             {
                 return new Whb04BOrangeStatePacket((Whb04BOrangePendantButton)report[2], (Whb04BOrangePendantButton)report[3],
                     (Whb04BOrangeJogModeSwitch)report[4], (Whb04BOrangeAxisSwitch)report[5], (sbyte)report[6]);

@@ -180,7 +180,7 @@ namespace Plugins.Pendant.Controllers.XHC
             _registeredDevice = device as ShuttleInfo;
             
             if (_registeredDevice != null)
-                _registeredDevice.Modification = WhbO4BModification.Orange;
+                _registeredDevice.Modification = Whb04BModification.Orange;
         }
 
         /// <summary>
