@@ -51,7 +51,7 @@ namespace Plugins.Pendant.Constants
         /// <summary>
         /// The default divider for encoder speed is 20. The limits for it run from 1 to 40.
         /// </summary>
-        public const float WhbEncoderSpeedDividerDefalut = 20f;
+        public const float WhbEncoderSpeedDividerDefault = 20f;
         public const float WhbEncoderSpeedDividerMinDefault = 1f;
         public const float WhbEncoderSpeedDividerMaxDefault = 40f;
 
