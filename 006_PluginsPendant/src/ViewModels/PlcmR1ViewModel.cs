@@ -221,7 +221,7 @@ namespace Plugins.Pendant.ViewModels
             // Set while entities are rebuilt, so selection moves caused by the rebuild are not
             // taken as user edits in PendantButtonFunctionChanged.
             updatingProfile = true;
-            FillPendantButtonShortcutEntitities(profile);
+            FillPendantButtonShortcutEntities(profile);
             FillPendantAxisShortcutEntities(profile);
             updatingProfile = false;
         }
@@ -232,7 +232,7 @@ namespace Plugins.Pendant.ViewModels
             UpdateAvailableActionsInPendantAxisShortcutEntities();
         }
 
-        private void FillPendantButtonShortcutEntitities(PlcmR1PendantProfile profile)
+        private void FillPendantButtonShortcutEntities(PlcmR1PendantProfile profile)
         {
             lockerButtonShortcuts.EnterWriteLock();
             try

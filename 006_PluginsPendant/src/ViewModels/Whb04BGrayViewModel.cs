@@ -391,7 +391,7 @@ namespace Plugins.Pendant.ViewModels
         /// Fill the bindings of ShortcutEntities (List<PendantButtonShortcutEntity>)
         /// </summary>
         /// <param name="profile">Profile Settings</param>
-        private void FillPendantButtonShortcutEntitities(Whb04BPendantProfile profile)
+        private void FillPendantButtonShortcutEntities(Whb04BPendantProfile profile)
         {
             // The lock is static, so it is shared by all instances of this view model. It is
             // released in finally, so an exception inside does not leave it held.
@@ -594,7 +594,7 @@ namespace Plugins.Pendant.ViewModels
             EncoderFullSpeedValue = 40 - _currentProfile.EncoderFullSpeedValue + 1;
             // Entities are created on the first load and only updated in place after that. This
             // keeps the collection views bound in XAML.
-            FillPendantButtonShortcutEntitities(_currentProfile);
+            FillPendantButtonShortcutEntities(_currentProfile);
             // This is not in a finally block. If filling throws, the flag stays true and later
             // user edits are ignored.
             updatingProfile = false;

@@ -518,7 +518,7 @@ namespace Plugins.Pendant.ViewModels
             _currentProfile = convertedProfile;
 
             UpdateEncoderSettings();
-            FillPendantButtonShortcutEntitities();
+            FillPendantButtonShortcutEntities();
             
             _isUpdatingProfile = false;
         }
@@ -588,7 +588,7 @@ namespace Plugins.Pendant.ViewModels
             EncoderFullSpeedValue = (40 - _currentProfile.EncoderFullSpeedValue) + 1;
         }
 
-        private void FillPendantButtonShortcutEntitities()
+        private void FillPendantButtonShortcutEntities()
         {
             LockerButtonShortcuts.EnterWriteLock();
             try

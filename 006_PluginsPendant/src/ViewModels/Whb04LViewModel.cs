@@ -483,7 +483,7 @@ namespace Plugins.Pendant.ViewModels
             // profile and mark it as changed.
             updatingProfile = true;
 
-            this.FillPendantButtonShortcutEntitities(profile);
+            this.FillPendantButtonShortcutEntities(profile);
             // The profile stores the value the controller uses, and the slider shows its mirror
             // image against 40, so a higher slider value means a lower stored value. For example,
             // a stored value of 31 puts the slider at 40 - 31 + 1 = 10.
@@ -521,7 +521,7 @@ namespace Plugins.Pendant.ViewModels
             }
         }
 
-        private void FillPendantButtonShortcutEntitities(Whb04LPendantProfile profile)
+        private void FillPendantButtonShortcutEntities(Whb04LPendantProfile profile)
         {
             // The lock is static, so every instance of this view model shares it. The list is
             // built or refreshed only while the write lock is held.
