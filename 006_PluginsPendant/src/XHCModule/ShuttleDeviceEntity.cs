@@ -8,7 +8,7 @@ namespace Plugins.Pendant.XHCModule
     {
         private HidChannels _IOChannels = null;
         private ShuttleStatePacket _lastState = null;
-        private IShuttleTransmitter _trasnmitter = null;
+        private IShuttleTransmitter _transmitter = null;
         private IShuttleReceiver _receiver = null;
 
         public IShuttleReceiver Receiver
@@ -19,8 +19,8 @@ namespace Plugins.Pendant.XHCModule
 
         public IShuttleTransmitter Transmitter
         {
-            get { return this._trasnmitter; }
-            set { this._trasnmitter = value; }
+            get { return this._transmitter; }
+            set { this._transmitter = value; }
         }
 
         public ShuttleStatePacket LastState
