@@ -351,18 +351,18 @@ namespace Plugins.Pendant.Controllers
             // return to 0 sends 0.
             if (encoderSpeed == lastEncoderSpeed)
                 return;
-            var encoderActulSpeed = (float) Math.Round(encoderSpeed/_maxEncoderSpeed, 2);
-            if (encoderActulSpeed < -1)
+            var encoderActualSpeed = (float) Math.Round(encoderSpeed/_maxEncoderSpeed, 2);
+            if (encoderActualSpeed < -1)
             {
-                encoderActulSpeed = -1;
+                encoderActualSpeed = -1;
             }
-            else if (encoderActulSpeed > 1)
+            else if (encoderActualSpeed > 1)
             {
-                encoderActulSpeed = 1;
+                encoderActualSpeed = 1;
             }
-            Logger.LogDebug(string.Format("Encoder speed = {0}", encoderActulSpeed), "PendantSupport");
-            controlsChanged[encoderControl] = encoderActulSpeed;
-            lastActualSpeed = encoderActulSpeed;
+            Logger.LogDebug(string.Format("Encoder speed = {0}", encoderActualSpeed), "PendantSupport");
+            controlsChanged[encoderControl] = encoderActualSpeed;
+            lastActualSpeed = encoderActualSpeed;
             lastEncoderSpeed = encoderSpeed;
         }
 
