@@ -282,7 +282,7 @@ namespace Plugins.Pendant.Core
             switch(args.Data.EventType)
             {
                 case ControllerEventType.ControlsChanged:
-                    HandleControllerStateRefactored((Dictionary<PendantControl, float>) args.Data.Payload);
+                    HandleControllerState((Dictionary<PendantControl, float>) args.Data.Payload);
                     break;
                 case ControllerEventType.DeviceConnectionStateChanged:
                     HandleDeviceConnectionState((PendantConnectionState) args.Data.Payload);
@@ -321,7 +321,7 @@ namespace Plugins.Pendant.Core
                     _pendantManager.SupportedDevices)));
         }
 
-        private void HandleControllerStateRefactored(Dictionary<PendantControl, float> states)
+        private void HandleControllerState(Dictionary<PendantControl, float> states)
         {
             lock(ShortcutLock)
             {
