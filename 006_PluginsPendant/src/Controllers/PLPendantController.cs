@@ -97,9 +97,9 @@ namespace Plugins.Pendant.Controllers
             // Only PlcmR1 profiles are read; other profiles leave _currentFro as it was. If there
             // is no FRO mapping, _currentFro becomes null and override knob changes are not
             // reported.
-            PendantControl axisCtrlEveStr = PluginConstants.PlPendantAxisMappings[PLPendantAxis.FRO];
+            PendantControl froControl = PluginConstants.PlPendantAxisMappings[PLPendantAxis.FRO];
             _currentFro =
-                plcmR1PendantProfile.AnalogAxisMappings.FirstOrDefault(x => x.Control.Equals(axisCtrlEveStr)) as
+                plcmR1PendantProfile.AnalogAxisMappings.FirstOrDefault(x => x.Control.Equals(froControl)) as
                     AnalogMinMaxPendantFunction;
         }
 
