@@ -196,13 +196,13 @@ namespace Plugins.Pendant.Controllers
 
       // Handle buttons
       // Newly pressed buttons
-      int buttonsPressed = ((int)state.Buttons ^ (int)_lastButtonsState);
+      int buttonsChanged = ((int)state.Buttons ^ (int)_lastButtonsState);
       // Edge detection: the XOR marks changed bits, masking with the current state gives presses
       // and masking with its complement gives releases. Last 0011 and current 0110 give changed
       // 0101, pressed 0100 and released 0001.
-      GamepadButtonFlags newlyPressed = (GamepadButtonFlags)((buttonsPressed & (int)state.Buttons));
+      GamepadButtonFlags newlyPressed = (GamepadButtonFlags)((buttonsChanged & (int)state.Buttons));
       // Newly released buttons
-      GamepadButtonFlags newlyReleased = (GamepadButtonFlags)((buttonsPressed & ~(int)state.Buttons));
+      GamepadButtonFlags newlyReleased = (GamepadButtonFlags)((buttonsChanged & ~(int)state.Buttons));
       _lastButtonsState = state.Buttons;
 
       // Handle button state
