@@ -609,9 +609,9 @@ namespace Plugins.Pendant.ViewModels
             // The stub and profiles of unknown type cannot be deleted.
             if (_selectedProfile == null || _selectedProfile.DeviceType == PendantInputType.Unknown) return;
             if (PendantSettingsLocalCopy == null) return;
-            var caption = string.Format(Application.Current.TryFindResource("StrProfileDeleteText") as string, _selectedProfile.Name);
-            var text = Application.Current.TryFindResource("StrProfileDeleteCaption") as string;
-            var result = HelperMethods.ShowMessageDialog(caption, text, MessageButtons.YesNo, MessageBoxImage.Warning);
+            var text = string.Format(Application.Current.TryFindResource("StrProfileDeleteText") as string, _selectedProfile.Name);
+            var caption = Application.Current.TryFindResource("StrProfileDeleteCaption") as string;
+            var result = HelperMethods.ShowMessageDialog(text, caption, MessageButtons.YesNo, MessageBoxImage.Warning);
             if (!result) return;
             // The profile is removed from the local copy only; it takes effect on Apply.
             PendantSettingsLocalCopy.Input.Profiles.Remove(_selectedProfile);
