@@ -426,12 +426,12 @@ namespace Plugins.Pendant.ViewModels
             // Entities are matched to new functions with ButtonFunction.Equals, not by position.
             // An entity with no match keeps its old Function object and only has its selection
             // re-synced. New functions with no entity are not added.
-            int currentCount = _pendantButtonShortcutEntities.Count;
-            int entityCount = newShortcuts.Count;
+            int entitiesCount = _pendantButtonShortcutEntities.Count;
+            int shortcutsCount = newShortcuts.Count;
 
-            for (int i = 0; i < currentCount; i++)
+            for (int i = 0; i < entitiesCount; i++)
             {
-                for (int j = 0; j < entityCount; j++)
+                for (int j = 0; j < shortcutsCount; j++)
                 {
                     if (_pendantButtonShortcutEntities[i].Function.Equals(newShortcuts[j]))
                     {
