@@ -86,16 +86,16 @@ namespace Plugins.Pendant.Controllers
             // The list is kept in a field; the numbers in the names follow its enumeration order,
             // starting at #1.
             availableWHBs = xhcController.GetAvailableDevices(XhcDevice.Whb04B);
-            int num = 1;
+            int number = 1;
             foreach (ShuttleInfo shuttle in availableWHBs)
             {
                 PendantDevice pendantDevice = new PendantDevice();
                 pendantDevice.Type = PendantInputType.Whb04BGray;
                 pendantDevice.DeviceID = new DeviceId(shuttle.VendorId, shuttle.ProductId);
                 pendantDevice.InterfacePath = shuttle.InterfacePath;
-                pendantDevice.Name = string.Format("{0}, #{1}", (object) "XHC WHB04B-x (gray) controller", (object) num);
+                pendantDevice.Name = string.Format("{0}, #{1}", (object) "XHC WHB04B-x (gray) controller", (object) number);
                 pendantDevice.Device = (object) shuttle;
-                ++num;
+                ++number;
                 pendantDeviceList.Add(pendantDevice);
             }
             Logger.LogMessage(string.Format("Found {0} WHBDevices:", (object) pendantDeviceList.Count), Logger.Level.Debug, "PendantSupport");
@@ -365,14 +365,14 @@ namespace Plugins.Pendant.Controllers
             // Scales raw handwheel counts to the range -1..1, rounded to two decimals. With the
             // default full speed of 20, 7 counts give 0.35, -10 give -0.5, and 30 give 1.5, which
             // is clamped to 1.
-            float num = (float) System.Math.Round((double) encoderSpeed / _maxEncoderSpeed, 2);
-            if ((double) num < -1.0)
-                num = -1f;
-            else if ((double) num > 1.0)
-                num = 1f;
-            Logger.LogDebug(string.Format("Encoder speed = {0}", (object) num), "PendantSupport");
-            controlsChanged[encoderFirstControl] = num;
-            lastActualSpeed = num;
+            float actualSpeed = (float) System.Math.Round((double) encoderSpeed / _maxEncoderSpeed, 2);
+            if ((double) actualSpeed < -1.0)
+                actualSpeed = -1f;
+            else if ((double) actualSpeed > 1.0)
+                actualSpeed = 1f;
+            Logger.LogDebug(string.Format("Encoder speed = {0}", (object) actualSpeed), "PendantSupport");
+            controlsChanged[encoderFirstControl] = actualSpeed;
+            lastActualSpeed = actualSpeed;
             lastEncoderSpeed = encoderSpeed;
         }
         
