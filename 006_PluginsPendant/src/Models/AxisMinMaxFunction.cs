@@ -77,7 +77,7 @@ namespace Plugins.Pendant.Models {
         }
 
         /// <summary>
-        /// Construct a new AxisMinMaxFuctnion
+        /// Construct a new AxisMinMaxFunction
         /// </summary>
         /// <param name="func">The CompositeID of the Jog Action</param>
         /// <param name="control">The Pendant Control to bind the Shuttle action to</param>
