@@ -25,7 +25,7 @@ namespace Plugins.Pendant.Controllers
         private Timer deviceUpdateTimer;
         private bool stateUpdated;
         private object deviceUpdateLock = new object();
-        private Whb04BGrayStatePacket _previousGrayState = new Whb04BGrayStatePacket(WHB04BPendantControl.None, WHB04BPendantControl.None, WHB04BSwitchControl.Unknown, WHB04BSwitchControl.Unknown, (sbyte) 0);
+        private Whb04BGrayStatePacket _previousGrayState = new Whb04BGrayStatePacket(WHB04BPendantControl.None, WHB04BPendantControl.None, WHB04BSwitchControl.Unknown, WHB04BSwitchControl.Unknown, 0);
         private Dictionary<PendantControl, float> controlsChanged = new Dictionary<PendantControl, float>();
         private PendantControls controls = SimpleIoc.Default.GetInstance<PendantControls>();
         private Whb04BGrayDisplayInfoBuilder _grayDisplayBuilder = new Whb04BGrayDisplayInfoBuilder();
@@ -48,7 +48,7 @@ namespace Plugins.Pendant.Controllers
             EventHandler<Common.EventArgs.EventArgs<ControllerEventContext>> controllerEventFired = ControllerEventFired;
             if (controllerEventFired == null)
                 return;
-            controllerEventFired((object)this, new Common.EventArgs.EventArgs<ControllerEventContext>(data));
+            controllerEventFired(this, new Common.EventArgs.EventArgs<ControllerEventContext>(data));
         }
 
         public Whb04BGrayPendantController()
@@ -93,15 +93,15 @@ namespace Plugins.Pendant.Controllers
                 pendantDevice.Type = PendantInputType.Whb04BGray;
                 pendantDevice.DeviceID = new DeviceId(shuttle.VendorId, shuttle.ProductId);
                 pendantDevice.InterfacePath = shuttle.InterfacePath;
-                pendantDevice.Name = string.Format("{0}, #{1}", (object) "XHC WHB04B-x (gray) controller", (object) number);
-                pendantDevice.Device = (object) shuttle;
+                pendantDevice.Name = string.Format("{0}, #{1}", "XHC WHB04B-x (gray) controller", number);
+                pendantDevice.Device = shuttle;
                 ++number;
                 pendantDeviceList.Add(pendantDevice);
             }
-            Logger.LogMessage(string.Format("Found {0} WHBDevices:", (object) pendantDeviceList.Count), Logger.Level.Debug, "PendantSupport");
+            Logger.LogMessage(string.Format("Found {0} WHBDevices:", pendantDeviceList.Count), Logger.Level.Debug, "PendantSupport");
             foreach (PendantDevice pendantDevice in pendantDeviceList)
-                Logger.LogMessage(string.Format("WHBDevice: VID:{0} PID:{1} IF:{2}", (object) pendantDevice.DeviceID.Vid, (object) pendantDevice.DeviceID.Pid, (object) pendantDevice.InterfacePath), Logger.Level.Debug, "PendantSupport");
-            return (IEnumerable<PendantDevice>) pendantDeviceList;
+                Logger.LogMessage(string.Format("WHBDevice: VID:{0} PID:{1} IF:{2}", pendantDevice.DeviceID.Vid, pendantDevice.DeviceID.Pid, pendantDevice.InterfacePath), Logger.Level.Debug, "PendantSupport");
+            return pendantDeviceList;
         }
         
         public void RegisterDevice(object device)
@@ -116,13 +116,13 @@ namespace Plugins.Pendant.Controllers
         
         public object GetRegisteredDeviceSettings()
         {
-            return (object) null;
+            return null;
         }
         
         public void SetRegisteredDeviceSettings(object settings)
         {
             // The settings argument is not used; this only announces the default connection state.
-            OnControllerEventFired(new ControllerEventContext(ControllerEventType.DeviceConnectionStateChanged, (object) PendantConnectionState.Default));
+            OnControllerEventFired(new ControllerEventContext(ControllerEventType.DeviceConnectionStateChanged, PendantConnectionState.Default));
         }
         
         public void ActivateDevice()
@@ -140,7 +140,7 @@ namespace Plugins.Pendant.Controllers
                 disposed = false;
                 // Refresh checks run every 330 ms, the first one 330 ms after activation. The
                 // display is rewritten only if UpdateControlState was called since the last write.
-                deviceUpdateTimer = new Timer(new TimerCallback(ConsiderUpdatingDeviceDisplay), (object) null, 330, 330);
+                deviceUpdateTimer = new Timer(new TimerCallback(ConsiderUpdatingDeviceDisplay), null, 330, 330);
             }
             catch (Exception ex)
             {
@@ -165,7 +165,7 @@ namespace Plugins.Pendant.Controllers
                     return;
                 ModuleType generalModuleType = PendantHelpers.GetGeneralModuleType(SimpleIoc.Default.GetInstance<PendantVisualState>().LoadedModule);
                 Whb04BGrayValue shuttleValuePacket = new Whb04BGrayValue(_grayDisplayBuilder.BuildDisplayString(generalModuleType, lastAxisSwitchState, lastJogSwitchState));
-                xhcController.UpdateValues(registeredDevice, (ShuttleValuePacket) shuttleValuePacket);
+                xhcController.UpdateValues(registeredDevice, shuttleValuePacket);
                 // The flag is cleared only after the values were handed to the device.
                 stateUpdated = false;
             }
@@ -175,7 +175,7 @@ namespace Plugins.Pendant.Controllers
         {
             // The XHCController instance is shared through the IoC container, so packets from
             // other devices arrive here too and are ignored.
-            if (!e.Data.SourceDevice.Equals((object) registeredDevice))
+            if (!e.Data.SourceDevice.Equals(registeredDevice))
                 return;
             HandleDeviceState(e.Data.DataPacket);
         }
@@ -198,7 +198,7 @@ namespace Plugins.Pendant.Controllers
             // Packets that change nothing raise no event.
             if (controlsChanged.Count <= 0)
                 return;
-            OnControllerEventFired(new ControllerEventContext(ControllerEventType.ControlsChanged, (object) controlsChanged));
+            OnControllerEventFired(new ControllerEventContext(ControllerEventType.ControlsChanged, controlsChanged));
         }
         
         private void ProcessButtons(WHB04BPendantControl firstButton, WHB04BPendantControl secondButton)
@@ -211,7 +211,7 @@ namespace Plugins.Pendant.Controllers
                 {
                     if (!shortcutIsActive)
                         return;
-                    Logger.LogDebug(string.Format("Button released: Fn+{0:G}", (object) lastMeaningfulButtonPressed), "PendantSupport");
+                    Logger.LogDebug(string.Format("Button released: Fn+{0:G}", lastMeaningfulButtonPressed), "PendantSupport");
                     WHB04BPendantControl releasedButton = lastMeaningfulButtonPressed;
                     // secondButton is zero here, so the shortcut's button counts as released and a
                     // later plain press of it is not skipped.
@@ -225,7 +225,7 @@ namespace Plugins.Pendant.Controllers
                     else
                     {
                         controlsChanged.Add(PendantControl.None, 0.0f);
-                        Logger.LogMessage(string.Format("First button <{0}> is missing in the WHB04BPendantButtonMappings table! No PendantControl attached", (object) firstButton.ToString()), Logger.Level.Warn, "");
+                        Logger.LogMessage(string.Format("First button <{0}> is missing in the WHB04BPendantButtonMappings table! No PendantControl attached", firstButton.ToString()), Logger.Level.Warn, "");
                     }
                     if (PluginConstants.Whb04BPendantButtonMappings.TryGetValue(releasedButton, out pendantControl))
                     {
@@ -234,14 +234,14 @@ namespace Plugins.Pendant.Controllers
                     else
                     {
                         controlsChanged.Add(PendantControl.None, 0.0f);
-                        Logger.LogMessage(string.Format("Last meaningful button pressed <{0}> is missing in the WHB04BPendantButtonMappings table! No PendantControl attached", (object) releasedButton.ToString()), Logger.Level.Warn, "");
+                        Logger.LogMessage(string.Format("Last meaningful button pressed <{0}> is missing in the WHB04BPendantButtonMappings table! No PendantControl attached", releasedButton.ToString()), Logger.Level.Warn, "");
                     }
                 }
                 else
                 {
                     // Unlike plain buttons, this path does not compare with the last packet. Every
                     // packet that repeats Fn+X reports both controls as pressed again.
-                    Logger.LogDebug(string.Format("Button pressed: Fn+{0:G}", (object) secondButton), "PendantSupport");
+                    Logger.LogDebug(string.Format("Button pressed: Fn+{0:G}", secondButton), "PendantSupport");
                     lastMeaningfulButtonPressed = secondButton;
                     shortcutIsActive = true;
                     PendantControl pendantControl;
@@ -254,7 +254,7 @@ namespace Plugins.Pendant.Controllers
                         // Unmapped buttons are reported as PendantControl.None with value 0, never
                         // as pressed.
                         controlsChanged.Add(PendantControl.None, 0.0f);
-                        Logger.LogMessage(string.Format("First button <{0}> is missing in the WHB04BPendantButtonMappings table! No PendantControl attached", (object) firstButton.ToString()), Logger.Level.Warn, "");
+                        Logger.LogMessage(string.Format("First button <{0}> is missing in the WHB04BPendantButtonMappings table! No PendantControl attached", firstButton.ToString()), Logger.Level.Warn, "");
                     }
                     if (PluginConstants.Whb04BPendantButtonMappings.TryGetValue(secondButton, out pendantControl))
                     {
@@ -263,7 +263,7 @@ namespace Plugins.Pendant.Controllers
                     else
                     {
                         controlsChanged.Add(PendantControl.None, 0.0f);
-                        Logger.LogMessage(string.Format("Second button <{0}> is missing in the WHB04BPendantButtonMappings table! No PendantControl attached", (object) secondButton.ToString()), Logger.Level.Warn, "");
+                        Logger.LogMessage(string.Format("Second button <{0}> is missing in the WHB04BPendantButtonMappings table! No PendantControl attached", secondButton.ToString()), Logger.Level.Warn, "");
                     }
                 }
             }
@@ -281,7 +281,7 @@ namespace Plugins.Pendant.Controllers
                 // as 1. Releasing B (first button zero) reports B as 0 only.
                 if (lastMeaningfulButtonPressed == firstButton)
                     return;
-                Logger.LogDebug((int)firstButton != 0 ? string.Format("Button pressed: {0:G}", (object) firstButton) : string.Format("Button released: {0:G}", (object) lastMeaningfulButtonPressed), "PendantSupport");
+                Logger.LogDebug((int)firstButton != 0 ? string.Format("Button pressed: {0:G}", firstButton) : string.Format("Button released: {0:G}", lastMeaningfulButtonPressed), "PendantSupport");
                 if ((int)lastMeaningfulButtonPressed != 0)
                 {
                     PendantControl pendantControl;
@@ -292,7 +292,7 @@ namespace Plugins.Pendant.Controllers
                     else
                     {
                         controlsChanged.Add(PendantControl.None, 0.0f);
-                        Logger.LogMessage(string.Format("Last meaningful button pressed <{0}> is missing in the WHB04BPendantButtonMappings table! No PendantControl attached", (object) lastMeaningfulButtonPressed.ToString()), Logger.Level.Warn, "");
+                        Logger.LogMessage(string.Format("Last meaningful button pressed <{0}> is missing in the WHB04BPendantButtonMappings table! No PendantControl attached", lastMeaningfulButtonPressed.ToString()), Logger.Level.Warn, "");
                     }
                 }
                 if ((int)firstButton != 0)
@@ -305,7 +305,7 @@ namespace Plugins.Pendant.Controllers
                     else
                     {
                         controlsChanged.Add(PendantControl.None, 0.0f);
-                        Logger.LogMessage(string.Format("Fisrt button <{0}> is missing in the WHB04BPendantButtonMappings table! No PendantControl attached", (object) firstButton.ToString()), Logger.Level.Warn, "");
+                        Logger.LogMessage(string.Format("Fisrt button <{0}> is missing in the WHB04BPendantButtonMappings table! No PendantControl attached", firstButton.ToString()), Logger.Level.Warn, "");
                     }
                 }
                 lastMeaningfulButtonPressed = firstButton;
@@ -316,7 +316,7 @@ namespace Plugins.Pendant.Controllers
         {
             if (lastAxisSwitchState == switchPosition)
                 return;
-            Logger.LogDebug(string.Format("Axis Switch position changed: {0:G}", (object) switchPosition), "PendantSupport");
+            Logger.LogDebug(string.Format("Axis Switch position changed: {0:G}", switchPosition), "PendantSupport");
             lastAxisSwitchState = switchPosition;
             PendantControl pendantControl;
             if (PluginConstants.Whb04BPendantAxisMappings.TryGetValue(switchPosition, out pendantControl))
@@ -328,7 +328,7 @@ namespace Plugins.Pendant.Controllers
             else
             {
                 controlsChanged.Add(axisSwitcherControl, -1f);
-                Logger.LogMessage(string.Format("Jog switch position <{0}> is missing in the WHB04BPendantAxisMappings table! No PendantControl attached", (object) switchPosition.ToString()), Logger.Level.Warn, "");
+                Logger.LogMessage(string.Format("Jog switch position <{0}> is missing in the WHB04BPendantAxisMappings table! No PendantControl attached", switchPosition.ToString()), Logger.Level.Warn, "");
             }
         }
         
@@ -336,7 +336,7 @@ namespace Plugins.Pendant.Controllers
         {
             if (lastJogSwitchState == switchPosition)
                 return;
-            Logger.LogDebug(string.Format("Jog Mode Switch position changed: {0:G}", (object) switchPosition), "PendantSupport");
+            Logger.LogDebug(string.Format("Jog Mode Switch position changed: {0:G}", switchPosition), "PendantSupport");
             lastJogSwitchState = switchPosition;
             PendantControl pendantControl;
             // The jog-mode switch is resolved through the same axis mapping table as the axis
@@ -348,7 +348,7 @@ namespace Plugins.Pendant.Controllers
             else
             {
                 controlsChanged.Add(jogSwitcherControl, -1f);
-                Logger.LogMessage(string.Format("Jog switch position <{0}> is missing in the WHB04BPendantAxisMappings table! No PendantControl attached", (object) switchPosition.ToString()), Logger.Level.Warn, "");
+                Logger.LogMessage(string.Format("Jog switch position <{0}> is missing in the WHB04BPendantAxisMappings table! No PendantControl attached", switchPosition.ToString()), Logger.Level.Warn, "");
             }
         }
         
@@ -360,17 +360,17 @@ namespace Plugins.Pendant.Controllers
                 _maxEncoderSpeed = 20.0;
             // An event is raised only when the count changes. A wheel turning at a steady rate
             // reports its speed once, and stopping reports 0 once.
-            if ((int)encoderSpeed == (int)lastEncoderSpeed)
+            if (encoderSpeed == lastEncoderSpeed)
                 return;
             // Scales raw handwheel counts to the range -1..1, rounded to two decimals. With the
             // default full speed of 20, 7 counts give 0.35, -10 give -0.5, and 30 give 1.5, which
             // is clamped to 1.
-            float actualSpeed = (float) System.Math.Round((double) encoderSpeed / _maxEncoderSpeed, 2);
-            if ((double) actualSpeed < -1.0)
+            float actualSpeed = (float) System.Math.Round(encoderSpeed / _maxEncoderSpeed, 2);
+            if (actualSpeed < -1.0)
                 actualSpeed = -1f;
-            else if ((double) actualSpeed > 1.0)
+            else if (actualSpeed > 1.0)
                 actualSpeed = 1f;
-            Logger.LogDebug(string.Format("Encoder speed = {0}", (object) actualSpeed), "PendantSupport");
+            Logger.LogDebug(string.Format("Encoder speed = {0}", actualSpeed), "PendantSupport");
             controlsChanged[encoderFirstControl] = actualSpeed;
             lastActualSpeed = actualSpeed;
             lastEncoderSpeed = encoderSpeed;
@@ -387,14 +387,14 @@ namespace Plugins.Pendant.Controllers
                 DisposeTimer();
                 xhcController.DeviceStateChanged -= new EventHandler<Common.EventArgs.EventArgs<ShuttleState>>(RegisteredDeviceStateChanged);
                 xhcController.Deactivate(registeredDevice);
-                registeredDevice = (ShuttleInfo) null;
+                registeredDevice = null;
                 // Unknown never matches a real position, so the first packet after reactivation
                 // reports both switches. The button and encoder are reset to their idle values, so
                 // an idle first packet reports nothing for them.
                 lastAxisSwitchState = WHB04BSwitchControl.Unknown;
                 lastJogSwitchState = WHB04BSwitchControl.Unknown;
                 lastMeaningfulButtonPressed = WHB04BPendantControl.None;
-                lastEncoderSpeed = (sbyte) 0;
+                lastEncoderSpeed = 0;
                 lastActualSpeed = 0.0f;
             }
             catch (Exception ex)
@@ -408,7 +408,7 @@ namespace Plugins.Pendant.Controllers
             if (deviceUpdateTimer == null)
                 return;
             deviceUpdateTimer.Dispose();
-            deviceUpdateTimer = (Timer) null;
+            deviceUpdateTimer = null;
         }
         
         public void UpdateDataFromProfile(PendantProfile profile)
@@ -416,7 +416,7 @@ namespace Plugins.Pendant.Controllers
             Whb04BPendantProfile pendantProfile = profile as Whb04BPendantProfile;
             if (pendantProfile == null)
                 return;
-            Logger.LogMessage(string.Format("maxEncoderSpeed changed from {0} to {1}", (object) _maxEncoderSpeed, (object) pendantProfile.EncoderFullSpeedValue), Logger.Level.Info, "Whb04BGrayPendantController");
+            Logger.LogMessage(string.Format("maxEncoderSpeed changed from {0} to {1}", _maxEncoderSpeed, pendantProfile.EncoderFullSpeedValue), Logger.Level.Info, "Whb04BGrayPendantController");
             // No range check is done here. Zero is replaced by 20 on the next encoder packet.
             _maxEncoderSpeed = pendantProfile.EncoderFullSpeedValue;
         }
@@ -424,7 +424,7 @@ namespace Plugins.Pendant.Controllers
         public void Dispose()
         {
             Dispose(true);
-            GC.SuppressFinalize((object) this);
+            GC.SuppressFinalize(this);
         }
         
         protected virtual void Dispose(bool disposing)

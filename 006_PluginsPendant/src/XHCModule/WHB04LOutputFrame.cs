@@ -470,32 +470,32 @@ namespace Plugins.Pendant.XHCModule
             // never exceeds 9999, this bit never collides with it.
             if (isworkXNegative)
             {
-                xwcDiv = (ushort)((ushort)xwcDiv | 32768);
+                xwcDiv = (ushort)(xwcDiv | 32768);
             }
 
             if (isworkYNegative)
             {
-                ywcDiv = (ushort)((ushort)ywcDiv | 32768);
+                ywcDiv = (ushort)(ywcDiv | 32768);
             }
 
             if (isworkZNegative)
             {
-                zwcDiv = (ushort)((ushort)zwcDiv | 32768);
+                zwcDiv = (ushort)(zwcDiv | 32768);
             }
 
             if (isMachineXNegative)
             {
-                xmcDiv = (ushort)((ushort)xmcDiv | 32768);
+                xmcDiv = (ushort)(xmcDiv | 32768);
             }
 
             if (isMachineYNegative)
             {
-                ymcDiv = (ushort)((ushort)ymcDiv | 32768);
+                ymcDiv = (ushort)(ymcDiv | 32768);
             }
 
             if (isMachineZNegative)
             {
-                zmcDiv = (ushort)((ushort)zmcDiv | 32768);
+                zmcDiv = (ushort)(zmcDiv | 32768);
             }
 
             byte[] xwcDivzBytes = BitConverter.GetBytes(xwcDiv);
