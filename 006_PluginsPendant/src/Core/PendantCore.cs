@@ -775,8 +775,7 @@ namespace Plugins.Pendant.Core
             // switch 0 uses.
             if(!PMID.CurrentJogModeId.Equals(e.Data)) return;
 
-            var parameterID = e.Data;
-            var value = _controls.GetHostControlValue(parameterID);
+            var value = _controls.GetHostControlValue(e.Data);
             _currJogMode = (PendantJogMode) (int) value;
             Dictionary<PendantControl, PendantFunction> newMapping = null;
             switch(_currJogMode)

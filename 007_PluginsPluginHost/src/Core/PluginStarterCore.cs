@@ -230,10 +230,8 @@ namespace Plugins.PluginHost.Core
                 if (success)
                 {
                     Logger.LogMessage("plugin entry point has been found - let's initialize connection channel to PM core AppDomain", Logger.Level.Info, PluginStarterConstants.PluginStarterLabel);
-                    string endpointString = endpoint;
-                    
                     // An empty endpoint fails this stage without any connection attempt.
-                    success = !String.IsNullOrEmpty(endpointString) && StartPluginConnectionChannel(endpointString, _pluginEntryPoint);
+                    success = !String.IsNullOrEmpty(endpoint) && StartPluginConnectionChannel(endpoint, _pluginEntryPoint);
                 }
 
                 Logger.LogMessage($"Second stage completed: {success}", Logger.Level.Info, PluginStarterConstants.PluginStarterLabel);
