@@ -212,8 +212,8 @@ namespace Plugins.Pendant.Constants
             {
                 return new HashSet<DeviceId>
                 {
-                    new DeviceId(XhcVendorId, 0xEB70),
-                    new DeviceId(XhcVendorId, 0xEB93)
+                    new DeviceId(XhcVendorId, (int)XhcDevice.Whb04L),
+                    new DeviceId(XhcVendorId, (int)XhcDevice.Whb04B)
                 };
             }
         }

@@ -1,7 +1,9 @@
 using Plugins.Pendant.Abstract;
 using System.Collections.Generic;
+using Plugins.Pendant.Constants;
 using Plugins.Pendant.Helpers;
 using Plugins.Pendant.Models;
+using Plugins.Pendant.XHCModule;
 using Shared.Enumerations;
 
 namespace Plugins.Pendant.Persistence
@@ -23,7 +25,7 @@ namespace Plugins.Pendant.Persistence
         {
             DevicesSupported = new List<DeviceId>
             {
-                new DeviceId(0x10CE, 0xEB93)
+                new DeviceId(PluginConstants.XhcVendorId, (int)XhcDevice.Whb04B)
             };
         }
 

@@ -21,7 +21,7 @@ namespace Plugins.Pendant.Persistence
         static Whb04BGrayProfileBuilder()
         {
             // This is the only device id that this builder declares support for.
-            DeviceSupported = new List<DeviceId> {new DeviceId(4302, 60307)};
+            DeviceSupported = new List<DeviceId> {new DeviceId(PluginConstants.XhcVendorId, (int)XhcDevice.Whb04B)};
         }
 
         public PendantProfile Build(int id, ModuleType supportedModules)

@@ -26,7 +26,7 @@ namespace Plugins.Pendant.Persistence
     static Whb04BOrangeProfileBuilder()
     {
       DevicesSupported = new List<DeviceId> {
-        new DeviceId(4302, 60307)
+        new DeviceId(PluginConstants.XhcVendorId, (int)XhcDevice.Whb04B)
       };
     }
 

@@ -19,7 +19,7 @@ namespace Plugins.Pendant.Persistence
         /// </summary>
         private static readonly List<DeviceId> DeviceSupported = new List<DeviceId>
         {
-            new DeviceId(4302, 60272)
+            new DeviceId(PluginConstants.XhcVendorId, (int)XhcDevice.Whb04L)
         };
 
         public PendantProfile Build(int id, ModuleType supportedModules)
