@@ -357,7 +357,7 @@ namespace Plugins.Pendant.Controllers
             // A full-speed value of zero would divide by zero. Because this check runs on every
             // packet, a profile that sets zero also falls back to 20 here.
             if (System.Math.Abs(_maxEncoderSpeed) < CommonSharedConstants.DoubleValueDifference)
-                _maxEncoderSpeed = 20.0;
+                _maxEncoderSpeed = PluginConstants.WhbEncoderSpeedDividerDefault;
             // An event is raised only when the count changes. A wheel turning at a steady rate
             // reports its speed once, and stopping reports 0 once.
             if (encoderSpeed == lastEncoderSpeed)

@@ -345,7 +345,7 @@ namespace Plugins.Pendant.Controllers
             // so the division never divides by zero.
             if (Math.Abs(_maxEncoderSpeed) < CommonSharedConstants.DoubleValueDifference)
             {
-                _maxEncoderSpeed = 20;
+                _maxEncoderSpeed = PluginConstants.WhbEncoderSpeedDividerDefault;
             }
             // The raw reading is compared, so repeated identical readings send nothing, while a
             // return to 0 sends 0.

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.Constants;
 using Plugins.Pendant.Abstract;
+using Plugins.Pendant.Constants;
 using Shared.Enumerations;
 
 namespace Plugins.Pendant.Models {
@@ -135,7 +136,7 @@ namespace Plugins.Pendant.Models {
             SupportedModules = suppModules;
             _name = string.Empty;
             // The default full-speed encoder value is 20 until a caller sets one.
-            _encoderFullSpeedValue = 20;
+            _encoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerDefault;
             DevicesSupported = new List<DeviceId>();
             ButtonShortcuts = new List<ButtonFunction>();
             Modifiers = new List<ModifierMapping>();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.Constants;
 using Plugins.Pendant.Abstract;
+using Plugins.Pendant.Constants;
 using Shared.Enumerations;
 
 namespace Plugins.Pendant.Models {
@@ -121,7 +122,7 @@ namespace Plugins.Pendant.Models {
             DeviceType = devType;
             SupportedModules = suppModules;
             _name = string.Empty;
-            _encoderFullSpeedValue = 20;
+            _encoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerDefault;
             DevicesSupported = new List<DeviceId>();
             ButtonShortcuts = new List<ButtonFunction>();
             Modifiers = new List<ModifierMapping>();

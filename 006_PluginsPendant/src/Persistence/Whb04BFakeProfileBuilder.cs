@@ -39,7 +39,7 @@ namespace Plugins.Pendant.Persistence
             {
                 Name = ProfileNameBuilder.BuildName(PendantInputType.Whb04BPendant, supportedModules),
                 DevicesSupported = DevicesSupported,
-                EncoderFullSpeedValue = 20.0,
+                EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerDefault,
             };
 
             return profile;

@@ -34,7 +34,7 @@ namespace Plugins.Pendant.Persistence
             {
                 Name = ProfileNameBuilder.BuildName(PendantInputType.Whb04BGray, supportedModules),
                 DevicesSupported = DeviceSupported,
-                EncoderFullSpeedValue = 20
+                EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerDefault
             };
 
             // The general mappings are added before the module-specific ones. Module methods reuse

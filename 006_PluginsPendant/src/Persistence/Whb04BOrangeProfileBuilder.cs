@@ -36,7 +36,7 @@ namespace Plugins.Pendant.Persistence
       {
         Name = ProfileNameBuilder.BuildName(PendantInputType.Whb04BOrange, supportedModules),
         DevicesSupported = DevicesSupported,
-        EncoderFullSpeedValue = 20.0
+        EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerDefault
       };
 
       // General shortcuts go in first. The module methods below only add Function-modified entries

@@ -31,7 +31,7 @@ namespace Plugins.Pendant.Persistence
             {
                 Name = ProfileNameBuilder.BuildName(PendantInputType.Whb04LPendant, supportedModules),
                 DevicesSupported = DeviceSupported,
-                EncoderFullSpeedValue = 20
+                EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerDefault
             };
 
             // General shortcuts must be filled first. The module-specific fill methods only add

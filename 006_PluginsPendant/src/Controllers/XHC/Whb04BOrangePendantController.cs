@@ -510,7 +510,7 @@ namespace Plugins.Pendant.Controllers.XHC
             // A missing or zero profile value falls back to 20 so the division below never divides
             // by zero.
             if (Math.Abs(_maxEncoderSpeed) < CommonSharedConstants.DoubleValueDifference)
-                _maxEncoderSpeed = 20;
+                _maxEncoderSpeed = PluginConstants.WhbEncoderSpeedDividerDefault;
 
             // Only changes are published. A wheel that stops is reported once as 0 and then stays
             // silent.
