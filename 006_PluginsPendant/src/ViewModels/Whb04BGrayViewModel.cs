@@ -337,7 +337,7 @@ namespace Plugins.Pendant.ViewModels
         private void DragCompleted(DragCompletedEventArgs obj)
         {
             // we need inverted value
-            _currentProfile.EncoderFullSpeedValue = 40 - _encoderFullSpeedValue + 1;
+            _currentProfile.EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerMaxDefault - _encoderFullSpeedValue + PluginConstants.WhbEncoderSpeedDividerMinDefault;
             mainVM.IsChanged = true;
         }
 
@@ -591,7 +591,7 @@ namespace Plugins.Pendant.ViewModels
             // s + 1, so s = 10 shows as 31. Save in DragCompleted maps a slider value v to 40 - v
             // + 1, so v = 31 stores 10 again. Keep the two directions in
             // step if either one changes.
-            EncoderFullSpeedValue = 40 - _currentProfile.EncoderFullSpeedValue + 1;
+            EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerMaxDefault - _currentProfile.EncoderFullSpeedValue + PluginConstants.WhbEncoderSpeedDividerMinDefault;
             // Entities are created on the first load and only updated in place after that. This
             // keeps the collection views bound in XAML.
             FillPendantButtonShortcutEntities(_currentProfile);

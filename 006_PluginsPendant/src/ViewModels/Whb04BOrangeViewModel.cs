@@ -202,7 +202,7 @@ namespace Plugins.Pendant.ViewModels
             // Converts the UI value back to profile scale, for example UI 10 gives 40 - 10 + 1 =
             // 31. It is saved only when dragging ends, not on every tick. This is the exact
             // inverse of UpdateEncoderSettings: profile 31 loads as 10.
-            _currentProfile.EncoderFullSpeedValue = 40 - _encoderFullSpeedValue + 1;
+            _currentProfile.EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerMaxDefault - _encoderFullSpeedValue + PluginConstants.WhbEncoderSpeedDividerMinDefault;
             _mainViewModel.IsChanged = true;
         }
 
@@ -585,7 +585,7 @@ namespace Plugins.Pendant.ViewModels
         {
             // Reverses the stored value for the slider, for example profile 31 gives 40 - 31 + 1 =
             // 10.
-            EncoderFullSpeedValue = (40 - _currentProfile.EncoderFullSpeedValue) + 1;
+            EncoderFullSpeedValue = (PluginConstants.WhbEncoderSpeedDividerMaxDefault - _currentProfile.EncoderFullSpeedValue) + PluginConstants.WhbEncoderSpeedDividerMinDefault;
         }
 
         private void FillPendantButtonShortcutEntities()

@@ -460,7 +460,7 @@ namespace Plugins.Pendant.ViewModels
         private void DragCompleted(DragCompletedEventArgs obj)
         {
             // The 40 - _encoderFullSpeedValue is the number of pulses per encoder which is what the controller needs
-            currentProfile.EncoderFullSpeedValue = 40 - this._encoderFullSpeedValue + 1.0;
+            currentProfile.EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerMaxDefault - this._encoderFullSpeedValue + PluginConstants.WhbEncoderSpeedDividerMinDefault;
             // make sure the main view know which it has to save the profile instead of just switch profiles
             mainVM.IsChanged = true;
         }
@@ -487,7 +487,7 @@ namespace Plugins.Pendant.ViewModels
             // The profile stores the value the controller uses, and the slider shows its mirror
             // image against 40, so a higher slider value means a lower stored value. For example,
             // a stored value of 31 puts the slider at 40 - 31 + 1 = 10.
-            this.EncoderFullSpeedValue = 40 - profile.EncoderFullSpeedValue + 1;
+            this.EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerMaxDefault - profile.EncoderFullSpeedValue + PluginConstants.WhbEncoderSpeedDividerMinDefault;
 
             // The flag is cleared only on normal return. If the fill throws, later user selections
             // stay ignored.
