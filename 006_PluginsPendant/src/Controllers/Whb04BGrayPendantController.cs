@@ -140,7 +140,7 @@ namespace Plugins.Pendant.Controllers
                 disposed = false;
                 // Refresh checks run every 330 ms, the first one 330 ms after activation. The
                 // display is rewritten only if UpdateControlState was called since the last write.
-                deviceUpdateTimer = new Timer(new TimerCallback(ConsiderUpdatingDeviceDisplay), null, 330, 330);
+                deviceUpdateTimer = new Timer(new TimerCallback(ConsiderUpdatingDeviceDisplay), null, PluginConstants.WhbDisplayUpdateInterval, PluginConstants.WhbDisplayUpdateInterval);
             }
             catch (Exception ex)
             {

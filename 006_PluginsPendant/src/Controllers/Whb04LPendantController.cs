@@ -173,7 +173,7 @@ namespace Plugins.Pendant.Controllers
                     // First tick after 330 ms, then every 330 ms; a tick sends nothing unless
                     // UpdateControlState was called since the last send.
                     deviceUpdateTimer = new Timer(ConsiderUpdatingDeviceDisplay, null, 
-                        330, 330);
+                        PluginConstants.WhbDisplayUpdateInterval, PluginConstants.WhbDisplayUpdateInterval);
                 }
             }
             catch (Exception ex)
@@ -202,18 +202,18 @@ namespace Plugins.Pendant.Controllers
                     if (lastAxisSwitchState == WHBPendantControl.SwitchA)
                     {
                         // Coordinates are rounded to 3 decimals, e.g. 12.34567 becomes 12.346.
-                        updateValue.WorkX = Math.Round(controls.GetHostControlValue(PMID.AxisACoordId), 3);
-                        updateValue.MachineX = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordAId), 3);
+                        updateValue.WorkX = Math.Round(controls.GetHostControlValue(PMID.AxisACoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                        updateValue.MachineX = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordAId), PluginConstants.WhbDisplayMeaningfulDigits);
                     }
                     else
                     {
-                        updateValue.WorkX = Math.Round(controls.GetHostControlValue(PMID.AxisXCoordId), 3);
-                        updateValue.MachineX = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordXId), 3);
+                        updateValue.WorkX = Math.Round(controls.GetHostControlValue(PMID.AxisXCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                        updateValue.MachineX = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordXId), PluginConstants.WhbDisplayMeaningfulDigits);
                     }
-                    updateValue.WorkY = Math.Round(controls.GetHostControlValue(PMID.AxisYCoordId), 3);
-                    updateValue.MachineY = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordYId), 3);
-                    updateValue.WorkZ = Math.Round(controls.GetHostControlValue(PMID.AxisZCoordId), 3);
-                    updateValue.MachineZ = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordZId), 3);
+                    updateValue.WorkY = Math.Round(controls.GetHostControlValue(PMID.AxisYCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                    updateValue.MachineY = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordYId), PluginConstants.WhbDisplayMeaningfulDigits);
+                    updateValue.WorkZ = Math.Round(controls.GetHostControlValue(PMID.AxisZCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                    updateValue.MachineZ = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordZId), PluginConstants.WhbDisplayMeaningfulDigits);
                     updateValue.Fro =
                         Math.Round(controls.GetHostControlValue(PMID.FrCurPercent));
                     updateValue.Sro = Math.Round(controls.GetHostControlValue(PMID.SpCurPercent));

@@ -203,7 +203,7 @@ namespace Plugins.Pendant.Controllers.XHC
                 // Reset so that a later Dispose stops this activation again.
                 _disposed = false;
                 // The first refresh comes 330 ms after activation and then repeats every 330 ms.
-                _deviceUpdateTimer = new Timer(ConsiderUpdatingDeviceDisplay, null, 330, 330);
+                _deviceUpdateTimer = new Timer(ConsiderUpdatingDeviceDisplay, null, PluginConstants.WhbDisplayUpdateInterval, PluginConstants.WhbDisplayUpdateInterval);
             }
             catch (Exception ex)
             {
@@ -289,15 +289,15 @@ namespace Plugins.Pendant.Controllers.XHC
                         {
                             // Values are rounded to three decimals before being sent, for example
                             // 12.34567 becomes 12.346.
-                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordXId), 3);
-                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordYId), 3);
-                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordZId), 3);
+                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordXId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordYId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordZId), PluginConstants.WhbDisplayMeaningfulDigits);
                         }
                         else
                         {
-                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisXCoordId), 3);
-                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisYCoordId), 3);
-                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisZCoordId), 3);
+                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisXCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisYCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisZCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
                         }
                         break;
                     case Whb04BOrangeAxisSwitch.A:
@@ -305,15 +305,15 @@ namespace Plugins.Pendant.Controllers.XHC
                     case Whb04BOrangeAxisSwitch.C:
                         if (machineCoords)
                         {
-                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordAId), 3);
-                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordBId), 3);
-                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordCId), 3);
+                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordAId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordBId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordCId), PluginConstants.WhbDisplayMeaningfulDigits);
                         }
                         else
                         {
-                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisACoordId), 3);
-                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisBCoordId), 3);
-                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisCCoordId), 3);
+                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisACoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisBCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisCCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
                         }
                         break;
                 }
