@@ -51,8 +51,8 @@ namespace Plugins.Pendant.Controllers
     private static readonly object DeviceStateLock = new object();
     private readonly Dictionary<PendantControl, AxisState> _axesState = new Dictionary<PendantControl, AxisState>();
     private GamepadButtonFlags _lastButtonsState;
-    private short _xInputLeftThumbDeadZone = 1000;
-    private short _xInputRightThumbDeadZone = 1000;
+    private short _xInputLeftThumbDeadZone = PluginConstants.XInputLeftThumbDeadZone;
+    private short _xInputRightThumbDeadZone = PluginConstants.XInputRightThumbDeadZone;
 
     #endregion
 
@@ -219,10 +219,10 @@ namespace Plugins.Pendant.Controllers
       }
 
       // Handle triggers
-      if (state.LeftTrigger - 30 > 0)
+      if (state.LeftTrigger - PluginConstants.XInputTriggerDeadZone > 0)
         newControlState.Add(PendantControl.Button14, 1);
 
-      if (state.RightTrigger - 30 > 0)
+      if (state.RightTrigger - PluginConstants.XInputTriggerDeadZone > 0)
         newControlState.Add(PendantControl.Button15, 1);
 
       // Handle analog axes: normalize the values of the right and left thumbs, since they are expressed in different ranges for x and y axes
@@ -502,7 +502,7 @@ namespace Plugins.Pendant.Controllers
         // runs per instance.
         DisposeTimer();
         // Polling starts at once and repeats every 100 ms.
-        _pollingTimer = new Timer(UpdateControllerState, _timerState, 0, 100);
+        _pollingTimer = new Timer(UpdateControllerState, _timerState, 0, PluginConstants.XInputStatePollingInterval);
         _disposed = false;
         _stopped = false;
       }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Plugins.Pendant.Abstract;
+using Plugins.Pendant.Constants;
 using Shared.Enumerations;
 
 namespace Plugins.Pendant.Models {
@@ -82,12 +83,12 @@ namespace Plugins.Pendant.Models {
         /// <summary>
         /// The amount in which the left stick must be moved in order to start registering jogs.
         /// </summary>
-        public short LeftThumbDeadZone { get; set; } = 1000;
+        public short LeftThumbDeadZone { get; set; } = PluginConstants.XInputLeftThumbDeadZone;
 
         /// <summary>
         /// The amount in which the right stick must be moved in order to start registering jogs.
         /// </summary>
-        public short RightThumbDeadZone { get; set; } = 1000;
+        public short RightThumbDeadZone { get; set; } = PluginConstants.XInputRightThumbDeadZone;
 
         /// <summary>
         /// Creates an XInput profile
