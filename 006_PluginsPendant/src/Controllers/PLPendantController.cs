@@ -193,7 +193,7 @@ namespace Plugins.Pendant.Controllers
                 // Drops any earlier timer so two timers never poll the same connection.
                 DisposeTimer();
 
-                const int msInterval = 100;
+                const int msInterval = PluginConstants.PlPendantPollingInterval;
                 pollingTimer = new Timer(UpdateControllerState, timerState, msInterval, msInterval);
                 // Clears both guards so a later StopDevice or Dispose runs again after
                 // reactivation.
@@ -263,7 +263,7 @@ namespace Plugins.Pendant.Controllers
 
                 deviceController.SendPacket(0, ushort.MaxValue);
                 // Same 100 ms interval as ActivateDevice.
-                if (pollingTimer != null) pollingTimer.Change(100, 100);
+                if (pollingTimer != null) pollingTimer.Change(PluginConstants.PlPendantPollingInterval, PluginConstants.PlPendantPollingInterval);
                 Logger.LogMessage("PLCM-R1 polling timer resumed", LogLevel.Debug, "PendantSupport");
             }
         }
@@ -615,7 +615,7 @@ namespace Plugins.Pendant.Controllers
                 Math.Ceiling((modifiedVal / 4096) * (_currentFro.MaxValue - _currentFro.MinValue) +
                              _currentFro.MinValue);
             // Scaled values are whole numbers, so any change of 1 or more is reported.
-            var delta = 0.2;
+            var delta = PluginConstants.PotentiometerValueStep;
             if (Math.Abs(Math.Abs(modifiedVal) - Math.Abs(lastFroValue)) > delta)
             {
                 controlsChanged.Add(PluginConstants.PlPendantAxisMappings[PLPendantAxis.FRO], (float)modifiedVal);
@@ -641,7 +641,7 @@ namespace Plugins.Pendant.Controllers
 
             // Reports only changes of at least 0.05. NaN fails the test, so the first packet
             // reports nothing. An axis-change reset already in the dictionary takes precedence.
-            if (Math.Abs(Math.Abs(speed) - Math.Abs(lastActualSpeed)) >= 0.05 &&
+            if (Math.Abs(Math.Abs(speed) - Math.Abs(lastActualSpeed)) >= PluginConstants.EncoderValueStep &&
                 !controlsChanged.ContainsKey(encoderFirstControl))
             {
                 controlsChanged.Add(encoderFirstControl, (float)speed);
