@@ -1,4 +1,5 @@
 using Plugins.Pendant.Abstract;
+using Plugins.Pendant.Constants;
 using Shared.Models;
 
 using System;
@@ -53,7 +54,7 @@ namespace Plugins.Pendant.Models
                     // The release band is 95% of Threshold, giving hysteresis. With Threshold 10,
                     // a press starts above 10 but releases only at |arg| <= 9.5. With the default
                     // 0, release needs arg exactly 0.
-                    float micro = Threshold * 0.95f;
+                    float micro = Threshold * PluginConstants.HysteresisForReleaseFunc;
                     if (arg <= micro && arg >= -micro)
                     {
                         _actionIsActive = false;

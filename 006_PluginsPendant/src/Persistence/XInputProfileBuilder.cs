@@ -143,7 +143,7 @@ namespace Plugins.Pendant.Persistence
                     xCombinationNormal.Control,
                     PMID.BtnJogPendContXMinusId,
                     PMID.BtnJogPendContXPlusId,
-                    (float)0.5
+                    PluginConstants.ThresholdForContJog
                 ));
 
             var yCombinationNormal = new ControlCombination(PendantControl.Axis1, ModifierButtons.M1);
@@ -153,7 +153,7 @@ namespace Plugins.Pendant.Persistence
                     yCombinationNormal.Control,
                     PMID.BtnJogPendContYMinusId,
                     PMID.BtnJogPendContYPlusId,
-                    (float)0.5
+                    PluginConstants.ThresholdForContJog
                 ));
 
             var zCombinationNormal = new ControlCombination(PendantControl.Axis3, ModifierButtons.M1);
@@ -163,7 +163,7 @@ namespace Plugins.Pendant.Persistence
                     zCombinationNormal.Control,
                     PMID.BtnJogPendContZMinusId,
                     PMID.BtnJogPendContZPlusId,
-                    (float)0.5
+                    PluginConstants.ThresholdForContJog
                 ));
 
             var aCombinationNormal = new ControlCombination(PendantControl.Axis2, ModifierButtons.M1);
@@ -173,7 +173,7 @@ namespace Plugins.Pendant.Persistence
                     aCombinationNormal.Control,
                     PMID.BtnJogPendContAMinusId,
                     PMID.BtnJogPendContAPlusId,
-                    (float)0.5
+                    PluginConstants.ThresholdForContJog
                 ));
 
             // Fast mode maps the same four sticks to the incremental jog IDs, with the higher
@@ -185,7 +185,7 @@ namespace Plugins.Pendant.Persistence
                     xCombinationFast.Control,
                     PMID.BtnJogPendIncrXMinusId,
                     PMID.BtnJogPendIncrXPlusId,
-                    (float)0.9
+                    PluginConstants.ThresholdForStepJog
                 ));
 
             var yCombinationFast = new ControlCombination(PendantControl.Axis1, ModifierButtons.M2);
@@ -195,7 +195,7 @@ namespace Plugins.Pendant.Persistence
                     yCombinationFast.Control,
                     PMID.BtnJogPendIncrYMinusId,
                     PMID.BtnJogPendIncrYPlusId,
-                    (float)0.9
+                    PluginConstants.ThresholdForStepJog
                 ));
 
             var zCombinationFast = new ControlCombination(PendantControl.Axis3, ModifierButtons.M2);
@@ -205,7 +205,7 @@ namespace Plugins.Pendant.Persistence
                     zCombinationFast.Control,
                     PMID.BtnJogPendIncrZMinusId,
                     PMID.BtnJogPendIncrZPlusId,
-                    (float)0.9
+                    PluginConstants.ThresholdForStepJog
                 ));
 
             var aCombinationFast = new ControlCombination(PendantControl.Axis2, ModifierButtons.M2);
@@ -215,7 +215,7 @@ namespace Plugins.Pendant.Persistence
                     aCombinationFast.Control,
                     PMID.BtnJogPendIncrAMinusId,
                     PMID.BtnJogPendIncrAPlusId,
-                    (float)0.9
+                    PluginConstants.ThresholdForStepJog
                 ));
 
             // Start, Y and A are registered here without a modifier. The same Y and A buttons are
@@ -343,7 +343,7 @@ namespace Plugins.Pendant.Persistence
                     xCombinationNormal.Control,
                     PMID.BtnJogPendContXMinusId,
                     PMID.BtnJogPendContXPlusId,
-                    (float)0.5
+                    PluginConstants.ThresholdForContJog
                 ));
 
             var yCombinationNormal = new ControlCombination(PendantControl.Axis1, ModifierButtons.M1);
@@ -353,7 +353,7 @@ namespace Plugins.Pendant.Persistence
                     yCombinationNormal.Control,
                     PMID.BtnJogPendContYMinusId,
                     PMID.BtnJogPendContYPlusId,
-                    (float)0.5
+                    PluginConstants.ThresholdForContJog
                 ));
 
             var zCombinationNormal = new ControlCombination(PendantControl.Axis3, ModifierButtons.M1);
@@ -363,7 +363,7 @@ namespace Plugins.Pendant.Persistence
                     zCombinationNormal.Control,
                     PMID.BtnJogPendContZMinusId,
                     PMID.BtnJogPendContZPlusId,
-                    (float)0.5
+                    PluginConstants.ThresholdForContJog
                 ));
 
             // The continuous and incremental jog pairs for Axis2 use the C IDs. The 0.5 and 0.9
@@ -375,7 +375,7 @@ namespace Plugins.Pendant.Persistence
                     cCombinationNormal.Control,
                     PMID.BtnJogPendContCMinusId,
                     PMID.BtnJogPendContCPlusId,
-                    (float)0.5
+                    PluginConstants.ThresholdForContJog
                 ));
 
             var xCombinationFast = new ControlCombination(PendantControl.Axis0, ModifierButtons.M2);
@@ -385,7 +385,7 @@ namespace Plugins.Pendant.Persistence
                     xCombinationFast.Control,
                     PMID.BtnJogPendIncrXMinusId,
                     PMID.BtnJogPendIncrXPlusId,
-                    (float)0.9
+                    PluginConstants.ThresholdForStepJog
                 ));
 
             var yCombinationFast = new ControlCombination(PendantControl.Axis1, ModifierButtons.M2);
@@ -395,7 +395,7 @@ namespace Plugins.Pendant.Persistence
                     yCombinationFast.Control,
                     PMID.BtnJogPendIncrYMinusId,
                     PMID.BtnJogPendIncrYPlusId,
-                    (float)0.9
+                    PluginConstants.ThresholdForStepJog
                 ));
 
             var zCombinationFast = new ControlCombination(PendantControl.Axis3, ModifierButtons.M2);
@@ -405,7 +405,7 @@ namespace Plugins.Pendant.Persistence
                     zCombinationFast.Control,
                     PMID.BtnJogPendIncrZMinusId,
                     PMID.BtnJogPendIncrZPlusId,
-                    (float)0.9
+                    PluginConstants.ThresholdForStepJog
                 ));
 
             var cCombinationFast = new ControlCombination(PendantControl.Axis2, ModifierButtons.M2);
@@ -415,7 +415,7 @@ namespace Plugins.Pendant.Persistence
                     cCombinationFast.Control,
                     PMID.BtnJogPendIncrCMinusId,
                     PMID.BtnJogPendIncrCPlusId,
-                    (float)0.9
+                    PluginConstants.ThresholdForStepJog
                 ));
 
             profile.ButtonShortcuts.Add(
