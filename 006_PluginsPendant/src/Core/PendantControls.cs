@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Common.EventArgs;
+using Plugins.Pendant.Constants;
 using Plugins.Pendant.Models;
 using Shared.Models;
 
@@ -57,19 +58,19 @@ namespace Plugins.Pendant.Core
             // reported.
             _defaultAxisFunctionValues = new Dictionary<CompositeID, MinMaxPair>
             {
-                {PMID.JogXAnalog, new MinMaxPair(-1, 1)},
-                {PMID.JogYAnalog, new MinMaxPair(-1, 1)},
-                {PMID.JogZAnalog, new MinMaxPair(-1, 1)},
-                {PMID.JogAAnalog, new MinMaxPair(-1, 1)},
-                {PMID.JogBAnalog, new MinMaxPair(-1, 1)},
-                {PMID.JogCAnalog, new MinMaxPair(-1, 1)},
-                {PMID.JogUAnalog, new MinMaxPair(-1, 1)},
-                {PMID.JogVAnalog, new MinMaxPair(-1, 1)},
-                {PMID.JogWAnalog, new MinMaxPair(-1, 1)},
-                {PMID.FrCurPercent, new MinMaxPair(0, 100)},
-                {PMID.RrCurPercent, new MinMaxPair(0, 100)},
-                {PMID.SpCurPercent, new MinMaxPair(0, 100)},
-                {PMID.JogRate, new MinMaxPair(0, 100)}
+                {PMID.JogXAnalog, new MinMaxPair(PluginConstants.DefaultAxisMinValue, PluginConstants.DefaultAxisMaxValue)},
+                {PMID.JogYAnalog, new MinMaxPair(PluginConstants.DefaultAxisMinValue, PluginConstants.DefaultAxisMaxValue)},
+                {PMID.JogZAnalog, new MinMaxPair(PluginConstants.DefaultAxisMinValue, PluginConstants.DefaultAxisMaxValue)},
+                {PMID.JogAAnalog, new MinMaxPair(PluginConstants.DefaultAxisMinValue, PluginConstants.DefaultAxisMaxValue)},
+                {PMID.JogBAnalog, new MinMaxPair(PluginConstants.DefaultAxisMinValue, PluginConstants.DefaultAxisMaxValue)},
+                {PMID.JogCAnalog, new MinMaxPair(PluginConstants.DefaultAxisMinValue, PluginConstants.DefaultAxisMaxValue)},
+                {PMID.JogUAnalog, new MinMaxPair(PluginConstants.DefaultAxisMinValue, PluginConstants.DefaultAxisMaxValue)},
+                {PMID.JogVAnalog, new MinMaxPair(PluginConstants.DefaultAxisMinValue, PluginConstants.DefaultAxisMaxValue)},
+                {PMID.JogWAnalog, new MinMaxPair(PluginConstants.DefaultAxisMinValue, PluginConstants.DefaultAxisMaxValue)},
+                {PMID.FrCurPercent, new MinMaxPair(PluginConstants.DefaultPercentMinValue, PluginConstants.DefaultPercentMaxValue)},
+                {PMID.RrCurPercent, new MinMaxPair(PluginConstants.DefaultPercentMinValue, PluginConstants.DefaultPercentMaxValue)},
+                {PMID.SpCurPercent, new MinMaxPair(PluginConstants.DefaultPercentMinValue, PluginConstants.DefaultPercentMaxValue)},
+                {PMID.JogRate, new MinMaxPair(PluginConstants.DefaultPercentMinValue, PluginConstants.DefaultPercentMaxValue)}
             };
 
             //Initializes _controls with default values.

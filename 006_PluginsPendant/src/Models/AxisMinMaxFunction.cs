@@ -2,6 +2,7 @@ using System;
 using Common.Cloneable;
 using Common.Constants;
 using Plugins.Pendant.Abstract;
+using Plugins.Pendant.Constants;
 using Shared.Models;
 
 namespace Plugins.Pendant.Models {
@@ -72,8 +73,8 @@ namespace Plugins.Pendant.Models {
             Control = control;
             Func = func;
             // The default range is -1 to 1, which allows full travel in both directions.
-            _minValue = -1;
-            _maxValue = 1;
+            _minValue = PluginConstants.DefaultAxisMinValue;
+            _maxValue = PluginConstants.DefaultAxisMaxValue;
         }
 
         /// <summary>

@@ -110,26 +110,26 @@ namespace Plugins.Pendant.Persistence
                  new AnalogMinMaxPendantFunction(
                      PMID.JogXAnalog,
                      PendantControl.Axis0,
-                     -1d,
-                     1d));
+                     PluginConstants.DefaultAxisMinValue,
+                     PluginConstants.DefaultAxisMaxValue));
              profile.AnalogAxisMappings.Add(
                  new AnalogMinMaxPendantFunction(
                      PMID.JogYAnalog,
                      PendantControl.Axis1,
-                     -1d,
-                     1d));
+                     PluginConstants.DefaultAxisMinValue,
+                     PluginConstants.DefaultAxisMaxValue));
              profile.AnalogAxisMappings.Add(
                  new AnalogMinMaxPendantFunction(
                      PMID.JogZAnalog,
                      PendantControl.Axis3,
-                     -1d,
-                     1d));
+                     PluginConstants.DefaultAxisMinValue,
+                     PluginConstants.DefaultAxisMaxValue));
              profile.AnalogAxisMappings.Add(
                  new AnalogMinMaxPendantFunction(
                      PMID.JogAAnalog,
                      PendantControl.Axis2,
-                     -1d,
-                     1d));
+                     PluginConstants.DefaultAxisMinValue,
+                     PluginConstants.DefaultAxisMaxValue));
 
             // Each stick entry is keyed by an axis together with a modifier. This lets the same
             // stick drive continuous jog with Normal held and incremental jog with Fast held.
@@ -313,27 +313,27 @@ namespace Plugins.Pendant.Persistence
                 new AnalogMinMaxPendantFunction(
                     PMID.JogXAnalog,
                     PendantControl.Axis0,
-                    -1d,
-                    1d));
+                    PluginConstants.DefaultAxisMinValue,
+                    PluginConstants.DefaultAxisMaxValue));
             profile.AnalogAxisMappings.Add(
                 new AnalogMinMaxPendantFunction(
                     PMID.JogYAnalog,
                     PendantControl.Axis1,
-                    -1d,
-                    1d));
+                    PluginConstants.DefaultAxisMinValue,
+                    PluginConstants.DefaultAxisMaxValue));
             profile.AnalogAxisMappings.Add(
                 new AnalogMinMaxPendantFunction(
                     PMID.JogZAnalog,
                     PendantControl.Axis3,
-                    -1d,
-                    1d));
+                    PluginConstants.DefaultAxisMinValue,
+                    PluginConstants.DefaultAxisMaxValue));
             // Axis2 goes to the C axis here, where the general profile uses it for A.
             profile.AnalogAxisMappings.Add(
                 new AnalogMinMaxPendantFunction(
                     PMID.JogCAnalog,
                     PendantControl.Axis2,
-                    -1d,
-                    1d));
+                    PluginConstants.DefaultAxisMinValue,
+                    PluginConstants.DefaultAxisMaxValue));
 
             var xCombinationNormal = new ControlCombination(PendantControl.Axis0, ModifierButtons.M1);
 
