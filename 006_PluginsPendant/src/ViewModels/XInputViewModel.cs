@@ -103,9 +103,9 @@ namespace Plugins.Pendant.ViewModels
                 {
                     if(_selectedButtonShortcutEntity != null)
                     {
-                        _selectedButtonShortcutEntity.CollectionViews[0].View.CurrentChanged -= ButtonShortcutFunctionChanged;
-                        _selectedButtonShortcutEntity.CollectionViews[1].View.CurrentChanged -= ButtonShortcutMainButtonChanged;
-                        for (int j = 2; j < _selectedButtonShortcutEntity.CollectionViews.Count; j++)
+                        _selectedButtonShortcutEntity.CollectionViews[PluginConstants.ShortcutFunctionIndex].View.CurrentChanged -= ButtonShortcutFunctionChanged;
+                        _selectedButtonShortcutEntity.CollectionViews[PluginConstants.ShortcutMainButtonIndex].View.CurrentChanged -= ButtonShortcutMainButtonChanged;
+                        for (int j = PluginConstants.ShortcutModifiersStartIndex; j < _selectedButtonShortcutEntity.CollectionViews.Count; j++)
                         {
                             _selectedButtonShortcutEntity.CollectionViews[j].View.CurrentChanged -= ButtonShortcutModifierChanged;
                         }
@@ -116,11 +116,11 @@ namespace Plugins.Pendant.ViewModels
                     for (int i = 0; i < _selectedButtonShortcutEntity.CollectionViews.Count; i++)
                     {
                         _selectedButtonShortcutEntity.CollectionViews[i].View.Filter = _selectedButtonShortcutEntity.CollectionViews[i].Filter;
-                        if (i == 0)
+                        if (i == PluginConstants.ShortcutFunctionIndex)
                         {
                             _selectedButtonShortcutEntity.CollectionViews[i].View.CurrentChanged += ButtonShortcutFunctionChanged;
                         }
-                        else if (i == 1)
+                        else if (i == PluginConstants.ShortcutMainButtonIndex)
                         {
                             _selectedButtonShortcutEntity.CollectionViews[i].View.CurrentChanged += ButtonShortcutMainButtonChanged;
                         }
@@ -401,7 +401,7 @@ namespace Plugins.Pendant.ViewModels
         private ModifierButtons CreateModifiersApplied()
         {
             ModifierButtons modifierApplied = ModifierButtons.None;
-            for (int i = 2; i < _selectedButtonShortcutEntity.CollectionViews.Count; i++)
+            for (int i = PluginConstants.ShortcutModifiersStartIndex; i < _selectedButtonShortcutEntity.CollectionViews.Count; i++)
             {
                 PendantControl button = ((ButtonItem)_selectedButtonShortcutEntity.CollectionViews[i].View.CurrentItem).PendantButton;
                 if (button != PendantControl.None)
@@ -479,11 +479,11 @@ namespace Plugins.Pendant.ViewModels
             { 
                 // Only rows whose saved action is still shown are re-pointed to it. Otherwise the
                 // current item is left unchanged.
-                foreach (ControlActionData button in entity.CollectionViews[0].View)
+                foreach (ControlActionData button in entity.CollectionViews[PluginConstants.ShortcutFunctionIndex].View)
                 {
                     if (button.ID.Equals(entity.Function.Func))
                     {
-                        entity.CollectionViews[0].View.MoveCurrentTo(button);
+                        entity.CollectionViews[PluginConstants.ShortcutFunctionIndex].View.MoveCurrentTo(button);
                         break;
                     }
                 }
@@ -510,9 +510,9 @@ namespace Plugins.Pendant.ViewModels
             lockerButtonShortcuts.EnterWriteLock();
             foreach (XInputButtonShortcutEntity bse in _buttonShortcutEntities)
             {
-                bse.CollectionViews[0].View.CurrentChanged -= ButtonShortcutFunctionChanged;
-                bse.CollectionViews[1].View.CurrentChanged -= ButtonShortcutMainButtonChanged;
-                for (int j = 2; j < bse.CollectionViews.Count; j++)
+                bse.CollectionViews[PluginConstants.ShortcutFunctionIndex].View.CurrentChanged -= ButtonShortcutFunctionChanged;
+                bse.CollectionViews[PluginConstants.ShortcutMainButtonIndex].View.CurrentChanged -= ButtonShortcutMainButtonChanged;
+                for (int j = PluginConstants.ShortcutModifiersStartIndex; j < bse.CollectionViews.Count; j++)
                 {
                     bse.CollectionViews[j].View.CurrentChanged -= ButtonShortcutModifierChanged;
                 }
@@ -575,7 +575,7 @@ namespace Plugins.Pendant.ViewModels
             entity.CollectionViews.Add(entry);
             // Four modifier slots are created, one for each ModifierButtons slot.
             // UpdateModifiersInButtonShortcutEntity fills them in order from index 2.
-            for (int j = 0; j < 4; j++)
+            for (int j = 0; j < PluginConstants.ModifierButtonsCount; j++)
             {
                 CollectionViewEntity cvEntry = new CollectionViewEntity(new CollectionViewSource { Source = ButtonItems }, ShortcutModifierFilter);
                 cvEntry.View.Refresh();
@@ -642,7 +642,7 @@ namespace Plugins.Pendant.ViewModels
                     {
                         shortcut.Function.Control = PendantControl.None;
                         shortcut.Function.ModifiersApplied = ModifierButtons.None;
-                        shortcut.CollectionViews[1].View.MoveCurrentToPosition(0);
+                        shortcut.CollectionViews[PluginConstants.ShortcutMainButtonIndex].View.MoveCurrentToPosition(0);
                         break;
                     }
                 }
@@ -656,7 +656,7 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         private void UpdateModifiersInButtonShortcutEntity(XInputButtonShortcutEntity shortcutEntity, ICollection<ModifierEntity> newModifiers)
         {
-            int shortcutModIndex = 2;
+            int shortcutModIndex = PluginConstants.ShortcutModifiersStartIndex;
             for (int j = shortcutModIndex; j < shortcutEntity.CollectionViews.Count; j++)
             {
                 shortcutEntity.CollectionViews[j].View.CurrentChanged -= ButtonShortcutModifierChanged;
@@ -695,7 +695,7 @@ namespace Plugins.Pendant.ViewModels
             }            
             if (shortcutEntity == _selectedButtonShortcutEntity)
             {
-                for (int j = 2; j < shortcutEntity.CollectionViews.Count; j++)
+                for (int j = PluginConstants.ShortcutModifiersStartIndex; j < shortcutEntity.CollectionViews.Count; j++)
                 {
                     shortcutEntity.CollectionViews[j].View.CurrentChanged += ButtonShortcutModifierChanged;
                 }
@@ -739,7 +739,7 @@ namespace Plugins.Pendant.ViewModels
         private void ButtonShortcutModifierChanged(object sender, EventArgs e)
         {
             ICollectionView source = sender as ICollectionView;
-            for (int j = 2; j < _selectedButtonShortcutEntity.CollectionViews.Count; j++)
+            for (int j = PluginConstants.ShortcutModifiersStartIndex; j < _selectedButtonShortcutEntity.CollectionViews.Count; j++)
             {
                 // CurrentItem is assumed to be non-null in each slot. A slot with no current item
                 // would throw here.
