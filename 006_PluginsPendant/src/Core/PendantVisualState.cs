@@ -11,6 +11,7 @@ using Common.Resources.Languages;
 using Common.Themes;
 using Common.ViewModels;
 using GalaSoft.MvvmLight.Ioc;
+using Plugins.Pendant.Constants;
 using Plugins.Pendant.Models;
 using Shared.Constants;
 using Shared.Enumerations;
@@ -61,7 +62,7 @@ namespace Plugins.Pendant.Core
             get => _dpiScaleX;
             set
             {
-                if (Math.Abs(_dpiScaleX - value) <= 0.000001)
+                if (Math.Abs(_dpiScaleX - value) <= PluginConstants.MinDoubleValueDifference)
                     return;
 
                 _dpiScaleX = value;
@@ -76,7 +77,7 @@ namespace Plugins.Pendant.Core
             get => _dpiScaleY;
             set
             {
-                if (Math.Abs(_dpiScaleY - value) <= 0.000001)
+                if (Math.Abs(_dpiScaleY - value) <= PluginConstants.MinDoubleValueDifference)
                     return;
 
                 _dpiScaleY = value;
@@ -254,7 +255,7 @@ namespace Plugins.Pendant.Core
             // Fields are written directly so no notifications fire during construction.
             _dpiScaleX = 1;
             _dpiScaleY = 1;
-            _fontSize = 12;
+            _fontSize = PluginConstants.DefaultFontSize;
             _isBusy = false;
         }
 
