@@ -17,6 +17,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Ioc;
 using Plugins.Pendant.Abstract;
+using Plugins.Pendant.Constants;
 using Plugins.Pendant.Core;
 using Plugins.Pendant.Helpers;
 using Plugins.Pendant.Models;
@@ -581,10 +582,10 @@ namespace Plugins.Pendant.ViewModels
             var yDpiScale = _visualState.DpiScaleY;
             // Sizes come from the owner's window rectangle scaled by DPI. For example, a 1000×800
             // window at scale 1 gives a fixed 500×480 dialog.
-            addNewProfileView.MinHeight = windowInfo.rcWindow.Height * 0.6f * yDpiScale;
-            addNewProfileView.MaxHeight = windowInfo.rcWindow.Height * 0.6f * yDpiScale;
-            addNewProfileView.MinWidth = windowInfo.rcWindow.Width * 0.5f * xDpiScale;
-            addNewProfileView.MaxWidth = windowInfo.rcWindow.Width * 0.5f * xDpiScale;
+            addNewProfileView.MinHeight = windowInfo.rcWindow.Height * PluginConstants.SmallChildWindowHeightMultiplier * yDpiScale;
+            addNewProfileView.MaxHeight = windowInfo.rcWindow.Height * PluginConstants.SmallChildWindowHeightMultiplier * yDpiScale;
+            addNewProfileView.MinWidth = windowInfo.rcWindow.Width * PluginConstants.SmallChildWindowWidthMultiplier * xDpiScale;
+            addNewProfileView.MaxWidth = windowInfo.rcWindow.Width * PluginConstants.SmallChildWindowWidthMultiplier * xDpiScale;
             // The dialog is offset by a quarter of the owner's width and a fifth of its height.
             // For example, Left 100, Width 1000 gives 100 + 250 = 350.
             addNewProfileView.Left = (windowInfo.rcWindow.Left + (windowInfo.rcWindow.Width * 0.5f) / 2f) * xDpiScale;
