@@ -193,8 +193,7 @@ namespace Plugins.Pendant.Controllers
                 // Drops any earlier timer so two timers never poll the same connection.
                 DisposeTimer();
 
-                const int msInterval = PluginConstants.PlPendantPollingInterval;
-                pollingTimer = new Timer(UpdateControllerState, timerState, msInterval, msInterval);
+                pollingTimer = new Timer(UpdateControllerState, timerState, PluginConstants.PlPendantPollingInterval, PluginConstants.PlPendantPollingInterval);
                 // Clears both guards so a later StopDevice or Dispose runs again after
                 // reactivation.
                 disposed = false;
@@ -615,8 +614,7 @@ namespace Plugins.Pendant.Controllers
                 Math.Ceiling((modifiedVal / 4096) * (_currentFro.MaxValue - _currentFro.MinValue) +
                              _currentFro.MinValue);
             // Scaled values are whole numbers, so any change of 1 or more is reported.
-            var delta = PluginConstants.PotentiometerValueStep;
-            if (Math.Abs(Math.Abs(modifiedVal) - Math.Abs(lastFroValue)) > delta)
+            if (Math.Abs(Math.Abs(modifiedVal) - Math.Abs(lastFroValue)) > PluginConstants.PotentiometerValueStep)
             {
                 controlsChanged.Add(PluginConstants.PlPendantAxisMappings[PLPendantAxis.FRO], (float)modifiedVal);
                 lastFroValue = modifiedVal;
