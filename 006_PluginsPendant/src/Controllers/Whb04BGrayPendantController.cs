@@ -93,7 +93,7 @@ namespace Plugins.Pendant.Controllers
                 pendantDevice.Type = PendantInputType.Whb04BGray;
                 pendantDevice.DeviceID = new DeviceId(shuttle.VendorId, shuttle.ProductId);
                 pendantDevice.InterfacePath = shuttle.InterfacePath;
-                pendantDevice.Name = string.Format("{0}, #{1}", "XHC WHB04B-x (gray) controller", number);
+                pendantDevice.Name = string.Format("{0}, #{1}", PluginConstants.Whb04BGrayDeviceName, number);
                 pendantDevice.Device = shuttle;
                 ++number;
                 pendantDeviceList.Add(pendantDevice);

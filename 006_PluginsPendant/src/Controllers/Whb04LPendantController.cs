@@ -123,7 +123,7 @@ namespace Plugins.Pendant.Controllers
                 pendant.Type = PendantInputType.Whb04LPendant;
                 pendant.DeviceID = new DeviceId(shuttleInfo.VendorId, shuttleInfo.ProductId);
                 pendant.InterfacePath = shuttleInfo.InterfacePath;
-                pendant.Name = string.Format("{0}, #{1}", "XHC WHB04-L Controller", ctr);
+                pendant.Name = string.Format("{0}, #{1}", PluginConstants.Whb04LDeviceName, ctr);
                 pendant.Device = shuttleInfo;
                 ctr++;
                 availableDevices.Add(pendant);

@@ -5,6 +5,7 @@ using Common.EventArgs;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight.Ioc;
 using Plugins.Pendant.Abstract;
+using Plugins.Pendant.Constants;
 using Plugins.Pendant.Controllers;
 using Plugins.Pendant.Controllers.XHC;
 using Plugins.Pendant.Helpers;
@@ -286,7 +287,7 @@ namespace Plugins.Pendant.Core
                 {
                     // Whb04BPendant is a placeholder type that picks neither gray nor orange, so
                     // no controller can be created for it until the type is changed.
-                    x.Name = "XHC WHB04B-x controller";
+                    x.Name = PluginConstants.Whb04BUndefinedModificationDeviceName;
                     x.Type = PendantInputType.Whb04BPendant;
                 }
                 // Restores the colour type saved for the device whose path matches the last known

@@ -726,7 +726,7 @@ namespace Plugins.Pendant.ViewModels
         private void InitializeConnectedDevices()
         {
             ConnectedDevices.Clear();
-            ConnectedDevices.Add(new PendantDevice("No data available", PendantInputType.Unknown,
+            ConnectedDevices.Add(new PendantDevice(PluginConstants.NoDataLabel, PendantInputType.Unknown,
                 Application.Current.TryFindResource("StrNoDevice") as string, default(DeviceId), null)); // no devices stub
         }
 

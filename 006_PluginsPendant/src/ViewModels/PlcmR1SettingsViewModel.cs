@@ -4,6 +4,7 @@ using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Ioc;
 using System.Windows.Input;
 using Plugins.Pendant.Abstract;
+using Plugins.Pendant.Constants;
 using Plugins.Pendant.PLPendantModule;
 using Plugins.Pendant.PLPendantModule.Devices;
 
@@ -198,8 +199,8 @@ namespace Plugins.Pendant.ViewModels
         /// </summary>
         private void SetFactoryDefaultSettings()
         {
-                IpAddress = "192.168.10.11";
-                IpMask = "255.255.255.0";
+                IpAddress = PluginConstants.PlPendantFactoryDefaultIp;
+                IpMask = PluginConstants.PlPendantFactoryDefaultMask;
         }
 
         #endregion

@@ -87,7 +87,7 @@ namespace Plugins.Pendant.Controllers.XHC
                     Type = PendantInputType.Whb04BOrange,
                     DeviceID = new DeviceId(whb.VendorId, whb.ProductId),
                     InterfacePath = whb.InterfacePath,
-                    Name = string.Format("{0}, #{1}", "XHC WHB04B-x (orange) controller", i),
+                    Name = string.Format("{0}, #{1}", PluginConstants.Whb04BOrangeDeviceName, i),
                     Device = whb
                 });
                 i++;
