@@ -116,7 +116,7 @@ namespace Plugins.Pendant.Controllers
 
         public IEnumerable<PendantDevice> GetAvailableDevices()
         {
-            Logger.LogMessage("Searching for PLPendantDevices", LogLevel.Debug, "PendantSupport");
+            Logger.LogMessage("Searching for PLPendantDevices", LogLevel.Debug, PluginConstants.PluginLabel);
 
             var devices = new List<PendantDevice>();
             if (deviceController == null)
@@ -164,7 +164,7 @@ namespace Plugins.Pendant.Controllers
                 }
             }
 
-            Logger.LogMessage(string.Format("Found {0} PLPendantDevices", devices.Count), LogLevel.Debug, "PendantSupport");
+            Logger.LogMessage(string.Format("Found {0} PLPendantDevices", devices.Count), LogLevel.Debug, PluginConstants.PluginLabel);
 
             return devices;
         }
@@ -201,7 +201,7 @@ namespace Plugins.Pendant.Controllers
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, LogLevel.Error, "PendantSupport");
+                Logger.Log(ex, LogLevel.Error, PluginConstants.PluginLabel);
             }
         }
 
@@ -232,7 +232,7 @@ namespace Plugins.Pendant.Controllers
             }
 
             Logger.LogMessage(string.Format("New IP={0}, MASK={1} is available", ipData.Address, ipData.Mask),
-                LogLevel.Debug, "PendantSupport");
+                LogLevel.Debug, PluginConstants.PluginLabel);
 
             // Polling stops and the connection is released before the address changes. The search
             // starts first so it is already running when SetIP is sent.
@@ -246,7 +246,7 @@ namespace Plugins.Pendant.Controllers
             lock (pollingTimerLock)
             {
                 if (pollingTimer != null) pollingTimer.Change(Timeout.Infinite, Timeout.Infinite);
-                Logger.LogMessage("PLCM-R1 polling timer paused", LogLevel.Debug, "PendantSupport");
+                Logger.LogMessage("PLCM-R1 polling timer paused", LogLevel.Debug, PluginConstants.PluginLabel);
                 // The instance is kept so ResumeDevicePolling can reconnect through it.
                 if (deviceController != null) deviceController.Dispose();
             }
@@ -263,7 +263,7 @@ namespace Plugins.Pendant.Controllers
                 deviceController.SendPacket(0, ushort.MaxValue);
                 // Same 100 ms interval as ActivateDevice.
                 if (pollingTimer != null) pollingTimer.Change(PluginConstants.PlPendantPollingInterval, PluginConstants.PlPendantPollingInterval);
-                Logger.LogMessage("PLCM-R1 polling timer resumed", LogLevel.Debug, "PendantSupport");
+                Logger.LogMessage("PLCM-R1 polling timer resumed", LogLevel.Debug, PluginConstants.PluginLabel);
             }
         }
 
@@ -370,7 +370,7 @@ namespace Plugins.Pendant.Controllers
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, LogLevel.Error, "PendantSupport");
+                Logger.Log(ex, LogLevel.Error, PluginConstants.PluginLabel);
             }
         }
 
@@ -430,7 +430,7 @@ namespace Plugins.Pendant.Controllers
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, LogLevel.Error, "PendantSupport");
+                Logger.Log(ex, LogLevel.Error, PluginConstants.PluginLabel);
             }
         }
 

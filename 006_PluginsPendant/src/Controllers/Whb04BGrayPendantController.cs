@@ -81,7 +81,7 @@ namespace Plugins.Pendant.Controllers
         
         public IEnumerable<PendantDevice> GetAvailableDevices()
         {
-            Logger.LogMessage("Searching for WHB04BDevices", Logger.Level.Debug, "PendantSupport");
+            Logger.LogMessage("Searching for WHB04BDevices", Logger.Level.Debug, PluginConstants.PluginLabel);
             List<PendantDevice> pendantDeviceList = new List<PendantDevice>();
             // The list is kept in a field; the numbers in the names follow its enumeration order,
             // starting at #1.
@@ -98,9 +98,9 @@ namespace Plugins.Pendant.Controllers
                 ++number;
                 pendantDeviceList.Add(pendantDevice);
             }
-            Logger.LogMessage(string.Format("Found {0} WHBDevices:", pendantDeviceList.Count), Logger.Level.Debug, "PendantSupport");
+            Logger.LogMessage(string.Format("Found {0} WHBDevices:", pendantDeviceList.Count), Logger.Level.Debug, PluginConstants.PluginLabel);
             foreach (PendantDevice pendantDevice in pendantDeviceList)
-                Logger.LogMessage(string.Format("WHBDevice: VID:{0} PID:{1} IF:{2}", pendantDevice.DeviceID.Vid, pendantDevice.DeviceID.Pid, pendantDevice.InterfacePath), Logger.Level.Debug, "PendantSupport");
+                Logger.LogMessage(string.Format("WHBDevice: VID:{0} PID:{1} IF:{2}", pendantDevice.DeviceID.Vid, pendantDevice.DeviceID.Pid, pendantDevice.InterfacePath), Logger.Level.Debug, PluginConstants.PluginLabel);
             return pendantDeviceList;
         }
         
@@ -144,7 +144,7 @@ namespace Plugins.Pendant.Controllers
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
             }
         }
         
@@ -211,7 +211,7 @@ namespace Plugins.Pendant.Controllers
                 {
                     if (!shortcutIsActive)
                         return;
-                    Logger.LogDebug(string.Format("Button released: Fn+{0:G}", lastMeaningfulButtonPressed), "PendantSupport");
+                    Logger.LogDebug(string.Format("Button released: Fn+{0:G}", lastMeaningfulButtonPressed), PluginConstants.PluginLabel);
                     WHB04BPendantControl releasedButton = lastMeaningfulButtonPressed;
                     // secondButton is zero here, so the shortcut's button counts as released and a
                     // later plain press of it is not skipped.
@@ -241,7 +241,7 @@ namespace Plugins.Pendant.Controllers
                 {
                     // Unlike plain buttons, this path does not compare with the last packet. Every
                     // packet that repeats Fn+X reports both controls as pressed again.
-                    Logger.LogDebug(string.Format("Button pressed: Fn+{0:G}", secondButton), "PendantSupport");
+                    Logger.LogDebug(string.Format("Button pressed: Fn+{0:G}", secondButton), PluginConstants.PluginLabel);
                     lastMeaningfulButtonPressed = secondButton;
                     shortcutIsActive = true;
                     PendantControl pendantControl;
@@ -281,7 +281,7 @@ namespace Plugins.Pendant.Controllers
                 // as 1. Releasing B (first button zero) reports B as 0 only.
                 if (lastMeaningfulButtonPressed == firstButton)
                     return;
-                Logger.LogDebug((int)firstButton != 0 ? string.Format("Button pressed: {0:G}", firstButton) : string.Format("Button released: {0:G}", lastMeaningfulButtonPressed), "PendantSupport");
+                Logger.LogDebug((int)firstButton != 0 ? string.Format("Button pressed: {0:G}", firstButton) : string.Format("Button released: {0:G}", lastMeaningfulButtonPressed), PluginConstants.PluginLabel);
                 if ((int)lastMeaningfulButtonPressed != 0)
                 {
                     PendantControl pendantControl;
@@ -316,7 +316,7 @@ namespace Plugins.Pendant.Controllers
         {
             if (lastAxisSwitchState == switchPosition)
                 return;
-            Logger.LogDebug(string.Format("Axis Switch position changed: {0:G}", switchPosition), "PendantSupport");
+            Logger.LogDebug(string.Format("Axis Switch position changed: {0:G}", switchPosition), PluginConstants.PluginLabel);
             lastAxisSwitchState = switchPosition;
             PendantControl pendantControl;
             if (PluginConstants.Whb04BPendantAxisMappings.TryGetValue(switchPosition, out pendantControl))
@@ -336,7 +336,7 @@ namespace Plugins.Pendant.Controllers
         {
             if (lastJogSwitchState == switchPosition)
                 return;
-            Logger.LogDebug(string.Format("Jog Mode Switch position changed: {0:G}", switchPosition), "PendantSupport");
+            Logger.LogDebug(string.Format("Jog Mode Switch position changed: {0:G}", switchPosition), PluginConstants.PluginLabel);
             lastJogSwitchState = switchPosition;
             PendantControl pendantControl;
             // The jog-mode switch is resolved through the same axis mapping table as the axis
@@ -370,7 +370,7 @@ namespace Plugins.Pendant.Controllers
                 actualSpeed = -1f;
             else if (actualSpeed > 1.0)
                 actualSpeed = 1f;
-            Logger.LogDebug(string.Format("Encoder speed = {0}", actualSpeed), "PendantSupport");
+            Logger.LogDebug(string.Format("Encoder speed = {0}", actualSpeed), PluginConstants.PluginLabel);
             controlsChanged[encoderFirstControl] = actualSpeed;
             lastActualSpeed = actualSpeed;
             lastEncoderSpeed = encoderSpeed;
@@ -399,7 +399,7 @@ namespace Plugins.Pendant.Controllers
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
             }
         }
         

@@ -111,7 +111,7 @@ namespace Plugins.Pendant.Controllers
 
         public IEnumerable<PendantDevice> GetAvailableDevices()
         {
-            Logger.LogMessage("Searching for WHBDevices", Logger.Level.Debug, "PendantSupport");
+            Logger.LogMessage("Searching for WHBDevices", Logger.Level.Debug, PluginConstants.PluginLabel);
             var availableDevices = new List<PendantDevice>();
             availableWHBs = xhcController.GetAvailableDevices(XhcDevice.Whb04L);
             // Names are numbered from 1 in enumeration order, e.g. "XHC WHB04-L Controller, #2"
@@ -129,13 +129,13 @@ namespace Plugins.Pendant.Controllers
                 availableDevices.Add(pendant);
             }
             Logger.LogMessage(string.Format("Found {0} WHBDevices:", availableDevices.Count), Logger.Level.Debug, 
-                "PendantSupport");
+                PluginConstants.PluginLabel);
             foreach (var device in availableDevices)
             {
                 Logger.LogMessage(string.Format("WHBDevice: VID:{0} PID:{1} IF:{2}", 
                     device.DeviceID.Vid, device.DeviceID.Pid, device.InterfacePath),
                     Logger.Level.Debug, 
-                    "PendantSupport");
+                    PluginConstants.PluginLabel);
             }
             return availableDevices;
         }
@@ -178,7 +178,7 @@ namespace Plugins.Pendant.Controllers
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
             }
         }
 
@@ -315,7 +315,7 @@ namespace Plugins.Pendant.Controllers
             Logger.LogDebug(
                 firstButton != WHBPendantControl.None ? string.Format("Button pressed: {0:G}", firstButton) : 
                 string.Format("Button released: {0:G}", lastButtonPressed), 
-                "PendantSupport");
+                PluginConstants.PluginLabel);
             lastButtonPressed = firstButton;
         }
 
@@ -329,7 +329,7 @@ namespace Plugins.Pendant.Controllers
                 return;
             Logger.LogDebug(
                 string.Format("Switch position changed: {0:G}", switchPosition),
-                "PendantSupport");
+                PluginConstants.PluginLabel);
             lastAxisSwitchState = switchPosition;
             controlsChanged.Add(switcherControl, 
                 (int) PluginConstants.WhbPendantAxisMappings[switchPosition]);
@@ -360,7 +360,7 @@ namespace Plugins.Pendant.Controllers
             {
                 encoderActualSpeed = 1;
             }
-            Logger.LogDebug(string.Format("Encoder speed = {0}", encoderActualSpeed), "PendantSupport");
+            Logger.LogDebug(string.Format("Encoder speed = {0}", encoderActualSpeed), PluginConstants.PluginLabel);
             controlsChanged[encoderControl] = encoderActualSpeed;
             lastActualSpeed = encoderActualSpeed;
             lastEncoderSpeed = encoderSpeed;
@@ -390,7 +390,7 @@ namespace Plugins.Pendant.Controllers
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
             }
         }
 
@@ -408,7 +408,7 @@ namespace Plugins.Pendant.Controllers
             var whbProfile = profile as Whb04LPendantProfile;
             if(whbProfile == null)
                 return;
-            Logger.LogInfo(string.Format("MaxEncoderSpeed changed from {0} to {1}", _maxEncoderSpeed, whbProfile.EncoderFullSpeedValue), "PendantSupport");
+            Logger.LogInfo(string.Format("MaxEncoderSpeed changed from {0} to {1}", _maxEncoderSpeed, whbProfile.EncoderFullSpeedValue), PluginConstants.PluginLabel);
             // Takes effect at the next encoder change; zero falls back to 20.
             _maxEncoderSpeed = whbProfile.EncoderFullSpeedValue;
         }

@@ -158,7 +158,7 @@ namespace Plugins.Pendant.Controllers
         {
           // Exceptions are logged and not rethrown. An unhandled exception on the timer's
           // thread-pool thread would end the process.
-          Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+          Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
         }
       }
     }
@@ -405,13 +405,13 @@ namespace Plugins.Pendant.Controllers
 
     public IEnumerable<PendantDevice> GetAvailableDevices()
     {
-      Logger.LogMessage("Searching for XInputDevices", Logger.Level.Debug, "PendantSupport");
+      Logger.LogMessage("Searching for XInputDevices", Logger.Level.Debug, PluginConstants.PluginLabel);
 
       // One XboxController is created per UserIndex value and only the connected ones are kept.
       // The index name becomes the interface path.
       var devices = HelperMethods.GetAllValuesOfEnum<UserIndex>().Select(index => new { index, controller = new XboxController(index) }).Where(e => e.controller.IsConnected).Select(e => new PendantDevice { Device = e.controller, InterfacePath = e.index.ToString() }).ToList();
 
-      Logger.LogMessage(string.Format("Found {0} XInputDevices", devices.Count), Logger.Level.Debug, "PendantSupport");
+      Logger.LogMessage(string.Format("Found {0} XInputDevices", devices.Count), Logger.Level.Debug, PluginConstants.PluginLabel);
 
       return devices;
     }
@@ -508,7 +508,7 @@ namespace Plugins.Pendant.Controllers
       }
       catch (Exception ex)
       {
-        Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+        Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
       }
     }
 
@@ -531,7 +531,7 @@ namespace Plugins.Pendant.Controllers
       }
       catch (Exception ex)
       {
-        Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+        Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
       }
     }
 

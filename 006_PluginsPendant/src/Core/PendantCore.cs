@@ -171,13 +171,13 @@ namespace Plugins.Pendant.Core
         /// </summary>
         private void UpdateCurrentProfileData(PendantProfile info)
         {
-            Logger.LogMessage("Update core controls from profile", Logger.Level.Debug, "PendantSupport");
+            Logger.LogMessage("Update core controls from profile", Logger.Level.Debug, PluginConstants.PluginLabel);
             ClearPendantControls();
 
             // If the profile object is null return
             if(info == null)
             {
-                Logger.LogMessage("Pendant profile instance is null!", Logger.Level.Warn, "PendantSupport");
+                Logger.LogMessage("Pendant profile instance is null!", Logger.Level.Warn, PluginConstants.PluginLabel);
                 return;
             }
 
@@ -198,7 +198,7 @@ namespace Plugins.Pendant.Core
 
                 if(info is IButtonHolder buttonHolder)
                 {
-                    Logger.LogMessage("Pendant is button holder", Logger.Level.Debug, "PendantSupport");
+                    Logger.LogMessage("Pendant is button holder", Logger.Level.Debug, PluginConstants.PluginLabel);
                     foreach(var ms in buttonHolder.Modifiers)
                     {
                         _supportedModifiers[ms.Button] = ms.Modifier;
@@ -213,7 +213,7 @@ namespace Plugins.Pendant.Core
 
                 if(info is IShuttleJogger jogger)
                 {
-                    Logger.LogMessage("Pendant is shuttle wheel holder", Logger.Level.Debug, "PendantSupport");
+                    Logger.LogMessage("Pendant is shuttle wheel holder", Logger.Level.Debug, PluginConstants.PluginLabel);
                     if(jogger.SupportedJogModes.HasFlag(PendantJogMode.Mpg))
                         foreach(var pair in jogger.MpgJogMappings)
                             _jogMpgMapping[pair.Control] = pair;
@@ -228,7 +228,7 @@ namespace Plugins.Pendant.Core
                 // Populate controls with analog axes data
                 if(info is IAnalogAxisHolder axisHolder)
                 {
-                    Logger.LogMessage("Pendant is analog axes holder", Logger.Level.Debug, "PendantSupport");
+                    Logger.LogMessage("Pendant is analog axes holder", Logger.Level.Debug, PluginConstants.PluginLabel);
                     foreach(var pair in axisHolder.AnalogAxisMappings)
                     {
                         _analogAxisMapping[pair.Control] = pair;
@@ -239,20 +239,20 @@ namespace Plugins.Pendant.Core
                 // Populate controls with jog mode switch data
                 if(info is IJogModeSwitchHolder jogModeSwitchHolder)
                 {
-                    Logger.LogMessage("Pendant has jog mode switch", Logger.Level.Debug, "PendantSupport");
+                    Logger.LogMessage("Pendant has jog mode switch", Logger.Level.Debug, PluginConstants.PluginLabel);
                     foreach(var z in jogModeSwitchHolder.JogModeMapping) _jogModeCurrentMapping[z.Key] = z.Value;
                 }
 
                 // Populate controls with gamepad jogging
                 if(info is IGamepadJogger gamepadJogger)
                 {
-                    Logger.LogMessage("Pendant is game pad jogger", Logger.Level.Debug, "PendantSupport");
+                    Logger.LogMessage("Pendant is game pad jogger", Logger.Level.Debug, PluginConstants.PluginLabel);
                     foreach(var z in gamepadJogger.StickMapping) _jogGamepadMapping[z.Key] = z.Value;
                 }
             }
             catch(Exception ex)
             {
-                Logger.LogMessage(ex.Message, Logger.Level.Error, "PendantSupport");
+                Logger.LogMessage(ex.Message, Logger.Level.Error, PluginConstants.PluginLabel);
             }
         }
 
@@ -532,7 +532,7 @@ namespace Plugins.Pendant.Core
                         case PendantControl.None: break;
                         default:
                             Logger.LogMessage($"Handler not found for control {controlId.ToString()}",
-                                Logger.Level.Warn, "PendantSupport");
+                                Logger.Level.Warn, PluginConstants.PluginLabel);
                             break;
                     }
                 }
@@ -583,7 +583,7 @@ namespace Plugins.Pendant.Core
 
             if (value == PendantControl.None)
             {
-                Logger.LogMessage("The switch #0 in the OFF position", Logger.Level.Info, "PendantSupport");
+                Logger.LogMessage("The switch #0 in the OFF position", Logger.Level.Info, PluginConstants.PluginLabel);
                 _currentFunctionForFirstSwitch = null;
                 _firstSwitchMode = FirstSwitchMode.NotDefined;
                 return;
@@ -593,7 +593,7 @@ namespace Plugins.Pendant.Core
             // current jog mapping is null until the host reports a jog mode.
             if (_jogCurrentMapping != null && _jogCurrentMapping.TryGetValue(value, out var currentJogFunction))
             {
-                Logger.LogMessage($"The switch #0 in the jogging mode: {value}", Logger.Level.Info, "PendantSupport");
+                Logger.LogMessage($"The switch #0 in the jogging mode: {value}", Logger.Level.Info, PluginConstants.PluginLabel);
                 _currentFunctionForFirstSwitch = currentJogFunction;
                 _firstSwitchMode = FirstSwitchMode.Jog;
                 return;
@@ -601,7 +601,7 @@ namespace Plugins.Pendant.Core
 
             if (_analogAxisMapping.TryGetValue(value, out currentJogFunction))
             {
-                Logger.LogMessage($"The switch #0 in the analog mode: {value}", Logger.Level.Info, "PendantSupport");
+                Logger.LogMessage($"The switch #0 in the analog mode: {value}", Logger.Level.Info, PluginConstants.PluginLabel);
                 _currentFunctionForFirstSwitch = currentJogFunction;
                 _firstSwitchMode = FirstSwitchMode.AnalogAxis;
                 return;
@@ -609,7 +609,7 @@ namespace Plugins.Pendant.Core
 
             _currentFunctionForFirstSwitch = null;
             _firstSwitchMode = FirstSwitchMode.NotDefined;
-            Logger.LogMessage("The switch #0 function is not recognized!", Logger.Level.Warn, "PendantSupport");
+            Logger.LogMessage("The switch #0 function is not recognized!", Logger.Level.Warn, PluginConstants.PluginLabel);
         }
 
         private void ProcessSwitch1(PendantControl value)
@@ -621,7 +621,7 @@ namespace Plugins.Pendant.Core
                 if (value == PendantControl.None) return;
 
                 Logger.LogMessage($"Jog mode switch: mapped function is not found for control {value.ToString()}",
-                    Logger.Level.Warn, "PendantSupport");
+                    Logger.Level.Warn, PluginConstants.PluginLabel);
                 return;
             }
 
@@ -794,7 +794,7 @@ namespace Plugins.Pendant.Core
 
                 default:
                     Logger.LogMessage($"Unable to process Switch #0 in current jog mode <{_currJogMode}>",
-                        Logger.Level.Warn, "PendantSupport");
+                        Logger.Level.Warn, PluginConstants.PluginLabel);
                     break;
             }
 

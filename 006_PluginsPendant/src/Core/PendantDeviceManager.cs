@@ -88,7 +88,7 @@ namespace Plugins.Pendant.Core
             HelperMethods.StartNewTask(() =>
             {
                 GetSupportedDevices();
-                Logger.LogMessage($"Found {SupportedDevices.Count} supported devices", Logger.Level.Debug, "PendantSupport");
+                Logger.LogMessage($"Found {SupportedDevices.Count} supported devices", Logger.Level.Debug, PluginConstants.PluginLabel);
                 PendantDeviceManagerEventFired.Raise(this, new EventArgs<bool>(true));
             });
         }
@@ -145,7 +145,7 @@ namespace Plugins.Pendant.Core
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                        Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
                     }
                 }
 
@@ -163,11 +163,11 @@ namespace Plugins.Pendant.Core
                     // An arrival triggers a full rescan. devicePath is only used to decide whether
                     // the current device should be reactivated.
                     GetSupportedDevices();
-                    Logger.LogMessage($"New device has arrived. Found {SupportedDevices.Count} supported devices", Logger.Level.Debug, "PendantSupport");
+                    Logger.LogMessage($"New device has arrived. Found {SupportedDevices.Count} supported devices", Logger.Level.Debug, PluginConstants.PluginLabel);
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                    Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
                 }
 
                 var instanceGuid = devicePath.GetInstanceGuidString();
@@ -223,10 +223,10 @@ namespace Plugins.Pendant.Core
                 SupportedDevices.Clear();
                 var plcm = plCmR1Controller.GetAvailableDevices().ToList();
                 SupportedDevices.AddRange(plcm);
-                Logger.LogMessage($"Found {plcm.Count} PLCM-R1 deivces", Logger.Level.Debug, "PendantSupport");
+                Logger.LogMessage($"Found {plcm.Count} PLCM-R1 deivces", Logger.Level.Debug, PluginConstants.PluginLabel);
 
                 var hidDevices = hidController.GetAvailableDevices().ToList();
-                Logger.LogMessage($"Found {hidDevices.Count} HID devices", Logger.Level.Debug, "PendantSupport");
+                Logger.LogMessage($"Found {hidDevices.Count} HID devices", Logger.Level.Debug, PluginConstants.PluginLabel);
 
                 var xBoxFound = false;
                 var XhcFound = false;
@@ -257,7 +257,7 @@ namespace Plugins.Pendant.Core
                 // them.
                 hidDevices = hidDevices.Where(x => DeviceIsSupported(x.Type)).ToList();
                 Logger.LogMessage($"Filtered HID devices: {hidDevices.Count}", Logger.Level.Debug,
-                    "PendantSupport");
+                    PluginConstants.PluginLabel);
                 //Xbox controllers can have multiple instances
                 //we need to make sure, that device' names are uniq
                 if (xBoxFound)

@@ -1,6 +1,7 @@
 using Plugins.Pendant.Abstract;
 using Shared.Core;
 using System.Windows;
+using Plugins.Pendant.Constants;
 using Plugins.Pendant.Models;
 using Shared.Enumerations;
 using static Plugins.Pendant.Models.PendantInputType;
@@ -42,7 +43,7 @@ namespace Plugins.Pendant.Persistence
                 default:
                     // An unlisted type still gets a name, using the generic string; only a warning
                     // is logged.
-                    Logger.LogMessage($"Localized name for the <{pendantType}> is missing", Logger.Level.Warn, "PendantSupport");
+                    Logger.LogMessage($"Localized name for the <{pendantType}> is missing", Logger.Level.Warn, PluginConstants.PluginLabel);
                     break;
             }
 

@@ -63,7 +63,7 @@ namespace Plugins.Pendant.Persistence
                         string.Format(
                             "Unable to fill default WHB04B gray pendant profile shortcuts for module <{0}>. There is no implementation of the method",
                             supportedModules.ToString()),
-                        Logger.Level.Warn, "PendantSupport");
+                        Logger.Level.Warn, PluginConstants.PluginLabel);
                     break;
             }
 

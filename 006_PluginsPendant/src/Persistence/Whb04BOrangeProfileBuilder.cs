@@ -57,7 +57,7 @@ namespace Plugins.Pendant.Persistence
           FillOxyShortcuts(profile);
           break;
         default:
-          Logger.LogMessage($"Unable to fill default WHB04B orange pendant profile shortcuts for module <{supportedModules.ToString()}>. There is no implementation of the method", Logger.Level.Warn, "PendantSupport");
+          Logger.LogMessage($"Unable to fill default WHB04B orange pendant profile shortcuts for module <{supportedModules.ToString()}>. There is no implementation of the method", Logger.Level.Warn, PluginConstants.PluginLabel);
           break;
       }
 

@@ -58,7 +58,7 @@ namespace Plugins.Pendant.Persistence
                 default:
                     Logger.LogMessage(
                     $"Unable to fill default WHB04L pendant profile shortcuts for module <{supportedModules}>. There is no implementation of the method",
-                    Logger.Level.Warn, "PendantSupport");
+                    Logger.Level.Warn, PluginConstants.PluginLabel);
                     break;
             }
 

@@ -76,7 +76,7 @@ namespace Plugins.Pendant.Persistence
                         $"Unable to fill default XInput pendant profile shortcuts for module " +
                         $"<{supportedModules.ToString()}>. There is no implementation of the method",
                         Logger.Level.Warn,
-                        "PendantSupport");
+                        PluginConstants.PluginLabel);
                     break;
             }
 

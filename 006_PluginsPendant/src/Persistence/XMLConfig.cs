@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Xml;
+using Plugins.Pendant.Constants;
 using Plugins.Pendant.Models;
 using Shared.Constants;
 using Shared.Core;
@@ -61,7 +62,7 @@ namespace Plugins.Pendant.Persistence
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                        Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
                     }
                 }
 

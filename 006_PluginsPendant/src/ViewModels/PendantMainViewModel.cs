@@ -349,7 +349,7 @@ namespace Plugins.Pendant.ViewModels
 
         internal void UnselectDevice()
         {
-            Logger.LogMessage("UnselectDevice requested", Logger.Level.Info, "PendantSupport");
+            Logger.LogMessage("UnselectDevice requested", Logger.Level.Info, PluginConstants.PluginLabel);
            // The device is reset to the B-port type first, then the first entry is selected, which
            // is the "no device" stub when it is present.
            RequestChangeDeviceType(PendantInputType.Whb04BPendant);
@@ -359,7 +359,7 @@ namespace Plugins.Pendant.ViewModels
 
         internal void RequestChangeDeviceType(PendantInputType newType)
         {
-            Logger.LogMessage("Change device type requested", Logger.Level.Info, "PendantSupport");
+            Logger.LogMessage("Change device type requested", Logger.Level.Info, PluginConstants.PluginLabel);
             // This is the same object, not a copy, so the type is changed on the selected device
             // itself. A null selected device throws here.
             var newDevice = _selectedDevice;
@@ -683,7 +683,7 @@ namespace Plugins.Pendant.ViewModels
                     // becomes null.
                     AvailableProfilesMainView.MoveCurrentToPosition(1);
                     _selectedProfile = (PendantProfile) AvailableProfilesMainView.CurrentItem;
-                    Logger.LogMessage("Whb04B profile was selected an automatically", Logger.Level.Info, "PendantSupport");
+                    Logger.LogMessage("Whb04B profile was selected an automatically", Logger.Level.Info, PluginConstants.PluginLabel);
                     return;
                 }
                 var profileWasFound = false;

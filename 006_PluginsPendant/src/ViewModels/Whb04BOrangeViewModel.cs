@@ -470,7 +470,7 @@ namespace Plugins.Pendant.ViewModels
             {
                 Logger.LogMessage(string.Format("There is no mapped PendantControl for button {0}", btn.ToString()),
                     Logger.Level.Warn,
-                    "PendantSupport");
+                    PluginConstants.PluginLabel);
                 return null;
             }
             // Both control and modifier must match; otherwise the M1 variant and the plain press

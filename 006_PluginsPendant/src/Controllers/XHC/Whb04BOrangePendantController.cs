@@ -70,7 +70,7 @@ namespace Plugins.Pendant.Controllers.XHC
         /// <returns>List of found WHB04B devices.</returns>
         public IEnumerable<PendantDevice> GetAvailableDevices()
         {
-            Logger.LogMessage("Searching for WHB04B (rev.2) series devices", Logger.Level.Debug, "PendantSupport");
+            Logger.LogMessage("Searching for WHB04B (rev.2) series devices", Logger.Level.Debug, PluginConstants.PluginLabel);
 
             var devices = new List<PendantDevice>();
 
@@ -93,9 +93,9 @@ namespace Plugins.Pendant.Controllers.XHC
                 i++;
             }
 
-            Logger.LogMessage(string.Format("Found {0} WHB04B (rev.2) series devices:", devices.Count), Logger.Level.Debug, "PendantSupport");
+            Logger.LogMessage(string.Format("Found {0} WHB04B (rev.2) series devices:", devices.Count), Logger.Level.Debug, PluginConstants.PluginLabel);
             foreach (var whb in devices)
-                Logger.LogMessage(string.Format("WHB04B (rev.2) device: VID:{0} PID:{1} IF:{2}", whb.DeviceID.Vid, whb.DeviceID.Pid, whb.InterfacePath), Logger.Level.Debug, "PendantSupport");
+                Logger.LogMessage(string.Format("WHB04B (rev.2) device: VID:{0} PID:{1} IF:{2}", whb.DeviceID.Vid, whb.DeviceID.Pid, whb.InterfacePath), Logger.Level.Debug, PluginConstants.PluginLabel);
 
             return devices;
         }
@@ -209,7 +209,7 @@ namespace Plugins.Pendant.Controllers.XHC
             {
                 // Failures are only logged, so the caller gets no signal that activation did not
                 // happen.
-                Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
             }
         }
 
@@ -241,7 +241,7 @@ namespace Plugins.Pendant.Controllers.XHC
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
             }
         }
         #endregion
@@ -370,7 +370,7 @@ namespace Plugins.Pendant.Controllers.XHC
             if (_lastAxisSwitchState == switchPosition)
                 return;
 
-            Logger.LogDebug($"Axis Switch position changed: {switchPosition:G}", "PendantSupport");
+            Logger.LogDebug($"Axis Switch position changed: {switchPosition:G}", PluginConstants.PluginLabel);
             _lastAxisSwitchState = switchPosition;
 
             // Unmapped positions are published as -1 on the same control.
@@ -389,7 +389,7 @@ namespace Plugins.Pendant.Controllers.XHC
             if (_lastJogSwitchState == switchPosition)
                 return;
 
-            Logger.LogDebug($"Jog Mode Switch position changed: {switchPosition:G}", "PendantSupport");
+            Logger.LogDebug($"Jog Mode Switch position changed: {switchPosition:G}", PluginConstants.PluginLabel);
             _lastJogSwitchState = switchPosition;
 
             if (PluginConstants.Whb04BRev2PendantJogModeMappings.TryGetValue(switchPosition, out var mapped))
@@ -413,7 +413,7 @@ namespace Plugins.Pendant.Controllers.XHC
                     // chorded button are released with 0.
                     if (!_shortcutIsActive) return;
 
-                    Logger.LogDebug($"Button released: Fn+{_lastMeaningfulButtonPressed:G}", "PendantSupport");
+                    Logger.LogDebug($"Button released: Fn+{_lastMeaningfulButtonPressed:G}", PluginConstants.PluginLabel);
                     _shortcutIsActive = false;
 
                     if (PluginConstants.Whb04BOrangePendantButtonMappings.TryGetValue(firstButton, out var pendantControl))
@@ -439,7 +439,7 @@ namespace Plugins.Pendant.Controllers.XHC
                 {
                     // This branch has no change check, so every packet with the same chord
                     // publishes the press again.
-                    Logger.LogDebug($"Button pressed: Fn+{secondButton:G}", "PendantSupport");
+                    Logger.LogDebug($"Button pressed: Fn+{secondButton:G}", PluginConstants.PluginLabel);
                     _lastMeaningfulButtonPressed = secondButton;
                     _shortcutIsActive = true;
 
@@ -475,7 +475,7 @@ namespace Plugins.Pendant.Controllers.XHC
                 if (_lastMeaningfulButtonPressed == firstButton)
                     return;
 
-                Logger.LogDebug(firstButton == Whb04BOrangePendantButton.None ? $"Button released: {_lastMeaningfulButtonPressed:G}" : $"Button pressed: {firstButton:G}", "PendantSupport");
+                Logger.LogDebug(firstButton == Whb04BOrangePendantButton.None ? $"Button released: {_lastMeaningfulButtonPressed:G}" : $"Button pressed: {firstButton:G}", PluginConstants.PluginLabel);
 
                 // The previous button is released with 0 before the new one is pressed with 1, and
                 // both go out in the same event.
@@ -525,7 +525,7 @@ namespace Plugins.Pendant.Controllers.XHC
             else if (tmpSpeed > 1d)
                 tmpSpeed = 1f;
 
-            Logger.LogDebug($"Encoder speed = {tmpSpeed}", "PendantSupport");
+            Logger.LogDebug($"Encoder speed = {tmpSpeed}", PluginConstants.PluginLabel);
             // The indexer overwrites instead of adding, so the encoder entry never clashes with a
             // key added earlier for this packet.
             _controlsChanged[_encoderFirstControl] = tmpSpeed;
