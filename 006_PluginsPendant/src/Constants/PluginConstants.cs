@@ -51,7 +51,7 @@ namespace Plugins.Pendant.Constants
         /// <summary>
         /// The default divider for encoder speed is 20. The limits for it run from 1 to 40.
         /// </summary>
-        public const float WhbEncoderSpeedDividerDefalut = 20f;
+        public const float WhbEncoderSpeedDividerDefault = 20f;
         public const float WhbEncoderSpeedDividerMinDefault = 1f;
         public const float WhbEncoderSpeedDividerMaxDefault = 40f;
 
@@ -212,8 +212,8 @@ namespace Plugins.Pendant.Constants
             {
                 return new HashSet<DeviceId>
                 {
-                    new DeviceId(XhcVendorId, 0xEB70),
-                    new DeviceId(XhcVendorId, 0xEB93)
+                    new DeviceId(XhcVendorId, (int)XhcDevice.Whb04L),
+                    new DeviceId(XhcVendorId, (int)XhcDevice.Whb04B)
                 };
             }
         }

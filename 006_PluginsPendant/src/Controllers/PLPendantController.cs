@@ -97,9 +97,9 @@ namespace Plugins.Pendant.Controllers
             // Only PlcmR1 profiles are read; other profiles leave _currentFro as it was. If there
             // is no FRO mapping, _currentFro becomes null and override knob changes are not
             // reported.
-            PendantControl axisCtrlEveStr = PluginConstants.PlPendantAxisMappings[PLPendantAxis.FRO];
+            PendantControl froControl = PluginConstants.PlPendantAxisMappings[PLPendantAxis.FRO];
             _currentFro =
-                plcmR1PendantProfile.AnalogAxisMappings.FirstOrDefault(x => x.Control.Equals(axisCtrlEveStr)) as
+                plcmR1PendantProfile.AnalogAxisMappings.FirstOrDefault(x => x.Control.Equals(froControl)) as
                     AnalogMinMaxPendantFunction;
         }
 
@@ -116,7 +116,7 @@ namespace Plugins.Pendant.Controllers
 
         public IEnumerable<PendantDevice> GetAvailableDevices()
         {
-            Logger.LogMessage("Searching for PLPendantDevices", LogLevel.Debug, "PendantSupport");
+            Logger.LogMessage("Searching for PLPendantDevices", LogLevel.Debug, PluginConstants.PluginLabel);
 
             var devices = new List<PendantDevice>();
             if (deviceController == null)
@@ -164,7 +164,7 @@ namespace Plugins.Pendant.Controllers
                 }
             }
 
-            Logger.LogMessage(string.Format("Found {0} PLPendantDevices", devices.Count), LogLevel.Debug, "PendantSupport");
+            Logger.LogMessage(string.Format("Found {0} PLPendantDevices", devices.Count), LogLevel.Debug, PluginConstants.PluginLabel);
 
             return devices;
         }
@@ -193,8 +193,7 @@ namespace Plugins.Pendant.Controllers
                 // Drops any earlier timer so two timers never poll the same connection.
                 DisposeTimer();
 
-                const int msInterval = 100;
-                pollingTimer = new Timer(UpdateControllerState, timerState, msInterval, msInterval);
+                pollingTimer = new Timer(UpdateControllerState, timerState, PluginConstants.PlPendantPollingInterval, PluginConstants.PlPendantPollingInterval);
                 // Clears both guards so a later StopDevice or Dispose runs again after
                 // reactivation.
                 disposed = false;
@@ -202,7 +201,7 @@ namespace Plugins.Pendant.Controllers
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, LogLevel.Error, "PendantSupport");
+                Logger.Log(ex, LogLevel.Error, PluginConstants.PluginLabel);
             }
         }
 
@@ -233,7 +232,7 @@ namespace Plugins.Pendant.Controllers
             }
 
             Logger.LogMessage(string.Format("New IP={0}, MASK={1} is available", ipData.Address, ipData.Mask),
-                LogLevel.Debug, "PendantSupport");
+                LogLevel.Debug, PluginConstants.PluginLabel);
 
             // Polling stops and the connection is released before the address changes. The search
             // starts first so it is already running when SetIP is sent.
@@ -247,7 +246,7 @@ namespace Plugins.Pendant.Controllers
             lock (pollingTimerLock)
             {
                 if (pollingTimer != null) pollingTimer.Change(Timeout.Infinite, Timeout.Infinite);
-                Logger.LogMessage("PLCM-R1 polling timer paused", LogLevel.Debug, "PendantSupport");
+                Logger.LogMessage("PLCM-R1 polling timer paused", LogLevel.Debug, PluginConstants.PluginLabel);
                 // The instance is kept so ResumeDevicePolling can reconnect through it.
                 if (deviceController != null) deviceController.Dispose();
             }
@@ -263,8 +262,8 @@ namespace Plugins.Pendant.Controllers
 
                 deviceController.SendPacket(0, ushort.MaxValue);
                 // Same 100 ms interval as ActivateDevice.
-                if (pollingTimer != null) pollingTimer.Change(100, 100);
-                Logger.LogMessage("PLCM-R1 polling timer resumed", LogLevel.Debug, "PendantSupport");
+                if (pollingTimer != null) pollingTimer.Change(PluginConstants.PlPendantPollingInterval, PluginConstants.PlPendantPollingInterval);
+                Logger.LogMessage("PLCM-R1 polling timer resumed", LogLevel.Debug, PluginConstants.PluginLabel);
             }
         }
 
@@ -371,7 +370,7 @@ namespace Plugins.Pendant.Controllers
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, LogLevel.Error, "PendantSupport");
+                Logger.Log(ex, LogLevel.Error, PluginConstants.PluginLabel);
             }
         }
 
@@ -431,7 +430,7 @@ namespace Plugins.Pendant.Controllers
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, LogLevel.Error, "PendantSupport");
+                Logger.Log(ex, LogLevel.Error, PluginConstants.PluginLabel);
             }
         }
 
@@ -615,8 +614,7 @@ namespace Plugins.Pendant.Controllers
                 Math.Ceiling((modifiedVal / 4096) * (_currentFro.MaxValue - _currentFro.MinValue) +
                              _currentFro.MinValue);
             // Scaled values are whole numbers, so any change of 1 or more is reported.
-            var delta = 0.2;
-            if (Math.Abs(Math.Abs(modifiedVal) - Math.Abs(lastFroValue)) > delta)
+            if (Math.Abs(Math.Abs(modifiedVal) - Math.Abs(lastFroValue)) > PluginConstants.PotentiometerValueStep)
             {
                 controlsChanged.Add(PluginConstants.PlPendantAxisMappings[PLPendantAxis.FRO], (float)modifiedVal);
                 lastFroValue = modifiedVal;
@@ -641,7 +639,7 @@ namespace Plugins.Pendant.Controllers
 
             // Reports only changes of at least 0.05. NaN fails the test, so the first packet
             // reports nothing. An axis-change reset already in the dictionary takes precedence.
-            if (Math.Abs(Math.Abs(speed) - Math.Abs(lastActualSpeed)) >= 0.05 &&
+            if (Math.Abs(Math.Abs(speed) - Math.Abs(lastActualSpeed)) >= PluginConstants.EncoderValueStep &&
                 !controlsChanged.ContainsKey(encoderFirstControl))
             {
                 controlsChanged.Add(encoderFirstControl, (float)speed);

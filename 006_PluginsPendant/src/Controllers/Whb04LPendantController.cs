@@ -111,7 +111,7 @@ namespace Plugins.Pendant.Controllers
 
         public IEnumerable<PendantDevice> GetAvailableDevices()
         {
-            Logger.LogMessage("Searching for WHBDevices", Logger.Level.Debug, "PendantSupport");
+            Logger.LogMessage("Searching for WHBDevices", Logger.Level.Debug, PluginConstants.PluginLabel);
             var availableDevices = new List<PendantDevice>();
             availableWHBs = xhcController.GetAvailableDevices(XhcDevice.Whb04L);
             // Names are numbered from 1 in enumeration order, e.g. "XHC WHB04-L Controller, #2"
@@ -123,19 +123,19 @@ namespace Plugins.Pendant.Controllers
                 pendant.Type = PendantInputType.Whb04LPendant;
                 pendant.DeviceID = new DeviceId(shuttleInfo.VendorId, shuttleInfo.ProductId);
                 pendant.InterfacePath = shuttleInfo.InterfacePath;
-                pendant.Name = string.Format("{0}, #{1}", "XHC WHB04-L Controller", ctr);
+                pendant.Name = string.Format("{0}, #{1}", PluginConstants.Whb04LDeviceName, ctr);
                 pendant.Device = shuttleInfo;
                 ctr++;
                 availableDevices.Add(pendant);
             }
             Logger.LogMessage(string.Format("Found {0} WHBDevices:", availableDevices.Count), Logger.Level.Debug, 
-                "PendantSupport");
+                PluginConstants.PluginLabel);
             foreach (var device in availableDevices)
             {
                 Logger.LogMessage(string.Format("WHBDevice: VID:{0} PID:{1} IF:{2}", 
                     device.DeviceID.Vid, device.DeviceID.Pid, device.InterfacePath),
                     Logger.Level.Debug, 
-                    "PendantSupport");
+                    PluginConstants.PluginLabel);
             }
             return availableDevices;
         }
@@ -173,12 +173,12 @@ namespace Plugins.Pendant.Controllers
                     // First tick after 330 ms, then every 330 ms; a tick sends nothing unless
                     // UpdateControlState was called since the last send.
                     deviceUpdateTimer = new Timer(ConsiderUpdatingDeviceDisplay, null, 
-                        330, 330);
+                        PluginConstants.WhbDisplayUpdateInterval, PluginConstants.WhbDisplayUpdateInterval);
                 }
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
             }
         }
 
@@ -202,18 +202,18 @@ namespace Plugins.Pendant.Controllers
                     if (lastAxisSwitchState == WHBPendantControl.SwitchA)
                     {
                         // Coordinates are rounded to 3 decimals, e.g. 12.34567 becomes 12.346.
-                        updateValue.WorkX = Math.Round(controls.GetHostControlValue(PMID.AxisACoordId), 3);
-                        updateValue.MachineX = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordAId), 3);
+                        updateValue.WorkX = Math.Round(controls.GetHostControlValue(PMID.AxisACoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                        updateValue.MachineX = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordAId), PluginConstants.WhbDisplayMeaningfulDigits);
                     }
                     else
                     {
-                        updateValue.WorkX = Math.Round(controls.GetHostControlValue(PMID.AxisXCoordId), 3);
-                        updateValue.MachineX = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordXId), 3);
+                        updateValue.WorkX = Math.Round(controls.GetHostControlValue(PMID.AxisXCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                        updateValue.MachineX = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordXId), PluginConstants.WhbDisplayMeaningfulDigits);
                     }
-                    updateValue.WorkY = Math.Round(controls.GetHostControlValue(PMID.AxisYCoordId), 3);
-                    updateValue.MachineY = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordYId), 3);
-                    updateValue.WorkZ = Math.Round(controls.GetHostControlValue(PMID.AxisZCoordId), 3);
-                    updateValue.MachineZ = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordZId), 3);
+                    updateValue.WorkY = Math.Round(controls.GetHostControlValue(PMID.AxisYCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                    updateValue.MachineY = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordYId), PluginConstants.WhbDisplayMeaningfulDigits);
+                    updateValue.WorkZ = Math.Round(controls.GetHostControlValue(PMID.AxisZCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                    updateValue.MachineZ = Math.Round(controls.GetHostControlValue(PMID.AxisMCoordZId), PluginConstants.WhbDisplayMeaningfulDigits);
                     updateValue.Fro =
                         Math.Round(controls.GetHostControlValue(PMID.FrCurPercent));
                     updateValue.Sro = Math.Round(controls.GetHostControlValue(PMID.SpCurPercent));
@@ -315,7 +315,7 @@ namespace Plugins.Pendant.Controllers
             Logger.LogDebug(
                 firstButton != WHBPendantControl.None ? string.Format("Button pressed: {0:G}", firstButton) : 
                 string.Format("Button released: {0:G}", lastButtonPressed), 
-                "PendantSupport");
+                PluginConstants.PluginLabel);
             lastButtonPressed = firstButton;
         }
 
@@ -329,7 +329,7 @@ namespace Plugins.Pendant.Controllers
                 return;
             Logger.LogDebug(
                 string.Format("Switch position changed: {0:G}", switchPosition),
-                "PendantSupport");
+                PluginConstants.PluginLabel);
             lastAxisSwitchState = switchPosition;
             controlsChanged.Add(switcherControl, 
                 (int) PluginConstants.WhbPendantAxisMappings[switchPosition]);
@@ -345,24 +345,24 @@ namespace Plugins.Pendant.Controllers
             // so the division never divides by zero.
             if (Math.Abs(_maxEncoderSpeed) < CommonSharedConstants.DoubleValueDifference)
             {
-                _maxEncoderSpeed = 20;
+                _maxEncoderSpeed = PluginConstants.WhbEncoderSpeedDividerDefault;
             }
             // The raw reading is compared, so repeated identical readings send nothing, while a
             // return to 0 sends 0.
             if (encoderSpeed == lastEncoderSpeed)
                 return;
-            var encoderActulSpeed = (float) Math.Round(encoderSpeed/_maxEncoderSpeed, 2);
-            if (encoderActulSpeed < -1)
+            var encoderActualSpeed = (float) Math.Round(encoderSpeed/_maxEncoderSpeed, 2);
+            if (encoderActualSpeed < -1)
             {
-                encoderActulSpeed = -1;
+                encoderActualSpeed = -1;
             }
-            else if (encoderActulSpeed > 1)
+            else if (encoderActualSpeed > 1)
             {
-                encoderActulSpeed = 1;
+                encoderActualSpeed = 1;
             }
-            Logger.LogDebug(string.Format("Encoder speed = {0}", encoderActulSpeed), "PendantSupport");
-            controlsChanged[encoderControl] = encoderActulSpeed;
-            lastActualSpeed = encoderActulSpeed;
+            Logger.LogDebug(string.Format("Encoder speed = {0}", encoderActualSpeed), PluginConstants.PluginLabel);
+            controlsChanged[encoderControl] = encoderActualSpeed;
+            lastActualSpeed = encoderActualSpeed;
             lastEncoderSpeed = encoderSpeed;
         }
 
@@ -390,7 +390,7 @@ namespace Plugins.Pendant.Controllers
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
             }
         }
 
@@ -408,7 +408,7 @@ namespace Plugins.Pendant.Controllers
             var whbProfile = profile as Whb04LPendantProfile;
             if(whbProfile == null)
                 return;
-            Logger.LogInfo(string.Format("MaxEncoderSpeed changed from {0} to {1}", _maxEncoderSpeed, whbProfile.EncoderFullSpeedValue), "PendantSupport");
+            Logger.LogInfo(string.Format("MaxEncoderSpeed changed from {0} to {1}", _maxEncoderSpeed, whbProfile.EncoderFullSpeedValue), PluginConstants.PluginLabel);
             // Takes effect at the next encoder change; zero falls back to 20.
             _maxEncoderSpeed = whbProfile.EncoderFullSpeedValue;
         }

@@ -51,8 +51,8 @@ namespace Plugins.Pendant.Controllers
     private static readonly object DeviceStateLock = new object();
     private readonly Dictionary<PendantControl, AxisState> _axesState = new Dictionary<PendantControl, AxisState>();
     private GamepadButtonFlags _lastButtonsState;
-    private short _xInputLeftThumbDeadZone = 1000;
-    private short _xInputRightThumbDeadZone = 1000;
+    private short _xInputLeftThumbDeadZone = PluginConstants.XInputLeftThumbDeadZone;
+    private short _xInputRightThumbDeadZone = PluginConstants.XInputRightThumbDeadZone;
 
     #endregion
 
@@ -158,7 +158,7 @@ namespace Plugins.Pendant.Controllers
         {
           // Exceptions are logged and not rethrown. An unhandled exception on the timer's
           // thread-pool thread would end the process.
-          Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+          Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
         }
       }
     }
@@ -196,13 +196,13 @@ namespace Plugins.Pendant.Controllers
 
       // Handle buttons
       // Newly pressed buttons
-      int buttonsPressed = ((int)state.Buttons ^ (int)_lastButtonsState);
+      int buttonsChanged = ((int)state.Buttons ^ (int)_lastButtonsState);
       // Edge detection: the XOR marks changed bits, masking with the current state gives presses
       // and masking with its complement gives releases. Last 0011 and current 0110 give changed
       // 0101, pressed 0100 and released 0001.
-      GamepadButtonFlags newlyPressed = (GamepadButtonFlags)((buttonsPressed & (int)state.Buttons));
+      GamepadButtonFlags newlyPressed = (GamepadButtonFlags)((buttonsChanged & (int)state.Buttons));
       // Newly released buttons
-      GamepadButtonFlags newlyReleased = (GamepadButtonFlags)((buttonsPressed & ~(int)state.Buttons));
+      GamepadButtonFlags newlyReleased = (GamepadButtonFlags)((buttonsChanged & ~(int)state.Buttons));
       _lastButtonsState = state.Buttons;
 
       // Handle button state
@@ -219,10 +219,10 @@ namespace Plugins.Pendant.Controllers
       }
 
       // Handle triggers
-      if (state.LeftTrigger - 30 > 0)
+      if (state.LeftTrigger - PluginConstants.XInputTriggerDeadZone > 0)
         newControlState.Add(PendantControl.Button14, 1);
 
-      if (state.RightTrigger - 30 > 0)
+      if (state.RightTrigger - PluginConstants.XInputTriggerDeadZone > 0)
         newControlState.Add(PendantControl.Button15, 1);
 
       // Handle analog axes: normalize the values of the right and left thumbs, since they are expressed in different ranges for x and y axes
@@ -405,13 +405,13 @@ namespace Plugins.Pendant.Controllers
 
     public IEnumerable<PendantDevice> GetAvailableDevices()
     {
-      Logger.LogMessage("Searching for XInputDevices", Logger.Level.Debug, "PendantSupport");
+      Logger.LogMessage("Searching for XInputDevices", Logger.Level.Debug, PluginConstants.PluginLabel);
 
       // One XboxController is created per UserIndex value and only the connected ones are kept.
       // The index name becomes the interface path.
       var devices = HelperMethods.GetAllValuesOfEnum<UserIndex>().Select(index => new { index, controller = new XboxController(index) }).Where(e => e.controller.IsConnected).Select(e => new PendantDevice { Device = e.controller, InterfacePath = e.index.ToString() }).ToList();
 
-      Logger.LogMessage(string.Format("Found {0} XInputDevices", devices.Count), Logger.Level.Debug, "PendantSupport");
+      Logger.LogMessage(string.Format("Found {0} XInputDevices", devices.Count), Logger.Level.Debug, PluginConstants.PluginLabel);
 
       return devices;
     }
@@ -502,13 +502,13 @@ namespace Plugins.Pendant.Controllers
         // runs per instance.
         DisposeTimer();
         // Polling starts at once and repeats every 100 ms.
-        _pollingTimer = new Timer(UpdateControllerState, _timerState, 0, 100);
+        _pollingTimer = new Timer(UpdateControllerState, _timerState, 0, PluginConstants.XInputStatePollingInterval);
         _disposed = false;
         _stopped = false;
       }
       catch (Exception ex)
       {
-        Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+        Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
       }
     }
 
@@ -531,7 +531,7 @@ namespace Plugins.Pendant.Controllers
       }
       catch (Exception ex)
       {
-        Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+        Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
       }
     }
 

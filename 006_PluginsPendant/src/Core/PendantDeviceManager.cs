@@ -5,6 +5,7 @@ using Common.EventArgs;
 using Common.Helpers.Methods;
 using GalaSoft.MvvmLight.Ioc;
 using Plugins.Pendant.Abstract;
+using Plugins.Pendant.Constants;
 using Plugins.Pendant.Controllers;
 using Plugins.Pendant.Controllers.XHC;
 using Plugins.Pendant.Helpers;
@@ -87,7 +88,7 @@ namespace Plugins.Pendant.Core
             HelperMethods.StartNewTask(() =>
             {
                 GetSupportedDevices();
-                Logger.LogMessage($"Found {SupportedDevices.Count} supported devices", Logger.Level.Debug, "PendantSupport");
+                Logger.LogMessage($"Found {SupportedDevices.Count} supported devices", Logger.Level.Debug, PluginConstants.PluginLabel);
                 PendantDeviceManagerEventFired.Raise(this, new EventArgs<bool>(true));
             });
         }
@@ -144,7 +145,7 @@ namespace Plugins.Pendant.Core
                     }
                     catch (Exception ex)
                     {
-                        Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                        Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
                     }
                 }
 
@@ -162,11 +163,11 @@ namespace Plugins.Pendant.Core
                     // An arrival triggers a full rescan. devicePath is only used to decide whether
                     // the current device should be reactivated.
                     GetSupportedDevices();
-                    Logger.LogMessage($"New device has arrived. Found {SupportedDevices.Count} supported devices", Logger.Level.Debug, "PendantSupport");
+                    Logger.LogMessage($"New device has arrived. Found {SupportedDevices.Count} supported devices", Logger.Level.Debug, PluginConstants.PluginLabel);
                 }
                 catch (Exception ex)
                 {
-                    Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                    Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
                 }
 
                 var instanceGuid = devicePath.GetInstanceGuidString();
@@ -222,10 +223,10 @@ namespace Plugins.Pendant.Core
                 SupportedDevices.Clear();
                 var plcm = plCmR1Controller.GetAvailableDevices().ToList();
                 SupportedDevices.AddRange(plcm);
-                Logger.LogMessage($"Found {plcm.Count} PLCM-R1 deivces", Logger.Level.Debug, "PendantSupport");
+                Logger.LogMessage($"Found {plcm.Count} PLCM-R1 deivces", Logger.Level.Debug, PluginConstants.PluginLabel);
 
                 var hidDevices = hidController.GetAvailableDevices().ToList();
-                Logger.LogMessage($"Found {hidDevices.Count} HID devices", Logger.Level.Debug, "PendantSupport");
+                Logger.LogMessage($"Found {hidDevices.Count} HID devices", Logger.Level.Debug, PluginConstants.PluginLabel);
 
                 var xBoxFound = false;
                 var XhcFound = false;
@@ -256,7 +257,7 @@ namespace Plugins.Pendant.Core
                 // them.
                 hidDevices = hidDevices.Where(x => DeviceIsSupported(x.Type)).ToList();
                 Logger.LogMessage($"Filtered HID devices: {hidDevices.Count}", Logger.Level.Debug,
-                    "PendantSupport");
+                    PluginConstants.PluginLabel);
                 //Xbox controllers can have multiple instances
                 //we need to make sure, that device' names are uniq
                 if (xBoxFound)
@@ -286,7 +287,7 @@ namespace Plugins.Pendant.Core
                 {
                     // Whb04BPendant is a placeholder type that picks neither gray nor orange, so
                     // no controller can be created for it until the type is changed.
-                    x.Name = "XHC WHB04B-x controller";
+                    x.Name = PluginConstants.Whb04BUndefinedModificationDeviceName;
                     x.Type = PendantInputType.Whb04BPendant;
                 }
                 // Restores the colour type saved for the device whose path matches the last known

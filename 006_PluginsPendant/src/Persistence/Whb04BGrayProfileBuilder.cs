@@ -21,7 +21,7 @@ namespace Plugins.Pendant.Persistence
         static Whb04BGrayProfileBuilder()
         {
             // This is the only device id that this builder declares support for.
-            DeviceSupported = new List<DeviceId> {new DeviceId(4302, 60307)};
+            DeviceSupported = new List<DeviceId> {new DeviceId(PluginConstants.XhcVendorId, (int)XhcDevice.Whb04B)};
         }
 
         public PendantProfile Build(int id, ModuleType supportedModules)
@@ -34,7 +34,7 @@ namespace Plugins.Pendant.Persistence
             {
                 Name = ProfileNameBuilder.BuildName(PendantInputType.Whb04BGray, supportedModules),
                 DevicesSupported = DeviceSupported,
-                EncoderFullSpeedValue = 20
+                EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerDefault
             };
 
             // The general mappings are added before the module-specific ones. Module methods reuse
@@ -63,7 +63,7 @@ namespace Plugins.Pendant.Persistence
                         string.Format(
                             "Unable to fill default WHB04B gray pendant profile shortcuts for module <{0}>. There is no implementation of the method",
                             supportedModules.ToString()),
-                        Logger.Level.Warn, "PendantSupport");
+                        Logger.Level.Warn, PluginConstants.PluginLabel);
                     break;
             }
 

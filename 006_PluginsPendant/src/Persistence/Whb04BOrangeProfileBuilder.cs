@@ -26,7 +26,7 @@ namespace Plugins.Pendant.Persistence
     static Whb04BOrangeProfileBuilder()
     {
       DevicesSupported = new List<DeviceId> {
-        new DeviceId(4302, 60307)
+        new DeviceId(PluginConstants.XhcVendorId, (int)XhcDevice.Whb04B)
       };
     }
 
@@ -36,7 +36,7 @@ namespace Plugins.Pendant.Persistence
       {
         Name = ProfileNameBuilder.BuildName(PendantInputType.Whb04BOrange, supportedModules),
         DevicesSupported = DevicesSupported,
-        EncoderFullSpeedValue = 20.0
+        EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerDefault
       };
 
       // General shortcuts go in first. The module methods below only add Function-modified entries
@@ -57,7 +57,7 @@ namespace Plugins.Pendant.Persistence
           FillOxyShortcuts(profile);
           break;
         default:
-          Logger.LogMessage($"Unable to fill default WHB04B orange pendant profile shortcuts for module <{supportedModules.ToString()}>. There is no implementation of the method", Logger.Level.Warn, "PendantSupport");
+          Logger.LogMessage($"Unable to fill default WHB04B orange pendant profile shortcuts for module <{supportedModules.ToString()}>. There is no implementation of the method", Logger.Level.Warn, PluginConstants.PluginLabel);
           break;
       }
 

@@ -19,7 +19,7 @@ namespace Plugins.Pendant.Persistence
         /// </summary>
         private static readonly List<DeviceId> DeviceSupported = new List<DeviceId>
         {
-            new DeviceId(4302, 60272)
+            new DeviceId(PluginConstants.XhcVendorId, (int)XhcDevice.Whb04L)
         };
 
         public PendantProfile Build(int id, ModuleType supportedModules)
@@ -31,7 +31,7 @@ namespace Plugins.Pendant.Persistence
             {
                 Name = ProfileNameBuilder.BuildName(PendantInputType.Whb04LPendant, supportedModules),
                 DevicesSupported = DeviceSupported,
-                EncoderFullSpeedValue = 20
+                EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerDefault
             };
 
             // General shortcuts must be filled first. The module-specific fill methods only add
@@ -58,7 +58,7 @@ namespace Plugins.Pendant.Persistence
                 default:
                     Logger.LogMessage(
                     $"Unable to fill default WHB04L pendant profile shortcuts for module <{supportedModules}>. There is no implementation of the method",
-                    Logger.Level.Warn, "PendantSupport");
+                    Logger.Level.Warn, PluginConstants.PluginLabel);
                     break;
             }
 

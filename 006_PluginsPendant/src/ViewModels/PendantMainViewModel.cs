@@ -17,6 +17,7 @@ using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Command;
 using GalaSoft.MvvmLight.Ioc;
 using Plugins.Pendant.Abstract;
+using Plugins.Pendant.Constants;
 using Plugins.Pendant.Core;
 using Plugins.Pendant.Helpers;
 using Plugins.Pendant.Models;
@@ -348,7 +349,7 @@ namespace Plugins.Pendant.ViewModels
 
         internal void UnselectDevice()
         {
-            Logger.LogMessage("UnselectDevice requested", Logger.Level.Info, "PendantSupport");
+            Logger.LogMessage("UnselectDevice requested", Logger.Level.Info, PluginConstants.PluginLabel);
            // The device is reset to the B-port type first, then the first entry is selected, which
            // is the "no device" stub when it is present.
            RequestChangeDeviceType(PendantInputType.Whb04BPendant);
@@ -358,7 +359,7 @@ namespace Plugins.Pendant.ViewModels
 
         internal void RequestChangeDeviceType(PendantInputType newType)
         {
-            Logger.LogMessage("Change device type requested", Logger.Level.Info, "PendantSupport");
+            Logger.LogMessage("Change device type requested", Logger.Level.Info, PluginConstants.PluginLabel);
             // This is the same object, not a copy, so the type is changed on the selected device
             // itself. A null selected device throws here.
             var newDevice = _selectedDevice;
@@ -581,10 +582,10 @@ namespace Plugins.Pendant.ViewModels
             var yDpiScale = _visualState.DpiScaleY;
             // Sizes come from the owner's window rectangle scaled by DPI. For example, a 1000×800
             // window at scale 1 gives a fixed 500×480 dialog.
-            addNewProfileView.MinHeight = windowInfo.rcWindow.Height * 0.6f * yDpiScale;
-            addNewProfileView.MaxHeight = windowInfo.rcWindow.Height * 0.6f * yDpiScale;
-            addNewProfileView.MinWidth = windowInfo.rcWindow.Width * 0.5f * xDpiScale;
-            addNewProfileView.MaxWidth = windowInfo.rcWindow.Width * 0.5f * xDpiScale;
+            addNewProfileView.MinHeight = windowInfo.rcWindow.Height * PluginConstants.SmallChildWindowHeightMultiplier * yDpiScale;
+            addNewProfileView.MaxHeight = windowInfo.rcWindow.Height * PluginConstants.SmallChildWindowHeightMultiplier * yDpiScale;
+            addNewProfileView.MinWidth = windowInfo.rcWindow.Width * PluginConstants.SmallChildWindowWidthMultiplier * xDpiScale;
+            addNewProfileView.MaxWidth = windowInfo.rcWindow.Width * PluginConstants.SmallChildWindowWidthMultiplier * xDpiScale;
             // The dialog is offset by a quarter of the owner's width and a fifth of its height.
             // For example, Left 100, Width 1000 gives 100 + 250 = 350.
             addNewProfileView.Left = (windowInfo.rcWindow.Left + (windowInfo.rcWindow.Width * 0.5f) / 2f) * xDpiScale;
@@ -609,9 +610,9 @@ namespace Plugins.Pendant.ViewModels
             // The stub and profiles of unknown type cannot be deleted.
             if (_selectedProfile == null || _selectedProfile.DeviceType == PendantInputType.Unknown) return;
             if (PendantSettingsLocalCopy == null) return;
-            var caption = string.Format(Application.Current.TryFindResource("StrProfileDeleteText") as string, _selectedProfile.Name);
-            var text = Application.Current.TryFindResource("StrProfileDeleteCaption") as string;
-            var result = HelperMethods.ShowMessageDialog(caption, text, MessageButtons.YesNo, MessageBoxImage.Warning);
+            var text = string.Format(Application.Current.TryFindResource("StrProfileDeleteText") as string, _selectedProfile.Name);
+            var caption = Application.Current.TryFindResource("StrProfileDeleteCaption") as string;
+            var result = HelperMethods.ShowMessageDialog(text, caption, MessageButtons.YesNo, MessageBoxImage.Warning);
             if (!result) return;
             // The profile is removed from the local copy only; it takes effect on Apply.
             PendantSettingsLocalCopy.Input.Profiles.Remove(_selectedProfile);
@@ -677,13 +678,12 @@ namespace Plugins.Pendant.ViewModels
                 if (SelectedDevice.Type.Equals(PendantInputType.Whb04BPendant))
                 {
                     // B port devices do not have profiles to chose
-                    Console.WriteLine("Whb04B profile was selected an automatically");
                     // Position 1 is the first real profile after the "no profile" stub at position
                     // 0. If no matching profile was added, this moves past the end and CurrentItem
                     // becomes null.
                     AvailableProfilesMainView.MoveCurrentToPosition(1);
                     _selectedProfile = (PendantProfile) AvailableProfilesMainView.CurrentItem;
-                    Logger.LogMessage("Whb04B profile was selected an automatically", Logger.Level.Info, "PendantSupport");
+                    Logger.LogMessage("Whb04B profile was selected an automatically", Logger.Level.Info, PluginConstants.PluginLabel);
                     return;
                 }
                 var profileWasFound = false;
@@ -726,7 +726,7 @@ namespace Plugins.Pendant.ViewModels
         private void InitializeConnectedDevices()
         {
             ConnectedDevices.Clear();
-            ConnectedDevices.Add(new PendantDevice("No data available", PendantInputType.Unknown,
+            ConnectedDevices.Add(new PendantDevice(PluginConstants.NoDataLabel, PendantInputType.Unknown,
                 Application.Current.TryFindResource("StrNoDevice") as string, default(DeviceId), null)); // no devices stub
         }
 

@@ -337,7 +337,7 @@ namespace Plugins.Pendant.ViewModels
         private void DragCompleted(DragCompletedEventArgs obj)
         {
             // we need inverted value
-            _currentProfile.EncoderFullSpeedValue = 40 - _encoderFullSpeedValue + 1;
+            _currentProfile.EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerMaxDefault - _encoderFullSpeedValue + PluginConstants.WhbEncoderSpeedDividerMinDefault;
             mainVM.IsChanged = true;
         }
 
@@ -391,7 +391,7 @@ namespace Plugins.Pendant.ViewModels
         /// Fill the bindings of ShortcutEntities (List<PendantButtonShortcutEntity>)
         /// </summary>
         /// <param name="profile">Profile Settings</param>
-        private void FillPendantButtonShortcutEntitities(Whb04BPendantProfile profile)
+        private void FillPendantButtonShortcutEntities(Whb04BPendantProfile profile)
         {
             // The lock is static, so it is shared by all instances of this view model. It is
             // released in finally, so an exception inside does not leave it held.
@@ -426,12 +426,12 @@ namespace Plugins.Pendant.ViewModels
             // Entities are matched to new functions with ButtonFunction.Equals, not by position.
             // An entity with no match keeps its old Function object and only has its selection
             // re-synced. New functions with no entity are not added.
-            int currentCount = _pendantButtonShortcutEntities.Count;
-            int entityCount = newShortcuts.Count;
+            int entitiesCount = _pendantButtonShortcutEntities.Count;
+            int shortcutsCount = newShortcuts.Count;
 
-            for (int i = 0; i < currentCount; i++)
+            for (int i = 0; i < entitiesCount; i++)
             {
-                for (int j = 0; j < entityCount; j++)
+                for (int j = 0; j < shortcutsCount; j++)
                 {
                     if (_pendantButtonShortcutEntities[i].Function.Equals(newShortcuts[j]))
                     {
@@ -591,10 +591,10 @@ namespace Plugins.Pendant.ViewModels
             // s + 1, so s = 10 shows as 31. Save in DragCompleted maps a slider value v to 40 - v
             // + 1, so v = 31 stores 10 again. Keep the two directions in
             // step if either one changes.
-            EncoderFullSpeedValue = 40 - _currentProfile.EncoderFullSpeedValue + 1;
+            EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerMaxDefault - _currentProfile.EncoderFullSpeedValue + PluginConstants.WhbEncoderSpeedDividerMinDefault;
             // Entities are created on the first load and only updated in place after that. This
             // keeps the collection views bound in XAML.
-            FillPendantButtonShortcutEntitities(_currentProfile);
+            FillPendantButtonShortcutEntities(_currentProfile);
             // This is not in a finally block. If filling throws, the flag stays true and later
             // user edits are ignored.
             updatingProfile = false;

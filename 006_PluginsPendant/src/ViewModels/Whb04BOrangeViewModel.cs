@@ -202,7 +202,7 @@ namespace Plugins.Pendant.ViewModels
             // Converts the UI value back to profile scale, for example UI 10 gives 40 - 10 + 1 =
             // 31. It is saved only when dragging ends, not on every tick. This is the exact
             // inverse of UpdateEncoderSettings: profile 31 loads as 10.
-            _currentProfile.EncoderFullSpeedValue = 40 - _encoderFullSpeedValue + 1;
+            _currentProfile.EncoderFullSpeedValue = PluginConstants.WhbEncoderSpeedDividerMaxDefault - _encoderFullSpeedValue + PluginConstants.WhbEncoderSpeedDividerMinDefault;
             _mainViewModel.IsChanged = true;
         }
 
@@ -470,7 +470,7 @@ namespace Plugins.Pendant.ViewModels
             {
                 Logger.LogMessage(string.Format("There is no mapped PendantControl for button {0}", btn.ToString()),
                     Logger.Level.Warn,
-                    "PendantSupport");
+                    PluginConstants.PluginLabel);
                 return null;
             }
             // Both control and modifier must match; otherwise the M1 variant and the plain press
@@ -518,7 +518,7 @@ namespace Plugins.Pendant.ViewModels
             _currentProfile = convertedProfile;
 
             UpdateEncoderSettings();
-            FillPendantButtonShortcutEntitities();
+            FillPendantButtonShortcutEntities();
             
             _isUpdatingProfile = false;
         }
@@ -547,7 +547,6 @@ namespace Plugins.Pendant.ViewModels
 
         private void UpdateAvailableActionsInPendantButtonShortcutEntities()
         {
-            Console.WriteLine("DELETE_AFTER_CHECK: lockerButtonShortcuts.EnterWriteLock() is really needed???");
             LockerButtonShortcuts.EnterWriteLock();
             foreach (PendantButtonShortcutEntity shortcut in BtnShortcutEntities)
             {
@@ -562,13 +561,11 @@ namespace Plugins.Pendant.ViewModels
                     }
                 }
             }
-            Console.WriteLine("DELETE_AFTER_CHECK: lockerButtonShortcuts.ExitWriteLock() is really needed???");
             LockerButtonShortcuts.ExitWriteLock();
         }
 
         private void UpdateAvailableActionsInPendantAxisShortcutEntities()
         {
-            Console.WriteLine("DELETE_AFTER_CHECK: lockerAxisShortcuts.EnterWriteLock() is really needed???");
             LockerAxisShortcuts.EnterWriteLock();
             foreach (PendantAxisShortcutEntity axis in PendantAxisShortcutEntities)
             {
@@ -581,7 +578,6 @@ namespace Plugins.Pendant.ViewModels
                     }
                 }
             }
-            Console.WriteLine("DELETE_AFTER_CHECK: lockerAxisShortcuts.ExitWriteLock() is really needed???");
             LockerAxisShortcuts.ExitWriteLock();
         }
 
@@ -589,12 +585,11 @@ namespace Plugins.Pendant.ViewModels
         {
             // Reverses the stored value for the slider, for example profile 31 gives 40 - 31 + 1 =
             // 10.
-            EncoderFullSpeedValue = (40 - _currentProfile.EncoderFullSpeedValue) + 1;
+            EncoderFullSpeedValue = (PluginConstants.WhbEncoderSpeedDividerMaxDefault - _currentProfile.EncoderFullSpeedValue) + PluginConstants.WhbEncoderSpeedDividerMinDefault;
         }
 
-        private void FillPendantButtonShortcutEntitities()
+        private void FillPendantButtonShortcutEntities()
         {
-            Console.WriteLine("DELETE_AFTER_CHECK: lockerButtonShortcuts.EnterWriteLock() is really needed???");
             LockerButtonShortcuts.EnterWriteLock();
             try
             {
@@ -614,7 +609,6 @@ namespace Plugins.Pendant.ViewModels
             }
             finally
             {
-                Console.WriteLine("DELETE_AFTER_CHECK: lockerButtonShortcuts.ExitWriteLock() is really needed???");
                 LockerButtonShortcuts.ExitWriteLock();
             }
         }
@@ -629,7 +623,6 @@ namespace Plugins.Pendant.ViewModels
 
             var viewSource = new CollectionViewSource() { Source = _mainViewModel.AvailableActions };
             var actionEntity = new CollectionViewEntity(viewSource, ShortcutButtonActionFilter);
-            Console.WriteLine("DELETE_AFTER_CHECK: actionEntity.View.Refresh() is really needed???");
             actionEntity.View.Refresh();
 
             // Unassigned buttons take the first item of the filtered list, so the profile holds a

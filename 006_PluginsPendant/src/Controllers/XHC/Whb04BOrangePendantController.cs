@@ -70,7 +70,7 @@ namespace Plugins.Pendant.Controllers.XHC
         /// <returns>List of found WHB04B devices.</returns>
         public IEnumerable<PendantDevice> GetAvailableDevices()
         {
-            Logger.LogMessage("Searching for WHB04B (rev.2) series devices", Logger.Level.Debug, "PendantSupport");
+            Logger.LogMessage("Searching for WHB04B (rev.2) series devices", Logger.Level.Debug, PluginConstants.PluginLabel);
 
             var devices = new List<PendantDevice>();
 
@@ -87,15 +87,15 @@ namespace Plugins.Pendant.Controllers.XHC
                     Type = PendantInputType.Whb04BOrange,
                     DeviceID = new DeviceId(whb.VendorId, whb.ProductId),
                     InterfacePath = whb.InterfacePath,
-                    Name = string.Format("{0}, #{1}", "XHC WHB04B-x (orange) controller", i),
+                    Name = string.Format("{0}, #{1}", PluginConstants.Whb04BOrangeDeviceName, i),
                     Device = whb
                 });
                 i++;
             }
 
-            Logger.LogMessage(string.Format("Found {0} WHB04B (rev.2) series devices:", devices.Count), Logger.Level.Debug, "PendantSupport");
+            Logger.LogMessage(string.Format("Found {0} WHB04B (rev.2) series devices:", devices.Count), Logger.Level.Debug, PluginConstants.PluginLabel);
             foreach (var whb in devices)
-                Logger.LogMessage(string.Format("WHB04B (rev.2) device: VID:{0} PID:{1} IF:{2}", whb.DeviceID.Vid, whb.DeviceID.Pid, whb.InterfacePath), Logger.Level.Debug, "PendantSupport");
+                Logger.LogMessage(string.Format("WHB04B (rev.2) device: VID:{0} PID:{1} IF:{2}", whb.DeviceID.Vid, whb.DeviceID.Pid, whb.InterfacePath), Logger.Level.Debug, PluginConstants.PluginLabel);
 
             return devices;
         }
@@ -180,7 +180,7 @@ namespace Plugins.Pendant.Controllers.XHC
             _registeredDevice = device as ShuttleInfo;
             
             if (_registeredDevice != null)
-                _registeredDevice.Modification = WhbO4BModification.Orange;
+                _registeredDevice.Modification = Whb04BModification.Orange;
         }
 
         /// <summary>
@@ -203,13 +203,13 @@ namespace Plugins.Pendant.Controllers.XHC
                 // Reset so that a later Dispose stops this activation again.
                 _disposed = false;
                 // The first refresh comes 330 ms after activation and then repeats every 330 ms.
-                _deviceUpdateTimer = new Timer(ConsiderUpdatingDeviceDisplay, null, 330, 330);
+                _deviceUpdateTimer = new Timer(ConsiderUpdatingDeviceDisplay, null, PluginConstants.WhbDisplayUpdateInterval, PluginConstants.WhbDisplayUpdateInterval);
             }
             catch (Exception ex)
             {
                 // Failures are only logged, so the caller gets no signal that activation did not
                 // happen.
-                Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
             }
         }
 
@@ -241,7 +241,7 @@ namespace Plugins.Pendant.Controllers.XHC
             }
             catch (Exception ex)
             {
-                Logger.Log(ex, Logger.Level.Error, "PendantSupport");
+                Logger.Log(ex, Logger.Level.Error, PluginConstants.PluginLabel);
             }
         }
         #endregion
@@ -289,15 +289,15 @@ namespace Plugins.Pendant.Controllers.XHC
                         {
                             // Values are rounded to three decimals before being sent, for example
                             // 12.34567 becomes 12.346.
-                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordXId), 3);
-                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordYId), 3);
-                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordZId), 3);
+                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordXId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordYId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordZId), PluginConstants.WhbDisplayMeaningfulDigits);
                         }
                         else
                         {
-                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisXCoordId), 3);
-                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisYCoordId), 3);
-                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisZCoordId), 3);
+                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisXCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisYCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisZCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
                         }
                         break;
                     case Whb04BOrangeAxisSwitch.A:
@@ -305,15 +305,15 @@ namespace Plugins.Pendant.Controllers.XHC
                     case Whb04BOrangeAxisSwitch.C:
                         if (machineCoords)
                         {
-                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordAId), 3);
-                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordBId), 3);
-                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordCId), 3);
+                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordAId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordBId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisMCoordCId), PluginConstants.WhbDisplayMeaningfulDigits);
                         }
                         else
                         {
-                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisACoordId), 3);
-                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisBCoordId), 3);
-                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisCCoordId), 3);
+                            value.CoordFirst = Math.Round(_controls.GetHostControlValue(PMID.AxisACoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordSecond = Math.Round(_controls.GetHostControlValue(PMID.AxisBCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
+                            value.CoordThird = Math.Round(_controls.GetHostControlValue(PMID.AxisCCoordId), PluginConstants.WhbDisplayMeaningfulDigits);
                         }
                         break;
                 }
@@ -370,7 +370,7 @@ namespace Plugins.Pendant.Controllers.XHC
             if (_lastAxisSwitchState == switchPosition)
                 return;
 
-            Logger.LogDebug($"Axis Switch position changed: {switchPosition:G}", "PendantSupport");
+            Logger.LogDebug($"Axis Switch position changed: {switchPosition:G}", PluginConstants.PluginLabel);
             _lastAxisSwitchState = switchPosition;
 
             // Unmapped positions are published as -1 on the same control.
@@ -389,7 +389,7 @@ namespace Plugins.Pendant.Controllers.XHC
             if (_lastJogSwitchState == switchPosition)
                 return;
 
-            Logger.LogDebug($"Jog Mode Switch position changed: {switchPosition:G}", "PendantSupport");
+            Logger.LogDebug($"Jog Mode Switch position changed: {switchPosition:G}", PluginConstants.PluginLabel);
             _lastJogSwitchState = switchPosition;
 
             if (PluginConstants.Whb04BRev2PendantJogModeMappings.TryGetValue(switchPosition, out var mapped))
@@ -413,7 +413,7 @@ namespace Plugins.Pendant.Controllers.XHC
                     // chorded button are released with 0.
                     if (!_shortcutIsActive) return;
 
-                    Logger.LogDebug($"Button released: Fn+{_lastMeaningfulButtonPressed:G}", "PendantSupport");
+                    Logger.LogDebug($"Button released: Fn+{_lastMeaningfulButtonPressed:G}", PluginConstants.PluginLabel);
                     _shortcutIsActive = false;
 
                     if (PluginConstants.Whb04BOrangePendantButtonMappings.TryGetValue(firstButton, out var pendantControl))
@@ -439,7 +439,7 @@ namespace Plugins.Pendant.Controllers.XHC
                 {
                     // This branch has no change check, so every packet with the same chord
                     // publishes the press again.
-                    Logger.LogDebug($"Button pressed: Fn+{secondButton:G}", "PendantSupport");
+                    Logger.LogDebug($"Button pressed: Fn+{secondButton:G}", PluginConstants.PluginLabel);
                     _lastMeaningfulButtonPressed = secondButton;
                     _shortcutIsActive = true;
 
@@ -475,7 +475,7 @@ namespace Plugins.Pendant.Controllers.XHC
                 if (_lastMeaningfulButtonPressed == firstButton)
                     return;
 
-                Logger.LogDebug(firstButton == Whb04BOrangePendantButton.None ? $"Button released: {_lastMeaningfulButtonPressed:G}" : $"Button pressed: {firstButton:G}", "PendantSupport");
+                Logger.LogDebug(firstButton == Whb04BOrangePendantButton.None ? $"Button released: {_lastMeaningfulButtonPressed:G}" : $"Button pressed: {firstButton:G}", PluginConstants.PluginLabel);
 
                 // The previous button is released with 0 before the new one is pressed with 1, and
                 // both go out in the same event.
@@ -510,7 +510,7 @@ namespace Plugins.Pendant.Controllers.XHC
             // A missing or zero profile value falls back to 20 so the division below never divides
             // by zero.
             if (Math.Abs(_maxEncoderSpeed) < CommonSharedConstants.DoubleValueDifference)
-                _maxEncoderSpeed = 20;
+                _maxEncoderSpeed = PluginConstants.WhbEncoderSpeedDividerDefault;
 
             // Only changes are published. A wheel that stops is reported once as 0 and then stays
             // silent.
@@ -525,7 +525,7 @@ namespace Plugins.Pendant.Controllers.XHC
             else if (tmpSpeed > 1d)
                 tmpSpeed = 1f;
 
-            Logger.LogDebug($"Encoder speed = {tmpSpeed}", "PendantSupport");
+            Logger.LogDebug($"Encoder speed = {tmpSpeed}", PluginConstants.PluginLabel);
             // The indexer overwrites instead of adding, so the encoder entry never clashes with a
             // key added earlier for this packet.
             _controlsChanged[_encoderFirstControl] = tmpSpeed;
