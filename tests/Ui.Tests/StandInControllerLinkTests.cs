@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
-using AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM;
+using Ui.Network;
 using Common.Configurations;
 using Controller;
 using GalaSoft.MvvmLight.Ioc;

@@ -11,7 +11,7 @@ using Ui;
 using Ui.Buffers;
 using Ui.Controllers.PM;
 
-namespace AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM
+namespace Ui.Network
 {
     /// <summary>
     /// Simple TCP client that connects to a remote endpoint, sends raw data and

@@ -11,7 +11,7 @@ using System.Windows.Controls;
 using Shared.Models;
 using System.Windows;
 using EvlaRix;
-using AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM;
+using Ui.Network;
 using Ui.Controllers.PM;
 using static ProtectionRuntime.HiddenStrings;
 using Ui.Modbus.ViewModels;

@@ -25,7 +25,6 @@ using Ui.ViewModels;
 using Ui.Views;
 using Ui.XmlConfiguration;
 using VisualizationControl;
-using AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM;
 using Ui.Controllers.PM;
 using ViewModelLocator = Ui.ViewModels.ViewModelLocator;
 
