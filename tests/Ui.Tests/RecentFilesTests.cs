@@ -11,7 +11,7 @@ namespace Ui.Tests
     /// The recent files: the settings file lists its entries, and loading a listed file again
     /// finds it and moves it to the front (a new file is added through PMConstants.MaxRecentFiles;
     /// PMConstants holds WPF colours and does not load under Mono). The recent-files window's
-    /// rules, which OpenRecentFile (MainCore.6.cs) reads once the window has closed: a file opens
+    /// rules, which OpenRecentFile (MainCore.FilesAndControls.cs) reads once the window has closed: a file opens
     /// only when one with a name was chosen and loaded; closing cancels.
     /// </summary>
     public class RecentFilesTests
