@@ -16,7 +16,7 @@ namespace Ui.Core
         /// <summary>
         /// Warns when the server speaks another protocol version.
         /// </summary>
-        private Alert_on_enable_server_connection_after_disabling _protocolVersionAlert;
+        private ProtocolVersionAlert _protocolVersionAlert;
 
         /// <summary>
         /// Puts the pin-state diff, the edit timestamps and the version alert in their start state.
@@ -26,7 +26,7 @@ namespace Ui.Core
             _PinState = PinStateUpdated.None;
             _configWriteTime = DateTime.MinValue;
             _configWriteTimeAfterEdit = DateTime.MinValue;
-            _protocolVersionAlert = new Alert_on_enable_server_connection_after_disabling();
+            _protocolVersionAlert = new ProtocolVersionAlert();
         }
 
         /// <summary>

@@ -19,7 +19,7 @@ using PMID = Shared.Models.PMID;
 
 namespace Ui._Internal
 {
-    internal class Alert_on_enable_server_connection_after_disabling : IControlsUpdatedEventSubscriber
+    internal class ProtocolVersionAlert : IControlsUpdatedEventSubscriber
     {
         public EventHandler<EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler { get; }
 
@@ -29,7 +29,7 @@ namespace Ui._Internal
         private static CancellationTokenSource ShutdownHostCancellationTokenSource = null;
         private readonly Dictionary<CompositeID, Action[]> PMIDsChangedEventActions;
 
-        public Alert_on_enable_server_connection_after_disabling()
+        public ProtocolVersionAlert()
         {
             PMIDsChangedEventActions = new Dictionary<CompositeID, Action[]>()
             {
