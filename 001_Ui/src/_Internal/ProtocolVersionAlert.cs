@@ -23,7 +23,7 @@ namespace Ui._Internal
     {
         public EventHandler<EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler { get; }
 
-        private readonly object CancellationTokenSourceLocker;
+        private readonly PmControls Controls;
         private bool ShowingWarning;
         private static readonly object Locker = new object();
         private static CancellationTokenSource ShutdownHostCancellationTokenSource = null;
@@ -36,7 +36,7 @@ namespace Ui._Internal
                 {PMID.ServerProtocolVersion, new Action[] { ShowMessageFunction } },
             };
             ControlsUpdatedEventHandler = EventHandledPmControlsOnUpdatedEvent;
-            CancellationTokenSourceLocker = SimpleIoc.Default.GetInstance<PmControls>();
+            Controls = SimpleIoc.Default.GetInstance<PmControls>();
         }
 
         private void EventHandledPmControlsOnUpdatedEvent(object sender, EventArgs<HashSet<CompositeID>> e)
@@ -55,17 +55,14 @@ namespace Ui._Internal
 
         private void ShowMessageFunction()
         {
-            // The field named as a locker holds the PmControls instance resolved in the
-            // constructor, so this cast recovers it.
-            var pmControls = (PmControls)CancellationTokenSourceLocker;
-            bool versionMatches = pmControls.GetValue(PMID.ServerProtocolVersion).IsApproximatelyEqual(2d);
+            bool versionMatches = Controls.GetValue(PMID.ServerProtocolVersion).IsApproximatelyEqual(2d);
 
             // A second update while the dialog is open only closes it, by cancelling its token
             // when the connection drops or the version becomes correct; it never opens another
             // dialog.
             if (ShowingWarning)
             {
-                if (!pmControls.Available || versionMatches)
+                if (!Controls.Available || versionMatches)
                 {
                     var mBox = ShutdownHostCancellationTokenSource;
                     mBox?.Cancel();
@@ -74,7 +71,7 @@ namespace Ui._Internal
             }
 
             // No warning when the version matches or the server is unavailable.
-            if (versionMatches || !pmControls.Available)
+            if (versionMatches || !Controls.Available)
             {
                 return;
             }
