@@ -26,20 +26,20 @@ namespace Ui._Internal
         private readonly PmControls Controls;
         private bool ShowingWarning;
         private static readonly object Locker = new object();
-        private static CancellationTokenSource ShutdownHostCancellationTokenSource = null;
+        private static CancellationTokenSource WarningCancellationTokenSource = null;
         private readonly Dictionary<CompositeID, Action[]> PMIDsChangedEventActions;
 
         public ProtocolVersionAlert()
         {
             PMIDsChangedEventActions = new Dictionary<CompositeID, Action[]>()
             {
-                {PMID.ServerProtocolVersion, new Action[] { ShowMessageFunction } },
+                {PMID.ServerProtocolVersion, new Action[] { WarnOnVersionMismatch } },
             };
-            ControlsUpdatedEventHandler = EventHandledPmControlsOnUpdatedEvent;
+            ControlsUpdatedEventHandler = OnControlsUpdated;
             Controls = SimpleIoc.Default.GetInstance<PmControls>();
         }
 
-        private void EventHandledPmControlsOnUpdatedEvent(object sender, EventArgs<HashSet<CompositeID>> e)
+        private void OnControlsUpdated(object sender, EventArgs<HashSet<CompositeID>> e)
         {
             foreach (var s in e.Data)
             {
@@ -53,7 +53,7 @@ namespace Ui._Internal
             }
         }
 
-        private void ShowMessageFunction()
+        private void WarnOnVersionMismatch()
         {
             bool versionMatches = Controls.GetValue(PMID.ServerProtocolVersion).IsApproximatelyEqual(2d);
 
@@ -64,7 +64,7 @@ namespace Ui._Internal
             {
                 if (!Controls.Available || versionMatches)
                 {
-                    var mBox = ShutdownHostCancellationTokenSource;
+                    var mBox = WarningCancellationTokenSource;
                     mBox?.Cancel();
                 }
                 return;
@@ -85,12 +85,12 @@ namespace Ui._Internal
                 {
                     // A fresh source per dialog, so a cancellation meant for an earlier dialog
                     // does not reach this one.
-                    ShutdownHostCancellationTokenSource = new CancellationTokenSource();
+                    WarningCancellationTokenSource = new CancellationTokenSource();
                     if (ShowMessageDialog(Application.Current.FindResource(1) as string,
                         Application.Current.FindResource(2) as string,
                         MessageButtons.YesNo,
                         MessageBoxImage.Warning,
-                        ShutdownHostCancellationTokenSource.Token))
+                        WarningCancellationTokenSource.Token))
                     {
                         // Closing the main window must run on the UI thread, because this method
                         // runs on a task started from the update handler.
