@@ -64,8 +64,7 @@ namespace Ui._Internal
             {
                 if (!Controls.Available || versionMatches)
                 {
-                    var mBox = WarningCancellationTokenSource;
-                    mBox?.Cancel();
+                    WarningCancellationTokenSource?.Cancel();
                 }
                 return;
             }
