@@ -11,37 +11,37 @@ namespace Ui.Core
             /// <summary>
             /// The G-code panel asks for a new G-code: the external editor, started with no file.
             /// </summary>
-            internal const string Minimize = "CreateNewGCode";
+            internal const string CreateNewGCode = "CreateNewGCode";
 
             /// <summary>
             /// The G-code panel asks for its loaded file in the editor, shown again once saved.
             /// </summary>
-            internal const string Maximize = "EditGCode";
+            internal const string EditGCode = "EditGCode";
 
             /// <summary>
             /// The G-code panel asks for a file to open.
             /// </summary>
-            internal const string OpenEditor = "OpenFileDialog";
+            internal const string OpenFileDialog = "OpenFileDialog";
 
             /// <summary>
             /// The G-code panel asks to open its file again without the cache.
             /// </summary>
-            internal const string RedrawPreview = "InvalidateCache";
+            internal const string InvalidateCache = "InvalidateCache";
 
             /// <summary>
             /// A file was dropped on the G-code panel.
             /// </summary>
-            internal const string GCodeFileChanged = "UpdateGCodeRecent";
+            internal const string UpdateGCodeRecent = "UpdateGCodeRecent";
 
             /// <summary>
             /// G-code text was dropped on the G-code panel.
             /// </summary>
-            internal const string GCodeFileSaved = "UpdateGCodeText";
+            internal const string UpdateGCodeText = "UpdateGCodeText";
 
             /// <summary>
             /// The G-code panel asks for the recent files.
             /// </summary>
-            internal const string GCodeFileClosed = "RecentFilesSubmenu";
+            internal const string RecentFilesSubmenu = "RecentFilesSubmenu";
 
             /// <summary>
             /// The packet handler asks for the server's G-code and model.

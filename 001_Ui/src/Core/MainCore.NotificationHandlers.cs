@@ -88,30 +88,30 @@ namespace Ui.Core
             {
                 switch (message.Data)
                 {
-                    case Notification.Minimize:
+                    case Notification.CreateNewGCode:
                         // Runs on its own task because the method waits for the editor process to
                         // exit.
                         Common.Helpers.Methods.HelperMethods.StartNewTask(() => EditorOpenNormal(), null);
                         break;
-                    case Notification.Maximize:
+                    case Notification.EditGCode:
                         // Runs on its own task because the method waits for the editor to exit
                         // before it checks the file time.
                         Common.Helpers.Methods.HelperMethods.StartNewTask(() => EditConfigFile(), null);
                         break;
-                    case Notification.OpenEditor:
+                    case Notification.OpenFileDialog:
                         // Runs on the calling thread because the file dialog is modal.
                         HandleSelectGCodeFile();
                         break;
-                    case Notification.RedrawPreview:
+                    case Notification.InvalidateCache:
                         HandlePreviewRedraw();
                         break;
-                    case Notification.GCodeFileChanged:
+                    case Notification.UpdateGCodeRecent:
                         OpenFromDisk((GCodeControlViewModel)sender);
                         break;
-                    case Notification.GCodeFileSaved:
+                    case Notification.UpdateGCodeText:
                         OpenDroppedText((GCodeControlViewModel)sender);
                         break;
-                    case Notification.GCodeFileClosed:
+                    case Notification.RecentFilesSubmenu:
                         OpenRecentFile((GCodeControlViewModel)sender);
                         break;
                 }
