@@ -334,7 +334,7 @@ namespace Ui.Core
                 if (compId.Equals(PMID.ServerProtocolVersion))
                 {
                     Common.Helpers.Methods.HelperMethods.StartNewTask(
-                        UpdatePlatformTemporary, null);
+                        NotifyProtocolVersionChanged, null);
                 }
             }
             // This runs once after the whole batch, so StartNewProcessView is queued at most

@@ -43,7 +43,7 @@ namespace Ui.Core
             if (_uiHandler != null)
             {
                 _uiHandler.NotificationSent -= HandleNotifications;
-                _uiHandler.StrValActionReceived -= OnServerCrossDataRequest;
+                _uiHandler.StrValActionReceived -= OnControllerDataReceived;
                 _tcpClient.OnMessage -= _uiHandler.UartOnSerialActionReceived;
                 _uiHandler = null;
             }
@@ -103,7 +103,7 @@ namespace Ui.Core
         /// <summary>
         /// Hands a change of the server protocol version to the version alert.
         /// </summary>
-        private void UpdatePlatformTemporary()
+        private void NotifyProtocolVersionChanged()
         {
             _protocolVersionAlert.ControlsUpdatedEventHandler(this, new EventArgs<HashSet<CompositeID>>(new HashSet<CompositeID> { PMID.ServerProtocolVersion }));
         }

@@ -91,12 +91,12 @@ namespace Ui.Core
                     case Notification.CreateNewGCode:
                         // Runs on its own task because the method waits for the editor process to
                         // exit.
-                        Common.Helpers.Methods.HelperMethods.StartNewTask(() => EditorOpenNormal(), null);
+                        Common.Helpers.Methods.HelperMethods.StartNewTask(() => OpenNewGCodeInEditor(), null);
                         break;
                     case Notification.EditGCode:
                         // Runs on its own task because the method waits for the editor to exit
                         // before it checks the file time.
-                        Common.Helpers.Methods.HelperMethods.StartNewTask(() => EditConfigFile(), null);
+                        Common.Helpers.Methods.HelperMethods.StartNewTask(() => EditGCodeFile(), null);
                         break;
                     case Notification.OpenFileDialog:
                         // Runs on the calling thread because the file dialog is modal.
@@ -172,7 +172,7 @@ namespace Ui.Core
         #region Private Methods
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void EditorOpenNormal()
+        private void OpenNewGCodeInEditor()
         {
             if (_HelperProcess == null)
             {
@@ -201,7 +201,7 @@ namespace Ui.Core
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void EditConfigFile()
+        private void EditGCodeFile()
         {
             if (_configEditorProcess != null)
             {
@@ -279,7 +279,7 @@ namespace Ui.Core
             OpenFileDialog myFileDialog = new OpenFileDialog();
 
             myFileDialog.DefaultExt = ".nc";
-            myFileDialog.Filter = GetOpenDialogFscription();
+            myFileDialog.Filter = GetOpenDialogFilter();
 
             Nullable<bool> showDialog = myFileDialog.ShowDialog();
 
@@ -297,7 +297,7 @@ namespace Ui.Core
             }
 
             // Clears the config-edit timestamps and the process field, the same as at the end of
-            // EditConfigFile.
+            // EditGCodeFile.
             _configWriteTime = DateTime.MinValue;
             _configWriteTimeAfterEdit = DateTime.MinValue;
             _configEditorProcess = null;
@@ -314,7 +314,7 @@ namespace Ui.Core
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private string GetOpenDialogFscription()
+        private string GetOpenDialogFilter()
         {
             StringBuilder sb = new StringBuilder();
 

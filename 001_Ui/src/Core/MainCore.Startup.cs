@@ -187,7 +187,7 @@ namespace Ui.Core
         }
 
         // handler called by application processor as event
-        void OnServerCrossDataRequest(object sender, EventArgs<ClientActionData> e)
+        void OnControllerDataReceived(object sender, EventArgs<ClientActionData> e)
         {
             switch (e.Data.Command)
             {
@@ -200,12 +200,12 @@ namespace Ui.Core
                     Ui_OnPinStateChanged(pinState);
                     break;
                 case PMCommand.FileNeeded:
-                    var cncData = e.Data.Content as byte[];
-                    Ui_OnCNCCoordinatesChanged(cncData);
+                    var neededFileHash = e.Data.Content as byte[];
+                    OnFileNeeded(neededFileHash);
                     break;
                 case PMCommand.CloseFile:
-                    var laserData = e.Data.Content as byte[];
-                    Ui_OnLaserCoordinatesChanged(laserData);
+                    var closingFileHash = e.Data.Content as byte[];
+                    OnCloseFile(closingFileHash);
                     break;
                 case PMCommand.ChangeStrVal:
                     // This is a direct cast, unlike the "as" casts in the other cases, so content
@@ -273,24 +273,24 @@ namespace Ui.Core
             _PinState = PinStateUpdated.None;
         }
 
-        void Ui_OnCNCCoordinatesChanged(byte[] cncData)
+        void OnFileNeeded(byte[] fileHash)
         {
             // A null or all-zero MD5 carries no file identity, so it is ignored. A reload happens
             // only when the hash matches the currently loaded file.
-            if (cncData == null || UtilityMethods.IsZeroMD5Hash(cncData))
+            if (fileHash == null || UtilityMethods.IsZeroMD5Hash(fileHash))
                 return;
 
-            if (_Controls.CurrentFile.Hash.SequenceEqual(cncData))
+            if (_Controls.CurrentFile.Hash.SequenceEqual(fileHash))
                 SendGCodeToServer();
         }
 
-        void Ui_OnLaserCoordinatesChanged(byte[] laserData)
+        void OnCloseFile(byte[] fileHash)
         {
             // An all-zero hash always closes the current file. A non-zero hash closes it only when
             // a file is loaded and its hash differs.
-            if (!UtilityMethods.IsZeroMD5Hash(laserData))
+            if (!UtilityMethods.IsZeroMD5Hash(fileHash))
             {
-                if (!_FileOperations.FileLoaded || _Controls.CurrentFile.Hash.SequenceEqual(laserData))
+                if (!_FileOperations.FileLoaded || _Controls.CurrentFile.Hash.SequenceEqual(fileHash))
                     return;
             }
 

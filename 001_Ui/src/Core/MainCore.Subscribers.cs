@@ -217,7 +217,7 @@ namespace Ui.Core
         /// port and reconnect interval, then connects in the background.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void StartConnecting(IPAddress address, int port, int socketIdentifier)
+        private void StartConnecting(IPAddress address, int port, int reconnectInterval)
         {
             Logger.Log(GetText(17394), Logger.Level.Info, "StartConnecting");
             // Once closing has begun no new connection is created, so shutdown is not undone by a
@@ -236,13 +236,13 @@ namespace Ui.Core
             // The previous connection is released before the new adapters are assigned, so
             // handlers attached to the old adapters do not keep firing alongside the new ones.
             ReleaseConnection();
-            _tcpClient = new SimpleTcpClient(address, port, socketIdentifier);
+            _tcpClient = new SimpleTcpClient(address, port, reconnectInterval);
             _uiHandler = new UiHandlerPeriph(_tcpClient);
             _controller = new ControlBaseController();
             // All handlers are wired before the connect task starts, so status changes and data
             // that arrive during connecting are not missed.
             _uiHandler.NotificationSent += HandleNotifications;
-            _uiHandler.StrValActionReceived += OnServerCrossDataRequest;
+            _uiHandler.StrValActionReceived += OnControllerDataReceived;
             _tcpClient.OnConnectionStatusChanged += new EventHandler<ConnectionStatusEventArgs>(ConnectionStatus_Changed);
             // Received bytes go from the TCP client to the packet handler, which parses them and
             // raises the packet and notification events wired above.
