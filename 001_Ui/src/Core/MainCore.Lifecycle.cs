@@ -73,24 +73,24 @@ namespace Ui.Core
             }
 
             // Close all observers
-            if (_MainClient != null)
+            if (_GCodeClient != null)
             {
-                _MainClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-                // Sets the close flag on each observer before dropping the reference; the third
-                // observer is only unsubscribed and gets no such flag.
-                _MainClient.CanBeClosed = true;
-                _MainClient = null;
+                _GCodeClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
+                // Sets the close flag on each observer before dropping the reference; the model
+                // client is only unsubscribed and gets no such flag.
+                _GCodeClient.CanBeClosed = true;
+                _GCodeClient = null;
             }
-            if (_SecondaryClient != null)
+            if (_Render2DClient != null)
             {
-                _SecondaryClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-                _SecondaryClient.CanBeClosed = true;
-                _SecondaryClient = null;
+                _Render2DClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
+                _Render2DClient.CanBeClosed = true;
+                _Render2DClient = null;
             }
-            if (_TertiaryClient != null)
+            if (_ModelClient != null)
             {
-                _TertiaryClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-                _TertiaryClient = null;
+                _ModelClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
+                _ModelClient = null;
             }
 
             // Set only after every reference is detached, so anything checking this flag sees a

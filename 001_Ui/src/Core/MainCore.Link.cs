@@ -24,8 +24,8 @@ namespace Ui.Core
         private void InitializeDefaults()
         {
             _PinState = PinStateUpdated.None;
-            _configWriteTime = DateTime.MinValue;
-            _configWriteTimeAfterEdit = DateTime.MinValue;
+            _gCodeWriteTime = DateTime.MinValue;
+            _gCodeWriteTimeAfterEdit = DateTime.MinValue;
             _protocolVersionAlert = new ProtocolVersionAlert();
         }
 

@@ -56,20 +56,20 @@ namespace Ui.Core
             }
             Interlocked.Exchange(ref _Waiting3DModel, 0);
             Log("Listening 3D receiving notifications", Shared.Core.Logger.Level.Debug);
-            if (_TertiaryClient != null)
+            if (_ModelClient != null)
             {
                 // The old client is unsubscribed before it is replaced, so its later notifications
                 // no longer reach this handler.
-                _TertiaryClient.NotificationSent -= HandleNotifications;
-                _TertiaryClient = null;
+                _ModelClient.NotificationSent -= HandleNotifications;
+                _ModelClient = null;
             }
-            _TertiaryClient = new TCPClient();
-            _TertiaryClient.NotificationSent += HandleNotifications;
+            _ModelClient = new TCPClient();
+            _ModelClient.NotificationSent += HandleNotifications;
             _ClientVisualState.Receiving3DModel = true;
             Log("Starting 3D model reception...", Shared.Core.Logger.Level.Debug);
             // This call returns only when reception ends, and the receiving flag is cleared only
             // after it returns.
-            _TertiaryClient.Receive3DFromServer(SrvIP, File3DPort, _VisualizationControl);
+            _ModelClient.Receive3DFromServer(SrvIP, File3DPort, _VisualizationControl);
             Log("3D model reception finished", Shared.Core.Logger.Level.Debug);
             _ClientVisualState.Receiving3DModel = false;
         }
@@ -133,24 +133,24 @@ namespace Ui.Core
                     case Notification.ConnectionFailed:
                         // The sender is compared with the stored client so that a failure reported
                         // by an older, already replaced client does not clear the current one.
-                        if (_SecondaryClient != null && (TCPClient)sender == _SecondaryClient)
+                        if (_Render2DClient != null && (TCPClient)sender == _Render2DClient)
                         {
-                            _SecondaryClient.NotificationSent -= HandleNotifications;
-                            _SecondaryClient = null;
+                            _Render2DClient.NotificationSent -= HandleNotifications;
+                            _Render2DClient = null;
                         }
                         break;
                     case Notification.StatusConnectionFailed:
-                        if (_MainClient != null && (TCPClient)sender == _MainClient)
+                        if (_GCodeClient != null && (TCPClient)sender == _GCodeClient)
                         {
-                            _MainClient.NotificationSent -= HandleNotifications;
-                            _MainClient = null;
+                            _GCodeClient.NotificationSent -= HandleNotifications;
+                            _GCodeClient = null;
                         }
                         break;
                     case Notification.ModelConnectionFailed:
-                        if (_TertiaryClient != null && (TCPClient)sender == _TertiaryClient)
+                        if (_ModelClient != null && (TCPClient)sender == _ModelClient)
                         {
-                            _TertiaryClient.NotificationSent -= HandleNotifications;
-                            _TertiaryClient = null;
+                            _ModelClient.NotificationSent -= HandleNotifications;
+                            _ModelClient = null;
                         }
                         break;
                 }
@@ -174,27 +174,27 @@ namespace Ui.Core
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void OpenNewGCodeInEditor()
         {
-            if (_HelperProcess == null)
+            if (_NewGCodeEditorProcess == null)
             {
                 string editPath = _Controls.ClientSettings.File.EditorPath;
 
                 // Process.Start may return null. The field is cleared after exit in both cases, so
                 // the next call starts a new editor.
-                _HelperProcess = Process.Start(editPath);
+                _NewGCodeEditorProcess = Process.Start(editPath);
 
-                Process editorProcess = _HelperProcess;
+                Process editorProcess = _NewGCodeEditorProcess;
                 if (editorProcess != null)
                 {
                     editorProcess.WaitForExit();
                 }
-                _HelperProcess = null;
+                _NewGCodeEditorProcess = null;
             }
             else
             {
                 // If an editor started here is still running, it is brought to the front instead
                 // of starting a second instance. The 100 ms pause comes before the foreground
                 // call.
-                IntPtr MainWindowHandle = _HelperProcess.MainWindowHandle;
+                IntPtr MainWindowHandle = _NewGCodeEditorProcess.MainWindowHandle;
                 System.Threading.Thread.Sleep(100);
                 UtilityMethods.SetForegroundWindow(MainWindowHandle);
             }
@@ -203,9 +203,9 @@ namespace Ui.Core
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void EditGCodeFile()
         {
-            if (_configEditorProcess != null)
+            if (_gCodeEditorProcess != null)
             {
-                IntPtr MainWindowHandle = _configEditorProcess.MainWindowHandle;
+                IntPtr MainWindowHandle = _gCodeEditorProcess.MainWindowHandle;
                 System.Threading.Thread.Sleep(100);
                 UtilityMethods.SetForegroundWindow(MainWindowHandle);
                 return;
@@ -223,15 +223,15 @@ namespace Ui.Core
 
             // The write time is taken before the editor opens, so the value after exit can be
             // compared with it.
-            _configWriteTime = new FileInfo(configPath).LastWriteTime;
+            _gCodeWriteTime = new FileInfo(configPath).LastWriteTime;
 
             string editPath = _Controls.ClientSettings.File.EditorPath;
             if (!string.IsNullOrEmpty(editPath))
             {
                 // The path is quoted so that a config path containing spaces reaches the editor as
                 // one argument.
-                _configEditorProcess = Process.Start(editPath, "\"" + configPath + "\"");
-                Process editorProcess = _configEditorProcess;
+                _gCodeEditorProcess = Process.Start(editPath, "\"" + configPath + "\"");
+                Process editorProcess = _gCodeEditorProcess;
                 if (editorProcess != null)
                 {
                     editorProcess.WaitForExit();
@@ -240,13 +240,13 @@ namespace Ui.Core
 
             // The start timestamp is always set at line 198 before this point, so MinValue here
             // only means that nothing was recorded.
-            if (_configWriteTime != DateTime.MinValue)
+            if (_gCodeWriteTime != DateTime.MinValue)
             {
-                _configWriteTimeAfterEdit = new FileInfo(configPath).LastWriteTime;
+                _gCodeWriteTimeAfterEdit = new FileInfo(configPath).LastWriteTime;
                 // Any difference in the write time, earlier or later, counts as a change and
                 // redraws the G-code. An edit saved with identical content still changes the time
                 // and still triggers a redraw.
-                if (DateTime.Compare(_configWriteTime, _configWriteTimeAfterEdit) != 0)
+                if (DateTime.Compare(_gCodeWriteTime, _gCodeWriteTimeAfterEdit) != 0)
                 {
                     VisualizeGCodeFile();
                 }
@@ -254,9 +254,9 @@ namespace Ui.Core
 
             // Resets the edit state so that the next call starts from the MinValue timestamps and
             // no process.
-            _configWriteTime = DateTime.MinValue;
-            _configWriteTimeAfterEdit = DateTime.MinValue;
-            _configEditorProcess = null;
+            _gCodeWriteTime = DateTime.MinValue;
+            _gCodeWriteTimeAfterEdit = DateTime.MinValue;
+            _gCodeEditorProcess = null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -296,11 +296,11 @@ namespace Ui.Core
                 OpenNewFileNowOrScheduled(myFileDialog.FileName, false);
             }
 
-            // Clears the config-edit timestamps and the process field, the same as at the end of
+            // Clears the G-code edit timestamps and the process field, the same as at the end of
             // EditGCodeFile.
-            _configWriteTime = DateTime.MinValue;
-            _configWriteTimeAfterEdit = DateTime.MinValue;
-            _configEditorProcess = null;
+            _gCodeWriteTime = DateTime.MinValue;
+            _gCodeWriteTimeAfterEdit = DateTime.MinValue;
+            _gCodeEditorProcess = null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -256,8 +256,8 @@ namespace Ui.Core
                 }
 
                 _ClientVisualState.ReceivingGCode = true;
-                _MainClient = new TCPClient();
-                _MainClient.NotificationSent += HandleNotifications;
+                _GCodeClient = new TCPClient();
+                _GCodeClient.NotificationSent += HandleNotifications;
                 // The block handler is attached before receiving starts, so block requests raised
                 // during the transfer reach FileOperations_GCodeSentBlock.
                 _FileOperations.AddGCodeBlockHandler(FileOperations_GCodeSentBlock);
@@ -267,7 +267,7 @@ namespace Ui.Core
                 if (ReadyClosed)
                 {
                     Logger.LogInfo("Receiving G-code from server");
-                    _MainClient.ReceiveCodeFromServer(SrvIP, FileGCodeInPort);
+                    _GCodeClient.ReceiveCodeFromServer(SrvIP, FileGCodeInPort);
                 }
 
                 // The handler is detached once receiving ends, so no further blocks are sent after
@@ -295,11 +295,11 @@ namespace Ui.Core
         /// </summary>
         private void Get2DRenderDataCommunicator(GCodeFile file)
         {
-            _SecondaryClient = new TCPClient();
-            _SecondaryClient.NotificationSent += HandleNotifications;
+            _Render2DClient = new TCPClient();
+            _Render2DClient.NotificationSent += HandleNotifications;
             // The task is created unstarted so the fault continuation is attached before it can
             // run. Exceptions then go to the handler instead of being lost.
-            Task receiveRenderTcpClientThread = new Task(delegate { _SecondaryClient.ReadFilesRender2D(SrvIP, Render2DDataPort, file); });
+            Task receiveRenderTcpClientThread = new Task(delegate { _Render2DClient.ReadFilesRender2D(SrvIP, Render2DDataPort, file); });
             receiveRenderTcpClientThread.ContinueWith(task => ExceptionHandler.HandleAggregateException(task.Exception), TaskContinuationOptions.OnlyOnFaulted);
             receiveRenderTcpClientThread.Start();
         }

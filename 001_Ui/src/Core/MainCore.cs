@@ -121,12 +121,12 @@ namespace Ui.Core
         private int _PrimaryPort;
         private int _SecondaryPort;
         private Process _ServerProcess;
-        private Process _HelperProcess;
+        private Process _NewGCodeEditorProcess;
         private DateTime _LastServerResponse;
         private DateTime _LastUpdateCheck;
-        private TCPClient _MainClient;
-        private TCPClient _SecondaryClient;
-        private TCPClient _TertiaryClient;
+        private TCPClient _GCodeClient;
+        private TCPClient _Render2DClient;
+        private TCPClient _ModelClient;
         private Task _BackgroundTask;
         private MainWindowViewModel _MainWindowViewModel;
         private GCodeControlViewModel _GCodeControlViewModel;
@@ -147,9 +147,9 @@ namespace Ui.Core
         private UiHandlerPeriph _uiHandler;
         private ControlBaseController _controller;
         private TransferListener _transferListener;
-        private Process _configEditorProcess;
-        private DateTime _configWriteTime;
-        private DateTime _configWriteTimeAfterEdit;
+        private Process _gCodeEditorProcess;
+        private DateTime _gCodeWriteTime;
+        private DateTime _gCodeWriteTimeAfterEdit;
        
         #endregion
 
