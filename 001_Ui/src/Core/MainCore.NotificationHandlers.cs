@@ -133,21 +133,21 @@ namespace Ui.Core
                     case Notification.ConnectionFailed:
                         // The sender is compared with the stored client so that a failure reported
                         // by an older, already replaced client does not clear the current one.
-                        if (_Render2DClient != null && (TCPClient)sender == _Render2DClient)
+                        if (_Render2DClient != null && sender == _Render2DClient)
                         {
                             _Render2DClient.NotificationSent -= HandleNotifications;
                             _Render2DClient = null;
                         }
                         break;
                     case Notification.StatusConnectionFailed:
-                        if (_GCodeClient != null && (TCPClient)sender == _GCodeClient)
+                        if (_GCodeClient != null && sender == _GCodeClient)
                         {
                             _GCodeClient.NotificationSent -= HandleNotifications;
                             _GCodeClient = null;
                         }
                         break;
                     case Notification.ModelConnectionFailed:
-                        if (_ModelClient != null && (TCPClient)sender == _ModelClient)
+                        if (_ModelClient != null && sender == _ModelClient)
                         {
                             _ModelClient.NotificationSent -= HandleNotifications;
                             _ModelClient = null;
