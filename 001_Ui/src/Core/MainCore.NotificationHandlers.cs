@@ -49,7 +49,7 @@ namespace Ui.Core
                 return;
             // Blocks the calling thread, polling every 500 ms with no timeout, until both a
             // positive 3D port is known and visualization is initialized. It is started on a
-            // separate task from line 143, so the UI thread is not held here.
+            // separate task by each caller, so the UI thread is not held here.
             while (File3DPort <= 0 || !_PreviewControlViewModel.IsVisualizationInitialized)
             {
                 Thread.Sleep(500);
@@ -238,7 +238,7 @@ namespace Ui.Core
                 }
             }
 
-            // The start timestamp is always set at line 198 before this point, so MinValue here
+            // The start timestamp is always set before the editor starts, so MinValue here
             // only means that nothing was recorded.
             if (_gCodeWriteTime != DateTime.MinValue)
             {
