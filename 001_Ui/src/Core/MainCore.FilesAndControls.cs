@@ -50,10 +50,9 @@ namespace Ui.Core
                 recentFilesView.ShowInTaskbar = false;
                 recentFilesView.ShowDialog();
                 bool? dialogResult = recentFilesView.DialogResult;
-                bool flag = true;
                 // ShowDialog blocks until the dialog closes. A true DialogResult means the user
                 // confirmed a choice, while false or null means it was cancelled.
-                if (dialogResult.GetValueOrDefault() == flag && dialogResult.HasValue)
+                if (dialogResult == true)
                 {
                     // Confirming with an empty selection opens nothing.
                     if (string.IsNullOrEmpty(recentFilesViewModel.SelectedFile.CutName))
@@ -77,8 +76,7 @@ namespace Ui.Core
                 recentFilesView.ShowInTaskbar = false;
                 recentFilesView.ShowDialog();
                 bool? dialogResult = recentFilesView.DialogResult;
-                bool flag = true;
-                if (dialogResult.GetValueOrDefault() == flag && dialogResult.HasValue)
+                if (dialogResult == true)
                 {
                     if (string.IsNullOrEmpty(recentFilesViewModel.SelectedFile.CutName))
                         return;
