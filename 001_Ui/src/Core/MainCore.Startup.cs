@@ -129,7 +129,7 @@ namespace Ui.Core
             _UpdateRequestedEventHandler = CheckForUpdateHandler;
             _UpdateConfirmedEventHandler = UpdaterHandler;
             _UpdateControlInsideClientEventHandler = ControlsUpdatedHandler;
-            _UpdateDistanceUnitsDependantControlEventHandler = DistanceUnitsUpdatedHandler;
+            _UpdateDistanceUnitsDependentControlEventHandler = DistanceUnitsUpdatedHandler;
             _ModbusRegistersUpdatedEventHandler = ModbusRegistersReceivedHandler;
         }
 

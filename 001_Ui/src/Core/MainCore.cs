@@ -102,7 +102,7 @@ namespace Ui.Core
             _ModbusRegistersUpdatedEventHandler;
 
         private readonly EventHandler<DistanceUnitsUpdatedEventArgs>
-            _UpdateDistanceUnitsDependantControlEventHandler;
+            _UpdateDistanceUnitsDependentControlEventHandler;
 
         /// <summary>
         /// Lazy gives one shared MainCore, built on first access, so every screen talks to the same
@@ -198,9 +198,7 @@ namespace Ui.Core
         public EventHandler<DistanceUnitsUpdatedEventArgs>
             UpdateDistanceUnitsDependentControlEventHandler
         {
-            // The property name says Dependent while the field says Dependant. Callers use the
-            // property spelling.
-            get { return this._UpdateDistanceUnitsDependantControlEventHandler; }
+            get { return this._UpdateDistanceUnitsDependentControlEventHandler; }
         }
 
         protected void OnControlsUpdated(HashSet<CompositeID> data)
