@@ -215,8 +215,8 @@ namespace Ui.Core
             // The handlers are stored in fields before registration so the same delegate instances
             // stay referenced for the lifetime of this object. EventManager class handlers cannot
             // be unregistered, so these instances stay bound to every window from this point on.
-            ControlsUpdatedEventHandler = MessageCenter_UpdateEnabledState;
-            ClientSettingsUpdatedEventHandler = SystemsModeManagerChanged;
+            ControlsUpdatedEventHandler = OnControlsUpdated;
+            ClientSettingsUpdatedEventHandler = OnClientSettingsUpdated;
             PreviewKeyDownHandler = OnButtonPressed;
             PreviewKeyUpHandler = OnButtonReleased;
 

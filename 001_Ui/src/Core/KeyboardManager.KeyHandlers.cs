@@ -154,7 +154,7 @@ namespace Ui.Core {
 				if (mainWindow != null) {
 					mainWindow.GridMainWindowBackground.Focus();
 				}
-				ProcessModifierKey(key, false, true);
+				ProcessKey(key, false, true);
 				args.Handled = true;
 				return;
 			}
@@ -164,7 +164,7 @@ namespace Ui.Core {
 				if (window2 != null) {
 					window2.GridMainWindowBackground.Focus();
 				}
-				ProcessModifierKey(key, true, true);
+				ProcessKey(key, true, true);
 				args.Handled = true;
 				return;
 			}
@@ -244,7 +244,7 @@ namespace Ui.Core {
 			}
 
 			// A release is marked handled only when it ended a tracked gesture.
-			if (RemoveModifierKey(key)) {
+			if (ReleaseKey(key)) {
 				args.Handled = true;
 			}
 		}

@@ -54,14 +54,14 @@ namespace Ui.Core
         {
             // NONE is excluded explicitly because HasFlag with a zero value always returns true.
             // Without this check every shortcut would match while no module is loaded. ALL passes
-            // for any loaded module (as in MessageCenter_UpdateEnabledState): the module types
+            // for any loaded module (as in OnControlsUpdated): the module types
             // carry bits of their own (Plasma = Plasma6Axis + bit 30) that ALL does not hold.
             return visualState.LoadedModule != ModuleType.Unknown &&
                    (supportedControlModules.Equals(ModuleType.All) || supportedControlModules.HasFlag(visualState.LoadedModule));
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void SystemsModeManagerChanged(object sender, EventArgs systemsModeManagerChangedEventArgs)
+        private void OnClientSettingsUpdated(object sender, EventArgs e)
         {
             lock (syncRoot)
             {
@@ -106,15 +106,15 @@ namespace Ui.Core
         private void ApplyKeyBindings()
         {
             WaitForPmControls();
-            SystemsModeManagerChanged(this, EventArgs.Empty);
+            OnClientSettingsUpdated(this, EventArgs.Empty);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ClearKeyCollections()
         {
-            InitializeEmptyShortcutNameCollection();
+            ReleaseHeldKeys();
 
-            // The mapping is cleared only after InitializeEmptyShortcutNameCollection. The release
+            // The mapping is cleared only after ReleaseHeldKeys. The release
             // path indexes this dictionary by key, so clearing it first would make those lookups
             // fail.
             keyCommandIds.Clear();
@@ -122,16 +122,16 @@ namespace Ui.Core
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void InitializeEmptyShortcutNameCollection()
+        private void ReleaseHeldKeys()
         {
             lock (syncRoot)
             {
                 // Every known modifier key and every mapped shortcut key is released, so no held
                 // state outlives the collections.
                 foreach (Key key in keyModifiers.Keys)
-                    RemoveModifierKey(key);
+                    ReleaseKey(key);
                 foreach (Key key in keyCommandIds.Keys)
-                    RemoveModifierKey(key);
+                    ReleaseKey(key);
             }
         }
 
@@ -180,7 +180,7 @@ namespace Ui.Core
                 return;
 
             if (pressedKeys.Contains(gesture.Key))
-                RemoveModifierKey(gesture.Key);
+                ReleaseKey(gesture.Key);
 
             keyCommandIds.Remove(gesture.Key);
         }
@@ -195,12 +195,12 @@ namespace Ui.Core
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void MessageCenter_UpdateEnabledState(object sender, Common.EventArgs.EventArgs<HashSet<CompositeID>> closeMe)
+        private void OnControlsUpdated(object sender, Common.EventArgs.EventArgs<HashSet<CompositeID>> e)
         {
             // Update collections every time a control is enabled/disabled.
             lock (syncRoot)
             {
-                foreach (CompositeID controlId in closeMe.Data)
+                foreach (CompositeID controlId in e.Data)
                 {
                     // A change of the current module reloads the whole map instead of registering
                     // a single control.
@@ -261,7 +261,7 @@ namespace Ui.Core
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void ProcessModifierKey(Key key, bool isModifier, bool isDown)
+        private void ProcessKey(Key key, bool isModifier, bool isDown)
         {
             
             lock (syncRoot)
@@ -386,21 +386,21 @@ namespace Ui.Core
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool RemoveModifierKey(Key key)
+        private bool ReleaseKey(Key key)
         {
             bool foundKey = false;
 
             if(pressedKeys.Contains(key))
             {
                 // Releases a held key by running the normal release path, so subscribers get a
-                // release action before the key is forgotten. The lock in ProcessModifierKey is
+                // release action before the key is forgotten. The lock in ProcessKey is
                 // re-entrant, so calling this while already holding it does not deadlock.
-                ProcessModifierKey(key, false, false);
+                ProcessKey(key, false, false);
                 foundKey = true;
             }
             else if(pressedSpecialKeys.Contains(key))
             {
-                ProcessModifierKey(key, true, false);
+                ProcessKey(key, true, false);
                 foundKey = true;
             }
             return foundKey;
