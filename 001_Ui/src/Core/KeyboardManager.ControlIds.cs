@@ -121,11 +121,7 @@ namespace Ui.Core
         private static object btnGCodePrevContour = PMID.BtnGCodePrevContourId;
         private static object btnFirstLine = PMID.BtnGCodeFirstLineId;
         private static object btnFastLineUp = PMID.BtnGCodeFastLineUpId;
-        /// <summary>
-        /// The field name is spelled bntLineUp, not btnLineUp; any code that refers to it must use
-        /// that spelling, and renaming it means updating every use in the partial class together.
-        /// </summary>
-        private static object bntLineUp = PMID.BtnGCodeOneLineUpId;
+        private static object btnLineUp = PMID.BtnGCodeOneLineUpId;
         private static object btnLineDown = PMID.BtnGCodeOneLineDownId;
         private static object btnFastLineDown = PMID.BtnGCodeFastLineDownId;
         private static object btnLastLine = PMID.BtnGCodeLastLineId;
@@ -135,13 +131,8 @@ namespace Ui.Core
         private static object btnJogRate75 = PMID.BtnJogRate75;
         private static object btnJogRate100 = PMID.BtnJogRate100;
         
-        /// <summary>
-        /// These two fields start with an upper-case letter, like BtnIsKeyPressedId above, while
-        /// the rest use lower case; code elsewhere must match the exact casing because C# names are
-        /// case-sensitive.
-        /// </summary>
-        private static object BtnSetSimulationActive = PMID.BtnSetSimulationActive;
-        private static object BtnSetSimulationMarking = PMID.BtnSetSimulationMarking;
+        private static object btnSetSimulationActive = PMID.BtnSetSimulationActive;
+        private static object btnSetSimulationMarking = PMID.BtnSetSimulationMarking;
         private static object btnSoftLimitsX = PMID.BtnSoftLimitsX;
         private static object btnSoftLimitsY = PMID.BtnSoftLimitsY;
         private static object btnSoftLimitsZ = PMID.BtnSoftLimitsZ;
