@@ -143,7 +143,7 @@ namespace Ui.Tests
             _client = new SimpleTcpClient(IPAddress.Loopback, _controller.Port, 100);
             var handler = new UiHandlerPeriph(_client);
             _sender = new ControlBaseController();
-            handler.StrValActionReceived += (sender, e) => _received.Add(e.Data);
+            handler.ClientActionReceived += (sender, e) => _received.Add(e.Data);
             _client.OnConnectionStatusChanged += (sender, e) => _statuses.Add(e.Status);
             _client.OnMessage += handler.UartOnSerialActionReceived;
             _sender.OutputDataReady += _client.HandleSendRequest;

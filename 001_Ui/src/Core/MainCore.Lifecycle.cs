@@ -59,7 +59,7 @@ namespace Ui.Core
                 // Each member is unsubscribed before being nulled, so it can no longer raise
                 // notifications into this class once detached.
                 _uiHandler.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-                _uiHandler.StrValActionReceived -= OnControllerDataReceived;
+                _uiHandler.ClientActionReceived -= OnControllerDataReceived;
                 _uiHandler = null;
             }
 

@@ -43,7 +43,7 @@ namespace Ui.Core
             if (_uiHandler != null)
             {
                 _uiHandler.NotificationSent -= HandleNotifications;
-                _uiHandler.StrValActionReceived -= OnControllerDataReceived;
+                _uiHandler.ClientActionReceived -= OnControllerDataReceived;
                 _tcpClient.OnMessage -= _uiHandler.UartOnSerialActionReceived;
                 _uiHandler = null;
             }

@@ -242,7 +242,7 @@ namespace Ui.Core
             // All handlers are wired before the connect task starts, so status changes and data
             // that arrive during connecting are not missed.
             _uiHandler.NotificationSent += HandleNotifications;
-            _uiHandler.StrValActionReceived += OnControllerDataReceived;
+            _uiHandler.ClientActionReceived += OnControllerDataReceived;
             _tcpClient.OnConnectionStatusChanged += new EventHandler<ConnectionStatusEventArgs>(ConnectionStatus_Changed);
             // Received bytes go from the TCP client to the packet handler, which parses them and
             // raises the packet and notification events wired above.

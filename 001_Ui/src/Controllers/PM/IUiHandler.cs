@@ -12,7 +12,7 @@ namespace Ui.Controllers.PM
         /// <summary>
         /// Raised with each parsed packet.
         /// </summary>
-        event EventHandler<EventArgs<ClientActionData>> StrValActionReceived;
+        event EventHandler<EventArgs<ClientActionData>> ClientActionReceived;
 
         /// <summary>
         /// Raised with a message for the user.

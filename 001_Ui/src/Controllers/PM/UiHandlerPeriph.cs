@@ -22,17 +22,17 @@
      internal class UiHandlerPeriph : Ui.Controllers.PM.IUiHandler
      {
          private readonly object _uart;
-         private readonly StateDataParser _controlsValues;
+         private readonly StateDataParser _stateDataParser;
          private readonly PmControls _pmControls;
-         public event EventHandler<Common.EventArgs.EventArgs<ClientActionData>> StrValActionReceived;
+         public event EventHandler<Common.EventArgs.EventArgs<ClientActionData>> ClientActionReceived;
          public event EventHandler<Common.EventArgs.EventArgs<string>> NotificationSent;
 
-         protected void OnStrValActionReceived(ClientActionData strValAction)
+         protected void OnClientActionReceived(ClientActionData data)
          {
-             EventHandler<Common.EventArgs.EventArgs<ClientActionData>> handler = StrValActionReceived;
+             EventHandler<Common.EventArgs.EventArgs<ClientActionData>> handler = ClientActionReceived;
              if (handler != null)
              {
-                 handler(this, new Common.EventArgs.EventArgs<ClientActionData>(strValAction));
+                 handler(this, new Common.EventArgs.EventArgs<ClientActionData>(data));
              }
          }
  
@@ -45,7 +45,7 @@
          public UiHandlerPeriph(Ui.Controllers.PM.IUart uart)
          {
              _uart = uart;
-             _controlsValues = new StateDataParser();
+             _stateDataParser = new StateDataParser();
              _pmControls = SimpleIoc.Default.GetInstance<PmControls>();
          }
 
@@ -94,7 +94,7 @@
                              // Null means parsing threw and was already logged; an empty list,
                              // from a payload shorter than one record, is still raised.
                              if (controlChangeInfos == null) return;
-                             OnStrValActionReceived(new ClientActionData(PMCommand.NotifyControlChanged, controlChangeInfos));
+                             OnClientActionReceived(new ClientActionData(PMCommand.NotifyControlChanged, controlChangeInfos));
                              break;
  
                          case PMCommand.PinStateChanged:
@@ -106,9 +106,9 @@
                                  return;
                              }
  
-                             var pinStates = _controlsValues.Parse(buffer, _pmControls.GetMotorsMappingData(),
+                             var pinStates = _stateDataParser.Parse(buffer, _pmControls.GetMotorsMappingData(),
                                  _pmControls.ServerSettings.Device.InputPins, _pmControls.ServerSettings.Device.OutputPins, _pmControls.PeriphConfig.MotorPeriphs);
-                             OnStrValActionReceived(new ClientActionData(PMCommand.PinStateChanged, pinStates));
+                             OnClientActionReceived(new ClientActionData(PMCommand.PinStateChanged, pinStates));
                              break;
  
                          case PMCommand.FileNeeded:
@@ -116,26 +116,26 @@
                              // Hash and reset-hash results are raised even when null, so
                              // subscribers must accept a null payload for a wrong-length reply.
                              var hash = ParseHashResponse(buffer);
-                             OnStrValActionReceived(new ClientActionData(PMCommand.FileNeeded, hash));
+                             OnClientActionReceived(new ClientActionData(PMCommand.FileNeeded, hash));
                              break;
  
                          case PMCommand.CloseFile:
  
                              var hashReset = ParseResetHashResponse(buffer);
-                             OnStrValActionReceived(new ClientActionData(PMCommand.CloseFile, hashReset));
+                             OnClientActionReceived(new ClientActionData(PMCommand.CloseFile, hashReset));
                              break;
  
                          case PMCommand.ChangeStrVal:
                              var strValAction = ParsePeriphControl(buffer);
                              if (strValAction == null) return;
-                             OnStrValActionReceived(new ClientActionData(PMCommand.ChangeStrVal, strValAction));
+                             OnClientActionReceived(new ClientActionData(PMCommand.ChangeStrVal, strValAction));
                              break;
  
                          case PMCommand.AccessControlStatus:
                              // Null on short or bad data is still forwarded, unlike
                              // RECEIVE_CONTROL.
                              var eventArgs = ReceiveAccControlData(buffer);
-                             OnStrValActionReceived(new ClientActionData(PMCommand.AccessControlStatus, eventArgs));
+                             OnClientActionReceived(new ClientActionData(PMCommand.AccessControlStatus, eventArgs));
                              break;
 
                          case PMCommand.DeviceLog:
