@@ -237,7 +237,7 @@ namespace Ui.Core
 
         private bool CreateModuleContext(string filePath, out ModuleContext context)
         {
-            return ModuleMeaterDataLoader(filePath, out context);
+            return LoadModuleMetadata(filePath, out context);
         }
 
         /// <summary>
@@ -302,7 +302,7 @@ namespace Ui.Core
         /// <param name="filePath"></param>
         /// <param name="context"></param>
         /// <returns></returns>
-        private bool ModuleMeaterDataLoader(string filePath, out ModuleContext context)
+        private bool LoadModuleMetadata(string filePath, out ModuleContext context)
         {
             var setup = new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory };
             // Create a child AppDomain with the specified setup
