@@ -294,7 +294,7 @@ namespace Ui.Core
         {
             var isHandled = false;
             // Unknown plugins or version mismatches return false without any state change.
-            var pluginContext = this.SearchForRegiteredPluginController(pluginEvent);
+            var pluginContext = this.FindRegisteredPlugin(pluginEvent);
 
             if (pluginContext == null)
             {
@@ -309,13 +309,13 @@ namespace Ui.Core
                     // OperationContext.Current exists only while a WCF call is in progress, so
                     // this must be read here inside the service call, not later.
                     var callback = OperationContext.Current.GetCallbackChannel<IPluginManagerCallback>();
-                    isHandled = this.PluginActivityStsEventHander(pluginContext, callback);
+                    isHandled = this.OnPluginActivated(pluginContext, callback);
                     break;
                 case PluginEventType.Executed:
-                    isHandled = this.PluginExecutionExStsEventHander(pluginContext);
+                    isHandled = this.OnPluginExecuted(pluginContext);
                     break;
                 case PluginEventType.Deactivated:
-                    isHandled = this.PluginOfflineExStsEventHander(pluginContext);
+                    isHandled = this.OnPluginDeactivated(pluginContext);
                     break;
                 case PluginEventType.ControlActionDone:
                     isHandled = this.ControlActionEventHandler(pluginContext, pluginEvent.PluginState.Payload as ControlAction);
@@ -328,7 +328,7 @@ namespace Ui.Core
                     break;
                 case PluginEventType.Polling:
                 case PluginEventType.Initialized:
-                    isHandled = this.PluginAliveStsEventHander(pluginContext);
+                    isHandled = this.OnPluginAlive(pluginContext);
                     break;
                 default:
                     break;
@@ -376,7 +376,7 @@ namespace Ui.Core
             return true;
         }
 
-        private bool PluginAliveStsEventHander(IPluginContext pluginContext)
+        private bool OnPluginAlive(IPluginContext pluginContext)
         {
             PluginStateData pluginState = null;
 
@@ -591,18 +591,17 @@ namespace Ui.Core
 
         /// <summary>
         /// Retreieve the PluginContext associated with the plugin requesting info services
-        /// Identified as controlProxy
         /// </summary>
-        private IPluginContext SearchForRegiteredPluginController(PluginEventContext controlProxy)
+        private IPluginContext FindRegisteredPlugin(PluginEventContext pluginEvent)
         {
             foreach (var element in this.PluginsAvailable)
             {
                 // ID and version are both compared ignoring case, and both must match. A plugin
                 // reporting another version is treated as unregistered and its event is dropped.
-                var isPluginCorrectVersion = string.Equals(element.Key.UniqueID, controlProxy.PluginGUID, StringComparison.OrdinalIgnoreCase);
-                var isProperVersion = string.Equals(element.Key.Version, controlProxy.PluginVersion, StringComparison.OrdinalIgnoreCase);
+                var isSamePlugin = string.Equals(element.Key.UniqueID, pluginEvent.PluginGUID, StringComparison.OrdinalIgnoreCase);
+                var isProperVersion = string.Equals(element.Key.Version, pluginEvent.PluginVersion, StringComparison.OrdinalIgnoreCase);
 
-                if (isPluginCorrectVersion)
+                if (isSamePlugin)
                 {
                     if (isProperVersion)
                     {
@@ -620,7 +619,7 @@ namespace Ui.Core
         /// <summary>
         /// Update the status of the plugin
         /// </summary>
-        private bool PluginActivityStsEventHander(IPluginContext pluginContext, IPluginManagerCallback callback)
+        private bool OnPluginActivated(IPluginContext pluginContext, IPluginManagerCallback callback)
         {
             PluginStateData pluginState;
 
@@ -647,7 +646,7 @@ namespace Ui.Core
         /// <summary>
         /// Update the status of the plugin
         /// </summary>
-        private bool PluginExecutionExStsEventHander(IPluginContext pluginContext)
+        private bool OnPluginExecuted(IPluginContext pluginContext)
         {
             PluginStateData pluginState;
 
@@ -675,7 +674,7 @@ namespace Ui.Core
         /// <summary>
         /// Update the status of the plugin
         /// </summary>
-        private bool PluginOfflineStsEventHander(IPluginContext pluginContext)
+        private bool OnPluginOffline(IPluginContext pluginContext)
         {
             return true;
         }
@@ -683,7 +682,7 @@ namespace Ui.Core
         /// <summary>
         /// Update the status of the plugin
         /// </summary>
-        private bool PluginOfflineExStsEventHander(IPluginContext pluginContext)
+        private bool OnPluginDeactivated(IPluginContext pluginContext)
         {
             //Cleaning up process
             try
