@@ -168,7 +168,7 @@ namespace Ui.Network
             catch (SocketException ex)
             {
                 // Error 10056 is WSAEISCONN (socket already connected); the socket is closed.
-                if (ex.ErrorCode == 10056)
+                if (ex.SocketErrorCode == SocketError.IsConnected)
                 {
                     this.Close();
                 }
@@ -210,7 +210,7 @@ namespace Ui.Network
             {
                 // Error 10054 is WSAECONNRESET (the peer reset the connection), so the socket is
                 // closed and Disconnected is raised.
-                if (ex.ErrorCode == 10054)
+                if (ex.SocketErrorCode == SocketError.ConnectionReset)
                 {
                     this.Close();
                 }
@@ -242,7 +242,7 @@ namespace Ui.Network
             }
             catch (SocketException ex)
             {
-                if (ex.ErrorCode == 10054)
+                if (ex.SocketErrorCode == SocketError.ConnectionReset)
                 {
                     this.Close();
                 }
@@ -422,7 +422,7 @@ namespace Ui.Network
             }
             catch (SocketException ex)
             {
-                if (ex.ErrorCode == 10054)
+                if (ex.SocketErrorCode == SocketError.ConnectionReset)
                 {
                     this.Close();
                 }
