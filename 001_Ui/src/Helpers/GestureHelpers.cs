@@ -30,10 +30,10 @@ namespace Ui.Helpers
         GestureHelpers.sb.Clear();
         if (modifiers.HasFlag(ModifierKeys.Control))
         {
-          string str1;
-          if (PMConstants.ShortcutKeysAvailable.TryGetValue(Key.LeftCtrl, out str1))
+          string ctrlText;
+          if (PMConstants.ShortcutKeysAvailable.TryGetValue(Key.LeftCtrl, out ctrlText))
           {
-            GestureHelpers.sb.Append(str1);
+            GestureHelpers.sb.Append(ctrlText);
           }
           else
           {
@@ -53,9 +53,9 @@ namespace Ui.Helpers
         }
         if (modifiers.HasFlag(ModifierKeys.Windows))
         {
-          string str2;
-          if (PMConstants.ShortcutKeysAvailable.TryGetValue(Key.LWin, out str2))
-            GestureHelpers.sb.Append(str2);
+          string winText;
+          if (PMConstants.ShortcutKeysAvailable.TryGetValue(Key.LWin, out winText))
+            GestureHelpers.sb.Append(winText);
           else
             GestureHelpers.sb.Append(ModifierKeys.Windows.ToString());
           GestureHelpers.sb.Append("+");

@@ -25,11 +25,11 @@ namespace Ui.Plugins
         }
 
         public PluginWatchdog(
-          Timer a,
-          PluginWatchdogTimerState c)
+          Timer timer,
+          PluginWatchdogTimerState timerState)
         {
-            this.Timer = a;
-            this.TimerState = c;
+            this.Timer = timer;
+            this.TimerState = timerState;
         }
 
         /// <summary>
