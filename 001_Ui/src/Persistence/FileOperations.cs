@@ -128,9 +128,7 @@ namespace Ui.Persistence
         public void ClearCurrentFileInfo()
         {
             // The shared static lock serializes clearing, loading and license reads.
-            object fLock = fOLock;
-
-            lock (fLock)
+            lock (fOLock)
             {
                 Pm.CurrentFile = new GCodeFile();
                 Pm.SetValue(PMID.TotalStringsCountId, 0d);
@@ -159,9 +157,7 @@ namespace Ui.Persistence
                 var FileContentsList = new List<GCodeString>();
 
                 //serialize this section of code to avoid issues
-                object fLock = fOLock;
-
-                lock (fLock)
+                lock (fOLock)
                 {
                     Pm.CurrentFile = new GCodeFile();
                     Encoding encoding = Encoding.Default;
