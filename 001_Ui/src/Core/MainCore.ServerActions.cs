@@ -77,7 +77,7 @@ namespace Ui.Core
         /// <summary>
         /// Stores a button click event and sets a new pressed status and to false after.
         /// </summary>
-        private void CmdCommunicator_ControlActionAckReceived(object sender, EventArgs<ControlAction> e)
+        private void OnControlActionDone(object sender, EventArgs<ControlAction> e)
         {
             // The coordinate button is refreshed locally before the action is forwarded to the
             // server.

@@ -124,7 +124,7 @@ namespace Ui.Core
             ReadyClosed = true;
             SimpleIoc.Default.Register(() => this);
 
-            _ControlActionEventHandler = CmdCommunicator_ControlActionAckReceived;
+            _ControlActionEventHandler = OnControlActionDone;
             _ServerAddressEnteredEventHandler = HandleSettingsUpdated;
             _UpdateRequestedEventHandler = CheckForUpdateHandler;
             _UpdateConfirmedEventHandler = UpdaterHandler;
