@@ -45,10 +45,10 @@ namespace Ui.Core
             set
             {
                 if (_VisualizationControl != null)
-                    _VisualizationControl.RenderingOutofMemoryRaised -= MVisualControlOnRenderingOutofMemoryRaised;
+                    _VisualizationControl.RenderingOutofMemoryRaised -= OnRenderingOutOfMemory;
                 _VisualizationControl = value;
                 if (_VisualizationControl != null)
-                    _VisualizationControl.RenderingOutofMemoryRaised += MVisualControlOnRenderingOutofMemoryRaised;
+                    _VisualizationControl.RenderingOutofMemoryRaised += OnRenderingOutOfMemory;
             }
         }
 
@@ -160,7 +160,7 @@ namespace Ui.Core
             OpenFileAtStartup();
         }
 
-        void MVisualControlOnRenderingOutofMemoryRaised()
+        void OnRenderingOutOfMemory()
         {
             // The out-of-memory event is marshalled to the main panel's dispatcher, because the
             // dialog and the shutdown must run on the UI thread. The message is shown before
@@ -197,7 +197,7 @@ namespace Ui.Core
                     break;
                 case PMCommand.PinStateChanged:
                     var pinState = e.Data.Content as PinStates;
-                    Ui_OnPinStateChanged(pinState);
+                    OnPinStateChanged(pinState);
                     break;
                 case PMCommand.FileNeeded:
                     var neededFileHash = e.Data.Content as byte[];
@@ -224,7 +224,7 @@ namespace Ui.Core
 
                     break;
                 case PMCommand.AccessControlStatus:
-                    Ui_OnClientStateReceived(e.Data.Content as ClientState);
+                    OnClientStateReceived(e.Data.Content as ClientState);
                     break;
                 default:
                     // nothing at this moment
@@ -243,7 +243,7 @@ namespace Ui.Core
         /// Device settings changed
         /// </summary>
         /// <param name="e"></param>
-        void Ui_OnClientStateReceived(ClientState e)
+        void OnClientStateReceived(ClientState e)
         {
             if (e != null)
             {
@@ -259,7 +259,7 @@ namespace Ui.Core
             }
         }
 
-        void Ui_OnPinStateChanged(PinStates state)
+        void OnPinStateChanged(PinStates state)
         {
             // The first pin state received is stored as the baseline without raising any update.
             // Only later states are compared, on the dispatcher thread.
