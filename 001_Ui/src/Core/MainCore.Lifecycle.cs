@@ -58,7 +58,7 @@ namespace Ui.Core
             {
                 // Each member is unsubscribed before being nulled, so it can no longer raise
                 // notifications into this class once detached.
-                _uiHandler.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
+                _uiHandler.NotificationSent -= HandleNotifications;
                 _uiHandler.ClientActionReceived -= OnControllerDataReceived;
                 _uiHandler = null;
             }
@@ -75,7 +75,7 @@ namespace Ui.Core
             // Close all observers
             if (_GCodeClient != null)
             {
-                _GCodeClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
+                _GCodeClient.NotificationSent -= HandleNotifications;
                 // Sets the close flag on each observer before dropping the reference; the model
                 // client is only unsubscribed and gets no such flag.
                 _GCodeClient.CanBeClosed = true;
@@ -83,13 +83,13 @@ namespace Ui.Core
             }
             if (_Render2DClient != null)
             {
-                _Render2DClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
+                _Render2DClient.NotificationSent -= HandleNotifications;
                 _Render2DClient.CanBeClosed = true;
                 _Render2DClient = null;
             }
             if (_ModelClient != null)
             {
-                _ModelClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
+                _ModelClient.NotificationSent -= HandleNotifications;
                 _ModelClient = null;
             }
 
@@ -119,8 +119,8 @@ namespace Ui.Core
             _PreviewControlViewModel = SimpleIoc.Default.GetInstance<PreviewControlViewModel>();
             // Removing and then adding the same handler leaves exactly one subscription even when
             // this runs more than once; removing a handler that was never added has no effect.
-            _PreviewControlViewModel.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-            _PreviewControlViewModel.NotificationSent += new EventHandler<EventArgs<string>>(HandleNotifications);
+            _PreviewControlViewModel.NotificationSent -= HandleNotifications;
+            _PreviewControlViewModel.NotificationSent += HandleNotifications;
 
             // Refreshes controls immediately only when already connected; otherwise the connection
             // callback is left to do it.

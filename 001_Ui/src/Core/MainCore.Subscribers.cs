@@ -243,13 +243,13 @@ namespace Ui.Core
             // that arrive during connecting are not missed.
             _uiHandler.NotificationSent += HandleNotifications;
             _uiHandler.ClientActionReceived += OnControllerDataReceived;
-            _tcpClient.OnConnectionStatusChanged += new EventHandler<ConnectionStatusEventArgs>(ConnectionStatus_Changed);
+            _tcpClient.OnConnectionStatusChanged += ConnectionStatus_Changed;
             // Received bytes go from the TCP client to the packet handler, which parses them and
             // raises the packet and notification events wired above.
-            _tcpClient.OnMessage += new EventHandler<Common.EventArgs.EventArgs<byte[]>>(_uiHandler.UartOnSerialActionReceived);
+            _tcpClient.OnMessage += _uiHandler.UartOnSerialActionReceived;
             // Send requests flow the other way, from the packet builder to the TCP client, which
             // writes them to the socket.
-            _controller.OutputDataReady += new EventHandler<Common.EventArgs.EventArgs<byte[]>>(_tcpClient.HandleSendRequest);
+            _controller.OutputDataReady += _tcpClient.HandleSendRequest;
 
             if (_BackgroundTask != null)
             {
