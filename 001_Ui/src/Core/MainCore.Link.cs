@@ -16,7 +16,7 @@ namespace Ui.Core
         /// <summary>
         /// Warns when the server speaks another protocol version.
         /// </summary>
-        private Alert_on_enable_server_connection_after_disabling _protocolVersionAlert;
+        private ProtocolVersionAlert _protocolVersionAlert;
 
         /// <summary>
         /// Puts the pin-state diff, the edit timestamps and the version alert in their start state.
@@ -24,9 +24,9 @@ namespace Ui.Core
         private void InitializeDefaults()
         {
             _PinState = PinStateUpdated.None;
-            _configWriteTime = DateTime.MinValue;
-            _configWriteTimeAfterEdit = DateTime.MinValue;
-            _protocolVersionAlert = new Alert_on_enable_server_connection_after_disabling();
+            _gCodeWriteTime = DateTime.MinValue;
+            _gCodeWriteTimeAfterEdit = DateTime.MinValue;
+            _protocolVersionAlert = new ProtocolVersionAlert();
         }
 
         /// <summary>
@@ -43,7 +43,7 @@ namespace Ui.Core
             if (_uiHandler != null)
             {
                 _uiHandler.NotificationSent -= HandleNotifications;
-                _uiHandler.StrValActionReceived -= OnServerCrossDataRequest;
+                _uiHandler.ClientActionReceived -= OnControllerDataReceived;
                 _tcpClient.OnMessage -= _uiHandler.UartOnSerialActionReceived;
                 _uiHandler = null;
             }
@@ -103,7 +103,7 @@ namespace Ui.Core
         /// <summary>
         /// Hands a change of the server protocol version to the version alert.
         /// </summary>
-        private void UpdatePlatformTemporary()
+        private void NotifyProtocolVersionChanged()
         {
             _protocolVersionAlert.ControlsUpdatedEventHandler(this, new EventArgs<HashSet<CompositeID>>(new HashSet<CompositeID> { PMID.ServerProtocolVersion }));
         }

@@ -25,7 +25,6 @@ using Ui.ViewModels;
 using Ui.Views;
 using Ui.XmlConfiguration;
 using VisualizationControl;
-using AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM;
 using Ui.Controllers.PM;
 using ViewModelLocator = Ui.ViewModels.ViewModelLocator;
 
@@ -103,7 +102,7 @@ namespace Ui.Core
             _ModbusRegistersUpdatedEventHandler;
 
         private readonly EventHandler<DistanceUnitsUpdatedEventArgs>
-            _UpdateDistanceUnitsDependantControlEventHandler;
+            _UpdateDistanceUnitsDependentControlEventHandler;
 
         /// <summary>
         /// Lazy gives one shared MainCore, built on first access, so every screen talks to the same
@@ -122,12 +121,12 @@ namespace Ui.Core
         private int _PrimaryPort;
         private int _SecondaryPort;
         private Process _ServerProcess;
-        private Process _HelperProcess;
+        private Process _NewGCodeEditorProcess;
         private DateTime _LastServerResponse;
         private DateTime _LastUpdateCheck;
-        private TCPClient _MainClient;
-        private TCPClient _SecondaryClient;
-        private TCPClient _TertiaryClient;
+        private TCPClient _GCodeClient;
+        private TCPClient _Render2DClient;
+        private TCPClient _ModelClient;
         private Task _BackgroundTask;
         private MainWindowViewModel _MainWindowViewModel;
         private GCodeControlViewModel _GCodeControlViewModel;
@@ -148,9 +147,9 @@ namespace Ui.Core
         private UiHandlerPeriph _uiHandler;
         private ControlBaseController _controller;
         private TransferListener _transferListener;
-        private Process _configEditorProcess;
-        private DateTime _configWriteTime;
-        private DateTime _configWriteTimeAfterEdit;
+        private Process _gCodeEditorProcess;
+        private DateTime _gCodeWriteTime;
+        private DateTime _gCodeWriteTimeAfterEdit;
        
         #endregion
 
@@ -199,9 +198,7 @@ namespace Ui.Core
         public EventHandler<DistanceUnitsUpdatedEventArgs>
             UpdateDistanceUnitsDependentControlEventHandler
         {
-            // The property name says Dependent while the field says Dependant. Callers use the
-            // property spelling.
-            get { return this._UpdateDistanceUnitsDependantControlEventHandler; }
+            get { return this._UpdateDistanceUnitsDependentControlEventHandler; }
         }
 
         protected void OnControlsUpdated(HashSet<CompositeID> data)

@@ -58,8 +58,8 @@ namespace Ui.Core
             {
                 // Each member is unsubscribed before being nulled, so it can no longer raise
                 // notifications into this class once detached.
-                _uiHandler.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-                _uiHandler.StrValActionReceived -= OnServerCrossDataRequest;
+                _uiHandler.NotificationSent -= HandleNotifications;
+                _uiHandler.ClientActionReceived -= OnControllerDataReceived;
                 _uiHandler = null;
             }
 
@@ -73,24 +73,24 @@ namespace Ui.Core
             }
 
             // Close all observers
-            if (_MainClient != null)
+            if (_GCodeClient != null)
             {
-                _MainClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-                // Sets the close flag on each observer before dropping the reference; the third
-                // observer is only unsubscribed and gets no such flag.
-                _MainClient.CanBeClosed = true;
-                _MainClient = null;
+                _GCodeClient.NotificationSent -= HandleNotifications;
+                // Sets the close flag on each observer before dropping the reference; the model
+                // client is only unsubscribed and gets no such flag.
+                _GCodeClient.CanBeClosed = true;
+                _GCodeClient = null;
             }
-            if (_SecondaryClient != null)
+            if (_Render2DClient != null)
             {
-                _SecondaryClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-                _SecondaryClient.CanBeClosed = true;
-                _SecondaryClient = null;
+                _Render2DClient.NotificationSent -= HandleNotifications;
+                _Render2DClient.CanBeClosed = true;
+                _Render2DClient = null;
             }
-            if (_TertiaryClient != null)
+            if (_ModelClient != null)
             {
-                _TertiaryClient.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-                _TertiaryClient = null;
+                _ModelClient.NotificationSent -= HandleNotifications;
+                _ModelClient = null;
             }
 
             // Set only after every reference is detached, so anything checking this flag sees a
@@ -119,8 +119,8 @@ namespace Ui.Core
             _PreviewControlViewModel = SimpleIoc.Default.GetInstance<PreviewControlViewModel>();
             // Removing and then adding the same handler leaves exactly one subscription even when
             // this runs more than once; removing a handler that was never added has no effect.
-            _PreviewControlViewModel.NotificationSent -= new EventHandler<EventArgs<string>>(HandleNotifications);
-            _PreviewControlViewModel.NotificationSent += new EventHandler<EventArgs<string>>(HandleNotifications);
+            _PreviewControlViewModel.NotificationSent -= HandleNotifications;
+            _PreviewControlViewModel.NotificationSent += HandleNotifications;
 
             // Refreshes controls immediately only when already connected; otherwise the connection
             // callback is left to do it.

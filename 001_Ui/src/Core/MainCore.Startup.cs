@@ -45,10 +45,10 @@ namespace Ui.Core
             set
             {
                 if (_VisualizationControl != null)
-                    _VisualizationControl.RenderingOutofMemoryRaised -= MVisualControlOnRenderingOutofMemoryRaised;
+                    _VisualizationControl.RenderingOutofMemoryRaised -= OnRenderingOutOfMemory;
                 _VisualizationControl = value;
                 if (_VisualizationControl != null)
-                    _VisualizationControl.RenderingOutofMemoryRaised += MVisualControlOnRenderingOutofMemoryRaised;
+                    _VisualizationControl.RenderingOutofMemoryRaised += OnRenderingOutOfMemory;
             }
         }
 
@@ -124,12 +124,12 @@ namespace Ui.Core
             ReadyClosed = true;
             SimpleIoc.Default.Register(() => this);
 
-            _ControlActionEventHandler = CmdCommunicator_ControlActionAckReceived;
+            _ControlActionEventHandler = OnControlActionDone;
             _ServerAddressEnteredEventHandler = HandleSettingsUpdated;
             _UpdateRequestedEventHandler = CheckForUpdateHandler;
             _UpdateConfirmedEventHandler = UpdaterHandler;
             _UpdateControlInsideClientEventHandler = ControlsUpdatedHandler;
-            _UpdateDistanceUnitsDependantControlEventHandler = DistanceUnitsUpdatedHandler;
+            _UpdateDistanceUnitsDependentControlEventHandler = DistanceUnitsUpdatedHandler;
             _ModbusRegistersUpdatedEventHandler = ModbusRegistersReceivedHandler;
         }
 
@@ -160,7 +160,7 @@ namespace Ui.Core
             OpenFileAtStartup();
         }
 
-        void MVisualControlOnRenderingOutofMemoryRaised()
+        void OnRenderingOutOfMemory()
         {
             // The out-of-memory event is marshalled to the main panel's dispatcher, because the
             // dialog and the shutdown must run on the UI thread. The message is shown before
@@ -187,7 +187,7 @@ namespace Ui.Core
         }
 
         // handler called by application processor as event
-        void OnServerCrossDataRequest(object sender, EventArgs<ClientActionData> e)
+        void OnControllerDataReceived(object sender, EventArgs<ClientActionData> e)
         {
             switch (e.Data.Command)
             {
@@ -197,15 +197,15 @@ namespace Ui.Core
                     break;
                 case PMCommand.PinStateChanged:
                     var pinState = e.Data.Content as PinStates;
-                    Ui_OnPinStateChanged(pinState);
+                    OnPinStateChanged(pinState);
                     break;
                 case PMCommand.FileNeeded:
-                    var cncData = e.Data.Content as byte[];
-                    Ui_OnCNCCoordinatesChanged(cncData);
+                    var neededFileHash = e.Data.Content as byte[];
+                    OnFileNeeded(neededFileHash);
                     break;
                 case PMCommand.CloseFile:
-                    var laserData = e.Data.Content as byte[];
-                    Ui_OnLaserCoordinatesChanged(laserData);
+                    var closingFileHash = e.Data.Content as byte[];
+                    OnCloseFile(closingFileHash);
                     break;
                 case PMCommand.ChangeStrVal:
                     // This is a direct cast, unlike the "as" casts in the other cases, so content
@@ -224,7 +224,7 @@ namespace Ui.Core
 
                     break;
                 case PMCommand.AccessControlStatus:
-                    Ui_OnClientStateReceived(e.Data.Content as ClientState);
+                    OnClientStateReceived(e.Data.Content as ClientState);
                     break;
                 default:
                     // nothing at this moment
@@ -243,7 +243,7 @@ namespace Ui.Core
         /// Device settings changed
         /// </summary>
         /// <param name="e"></param>
-        void Ui_OnClientStateReceived(ClientState e)
+        void OnClientStateReceived(ClientState e)
         {
             if (e != null)
             {
@@ -259,7 +259,7 @@ namespace Ui.Core
             }
         }
 
-        void Ui_OnPinStateChanged(PinStates state)
+        void OnPinStateChanged(PinStates state)
         {
             // The first pin state received is stored as the baseline without raising any update.
             // Only later states are compared, on the dispatcher thread.
@@ -273,24 +273,24 @@ namespace Ui.Core
             _PinState = PinStateUpdated.None;
         }
 
-        void Ui_OnCNCCoordinatesChanged(byte[] cncData)
+        void OnFileNeeded(byte[] fileHash)
         {
             // A null or all-zero MD5 carries no file identity, so it is ignored. A reload happens
             // only when the hash matches the currently loaded file.
-            if (cncData == null || UtilityMethods.IsZeroMD5Hash(cncData))
+            if (fileHash == null || UtilityMethods.IsZeroMD5Hash(fileHash))
                 return;
 
-            if (_Controls.CurrentFile.Hash.SequenceEqual(cncData))
+            if (_Controls.CurrentFile.Hash.SequenceEqual(fileHash))
                 SendGCodeToServer();
         }
 
-        void Ui_OnLaserCoordinatesChanged(byte[] laserData)
+        void OnCloseFile(byte[] fileHash)
         {
             // An all-zero hash always closes the current file. A non-zero hash closes it only when
             // a file is loaded and its hash differs.
-            if (!UtilityMethods.IsZeroMD5Hash(laserData))
+            if (!UtilityMethods.IsZeroMD5Hash(fileHash))
             {
-                if (!_FileOperations.FileLoaded || _Controls.CurrentFile.Hash.SequenceEqual(laserData))
+                if (!_FileOperations.FileLoaded || _Controls.CurrentFile.Hash.SequenceEqual(fileHash))
                     return;
             }
 

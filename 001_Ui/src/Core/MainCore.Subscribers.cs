@@ -11,7 +11,7 @@ using System.Windows.Controls;
 using Shared.Models;
 using System.Windows;
 using EvlaRix;
-using AGIGPBCNCADLAHFCFLOPJCDLPGKGKFGGAMPM;
+using Ui.Network;
 using Ui.Controllers.PM;
 using static ProtectionRuntime.HiddenStrings;
 using Ui.Modbus.ViewModels;
@@ -217,7 +217,7 @@ namespace Ui.Core
         /// port and reconnect interval, then connects in the background.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void StartConnecting(IPAddress address, int port, int socketIdentifier)
+        private void StartConnecting(IPAddress address, int port, int reconnectInterval)
         {
             Logger.Log(GetText(17394), Logger.Level.Info, "StartConnecting");
             // Once closing has begun no new connection is created, so shutdown is not undone by a
@@ -236,20 +236,20 @@ namespace Ui.Core
             // The previous connection is released before the new adapters are assigned, so
             // handlers attached to the old adapters do not keep firing alongside the new ones.
             ReleaseConnection();
-            _tcpClient = new SimpleTcpClient(address, port, socketIdentifier);
+            _tcpClient = new SimpleTcpClient(address, port, reconnectInterval);
             _uiHandler = new UiHandlerPeriph(_tcpClient);
             _controller = new ControlBaseController();
             // All handlers are wired before the connect task starts, so status changes and data
             // that arrive during connecting are not missed.
             _uiHandler.NotificationSent += HandleNotifications;
-            _uiHandler.StrValActionReceived += OnServerCrossDataRequest;
-            _tcpClient.OnConnectionStatusChanged += new EventHandler<ConnectionStatusEventArgs>(ConnectionStatus_Changed);
+            _uiHandler.ClientActionReceived += OnControllerDataReceived;
+            _tcpClient.OnConnectionStatusChanged += ConnectionStatus_Changed;
             // Received bytes go from the TCP client to the packet handler, which parses them and
             // raises the packet and notification events wired above.
-            _tcpClient.OnMessage += new EventHandler<Common.EventArgs.EventArgs<byte[]>>(_uiHandler.UartOnSerialActionReceived);
+            _tcpClient.OnMessage += _uiHandler.UartOnSerialActionReceived;
             // Send requests flow the other way, from the packet builder to the TCP client, which
             // writes them to the socket.
-            _controller.OutputDataReady += new EventHandler<Common.EventArgs.EventArgs<byte[]>>(_tcpClient.HandleSendRequest);
+            _controller.OutputDataReady += _tcpClient.HandleSendRequest;
 
             if (_BackgroundTask != null)
             {

@@ -19,27 +19,27 @@ using PMID = Shared.Models.PMID;
 
 namespace Ui._Internal
 {
-    internal class Alert_on_enable_server_connection_after_disabling : IControlsUpdatedEventSubscriber
+    internal class ProtocolVersionAlert : IControlsUpdatedEventSubscriber
     {
         public EventHandler<EventArgs<HashSet<CompositeID>>> ControlsUpdatedEventHandler { get; }
 
-        private readonly object CancellationTokenSourceLocker;
+        private readonly PmControls Controls;
         private bool ShowingWarning;
         private static readonly object Locker = new object();
-        private static CancellationTokenSource ShutdownHostCancellationTokenSource = null;
+        private static CancellationTokenSource WarningCancellationTokenSource = null;
         private readonly Dictionary<CompositeID, Action[]> PMIDsChangedEventActions;
 
-        public Alert_on_enable_server_connection_after_disabling()
+        public ProtocolVersionAlert()
         {
             PMIDsChangedEventActions = new Dictionary<CompositeID, Action[]>()
             {
-                {PMID.ServerProtocolVersion, new Action[] { ShowMessageFunction } },
+                {PMID.ServerProtocolVersion, new Action[] { WarnOnVersionMismatch } },
             };
-            ControlsUpdatedEventHandler = EventHandledPmControlsOnUpdatedEvent;
-            CancellationTokenSourceLocker = SimpleIoc.Default.GetInstance<PmControls>();
+            ControlsUpdatedEventHandler = OnControlsUpdated;
+            Controls = SimpleIoc.Default.GetInstance<PmControls>();
         }
 
-        private void EventHandledPmControlsOnUpdatedEvent(object sender, EventArgs<HashSet<CompositeID>> e)
+        private void OnControlsUpdated(object sender, EventArgs<HashSet<CompositeID>> e)
         {
             foreach (var s in e.Data)
             {
@@ -53,28 +53,24 @@ namespace Ui._Internal
             }
         }
 
-        private void ShowMessageFunction()
+        private void WarnOnVersionMismatch()
         {
-            // The field named as a locker holds the PmControls instance resolved in the
-            // constructor, so this cast recovers it.
-            var pmControls = (PmControls)CancellationTokenSourceLocker;
-            bool versionMatches = pmControls.GetValue(PMID.ServerProtocolVersion).IsApproximatelyEqual(2d);
+            bool versionMatches = Controls.GetValue(PMID.ServerProtocolVersion).IsApproximatelyEqual(2d);
 
             // A second update while the dialog is open only closes it, by cancelling its token
             // when the connection drops or the version becomes correct; it never opens another
             // dialog.
             if (ShowingWarning)
             {
-                if (!pmControls.Available || versionMatches)
+                if (!Controls.Available || versionMatches)
                 {
-                    var mBox = ShutdownHostCancellationTokenSource;
-                    mBox?.Cancel();
+                    WarningCancellationTokenSource?.Cancel();
                 }
                 return;
             }
 
             // No warning when the version matches or the server is unavailable.
-            if (versionMatches || !pmControls.Available)
+            if (versionMatches || !Controls.Available)
             {
                 return;
             }
@@ -88,12 +84,12 @@ namespace Ui._Internal
                 {
                     // A fresh source per dialog, so a cancellation meant for an earlier dialog
                     // does not reach this one.
-                    ShutdownHostCancellationTokenSource = new CancellationTokenSource();
+                    WarningCancellationTokenSource = new CancellationTokenSource();
                     if (ShowMessageDialog(Application.Current.FindResource(1) as string,
                         Application.Current.FindResource(2) as string,
                         MessageButtons.YesNo,
                         MessageBoxImage.Warning,
-                        ShutdownHostCancellationTokenSource.Token))
+                        WarningCancellationTokenSource.Token))
                     {
                         // Closing the main window must run on the UI thread, because this method
                         // runs on a task started from the update handler.
