@@ -1,4 +1,4 @@
-// Stand-in for the protection runtime's string lookups that obfuscated 001 code calls unqualified
+// Stand-in for the protection runtime's string lookups that obfuscated Ui code calls unqualified
 // (reach them with `using static ProtectionRuntime.HiddenStrings;`). It decodes nothing: each lookup
 // returns a placeholder made from its key.
 namespace ProtectionRuntime

@@ -1,4 +1,4 @@
-// Stand-in for the protection runtime's module initialiser that views in 004 call. It does nothing.
+// Stand-in for the protection runtime's module initialiser that views in Oxyfuel call. It does nothing.
 namespace ProtectionRuntime
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the protection runtime's initialisation calls that obfuscated code in 001, 004 and 005
+// Stand-in for the protection runtime's initialisation calls that obfuscated code in Ui, Oxyfuel and Plasma
 // makes by their obfuscated names. They do nothing; no feature or licence check depends on them.
 namespace GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO
 {
@@ -8,14 +8,14 @@ namespace GIKFNJHBAJEAMHFHOLFIENCBONEGMKKDOHGO
     public static class DCJGEECJNPHHHAMBFLFCJNJPDHPNEJNNKOCA
     {
         /// <summary>
-        /// Does nothing (called by 001).
+        /// Does nothing (called by the Ui).
         /// </summary>
         public static void AGMEKOCNMAIFOKGEFIDDPJLEIDAMEPIBNCIC()
         {
         }
 
         /// <summary>
-        /// Does nothing (called by 005).
+        /// Does nothing (called by Plasma).
         /// </summary>
         public static void APNHFGCNKACPCKFEFBLGJIAAEJGPCNOEIIFK()
         {
@@ -31,7 +31,7 @@ namespace KFDGFBNMJJIMJDKOBMKFBHECJDGILGPIILFD
     public static class JNJLPMLFMCIKPPICECLDJIDJHDGFFCMHAHCG
     {
         /// <summary>
-        /// Does nothing (called by 004 and 005).
+        /// Does nothing (called by Oxyfuel and Plasma).
         /// </summary>
         public static void kLjw4iIsCLsZtxc4lksN0j()
         {

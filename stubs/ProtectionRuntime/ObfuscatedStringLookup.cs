@@ -1,5 +1,5 @@
-// Stand-in for the protection runtime's integer-keyed string lookup that obfuscated code in 001, 004
-// and 005 calls by its obfuscated name. It decodes nothing: it returns a placeholder made from the key.
+// Stand-in for the protection runtime's integer-keyed string lookup that obfuscated code in Ui, Oxyfuel
+// and Plasma calls by its obfuscated name. It decodes nothing: it returns a placeholder made from the key.
 namespace MDKNOLMJIHAOOGKIBPAGIKFJHEMIPPOMFLDL
 {
     /// <summary>

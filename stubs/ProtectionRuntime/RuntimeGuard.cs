@@ -1,4 +1,4 @@
-// Stand-in for the protection runtime's guard that views in 001 and 004 call. It checks nothing and
+// Stand-in for the protection runtime's guard that views in Ui and Oxyfuel call. It checks nothing and
 // does nothing; no feature or licence check depends on it.
 namespace ProtectionRuntime
 {
@@ -14,7 +14,7 @@ namespace ProtectionRuntime
         }
 
         /// <summary>
-        /// Gets the guard (the name that 001 uses).
+        /// Gets the guard (the name that Ui uses).
         /// </summary>
         public static RuntimeGuard Instance
         {
@@ -22,7 +22,7 @@ namespace ProtectionRuntime
         }
 
         /// <summary>
-        /// Gets the guard (the name that 004 uses).
+        /// Gets the guard (the name that Oxyfuel uses).
         /// </summary>
         public static RuntimeGuard Current
         {
@@ -38,7 +38,7 @@ namespace ProtectionRuntime
         }
 
         /// <summary>
-        /// Registers a view with the guard (the name that 004's views use). Does nothing.
+        /// Registers a view with the guard (the name that Oxyfuel's views use). Does nothing.
         /// </summary>
         /// <param name="control">the view</param>
         public static void RegisterControl(object control)

@@ -1,4 +1,4 @@
-// Stand-in for the protection runtime's registration call that a 005 view model makes on itself
+// Stand-in for the protection runtime's registration call that a Plasma view model makes on itself
 // (this.RegisterLocal()). It registers nothing and checks nothing; no feature depends on it.
 namespace ProtectionRuntime
 {

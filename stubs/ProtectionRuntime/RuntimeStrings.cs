@@ -1,4 +1,4 @@
-// Stand-in for the protection runtime's string decryptor that 001's EmbeddedAssemblyResolver calls as
+// Stand-in for the protection runtime's string decryptor that the Ui's EmbeddedAssemblyResolver calls as
 // RuntimeStrings.StringDecryptor. It decodes nothing: string lookups return a placeholder made from
 // the key; the hash is a real SHA-256 of the given bytes.
 namespace RuntimeStrings

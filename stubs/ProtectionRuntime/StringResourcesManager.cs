@@ -1,4 +1,4 @@
-// Stand-in for the protection runtime's integer-keyed string resources that 001's WindowManager calls.
+// Stand-in for the protection runtime's integer-keyed string resources that the Ui's WindowManager calls.
 // It decodes nothing: it returns a placeholder made from the key.
 namespace ProtectionRuntime
 {

@@ -1,4 +1,4 @@
-// Stand-in for the protection runtime's integer-keyed string table that views in 004 call. It decodes
+// Stand-in for the protection runtime's integer-keyed string table that views in Oxyfuel call. It decodes
 // nothing: it returns a placeholder made from the key.
 namespace ProtectionRuntime
 {

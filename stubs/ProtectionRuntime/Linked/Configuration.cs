@@ -1,4 +1,4 @@
-// Stand-in for the hidden-string constants that 001's AxisControlViewModel.ControlRegistration reads as
+// Stand-in for the hidden-string constants that the Ui's AxisControlViewModel.ControlRegistration reads as
 // Configuration.<name> (property-change names). Linked into the Ui project, in namespace Ui.ViewModels,
 // where the callers look for it. It holds none of the hidden text: each constant is a placeholder made
 // from its own name.

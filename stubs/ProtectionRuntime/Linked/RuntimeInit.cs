@@ -1,4 +1,4 @@
-// Stand-in for the protection runtime's per-instance initialisation that 001's runtime classes
+// Stand-in for the protection runtime's per-instance initialisation that the Ui's runtime classes
 // (EmbeddedAssemblyResolver, MetadataTokenResolver, ProtectionStub, ControlsListWriter,
 // TransferListener) call from their constructors.
 // Linked into the Ui project (these are parts of the Ui's own partial classes). It does nothing.

@@ -1,4 +1,4 @@
-// Stand-in for the protection runtime's hidden-string table that 001 reaches as StringResources
+// Stand-in for the protection runtime's hidden-string table that the Ui reaches as StringResources
 // (Models/MotorState reads it by key, ProgramControlViewModel names resource keys and property
 // names by StrID constants). Linked into the Ui project, in namespace Ui where both callers find it.
 // It holds none of the hidden text: each constant is a placeholder made from its own name, and the

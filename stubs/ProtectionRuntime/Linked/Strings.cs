@@ -1,4 +1,4 @@
-// Stand-in for the protection runtime's integer-keyed string lookup that 001's LicenseServerDiscovery
+// Stand-in for the protection runtime's integer-keyed string lookup that the Ui's LicenseServerDiscovery
 // reaches as Ui.Model.Services.Protection.Strings. Linked into the Ui project (it stands in for a type
 // of the Ui's own namespace). It decodes nothing: it returns a placeholder made from the key.
 namespace Ui.Model.Services.Protection
