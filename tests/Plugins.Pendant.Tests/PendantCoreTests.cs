@@ -23,31 +23,13 @@ namespace Plugins.Pendant.Tests
         [Fact]
         public void WheelStepsOnTheSelectedAxisBecomeAnMpgJogAction()
         {
-            var workDir = TestSetup.CreateWorkingDirectory();
             var profile = new Whb04BPendantProfile(1, ModuleType.Milling, PendantInputType.Whb04BGray);
             profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgXId, PendantControl.Axis0));
             profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgYId, PendantControl.Axis1));
-            var config = new PendantConfig();
-            config.Input.Profiles.Add(profile);
-            config.System.LastUsedProfiles[ModuleType.Milling] = 1;
-            config.System.LastKnownDevice = new PendantDevice(GrayPath, PendantInputType.Whb04BGray, "WHB04B", new DeviceId(0x10CE, 0xEB93), null);
-            var xmlConfig = new XMLConfig();
-            xmlConfig.Init(workDir);
-            xmlConfig.SaveConfig(config);
-
             var shuttle = new FakeShuttle(new ShuttleInfo(0x10CE, 0xEB93, GrayPath));
-            TestSetup.RegisterCoreServices(shuttle);
-            SimpleIoc.Default.Register<IPendantController>(() => new FakeController(), PendantInputType.PlPendant.ToString());
-            SimpleIoc.Default.Register<IPendantController>(() => new FakeController(config.System.LastKnownDevice), PendantInputType.GenericHid.ToString());
-            SimpleIoc.Default.GetInstance<PendantVisualState>().LoadedModule = ModuleType.Mill9Axis;
             var actions = new List<ControlAction>();
-            var plugin = new PluginMain();
-            plugin.PluginStateChanged += (s, e) => { if (e.Data.Payload is ControlAction a) actions.Add(a); };
-            var core = SimpleIoc.Default.GetInstance<PendantCore>();
             var coreEvents = new List<CoreEventType>();
-            core.CoreEventFired += (s, e) => { lock (coreEvents) coreEvents.Add(e.Data.EventType); };
-
-            core.Start(plugin, workDir);
+            var core = StartCore(profile, shuttle, actions, coreEvents);
             core.HandleHostInfoUpdates(new HostInfoContext(HostInfoType.ControlsState,
                 new ControlStatePackage(new[] { new ControlState(PMID.CurrentJogModeId, (int)PendantJogMode.Mpg) }, null)));
             Assert.True(SpinWait.SpinUntil(() =>
@@ -66,29 +48,12 @@ namespace Plugins.Pendant.Tests
         [Fact]
         public void WheelAfterAJogModeWithoutThatAxisSendsNothing()
         {
-            var workDir = TestSetup.CreateWorkingDirectory();
             var profile = new Whb04BPendantProfile(1, ModuleType.Milling, PendantInputType.Whb04BGray);
             profile.MpgJogMappings.Add(new AxisMinMaxFunction(PMID.JogPendMpgYId, PendantControl.Axis1));
-            var config = new PendantConfig();
-            config.Input.Profiles.Add(profile);
-            config.System.LastUsedProfiles[ModuleType.Milling] = 1;
-            config.System.LastKnownDevice = new PendantDevice(GrayPath, PendantInputType.Whb04BGray, "WHB04B", new DeviceId(0x10CE, 0xEB93), null);
-            var xmlConfig = new XMLConfig();
-            xmlConfig.Init(workDir);
-            xmlConfig.SaveConfig(config);
-
             var shuttle = new FakeShuttle(new ShuttleInfo(0x10CE, 0xEB93, GrayPath));
-            TestSetup.RegisterCoreServices(shuttle);
-            SimpleIoc.Default.Register<IPendantController>(() => new FakeController(), PendantInputType.PlPendant.ToString());
-            SimpleIoc.Default.Register<IPendantController>(() => new FakeController(config.System.LastKnownDevice), PendantInputType.GenericHid.ToString());
-            SimpleIoc.Default.GetInstance<PendantVisualState>().LoadedModule = ModuleType.Mill9Axis;
             var actions = new List<ControlAction>();
-            var plugin = new PluginMain();
-            plugin.PluginStateChanged += (s, e) => { if (e.Data.Payload is ControlAction a) actions.Add(a); };
-            var core = SimpleIoc.Default.GetInstance<PendantCore>();
             var coreEvents = new List<CoreEventType>();
-            core.CoreEventFired += (s, e) => { lock (coreEvents) coreEvents.Add(e.Data.EventType); };
-            core.Start(plugin, workDir);
+            var core = StartCore(profile, shuttle, actions, coreEvents);
             var updates = 0;
             foreach (var mode in new[] { PendantJogMode.Mpg, PendantJogMode.Continuous })
             {
@@ -107,6 +72,31 @@ namespace Plugins.Pendant.Tests
 
             Assert.Empty(actions);
             core.Shutdown();
+        }
+
+        /// <summary>Saves the profile as the last used one, registers the fake devices and starts the core.</summary>
+        private static PendantCore StartCore(Whb04BPendantProfile profile, FakeShuttle shuttle, List<ControlAction> actions, List<CoreEventType> coreEvents)
+        {
+            var workDir = TestSetup.CreateWorkingDirectory();
+            var config = new PendantConfig();
+            config.Input.Profiles.Add(profile);
+            config.System.LastUsedProfiles[ModuleType.Milling] = 1;
+            config.System.LastKnownDevice = new PendantDevice(GrayPath, PendantInputType.Whb04BGray, "WHB04B", new DeviceId(0x10CE, 0xEB93), null);
+            var xmlConfig = new XMLConfig();
+            xmlConfig.Init(workDir);
+            xmlConfig.SaveConfig(config);
+
+            TestSetup.RegisterCoreServices(shuttle);
+            SimpleIoc.Default.Register<IPendantController>(() => new FakeController(), PendantInputType.PlPendant.ToString());
+            SimpleIoc.Default.Register<IPendantController>(() => new FakeController(config.System.LastKnownDevice), PendantInputType.GenericHid.ToString());
+            SimpleIoc.Default.GetInstance<PendantVisualState>().LoadedModule = ModuleType.Mill9Axis;
+            var plugin = new PluginMain();
+            plugin.PluginStateChanged += (s, e) => { if (e.Data.Payload is ControlAction a) actions.Add(a); };
+            var core = SimpleIoc.Default.GetInstance<PendantCore>();
+            core.CoreEventFired += (s, e) => { lock (coreEvents) coreEvents.Add(e.Data.EventType); };
+
+            core.Start(plugin, workDir);
+            return core;
         }
     }
 }
