@@ -212,10 +212,10 @@ namespace Ui.Core
             }
 
             ReadyClosed = false;
-            string configPath = _Controls.GetStringValue(PMID.FilePathId);
+            string gCodePath = _Controls.GetStringValue(PMID.FilePathId);
 
-            // When the config file is missing, a warning is shown and no editor is started.
-            if (File.Exists(configPath) == false)
+            // When the G-code file is missing, a warning is shown and no editor is started.
+            if (File.Exists(gCodePath) == false)
             {
                 _MainWindowViewModel.ShowServerWarning((string)Application.Current.FindResource("MessageEditorNotFound"));
                 return;
@@ -223,14 +223,14 @@ namespace Ui.Core
 
             // The write time is taken before the editor opens, so the value after exit can be
             // compared with it.
-            _gCodeWriteTime = new FileInfo(configPath).LastWriteTime;
+            _gCodeWriteTime = new FileInfo(gCodePath).LastWriteTime;
 
             string editPath = _Controls.ClientSettings.File.EditorPath;
             if (!string.IsNullOrEmpty(editPath))
             {
-                // The path is quoted so that a config path containing spaces reaches the editor as
+                // The path is quoted so that a G-code path containing spaces reaches the editor as
                 // one argument.
-                _gCodeEditorProcess = Process.Start(editPath, "\"" + configPath + "\"");
+                _gCodeEditorProcess = Process.Start(editPath, "\"" + gCodePath + "\"");
                 Process editorProcess = _gCodeEditorProcess;
                 if (editorProcess != null)
                 {
@@ -242,7 +242,7 @@ namespace Ui.Core
             // only means that nothing was recorded.
             if (_gCodeWriteTime != DateTime.MinValue)
             {
-                _gCodeWriteTimeAfterEdit = new FileInfo(configPath).LastWriteTime;
+                _gCodeWriteTimeAfterEdit = new FileInfo(gCodePath).LastWriteTime;
                 // Any difference in the write time, earlier or later, counts as a change and
                 // redraws the G-code. An edit saved with identical content still changes the time
                 // and still triggers a redraw.
