@@ -15,9 +15,9 @@ namespace Shared.Helpers
     public class ResizeAdorner : Adorner
     {
         public FrameworkElement adornedElement;
-        public Window window;
-        public double maxHeight;
-        public double maxWidth;
+        public Window window_;
+        public double maxHeightRR;
+        public double maxWidthRR;
         public Canvas parentCanvas = new Canvas();
         VisualCollection visualChildren;
         public Thumb bottomRight = new Thumb();
@@ -29,9 +29,9 @@ namespace Shared.Helpers
             if (!element.IsLoaded) return;
             visualChildren = new VisualCollection(this);
             adornedElement = element;
-            this.maxHeight = maxHeight;
-            this.maxWidth = maxWidth;
-            window = Window.GetWindow(adornedElement);
+            maxHeightRR = maxHeight;
+            maxWidthRR = maxWidth;
+            window_ = Window.GetWindow(adornedElement);
             parentCanvas.Height = adornedElement.RenderSize.Height;
             parentCanvas.Width = adornedElement.RenderSize.Width;
             DependencyObject previousParent = VisualTreeHelper.GetParent(adornedElement);
@@ -72,8 +72,8 @@ namespace Shared.Helpers
             double width = Math.Max(adornedElement.RenderSize.Width + args.HorizontalChange, hitThumb.RenderSize.Width);
             // The maximums are applied after the minimum, so a maximum smaller than the thumb
             // wins.
-            adornedElement.Height = Math.Min(height, maxHeight);
-            adornedElement.Width = Math.Min(width, maxWidth);
+            adornedElement.Height = Math.Min(height, maxHeightRR);
+            adornedElement.Width = Math.Min(width, maxWidthRR);
 
 
             // The extra 100 gives the element room to grow on the next drag before the canvas is
