@@ -42,8 +42,8 @@ namespace Plugins.Pendant.Constants
         public const string PlPendantLabel = "PlPendant";
         public const int XhcVendorId = 0x10CE;
         /// <summary>
-        /// The WHB display is refreshed about three times per second and shows three significant
-        /// digits.
+        /// The WHB display is refreshed about three times per second and shows values rounded to
+        /// three decimal places.
         /// </summary>
         public const int WhbDisplayUpdateInterval = 330;
         public const int WhbDisplayMeaningfulDigits = 3;
@@ -100,8 +100,8 @@ namespace Plugins.Pendant.Constants
         public const float ThresholdForContJog = 0.5f;
         public const float ThresholdForStepJog = 0.9f;
         /// <summary>
-        /// Release uses its own value of 0.95, which sits above both jog thresholds, so the point
-        /// where a function is released is kept apart from the points where jogging starts.
+        /// A pressed function is released once the value falls to 0.95 times its press threshold,
+        /// so the release point is kept a little apart from the press point.
         /// </summary>
         public const float HysteresisForReleaseFunc = 0.95f;
         /// <summary>

@@ -10,9 +10,7 @@ namespace Ui.Core
                                  ,IControlsUpdatedEventSubscriber
     {
         /// <summary>
-        /// Each field aliases a PMID value under a local name so the partial class's other files
-        /// can pass it as an opaque key when matching keys to controls or publishing control
-        /// actions; the value is only copied here, never built or changed in this file.
+        /// Each field aliases a PMID value under a local name; nothing reads these fields.
         /// </summary>
 #if FOREIGN_KEY_CONTROLS
         // Controls this program's controller does not define (no PMID); nothing reads them.

@@ -26,8 +26,7 @@ namespace Ui.Core
 
         private void OpenRecentFile(GCodeControlViewModel gCodeControlViewModel)
         {
-            // The window is closed only when it exists. ReadyClosed is reset so later code knows
-            // it is no longer open.
+            // With a controller link, the controller is told the file may be closed, and ReadyClosed is reset.
             if (_controller != null)
             {
                 _controller.PrepareFileReadyToClose();
