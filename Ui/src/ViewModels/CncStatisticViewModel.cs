@@ -266,7 +266,7 @@ namespace Ui.ViewModels
                     // The unit resource key is the name of the current distance unit, so every row
                     // gets the same unit regardless of its id.
                     unit = Application.Current.TryFindResource(string.Format("{0}", distanceUnits)) as string;
-                    writer.Write(name, unit);
+                    writer.Write(name + unit);
                     double val = _pMControls.GetValue(item.Key);
                     writer.Write(" ");
                     writer.WriteLine(val);
