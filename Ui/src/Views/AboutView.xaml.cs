@@ -88,7 +88,7 @@ namespace Ui.Views
             }
             catch (Exception exp)
             {
-                Console.WriteLine(string.Format("List of images: {0} Message: {1} {2}",
+                Console.WriteLine(string.Format("List of images: Message: {0} {1}",
                     exp.Message, exp.InnerException == null ? null : exp.InnerException.Message));
                 // Returning false makes the caller show the default picture and keep the developer
                 // link visible.
