@@ -141,13 +141,11 @@ namespace Ui.Core
 
             IPAddress srvIp;
             var isSrvAddressParsed = IPAddress.TryParse(_Controls.ClientSettings.Network.SrvAddress, out srvIp);
-            // SrvIP takes the parse result even when parsing fails, in which case TryParse leaves
-            // it null.
-            SrvIP = srvIp;
-            // Port and reconnect interval are taken from the saved settings only when the address
-            // parses; otherwise they keep the defaults set in the constructor.
+            // Address, port and reconnect interval are taken from the saved settings only when the
+            // address parses; otherwise they keep the defaults set in the constructor.
             if (isSrvAddressParsed)
             {
+                SrvIP = srvIp;
                 CmdPort = _Controls.ClientSettings.Network.SrvPort;
                 CmdReconnectInterval = _Controls.ClientSettings.Network.ReconnectInterval;
             }
