@@ -69,12 +69,13 @@ namespace Ui.ViewModels
 				if (this._jogStep != null)
 				{
 					// Inserting right after the selection; when nothing is selected, index stays
-					// -1 and the step goes to the end of the list.
+					// -1, and when the selection is no longer in the list, it is 0; either way the
+					// step goes to the end of the list.
 					index = this._jogSteps.IndexOf(this._jogStep) + 1;
 				}
 			}
 
-			if (index < 0)
+			if (index <= 0)
 			{
 				index = this._jogSteps.Count;
 			}
