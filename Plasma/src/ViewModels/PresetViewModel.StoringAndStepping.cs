@@ -25,33 +25,36 @@ namespace Plasma.ViewModels
         /// </summary>
         internal void StorePreset(bool asNewPreset = false)
         {
-            // This path assigns values as they are, with no unit conversion, so the selected
-            // preset keeps whatever units its metadata already has. A null SelectedPreset throws
-            // here.
+            // This path converts the values from the client units into the units the selected
+            // preset's metadata already has, where the parameter needs conversion. A null
+            // SelectedPreset throws here.
             if (!asNewPreset)
             {
                 var preset = SelectedPreset;
+                Func<CompositeID, double, double> toPresetUnits = (id, value) => id.UnitConversionNecessary
+                    ? _pmControls.ConvertControlValue(_pmControls.ClientSettings.System.DistanceUnits, preset.Metadata.DistanceUnits, value, false)
+                    : value;
 
-                preset.CuttingFeed = _moveParamsViewModel.CuttingFeed;
-                preset.ProbeStartHeight = _moveParamsViewModel.ProbeStartHeight;
-                preset.ProbeFeed = _moveParamsViewModel.ProbeFeed;
-                preset.PierceHeight = _moveParamsViewModel.PierceHeight;
-                preset.PierceDelay = _moveParamsViewModel.PierceDelay;
-                preset.CuttingHeight = _moveParamsViewModel.CuttingHeight;
-                preset.DurationArcTransfer = _moveParamsViewModel.DurationArcTransfer;
-                preset.RapidHeight = _moveParamsViewModel.RapidHeight;
-                preset.ProbeRadius = _moveParamsViewModel.ProbeRadius;
-                preset.NozzleHeight = _moveParamsViewModel.NozzleHeight;
-                preset.VoltageDesired = _regulationParamsViewModel.VoltageDesired;
-                preset.VoltageExcess = _regulationParamsViewModel.VoltageExcess;
-                preset.VoltageDivider = _regulationParamsViewModel.VoltageDivider;
-                preset.RegulationDelay = _regulationParamsViewModel.RegulationDelay;
-                preset.SmartBurnHeight = _regulationParamsViewModel.SmartBurnHeight;
-                preset.RegulationSpeed = _regulationParamsViewModel.RegulationSpeed;
-                preset.RegulationSpeedMin = _regulationParamsViewModel.RegulationSpeedMin;
-                preset.TubeDiameter = _regulationParamsViewModel.TubeDiameter;
-                preset.ArcSlowdownRadius = _regulationParamsViewModel.ArcSlowdownRadius;
-                preset.ArcSlowdownPercent = _regulationParamsViewModel.ArcSlowdownPercent;
+                preset.CuttingFeed = toPresetUnits(PMID.PlasmaCuttingFeed, _moveParamsViewModel.CuttingFeed);
+                preset.ProbeStartHeight = toPresetUnits(PMID.PlasmaProbeStartHeight, _moveParamsViewModel.ProbeStartHeight);
+                preset.ProbeFeed = toPresetUnits(PMID.PlasmaProbeFeed, _moveParamsViewModel.ProbeFeed);
+                preset.PierceHeight = toPresetUnits(PMID.PlasmaPierceHeight, _moveParamsViewModel.PierceHeight);
+                preset.PierceDelay = toPresetUnits(PMID.PlasmaPierceDelay, _moveParamsViewModel.PierceDelay);
+                preset.CuttingHeight = toPresetUnits(PMID.PlasmaCuttingHeight, _moveParamsViewModel.CuttingHeight);
+                preset.DurationArcTransfer = toPresetUnits(PMID.PlasmaDurationArcTransfer, _moveParamsViewModel.DurationArcTransfer);
+                preset.RapidHeight = toPresetUnits(PMID.PlasmaRapidHeight, _moveParamsViewModel.RapidHeight);
+                preset.ProbeRadius = toPresetUnits(PMID.PlasmaProbeRadius, _moveParamsViewModel.ProbeRadius);
+                preset.NozzleHeight = toPresetUnits(PMID.PlasmaNozzleHeight, _moveParamsViewModel.NozzleHeight);
+                preset.VoltageDesired = toPresetUnits(PMID.PlasmaVoltageDesired, _regulationParamsViewModel.VoltageDesired);
+                preset.VoltageExcess = toPresetUnits(PMID.PlasmaVoltageExcess, _regulationParamsViewModel.VoltageExcess);
+                preset.VoltageDivider = toPresetUnits(PMID.PlasmaVoltageDivider, _regulationParamsViewModel.VoltageDivider);
+                preset.RegulationDelay = toPresetUnits(PMID.PlasmaRegulationDelay, _regulationParamsViewModel.RegulationDelay);
+                preset.SmartBurnHeight = toPresetUnits(PMID.PlasmaSmartBurnHeight, _regulationParamsViewModel.SmartBurnHeight);
+                preset.RegulationSpeed = toPresetUnits(PMID.PlasmaRegulationSpeed, _regulationParamsViewModel.RegulationSpeed);
+                preset.RegulationSpeedMin = toPresetUnits(PMID.PlasmaRegulationSpeedMin, _regulationParamsViewModel.RegulationSpeedMin);
+                preset.TubeDiameter = toPresetUnits(PMID.PipeDiameterId, _regulationParamsViewModel.TubeDiameter);
+                preset.ArcSlowdownRadius = toPresetUnits(PMID.PlasmaArcSlowdownRadius, _regulationParamsViewModel.ArcSlowdownRadius);
+                preset.ArcSlowdownPercent = toPresetUnits(PMID.PlasmaArcSlowdownPercent, _regulationParamsViewModel.ArcSlowdownPercent);
 
                 // This saves only the selected preset. The other presets do not receive these
                 // values; that copying happens in Preset_CuttingParameterChanged.
