@@ -74,7 +74,7 @@ namespace Ui.ViewModels
         private void FunctionSwLifetimeOneReset()
         {
             var id = new CompositeID(1274);
-            // Unlike the soft-limit toggle, a disabled control here sends no event at all.
+            // As with the soft-limit toggle, a disabled control here sends no event at all.
             if (controls.IsEnabled(id))
             {
                 controls.SetValue(id, 1);
