@@ -122,11 +122,11 @@ namespace Ui.ViewModels
         #region zAxis conversion value
 
         /// <summary>
-        /// True when the loaded module falls in the oxyfuel or plasma module group, tested as a flag
-        /// on the group value.
+        /// True when the loaded module falls in the oxyfuel or plasma module group, tested as the
+        /// group's flags on the loaded module (so no module, Unknown, is in neither).
         /// </summary>
-        public bool ZAxisCorrectionUsed => ModuleType.Oxyfuel.HasFlag(clientState.LoadedModule) ||
-                                           ModuleType.Plasma.HasFlag(clientState.LoadedModule);
+        public bool ZAxisCorrectionUsed => clientState.LoadedModule.HasFlag(ModuleType.Oxyfuel) ||
+                                           clientState.LoadedModule.HasFlag(ModuleType.Plasma);
 
         /// <summary>
         /// Only the oxyfuel and plasma module kinds have a height value here; every other module gets the

@@ -205,8 +205,8 @@ namespace Ui.ViewModels
         {
             get
             {
-                return ModuleType.Oxyfuel.HasFlag(_clientVisualState.LoadedModule) ||
-                        ModuleType.Plasma.HasFlag(_clientVisualState.LoadedModule);
+                return _clientVisualState.LoadedModule.HasFlag(ModuleType.Oxyfuel) ||
+                        _clientVisualState.LoadedModule.HasFlag(ModuleType.Plasma);
             }
         }
 

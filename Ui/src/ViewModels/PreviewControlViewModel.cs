@@ -1093,8 +1093,8 @@ namespace Ui.ViewModels
 		{
 			Logger.LogMessage($"If connected host {_visualizationState.LoadedModule} is HgPlasmaCutter, set PlasmMode as True", Level.Info, "");
             // Plasma mode is only ever switched on here; nothing in this method turns it off.
-            if (ModuleType.Plasma.HasFlag(_visualizationState.LoadedModule) ||
-                ModuleType.Plasma6Axis.HasFlag(_visualizationState.LoadedModule))
+            if (_visualizationState.LoadedModule.HasFlag(ModuleType.Plasma) ||
+                _visualizationState.LoadedModule.HasFlag(ModuleType.Plasma6Axis))
 			{
 				_previewControl?.SetPlasmaMode(true);
 			}      
