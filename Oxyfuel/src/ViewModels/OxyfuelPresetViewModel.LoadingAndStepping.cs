@@ -39,8 +39,9 @@ namespace Oxyfuel.ViewModels
                     Logger.Log("Not all oxyfuel presets could be read.", Level.Warning, "");
                 }
 
-                // The presets are appended to what the collection already holds, so the emptiness
-                // check below covers the combined contents.
+                // The collection is rebuilt from what was read, so a second load does not list
+                // every preset twice.
+                ClearPresets();
                 presetLibrary.AddRange(newPresetList);
 
                 PresetNewName = string.Empty;
