@@ -22,24 +22,26 @@ namespace Oxyfuel.ViewModels
             var preheat = preheatViewModel;
             var cutting = cuttingViewModel;
 
-            // Updating in place overwrites every saved feed, height and delay of SelectedPreset.
-            // Arc slowdown values are left as they were, since this list does not copy them.
+            // Updating in place overwrites every saved feed, height and delay of SelectedPreset
+            // through this view model's setters, which convert each value from the client's
+            // distance units into the preset's own. Arc slowdown values are left as they were,
+            // since this list does not copy them.
             if (false == saveAsNew)
             {
-                SelectedPreset.CuttingFeed = parameters.CuttingFeed;
-                SelectedPreset.ProbeStartHeight = parameters.ProbeStartHeight;
-                SelectedPreset.ProbeFeed = parameters.ProbeFeed;
-                SelectedPreset.CuttingHeight = parameters.CuttingHeight;
-                SelectedPreset.RapidHeight = parameters.RapidHeight;
-                SelectedPreset.ProbeRadius = parameters.ProbeRadius;
-                SelectedPreset.NozzleHeight = parameters.NozzleHeight;
-                SelectedPreset.RegDelay = parameters.RegDelay;
-                SelectedPreset.RegSpeed = parameters.RegSpeed;
-                SelectedPreset.PipeDiameter = parameters.PipeDiameter;
-                SelectedPreset.PreheatDelay = preheat.PreheatDelay;
-                SelectedPreset.PreheatOffDelay = preheat.PreheatOffDelay;
-                SelectedPreset.BurningDelay = cutting.BurningDelay;
-                SelectedPreset.CutOffDelay = cutting.CutOffDelay;
+                CuttingFeed = parameters.CuttingFeed;
+                ProbeStartHeight = parameters.ProbeStartHeight;
+                ProbeFeed = parameters.ProbeFeed;
+                CuttingHeight = parameters.CuttingHeight;
+                RapidHeight = parameters.RapidHeight;
+                ProbeRadius = parameters.ProbeRadius;
+                NozzleHeight = parameters.NozzleHeight;
+                RegDelay = parameters.RegDelay;
+                RegSpeed = parameters.RegSpeed;
+                PipeDiameter = parameters.PipeDiameter;
+                PreheatDelay = preheat.PreheatDelay;
+                PreheatOffDelay = preheat.PreheatOffDelay;
+                BurningDelay = cutting.BurningDelay;
+                CutOffDelay = cutting.CutOffDelay;
 
                 // The preset is persisted right after its fields change, then the method returns,
                 // so no new preset is added and the selection stays as it is.
@@ -63,8 +65,7 @@ namespace Oxyfuel.ViewModels
 
             // Each value is converted from the client's distance units to metric only when its
             // parameter is flagged for unit conversion, because the new preset's metadata is
-            // always metric. The update branch above copies the raw screen values with no
-            // conversion.
+            // always metric.
             var presetQ = new OxyPreset(metadata)
             {
                 CuttingFeed = PMID.OxyCuttingFeed.UnitConversionNecessary ? panel.ConvertControlValue(clientUnits, DistanceUnits.Metric, parameters.CuttingFeed, false) : parameters.CuttingFeed,
