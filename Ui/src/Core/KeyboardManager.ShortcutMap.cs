@@ -175,8 +175,8 @@ namespace Ui.Core
             }
 
             // A disabled control's key is released before it is unmapped, for the same reason: the
-            // release path looks up this mapping.
-            if (keyCommandIds.Keys.Contains(gesture.Key) == false)
+            // release path looks up this mapping. A key that another control keeps stays mapped.
+            if (keyCommandIds.TryGetValue(gesture.Key, out CompositeID mappedId) == false || mappedId.Equals(compositeId) == false)
                 return;
 
             if (pressedKeys.Contains(gesture.Key))
