@@ -231,8 +231,8 @@ namespace Ui.Core
                 // dictionary.
                 if (KeyboardShortCutInfoCollection.Count > 0)
                 {
-                    // Matches are collected first and removed afterwards, because removing entries
-                    // while enumerating a Dictionary throws InvalidOperationException.
+                    // Matches are only collected: the shared dictionaries keep their entries, so
+                    // the lookup below still finds the pressed key's mapping.
                     List<Key> keysWithSubscribeIds = new List<Key>();
 
                     foreach (Key key in KeyboardShortCutKeysCollection.Keys)
@@ -254,11 +254,6 @@ namespace Ui.Core
                                 keysWithSubscribeIds.Add(key);
                             }
                         }
-                    }
-
-                    foreach (Key key in keysWithSubscribeIds)
-                    {
-                        KeyboardShortCutKeysCollection.Remove(key);
                     }
                 }
 
@@ -480,11 +475,6 @@ namespace Ui.Core
                                 keysWithSubscribeIds.Add(key);
                             }
                         }
-                    }
-
-                    foreach (Key key in keysWithSubscribeIds)
-                    {
-                        KeyboardShortCutKeysCollection.Remove(key);
                     }
                 }
 
