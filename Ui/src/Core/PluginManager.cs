@@ -131,7 +131,7 @@ namespace Ui.Core
                 return;
             }
 
-            if (pluginState.SubscribedControls.Count == 0)
+            if (pluginState.SubscribedControls.Count == 0 && pluginState.SubscribedStringControls.Count == 0)
             {
                 return;
             }
@@ -141,16 +141,17 @@ namespace Ui.Core
             // which carry plain values.
             var stringControls = new List<StringControlState>();
             var simpleControls = new List<ControlState>();
-            // All changed controls are sent, whatever this plugin subscribed to. The subscription
-            // set only has to be non-empty.
+            // Only the changed controls this plugin subscribed to are sent. Plain ids are matched
+            // by type and index, as the wire flag of an update may differ from the subscribed id's.
             foreach (var id in currentControlID)
             {
                 var type = id.ControlType;
                 if (type == PMControlType.StrVal)
                 {
-                    stringControls.Add(new StringControlState(id, this.pmControls.GetStringValue(id)));
+                    if (pluginState.SubscribedStringControls.Contains(id))
+                        stringControls.Add(new StringControlState(id, this.pmControls.GetStringValue(id)));
                 }
-                else
+                else if (pluginState.SubscribedControls.Any(id.Equals))
                 {
                     simpleControls.Add(new ControlState(id, this.pmControls.GetValue(id)));
                 }
