@@ -1,9 +1,12 @@
 using System.Collections;
 using System.Linq;
 using System.Reflection;
+using Shared.Enumerations;
+using Shared.Models;
 using Ui.Core;
 using Ui.Enumerations;
 using Ui.IO.Models;
+using Ui.Models;
 using Ui.XmlConfiguration.Enums;
 using Ui.XmlConfiguration.Models;
 using Xunit;
@@ -70,6 +73,20 @@ namespace Ui.Tests
             Assert.Equal(400, controls.ServerSettings.Device.Axes[0].StepsPerUnit);
             Assert.Equal(6, controls.ServerSettings.Device.Motors.Single().StepSignal.Index);
             Assert.Equal(12000, controls.ServerSettings.Spindle.PwmSettings.RpmMax);
+        }
+
+        [Fact]
+        public void AShortcutEditedInTheCopyStaysOutOfTheAppliedSettings()
+        {
+            // The client settings are copied the same way (ClientConfig.DeepClone takes Input.DeepClone).
+            var id = new CompositeID(PMControlType.Button, 5);
+            var applied = new InputSettings();
+            applied.Shortcuts.Add(id, new KeyboardShortcutInfo(null, ModuleType.Plasma));
+
+            var local = applied.DeepClone();
+            local.Shortcuts[id].ModuleRequired = ModuleType.Oxyfuel;
+
+            Assert.Equal(ModuleType.Plasma, applied.Shortcuts[id].ModuleRequired);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 using Common.Cloneable;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows;
 using Shared.Models;
 
@@ -53,10 +54,10 @@ namespace Ui.Models
         }
         private InputSettings(InputSettings obj)
         {
-            // The copy gets a new dictionary, but the keys and values are the same objects as in
-            // the source. AreChanged and event subscribers are not carried over, so a clone starts
-            // unchanged.
-            shortcuts = new Dictionary<CompositeID, KeyboardShortcutInfo>(obj.shortcuts);
+            // The copy gets a new dictionary with its own shortcut entries; the keys and the
+            // gestures, which do not change, are shared. AreChanged and event subscribers are not
+            // carried over, so a clone starts unchanged.
+            shortcuts = obj.shortcuts.ToDictionary(p => p.Key, p => new KeyboardShortcutInfo(p.Value.Gesture, p.Value.ModuleRequired));
         }
         #endregion constructors
 

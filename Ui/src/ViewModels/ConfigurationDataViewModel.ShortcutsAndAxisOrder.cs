@@ -227,8 +227,7 @@ namespace Ui.ViewModels
         {
             foreach (GestureInfo gestureSetting in gesturesToChange)
             {
-                // For an existing entry only the gesture is replaced, so its other settings stay;
-                // the entry is a new one, as the live settings share the copy's entries until OK.
+                // For an existing entry only the gesture is replaced, so its other settings stay.
                 // A new entry takes ModuleRequired from the gesture.
                 if (this.ClientSettingsLocalCopy.Input.Shortcuts.ContainsKey(gestureSetting.ID))
                 {
