@@ -254,7 +254,7 @@ namespace Oxyfuel.ViewModels
 
       // A name clash with an existing preset is resolved with a case-insensitive unique name, so
       // "New" and "new" count as the same name.
-      var preset = presetLibrary.FirstOrDefault(p => p.Metadata.Name == newPreset.Metadata.Name);
+      var preset = presetLibrary.FirstOrDefault(p => string.Equals(p.Metadata.Name, newPreset.Metadata.Name, StringComparison.OrdinalIgnoreCase));
       if (preset != null)
       {
         newPreset.Metadata.Name = HelperMethods.GenerateUniqueName(
