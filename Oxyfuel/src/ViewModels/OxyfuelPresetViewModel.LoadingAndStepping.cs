@@ -123,9 +123,7 @@ namespace Oxyfuel.ViewModels
             parametersViewModel.RegDelay = RegDelay;
 
             parametersViewModel.ArcSlowdownRadius = ArcSlowdownRadius;
-            // This value is read from SelectedPreset directly rather than through a property, so
-            // SelectedPreset must not be null when this runs.
-            parametersViewModel.ArcSlowdownPercent = SelectedPreset.ArcSlowdownPercent;
+            parametersViewModel.ArcSlowdownPercent = ArcSlowdownPercent;
             parametersViewModel.RegSpeed = RegSpeed;
             parametersViewModel.PipeDiameter = PipeDiameter;
 
