@@ -243,11 +243,11 @@ namespace Ui.ViewModels
                 // at position 3.
                 id = UserMacroList.Max(x => x.Id) + 1;
 
-                // The first position whose ID differs from its index is a gap. IDs 0,1,3 give ID
-                // 2, inserted at position 2.
+                // The first index that no macro holds as its ID is a gap, whatever the order. IDs
+                // 0,1,3 give ID 2, inserted at position 2.
                 for (int i = 0; i < UserMacroList.Count; i++)
                 {
-                    if (UserMacroList[i].Id == i)
+                    if (UserMacroList.Any(x => x.Id == i))
                         continue;
 
                     id = i;
