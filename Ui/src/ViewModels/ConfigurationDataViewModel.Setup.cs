@@ -240,7 +240,7 @@ namespace Ui.ViewModels
             ServerDetectionResult = string.Empty;
         }
         #endregion
-        // Another design's resource-key constant for the server-check texts: none here, and nothing calls these.
+        // Another design's resource-key constant for the problem texts: none here, and nothing calls these.
 #if FOREIGN_DESIGN
         #region DetecionServerPage Server Find
 
@@ -265,8 +265,9 @@ namespace Ui.ViewModels
         #region CheckServerPanel Server Check
         private void CheckSuccessfullHandler()
         {
-            var pleaseCheckProblemOcurred = (string)Application.Current.Resources[CnMsgOcPleaseCheckProblemOcurred];
-            ServerCheckResult = string.Format(pleaseCheckProblemOcurred, SrvIpToFind, SrvPortToFind);
+            // A successful check shows the same known-controller text as the live server check.
+            var format = (string)Application.Current.FindResource("ServerCheckResultFormat");
+            ServerCheckResult = string.Format(format, SrvIpToFind, SrvPortToFind);
         }
         #endregion
 #endif
