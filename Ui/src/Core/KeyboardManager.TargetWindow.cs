@@ -225,6 +225,10 @@ namespace Ui.Core
 
 
 
+            // While Alt is held WPF reports Key.System and puts the real key in SystemKey, so the
+            // shortcut lookups below read that key instead.
+            Key pressedKey = eventArgs.Key == Key.System ? eventArgs.SystemKey : eventArgs.Key;
+
             lock (LockedObject)
             {
                 // With no shortcut info the scan is skipped, so it never indexes an empty info
@@ -295,9 +299,9 @@ namespace Ui.Core
                 }
                 else
                 {
-                    if (KeyboardShortCutKeysCollection.ContainsKey(eventArgs.Key))
+                    if (KeyboardShortCutKeysCollection.ContainsKey(pressedKey))
                     {
-                        var targetControlId = KeyboardShortCutKeysCollection[eventArgs.Key];
+                        var targetControlId = KeyboardShortCutKeysCollection[pressedKey];
 
                         // An auto-repeated key down never triggers the control again. The Handled
                         // flag below is still set on repeats.
@@ -453,6 +457,9 @@ namespace Ui.Core
             SetBtnColor(null, new CompositeID { PMID = PMID.BtnUseSimulationFeedPrimary }, 126, 185, 246);
             SetBtnColor(null, new CompositeID { PMID = PMID.BtnUseSimulationFeedAlternate }, 126, 185, 246);
 
+            // As on key down, an Alt combination's real key is in SystemKey.
+            Key pressedKey = eventArgs.Key == Key.System ? eventArgs.SystemKey : eventArgs.Key;
+
             lock (LockedObject)
             {
                 if (KeyboardShortCutInfoCollection.Count > 0)
@@ -480,9 +487,9 @@ namespace Ui.Core
 
                 Logger.LogMessage("KeyboardManager.OnApplicationKeyUp", Logger.Level.TRACE, "Key: " + eventArgs.OriginalSource + "_" + eventArgs.Key.ToString() + ", Modifier(s): " + modifiers.ToString());
             
-                if (KeyboardShortCutKeysCollection.ContainsKey(eventArgs.Key))
+                if (KeyboardShortCutKeysCollection.ContainsKey(pressedKey))
                 {
-                    var targetControlId = KeyboardShortCutKeysCollection[eventArgs.Key];
+                    var targetControlId = KeyboardShortCutKeysCollection[pressedKey];
 
                     // On release, only mappings that have modifiers fire, and only when the
                     // modifiers still held match them exactly. Mappings without modifiers fire
