@@ -46,13 +46,20 @@ namespace Ui.Helpers
         /// </summary>
         public CalculateTextBoxData()
         {
-            // The language is read once here and then kept current through LanguageChanged, so the
+            // The language is read here and then kept current through LanguageChanged, so the
             // container must already hold a LocalizationManager when the control is built.
             LocalizationManager localizationManager = SimpleIoc.Default.GetInstance<LocalizationManager>();
             _language = localizationManager.CurrentCulture.TwoLetterISOLanguageName;
-            // The handler keeps this control reachable from the manager for as long as the manager
-            // lives.
-            localizationManager.LanguageChanged += (sender, args) => { _language = args.Data.TwoLetterISOLanguageName; };
+            // The handler keeps this control reachable from the manager, so it is attached only
+            // while the control is loaded; on load the language is read again in case it changed.
+            EventHandler<Common.EventArgs.EventArgs<System.Globalization.CultureInfo>> languageChanged = (sender, args) => { _language = args.Data.TwoLetterISOLanguageName; };
+            Loaded += (sender, args) =>
+            {
+                _language = localizationManager.CurrentCulture.TwoLetterISOLanguageName;
+                localizationManager.LanguageChanged -= languageChanged;
+                localizationManager.LanguageChanged += languageChanged;
+            };
+            Unloaded += (sender, args) => { localizationManager.LanguageChanged -= languageChanged; };
             LostFocus += TextBoxAreaLostFocus;
         }
 
