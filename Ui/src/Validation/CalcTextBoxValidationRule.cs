@@ -77,8 +77,8 @@ namespace Ui.Validation
 
             number = HelperMethods.GetDouble(textString, double.NaN);
 
-            // Ranges listed with break fall through to the sign and limit checks below; NonZero
-            // and any other value return here and skip the limits.
+            // Ranges listed with break fall through to the sign and limit checks below; MustBeEmpty,
+            // NonZero and any other value return here and skip the limits.
             switch (ComparisonRange)
             {
                 case ComparisonRanges.NotDefined:
@@ -86,8 +86,10 @@ namespace Ui.Validation
                 case ComparisonRanges.MustBeNegative:
                 case ComparisonRanges.MustBePositiveOrEmpty:
                 case ComparisonRanges.MustBeNegativeOrEmpty:
-                case ComparisonRanges.MustBeEmpty:
                     break;
+                case ComparisonRanges.MustBeEmpty:
+                    // Only empty text, accepted above, is valid; any typed value fails.
+                    return new ValidationResult(false, Application.Current.TryFindResource("Wrong_number") as string);
                 case ComparisonRanges.NonZero:
                     // A value closer to zero than the shared tolerance counts as zero.
                     if (Math.Abs(number) < Common.Constants.CommonSharedConstants.DoubleValueDifference)
