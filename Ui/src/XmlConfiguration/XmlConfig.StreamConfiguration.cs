@@ -136,7 +136,7 @@ namespace Ui.XmlConfiguration
     /// <param name="plugins">Collection of enabled plugins.</param>
     /// <param name="configMotor">Collection of additional motor configuration.</param>
     public static void ReadConfiguration(Stream xmlConfiguration, Collection<RecentFileModel> recentFiles, Collection<JogStep> jogSteps, Collection<UserMacro> macros,
-                                         List<ModuleEntity> axes , Dictionary<IPluginContext, bool> plugins, Collection<ConfigMotor> configMotor, DistanceUnits du, Dictionary<string,SignalDescriptor> ds)
+                                         List<ModuleEntity> axes , Dictionary<IPluginContext, bool> plugins, Collection<ConfigMotor> configMotor, ref DistanceUnits du, Dictionary<string,SignalDescriptor> ds)
     {
       XDocument doc;
       // The using block disposes the caller's stream, so it cannot be reused after this call.
