@@ -79,8 +79,7 @@ namespace Common.Validation
 
             if (string.IsNullOrEmpty(text))
             {
-                // MustBeEmpty accepts empty text, yet a number entered under MustBeEmpty is only
-                // checked against the limits below.
+                // MustBeEmpty accepts empty text only; a number entered under it fails below.
                 if (ComparisonRange == ComparisonRanges.MustBeEmpty 
                     || ComparisonRange == ComparisonRanges.MustBePositiveOrEmpty 
                     || ComparisonRange == ComparisonRanges.MustBeNegativeOrEmpty)
@@ -107,6 +106,8 @@ namespace Common.Validation
 
                     switch (ComparisonRange)
                     {
+                        case ComparisonRanges.MustBeEmpty:
+                            return new ValidationResult(false, Application.Current.TryFindResource("ErrUnableToConvert") as string);
                         case ComparisonRanges.MustBeNegative:
                         case ComparisonRanges.MustBeNegativeOrEmpty:
                             // The sign check runs before the limits, so a sign error wins over a
