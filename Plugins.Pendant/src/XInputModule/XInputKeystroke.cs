@@ -18,12 +18,12 @@ namespace Plugins.Pendant.XInputModule {
         [FieldOffset(4)]
         public short Flags;
 
-        [MarshalAs(UnmanagedType.I2)]
-        [FieldOffset(5)]
+        [MarshalAs(UnmanagedType.I1)]
+        [FieldOffset(6)]
         public byte UserIndex;
 
         [MarshalAs(UnmanagedType.I1)]
-        [FieldOffset(6)]
+        [FieldOffset(7)]
         public byte HidCode;
     }
 }
