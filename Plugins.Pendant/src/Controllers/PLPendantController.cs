@@ -304,6 +304,10 @@ namespace Plugins.Pendant.Controllers
                 bool searchInterrupted = false;
                 var state = (GeneralTimerState)stateObject;
 
+                // A tick that was already queued when StopDevice ended the search finds no
+                // controller and does nothing.
+                if (deviceController == null) return;
+
                 if (state.Canceled) searchInterrupted = true;
 
                 if (!searchInterrupted && state.Ticks * PluginConstants.PlPendantSearchInterval > PluginConstants.PlPendantSearchTimeOut) searchInterrupted = true;
@@ -364,7 +368,14 @@ namespace Plugins.Pendant.Controllers
             try
             {
                 DisposeTimer();
-                UnregisterController();
+                // The address-change search ends with the device. Its tick holds searchTimerLock,
+                // so it never sees the controller half released; with the controller gone, polling
+                // is not resumed.
+                lock (searchTimerLock)
+                {
+                    UnregisterController();
+                    StopCurrentDeviceSearch();
+                }
 
                 stopped = true;
             }
