@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Common.Cloneable;
 using Plugins.Pendant.Abstract;
 using Plugins.Pendant.Constants;
@@ -49,9 +50,9 @@ namespace Plugins.Pendant.Models {
         private AxisShortcutRates(AxisShortcutRates other) {
             Func = other.Func;
             Control = other.Control;
-            // Only the list is new. The AxisValueChangeRate items in it are the same ones the
-            // source holds.
-            ValueChangeRates = other.ValueChangeRates == null ? null : new List<AxisValueChangeRate>(other.ValueChangeRates);
+            // The list and its AxisValueChangeRate items are new, so editing a rate on the copy
+            // leaves the source unchanged.
+            ValueChangeRates = other.ValueChangeRates == null ? null : new List<AxisValueChangeRate>(other.ValueChangeRates.Select(x => x.DeepClone()));
         }
 
         public AxisShortcutRates DeepClone() {
