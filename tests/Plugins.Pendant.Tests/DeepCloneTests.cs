@@ -16,5 +16,16 @@ namespace Plugins.Pendant.Tests
 
             Assert.Equal(1.0, source.ValueChangeRates[0].ChangeRate);
         }
+
+        [Fact]
+        public void EditingAProfileOnTheCloneLeavesTheSourceProfile()
+        {
+            var source = new InputSettings();
+            source.Profiles.Add(new Whb04BPendantProfile(1, ModuleType.Milling, PendantInputType.Whb04BGray) { Name = "Mill" });
+
+            source.DeepClone().Profiles[0].Name = "Edited";
+
+            Assert.Equal("Mill", source.Profiles[0].Name);
+        }
     }
 }

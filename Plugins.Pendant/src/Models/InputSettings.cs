@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Plugins.Pendant.Abstract;
 using Common.Cloneable;
 using System.ComponentModel;
@@ -49,9 +50,9 @@ namespace Plugins.Pendant.Models
 
         private InputSettings(InputSettings obj)
         {
-            // The list is new, so adding or removing profiles on the clone leaves the source list
-            // unchanged. The profile objects themselves are shared by both lists.
-            Profiles = new List<PendantProfile>(obj.Profiles);
+            // The list and its profiles are new, so adding, removing or editing profiles on the
+            // clone leaves the source unchanged.
+            Profiles = new List<PendantProfile>(obj.Profiles.Select(x => x.DeepClone()));
             
             RaisePropertyChanged(String.Empty);
         }
