@@ -5,6 +5,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
+using System.Xml;
 using System.Xml.Serialization;
 using Common.Collections;
 using Common.Configurations;
@@ -127,6 +129,20 @@ namespace Plasma.Tests
             Assert.Equal(new[] { 0.0, 0, 40, 40 }, zones.ZonesCollection.Select(z => z.YminDisplay));
             Assert.Equal(250.5, zones.TableDimensionAlongX);
             Assert.Equal(90, zones.TableDimensionAlongY);
+        }
+
+        [Fact]
+        public async Task Zones_WithoutCountX_LoadWithoutHanging_AndKeepTheStoredTable()
+        {
+            var xml = "<zones count_y=\"1\" dim_along_x=\"2500\" dim_along_y=\"3000\"><zone id=\"0\" Width=\"1000\" Height=\"3000\"/><zone id=\"1\" Width=\"1500\" Height=\"3000\"/></zones>";
+            var zones = new Zones();
+
+            var read = Task.Run(() => zones.ReadXml(XmlReader.Create(new StringReader(xml))));
+
+            Assert.Same(read, await Task.WhenAny(read, Task.Delay(TimeSpan.FromSeconds(10))));
+            Assert.Equal(2, zones.ZonesCollection.Count);
+            Assert.Equal(2500, zones.TableDimensionAlongX);
+            Assert.Equal(3000, zones.TableDimensionAlongY);
         }
 
         [Fact]

@@ -302,8 +302,8 @@ namespace Plasma.Aspiration.Models
 
         /// <summary>
         /// The X length sums the widths of the first row. The Y length sums the heights of the
-        /// first column, stepping by XCount. XCount must be positive whenever zones exist,
-        /// otherwise the row loop never advances.
+        /// first column, stepping by XCount. With an XCount below 1, for example a count_x missing
+        /// from the loaded XML, both loops stop at once and both sums are 0.
         /// </summary>
         internal void CalculateTableDimensions()
         {
@@ -315,7 +315,7 @@ namespace Plasma.Aspiration.Models
                 xLength += ZonesCollection[cols].Width;
             }
 
-            for (int rows = 0; rows < ZonesCollection.Count; rows += XCount)
+            for (int rows = 0; XCount > 0 && rows < ZonesCollection.Count; rows += XCount)
             {
                 yLength += ZonesCollection[rows].Height;
             }
@@ -339,7 +339,7 @@ namespace Plasma.Aspiration.Models
                 xLength += ZonesCollection[cols].Width;
             }
 
-            for (int rows = 0; rows < ZonesCollection.Count; rows += XCount)
+            for (int rows = 0; XCount > 0 && rows < ZonesCollection.Count; rows += XCount)
             {
                 yLength += ZonesCollection[rows].Height;
             }
