@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -11,6 +12,7 @@ using System.Xml.Serialization;
 using Common.Collections;
 using Common.Configurations;
 using Plasma.Aspiration.Models;
+using Plasma.Data.FavoritePresetsReader;
 using Plasma.Enumerations;
 using Plasma.Models;
 using Shared.Enumerations;
@@ -23,7 +25,7 @@ namespace Plasma.Tests
     /// <summary>
     /// The preset library jobs are not tested here: the preset view model holds WPF-typed fields,
     /// and its store (PresetStore) reads PMConstants in its constructor, whose WPF-typed static
-    /// fields Mono cannot load.
+    /// fields Mono cannot load. Only the library reader is reached, made without its constructor.
     /// </summary>
     public class PlasmaTests
     {
@@ -170,6 +172,25 @@ namespace Plasma.Tests
 
             Assert.Equal(new[] { 1.0, 4 }, zones.Select(z => z.Width));
             Assert.Equal(new[] { 2.0, 5 }, zones.Select(z => z.Height));
+        }
+
+        [Fact]
+        public void PresetLibrary_ThatCannotBeOpenedNow_IsNotOverwritten()
+        {
+            var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            File.WriteAllText(path, "<library/>");
+            var reader = (FavoritePresetsReader)FormatterServices.GetUninitializedObject(typeof(FavoritePresetsReader));
+            typeof(FavoritePresetsReader).GetField("myFileAccessLock", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(reader, new object());
+            typeof(FavoritePresetsReader).GetField("myLibraryFilePath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(reader, path);
+
+            // Another program holds the file: it lets others write, not read.
+            using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Write))
+            {
+                reader.EnsureLibraryFile();
+            }
+
+            Assert.Equal("<library/>", File.ReadAllText(path));
+            File.Delete(path);
         }
 
         [Fact]

@@ -64,8 +64,15 @@ namespace Plasma.Data.FavoritePresetsReader
         {
             try
             {
-                // A missing file, an unreadable file or a file that cannot be parsed all cause the
-                // library to be recreated with the defaults, and the old content is overwritten.
+                // A file that is there but cannot be opened now, e.g. while another program holds
+                // it, throws here and is kept as it is.
+                if (File.Exists(myLibraryFilePath))
+                {
+                    using (File.OpenRead(myLibraryFilePath)) { }
+                }
+
+                // A missing file or a file that cannot be parsed causes the library to be
+                // recreated with the defaults, and the old content is overwritten.
                 if (LoadFile(myLibraryFilePath) == null)
                 {
                     CreateNewLibrary();
@@ -234,8 +241,15 @@ namespace Plasma.Data.FavoritePresetsReader
             try
             {
                 // The current library file is overwritten with the chosen file before its presets
-                // are read, so the file is taken over rather than merged.
-                WriteToFile(LoadFile(presetPath));
+                // are read, so the file is taken over rather than merged. A chosen file that
+                // cannot be loaded leaves the library as it is.
+                XDocument presetDocument = LoadFile(presetPath);
+                if (presetDocument == null)
+                {
+                    return null;
+                }
+
+                WriteToFile(presetDocument);
                 foundPreset = GetFavoritePresets(out isSuccessful);
             }
             catch (Exception exc)
