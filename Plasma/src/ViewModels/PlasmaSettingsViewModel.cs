@@ -178,6 +178,7 @@ namespace Plasma.ViewModels
             set
             {
                 this.ipGate = value;
+                RaisePropertyChanged(() => IpGate);
             }
         }
 
