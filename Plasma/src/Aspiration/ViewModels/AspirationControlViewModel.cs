@@ -500,9 +500,9 @@ namespace Plasma.Aspiration.ViewModels
         }
         private void OnRedrawWidthZonesCommand()
         {
-            // With a single column, every zone takes the selected width. The column walk below is
-            // then not needed.
-            if (EditableAspirationConfig.Zones.XCount == 1)
+            // With a single column, or none read from the file, every zone takes the selected
+            // width. The column walk below, which steps by XCount, is then not needed.
+            if (EditableAspirationConfig.Zones.XCount <= 1)
             {
                 foreach (var z in EditableAspirationConfig.Zones.ZonesCollection)
                 {
